@@ -1,0 +1,5 @@
+using LuaInterface;
+
+public class Pad_FestivalActive : PadBase {
+    
+}

@@ -1,0 +1,32 @@
+/// <summary>
+/// Display data for a skill book's upgrade panel; the need-values are requirements, not what the
+/// player currently holds.
+/// </summary>
+public class ShowBookTip
+{
+    public uint skillID;
+
+    public string skillname = string.Empty;
+
+    public uint skillevel;
+
+    public uint skilllevellimit;
+
+    public string curskilllevel = string.Empty;
+
+    public string curskilldcr = string.Empty;
+
+    public uint needgold;
+
+    public uint needlevel;
+
+    public uint needitemTpid;
+
+    public string needitem;
+
+    public uint needSkexp;
+
+    public string nextskilllevel = string.Empty;
+
+    public string nextskilldcr = string.Empty;
+}
