@@ -1,0 +1,63 @@
+// Stands in for Unity's Resources and TextAsset: text files come from data/Resources of the repo,
+// anything else is a blank object of the asked type (a prefab is a blank GameObject asset).
+using System;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		byte[] data;
+		public TextAsset() : this("") { }
+		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
+		internal TextAsset(byte[] bytes, string name) { data = bytes; this.name = name; }
+		public string text { get { return Encoding.UTF8.GetString(data); } }
+		public byte[] bytes { get { return data; } }
+		public override string ToString() { return text; }
+	}
+
+	public static class Resources
+	{
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type type)
+		{
+			string name = Path.GetFileName(path);
+			if (type == typeof(Object) || type == typeof(TextAsset))
+			{
+				string file = FindFile(path);
+				if (file != null) return new TextAsset(File.ReadAllBytes(file), name);
+				if (type == typeof(TextAsset)) return null;
+			}
+			return Blank(type == typeof(Object) ? typeof(GameObject) : type, name);
+		}
+
+		// A file of data/Resources named path plus any extension.
+		static string FindFile(string path)
+		{
+			string full = Path.Combine(Application.dataPath, "Resources", path);
+			string dir = Path.GetDirectoryName(full);
+			if (!Directory.Exists(dir)) return null;
+			foreach (string f in Directory.GetFiles(dir, Path.GetFileName(full) + ".*")) return f;
+			return File.Exists(full) ? full : null;
+		}
+
+		internal static Object Blank(Type type, string name)
+		{
+			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				GameObject go = new GameObject(name, false);
+				if (type == typeof(GameObject)) return go;
+				return type == typeof(Transform) ? go.transform : go.AddComponentRaw(type);
+			}
+			if (type.IsAbstract) return null;
+			Object o = (Object)Activator.CreateInstance(type, true);
+			o.name = name;
+			return o;
+		}
+
+		public static void UnloadAsset(Object assetToUnload) { }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+	}
+}

@@ -1,0 +1,27 @@
+// Stands in for Unity's Time: a frame clock of 30 frames a second, advanced by the player loop.
+namespace UnityEngine
+{
+	public static class Time
+	{
+		const float frameTime = 1f / 30f;
+		static float clock;
+
+		public static float timeScale { get; set; } = 1f;
+		public static float deltaTime { get { return frameTime * timeScale; } }
+		public static float unscaledDeltaTime { get { return frameTime; } }
+		public static float fixedDeltaTime { get; set; } = frameTime;
+		public static float time { get; private set; }
+		public static float unscaledTime { get { return clock; } }
+		public static float realtimeSinceStartup { get { return clock; } }
+		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
+		public static int frameCount { get; private set; }
+		static float levelLoadTime;
+
+		internal static void BeginFrame()
+		{
+			if (frameCount > 0) { clock += frameTime; time += deltaTime; }
+			frameCount++;
+		}
+		internal static void LevelLoaded() { levelLoadTime = time; }
+	}
+}
