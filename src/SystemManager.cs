@@ -14,7 +14,6 @@ using NetSocket.Request;
 using AssetBundles;
 using IgaworksUnityAOS;
 using quicksdk;
-using UnityEngine.UI;
 
 public class SystemManager : MonoBehaviour
 {

@@ -43,13 +43,10 @@ namespace UnityEngine
 				return persistent;
 			}
 		}
-		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
 
 		public static string version { get; set; } = "1.0.0";
-		public static string identifier { get; set; } = "com.game.client";
 		public static bool isEditor { get { return false; } }
 		public static bool isMobilePlatform { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool runInBackground { get; set; }

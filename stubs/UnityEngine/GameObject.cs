@@ -38,7 +38,6 @@ namespace UnityEngine
 		{
 			get { return !asset && activeSelfField && (trans.parent == null || trans.parent.gameObject.activeInHierarchy); }
 		}
-		public bool isStatic { get; set; }
 		public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
 
 		public void SetActive(bool value)
@@ -48,7 +47,6 @@ namespace UnityEngine
 			PlayerLoop.Sync(this);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -60,7 +58,7 @@ namespace UnityEngine
 		}
 		internal Component AddComponentRaw(Type type)
 		{
-			if (type == typeof(Transform) || type == typeof(RectTransform)) return trans;
+			if (type == typeof(Transform)) return trans;
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.Attach(this);
 			components.Add(c);
@@ -140,13 +138,6 @@ namespace UnityEngine
 			}
 			return default(T);
 		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			List<T> list = new List<T>();
-			for (Transform t = trans; t != null; t = t.parent)
-				if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-			return list.ToArray();
-		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -155,16 +146,6 @@ namespace UnityEngine
 		{
 			if (!PlayerLoop.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			for (Transform t = trans; t != null; t = t.parent) PlayerLoop.Send(t.gameObject, methodName, value);
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			if (!activeInHierarchy) return;
-			PlayerLoop.Send(this, methodName, value);
-			for (int i = 0; i < trans.childCount; i++) trans.GetChild(i).gameObject.BroadcastMessage(methodName, value, options);
 		}
 
 		// Active objects only, by name, or by path from a root when the name holds '/'.
@@ -186,20 +167,6 @@ namespace UnityEngine
 			foreach (GameObject go in PlayerLoop.AllObjects())
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;
-		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in PlayerLoop.AllObjects())
-				if (go.tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in PlayerLoop.AllObjects())
-				if (go.tag == tag && go.activeInHierarchy) list.Add(go);
-			return list.ToArray();
 		}
 	}
 

@@ -38,7 +38,9 @@ namespace UnityEngine
 		}
 		public void Encapsulate(Vector3 p)
 		{
-			Vector3 a = Vector3.Min(min, p), b = Vector3.Max(max, p);
+			Vector3 a = min, b = max;
+			a = new Vector3(Mathf.Min(a.x, p.x), Mathf.Min(a.y, p.y), Mathf.Min(a.z, p.z));
+			b = new Vector3(Mathf.Max(b.x, p.x), Mathf.Max(b.y, p.y), Mathf.Max(b.z, p.z));
 			center = (a + b) * 0.5f; extents = (b - a) * 0.5f;
 		}
 		public void Encapsulate(Bounds o) { Encapsulate(o.min); Encapsulate(o.max); }

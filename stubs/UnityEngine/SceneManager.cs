@@ -24,8 +24,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 }
 
@@ -38,7 +36,6 @@ namespace UnityEngine.SceneManagement
 		public bool isLoaded { get { return name != null; } }
 	}
 
-	public enum LoadSceneMode { Single = 0, Additive = 1 }
 
 	public static class SceneManager
 	{
@@ -49,7 +46,6 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene() { return active; }
 		public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
 		public static void LoadScene(int sceneBuildIndex) { LoadScene(SceneRegistry.names[sceneBuildIndex]); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
 		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(SceneRegistry.names[sceneBuildIndex]); }
 		// The load happens at the end of the current frame (at once outside a frame).
 		public static AsyncOperation LoadSceneAsync(string sceneName)
@@ -70,7 +66,6 @@ namespace UnityEngine.SceneManagement
 			pending = null; pendingOp = null;
 			PlayerLoop.ClearScene();
 			active = new Scene { name = name, buildIndex = SceneRegistry.names.IndexOf(name) };
-			Time.LevelLoaded();
 			SceneRegistry.builds[name]();
 			op.isDone = true;
 		}

@@ -11,17 +11,13 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get { return frameTime; } }
 		public static float fixedDeltaTime { get; set; } = frameTime;
 		public static float time { get; private set; }
-		public static float unscaledTime { get { return clock; } }
 		public static float realtimeSinceStartup { get { return clock; } }
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static int frameCount { get; private set; }
-		static float levelLoadTime;
 
 		internal static void BeginFrame()
 		{
 			if (frameCount > 0) { clock += frameTime; time += deltaTime; }
 			frameCount++;
 		}
-		internal static void LevelLoaded() { levelLoadTime = time; }
 	}
 }
