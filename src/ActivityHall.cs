@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using Cross;
-using DG.Tweening;
 using NetSocket.Request;
 using stru;
 using UnityEngine;

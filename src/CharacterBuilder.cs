@@ -5,7 +5,6 @@ using NetSocket.Request;
 using UnityEngine.SceneManagement;
 using Mogo.Util;
 using Mogo.Game;
-using UIWidgets;
 
 public class CharacterBuilder : MonoBehaviour
 {
