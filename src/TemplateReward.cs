@@ -1,4 +1,5 @@
 using UnityEngine;
+using Cross;
 
 public class TemplateReward :MonoBehaviour
 {
