@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>String, array and list helpers the scripts call as extension methods.</summary>
+public static class ExtensionMethods
+{
+	/// <summary>Splits at every occurrence of the separator text; "" gives one empty part.</summary>
+	public static string[] split(this string str, string separator)
+	{
+		return str.Split(new string[] { separator }, StringSplitOptions.None);
+	}
+
+	/// <summary>The number the text holds, or 0 when it holds none.</summary>
+	public static uint ToUint(this string str)
+	{
+		uint v;
+		uint.TryParse(str, out v);
+		return v;
+	}
+
+	public static int ToInt(this string str)
+	{
+		int v;
+		int.TryParse(str, out v);
+		return v;
+	}
+
+	public static bool IsNullOrEmpty(this string str)
+	{
+		return string.IsNullOrEmpty(str);
+	}
+
+	/// <summary>A table text with its written "\n" marks turned into line breaks.</summary>
+	public static string GetCarrString(this string str)
+	{
+		return str.Replace("\\n", "\n");
+	}
+
+	/// <summary>The first element, or null for an empty array.</summary>
+	public static string shift(this string[] arr)
+	{
+		return arr.Length > 0 ? arr[0] : null;
+	}
+
+	public static void Push<T>(this List<T> list, T item)
+	{
+		list.Add(item);
+	}
+
+	/// <summary>Removes and returns the last element (default for an empty list).</summary>
+	public static T Pop<T>(this List<T> list)
+	{
+		if (list.Count == 0)
+			return default(T);
+		T item = list[list.Count - 1];
+		list.RemoveAt(list.Count - 1);
+		return item;
+	}
+}
