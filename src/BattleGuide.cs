@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Cross;
 using IgaworksUnityAOS;
-using Welrovo.Util;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Welrovo.Util;
+using Mogo.Util;
 
 /// <summary>
 /// Keeps boss respawn times and schedules one local notification per pending boss when the app

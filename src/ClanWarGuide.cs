@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Cross;
 using Game.UI.UIComponent;
-using Welrovo.Util;
+using Mogo.Util;
 using UnityEngine;
 
 /// <summary>

@@ -4,7 +4,7 @@ using System.Linq;
 using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using Welrovo.Util;
+using Mogo.Util;
 using Ionic.Zlib;
 
 public class DataBase : MonoBehaviour

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Welrovo.Util;
 
 public partial class HeadsDisplay
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Welrovo.Game;
-using Welrovo.Util;
+using Mogo.Util;
 using System;
 using System.Collections.Generic;
 public partial class HeadsDisplay : MonoBehaviour

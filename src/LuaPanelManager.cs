@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using SLua;
 using AssetBundles;
-using Welrovo.Util;
 
 /// <summary>
 /// Singleton that owns every cached screen and every shared image sheet or font, keyed by name, and

@@ -1,7 +1,7 @@
 using UnityEngine;
 using GameLoader.Utils;
 using GameMain.Entities;
-using Welrovo.Util;
+using Mogo.Util;
 
 /// <summary>
 /// Popup for buying extra arena challenge attempts; SetMsg must run before Show(true), because the

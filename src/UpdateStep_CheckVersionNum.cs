@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Collections.Generic;
-using Welrovo.Util;
+using Mogo.Util;
 using GameLoader.Utils;
 
 /// <summary>

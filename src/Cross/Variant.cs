@@ -187,6 +187,11 @@ namespace Cross
 			return false;
 		}
 
+		public bool ContainsKey(uint key)
+		{
+			return ContainsKey((int)key);
+		}
+
 		public void RemoveKey(string key)
 		{
 			if (_kind == Kind.Dct)
