@@ -7,7 +7,6 @@ using LitJson;
 using System.Security.Cryptography;
 using SimpleJSON;
 using Ionic.Zlib;
-using XmlExtensionMethod;
 using Mogo.Util;
 using NetSocket;
 using NetSocket.Request;
