@@ -1,0 +1,16 @@
+/// <summary>One row of the monster table.</summary>
+public class Monster
+{
+    [ColumnMapping("id")]
+    public int id;
+    [ColumnMapping("name")]
+    public string name;
+    [ColumnMapping("modelId")]
+    public int modelId;
+    [ColumnMapping("monCarr")]
+    public int monCarr;
+    [ColumnMapping("fushukind")]
+    public int fushukind;
+    [ColumnMapping("wpnstronglevel")]
+    public int wpnstronglevel;
+}

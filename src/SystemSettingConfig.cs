@@ -1,0 +1,4 @@
+/// <summary>One row of the settings per quality level table.</summary>
+public class SystemSettingConfig
+{
+}
