@@ -1,0 +1,11 @@
+/// <summary>What the server tells of one item: instance id, template id, count, binding and expiry.</summary>
+public class BaseItemInfo
+{
+	public uint id;
+	public uint tpid;
+	public uint cnt;
+	public uint qual;
+	public bool bnd;
+	public uint expire;
+	public uint flvl;
+}

@@ -1,0 +1,4 @@
+/// <summary>An equipment item (its forge level is BaseItemInfo.flvl).</summary>
+public class EquipInfo : ItemInfo
+{
+}

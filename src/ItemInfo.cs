@@ -1,0 +1,5 @@
+/// <summary>An item held in a package, with its slot index.</summary>
+public class ItemInfo : BaseItemInfo
+{
+	public int index;
+}

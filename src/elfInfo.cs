@@ -1,0 +1,4 @@
+/// <summary>One elf the player owns (RoleInfo.elfDatas).</summary>
+public class elfInfo
+{
+}
