@@ -85,6 +85,7 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
 			if (parent != null) clone.transform.SetParent(parent, false);
+			else if (!placed) { placed = true; position = srcGo.transform.position; rotation = srcGo.transform.rotation; }
 			if (placed) { clone.transform.position = position; clone.transform.rotation = rotation; }
 			PlayerLoop.Sync(clone);
 			return original is GameObject ? clone : map[original];

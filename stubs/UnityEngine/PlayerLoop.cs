@@ -116,21 +116,29 @@ namespace UnityEngine
 			if (obj is Component comp && comp.gameObject != null) comp.gameObject.components.Remove(comp);
 		}
 
-		internal static MethodInfo FindMethod(Type type, string name)
+		// The instance method of that name, private ones and base classes' too; the one taking
+		// an argument when withArg, else the one taking none (or either when only one is there).
+		internal static MethodInfo FindMethod(Type type, string name, bool withArg = false)
 		{
-			string key = type.FullName + ":" + name;
+			string key = type.FullName + ":" + name + (withArg ? "/1" : "/0");
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
+			MethodInfo other = null;
 			for (Type t = type; t != null && m == null; t = t.BaseType)
 				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (mi.Name == name && mi.GetParameters().Length <= 1 && !mi.ContainsGenericParameters) { m = mi; break; }
-			methods[key] = m;
+				{
+					if (mi.Name != name || mi.ContainsGenericParameters) continue;
+					int n = mi.GetParameters().Length;
+					if (n == (withArg ? 1 : 0)) { m = mi; break; }
+					if (n <= 1 && other == null) other = mi;
+				}
+			methods[key] = m = m ?? other;
 			return m;
 		}
 
 		static bool Call(MonoBehaviour mb, string name, object arg = null)
 		{
-			MethodInfo m = FindMethod(mb.GetType(), name);
+			MethodInfo m = FindMethod(mb.GetType(), name, arg != null);
 			if (m == null) return false;
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { arg };
 			try
@@ -143,9 +151,11 @@ namespace UnityEngine
 			return true;
 		}
 
+		// SendMessage: every behaviour of an active object with a method of that name.
 		internal static bool Send(GameObject go, string name, object value)
 		{
 			bool found = false;
+			if (!go.activeInHierarchy) return false;
 			foreach (Component c in go.components.ToArray())
 				if (c is MonoBehaviour mb && !mb.destroyed && Call(mb, name, value)) found = true;
 			return found;
@@ -376,7 +386,13 @@ namespace UnityEngine
 				if (echo) Output.WriteLine("> " + line);
 				if (!Command(line)) break;
 			}
-			foreach (MonoBehaviour mb in behaviours.ToArray()) if (!mb.destroyed) Call(mb, "OnApplicationQuit");
+		}
+
+		// The application going to the background (true) or back (false): OnApplicationPause on
+		// every behaviour, as the phone's home button makes Unity do.
+		public static void Pause(bool paused)
+		{
+			foreach (MonoBehaviour mb in behaviours.ToArray()) if (!mb.destroyed && mb.awoken) Call(mb, "OnApplicationPause", paused);
 		}
 
 		static void RunFrames(int n)

@@ -49,7 +49,10 @@ namespace UnityEngine
 			{
 				GameObject go = new GameObject(name, false);
 				if (type == typeof(GameObject)) return go;
-				return type == typeof(Transform) ? go.transform : go.AddComponentRaw(type);
+				if (type == typeof(Transform)) return go.transform;
+				Component c = go.AddComponentRaw(type);
+				PlayerLoop.FillSerializedFields(c, 0);
+				return c;
 			}
 			if (type.IsAbstract) return null;
 			Object o = (Object)Activator.CreateInstance(type, true);

@@ -66,7 +66,8 @@ namespace UnityEngine.SceneManagement
 			pending = null; pendingOp = null;
 			PlayerLoop.ClearScene();
 			active = new Scene { name = name, buildIndex = SceneRegistry.names.IndexOf(name) };
-			SceneRegistry.builds[name]();
+			try { SceneRegistry.builds[name](); }
+			catch (Exception ex) { Debug.LogException(ex); }
 			op.isDone = true;
 		}
 	}
