@@ -299,7 +299,7 @@ namespace UnityEngine
 		static bool Ready(Coroutine co)
 		{
 			object w = co.waitingOn;
-			if (w is WaitForSeconds) return Time.time >= co.waitUntil;
+			if (w is WaitForSeconds) return Time.time + 1e-4f >= co.waitUntil;
 			if (w is Coroutine c) return c.done;
 			if (w is AsyncOperation op) return op.isDone;
 			if (w is CustomYieldInstruction cy) return !cy.keepWaiting;
@@ -374,16 +374,23 @@ namespace UnityEngine
 		// ---- typed commands ----
 
 		// Runs frames and reads commands from input until `quit`, the end of input or Application.Quit.
+		// Typed at a terminal, frames keep running between lines; read from a file or a pipe, the
+		// game only moves on through the commands (`wait`), so a run is the same every time.
 		public static void Run(TextReader input)
 		{
-			bool echo = input != Console.In || Console.IsInputRedirected;
+			bool live = input == Console.In && !Console.IsInputRedirected;
+			System.Collections.Concurrent.BlockingCollection<string> lines = new System.Collections.Concurrent.BlockingCollection<string>();
+			if (live)
+				new System.Threading.Thread(() => { string l; while ((l = input.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
 			RunFrames(1);
-			string line;
-			while (!quitRequested && (line = input.ReadLine()) != null)
+			while (!quitRequested)
 			{
+				string line;
+				if (live) { if (!lines.TryTake(out line)) { if (lines.IsCompleted) break; RunFrames(1); continue; } }
+				else if ((line = input.ReadLine()) == null) break;
 				line = line.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
-				if (echo) Output.WriteLine("> " + line);
+				if (!live) Output.WriteLine("> " + line);
 				if (!Command(line)) break;
 			}
 		}
