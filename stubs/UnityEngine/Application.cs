@@ -57,7 +57,6 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
 		public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
 		public static AsyncOperation LoadLevelAsync(string name) { return SceneManager.LoadSceneAsync(name); }
-		public static AsyncOperation LoadLevelAsync(int index) { return SceneManager.LoadSceneAsync(index); }
 
 		public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("OpenURL " + url); }
 		public static void Quit() { PlayerLoop.quitRequested = true; }

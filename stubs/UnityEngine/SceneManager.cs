@@ -46,7 +46,6 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene() { return active; }
 		public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
 		public static void LoadScene(int sceneBuildIndex) { LoadScene(SceneRegistry.names[sceneBuildIndex]); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(SceneRegistry.names[sceneBuildIndex]); }
 		// The load happens at the end of the current frame (at once outside a frame).
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
