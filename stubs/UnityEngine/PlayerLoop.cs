@@ -192,8 +192,9 @@ namespace UnityEngine
 		}
 
 		// Fills a new component's serialized fields as a prefab with blank art does: GameObject and
-		// Component fields get a blank child object named after the field (to a depth of 3), arrays
-		// and lists are empty, strings "", [Serializable] classes new.
+		// Component fields get a blank child object named after the field (to a depth of 3), asset
+		// fields (TextAsset, Material...) a blank asset named after the field, arrays and lists are
+		// empty, strings "", [Serializable] classes new.
 		internal static void FillSerializedFields(object target, int depth)
 		{
 			GameObject host = (target as Component)?.gameObject;
@@ -212,8 +213,10 @@ namespace UnityEngine
 				else if (t.IsGenericType) value = Activator.CreateInstance(t);
 				else if (typeof(Object).IsAssignableFrom(t))
 				{
-					if (host == null || depth >= 3) continue;
-					if (t == typeof(GameObject)) value = NewChild(host, f.Name);
+					if (t == typeof(Object)) continue;
+					if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) value = Resources.Blank(t, f.Name);
+					else if (host == null || depth >= 3) continue;
+					else if (t == typeof(GameObject)) value = NewChild(host, f.Name);
 					else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
 					{
 						GameObject child = NewChild(host, f.Name);
