@@ -84,9 +84,9 @@ namespace UnityEngine
 			foreach (Transform child in t.children.ToArray()) Sync(child.gameObject);
 		}
 
+		// Destroy takes effect at the end of the (next) frame, as in Unity.
 		internal static void QueueDestroy(Object obj)
 		{
-			if (!inFrame) { DestroyNow(obj); return; }
 			if (!destroyQueue.Contains(obj)) destroyQueue.Add(obj);
 		}
 
