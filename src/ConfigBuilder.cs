@@ -90,4 +90,32 @@ public static class ConfigBuilder
 		ms.Dispose();
 		return v;
 	}
+
+	/// <summary>The entries of a list (or single entry) keyed by an attribute: an int-keyed dictionary, the first entry of a key kept.</summary>
+	public static Variant Index(Variant list, string key)
+	{
+		Variant r = new Variant();
+		r.setToIntkeyDct();
+		if (list == null)
+			return r;
+		foreach (Variant e in list._arr)
+		{
+			if (e != null && e.ContainsKey(key) && !r.ContainsKey(e[key]._int))
+				r[e[key]._int] = e;
+		}
+		return r;
+	}
+
+	/// <summary>The first entry of a list whose attribute has this value, or null.</summary>
+	public static Variant Find(Variant list, string key, long value)
+	{
+		if (list == null)
+			return null;
+		foreach (Variant e in list._arr)
+		{
+			if (e != null && e.ContainsKey(key) && e[key]._long == value)
+				return e;
+		}
+		return null;
+	}
 }
