@@ -64,4 +64,24 @@ public class SvrItemsConfig
 	public Variant get_next_eqp_flvl_total_lvl_conf(int id) { return ConfigBuilder.Find(_conf["flvl_total"], "id", id); }
 	public Variant get_next_eqp_stone_total_lvl_conf(int id) { return ConfigBuilder.Find(_conf["stone_total"], "id", id); }
 	public Variant get_next_eqp_fh_total_lvl_conf(int id) { return ConfigBuilder.Find(_conf["fh_total"], "id", id); }
+
+	/// <summary>
+	/// Whether a character meets an item's attribute checks: each entry may bound the level (min,
+	/// max) and ask for a class (carr, 0 any) and a class level (carrlvl at least).
+	/// </summary>
+	public bool CheckItmAttNew(RoleInfo role, List<Variant> attchk)
+	{
+		foreach (Variant chk in attchk)
+		{
+			if (chk.ContainsKey("min") && role.level < chk["min"]._uint)
+				return false;
+			if (chk.ContainsKey("max") && role.level > chk["max"]._uint)
+				return false;
+			if (chk.ContainsKey("carr") && chk["carr"]._int != 0 && role.carr != chk["carr"]._int)
+				return false;
+			if (chk.ContainsKey("carrlvl") && role.carrlvl < chk["carrlvl"]._int)
+				return false;
+		}
+		return true;
+	}
 }
