@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Cross;
+using UnityEngine;
 
 /// <summary>
 /// The game's application object: one instance (APP.Instance) holding the shared services, and
@@ -60,5 +61,22 @@ public class APP
 		if (o is Enum || o is IConvertible)
 			return Convert.ToInt64(o);
 		return o.ToString();
+	}
+
+	/// <summary>
+	/// A server position (x, z in centimetres, as the move messages carry them) in scene units:
+	/// x and z divided by 100, y kept.
+	/// </summary>
+	public static Vector3 GetGamePos(Vector3 serverPos)
+	{
+		return new Vector3(serverPos.x / 100f, serverPos.y, serverPos.z / 100f);
+	}
+
+	/// <summary>Gives an object and every object under it the tag.</summary>
+	public static void SetChildTag(Transform root, string tag)
+	{
+		root.gameObject.tag = tag;
+		for (int i = 0; i < root.childCount; i++)
+			SetChildTag(root.GetChild(i), tag);
 	}
 }
