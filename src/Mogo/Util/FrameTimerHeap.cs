@@ -1,18 +1,19 @@
 using System;
+using UnityEngine;
 
 namespace Mogo.Util
 {
 	/// <summary>
-	/// Timers on the frame clock: like TimerHeap, in milliseconds, but time moves only with Tick,
-	/// which is called once a frame and counts a frame as 1000/30 ms (the game runs at 30 fps).
+	/// Timers on the frame count: like TimerHeap, in milliseconds, counting a frame as 1000/30 ms
+	/// (the game runs at 30 fps), so a slow frame delays them rather than making them catch up.
 	/// </summary>
 	public static class FrameTimerHeap
 	{
-		private static ulong _frames;
-		private static readonly TimerHeap.Queue _queue = new TimerHeap.Queue(delegate { return _frames * 1000 / 30; });
+		private static readonly TimerHeap.Queue _queue = new TimerHeap.Queue(delegate { return (ulong)Time.frameCount * 1000 / 30; });
 
 		public static uint AddTimer(uint start, int interval, Action handler)
 		{
+			TimerHeap.StartDriver();
 			return _queue.Add(start, interval, handler);
 		}
 
@@ -23,7 +24,6 @@ namespace Mogo.Util
 
 		public static void Tick()
 		{
-			_frames++;
 			_queue.Tick();
 		}
 	}

@@ -1,22 +1,43 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
+using UnityEngine;
 
 namespace Mogo.Util
 {
 	/// <summary>
-	/// Timers on real time: AddTimer(start, interval, handler) calls the handler once start
-	/// milliseconds have passed and then every interval milliseconds (interval 0: only once).
-	/// The id it returns (never 0) stops the timer through DelTimer. Tick runs what is due.
+	/// Timers on real (unscaled) time: AddTimer(start, interval, handler) calls the handler once
+	/// start milliseconds have passed and then every interval milliseconds (interval 0: only once).
+	/// The id it returns (never 0) stops the timer through DelTimer. Tick runs what is due; the
+	/// first timer of either heap starts a hidden object that ticks both heaps every frame.
 	/// </summary>
 	public static class TimerHeap
 	{
-		private static readonly Stopwatch _clock = Stopwatch.StartNew();
-		private static readonly Queue _queue = new Queue(delegate { return (ulong)_clock.ElapsedMilliseconds; });
+		private static readonly Queue _queue = new Queue(delegate { return (ulong)(Time.realtimeSinceStartup * 1000f); });
+		private static GameObject _driver;
 
 		public static uint AddTimer(uint start, int interval, Action handler)
 		{
+			StartDriver();
 			return _queue.Add(start, interval, handler);
+		}
+
+		internal static void StartDriver()
+		{
+			if (_driver == null)
+			{
+				_driver = new GameObject("TimerHeapDriver");
+				_driver.AddComponent<Driver>();
+				UnityEngine.Object.DontDestroyOnLoad(_driver);
+			}
+		}
+
+		private class Driver : MonoBehaviour
+		{
+			void Update()
+			{
+				Tick();
+				FrameTimerHeap.Tick();
+			}
 		}
 
 		public static void DelTimer(uint timerId)
