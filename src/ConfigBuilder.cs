@@ -106,6 +106,119 @@ public static class ConfigBuilder
 		return r;
 	}
 
+	/// <summary>
+	/// The map list (config/maps.cxml) SvrMapConfig.LoadMapsConfig reads, from the maps source
+	/// (&lt;map id name&gt; with &lt;link goto&gt; and &lt;npc id x y&gt; children): the map count,
+	/// then per map its id, name, linked map ids and NPCs.
+	/// </summary>
+	public static byte[] BuildMaps(byte[] xml)
+	{
+		List<Variant> maps = Xml(xml)["map"]._arr;
+		MsgStream ms = new MsgStream();
+		ms.Write((ushort)maps.Count);
+		foreach (Variant m in maps)
+		{
+			ms.Write((ushort)m["id"]._int);
+			ms.WriteStr(m["name"]._str);
+			List<Variant> links = children(m, "link");
+			ms.Write((ushort)links.Count);
+			foreach (Variant l in links)
+				ms.Write((ushort)l["goto"]._int);
+			List<Variant> npcs = children(m, "npc");
+			ms.Write((ushort)npcs.Count);
+			foreach (Variant n in npcs)
+			{
+				ms.Write((ushort)n["id"]._int);
+				ms.Write((short)n["x"]._int);
+				ms.Write((short)n["y"]._int);
+			}
+		}
+		return ZlibStream.CompressBuffer(ms.ToArray());
+	}
+
+	/// <summary>
+	/// One map's file (mapN.cxml) SvrMapConfig.LoadMapConfig reads, from its &lt;map&gt; in the maps
+	/// source: the header (id, tile_size, width, height, tile_set, pk, name), the links, NPCs,
+	/// items, effects and monsters, each a count and its records, then the grid cells (the
+	/// comma list of &lt;grid&gt;). Null for a map the source does not have.
+	/// </summary>
+	public static byte[] BuildMap(byte[] xml, int id)
+	{
+		Variant m = Find(Xml(xml)["map"], "id", id);
+		if (m == null)
+			return null;
+		MsgStream ms = new MsgStream();
+		ms.Write((ushort)id);
+		ms.Write((ushort)m["tile_size"]._int);
+		ms.Write((ushort)m["width"]._int);
+		ms.Write((ushort)m["height"]._int);
+		ms.Write((ushort)m["tile_set"]._int);
+		ms.Write((byte)m["pk"]._int);
+		ms.WriteStr(m["name"]._str);
+		List<Variant> list = children(m, "link");
+		ms.Write((ushort)list.Count);
+		foreach (Variant l in list)
+		{
+			ms.Write((ushort)l["goto"]._int);
+			ms.Write((ushort)l["x"]._int);
+			ms.Write((ushort)l["y"]._int);
+			ms.Write((ushort)l["to_x"]._int);
+			ms.Write((ushort)l["to_y"]._int);
+		}
+		list = children(m, "npc");
+		ms.Write((ushort)list.Count);
+		foreach (Variant n in list)
+		{
+			ms.Write((ushort)n["id"]._int);
+			ms.Write((ushort)n["x"]._int);
+			ms.Write((ushort)n["y"]._int);
+			ms.Write((ushort)n["nr"]._int);
+		}
+		list = children(m, "item");
+		ms.Write((ushort)list.Count);
+		foreach (Variant it in list)
+		{
+			ms.Write((ushort)it["iid"]._int);
+			ms.Write((short)it["x"]._int);
+			ms.Write((short)it["y"]._int);
+			ms.Write((byte)it["r"]._int);
+			ms.Write((byte)it["order"]._int);
+			ms.Write((short)it["zorder"]._int);
+			ms.Write((byte)it["blendMode"]._int);
+		}
+		list = children(m, "effect");
+		ms.Write((ushort)list.Count);
+		foreach (Variant e in list)
+		{
+			ms.Write((short)e["x"]._int);
+			ms.Write((short)e["y"]._int);
+			ms.Write((byte)e["r"]._int);
+			ms.Write((byte)e["order"]._int);
+			ms.Write((short)e["zorder"]._int);
+			ms.Write((byte)e["blendMode"]._int);
+			ms.WriteStr(e["obj"]._str);
+		}
+		list = children(m, "mon");
+		ms.Write((ushort)list.Count);
+		foreach (Variant mon in list)
+		{
+			ms.Write((ushort)mon["mid"]._int);
+			ms.Write((short)mon["x"]._int);
+			ms.Write((short)mon["y"]._int);
+		}
+		if (m["grid"] != null)
+		{
+			foreach (string cell in m["grid"]._str.Split(','))
+				ms.Write((ushort)cell.Trim().ToInt());
+		}
+		return ZlibStream.CompressBuffer(ms.ToArray());
+	}
+
+	private static List<Variant> children(Variant e, string name)
+	{
+		return e[name] == null ? new List<Variant>() : e[name]._arr;
+	}
+
 	/// <summary>The first entry of a list whose attribute has this value, or null.</summary>
 	public static Variant Find(Variant list, string key, long value)
 	{
