@@ -1,0 +1,5 @@
+/// <summary>What the object cache keys an object by.</summary>
+public enum CacheType
+{
+	ResName_Model
+}
