@@ -707,9 +707,7 @@ public class DataBase : MonoBehaviour
                     if (words.IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0
                             || words.Contains(word))
                     {
-                        // Each list entry is used as a regular expression pattern, not as literal
-                        // text.
-                        words = Regex.Replace(words, word, "*", RegexOptions.IgnoreCase);
+                        words = Regex.Replace(words, Regex.Escape(word), "*", RegexOptions.IgnoreCase);
                     }
                 }
 
