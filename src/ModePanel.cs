@@ -244,7 +244,7 @@ public class ModePanel : MonoBehaviour {
 
     public void SetModelMon() {
         if (isCreatModeMon == true) {
-            Data.Monster monmon = SystemManager.database.GetMonster((int)(data.id));
+            Monster monmon = SystemManager.database.GetMonster((int)(data.id));
             if (monmon != null && monmon.modelId > 0 && modeplayer!=null) {
                 modeplayer.SpawnNuiModel(modeplayer.transform, monmon.modelId);
                 isCreatModeMon = false;
