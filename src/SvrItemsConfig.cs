@@ -15,6 +15,13 @@ public class SvrItemsConfig
 	{
 		_conf = ConfigBuilder.Cxml(data);
 		_items = ConfigBuilder.Index(_conf["item"], "id");
+		// An item's attribute checks are a list even when there is one (callers read attchk._dct[0]).
+		foreach (Variant item in _items._arr)
+		{
+			Variant conf = item["conf"];
+			if (conf != null && conf["attchk"] != null && !conf["attchk"].isArr)
+				conf["attchk"] = conf["attchk"]._arr;
+		}
 	}
 
 	public Variant get_item_conf(uint tpid)
