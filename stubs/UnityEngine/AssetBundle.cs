@@ -17,8 +17,7 @@ namespace UnityEngine
 		}
 
 		public Object LoadAsset(string name) { return LoadAsset(name, name == "AssetBundleManifest" ? typeof(AssetBundleManifest) : typeof(GameObject)); }
-		public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
-		public Object LoadAsset(string name, Type type)
+		Object LoadAsset(string name, Type type)
 		{
 			if (type == typeof(TextAsset)) return mainAsset;
 			return Resources.Blank(type, Path.GetFileNameWithoutExtension(name));

@@ -19,18 +19,12 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static Object Load(string path, Type type)
+		// A text file of data/Resources (any extension) as a TextAsset, else a blank prefab.
+		public static Object Load(string path)
 		{
-			string name = Path.GetFileName(path);
-			if (type == typeof(Object) || type == typeof(TextAsset))
-			{
-				string file = FindFile(path);
-				if (file != null) return new TextAsset(File.ReadAllBytes(file), name);
-				if (type == typeof(TextAsset)) return null;
-			}
-			return Blank(type == typeof(Object) ? typeof(GameObject) : type, name);
+			string file = FindFile(path);
+			if (file != null) return new TextAsset(File.ReadAllBytes(file), Path.GetFileName(path));
+			return Blank(typeof(GameObject), Path.GetFileName(path));
 		}
 
 		// A file of data/Resources named path plus any extension.
@@ -61,6 +55,5 @@ namespace UnityEngine
 		}
 
 		public static void UnloadAsset(Object assetToUnload) { }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 	}
 }
