@@ -15,7 +15,6 @@ namespace UnityEngine
 		string objName = "";
 
 		public virtual string name { get { return objName; } set { objName = value ?? ""; } }
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override int GetHashCode() { return id; }
 		public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && destroyed); }
@@ -45,31 +44,24 @@ namespace UnityEngine
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object FindObjectOfType(Type type)
+		public static T FindObjectOfType<T>() where T : Object
 		{
 			foreach (GameObject go in PlayerLoop.AllObjects())
 			{
 				if (!go.activeInHierarchy) continue;
-				if (type.IsInstanceOfType(go)) return go;
-				Component c = go.GetComponent(type);
+				if (go is T g) return g;
+				T c = go.GetComponent<T>();
 				if (c != null) return c;
 			}
 			return null;
 		}
 
-		public static Object Instantiate(Object original) { return Clone(original, null, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, true, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false, Vector3.zero, Quaternion.identity); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false, Vector3.zero, Quaternion.identity); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, true, position, rotation); }
+		public static Object Instantiate(Object original) { return Clone(original); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original); }
 
 		internal virtual Object CloneAsset() { Object copy = (Object)MemberwiseClone(); copy.id = ++nextId; return copy; }
 
-		static Object Clone(Object original, Transform parent, bool placed, Vector3 position, Quaternion rotation)
+		static Object Clone(Object original)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -84,9 +76,8 @@ namespace UnityEngine
 			clone.name = srcGo.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
-			if (parent != null) clone.transform.SetParent(parent, false);
-			else if (!placed) { placed = true; position = srcGo.transform.position; rotation = srcGo.transform.rotation; }
-			if (placed) { clone.transform.position = position; clone.transform.rotation = rotation; }
+			clone.transform.localPosition = srcGo.transform.position;
+			clone.transform.localRotation = srcGo.transform.rotation;
 			PlayerLoop.Sync(clone);
 			return original is GameObject ? clone : map[original];
 		}
