@@ -9,8 +9,6 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { }
 		public void Call(string methodName, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) { return Blank<T>(); }
-		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) { return Blank<T>(); }
 		public T GetStatic<T>(string fieldName) { return Blank<T>(); }
 		public void Dispose() { }
 

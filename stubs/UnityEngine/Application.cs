@@ -47,13 +47,11 @@ namespace UnityEngine
 		public static string version { get; set; } = "1.0.0";
 		public static bool isEditor { get { return false; } }
 		public static bool isMobilePlatform { get { return false; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = 30;
 
 		public static int loadedLevel { get { return SceneManager.GetActiveScene().buildIndex; } }
-		public static string loadedLevelName { get { return SceneManager.GetActiveScene().name; } }
 		public static void LoadLevel(string name) { SceneManager.LoadScene(name); }
 		public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
 		public static AsyncOperation LoadLevelAsync(string name) { return SceneManager.LoadSceneAsync(name); }
@@ -62,6 +60,5 @@ namespace UnityEngine
 		public static void Quit() { PlayerLoop.quitRequested = true; }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 }

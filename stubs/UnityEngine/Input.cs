@@ -1,26 +1,18 @@
-// Stands in for Unity's Input: keys pressed by the typed `key` command (down for one frame, up the
-// next); no mouse or touches.
+// Stands in for Unity's Input: a key pressed by the typed `key` command is down (and held) for one
+// frame; no mouse or touches.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 
-		internal static void Press(KeyCode key) { down.Add(key); pressed.Add(key); }
-		internal static void EndFrame()
-		{
-			up.Clear();
-			foreach (KeyCode k in pressed) if (!down.Contains(k)) up.Add(k);
-			foreach (KeyCode k in up) pressed.Remove(k);
-			down.Clear();
-		}
+		internal static void Press(KeyCode key) { down.Add(key); }
+		internal static void EndFrame() { down.Clear(); }
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKey(KeyCode key) { return pressed.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
+		public static bool GetKey(KeyCode key) { return down.Contains(key); }
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 	}
 

@@ -1,5 +1,4 @@
 // Stands in for Unity's MonoBehaviour: a script component whose life-cycle methods the player loop
-// calls by reflection, with coroutines, Invoke and InvokeRepeating.
 using System.Collections;
 using System.Reflection;
 
@@ -23,14 +22,10 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) { PlayerLoop.StopCoroutines(this, c => c.methodName == methodName); }
 		public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, c => true); }
 
-		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.AddInvoke(this, methodName, time, repeatRate); }
+		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time); }
 		public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
-		public bool IsInvoking() { return PlayerLoop.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	// Stands in for Unity's yield instructions: what a coroutine may wait on.

@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		class Timer
 		{
-			public MonoBehaviour owner; public string method; public float at, rate; public Action action;
+			public MonoBehaviour owner; public string method; public float at; public Action action;
 		}
 
 		internal static void Register(GameObject go) { objects.Add(go); }
@@ -309,19 +309,14 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
+		internal static void AddInvoke(MonoBehaviour owner, string method, float time)
 		{
-			timers.Add(new Timer { owner = owner, method = method, at = Time.time + time, rate = rate });
+			timers.Add(new Timer { owner = owner, method = method, at = Time.time + time });
 		}
-		internal static void After(float time, Action action) { timers.Add(new Timer { at = Time.time + time, rate = -1f, action = action }); }
+		internal static void After(float time, Action action) { timers.Add(new Timer { at = Time.time + time, action = action }); }
 		internal static void CancelInvoke(MonoBehaviour owner, string method)
 		{
 			timers.RemoveAll(t => t.owner == owner && (method == null || t.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			foreach (Timer t in timers) if (t.owner == owner && (method == null || t.method == method)) return true;
-			return false;
 		}
 
 		// ---- frames ----
@@ -344,10 +339,9 @@ namespace UnityEngine
 			foreach (Timer t in timers.ToArray())
 			{
 				if (t.at > Time.time || !timers.Contains(t)) continue;
-				if (t.rate > 0f) t.at += t.rate; else timers.Remove(t);
-				if (t.action != null) { t.action(); continue; }
-				if (t.owner.destroyed) { timers.Remove(t); continue; }
-				Call(t.owner, t.method);
+				timers.Remove(t);
+				if (t.action != null) t.action();
+				else if (!t.owner.destroyed) Call(t.owner, t.method);
 			}
 			foreach (Coroutine co in coroutines.ToArray())
 				if (!co.done && !co.atEndOfFrame && co.frame != Time.frameCount && !co.owner.destroyed && Ready(co)) Advance(co);
@@ -432,7 +426,7 @@ namespace UnityEngine
 					KeyCode key;
 					if (!Enum.TryParse(rest, true, out key)) { Output.WriteLine("no key " + rest); return true; }
 					Input.Press(key);
-					RunFrames(2);
+					RunFrames(1);
 					return true;
 				case "screen":
 					Screen();

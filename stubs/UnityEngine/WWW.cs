@@ -72,7 +72,6 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public bool isDone { get { return done; } }
 		public float progress { get { return done ? 1f : 0f; } }
-		public int bytesDownloaded { get { return done ? result.Length : 0; } }
 		public string error { get { return done ? err : null; } }
 		public byte[] bytes { get { return done ? result : new byte[0]; } }
 		public string text { get { return done ? Encoding.UTF8.GetString(result).TrimStart('\uFEFF') : ""; } }
