@@ -1,0 +1,38 @@
+// Stands in for NGUI's UILabel: keeps its text and style; ResizeFreely/ResizeHeight labels take
+// their size from NGUIText's approximate layout.
+using UnityEngine;
+
+public class UILabel : UIWidget
+{
+	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+
+	string mText = "";
+	int mFontSize = 16;
+	Overflow mOverflow = Overflow.ShrinkContent;
+	UIFont mFont;
+	public Color effectColor = Color.black;
+	public FontStyle fontStyle = FontStyle.Normal;
+
+	public string text { get { return mText; } set { mText = value ?? ""; ProcessText(); } }
+	public int fontSize { get { return mFontSize; } set { mFontSize = value; ProcessText(); } }
+	public Overflow overflowMethod { get { return mOverflow; } set { mOverflow = value; ProcessText(); } }
+	public UIFont bitmapFont { get { return mFont; } set { mFont = value; } }
+
+	public void UpdateNGUIText()
+	{
+		NGUIText.fontSize = mFontSize;
+		NGUIText.rectWidth = mOverflow == Overflow.ResizeFreely ? 1000000f : mWidth;
+	}
+
+	void ProcessText()
+	{
+		if (mOverflow != Overflow.ResizeFreely && mOverflow != Overflow.ResizeHeight) return;
+		UpdateNGUIText();
+		Vector2 size = NGUIText.CalculatePrintedSize(mText);
+		if (mOverflow == Overflow.ResizeFreely) mWidth = Mathf.Max(1, Mathf.CeilToInt(size.x));
+		mHeight = Mathf.Max(1, Mathf.CeilToInt(size.y));
+		if (autoResizeBoxCollider) ResizeCollider();
+	}
+
+	public override void MakePixelPerfect() { ProcessText(); }
+}

@@ -1,0 +1,29 @@
+// Stands in for NGUI's UIPopupList: a drop-down of items; setting value runs onChange with
+// UIPopupList.current set.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIPopupList : MonoBehaviour
+{
+	public static UIPopupList current;
+
+	public List<string> items = new List<string>();
+	public bool isLocalized = false;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	string mSelectedItem;
+
+	public string value
+	{
+		get { return mSelectedItem; }
+		set
+		{
+			if (mSelectedItem == value) return;
+			mSelectedItem = value;
+			UIPopupList prev = current;
+			current = this;
+			EventDelegate.Execute(onChange);
+			current = prev;
+		}
+	}
+}

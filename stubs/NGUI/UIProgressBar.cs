@@ -1,0 +1,31 @@
+// Stands in for NGUI's UIProgressBar: a 0..1 value; onChange runs on each change with
+// UIProgressBar.current set.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIProgressBar : MonoBehaviour
+{
+	public static UIProgressBar current;
+
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	float mValue = 1f;
+
+	public float value
+	{
+		get { return mValue; }
+		set
+		{
+			float v = Mathf.Clamp01(value);
+			if (mValue == v) return;
+			mValue = v;
+			if (current != null) return;
+			current = this;
+			try { EventDelegate.Execute(onChange); }
+			finally { current = null; }
+		}
+	}
+
+	// Redraws the bar; nothing is drawn here.
+	public void ForceUpdate() { }
+}
