@@ -6,7 +6,7 @@ public class UIBasicSprite : UIWidget
 	public enum Flip { Nothing, Horizontally, Vertically, Both }
 
 	public Flip flip = Flip.Nothing;
-	float mFillAmount = 1f;
+	[SerializeField] float mFillAmount = 1f;
 
 	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
 }

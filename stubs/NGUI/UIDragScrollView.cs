@@ -3,7 +3,8 @@ using UnityEngine;
 
 public class UIDragScrollView : MonoBehaviour
 {
-	UIScrollView mScrollView;
+	// Typed Object so the blank-prefab fill leaves it empty: it points at a scroll view above.
+	[SerializeField] Object mScrollView;
 
-	public UIScrollView scrollView { get { return mScrollView; } set { mScrollView = value; } }
+	public UIScrollView scrollView { get { return mScrollView as UIScrollView; } set { mScrollView = value; } }
 }

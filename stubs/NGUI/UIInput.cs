@@ -10,7 +10,7 @@ public class UIInput : MonoBehaviour
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
-	string mValue = "";
+	[SerializeField] string mValue = "";
 
 	public string value
 	{

@@ -6,17 +6,18 @@ public class UILabel : UIWidget
 {
 	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
 
-	string mText = "";
-	int mFontSize = 16;
-	Overflow mOverflow = Overflow.ShrinkContent;
-	UIFont mFont;
+	[SerializeField] string mText = "";
+	[SerializeField] int mFontSize = 16;
+	[SerializeField] Overflow mOverflow = Overflow.ShrinkContent;
+	// Typed Object so the blank-prefab fill leaves it empty: a font is an asset, not a child.
+	[SerializeField] Object mFont;
 	public Color effectColor = Color.black;
 	public FontStyle fontStyle = FontStyle.Normal;
 
 	public string text { get { return mText; } set { mText = value ?? ""; ProcessText(); } }
 	public int fontSize { get { return mFontSize; } set { mFontSize = value; ProcessText(); } }
 	public Overflow overflowMethod { get { return mOverflow; } set { mOverflow = value; ProcessText(); } }
-	public UIFont bitmapFont { get { return mFont; } set { mFont = value; } }
+	public UIFont bitmapFont { get { return mFont as UIFont; } set { mFont = value; } }
 
 	public void UpdateNGUIText()
 	{

@@ -3,8 +3,8 @@ using UnityEngine;
 
 public class UIPanel : UIRect
 {
-	float mAlpha = 1f;
-	int mDepth = 0;
+	[SerializeField] float mAlpha = 1f;
+	[SerializeField] int mDepth = 0;
 	public Vector4 baseClipRegion = new Vector4(0f, 0f, 300f, 200f);
 	public Vector2 clipOffset = Vector2.zero;
 

@@ -4,16 +4,17 @@ using UnityEngine;
 
 public class UIPlayTween : MonoBehaviour
 {
-	GameObject mTweenTarget;
+	// Typed Object so the blank-prefab fill leaves it empty (empty means this object).
+	[SerializeField] Object mTweenTarget;
 	public int tweenGroup = 0;
 	public bool includeChildren = false;
 	public bool resetOnPlay = false;
 
-	public GameObject tweenTarget { get { return mTweenTarget; } set { mTweenTarget = value; } }
+	public GameObject tweenTarget { get { return mTweenTarget as GameObject; } set { mTweenTarget = value; } }
 
 	public void Play(bool forward)
 	{
-		GameObject go = mTweenTarget != null ? mTweenTarget : gameObject;
+		GameObject go = tweenTarget != null ? tweenTarget : gameObject;
 		UITweener[] tweens = includeChildren ? go.GetComponentsInChildren<UITweener>() : go.GetComponents<UITweener>();
 		for (int i = 0; i < tweens.Length; i++)
 		{

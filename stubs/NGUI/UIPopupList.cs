@@ -11,7 +11,7 @@ public class UIPopupList : MonoBehaviour
 	public bool isLocalized = false;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
-	string mSelectedItem;
+	[SerializeField] string mSelectedItem;
 
 	public string value
 	{

@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class UISpriteAnimation : MonoBehaviour
 {
-	int mFPS = 30;
-	string mPrefix = "";
+	[SerializeField] int mFPS = 30;
+	[SerializeField] string mPrefix = "";
 	public bool loop = true;
 	public System.Action OnceDoneAction;
 

@@ -5,11 +5,12 @@ public class UIWidget : UIRect
 {
 	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
 
-	Color mColor = Color.white;
-	Pivot mPivot = Pivot.Center;
-	protected int mWidth = 100;
-	protected int mHeight = 100;
-	int mDepth = 0;
+	// The state fields are serialized, so Instantiate copies them as Unity copies a prefab's.
+	[SerializeField] Color mColor = Color.white;
+	[SerializeField] Pivot mPivot = Pivot.Center;
+	[SerializeField] protected int mWidth = 100;
+	[SerializeField] protected int mHeight = 100;
+	[SerializeField] int mDepth = 0;
 	public bool autoResizeBoxCollider = false;
 
 	public Color color { get { return mColor; } set { mColor = value; } }
