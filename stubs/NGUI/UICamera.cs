@@ -48,6 +48,11 @@ public class UICamera : MonoBehaviour
 		currentTouch = new MouseOrTouch();
 		currentTouch.current = go;
 		currentTouch.pressed = go;
+		// The tap lands on the middle of the object.
+		RaycastHit hit = new RaycastHit();
+		hit.point = go.transform.position;
+		hit.collider = col;
+		lastHit = hit;
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		if (go.activeInHierarchy) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
