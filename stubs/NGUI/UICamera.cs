@@ -2,7 +2,8 @@
 // commands through the Unity stand-in's player loop, joined here when the assembly loads:
 // `click` sends the object what a tap sends it (OnPress true/false, then OnClick, reaching
 // UIEventListener, UIButton, UIToggle and the object's own OnClick), `type` sets a UIInput's
-// value and submits it (or picks a UIPopupList item), `screen` shows each widget's state.
+// value and submits it (picks a UIPopupList item, drags a slider to a 0..1 value), `screen`
+// shows each widget's state.
 using System.Globalization;
 using System.Text;
 using UnityEngine;
@@ -71,7 +72,10 @@ public class UICamera : MonoBehaviour
 			return;
 		}
 		UIPopupList popup = go.GetComponent<UIPopupList>();
-		if (popup != null) popup.value = text;
+		if (popup != null) { popup.value = text; return; }
+		UIProgressBar bar = go.GetComponent<UIProgressBar>();
+		float v;
+		if (bar != null && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out v)) bar.value = v;
 	}
 
 	public static string Describe(GameObject go)
