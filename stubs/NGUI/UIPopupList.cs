@@ -9,6 +9,7 @@ public class UIPopupList : MonoBehaviour
 
 	public List<string> items = new List<string>();
 	public bool isLocalized = false;
+	public Font trueTypeFont;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] string mSelectedItem;
