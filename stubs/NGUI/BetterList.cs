@@ -15,6 +15,4 @@ public class BetterList<T>
 		if (size == buffer.Length) System.Array.Resize(ref buffer, size * 2);
 		buffer[size++] = item;
 	}
-
-	public void Clear() { size = 0; }
 }

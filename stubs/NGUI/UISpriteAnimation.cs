@@ -15,7 +15,6 @@ public class UISpriteAnimation : MonoBehaviour
 
 	public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
 	public string namePrefix { get { return mPrefix; } set { mPrefix = value; } }
-	public bool isPlaying { get { return mActive; } }
 
 	void Update()
 	{
