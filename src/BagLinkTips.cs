@@ -1,5 +1,4 @@
 using UnityEngine;
-using Jalriren.ServerData;
 using Cross;
 using System.Collections.Generic;
 

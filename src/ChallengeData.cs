@@ -1,4 +1,3 @@
-using Data;
 using LuaInterface;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Cross;
-using Game.UI.UIComponent;
 using Mogo.Util;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Cross;
-using Data;
 using NetSocket.Request;
 
 public class GUIScriptEnter : PadBase

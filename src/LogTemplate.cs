@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 
 public class LogTemplate : MonoBehaviour {
     public UISprite win;

@@ -1,6 +1,5 @@
 using System;
 using Mogo.Util;
-using Mogo.GameData;
 using System.IO;
 using System.Collections.Generic;
 using Mogo.Game;

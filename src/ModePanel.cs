@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System;
-using Data;
 using NetSocket.Request;
 using Cross;
 

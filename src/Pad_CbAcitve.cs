@@ -2,20 +2,10 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Cross;
-using GameData;
-using GameLoader;
-using GameLoader.AssetType;
 using Mogo.Game;
-using Mogo.GameData;
 using Mogo.Util;
-using Mogo.FSM;
-using Mogo.Mission;
-using Mogo.World;
-using DataCache;
 using LitJson;
-using Mogo.RPC;
 using System.Text;
-using textSpace;
 
 /// <summary>
 /// Event window with eight tabs. Tab i is open when FesOpenStatus[i] is 1, and that status comes

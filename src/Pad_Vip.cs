@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using ProtoBuf;
-using Games.GlobeDefine;
 using UnityEngine;
-using GameFramework;
 
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Mogo.Util;
 using Mogo.Game;
-using Mogo.GameData;
 
 /// <summary>
 /// Tutorial and cutscene overlay: skill-button guidance, joystick hint, kill tips, scene title,

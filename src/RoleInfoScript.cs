@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using NetSocket;
-using GameLogic;
 using NetSocket.Request;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 
 /// <summary>
 /// A portrait row. Empty values leave the previous head sprite, title sprite or name in place.

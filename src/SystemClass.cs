@@ -2,13 +2,9 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Mogo.Util;
-using MogoEngine.RPC;
-using MogoEngine.Mgrs;
 using ProtoBuf;
 using LitJson;
 using System.Xml.Serialization;
-using Mogo.Event;
-using MogoEngine;
 
 /// <summary>
 /// Scene-persistent singleton holding global switches, scene names and the shared DataBase; the

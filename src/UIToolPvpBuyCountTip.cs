@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameLoader.Utils;
-using GameMain.Entities;
 using Mogo.Util;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 using System.Collections.Generic;
-using GameMain.Entities;
 
 /// <summary>
 /// Corner notice that shows queued items one at a time and acts on each after a countdown.

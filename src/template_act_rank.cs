@@ -1,4 +1,3 @@
-using Jalriren.ServerData;
 using UnityEngine;
 using System.Collections;
 using Cross;
