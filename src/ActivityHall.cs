@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Linq;
 using Cross;
 using NetSocket.Request;
-using stru;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 

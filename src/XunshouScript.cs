@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ResData;
 using Cross;
 using NetSocket.Request;
 using UnityEngine;

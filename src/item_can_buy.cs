@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.Remoting;
 
 /// <summary>
 /// Holds purchasable items per shop channel, each dictionary keyed by uint id.
