@@ -1,3 +1,4 @@
+using Data;
 using LuaInterface;
 using UnityEngine;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Data;
 
 public class LogTemplate : MonoBehaviour {
     public UISprite win;
