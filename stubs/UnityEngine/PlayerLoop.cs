@@ -420,7 +420,7 @@ namespace UnityEngine
 				case "wait":
 					float s;
 					if (!float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out s)) s = 1f;
-					RunFrames(Mathf.Max(1, Mathf.CeilToInt(s / Time.deltaTime)));
+					RunFrames(Mathf.Max(1, Mathf.CeilToInt(s * 30f - 1e-3f)));
 					return true;
 				case "key":
 					KeyCode key;
