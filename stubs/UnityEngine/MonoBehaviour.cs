@@ -1,4 +1,5 @@
 // Stands in for Unity's MonoBehaviour: a script component whose life-cycle methods the player loop
+// calls by reflection, with coroutines and Invoke.
 using System.Collections;
 using System.Reflection;
 
@@ -25,7 +26,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { PlayerLoop.AddInvoke(this, methodName, time); }
 		public void CancelInvoke() { PlayerLoop.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
-
 	}
 
 	// Stands in for Unity's yield instructions: what a coroutine may wait on.

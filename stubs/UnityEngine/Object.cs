@@ -130,5 +130,4 @@ namespace UnityEngine
 			return v;
 		}
 	}
-
 }

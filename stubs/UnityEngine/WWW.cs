@@ -85,7 +85,6 @@ namespace UnityEngine
 		}
 		public override bool keepWaiting { get { return !done; } }
 		public void Dispose() { }
-
 	}
 
 	public class WWWForm
