@@ -78,7 +78,6 @@ namespace UnityEngine
 
 	public class Texture2D : Texture { }
 
-
 	public class Font : Object
 	{
 		public Material material { get; set; }

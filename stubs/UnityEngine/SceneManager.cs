@@ -35,7 +35,6 @@ namespace UnityEngine.SceneManagement
 		public int buildIndex { get; internal set; }
 	}
 
-
 	public static class SceneManager
 	{
 		static Scene active = new Scene { name = "", buildIndex = -1 };
