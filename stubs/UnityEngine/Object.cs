@@ -105,7 +105,8 @@ namespace UnityEngine
 		}
 
 		// Copies the serialized fields (public or [SerializeField]) as Unity does, pointing references
-		// inside the cloned hierarchy at their clones; lists and arrays are copied, not shared.
+		// inside the cloned hierarchy at their clones; lists, arrays and [Serializable] classes are
+		// copied, not shared.
 		static void CopyFields(Object src, Object dst, Dictionary<Object, Object> map)
 		{
 			foreach (FieldInfo f in PlayerLoop.SerializedFields(src.GetType()))
@@ -126,6 +127,15 @@ namespace UnityEngine
 				IList nl = (IList)Activator.CreateInstance(v.GetType());
 				foreach (object e in list) nl.Add(CloneValue(e, map));
 				return nl;
+			}
+			if (v != null && v.GetType().IsClass && !(v is string))
+			{
+				// A [Serializable] class: a copy of its own, as Unity keeps it by value.
+				Type t = v.GetType();
+				object copy = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+					? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+				foreach (FieldInfo f in PlayerLoop.SerializedFields(t)) f.SetValue(copy, CloneValue(f.GetValue(v), map));
+				return copy;
 			}
 			return v;
 		}
