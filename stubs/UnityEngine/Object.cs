@@ -110,31 +110,31 @@ namespace UnityEngine
 		static void CopyFields(Object src, Object dst, Dictionary<Object, Object> map)
 		{
 			foreach (FieldInfo f in PlayerLoop.SerializedFields(src.GetType()))
-				f.SetValue(dst, CloneValue(f.GetValue(src), map));
+				f.SetValue(dst, CloneValue(f.GetValue(src), map, 0));
 		}
 
-		static object CloneValue(object v, Dictionary<Object, Object> map)
+		static object CloneValue(object v, Dictionary<Object, Object> map, int depth)
 		{
 			if (v is Object o) { Object m; return !ReferenceEquals(o, null) && map.TryGetValue(o, out m) ? m : v; }
 			if (v is Array arr)
 			{
 				Array na = (Array)arr.Clone();
-				for (int i = 0; i < na.Length; i++) na.SetValue(CloneValue(na.GetValue(i), map), i);
+				for (int i = 0; i < na.Length; i++) na.SetValue(CloneValue(na.GetValue(i), map, depth), i);
 				return na;
 			}
 			if (v is IList list && v.GetType().IsGenericType)
 			{
 				IList nl = (IList)Activator.CreateInstance(v.GetType());
-				foreach (object e in list) nl.Add(CloneValue(e, map));
+				foreach (object e in list) nl.Add(CloneValue(e, map, depth));
 				return nl;
 			}
-			if (v != null && v.GetType().IsClass && !(v is string))
+			if (v != null && v.GetType().IsClass && !(v is string) && depth < 7)
 			{
-				// A [Serializable] class: a copy of its own, as Unity keeps it by value.
+				// A [Serializable] class: a copy of its own, as Unity keeps it by value (7 levels deep).
 				Type t = v.GetType();
 				object copy = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
 					? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
-				foreach (FieldInfo f in PlayerLoop.SerializedFields(t)) f.SetValue(copy, CloneValue(f.GetValue(v), map));
+				foreach (FieldInfo f in PlayerLoop.SerializedFields(t)) f.SetValue(copy, CloneValue(f.GetValue(v), map, depth + 1));
 				return copy;
 			}
 			return v;
