@@ -1,4 +1,4 @@
-using Data;
+using NetSocket.Request;
 using LuaInterface;
 using UnityEngine;
 
@@ -22,7 +22,7 @@ public class ChallengeData
     /// Only rank, id, ismon and combpt are copied. Name, sex, carr, clothing and weapon stay at
     /// their defaults.
     /// </summary>
-    public ChallengeData(Data.msg_olarena_challenge data)
+    public ChallengeData(msg_olarena_challenge data)
     {
         rank = data.rank;
         id = data.id;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Data;
+using NetSocket.Request;
 
 public class LogTemplate : MonoBehaviour {
     public UISprite win;
@@ -13,7 +13,7 @@ public class LogTemplate : MonoBehaviour {
     /// <summary>
     /// A null log is ignored and the previous display stays.
     /// </summary>
-    public void SetValue(Data.msg_olarena_logs log) {
+    public void SetValue(msg_olarena_logs log) {
         if (log == null) {
             return;
         }
@@ -22,7 +22,7 @@ public class LogTemplate : MonoBehaviour {
         UpData(log);
     }
 
-    public void UpData(Data.msg_olarena_logs log) {
+    public void UpData(msg_olarena_logs log) {
         SetWin(log.is_win);
         SetMsg();
         SetTime(log.tm);

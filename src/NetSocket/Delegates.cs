@@ -16,5 +16,5 @@ namespace NetSocket
 	/// <summary>
 	/// Called when a config download finishes (LoadConfigManager).
 	/// </summary>
-	public delegate void OnConfigLoadComplate();
+	public delegate void OnConfigLoadComplate(byte[] data);
 }

@@ -1,0 +1,20 @@
+namespace NetSocket.Request
+{
+	/// <summary>
+	/// The temporary warehouse. Written and read inside the messages that carry it.
+	/// </summary>
+	public class itemInfo
+	{
+		public uint maxi;
+
+		public void writebyte(BitsArray ms)
+		{
+			ms.write_uint(maxi, 32);
+		}
+
+		public void readbyte(BitsArray buff)
+		{
+			maxi = buff.read_uint(32);
+		}
+	}
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// A knock-back flight of a skill hit. Written and read inside the messages that carry it.
+/// </summary>
+public class msg_fly
+{
+	public void writebyte(BitsArray ms)
+	{
+	}
+
+	public void readbyte(BitsArray buff)
+	{
+	}
+}
