@@ -1,12 +1,9 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using NetWork;
 using Cross;
 using LuaInterface;
 using NetSocket.Request;
-using NetSocket.Request.Item;
-using NetSocket.Request.Constants;
 using LitJson;
 
 namespace NetSocket

@@ -13,6 +13,8 @@ namespace NetSocket
 	public class Connection
 	{
 		public ConnectionDelegate OnConnect;
+		public OnTypeDataDelegate OnTypeDataReceive;
+		public OnFullTypeDataDelegate OnFullTypeDataReceive;
 		public OnRpcDataDelegate OnRpcDataReceive;
 		public OnDataWriteDelegate OnDataWrite;
 		public OnErrorDelegate OnError;
@@ -147,6 +149,12 @@ namespace NetSocket
 				case EnetCmdType.ENET_TYPE_RPCDATA:
 					if (OnRpcDataReceive != null) OnRpcDataReceive(work.obj);
 					break;
+				case EnetCmdType.ENET_TYPE_TDATA:
+					if (OnTypeDataReceive != null) OnTypeDataReceive(TypeData(work.obj));
+					break;
+				case EnetCmdType.ENET_TYPE_FULLTDATA:
+					if (OnFullTypeDataReceive != null) OnFullTypeDataReceive(TypeData(work.obj));
+					break;
 				case EnetCmdType.ENET_TYPE_PING:
 					long now = local_tm;
 					long sent = BitConverter.ToInt64(work.obj, 0);
@@ -155,6 +163,21 @@ namespace NetSocket
 					server_tm_diff_s = server + serverPing / 2 - now;
 					break;
 			}
+		}
+
+		/// <summary>
+		/// Typed data: one entry keyed by the message type, its value the message bytes as an
+		/// array of byte values (MessageHandler.Handler reads it back).
+		/// </summary>
+		static Dictionary<uint, Cross.Variant> TypeData(byte[] body)
+		{
+			Cross.Variant bytes = new Cross.Variant();
+			bytes.setToArr();
+			for (int i = 0; i < body.Length; i++)
+				bytes.pushBack((int)body[i]);
+			Dictionary<uint, Cross.Variant> dict = new Dictionary<uint, Cross.Variant>();
+			dict[(uint)(body[0] | (body[1] << 8))] = bytes;
+			return dict;
 		}
 
 		/// <summary>

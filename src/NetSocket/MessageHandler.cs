@@ -39,6 +39,21 @@ namespace NetSocket
 			return icr;
 		}
 
+		/// <summary>
+		/// Typed data: data holds the message bytes as an array of byte values (see
+		/// Connection), key its message type.
+		/// </summary>
+		public static Iclient_requst Handler(Cross.Variant data, uint key, ushort kind)
+		{
+			List<Cross.Variant> arr = data._arr;
+			byte[] bytes = new byte[arr.Count];
+			for (int i = 0; i < bytes.Length; i++)
+				bytes[i] = (byte)arr[i]._int;
+			BitsArray ba = new BitsArray();
+			ba.set_byte_ary(bytes);
+			return Handler(ba, key, kind);
+		}
+
 		static Dictionary<uint, Type> Portals()
 		{
 			if (portals == null)

@@ -16,7 +16,9 @@ namespace NetSocket
 	///                           client hands the rest to MessageHandler.Handler, which picks the class
 	///                           by its [MessagePortal(type)].
 	///   ENET_TYPE_TDATA (2),
-	///   ENET_TYPE_FULLTDATA (3) body = [message bytes] as above, handed on keyed by the message type.
+	///   ENET_TYPE_FULLTDATA (3) body = [message bytes] as above; the Connection hands them on as a
+	///                           Dictionary<uint, Variant> {message type: array of the byte values},
+	///                           which MessageHandler.Handler(Variant, key, kind) reads back.
 	///   ENET_TYPE_PING (4)      client to server: [int64 LE client ms]; server to client:
 	///                           [int64 LE client ms echoed][int64 LE server ms]. Connection.HeartBeat
 	///                           sends it; the answer gives serverPing and the server clock.
