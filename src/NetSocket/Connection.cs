@@ -67,7 +67,9 @@ namespace NetSocket
 		/// <summary>
 		/// Opens the connection; type 0 is a first connect, 1 a reconnect (kept in recon). Any
 		/// earlier socket of this Connection is closed first. The result comes later through
-		/// OnConnect or OnError.
+		/// OnConnect or OnError. ip may be the server's web address "host:webport" (the game takes
+		/// both its do.php address and its socket host from one server_ip); the socket goes to
+		/// host at port.
 		/// </summary>
 		public void Connect(string ip, int port, int type)
 		{
@@ -92,7 +94,8 @@ namespace NetSocket
 			NetworkStream s;
 			try
 			{
-				tcp.Connect(ip, port);
+				int colon = ip.IndexOf(':');
+				tcp.Connect(colon > 0 && colon == ip.LastIndexOf(':') ? ip.Substring(0, colon) : ip, port);
 				s = tcp.GetStream();
 			}
 			catch (Exception ex)
