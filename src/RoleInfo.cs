@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using NetSocket.Request;
+using UnityEngine;
 
 /// <summary>
 /// The character record: every field the server sends about the player (PlayerManager.characterInfo)
@@ -32,6 +34,14 @@ public class RoleInfo
 	public List<EquipInfo> eqp = new List<EquipInfo>();
 	public skilldata[] OwnedskilList = new skilldata[0];
 	public elfInfo[] elfDatas = new elfInfo[0];
+	/// <summary>Position on the map in server coordinates.</summary>
+	public Vector3 pos;
+	public List<msg_state_par> _selfStates = new List<msg_state_par>();
+	public List<msg_state_par> _blessStates = new List<msg_state_par>();
+	public List<msg_pvipinfo> pvipinfo = new List<msg_pvipinfo>();
+	public List<msg_data_lst> undo_data_ = new List<msg_data_lst>();
+	public List<msg_pet_breeder_awd> pet_breeder_awd = new List<msg_pet_breeder_awd>();
+	public List<msg_yb_cost_rnk_pt_arr> yb_cost_rnk_pt_arr = new List<msg_yb_cost_rnk_pt_arr>();
 
 	public uint _clanid;
 	public uint _ybcharge;
@@ -250,6 +260,145 @@ public class RoleInfo
 	public bool isVip
 	{
 		get { return vip > 0; }
+	}
+
+	// ---- from the server's messages ----
+
+	public void SetVaules(s2c_join_world_res msg)
+	{
+		cid = msg.cid;
+		name = msg.name;
+		carr = (int)msg.carr;
+		sex = msg.sex;
+		camp = msg.camp;
+		level_ = msg.level;
+		exp = msg.exp;
+		gold = msg.gold;
+		yb = msg.yb;
+	}
+
+	public void SetVaules(s2c_player_detail_info msg)
+	{
+		cid = msg.cid;
+		name = msg.name;
+		level_ = msg.level;
+		max_hp = msg.max_hp;
+		hp = msg.hp;
+	}
+
+	public void UpdateVaules(s2c_self_attchange msg)
+	{
+		max_hp = msg.max_hp;
+		max_mp = msg.max_mp;
+		hp = msg.hp;
+		mp = msg.mp;
+	}
+
+	public void UpdateVaules(s2c_lvl_up msg)
+	{
+		if (msg.iid == iid)
+			on_lvl_up(msg);
+	}
+
+	public void UpdateVaules(s2c_detail_info_change msg)
+	{
+		if (msg.cid == cid && msg.level != level_)
+		{
+			level_ = msg.level;
+			LevelChanged = true;
+		}
+	}
+
+	public void UpdateVaules(s2c_attchange msg)
+	{
+		if (msg.iid != iid)
+			return;
+		max_hp = msg.max_hp;
+		hp = msg.hp;
+	}
+
+	/// <summary>The pet's news (the message carries its owner's names only).</summary>
+	public void UpdatePetValues(s2c_ply_msg msg)
+	{
+		if (!string.IsNullOrEmpty(msg.clan_name))
+			clanname = msg.clan_name;
+	}
+
+	public void on_lvl_up(s2c_lvl_up msg)
+	{
+		if (msg.level <= level_)
+			return;
+		level_ = msg.level;
+		LevelChanged = true;
+	}
+
+	/// <summary>Experience gained (or lost); it never goes below zero.</summary>
+	public void on_mod_exp(s2c_mod_exp msg)
+	{
+		long e = (long)exp + msg.exp;
+		exp = e > 0 ? (uint)e : 0;
+	}
+
+	public void OnClanSKillUp(s2c_skexp_up_res msg)
+	{
+		skexp = (int)msg.skexp;
+	}
+
+	public void SetBless(List<msg_state_par> states)
+	{
+		_blessStates = states != null ? states : new List<msg_state_par>();
+	}
+
+	/// <summary>A blessing added to or taken from the player.</summary>
+	public void BlessChange(s2c_bstate_change msg)
+	{
+		if (msg.iid != iid)
+			return;
+		for (int i = _blessStates.Count - 1; i >= 0; i--)
+		{
+			if (_blessStates[i].id == msg.id)
+				_blessStates.RemoveAt(i);
+		}
+		if (msg.add)
+		{
+			msg_state_par st = new msg_state_par();
+			st.id = msg.id;
+			st.bless = true;
+			_blessStates.Add(st);
+		}
+		StateChange();
+	}
+
+	/// <summary>The buffs changed (the buff row is the screens' part).</summary>
+	public void StateChange()
+	{
+	}
+
+	/// <summary>Shows the player's heaven (pet) info; the panel is the screens' part.</summary>
+	public void SetPlayHeavnInfo()
+	{
+	}
+
+	/// <summary>Shows which side of a war map the player fights on (lvlsideid); the label is the screens' part.</summary>
+	public void ShowSideInfo()
+	{
+	}
+
+	public bool IsInRange(Vector3 target, int range)
+	{
+		return Vector3.Distance(pos, target) <= range;
+	}
+
+	/// <summary>The anger skill is used once the anger bar is full (1000).</summary>
+	public void AngrySkillChange(bool on)
+	{
+		isUsingAngrySkill = on && agry >= 1000;
+	}
+
+	/// <summary>The tutorial shows the anger skill before the bar is full.</summary>
+	public void SimulateAngrySkillChange(bool on)
+	{
+		isUsingAngrySkill = on;
 	}
 
 	public string GetCarrName(uint carr)
