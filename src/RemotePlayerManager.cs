@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using NetSocket.Request;
+
+/// <summary>
+/// The other players in view (by iid) and the player-info queries by cid: a query is sent once per
+/// cid while it waits for its answer, and every callback that asked for that cid gets the answer.
+/// The screen that handled the answer takes the cid out of backActlist, so the next ask queries
+/// again.
+/// </summary>
+public class RemotePlayerManager
+{
+	private static RemotePlayerManager _instance;
+
+	public static RemotePlayerManager Instance
+	{
+		get
+		{
+			if (_instance == null)
+				_instance = new RemotePlayerManager();
+			return _instance;
+		}
+	}
+
+	public Dictionary<uint, RemotePlayerInfo> RemotePlayerInfos = new Dictionary<uint, RemotePlayerInfo>();
+
+	/// <summary>Pending player-info queries: cid -> the callbacks waiting for its answer.</summary>
+	public Dictionary<uint, List<Action<uint, s2c_query_ply_info_res>>> backActlist = new Dictionary<uint, List<Action<uint, s2c_query_ply_info_res>>>();
+
+	private uint _followIid;
+
+	/// <summary>
+	/// Asks for a player's details; cb(cid, info) runs when s2c_query_ply_info_res arrives. tp is
+	/// the kind of details asked for (1: profile with equipment).
+	/// </summary>
+	public void GetPlayerInfoByCid(uint cid, Action<uint, s2c_query_ply_info_res> cb, int tp = 0, bool showErr = true, bool showWait = true)
+	{
+		List<Action<uint, s2c_query_ply_info_res>> cbs;
+		if (backActlist.TryGetValue(cid, out cbs))
+		{
+			if (cb != null && !cbs.Contains(cb))
+				cbs.Add(cb);
+			return;
+		}
+		cbs = new List<Action<uint, s2c_query_ply_info_res>>();
+		if (cb != null)
+			cbs.Add(cb);
+		backActlist[cid] = cbs;
+	}
+
+	/// <summary>The answer to GetPlayerInfoByCid: refreshes the player in view and runs the waiting callbacks.</summary>
+	public void OnQueryPlyInfoRes(s2c_query_ply_info_res msg)
+	{
+		uint iid = get_iid_by_cid(msg.cid);
+		if (iid != 0)
+		{
+			RemotePlayerInfo info = RemotePlayerInfos[iid];
+			info.level = msg.level;
+			info.carrlvl = msg.carrlvl;
+			info.hp = msg.hp;
+			info.max_hp = msg.max_hp;
+		}
+		List<Action<uint, s2c_query_ply_info_res>> cbs;
+		if (!backActlist.TryGetValue(msg.cid, out cbs))
+			return;
+		Action<uint, s2c_query_ply_info_res>[] list = cbs.ToArray();
+		for (int i = 0; i < list.Length; i++)
+			list[i](msg.cid, msg);
+	}
+
+	/// <summary>Refreshes the details of the players near by (the invite list).</summary>
+	public void AskRemotePlayer(List<uint> cids)
+	{
+		for (int i = 0; i < cids.Count; i++)
+			GetPlayerInfoByCid(cids[i], _onAskRemotePlayer);
+	}
+
+	private void _onAskRemotePlayer(uint cid, s2c_query_ply_info_res msg)
+	{
+		backActlist.Remove(cid);
+	}
+
+	public RemotePlayerInfo get_player_by_iid(uint iid)
+	{
+		RemotePlayerInfo info;
+		RemotePlayerInfos.TryGetValue(iid, out info);
+		return info;
+	}
+
+	/// <summary>The iid of the player in view with that cid, 0 when none is.</summary>
+	public uint get_iid_by_cid(uint cid)
+	{
+		foreach (KeyValuePair<uint, RemotePlayerInfo> kv in RemotePlayerInfos)
+		{
+			if (kv.Value.cid == cid)
+				return kv.Key;
+		}
+		return 0;
+	}
+
+	/// <summary>Finds a player in view by name; cb(name, cid) gets 0 when nobody of that name is in view.</summary>
+	public void get_player_cid_by_name(string name, bool exact, Action<string, uint> cb)
+	{
+		uint cid = 0;
+		foreach (RemotePlayerInfo info in RemotePlayerInfos.Values)
+		{
+			if (info.name == name)
+			{
+				cid = info.cid;
+				break;
+			}
+		}
+		if (cb != null)
+			cb(name, cid);
+	}
+
+	public uint GetFollowId()
+	{
+		return _followIid;
+	}
+
+	/// <summary>Follows the player of that iid (0 stops following).</summary>
+	public void SetFollowTarget(uint iid)
+	{
+		_followIid = iid;
+	}
+
+	/// <summary>After a map change nobody from the old map is in view: a followed player is let go.</summary>
+	public void OnChangeMapFin()
+	{
+		if (_followIid != 0 && !RemotePlayerInfos.ContainsKey(_followIid))
+			_followIid = 0;
+	}
+
+	public void Dispose()
+	{
+		RemotePlayerInfos.Clear();
+		backActlist.Clear();
+		_followIid = 0;
+	}
+}
