@@ -5,6 +5,8 @@
 public class GameDataManager
 {
 	public static SystemData systemData;
+	public static TeamData teamData;
+	public static MailData mailData;
 
 	static GameDataManager()
 	{
@@ -14,5 +16,7 @@ public class GameDataManager
 	public static void Dispos()
 	{
 		systemData = new SystemData();
+		teamData = new TeamData();
+		mailData = new MailData();
 	}
 }

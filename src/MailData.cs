@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using NetSocket.Request;
+
+/// <summary>
+/// The mailbox: the mail headers the server sent (_mail_list; a new list object each time the whole
+/// box arrives, which the mail screen checks to rebuild its rows) and the mail requests.
+/// </summary>
+public class MailData
+{
+	public List<mails> _mail_list = new List<mails>();
+
+	/// <summary>The whole mailbox.</summary>
+	public void set_mails(List<mails> list)
+	{
+		_mail_list = list != null ? list : new List<mails>();
+	}
+
+	public void on_new_mail(mails m)
+	{
+		_mail_list.Add(m);
+	}
+
+	/// <summary>A mail the server deleted.</summary>
+	public void on_del_mail(uint id)
+	{
+		for (int i = 0; i < _mail_list.Count; i++)
+		{
+			if (_mail_list[i].id == id)
+			{
+				_mail_list.RemoveAt(i);
+				break;
+			}
+		}
+	}
+
+	/// <summary>The attachments of a mail were taken: the mail keeps no items.</summary>
+	public void on_get_mail_item(uint id)
+	{
+		for (int i = 0; i < _mail_list.Count; i++)
+		{
+			if (_mail_list[i].id == id)
+			{
+				_mail_list[i].itm = null;
+				_mail_list[i].itms_cnt = 0;
+			}
+		}
+	}
+
+	/// <summary>The full text of a mail opened: its header takes the flags the server sent with it (read now).</summary>
+	public void on_get_mail(s2c_get_mail msg)
+	{
+		for (int i = 0; i < _mail_list.Count; i++)
+		{
+			if (_mail_list[i].id == msg.id)
+				_mail_list[i].flag = msg.flag;
+		}
+	}
+
+	// ---- requests ----
+
+	public void get_mail(uint id, uint glbmail)
+	{
+	}
+
+	public void del_mail(uint id)
+	{
+	}
+
+	public void get_mail_item(uint id)
+	{
+	}
+}

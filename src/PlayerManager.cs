@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Reflection;
+using Cross;
+using UnityEngine;
+
+/// <summary>
+/// The player: the character record (characterInfo) and the worn titles, and the scene object
+/// (Instance) the player's model hangs under.
+/// </summary>
+public class PlayerManager : MonoBehaviour
+{
+	public static PlayerManager Instance;
+	public static RoleInfo characterInfo = new RoleInfo();
+	public static Chks chks = new Chks();
+
+	/// <summary>Attribute conditions of the configs: {name, min, max} on a character field.</summary>
+	public class Chks
+	{
+		/// <summary>
+		/// True when the character's field chk["name"] (or val, when val is 0 or more) lies in
+		/// [chk["min"], chk["max"]]; a bound that is missing does not limit.
+		/// </summary>
+		public bool attchk(RoleInfo role, Variant chk, int val = -1)
+		{
+			if (chk == null || !chk.ContainsKey("name"))
+				return true;
+			long v = val;
+			if (val < 0)
+			{
+				string name = chk["name"]._str;
+				FieldInfo f = typeof(RoleInfo).GetField(name);
+				PropertyInfo p = typeof(RoleInfo).GetProperty(name);
+				object o = f != null ? f.GetValue(role) : (p != null ? p.GetValue(role, null) : null);
+				if (o == null)
+					return false;
+				v = System.Convert.ToInt64(o);
+			}
+			if (chk.ContainsKey("min") && v < chk["min"]._long)
+				return false;
+			if (chk.ContainsKey("max") && v > chk["max"]._long)
+				return false;
+			return true;
+		}
+	}
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	void OnDestroy()
+	{
+		if (Instance == this)
+			Instance = null;
+	}
+
+	public string getPlayerName()
+	{
+		return characterInfo.name;
+	}
+
+	/// <summary>The titles the player wears (characterInfo.achs).</summary>
+	public List<uint> GetActAchives()
+	{
+		return characterInfo.achs;
+	}
+
+	public void AddAchive(uint id)
+	{
+		if (!characterInfo.achs.Contains(id))
+			characterInfo.achs.Add(id);
+	}
+
+	public void RemoveAchive(uint id)
+	{
+		characterInfo.achs.Remove(id);
+	}
+}
