@@ -1,0 +1,6 @@
+/// <summary>
+/// The outfit score shop, opened from the tower page.
+/// </summary>
+public class CloakConvertPanel : PadBase
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The "get stronger" advice screen.
+/// </summary>
+public class Pad_GetStronger : PadBase
+{
+}
