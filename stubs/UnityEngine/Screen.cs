@@ -13,5 +13,6 @@ namespace UnityEngine
 	{
 		public static string deviceModel { get { return "PC"; } }
 		public static string operatingSystem { get { return System.Runtime.InteropServices.RuntimeInformation.OSDescription; } }
+		public static string deviceUniqueIdentifier { get { return "stand-in-device"; } }
 	}
 }
