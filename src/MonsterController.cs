@@ -1,0 +1,19 @@
+/// <summary>A monster or boss on the map: its monster id (mid), whether it speaks lines, and
+/// whether it is dead or has left.</summary>
+public class MonsterController : BaseController
+{
+	public int mid;
+	public bool Cantalk;
+	public bool left;
+
+	public bool isDead()
+	{
+		return ObState == ObjectState.Death;
+	}
+
+	/// <summary>True once the monster has left the map (removed by the server).</summary>
+	public bool IsLeave()
+	{
+		return left || IsRemoved;
+	}
+}
