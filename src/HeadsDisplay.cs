@@ -1,5 +1,4 @@
 using UnityEngine;
-using Welrovo.Game;
 using Mogo.Util;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Cross;
 using UnityEngine;
-using SG;
 public class MovCharacterController : BaseController
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using NetMsg;
 
 namespace Nordarix{
     /// <summary>
