@@ -14,6 +14,10 @@ namespace Nordarix
 			/// <summary>Run speed in units a second, and the extra a dash adds until it ends.</summary>
 			public float speed = 6f;
 			public float add_speed;
+			/// <summary>Level, rebirth level and class level, which map entries are checked against.</summary>
+			public int level;
+			public int resetlvl;
+			public int carrlvl;
 			public List<msg_state_par> _selfStates = new List<msg_state_par>();
 
 			/// <summary>Redraws the effects of the states on the unit (drawing only).</summary>
