@@ -28,7 +28,7 @@ namespace NetSocket
 			Type t;
 			if (!Portals().TryGetValue(type, out t))
 			{
-				DebugLog("no message class for type " + type);
+				DebugTrace.Log("no message class for type " + type);
 				return null;
 			}
 			Iclient_requst icr = (Iclient_requst)Activator.CreateInstance(t);
@@ -56,22 +56,21 @@ namespace NetSocket
 
 		static Dictionary<uint, Type> Portals()
 		{
-			if (portals == null)
+			lock (handlers)
 			{
-				portals = new Dictionary<uint, Type>();
-				foreach (Type t in typeof(MessageHandler).Assembly.GetTypes())
+				if (portals == null)
 				{
-					object[] attrs = t.GetCustomAttributes(typeof(MessagePortalAttribute), false);
-					if (attrs.Length > 0)
-						portals[((MessagePortalAttribute)attrs[0]).type] = t;
+					Dictionary<uint, Type> found = new Dictionary<uint, Type>();
+					foreach (Type t in typeof(MessageHandler).Assembly.GetTypes())
+					{
+						object[] attrs = t.GetCustomAttributes(typeof(MessagePortalAttribute), false);
+						if (attrs.Length > 0)
+							found[((MessagePortalAttribute)attrs[0]).type] = t;
+					}
+					portals = found;
 				}
+				return portals;
 			}
-			return portals;
-		}
-
-		static void DebugLog(string msg)
-		{
-			Console.Error.WriteLine("[MessageHandler] " + msg);
 		}
 	}
 }
