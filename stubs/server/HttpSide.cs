@@ -157,8 +157,8 @@ namespace ServerStandIn
 		}
 
 		/// <summary>
-		/// do.php?sid=..&get_conf&name=X (or get_maps, get_mons, get_smap&id=N)&ver=..: the
-		/// config file data/server/X.xml (maps, mons, map N for get_smap).
+		/// do.php?sid=..&get_conf&name=X (or get_mons)&ver=..: the .cxml the game's config loaders
+		/// read, built by ConfigBuilder from data/server/X.xml (mons.xml).
 		/// </summary>
 		byte[] ConfigFile(string query)
 		{
@@ -166,16 +166,12 @@ namespace ServerStandIn
 			string name;
 			if (q.ContainsKey("get_conf"))
 				name = Get(q, "name");
-			else if (q.ContainsKey("get_maps"))
-				name = "maps";
 			else if (q.ContainsKey("get_mons"))
 				name = "mons";
-			else if (q.ContainsKey("get_smap"))
-				name = "map" + Get(q, "id");
 			else
 				return null;
 			string f = Path.Combine(server.DataDir, Path.GetFileName(name) + ".xml");
-			return File.Exists(f) ? File.ReadAllBytes(f) : null;
+			return File.Exists(f) ? ConfigBuilder.BuildCxml(File.ReadAllBytes(f)) : null;
 		}
 
 		/// <summary>
