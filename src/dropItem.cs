@@ -1,3 +1,5 @@
+using NetSocket.Request;
+
 /// <summary>
 /// One dropped item on the map. Written and read inside the messages that carry it.
 /// </summary>
@@ -8,7 +10,7 @@ public class dropItem
 	public uint y;
 	public goldC gold;
 	public msg_itm itm;
-	public msg_itm eqp;
+	public EquipInfo eqp;
 
 	public void writebyte(BitsArray ms)
 	{
@@ -21,9 +23,7 @@ public class dropItem
 		ms.write_bool(itm != null);
 		if (itm != null)
 			itm.writebyte(ms);
-		ms.write_bool(eqp != null);
-		if (eqp != null)
-			eqp.writebyte(ms);
+		Item.writeOne(ms, eqp);
 	}
 
 	public void readbyte(BitsArray buff)
@@ -43,11 +43,6 @@ public class dropItem
 			itm = new msg_itm();
 			itm.readbyte(buff);
 		}
-		eqp = null;
-		if (buff.read_bool())
-		{
-			eqp = new msg_itm();
-			eqp.readbyte(buff);
-		}
+		eqp = Item.readOne<EquipInfo>(buff);
 	}
 }

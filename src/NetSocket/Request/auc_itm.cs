@@ -7,27 +7,20 @@ namespace NetSocket.Request
 	{
 		public uint cid;
 		public uint yb;
-		public msg_itm itm;
+		public BaseItemInfo itm;
 
 		public void writebyte(BitsArray ms)
 		{
 			ms.write_uint(cid, 32);
 			ms.write_uint(yb, 32);
-			ms.write_bool(itm != null);
-			if (itm != null)
-				itm.writebyte(ms);
+			Item.writeOne(ms, itm);
 		}
 
 		public void readbyte(BitsArray buff)
 		{
 			cid = buff.read_uint(32);
 			yb = buff.read_uint(32);
-			itm = null;
-			if (buff.read_bool())
-			{
-				itm = new msg_itm();
-				itm.readbyte(buff);
-			}
+			itm = Item.readOne<BaseItemInfo>(buff);
 		}
 	}
 }

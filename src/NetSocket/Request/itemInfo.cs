@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace NetSocket.Request
 {
 	/// <summary>
@@ -6,15 +8,18 @@ namespace NetSocket.Request
 	public class itemInfo
 	{
 		public uint maxi;
+		public List<ItemInfo> itm;
 
 		public void writebyte(BitsArray ms)
 		{
 			ms.write_uint(maxi, 32);
+			Item.writeList(ms, itm);
 		}
 
 		public void readbyte(BitsArray buff)
 		{
 			maxi = buff.read_uint(32);
+			itm = Item.readList<ItemInfo>(buff);
 		}
 	}
 }

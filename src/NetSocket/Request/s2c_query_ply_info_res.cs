@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace NetSocket.Request
 {
 	/// <summary>
@@ -53,6 +55,7 @@ namespace NetSocket.Request
 		public int extra_add_all_atk_val;
 		public msg_edu edu_equip;
 		public msg_edu edu_weapon;
+		public List<EquipInfo> equip;
 
 		public s2c_query_ply_info_res()
 		{
@@ -112,6 +115,7 @@ namespace NetSocket.Request
 			ms.write_bool(this.edu_weapon != null);
 			if (this.edu_weapon != null)
 				this.edu_weapon.writebyte(ms);
+			Item.writeList(ms, this.equip);
 			return ms.OutByte();
 		}
 
@@ -174,6 +178,7 @@ namespace NetSocket.Request
 				this.edu_weapon = new msg_edu();
 				this.edu_weapon.readbyte(buff);
 			}
+			this.equip = Item.readList<EquipInfo>(buff);
 			return this;
 		}
 	}
