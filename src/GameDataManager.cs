@@ -7,6 +7,11 @@ public class GameDataManager
 	public static SystemData systemData;
 	public static TeamData teamData;
 	public static MailData mailData;
+	public static SkillInfoData skillData;
+	public static OlAwardData olAwardData;
+	public static DmissionData dmissionData;
+	public static GeneralData generalData;
+	public static AwardData awardData;
 
 	static GameDataManager()
 	{
@@ -18,5 +23,10 @@ public class GameDataManager
 		systemData = new SystemData();
 		teamData = new TeamData();
 		mailData = new MailData();
+		skillData = new SkillInfoData();
+		olAwardData = new OlAwardData();
+		dmissionData = new DmissionData();
+		generalData = new GeneralData();
+		awardData = new AwardData();
 	}
 }
