@@ -12,6 +12,7 @@ public class GameDataManager
 	public static DmissionData dmissionData;
 	public static GeneralData generalData;
 	public static AwardData awardData;
+	public static ActivityData activityData;
 
 	static GameDataManager()
 	{
@@ -28,5 +29,6 @@ public class GameDataManager
 		dmissionData = new DmissionData();
 		generalData = new GeneralData();
 		awardData = new AwardData();
+		activityData = new ActivityData();
 	}
 }
