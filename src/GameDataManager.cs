@@ -13,6 +13,7 @@ public class GameDataManager
 	public static GeneralData generalData;
 	public static AwardData awardData;
 	public static ActivityData activityData;
+	public static PlayerEnterData playerEnterData;
 
 	static GameDataManager()
 	{
@@ -30,5 +31,6 @@ public class GameDataManager
 		generalData = new GeneralData();
 		awardData = new AwardData();
 		activityData = new ActivityData();
+		playerEnterData = new PlayerEnterData();
 	}
 }
