@@ -14,6 +14,7 @@ public class GameDataManager
 	public static AwardData awardData;
 	public static ActivityData activityData;
 	public static PlayerEnterData playerEnterData;
+	public static PlayerFunData playerFunData;
 
 	static GameDataManager()
 	{
@@ -32,5 +33,6 @@ public class GameDataManager
 		awardData = new AwardData();
 		activityData = new ActivityData();
 		playerEnterData = new PlayerEnterData();
+		playerFunData = new PlayerFunData();
 	}
 }
