@@ -103,7 +103,7 @@ public class PlayerFunData
 	{
 	}
 
-	public void SetSelfCamp(uint camp, int randomFlag)
+	public void SetSelfCamp(uint camp, uint randomFlag)
 	{
 	}
 
