@@ -15,6 +15,8 @@ public class GameDataManager
 	public static ActivityData activityData;
 	public static PlayerEnterData playerEnterData;
 	public static PlayerFunData playerFunData;
+	public static WorldBossData worldboss;
+	public static MarryData marryData;
 
 	static GameDataManager()
 	{
@@ -34,5 +36,7 @@ public class GameDataManager
 		activityData = new ActivityData();
 		playerEnterData = new PlayerEnterData();
 		playerFunData = new PlayerFunData();
+		worldboss = new WorldBossData();
+		marryData = new MarryData();
 	}
 }
