@@ -17,6 +17,7 @@ public class GameDataManager
 	public static PlayerFunData playerFunData;
 	public static WorldBossData worldboss;
 	public static MarryData marryData;
+	public static CardData cardData;
 
 	static GameDataManager()
 	{
@@ -38,5 +39,6 @@ public class GameDataManager
 		playerFunData = new PlayerFunData();
 		worldboss = new WorldBossData();
 		marryData = new MarryData();
+		cardData = new CardData();
 	}
 }
