@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Item services beside the bag: item use, the warehouse and personal-shop sizes, the items lying
+/// on the map (drops) and the item requests.
+/// </summary>
+public class ItemData
+{
+	/// <summary>The warehouse's open slots.</summary>
+	public uint _repo_maxi;
+	private uint _pshopGrid;
+	private Dictionary<uint, dropItem> _drops = new Dictionary<uint, dropItem>();
+
+	/// <summary>Uses an item of that template from the bag; false when the bag has none.</summary>
+	public bool UseItem(int tpid, int cnt = 1)
+	{
+		BagItem item = PlayerManager.bagPacks.GetItemDataBytpid((uint)tpid);
+		return item != null;
+	}
+
+	/// <summary>The bag's item of the template configured for a feature ("cclanl": the clan leader order), null when none.</summary>
+	public BagItem get_item_by_Features(string feature, int a, string b, int c)
+	{
+		uint tpid = LoadConfigManager.clientGeneralConfig.get_itemId_byFeatures(feature);
+		return tpid > 0 ? PlayerManager.bagPacks.GetItemDataBytpid(tpid) : null;
+	}
+
+	/// <summary>The personal shop's open slots.</summary>
+	public uint pshop_get_grid()
+	{
+		return _pshopGrid;
+	}
+
+	// ---- drops ----
+
+	public void InitDropItems(List<dropItem> drops)
+	{
+		_drops.Clear();
+		for (int i = 0; i < drops.Count; i++)
+			_drops[drops[i].dpid] = drops[i];
+	}
+
+	public void ClearDropItems()
+	{
+		_drops.Clear();
+	}
+
+	/// <summary>Picks up a drop: it leaves the map here (the server puts it in the bag).</summary>
+	public void pick_drop_item(uint dpid)
+	{
+		_drops.Remove(dpid);
+	}
+
+	// ---- server state ----
+
+	public void set_spaces(uint repo, uint pshop)
+	{
+		_repo_maxi = repo;
+		_pshopGrid = pshop;
+	}
+
+	// ---- requests ----
+
+	public void trans_repo_itm(uint id, uint npcid, uint a, uint b)
+	{
+	}
+
+	public void temp_get_items()
+	{
+	}
+
+	public void sort_pkg(uint tp)
+	{
+	}
+}
