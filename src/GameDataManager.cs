@@ -7,6 +7,17 @@ public class GameDataManager
 	public static SystemData systemData;
 	public static TeamData teamData;
 	public static MailData mailData;
+	public static SkillInfoData skillData;
+	public static OlAwardData olAwardData;
+	public static DmissionData dmissionData;
+	public static GeneralData generalData;
+	public static AwardData awardData;
+	public static ActivityData activityData;
+	public static PlayerEnterData playerEnterData;
+	public static PlayerFunData playerFunData;
+	public static WorldBossData worldboss;
+	public static MarryData marryData;
+	public static CardData cardData;
 
 	static GameDataManager()
 	{
@@ -18,5 +29,16 @@ public class GameDataManager
 		systemData = new SystemData();
 		teamData = new TeamData();
 		mailData = new MailData();
+		skillData = new SkillInfoData();
+		olAwardData = new OlAwardData();
+		dmissionData = new DmissionData();
+		generalData = new GeneralData();
+		awardData = new AwardData();
+		activityData = new ActivityData();
+		playerEnterData = new PlayerEnterData();
+		playerFunData = new PlayerFunData();
+		worldboss = new WorldBossData();
+		marryData = new MarryData();
+		cardData = new CardData();
 	}
 }
