@@ -1,0 +1,119 @@
+using System;
+using Cross;
+using NetSocket.Request;
+using UnityEngine;
+
+/// <summary>
+/// The side guide shown inside a dungeon. It holds the level being played (its record, client
+/// config, mode and end time) for the guide parts of each dungeon kind, which are its children.
+/// </summary>
+public class CopyGuidePanel : PadBase
+{
+	public GameObject Simple;
+	public GameObject Tower;
+	public GameObject Point;
+	public GameObject Marry;
+	public GameObject Battle;
+	public GameObject Treasure;
+	public GameObject Practice;
+	public GameObject Pvp;
+	public GameObject Fight;
+	public GameObject ClanWar;
+
+	public BattleGuide _battleGuide;
+	public ClanWarGuide _clanWarGuide;
+	public PointGuide _pointGuide;
+	public PracticeGuide _practiceGuide;
+
+	/// <summary>
+	/// 0 none, 1 point (boss) copy, 2 battle copy, 3 practice; see CopyType.
+	/// </summary>
+	public int copyType;
+
+	public msg_lvls _curLvlData;
+	public Variant _curClientConf;
+	public uint _curMode;
+
+	/// <summary>
+	/// End of the level in server seconds.
+	/// </summary>
+	public long _endTm;
+
+	/// <summary>
+	/// Seconds a point copy waits after its boss dies before the exit.
+	/// </summary>
+	public int waitTime;
+
+	public int treasureGuideGold;
+	public int treasureGuideExp;
+	public int treasureGuideNobpt;
+
+	/// <summary>
+	/// Run with the name of the event when the level is lost or left ("onNextLvl").
+	/// </summary>
+	public Action<string, Variant> loseCallback = delegate(string evt, Variant data) { };
+
+	public CopyGuidePanel()
+	{
+		isOne = false;
+	}
+
+	/// <summary>
+	/// Each dungeon kind's part is the object of its guide component.
+	/// </summary>
+	protected override void Awake()
+	{
+		Battle = UseGuideObject(Battle, _battleGuide);
+		ClanWar = UseGuideObject(ClanWar, _clanWarGuide);
+		Point = UseGuideObject(Point, _pointGuide);
+		Practice = UseGuideObject(Practice, _practiceGuide);
+	}
+
+	private GameObject UseGuideObject(GameObject part, MonoBehaviour guide)
+	{
+		if (guide == null || part == guide.gameObject)
+		{
+			return part;
+		}
+		guide.gameObject.SetActive(part != null && part.activeSelf);
+		if (part != null)
+		{
+			Destroy(part);
+		}
+		return guide.gameObject;
+	}
+
+	public uint _getCurMap()
+	{
+		if (_curClientConf != null && _curClientConf.ContainsKey("mpid"))
+		{
+			return _curClientConf["mpid"]._uint;
+		}
+		return MapManager.Instance != null ? MapManager.Instance.currentId : 0u;
+	}
+
+	/// <summary>
+	/// The drop list of the current level's client config.
+	/// </summary>
+	public Variant _getDropItem()
+	{
+		if (_curClientConf == null || !_curClientConf.ContainsKey("drop"))
+		{
+			return null;
+		}
+		return _curClientConf["drop"];
+	}
+
+	public int getwaitTime()
+	{
+		return waitTime;
+	}
+
+	/// <summary>
+	/// Walks to (x, y) on the map to fight the monsters there.
+	/// </summary>
+	public void autokillmon(uint mapId, uint x, uint y)
+	{
+		AImgr.goto_map(mapId, x, y);
+	}
+}

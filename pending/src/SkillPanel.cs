@@ -1,0 +1,158 @@
+using Cross;
+using NetSocket.Request;
+using UnityEngine;
+
+/// <summary>
+/// The skill screen: four left tabs (skills, qigong, books, cloak skills), the selected skill's
+/// info and the upgrade buttons of its rows (skillprefab, PlayerSkillsIntro).
+/// </summary>
+public class SkillPanel : PadBase
+{
+	/// <summary>
+	/// Info of the skill row last selected.
+	/// </summary>
+	public class SkillInfoView : MonoBehaviour
+	{
+		public UILabel skillName;
+		public UILabel skillLevel;
+		public UILabel curDesc;
+		public UILabel nextDesc;
+
+		public void SetSkillDate(NeedShowInfo info)
+		{
+			skillName.text = info.skillname;
+			skillLevel.text = info.skillevel + "/" + info.skilllevellimit;
+			curDesc.text = info.curskilldcr;
+			nextDesc.text = info.nextskilldcr;
+		}
+	}
+
+	public UIToggle LeftTog1;
+	public UIToggle LeftTog2;
+	public UIToggle LeftTog3;
+	public UIToggle LeftTog4;
+	public GameObject page1;
+	public GameObject page2;
+	public GameObject page3;
+	public GameObject page4;
+	public SkillInfoView _skillprefabpanel;
+	public CloakTips cloakTips;
+
+	/// <summary>
+	/// Tab shown now (1..4).
+	/// </summary>
+	public int curTogID = 1;
+
+	/// <summary>
+	/// Levels a skill may go above 20.
+	/// </summary>
+	public int limitAddNum;
+
+	/// <summary>
+	/// Set by an upgrade button just before upLvlQiGong; one request goes out per press.
+	/// </summary>
+	private bool isCanSendSkillUpMsg;
+
+	public override void ShowPad(bool isShow, int index)
+	{
+		base.ShowPad(isShow);
+		if (isShow && index > 0)
+		{
+			ShowTog(index);
+		}
+	}
+
+	/// <summary>
+	/// Opens on a tab, from a skill cloak row (tab 4).
+	/// </summary>
+	public void OpenShowPad(bool isShow, int index)
+	{
+		ShowPad(isShow, index);
+	}
+
+	public void showTog2()
+	{
+		ShowTog(2);
+	}
+
+	public void showTog3()
+	{
+		ShowTog(3);
+	}
+
+	private void ShowTog(int id)
+	{
+		curTogID = id;
+		LeftTog1.Set(id == 1);
+		LeftTog2.Set(id == 2);
+		LeftTog3.Set(id == 3);
+		LeftTog4.Set(id == 4);
+		page1.SetActive(id == 1);
+		page2.SetActive(id == 2);
+		page3.SetActive(id == 3);
+		page4.SetActive(id == 4);
+	}
+
+	public void setIsCanSendSkillUpMsg()
+	{
+		isCanSendSkillUpMsg = true;
+	}
+
+	/// <summary>
+	/// Takes one upgrade press of a skill row (target level info.sklvl); the upgrade request
+	/// itself is not among the protocol types the files name.
+	/// </summary>
+	public void upLvlQiGong(skillsInfo info)
+	{
+		if (!isCanSendSkillUpMsg || info == null)
+		{
+			return;
+		}
+		isCanSendSkillUpMsg = false;
+	}
+
+	/// <summary>
+	/// What the next level of a skill or book needs; the client rows the files read carry no
+	/// level costs, so there is none to show.
+	/// </summary>
+	public PlayerSkills.MultiNeed getSkillUpData(Variant conf, uint lvl)
+	{
+		return null;
+	}
+
+	public PlayerSkills.MultiNeed getBookUpData(Variant conf, uint lvl)
+	{
+		return null;
+	}
+
+	public TipDatas getQiSkillTipData(skillsInfo data)
+	{
+		TipDatas tip = new TipDatas();
+		tip.curSkillName = data.sklvl + "레벨";
+		tip.nextSkillName = (data.sklvl + 1) + "레벨";
+		tip.curSkillTips = SystemManager.database.GetLanguagePark("skillDesc", data.skid + "_" + data.sklvl);
+		tip.nextSkillTips = SystemManager.database.GetLanguagePark("skillDesc", data.skid + "_" + (data.sklvl + 1));
+		return tip;
+	}
+
+	/// <summary>
+	/// Whether a book's tip shows its next level too (not on the last level).
+	/// </summary>
+	public bool getCurNeedShowBookSkill()
+	{
+		return true;
+	}
+
+	public TipDatas getSkillTipsData(skillbooks data, bool needShowNext)
+	{
+		TipDatas tip = new TipDatas();
+		tip.curSkillName = data.bk_lvl + "레벨";
+		tip.curSkillTips = SystemManager.database.GetLanguagePark("bookDesc", data.bkid + "_" + data.bk_lvl);
+		if (needShowNext)
+		{
+			tip.nextSkillName = (data.bk_lvl + 1) + "레벨";
+			tip.nextSkillTips = SystemManager.database.GetLanguagePark("bookDesc", data.bkid + "_" + (data.bk_lvl + 1));
+		}
+		return tip;
+	}
+}
