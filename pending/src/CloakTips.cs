@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The tip of a cloak skill: its name, description and whether it is active yet.
+/// The tip of a cloak skill: its name and whether it is switched on ("장착") or still locked
+/// ("미개방"), as the outfit list marks its entries.
 /// </summary>
 public class CloakTips : MonoBehaviour
 {
@@ -9,7 +10,6 @@ public class CloakTips : MonoBehaviour
 
 	public GuiBagItem item;
 	public UILabel labName;
-	public UILabel labDesc;
 	public UILabel labState;
 
 	void Awake()
@@ -27,8 +27,7 @@ public class CloakTips : MonoBehaviour
 		}
 		item.SetValue(bi);
 		labName.text = bi.itemName;
-		labDesc.text = SystemManager.database.GetLanguagePark("itemDesc", bi.info.tpid.ToString());
-		labState.text = SystemManager.database.GetLanguagePark("cloak", isActive ? "active" : "inactive");
+		labState.text = isActive ? "[00ff00]장착" : "[9ca6b1]미개방";
 		gameObject.SetActive(true);
 	}
 }

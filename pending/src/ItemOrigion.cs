@@ -1,13 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Where a bag item can be had (the "origin" tip of the item tips).
+/// The "origin" tip of the item tips: the item it is about (where to get it is the screens'
+/// links).
 /// </summary>
 public class ItemOrigion : MonoBehaviour
 {
 	public GuiBagItem item;
 	public UILabel labName;
-	public UILabel labOrigin;
 
 	public void SetOriData(BagItem bi, bool isShow)
 	{
@@ -18,7 +18,6 @@ public class ItemOrigion : MonoBehaviour
 		}
 		item.SetValue(bi);
 		labName.text = bi.itemName;
-		labOrigin.text = SystemManager.database.GetLanguagePark("itemOrigin", bi.info.tpid.ToString());
 		gameObject.SetActive(true);
 	}
 }

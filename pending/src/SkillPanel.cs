@@ -125,18 +125,17 @@ public class SkillPanel : PadBase
 		return null;
 	}
 
+	/// <summary>
+	/// Tip of a qigong skill row: the skill's name at its level and the next ("없음" where the
+	/// config has no such level).
+	/// </summary>
 	public TipDatas getQiSkillTipData(skillsInfo data)
 	{
-		TipDatas tip = new TipDatas();
-		tip.curSkillName = data.sklvl + "레벨";
-		tip.nextSkillName = (data.sklvl + 1) + "레벨";
-		tip.curSkillTips = SystemManager.database.GetLanguagePark("skillDesc", data.skid + "_" + data.sklvl);
-		tip.nextSkillTips = SystemManager.database.GetLanguagePark("skillDesc", data.skid + "_" + (data.sklvl + 1));
-		return tip;
+		return LevelTips(LoadConfigManager.svrSkillConfig.get_skill_conf((int)data.skid), data.sklvl, true);
 	}
 
 	/// <summary>
-	/// Whether a book's tip shows its next level too (not on the last level).
+	/// Whether a book's tip shows its next level too.
 	/// </summary>
 	public bool getCurNeedShowBookSkill()
 	{
@@ -145,13 +144,22 @@ public class SkillPanel : PadBase
 
 	public TipDatas getSkillTipsData(skillbooks data, bool needShowNext)
 	{
+		return LevelTips(LoadConfigManager.svrSkillConfig.get_book_conf((int)data.bkid), data.bk_lvl, needShowNext);
+	}
+
+	private TipDatas LevelTips(Variant conf, uint lvl, bool showNext)
+	{
 		TipDatas tip = new TipDatas();
-		tip.curSkillName = data.bk_lvl + "레벨";
-		tip.curSkillTips = SystemManager.database.GetLanguagePark("bookDesc", data.bkid + "_" + data.bk_lvl);
-		if (needShowNext)
+		if (conf == null || !conf.ContainsKey("name"))
 		{
-			tip.nextSkillName = (data.bk_lvl + 1) + "레벨";
-			tip.nextSkillTips = SystemManager.database.GetLanguagePark("bookDesc", data.bkid + "_" + (data.bk_lvl + 1));
+			return tip;
+		}
+		tip.curSkillName = lvl + "레벨";
+		tip.curSkillTips = conf["name"]._str;
+		if (showNext && (!conf.ContainsKey("lv") || conf["lv"].Count > (int)lvl + 1))
+		{
+			tip.nextSkillName = (lvl + 1) + "레벨";
+			tip.nextSkillTips = conf["name"]._str;
 		}
 		return tip;
 	}

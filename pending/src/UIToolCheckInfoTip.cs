@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The action tip opened on another player (a rank row, a team mate...): one button a
-/// TipsEnum entry, named after it, under the player's name.
+/// The action tip opened on another player (a rank row, a chat name...): one button a TipsEnum
+/// entry, named after it, under the player's name.
 /// </summary>
 public class UIToolCheckInfoTip : MonoBehaviour
 {
@@ -35,11 +35,6 @@ public class UIToolCheckInfoTip : MonoBehaviour
 			GameObject btn = NGUITools.AddChild(btnGrid.gameObject, btnTemplate);
 			btn.name = type.ToString();
 			btn.SetActive(true);
-			UILabel label = btn.GetComponentInChildren<UILabel>();
-			if (label != null)
-			{
-				label.text = SystemManager.database.GetLanguagePark("checkTip", type.ToString());
-			}
 			UIEventListener.Get(btn).onClick = delegate(GameObject go) { OnClickBtn(type); };
 		}
 		btnGrid.repositionNow = true;

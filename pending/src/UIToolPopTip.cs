@@ -24,12 +24,12 @@ public class UIToolPopTip : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Money or experience gained: TipsType 1 gold, 2 bound gold, 3 yuanbao, 4 experience (the
-	/// text already holds the amount, "+e150").
+	/// Money or experience gained: TipsType 1 to 4 (4 experience); the text holds the amount
+	/// with its sign and glyph ("+e150").
 	/// </summary>
 	public void ShowMoney(string msg, int tipsType, bool isMon)
 	{
-		Show(SystemManager.database.GetLanguagePark("money", tipsType.ToString()) + msg);
+		Show(msg);
 	}
 
 	public void ShowItem(string name, int count, int qual)
@@ -42,7 +42,7 @@ public class UIToolPopTip : MonoBehaviour
 	/// </summary>
 	public void ShowlotteryItem(List<lotterylogsC> items)
 	{
-		Show(SystemManager.database.GetLanguagePark("lottery", "get") + items.Count);
+		Show("x" + items.Count);
 	}
 
 	public void Hide()

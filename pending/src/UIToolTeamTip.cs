@@ -3,8 +3,8 @@ using NetSocket.Request;
 using UnityEngine;
 
 /// <summary>
-/// The HUD's team notice: index 1 tells of join requests (a click opens the request list),
-/// index 2 of an invitation to a team (a click opens the team screen).
+/// The HUD's team notice: index 1 tells how many ask to join (a click opens the request list),
+/// index 2 who invites the player (a click joins the inviter's team).
 /// </summary>
 public class UIToolTeamTip : MonoBehaviour
 {
@@ -12,6 +12,7 @@ public class UIToolTeamTip : MonoBehaviour
 	public GameObject openBtn;
 
 	private int tipIndex;
+	private s2c_invite_join_team invite;
 
 	void Awake()
 	{
@@ -24,11 +25,12 @@ public class UIToolTeamTip : MonoBehaviour
 		if (index == 1 && teamJoins != null)
 		{
 			UIToolTipManager.Instance.ToolApplyPanelTip.reqs = teamJoins;
-			labMsg.text = SystemManager.database.GetLanguagePark("team", "applyTip") + teamJoins.Count;
+			labMsg.text = teamJoins.Count.ToString();
 		}
 		else if (index == 2 && inviteJoin != null)
 		{
-			labMsg.text = SystemManager.database.GetLanguagePark("team", "inviteTip");
+			invite = inviteJoin;
+			labMsg.text = inviteJoin.name;
 		}
 		else
 		{
@@ -47,7 +49,7 @@ public class UIToolTeamTip : MonoBehaviour
 		}
 		else
 		{
-			GUIManager.Teampanel.ShowPad(true, 1);
+			GameDataManager.teamData.JoinTeam(APP.createGroup("cid", invite.cid));
 		}
 	}
 }

@@ -1,13 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// The item tip (and the equipment tip): the slot, name and description of a bag item.
+/// The item tip (and the equipment tip): the slot and the name (in its quality's colour) of a
+/// bag item.
 /// </summary>
 public class UIToolTipBase : MonoBehaviour
 {
 	public GuiBagItem item;
 	public UILabel labName;
-	public UILabel labDesc;
 
 	/// <summary>
 	/// The item shown now (null when hidden).
@@ -23,8 +23,7 @@ public class UIToolTipBase : MonoBehaviour
 			return;
 		}
 		item.SetValue(bi);
-		labName.text = bi.itemName;
-		labDesc.text = SystemManager.database.GetLanguagePark("itemDesc", bi.info.tpid.ToString());
+		labName.text = UIUtility.GetItemColorbyQual((int)bi.info.qual, false) + bi.itemName;
 		gameObject.SetActive(true);
 	}
 }
