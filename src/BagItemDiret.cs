@@ -1,0 +1,8 @@
+/// <summary>
+/// The line GuiBagItemTools lays slots out along.
+/// </summary>
+public enum BagItemDiret
+{
+	horizontal,
+	vertical,
+}
