@@ -34,7 +34,7 @@ public class Pad_GetTreasure : PadBase
 	/// <summary>
 	/// The world-boss record of a boss (its respawn time), null when none is known.
 	/// </summary>
-	public WorldBossInfo GetBossReviveTime(uint mid)
+	public WorldBossData.BossInfo GetBossReviveTime(uint mid)
 	{
 		return GameDataManager.worldboss.GetCurMapBoss(mid);
 	}
