@@ -1,15 +1,18 @@
 using System;
 using System.Collections;
+using AssetBundles;
 using UnityEngine;
 
 /// <summary>
 /// The game's persistent root (kept across scenes): it holds the services the scripts reach
-/// statically (sound, object pool, effects, cutscenes, ground checks) as components of its own
-/// object, the display settings and the frame-rate check.
+/// statically (asset loader, map ground, sound, object pool, effects, cutscenes, ground checks)
+/// as components of its own object, the display settings and the frame-rate check.
 /// </summary>
 public class GameManager : MonoBehaviour
 {
 	public static GameManager Instance;
+	public static AssetBundleManagerNew assetBundleNew;
+	public static TerrainWorldManager terrainWorldManager;
 	public static AudioManager audioManager;
 	public static ObjectCacheManager objectCacheMgr;
 	public static ParticleManager particle;
@@ -49,6 +52,8 @@ public class GameManager : MonoBehaviour
 	{
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
+		assetBundleNew = gameObject.AddComponent<AssetBundleManagerNew>();
+		terrainWorldManager = gameObject.AddComponent<TerrainWorldManager>();
 		audioManager = gameObject.AddComponent<AudioManager>();
 		objectCacheMgr = gameObject.AddComponent<ObjectCacheManager>();
 		particle = gameObject.AddComponent<ParticleManager>();
