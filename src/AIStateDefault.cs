@@ -156,7 +156,7 @@ public class AIStateDefault : AIStateBase
         }
 
         //自动去副本
-        if (PlayerManager.characterInfo.level > 10 && GameDataManager.systemData.autoReauto && PlayController.Instance.ObState == ECharacterState.Alive &&
+        if (PlayerManager.characterInfo.level > 10 && GameDataManager.systemData.autoReauto && PlayController.Instance.ObState != ObjectState.Death &&
             UnityEngine.Time.realtimeSinceStartup - PlayController.Instance.idelTime > 300)
         {
             Cross.Variant automap = LoadConfigManager.clientGeneralConfig.getAutoMapByLvl((int)PlayerManager.characterInfo.camp, (int)PlayerManager.characterInfo.level_);
