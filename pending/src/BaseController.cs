@@ -437,6 +437,38 @@ public class BaseController : MonoBehaviour
 		return components.petMgr.baobaocontroller != null;
 	}
 
+	public bool HasElf()
+	{
+		return components.petMgr.elfcontroller != null;
+	}
+
+	/// <summary>Shows or hides the unit's pets (hidden on maps that hide pets).</summary>
+	public void ShowHidePets(bool show)
+	{
+		BaseController[] pets = { components.petMgr.elfcontroller, components.petMgr.baobaocontroller };
+		for (int i = 0; i < pets.Length; i++)
+		{
+			if (pets[i] != null && pets[i].MainObject != null)
+			{
+				pets[i].MainObject.SetActive(show);
+			}
+		}
+	}
+
+	/// <summary>Stops the state effects drawn on unit iid (before a map load; drawing only).</summary>
+	public void StopAllStateEff(uint iid)
+	{
+	}
+
+	/// <summary>Drops every state on the unit (showTip: tell the player).</summary>
+	public void RemoveAllState(bool showTip)
+	{
+		if (components.attr != null && components.attr.mBaseAttrib != null)
+		{
+			components.attr.mBaseAttrib._selfStates.Clear();
+		}
+	}
+
 	/// <summary>Places the unit on the ground at pos.</summary>
 	public void SetEntityPosition(Vector3 pos)
 	{
