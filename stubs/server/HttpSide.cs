@@ -157,8 +157,9 @@ namespace ServerStandIn
 		}
 
 		/// <summary>
-		/// do.php?sid=..&get_conf&name=X (or get_mons)&ver=..: the .cxml the game's config loaders
-		/// read, built by ConfigBuilder from data/server/X.xml (mons.xml).
+		/// do.php?sid=..&get_conf&name=X (or get_mons, get_maps, get_smap&id=N)&ver=..: the .cxml the
+		/// game's config loaders read, built by ConfigBuilder from data/server/X.xml (mons.xml; the
+		/// map list and map N from maps.xml).
 		/// </summary>
 		byte[] ConfigFile(string query)
 		{
@@ -168,10 +169,19 @@ namespace ServerStandIn
 				name = Get(q, "name");
 			else if (q.ContainsKey("get_mons"))
 				name = "mons";
+			else if (q.ContainsKey("get_maps") || q.ContainsKey("get_smap"))
+				name = "maps";
 			else
 				return null;
 			string f = Path.Combine(server.DataDir, Path.GetFileName(name) + ".xml");
-			return File.Exists(f) ? ConfigBuilder.BuildCxml(File.ReadAllBytes(f)) : null;
+			if (!File.Exists(f))
+				return null;
+			byte[] xml = File.ReadAllBytes(f);
+			if (q.ContainsKey("get_maps"))
+				return ConfigBuilder.BuildMaps(xml);
+			if (q.ContainsKey("get_smap"))
+				return ConfigBuilder.BuildMap(xml, int.Parse(Get(q, "id")));
+			return ConfigBuilder.BuildCxml(xml);
 		}
 
 		/// <summary>

@@ -47,7 +47,7 @@ public class NetTests
 		Assert.False(back.is_rocker);
 	}
 
-	// Web login and enter, then on the socket: login with the token, create a character, select
+	// Web login, enter and a do.php config the game's loader reads; then on the socket: login with the token, create a character, select
 	// it and enter the map; and a heartbeat sets the ping and the server clock.
 	[Fact]
 	public async Task LoginCreateSelectAndEnterMapAgainstTheServerStandIn()
@@ -61,6 +61,8 @@ public class NetTests
 			JsonElement list = JsonDocument.Parse(await (await http.PostAsync(web + "/login", form)).Content.ReadAsStringAsync()).RootElement;
 			string enterUrl = list.GetProperty("0").GetProperty("url").GetString();
 			JsonElement enter = JsonDocument.Parse(await http.GetStringAsync(enterUrl)).RootElement;
+			byte[] general = await http.GetByteArrayAsync("http://" + enter.GetProperty("server_ip").GetString() + "/do.php?sid=1&get_conf&name=general&ver=1");
+			Assert.NotNull(ConfigBuilder.Cxml(general)["game"]);
 
 			List<Iclient_requst> got = new List<Iclient_requst>();
 			Connection conn = new Connection();
