@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using NetSocket.Stream;
 using NetSocket.Request;
 using UnityEngine.SceneManagement;
 using Mogo.Util;

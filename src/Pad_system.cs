@@ -2,7 +2,6 @@ using System.Linq;
 using UnityEngine;
 using System;
 using Cross;
-using NetSocket.Notify;
 using NetSocket;
 
 

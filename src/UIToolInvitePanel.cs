@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using NetSocket.Request;
 using System.Collections.Generic;
-using NetSocket.Response;
 
 /// <summary>
 /// Invite list. Nearby players, online friends and online guild members are all mapped to
