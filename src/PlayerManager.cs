@@ -17,17 +17,17 @@ public class PlayerManager : MonoBehaviour
 	public class Chks
 	{
 		/// <summary>
-		/// True when the character's field chk["name"] (or val, when val is 0 or more) lies in
-		/// [chk["min"], chk["max"]]; a bound that is missing does not limit.
+		/// True when the character's field chk["name"] (level when unnamed; or val, when val is 0
+		/// or more) lies in [chk["min"], chk["max"]]; a bound that is missing does not limit.
 		/// </summary>
 		public bool attchk(RoleInfo role, Variant chk, int val = -1)
 		{
-			if (chk == null || !chk.ContainsKey("name"))
+			if (chk == null)
 				return true;
 			long v = val;
 			if (val < 0)
 			{
-				string name = chk["name"]._str;
+				string name = chk.ContainsKey("name") ? chk["name"]._str : "level";
 				FieldInfo f = typeof(RoleInfo).GetField(name);
 				PropertyInfo p = typeof(RoleInfo).GetProperty(name);
 				object o = f != null ? f.GetValue(role) : (p != null ? p.GetValue(role, null) : null);

@@ -37,7 +37,7 @@ public class BagItem
 	{
 		if (type == BagItemType.Skill)
 			return LoadConfigManager.svrSkillConfig.get_skill_conf((int)tpid);
-		Variant conf = LoadConfigManager.svrItemsConfig.get_item_conf(tpid);
+		Variant conf = LoadConfigManager.svrItemConfig.get_item_conf(tpid);
 		return conf != null && conf.ContainsKey("conf") ? conf["conf"] : conf;
 	}
 

@@ -112,7 +112,7 @@ public class BagPacks
 	/// </summary>
 	public int BuyItem(int tpid, uint cnt, bool hint)
 	{
-		Variant conf = LoadConfigManager.svrItemsConfig.get_item_conf((uint)tpid);
+		Variant conf = LoadConfigManager.svrItemConfig.get_item_conf((uint)tpid);
 		if (conf == null || !conf.ContainsKey("conf"))
 			return BUYFAIL;
 		conf = conf["conf"];
