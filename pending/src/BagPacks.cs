@@ -29,7 +29,6 @@ public class BagPacks
 		{
 			BagItem item = BagItem.Create(BagItemType.Generic);
 			item.Init(items[i]);
-			item.posType = PositionType.Bag;
 			BagItemPackIndexs[items[i].id] = item;
 		}
 	}
