@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using NetSocket.Request;
 
 /// <summary>
@@ -9,6 +10,33 @@ public class VipInfoData
 {
 	private vip_info _vipInfo;
 	private Action<vip_info> _vipCb;
+	private long _expireTm;
+	private Dictionary<int, int> _ltpcnt = new Dictionary<int, int>();
+
+	/// <summary>Whole days of membership left (0 when it ran out or there is none).</summary>
+	public int expireDay
+	{
+		get
+		{
+			long left = _expireTm - NetSocket.Connection.cur_server_tm / 1000;
+			return left > 0 ? (int)((left + 86399) / 86400) : 0;
+		}
+	}
+
+	/// <summary>The extra entries a member gets for a level, 0 when none.</summary>
+	public int getLtpcntByID(int ltpid)
+	{
+		int cnt;
+		return _ltpcnt.TryGetValue(ltpid, out cnt) ? cnt : 0;
+	}
+
+	/// <summary>When the membership ends (server seconds) and the member's extra level entries.</summary>
+	public void set_expire(long expireTm, Dictionary<int, int> ltpcnt)
+	{
+		_expireTm = expireTm;
+		if (ltpcnt != null)
+			_ltpcnt = ltpcnt;
+	}
 
 	/// <summary>Asks for the membership data (awdtp/lvl: the award claimed with it, 0 for none); cb gets the answer.</summary>
 	public void getVipData(uint awdtp, uint lvl, Action<vip_info> cb)
