@@ -29,7 +29,6 @@ public class BagPacks
 		{
 			BagItem item = BagItem.Create(BagItemType.Generic);
 			item.Init(items[i]);
-			item.posType = PositionType.Bag;
 			BagItemPackIndexs[items[i].id] = item;
 		}
 	}
@@ -112,7 +111,7 @@ public class BagPacks
 	/// </summary>
 	public int BuyItem(int tpid, uint cnt, bool hint)
 	{
-		Variant conf = LoadConfigManager.svrItemsConfig.get_item_conf((uint)tpid);
+		Variant conf = LoadConfigManager.svrItemConfig.get_item_conf((uint)tpid);
 		if (conf == null || !conf.ContainsKey("conf"))
 			return BUYFAIL;
 		conf = conf["conf"];
