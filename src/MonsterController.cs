@@ -1,10 +1,15 @@
 /// <summary>A monster or boss on the map: its monster id (mid), whether it speaks lines, and
-/// whether it is dead or has left.</summary>
+/// whether it is dead or has left. Bosses are marked ObjectType.Boss by whoever spawns them.</summary>
 public class MonsterController : BaseController
 {
 	public int mid;
 	public bool Cantalk;
 	public bool left;
+
+	void Awake()
+	{
+		ObType = ObjectType.Monster;
+	}
 
 	public bool isDead()
 	{
