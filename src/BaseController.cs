@@ -19,13 +19,14 @@ public class BaseController : MonoBehaviour
 	public eReadyState readyState = eReadyState.Normal;
 	public AllianceType allianceType = AllianceType.None;
 
-	/// <summary>The object the controller sits on, its transform and the visible model under it.</summary>
-	public GameObject MainObject;
-	public Transform CacheTrans;
-	public GameObject CoreModel;
-	public Transform shadow;
+	/// <summary>The object the controller sits on, its transform and the visible model under it
+	/// (set when the unit spawns, not from the prefab).</summary>
+	[NonSerialized] public GameObject MainObject;
+	[NonSerialized] public Transform CacheTrans;
+	[NonSerialized] public GameObject CoreModel;
+	[NonSerialized] public Transform shadow;
 	/// <summary>The mount's controller while riding (GetReadyBc moves it instead of the rider).</summary>
-	public BaseController mountController;
+	[NonSerialized] public BaseController mountController;
 
 	/// <summary>Index of the head label in HeadsDisplay (-1: none).</summary>
 	public int mHeadInfoIndex = -1;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The floating texts and the HP bar over one unit (pooled by HeadTextEffectManager, keyed by the
-/// unit's GUID). target is the transform the texts start from.
+/// unit's GUID). target is the transform the texts start from, set when the unit registers.
 /// </summary>
 public class HeadTextDisplay : MonoBehaviour
 {
@@ -51,7 +51,7 @@ public class HeadTextDisplay : MonoBehaviour
 		}
 	}
 
-	public Transform target;
+	[System.NonSerialized] public Transform target;
 	public FloatingTexts hudText;
 	/// <summary>The HP bar: its value is hp / maxHp.</summary>
 	public UISlider hpSlider;

@@ -13,7 +13,7 @@ public class AImgr : MonoBehaviour
 	/// <summary>Seconds between two skill uses of auto-fight.</summary>
 	public const float CastInterval = 0.5f;
 
-	public BaseController inst;
+	[NonSerialized] public BaseController inst;
 	/// <summary>True while an order or auto-fight runs.</summary>
 	public bool running;
 	/// <summary>True while the player has a chosen target (SkillMgr.target).</summary>
