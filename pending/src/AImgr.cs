@@ -25,6 +25,11 @@ public class AImgr : MonoBehaviour
 
 	private AIAct _act;
 	private bool _autoGame;
+	// The walk in progress: its goal cell, and when a stalled walk is taken up again.
+	private bool _walking;
+	private int _walkX;
+	private int _walkY;
+	private float _nextWalk;
 	private float _nextCast;
 	private AIStateDefault _defaultState;
 	private Variant _aiStateParams = new Variant();
@@ -95,7 +100,8 @@ public class AImgr : MonoBehaviour
 	/// <summary>Stops every order, the travel and auto-fight; a walk they started stops too.</summary>
 	public void stop()
 	{
-		bool walking = _act != null || _hasRoute;
+		bool walking = _walking;
+		_walking = false;
 		_act = null;
 		_autoGame = false;
 		_hasRoute = false;
@@ -169,6 +175,7 @@ public class AImgr : MonoBehaviour
 	public void onReachPos()
 	{
 		_curStop = null;
+		_walking = false;
 		if (_act != null)
 		{
 			_act.OnReachPos(this);
@@ -289,12 +296,41 @@ public class AImgr : MonoBehaviour
 		}
 	}
 
-	/// <summary>Walks the player to cell (x, y) of the current map along MapManager's path.</summary>
+	/// <summary>
+	/// Walks the player to cell (x, y) of the current map along MapManager's path (a blocked goal
+	/// ends on the nearest walkable cell toward the player). Locomotor sends the moves to the
+	/// server; a long path is walked 15 nodes at a time, so Update takes a stalled walk up again.
+	/// </summary>
 	public void WalkTo(int x, int y)
 	{
-		_curStop = new Point(x, y);
-		inst.components.locomotor.MoveTo(new Vector3(x, 0f, y), true);
+		_walking = true;
+		_walkX = x;
+		_walkY = y;
+		StartWalk();
 	}
+
+	private void StartWalk()
+	{
+		_nextWalk = Time.time + WalkRetry;
+		BaseController bc = inst.GetReadyBc();
+		if (bc == null)
+		{
+			return;
+		}
+		Vector3 p = bc.CacheTrans.position;
+		List<MapNode> path = MapManager.Instance.findPath(new Point(p.x, p.z), new Point(_walkX, _walkY));
+		if (path == null || path.Count <= 1)
+		{
+			// Already there, or no way there: the walk ends where the player stands.
+			onReachPos();
+			return;
+		}
+		_curStop = new Point(path[0].x, path[0].y);
+		inst.components.locomotor.moveToPoint(path);
+	}
+
+	/// <summary>Seconds before a walk that stopped short is taken up again.</summary>
+	public const float WalkRetry = 0.5f;
 
 	private void idle()
 	{
@@ -323,6 +359,10 @@ public class AImgr : MonoBehaviour
 			return;
 		}
 		idle();
+		if (_walking && inst.ObState == ObjectState.Idel && Time.time >= _nextWalk)
+		{
+			StartWalk();
+		}
 		if (_act != null)
 		{
 			if (_act.Update(this))
