@@ -5,6 +5,16 @@
 public class GameDataManager
 {
 	public static SystemData systemData;
+	public static TeamData teamData;
+	public static MailData mailData;
+	public static SkillInfoData skillData;
+	public static OlAwardData olAwardData;
+	public static DmissionData dmissionData;
+	public static GeneralData generalData;
+	public static AwardData awardData;
+	public static ActivityData activityData;
+	public static PlayerEnterData playerEnterData;
+	public static PlayerFunData playerFunData;
 
 	static GameDataManager()
 	{
@@ -14,5 +24,15 @@ public class GameDataManager
 	public static void Dispos()
 	{
 		systemData = new SystemData();
+		teamData = new TeamData();
+		mailData = new MailData();
+		skillData = new SkillInfoData();
+		olAwardData = new OlAwardData();
+		dmissionData = new DmissionData();
+		generalData = new GeneralData();
+		awardData = new AwardData();
+		activityData = new ActivityData();
+		playerEnterData = new PlayerEnterData();
+		playerFunData = new PlayerFunData();
 	}
 }
