@@ -120,7 +120,7 @@ public class CopyManager : MonoBehaviour
             {
                 CopyFile item = CopyList[i];
                 // 如果是等待拷贝
-                if (item.state == CopyState.NULL && QueueCount < CountMax)
+                if (item.state == CopyState.Waiting && QueueCount < CountMax)
                 {
                     item.StartCopy();
                     QueueCount++;

@@ -181,7 +181,7 @@ public class DLManager : MonoBehaviour {
                         df.retryTime = 0;
 
                         // 普通资源不弹出网络错误提示,配置文件/地图/LUA模块弹出网络错误提示
-                        if (df.hotType != HotDllType.None)
+                        if (df.hotType != HotType.ORTHER)
                         {                            
                             if (LoadTips.instance != null && LoadTips.instance.checkobj.activeInHierarchy)
                             {
@@ -230,7 +230,7 @@ public class DLManager : MonoBehaviour {
                                 successNum++;
                                 downloadSize += df.gameFile.fileSize;
 
-                                if (df.hotType != HotDllType.None) // 如果是地图/LUA模块文件
+                                if (df.hotType != HotType.ORTHER) // 如果是地图/LUA模块文件
                                 {
                                     LoadConfigManager.Instance.FileDownLoadSuc(df);
                                 }
@@ -244,7 +244,7 @@ public class DLManager : MonoBehaviour {
                             {
                                 // Here the entry is marked Success before it is written.
                                 // QueueCount and successNum are changed later on the save thread.
-                                if (df.hotType != HotDllType.None) // 如果是地图/LUA模块文件 异步拼接路径存储，准确存储后通知管理器
+                                if (df.hotType != HotType.ORTHER) // 如果是地图/LUA模块文件 异步拼接路径存储，准确存储后通知管理器
                                 {                                    
                                     df.state = DownloadState.Success;
 
@@ -266,7 +266,7 @@ public class DLManager : MonoBehaviour {
                                 QueueCount--;
                                 successNum++;
 
-                                if (df.hotType != HotDllType.None) // 如果是地图/LUA模块文件通知管理器开始加载
+                                if (df.hotType != HotType.ORTHER) // 如果是地图/LUA模块文件通知管理器开始加载
                                 {
                                     LoadConfigManager.Instance.FileDownLoadSuc(df);
                                 }

@@ -4,7 +4,6 @@ using System.Collections;
 using System.IO;
 using System.Collections.Generic;
 using Mogo.Util;
-using GameLoader.Utils;
 
 /// <summary>
 /// 资源更新-步骤1-ok,检查版本号
