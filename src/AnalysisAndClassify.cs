@@ -100,7 +100,18 @@ public class AnalysisAndClassify : MonoBehaviour
 
     void Start()
     {
-
+        if (!SourceToolMenu.instance.ifAnalysis) return;
+        localDatabase = FindObjectOfType<DataBase>();
+        if (SourceToolMenu.instance.PCPlatfor) LoadAssetBundleDependenceQuote(PlatformType.assetbundles);
+        if (SourceToolMenu.instance.androidPlatfor) LoadAssetBundleDependenceQuote(PlatformType.assetbundles_android);
+        InvokeDatabaseFunc();
+        GetFixationCodeArr();
+        GetCounterpartData();
+        LoadMap();
+        GetCommonSourceData();
+        GetLandSourceData();
+        LoadOherMonsterModel();
+        if (callBack != null) callBack();
     }
 
     // Update is called once per frame

@@ -13,6 +13,8 @@ public class AnalysisTXTFile : MonoBehaviour
 
     void Start()
     {
+        ReadTxtFileContent(SourceToolMenu.instance.analysisTxtPath);
+        WriteToNewTxt(SourceToolMenu.instance.analysisTxtPath, SourceToolMenu.instance.analysisTxtFileName);
     }
 
     #region Update方法

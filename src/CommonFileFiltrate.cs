@@ -29,6 +29,8 @@ public class CommonFileFiltrate : MonoBehaviour
 
     void Start()
     {
+        if (SourceToolMenu.instance.PCPlatfor) MyFuction(PlatformType.assetbundles);
+        if (SourceToolMenu.instance.androidPlatfor) MyFuction(PlatformType.assetbundles_android);
     }
 
     #region OnDisable()方法
