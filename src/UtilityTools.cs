@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using LitJson;
-using UnityEngine;
 
 /// <summary>
 /// File and memory helpers of the updater and the scene changes.
@@ -42,22 +41,22 @@ public static class UtilityTools
     }
 
     /// <summary>
-    /// What to free, as bits: 1 the engine's unused assets, 2 a managed collection, 4 waiting for
-    /// the finalizers that collection queued.
+    /// Frees managed memory in up to three steps, as bits: 1 a collection, 2 waiting for the
+    /// finalizers it queued, 4 a second collection of what they released.
     /// </summary>
-    public static void GarbageCollect(int flags)
+    public static void GarbageCollect(int steps)
     {
-        if ((flags & 1) != 0)
-        {
-            Resources.UnloadUnusedAssets();
-        }
-        if ((flags & 2) != 0)
+        if ((steps & 1) != 0)
         {
             GC.Collect();
         }
-        if ((flags & 4) != 0)
+        if ((steps & 2) != 0)
         {
             GC.WaitForPendingFinalizers();
+        }
+        if ((steps & 4) != 0)
+        {
+            GC.Collect();
         }
     }
 }

@@ -38,27 +38,27 @@ namespace AssetBundles
 
         public ABLoadInfo CreatAB(string path, string assetName, bool isAsync, bool instantiate, AssetType type, bool isScene, bool isNGUI)
         {
-            return Load(path, assetName, typeof(GameObject), type, instantiate, null);
+            return Load(path, assetName, type, instantiate, null);
         }
 
         public ABLoadInfo CreatScene(string sceneName, bool isAsync)
         {
-            return Load(DirScene + sceneName + ABSuffix, sceneName, null, AssetType.Scene, false, null);
+            return Load(DirScene + sceneName + ABSuffix, null, AssetType.Scene, false, null);
         }
 
         public ABLoadInfo CreatCutscene(string cutsceneName, bool isAsync, bool isScene, bool instantiate)
         {
-            return Load(DirCutscene + cutsceneName + PrefabSuffix, cutsceneName, typeof(GameObject), AssetType.Normal, instantiate, null);
+            return Load(DirCutscene + cutsceneName + PrefabSuffix, cutsceneName, AssetType.Normal, instantiate, null);
         }
 
         public ABLoadInfo CreatParticleAB(string particleName, bool isAsync, bool instantiate, bool isNGUI)
         {
-            return Load(DirParticle + particleName + PrefabSuffix, particleName, typeof(GameObject), AssetType.Normal, instantiate, null);
+            return Load(DirParticle + particleName + PrefabSuffix, particleName, AssetType.Normal, instantiate, null);
         }
 
         public ABLoadInfo CreatTexture(string textureName, bool isAsync)
         {
-            return Load(DirTexture + textureName + ABSuffix, textureName, typeof(Texture2D), AssetType.UI, false, null);
+            return Load(DirTexture + textureName + ABSuffix, textureName, AssetType.UI, false, null);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace AssetBundles
         /// </summary>
         public ABLoadInfo CreatUIAB(string uiName, bool isAsync, bool isCache = false)
         {
-            return Load(DirUI + uiName + PrefabSuffix, Path.GetFileName(uiName), typeof(GameObject), AssetType.UI, true, null);
+            return Load(DirUI + uiName + PrefabSuffix, Path.GetFileName(uiName), AssetType.UI, true, null);
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace AssetBundles
         public ABLoadInfo CreateModelAB(int modelId, bool isAsync, bool instantiate, bool isCache, bool isNGUI)
         {
             string bundleName = ModelBundleName(modelId, isNGUI);
-            return Load(DirCharacter + bundleName + PrefabSuffix, Path.GetFileName(bundleName), typeof(GameObject), AssetType.Normal, instantiate, null);
+            return Load(DirCharacter + bundleName + PrefabSuffix, Path.GetFileName(bundleName), AssetType.Normal, instantiate, null);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace AssetBundles
         public void CreateUIModelAB(int modelId, Transform parent, bool isAsync = false, bool instantiate = true, int scale = 250, Action doneAction = null)
         {
             string bundleName = ModelBundleName(modelId, true);
-            Load(DirCharacter + bundleName + PrefabSuffix, Path.GetFileName(bundleName), typeof(GameObject), AssetType.Normal, true, (info) =>
+            Load(DirCharacter + bundleName + PrefabSuffix, Path.GetFileName(bundleName), AssetType.Normal, true, (info) =>
             {
                 GameObject go = info.objInst as GameObject;
                 if (go == null || parent == null)
@@ -110,16 +110,16 @@ namespace AssetBundles
             return modelId.ToString();
         }
 
-        ABLoadInfo Load(string path, string assetName, Type assetType, AssetType type, bool instantiate, Action<ABLoadInfo> done)
+        ABLoadInfo Load(string path, string assetName, AssetType type, bool instantiate, Action<ABLoadInfo> done)
         {
             ABLoadInfo info = new ABLoadInfo();
             info.path = path;
             loading++;
-            StartCoroutine(LoadBundle(info, assetName, assetType, type, instantiate, done));
+            StartCoroutine(LoadBundle(info, assetName, type, instantiate, done));
             return info;
         }
 
-        IEnumerator LoadBundle(ABLoadInfo info, string assetName, Type assetType, AssetType type, bool instantiate, Action<ABLoadInfo> done)
+        IEnumerator LoadBundle(ABLoadInfo info, string assetName, AssetType type, bool instantiate, Action<ABLoadInfo> done)
         {
             yield return null;
             AssetBundle bundle;
@@ -135,9 +135,9 @@ namespace AssetBundles
                 bundles[info.path] = bundle;
                 bundleTypes[info.path] = type;
             }
-            if (assetType != null)
+            if (assetName != null)
             {
-                UnityEngine.Object asset = bundle.LoadAsset(assetName, assetType);
+                UnityEngine.Object asset = bundle.LoadAsset(assetName);
                 info.objInst = instantiate && asset is GameObject ? Instantiate(asset) : asset;
                 if (info.objInst is GameObject)
                 {
