@@ -15,6 +15,9 @@ public class GameDataManager
 	public static ActivityData activityData;
 	public static PlayerEnterData playerEnterData;
 	public static PlayerFunData playerFunData;
+	public static WorldBossData worldboss;
+	public static MarryData marryData;
+	public static CardData cardData;
 
 	static GameDataManager()
 	{
@@ -34,5 +37,8 @@ public class GameDataManager
 		activityData = new ActivityData();
 		playerEnterData = new PlayerEnterData();
 		playerFunData = new PlayerFunData();
+		worldboss = new WorldBossData();
+		marryData = new MarryData();
+		cardData = new CardData();
 	}
 }
