@@ -25,7 +25,7 @@ namespace AssetBundles
         public static string DirUI = "ui/";
         public static string ABSuffix = ".unity3d";
         public static string PrefabSuffix = ".prefab.unity3d";
-        public static string MissAssetsFileName = "MissAssets.txt";
+        const string MissAssetsFileName = "MissAssets.txt";
 
         static Dictionary<string, AssetBundle> bundles = new Dictionary<string, AssetBundle>();
         static Dictionary<string, AssetType> bundleTypes = new Dictionary<string, AssetType>();
