@@ -1,9 +1,7 @@
 using System;
 using Mogo.Util;
-using Mogo.GameData;
 using System.IO;
 using System.Collections.Generic;
-using Mogo.Game;
 using SLua;
 using LuaInterface;
 using UnityEngine;
