@@ -1,0 +1,30 @@
+// Stands in for NGUI's UIPopupList: a drop-down of items; setting value runs onChange with
+// UIPopupList.current set.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIPopupList : MonoBehaviour
+{
+	public static UIPopupList current;
+
+	public List<string> items = new List<string>();
+	public bool isLocalized = false;
+	public Font trueTypeFont;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	[SerializeField] string mSelectedItem;
+
+	public string value
+	{
+		get { return mSelectedItem; }
+		set
+		{
+			if (mSelectedItem == value) return;
+			mSelectedItem = value;
+			UIPopupList prev = current;
+			current = this;
+			EventDelegate.Execute(onChange);
+			current = prev;
+		}
+	}
+}
