@@ -28,7 +28,7 @@ namespace NetSocket
 			Type t;
 			if (!Portals().TryGetValue(type, out t))
 			{
-				DebugLog("no message class for type " + type);
+				DebugTrace.Log("no message class for type " + type);
 				return null;
 			}
 			Iclient_requst icr = (Iclient_requst)Activator.CreateInstance(t);
@@ -39,24 +39,38 @@ namespace NetSocket
 			return icr;
 		}
 
-		static Dictionary<uint, Type> Portals()
+		/// <summary>
+		/// Typed data: data holds the message bytes as an array of byte values (see
+		/// Connection), key its message type.
+		/// </summary>
+		public static Iclient_requst Handler(Cross.Variant data, uint key, ushort kind)
 		{
-			if (portals == null)
-			{
-				portals = new Dictionary<uint, Type>();
-				foreach (Type t in typeof(MessageHandler).Assembly.GetTypes())
-				{
-					object[] attrs = t.GetCustomAttributes(typeof(MessagePortalAttribute), false);
-					if (attrs.Length > 0)
-						portals[((MessagePortalAttribute)attrs[0]).type] = t;
-				}
-			}
-			return portals;
+			List<Cross.Variant> arr = data._arr;
+			byte[] bytes = new byte[arr.Count];
+			for (int i = 0; i < bytes.Length; i++)
+				bytes[i] = (byte)arr[i]._int;
+			BitsArray ba = new BitsArray();
+			ba.set_byte_ary(bytes);
+			return Handler(ba, key, kind);
 		}
 
-		static void DebugLog(string msg)
+		static Dictionary<uint, Type> Portals()
 		{
-			Console.Error.WriteLine("[MessageHandler] " + msg);
+			lock (handlers)
+			{
+				if (portals == null)
+				{
+					Dictionary<uint, Type> found = new Dictionary<uint, Type>();
+					foreach (Type t in typeof(MessageHandler).Assembly.GetTypes())
+					{
+						object[] attrs = t.GetCustomAttributes(typeof(MessagePortalAttribute), false);
+						if (attrs.Length > 0)
+							found[((MessagePortalAttribute)attrs[0]).type] = t;
+					}
+					portals = found;
+				}
+				return portals;
+			}
 		}
 	}
 }
