@@ -61,7 +61,7 @@ namespace NetSocket
         /// <summary>
         /// Attempts to establish a connection to a remote host.
         /// </summary>
-        public void Connect(string ip, int port,string token, uint uid, int clnt)
+        public void Connect(string ip, int port,string token, uint uid, int clnt = 0)
         {
             // Event handlers
             onClientConnected = new OnClientConnected(OnConnectEvt);
@@ -110,7 +110,7 @@ namespace NetSocket
                 {
                     SystemManager.instance.isLogin = false;
                     reChose = false;
-                    CharacterBuilder.instance.OnClickEnter(true);
+                    CharacterBuilder.instance.DoCheckConfig = true;
                 }
                 // Only one 2000 ms heartbeat loop is registered, even across repeated logins.
                 if(!APP.Instance.timer.hasTimer(_csocket.HeartBeat))
