@@ -1,13 +1,6 @@
 /// <summary>
-/// A new-server award activity's state. Written and read inside the messages that carry it.
+/// A new-server award activity's state. No caller reads a field of it yet.
 /// </summary>
 public class awdacts
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

@@ -1,13 +1,6 @@
 /// <summary>
-/// A lottery log line. Written and read inside the messages that carry it.
+/// A lottery log line. No caller reads a field of it yet.
 /// </summary>
 public class lotterylogsC
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

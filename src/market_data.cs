@@ -1,13 +1,6 @@
 /// <summary>
-/// The market's own data of a shop. Written and read inside the messages that carry it.
+/// The market's own data of a shop. No caller reads a field of it yet.
 /// </summary>
 public class market_data
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

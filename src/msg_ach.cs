@@ -1,13 +1,6 @@
 /// <summary>
-/// An achievement. Written and read inside the messages that carry it.
+/// An achievement. No caller reads a field of it yet.
 /// </summary>
 public class msg_ach
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

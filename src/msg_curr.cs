@@ -1,13 +1,6 @@
 /// <summary>
-/// A current achievement step. Written and read inside the messages that carry it.
+/// A current achievement step. No caller reads a field of it yet.
 /// </summary>
 public class msg_curr
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

@@ -1,13 +1,6 @@
 /// <summary>
-/// A data list entry. Written and read inside the messages that carry it.
+/// A data list entry. No caller reads a field of it yet.
 /// </summary>
 public class msg_data_lst
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

@@ -1,13 +1,6 @@
 /// <summary>
-/// A knock-back flight of a skill hit. Written and read inside the messages that carry it.
+/// A knock-back flight of a skill hit. No caller reads a field of it yet.
 /// </summary>
 public class msg_fly
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

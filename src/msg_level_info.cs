@@ -1,13 +1,6 @@
 /// <summary>
-/// A festival level entry. Written and read inside the messages that carry it.
+/// A festival level entry. No caller reads a field of it yet.
 /// </summary>
 public class msg_level_info
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

@@ -1,13 +1,6 @@
 /// <summary>
-/// A PvP info entry. Written and read inside the messages that carry it.
+/// A PvP info entry. No caller reads a field of it yet.
 /// </summary>
 public class msg_pvipinfo
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

@@ -1,13 +1,6 @@
 /// <summary>
-/// A feedback question. Written and read inside the messages that carry it.
+/// A feedback question. No caller reads a field of it yet.
 /// </summary>
 public class msg_ques
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

@@ -1,13 +1,6 @@
 /// <summary>
-/// A rich-man game log line. Written and read inside the messages that carry it.
+/// A rich-man game log line. No caller reads a field of it yet.
 /// </summary>
 public class msg_richmanlog
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

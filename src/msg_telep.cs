@@ -1,13 +1,6 @@
 /// <summary>
-/// A teleport of a skill hit. Written and read inside the messages that carry it.
+/// A teleport of a skill hit. No caller reads a field of it yet.
 /// </summary>
 public class msg_telep
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

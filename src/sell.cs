@@ -1,13 +1,6 @@
 /// <summary>
-/// One item on sale in a shop channel. Written and read inside the messages that carry it.
+/// One item on sale in a shop channel. No caller reads a field of it yet.
 /// </summary>
 public class sell
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }

@@ -1,13 +1,6 @@
 /// <summary>
-/// A diamond rank activity. Written and read inside the messages that carry it.
+/// A diamond rank activity. No caller reads a field of it yet.
 /// </summary>
 public class ybract
 {
-	public void writebyte(BitsArray ms)
-	{
-	}
-
-	public void readbyte(BitsArray buff)
-	{
-	}
 }
