@@ -269,6 +269,22 @@ namespace ServerStandIn
 					info.hp = info.max_hp = 100 * ch.lvl;
 					Send(info);
 				}
+				else if (req is c2s_query_ply_info)
+				{
+					CharInfo other = side.server.FindChar(((c2s_query_ply_info)req).cid);
+					if (other == null)
+						return;
+					s2c_query_ply_info_res info = new s2c_query_ply_info_res();
+					info.cid = (uint)other.cid;
+					info.name = other.name;
+					info.level = other.lvl;
+					info.carr = other.carr;
+					info.carrlvl = other.clvl;
+					info.sex = other.sex;
+					info.camp = other.camp;
+					info.hp = info.max_hp = 100 * other.lvl;
+					Send(info);
+				}
 				else if (req is c2s_respawn)
 				{
 					s2c_self_attchange att = new s2c_self_attchange();

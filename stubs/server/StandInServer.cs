@@ -106,6 +106,23 @@ namespace ServerStandIn
 			}
 		}
 
+		/// <summary>
+		/// The character cid of any account, or null.
+		/// </summary>
+		public CharInfo FindChar(uint cid)
+		{
+			lock (this)
+			{
+				foreach (Account a in accounts.Values)
+				{
+					CharInfo c = a.chars.Find(e => (uint)e.cid == cid);
+					if (c != null)
+						return c;
+				}
+				return null;
+			}
+		}
+
 		public CharInfo CreateChar(Account a, c2s_creat_char req)
 		{
 			lock (this)
