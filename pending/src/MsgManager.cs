@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using NetSocket;
+using NetSocket.Request;
+
+/// <summary>
+/// Joins each incoming message type to the game's handler of it (MessageHandler calls it when
+/// the message has been read), and sends the requests the world code asks for.
+/// </summary>
+public class MsgManager
+{
+	public static MsgManager instance = new MsgManager();
+
+	/// <summary>
+	/// Run once when the next player details (the nearby refresh) have arrived.
+	/// </summary>
+	Action funRefresh;
+
+	public MsgManager()
+	{
+		On<s2c_char_list>(OnCharList);
+		On<s2c_join_world_res>(m => PlayerManager.characterInfo.SetVaules(m));
+		On<s2c_player_detail_info>(m => PlayerManager.characterInfo.SetVaules(m));
+		On<s2c_self_attchange>(m => PlayerManager.characterInfo.UpdateVaules(m));
+		On<s2c_lvl_up>(m => PlayerManager.characterInfo.UpdateVaules(m));
+		On<s2c_detail_info_change>(m => PlayerManager.characterInfo.UpdateVaules(m));
+		On<s2c_attchange>(m => PlayerManager.characterInfo.UpdateVaules(m));
+		On<s2c_mod_exp>(m => PlayerManager.characterInfo.on_mod_exp(m));
+		On<s2c_skexp_up_res>(m => PlayerManager.characterInfo.OnClanSKillUp(m));
+		On<s2c_bstate_change>(m => PlayerManager.characterInfo.BlessChange(m));
+		On<s2c_ret_map_change>(m => SystemManager.instance.DoEnterGame(m));
+		On<s2c_query_ply_info_res>(OnPlayerInfo);
+		On<s2c_invite_join_team>(m => GameDataManager.teamData.on_invite(m));
+		On<s2c_get_vip_res>(m => GameDataManager.vipInfoData.OnGetVipRes(m));
+		On<s2c_get_archives_res>(m => GameDataManager.achivesData.OnGetAchiveRes(m));
+		On<s2c_gain_achive>(m => GameDataManager.achivesData.OnAddAchive(m));
+		On<s2c_cur_archive_change>(m => GameDataManager.achivesData.OnActAchiveChange(m));
+		On<s2c_get_mail>(OnMail);
+		On<s2c_chat_msg>(m => GUIManager.MainGUIPanel.ShowTalkMsg(m));
+		On<s2c_line_info_res>(OnLines);
+		On<s2c_sell_data>(m => GUIManager.PadShop.GetBagShopData(m));
+		On<s2c_get_dbmkt_itm_res>(m => GUIManager.PadShop.set_dbmkt_items(m));
+		On<s2c_create_team_res>(m => GUIManager.Teampanel.AskTeamBack(m));
+		On<s2c_get_pubed_team_res>(m => GUIManager.Teampanel.get_publish_team(m));
+		On<s2c_member_att_change>(m => GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m));
+		On<s2c_lvl_err_msg>(m => GUIManager.TeamConfirm.SetErrLvl(m));
+		On<s2c_olarena_ladder>(m => GUIManager.ActivityHallPanel.FreshData(m));
+		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
+		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
+		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));
+	}
+
+	void On<T>(Action<T> handler) where T : Protocol_base, new()
+	{
+		MessageHandler.handlers[new T().msg_type_] = msg => handler((T)msg);
+	}
+
+	/// <summary>
+	/// The account's characters (after login, create and delete); a refused login has none.
+	/// </summary>
+	void OnCharList(s2c_char_list msg)
+	{
+		SystemManager.instance.mCharList = msg.res == 1 ? msg.chars : new List<CharInfo>();
+		if (CharacterBuilder.instance != null)
+			CharacterBuilder.instance.ShowCharList();
+	}
+
+	void OnPlayerInfo(s2c_query_ply_info_res msg)
+	{
+		RemotePlayerManager.Instance.OnQueryPlyInfoRes(msg);
+		if (funRefresh != null)
+		{
+			Action fn = funRefresh;
+			funRefresh = null;
+			fn();
+		}
+	}
+
+	void OnMail(s2c_get_mail msg)
+	{
+		GameDataManager.mailData.on_get_mail(msg);
+		if (GUIManager.MailPanel != null && GUIManager.MailPanel.gameObject.activeInHierarchy)
+			GUIManager.MailPanel.UpdateMail(msg);
+	}
+
+	/// <summary>
+	/// The lines go to the screen that asked: the map's line list or the system screen's.
+	/// </summary>
+	void OnLines(s2c_line_info_res msg)
+	{
+		if (GUIManager.MapPanel != null && GUIManager.MapPanel.gameObject.activeInHierarchy)
+			GUIManager.MapPanel.line_info_res(msg);
+		if (GUIManager.SystemPanel != null && GUIManager.SystemPanel.gameObject.activeInHierarchy)
+			GUIManager.SystemPanel.line_info_res(msg);
+	}
+
+	/// <summary>
+	/// Asks to go through the portal to map gto; the server answers with s2c_ret_map_change.
+	/// </summary>
+	public void reqChangeMap(uint gto)
+	{
+		c2s_begin_change_map req = new c2s_begin_change_map();
+		req.gto = gto;
+		NetworkManager.ClientHandle.Send(req);
+	}
+
+	public void SetFunRefresh(Action fn)
+	{
+		funRefresh = fn;
+	}
+}
