@@ -8,6 +8,7 @@ public class clan_base_info
 	public uint lvl;
 	public string board;
 	public uint direct_join;
+	public uint clan_pt;
 
 	public void writebyte(BitsArray ms)
 	{
@@ -16,6 +17,7 @@ public class clan_base_info
 		ms.write_uint(lvl, 32);
 		ms.write_str(board == null ? string.Empty : board);
 		ms.write_uint(direct_join, 8);
+		ms.write_uint(clan_pt, 32);
 	}
 
 	public void readbyte(BitsArray buff)
@@ -25,5 +27,6 @@ public class clan_base_info
 		lvl = buff.read_uint(32);
 		board = buff.read_str();
 		direct_join = buff.read_uint(8);
+		clan_pt = buff.read_uint(32);
 	}
 }

@@ -5,16 +5,22 @@ public class self_clan_infoC
 {
 	public uint clana;
 	public uint clang;
+	public uint cur_clanagld;
+	public uint cur_clanayb;
 
 	public void writebyte(BitsArray ms)
 	{
 		ms.write_uint(clana, 32);
 		ms.write_uint(clang, 32);
+		ms.write_uint(cur_clanagld, 32);
+		ms.write_uint(cur_clanayb, 32);
 	}
 
 	public void readbyte(BitsArray buff)
 	{
 		clana = buff.read_uint(32);
 		clang = buff.read_uint(32);
+		cur_clanagld = buff.read_uint(32);
+		cur_clanayb = buff.read_uint(32);
 	}
 }

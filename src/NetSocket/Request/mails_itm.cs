@@ -10,7 +10,7 @@ namespace NetSocket.Request
 		public uint bndyb;
 		public uint gld;
 		public List<msg_itm> itm;
-		public List<EquipInfo> eqp;
+		public List<msg_eqp> eqp;
 
 		public void writebyte(BitsArray ms)
 		{
@@ -19,7 +19,9 @@ namespace NetSocket.Request
 			ms.write_uint(itm == null ? 0u : (uint)itm.Count, 16);
 			for (int i = 0; itm != null && i < itm.Count; i++)
 				itm[i].writebyte(ms);
-			Item.writeList(ms, eqp);
+			ms.write_uint(eqp == null ? 0u : (uint)eqp.Count, 16);
+			for (int i = 0; eqp != null && i < eqp.Count; i++)
+				eqp[i].writebyte(ms);
 		}
 
 		public void readbyte(BitsArray buff)
@@ -33,7 +35,13 @@ namespace NetSocket.Request
 				e.readbyte(buff);
 				itm.Add(e);
 			}
-			eqp = Item.readList<EquipInfo>(buff);
+			eqp = new List<msg_eqp>();
+			for (uint i = buff.read_uint(16); i > 0; i--)
+			{
+				msg_eqp e = new msg_eqp();
+				e.readbyte(buff);
+				eqp.Add(e);
+			}
 		}
 	}
 }

@@ -1,12 +1,31 @@
+using System.Collections.Generic;
+
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// One mail.
+	/// One mail, with its attachments (itm: bound diamonds, gold, items and equipment).
 	/// </summary>
 	[MessagePortal(50015)]
 	public class s2c_get_mail : Protocol_base
 	{
 		public const ushort t_msg_type = 50015;
+		public class itmCC
+		{
+			public uint id;
+			public uint cnt;
+		}
+		public class eqpC
+		{
+			public uint id;
+			public uint flvl;
+		}
+		public class itmC
+		{
+			public uint bndyb;
+			public uint gld;
+			public List<s2c_get_mail.itmCC> itm;
+			public List<s2c_get_mail.eqpC> eqp;
+		}
 		public uint id;
 		public uint flag;
 		public uint frmcid;
@@ -15,7 +34,7 @@ namespace NetSocket.Request
 		public string title;
 		public string msg;
 		public uint tm;
-		public mails_itm itm;
+		public s2c_get_mail.itmC itm;
 
 		public s2c_get_mail()
 		{
@@ -35,7 +54,22 @@ namespace NetSocket.Request
 			ms.write_uint(this.tm, 32);
 			ms.write_bool(this.itm != null);
 			if (this.itm != null)
-				this.itm.writebyte(ms);
+			{
+				ms.write_uint(this.itm.bndyb, 32);
+				ms.write_uint(this.itm.gld, 32);
+				ms.write_uint(this.itm.itm == null ? 0u : (uint)this.itm.itm.Count, 16);
+				for (int i = 0; this.itm.itm != null && i < this.itm.itm.Count; i++)
+				{
+					ms.write_uint(this.itm.itm[i].id, 32);
+					ms.write_uint(this.itm.itm[i].cnt, 32);
+				}
+				ms.write_uint(this.itm.eqp == null ? 0u : (uint)this.itm.eqp.Count, 16);
+				for (int i = 0; this.itm.eqp != null && i < this.itm.eqp.Count; i++)
+				{
+					ms.write_uint(this.itm.eqp[i].id, 32);
+					ms.write_uint(this.itm.eqp[i].flvl, 32);
+				}
+			}
 			return ms.OutByte();
 		}
 
@@ -53,8 +87,25 @@ namespace NetSocket.Request
 			this.itm = null;
 			if (buff.read_bool())
 			{
-				this.itm = new mails_itm();
-				this.itm.readbyte(buff);
+				this.itm = new s2c_get_mail.itmC();
+				this.itm.bndyb = buff.read_uint(32);
+				this.itm.gld = buff.read_uint(32);
+				this.itm.itm = new List<s2c_get_mail.itmCC>();
+				for (uint i = buff.read_uint(16); i > 0; i--)
+				{
+					s2c_get_mail.itmCC e = new s2c_get_mail.itmCC();
+					e.id = buff.read_uint(32);
+					e.cnt = buff.read_uint(32);
+					this.itm.itm.Add(e);
+				}
+				this.itm.eqp = new List<s2c_get_mail.eqpC>();
+				for (uint i = buff.read_uint(16); i > 0; i--)
+				{
+					s2c_get_mail.eqpC e = new s2c_get_mail.eqpC();
+					e.id = buff.read_uint(32);
+					e.flvl = buff.read_uint(32);
+					this.itm.eqp.Add(e);
+				}
 			}
 			return this;
 		}

@@ -9,6 +9,8 @@ namespace NetSocket.Request
 		public const ushort t_msg_type = 50023;
 		public uint ltpid;
 		public bool win;
+		public bool real_win;
+		public uint close_tm;
 
 		public s2c_lvl_fin()
 		{
@@ -20,6 +22,8 @@ namespace NetSocket.Request
 			base.writebyte();
 			ms.write_uint(this.ltpid, 32);
 			ms.write_bool(this.win);
+			ms.write_bool(this.real_win);
+			ms.write_uint(this.close_tm, 32);
 			return ms.OutByte();
 		}
 
@@ -28,6 +32,8 @@ namespace NetSocket.Request
 			base.readbyte(buff);
 			this.ltpid = buff.read_uint(32);
 			this.win = buff.read_bool();
+			this.real_win = buff.read_bool();
+			this.close_tm = buff.read_uint(32);
 			return this;
 		}
 	}
