@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using NetSocket;
 using NetSocket.Request;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Joins each incoming message type to the game's handler of it (MessageHandler calls it when
@@ -56,13 +57,23 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// The account's characters (after login, create and delete); a refused login has none.
+	/// The account's characters, after the login and after each create and delete. The first
+	/// list opens the creator (no character yet) or the chooser; later ones refresh the open
+	/// screen (fewer than before: one was deleted).
 	/// </summary>
 	void OnCharList(s2c_char_list msg)
 	{
-		SystemManager.instance.mCharList = msg.res == 1 ? msg.chars : new List<CharInfo>();
+		if (msg.res != 1)
+		{
+			DebugTrace.Log("login refused: " + msg.res);
+			return;
+		}
+		int before = SystemManager.instance.mCharList.Count;
+		SystemManager.instance.mCharList = msg.chars;
 		if (CharacterBuilder.instance != null)
-			CharacterBuilder.instance.ShowCharList();
+			CharacterBuilder.instance.ShowCharList(msg.chars.Count < before);
+		else
+			SceneManager.LoadScene(msg.chars.Count == 0 ? SystemManager.charCreateLevel : SystemManager.charChoseLevel);
 	}
 
 	void OnPlayerInfo(s2c_query_ply_info_res msg)
