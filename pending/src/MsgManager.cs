@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using NetSocket;
 using NetSocket.Request;
 using UnityEngine.SceneManagement;
