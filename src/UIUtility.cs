@@ -9,8 +9,14 @@ using UnityEngine;
 /// Helpers the screens share to turn data into text: times, art-font numbers, quality colours,
 /// award lists, JSON.
 /// </summary>
-public static class UIUtility
+public static partial class UIUtility
 {
+	/// <summary>
+	/// Set when the player starts auto-play; the default AI state clears it, and with it its flags of
+	/// potions being bought.
+	/// </summary>
+	public static bool beginAutoGame = false;
+
 	/// <summary>
 	/// A count of seconds as a clock: "01:02:03"; without withHour the hours are left out while
 	/// they are 0 ("02:03").
@@ -110,5 +116,41 @@ public static class UIUtility
 			}
 		}
 		return items;
+	}
+
+	/// <summary>
+	/// The combat points of a set of attributes: the sum of their values, each times its rate in
+	/// rates when one is given there (a null rates counts every attribute once).
+	/// </summary>
+	public static int GetAttToCombpt(Dictionary<string, int> atts, Dictionary<string, float> rates)
+	{
+		float sum = 0;
+		foreach (KeyValuePair<string, int> att in atts)
+		{
+			float rate = 1f;
+			if (rates != null && rates.ContainsKey(att.Key))
+				rate = rates[att.Key];
+			sum += att.Value * rate;
+		}
+		return (int)sum;
+	}
+
+	/// <summary>
+	/// The sprite that marks a chat channel: 2 horn, 3 nearby, 4 guild, 5 whisper, 6 system,
+	/// 7 team, 10 world; null for another channel (the row keeps its sprite).
+	/// </summary>
+	public static string GetnamebyType(int tp)
+	{
+		switch (tp)
+		{
+			case 2: return "喇叭";
+			case 3: return "附近";
+			case 4: return "门派";
+			case 5: return "私聊";
+			case 6: return "系统";
+			case 7: return "队伍";
+			case 10: return "世界";
+		}
+		return null;
 	}
 }
