@@ -2,7 +2,6 @@ using System;
 using Mogo.Util;
 using System.IO;
 using System.Collections.Generic;
-using Mogo.Game;
 using SLua;
 using LuaInterface;
 using UnityEngine;

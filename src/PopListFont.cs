@@ -1,11 +1,11 @@
-using UnityEngine;
+using System;
 
 /// <summary>
-/// A popup list of a Lua screen and the dynamic font it is drawn with: LuaPanelManager loads the
-/// font by name and sets it on the list when the list has none.
+/// A popup list of a screen whose dynamic font is loaded by name when the screen opens.
 /// </summary>
-public class PopListFont : MonoBehaviour
+[Serializable]
+public class PopListFont
 {
-	public UIPopupList poplist;
 	public string dynamicfontName;
+	public UIPopupList poplist;
 }

@@ -33,9 +33,7 @@ namespace UnityEngine.SceneManagement
 	{
 		public string name { get; internal set; }
 		public int buildIndex { get; internal set; }
-		public bool isLoaded { get { return name != null; } }
 	}
-
 
 	public static class SceneManager
 	{
