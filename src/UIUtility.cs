@@ -79,6 +79,11 @@ public static partial class UIUtility
 		return qualColors[qual];
 	}
 
+	public static string GetItemColorbyQual(uint qual, bool forName = true)
+	{
+		return GetItemColorbyQual((int)qual, forName);
+	}
+
 	public static void SetActive(GameObject go, bool active)
 	{
 		if (go != null)
