@@ -27,12 +27,7 @@ public class template_clan_task : MonoBehaviour
 	{
 		_data = data;
 		taskName.text = data["misconf"]["name"]._str;
-		bool accept = data["accept"]._bool;
-		state.gameObject.SetActive(accept);
-		if (accept)
-		{
-			state.spriteName = data["commit"]._bool ? "已完成" : "已接受";
-		}
+		state.gameObject.SetActive(data["accept"]._bool);
 		UpdateDesc(data);
 	}
 
