@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+
+namespace NetSocket.Request
+{
+	/// <summary>
+	/// The player's whole team: its id, its leader and its members (tid 0: no team).
+	/// </summary>
+	[MessagePortal(50040)]
+	public class s2c_team_mates : Protocol_base
+	{
+		public const ushort t_msg_type = 50040;
+		public uint tid;
+		public uint leader;
+		public List<team_teammate> mates;
+
+		public s2c_team_mates()
+		{
+			this.msg_type_ = 50040;
+		}
+
+		public override byte[] writebyte()
+		{
+			base.writebyte();
+			ms.write_uint(this.tid, 32);
+			ms.write_uint(this.leader, 32);
+			ms.write_uint(this.mates == null ? 0u : (uint)this.mates.Count, 16);
+			for (int i = 0; this.mates != null && i < this.mates.Count; i++)
+				this.mates[i].writebyte(ms);
+			return ms.OutByte();
+		}
+
+		public override Iclient_requst readbyte(BitsArray buff)
+		{
+			base.readbyte(buff);
+			this.tid = buff.read_uint(32);
+			this.leader = buff.read_uint(32);
+			this.mates = new List<team_teammate>();
+			for (uint i = buff.read_uint(16); i > 0; i--)
+			{
+				team_teammate e = new team_teammate();
+				e.readbyte(buff);
+				this.mates.Add(e);
+			}
+			return this;
+		}
+	}
+}
