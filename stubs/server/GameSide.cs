@@ -14,11 +14,14 @@ using NetSocket.Request;
 
 namespace ServerStandIn
 {
-	public class GameSide
+	public partial class GameSide
 	{
 		StandInServer server;
 		TcpListener listener;
 		uint nextIid = 1;
+		Dictionary<uint, Session> online = new Dictionary<uint, Session>();
+		Dictionary<uint, Player> players = new Dictionary<uint, Player>();
+		Dictionary<string, XmlDocument> confs = new Dictionary<string, XmlDocument>();
 		const uint START_MAP = 1;
 
 		public GameSide(StandInServer server)
@@ -64,23 +67,81 @@ namespace ServerStandIn
 		}
 
 		/// <summary>
-		/// The map a level (instance) template is played on, from data/server/level.xml.
+		/// The elements of data/server/<file>.xml that xpath selects (none when the file is missing).
 		/// </summary>
-		uint LevelMap(uint ltpid)
+		public List<XmlElement> Confs(string file, string xpath)
 		{
-			string f = Path.Combine(server.DataDir, "level.xml");
-			if (File.Exists(f))
+			List<XmlElement> res = new List<XmlElement>();
+			XmlDocument doc;
+			lock (confs)
 			{
-				XmlDocument doc = new XmlDocument();
-				doc.Load(f);
-				XmlElement lvl = doc.SelectSingleNode("//lvl[@tpid='" + ltpid + "']") as XmlElement;
-				if (lvl != null && lvl.HasAttribute("map"))
-					return uint.Parse(lvl.GetAttribute("map"));
+				if (!confs.TryGetValue(file, out doc))
+				{
+					string f = Path.Combine(server.DataDir, file + ".xml");
+					if (File.Exists(f))
+					{
+						doc = new XmlDocument();
+						doc.Load(f);
+					}
+					confs[file] = doc;
+				}
 			}
-			return START_MAP;
+			if (doc != null)
+			{
+				foreach (XmlNode n in doc.SelectNodes(xpath))
+					res.Add((XmlElement)n);
+			}
+			return res;
 		}
 
-		class Session
+		public XmlElement Conf(string file, string xpath)
+		{
+			List<XmlElement> res = Confs(file, xpath);
+			return res.Count > 0 ? res[0] : null;
+		}
+
+		/// <summary>
+		/// An unsigned attribute of a config element, def when it or the element is missing.
+		/// </summary>
+		public static uint U(XmlElement e, string attr, uint def = 0)
+		{
+			return e != null && e.HasAttribute(attr) ? uint.Parse(e.GetAttribute(attr)) : def;
+		}
+
+		/// <summary>
+		/// The state kept for a character while the server runs (made at its first entry, with the
+		/// currencies of general.xml's newchar).
+		/// </summary>
+		Player PlayerOf(CharInfo ch)
+		{
+			lock (players)
+			{
+				Player p;
+				if (!players.TryGetValue((uint)ch.cid, out p))
+				{
+					XmlElement init = Conf("general", "//newchar");
+					p = new Player();
+					p.gold = U(init, "gold");
+					p.yb = U(init, "yb");
+					p.bndyb = U(init, "bndyb");
+					p.skexp = U(init, "skexp");
+					p.petPt = (int)U(init, "petpt");
+					players[(uint)ch.cid] = p;
+				}
+				return p;
+			}
+		}
+
+		Session Online(uint cid)
+		{
+			lock (this)
+			{
+				Session s;
+				return online.TryGetValue(cid, out s) ? s : null;
+			}
+		}
+
+		partial class Session
 		{
 			public GameSide side;
 			public TcpClient tcp;
@@ -90,10 +151,7 @@ namespace ServerStandIn
 			uint iid;
 			uint mapid = START_MAP;
 			uint x = 5000, y = 5000;
-			List<msg_achives> achives = new List<msg_achives>();
-			uint curAchive;
-			vip_info vip = new vip_info();
-			List<msg_sell_data> bought = new List<msg_sell_data>();
+			Player me;
 
 			public void Run()
 			{
@@ -116,6 +174,11 @@ namespace ServerStandIn
 					Console.Error.WriteLine("[server] session ended: " + ex.Message);
 				}
 				tcp.Close();
+				lock (side)
+				{
+					if (ch != null && side.Online((uint)ch.cid) == this)
+						side.online.Remove((uint)ch.cid);
+				}
 			}
 
 			void Handle(DoWorkObject work)
@@ -193,7 +256,11 @@ namespace ServerStandIn
 					if (ch == null)
 						return;
 					lock (side)
+					{
 						iid = side.nextIid++;
+						side.online[(uint)ch.cid] = this;
+					}
+					me = side.PlayerOf(ch);
 					s2c_join_world_res join = new s2c_join_world_res();
 					join.res = 1;
 					join.cid = (uint)ch.cid;
@@ -202,166 +269,27 @@ namespace ServerStandIn
 					join.sex = ch.sex;
 					join.camp = ch.camp;
 					join.level = ch.lvl;
+					join.exp = me.exp;
+					join.gold = me.gold;
+					join.yb = me.yb;
 					Send(join);
 					SendMap();
 				}
-				else if (ch == null)
+				else if (ch != null)
 				{
-					return;
+					_ = World(req) || Social(req) || Shop(req) || Level(req) || Missions(req) || Team(req) || Clan(req) || Skills(req);
 				}
-				else if (req is c2s_goto_map)
-				{
-					mapid = ((c2s_goto_map)req).map_id;
-					SendMap();
-				}
-				else if (req is c2s_begin_change_map)
-				{
-					mapid = ((c2s_begin_change_map)req).gto;
-					SendMap();
-				}
-				else if (req is c2s_create_lvl)
-				{
-					mapid = side.LevelMap(((c2s_create_lvl)req).ltpid);
-					SendMap();
-				}
-				else if (req is c2s_enter_lvl)
-				{
-					mapid = side.LevelMap(((c2s_enter_lvl)req).llid);
-					SendMap();
-				}
-				else if (req is c2s_change_line)
-				{
-					SendMap();
-				}
-				else if (req is c2s_get_line_info)
-				{
-					s2c_line_info_res lines = new s2c_line_info_res();
-					lines.nor_line = 2;
-					lines.line_busy = new List<uint> { 1, 0 };
-					Send(lines);
-				}
-				else if (req is c2s_move)
-				{
-					c2s_move mv = (c2s_move)req;
-					x = mv.to_x;
-					y = mv.to_y;
-				}
-				else if (req is c2s_chat_msg)
-				{
-					c2s_chat_msg chat = (c2s_chat_msg)req;
-					s2c_chat_msg echo = new s2c_chat_msg();
-					echo.tp = chat.tp;
-					echo.cid = (uint)ch.cid;
-					echo.nm = ch.name;
-					echo.msg = chat.msg;
-					echo.sex = ch.sex;
-					echo.carr = ch.carr;
-					echo.camp = ch.camp;
-					echo.selfflag = 1;
-					Send(echo);
-				}
-				else if (req is c2s_get_player_detail_info)
-				{
-					s2c_player_detail_info info = new s2c_player_detail_info();
-					info.cid = (uint)ch.cid;
-					info.name = ch.name;
-					info.level = ch.lvl;
-					info.hp = info.max_hp = 100 * ch.lvl;
-					Send(info);
-				}
-				else if (req is c2s_query_ply_info)
-				{
-					CharInfo other = side.server.FindChar(((c2s_query_ply_info)req).cid);
-					if (other == null)
-						return;
-					s2c_query_ply_info_res info = new s2c_query_ply_info_res();
-					info.cid = (uint)other.cid;
-					info.name = other.name;
-					info.level = other.lvl;
-					info.carr = other.carr;
-					info.carrlvl = other.clvl;
-					info.sex = other.sex;
-					info.camp = other.camp;
-					info.hp = info.max_hp = 100 * other.lvl;
-					Send(info);
-				}
-				else if (req is c2s_respawn)
-				{
-					s2c_self_attchange att = new s2c_self_attchange();
-					att.hp = att.max_hp = 100 * ch.lvl;
-					Send(att);
-				}
-				else if (req is c2s_cast_self_skill || req is c2s_cast_target_skill || req is c2s_cast_ground_skill)
-				{
-					s2c_cast_skill_res res = new s2c_cast_skill_res();
-					res.res = 1;
-					Send(res);
-				}
-				else if (req is c2s_get_archives_res)
-				{
-					s2c_get_archives_res res = new s2c_get_archives_res();
-					res.achives = achives;
-					Send(res);
-				}
-				else if (req is c2s_set_cur_archive)
-				{
-					c2s_set_cur_archive set = (c2s_set_cur_archive)req;
-					s2c_cur_archive_change res = new s2c_cur_archive_change();
-					res.iid = iid;
-					res.oldachid = curAchive;
-					curAchive = set.is_active ? set.archiveid : 0;
-					res.newachid = curAchive;
-					Send(res);
-				}
-				else if (req is c2s_get_vip)
-				{
-					c2s_get_vip get = (c2s_get_vip)req;
-					if (get.awdtp != 0 && vip.vip >= get.lvl)
-					{
-						if (vip.fbvip_awd == null)
-							vip.fbvip_awd = new List<fbvip_awd>();
-						fbvip_awd awd = new fbvip_awd();
-						awd.lvl = get.lvl;
-						awd.get_state = 2;
-						vip.fbvip_awd.Add(awd);
-					}
-					s2c_get_vip_res res = new s2c_get_vip_res();
-					res.vip_data = vip;
-					Send(res);
-				}
-				else if (req is c2s_sell_data)
-				{
-					s2c_sell_data res = new s2c_sell_data();
-					res.data = bought;
-					Send(res);
-				}
-				else if (req is c2s_buy_item)
-				{
-					c2s_buy_item buy = (c2s_buy_item)req;
-					msg_sell_data b = bought.Find(e => e.id == buy.tpid.ToString());
-					if (b == null)
-					{
-						b = new msg_sell_data();
-						b.id = buy.tpid.ToString();
-						bought.Add(b);
-					}
-					b.cnt += Math.Max(1u, buy.cnt);
-				}
-				else if (req is c2s_clanter)
-				{
-					s2c_clanter_res res = new s2c_clanter_res();
-					res.show_ply_list = new List<msg_clanter_show_ply>();
-					Send(res);
-				}
-				else if (req is c2s_ply_msg)
-				{
-					c2s_ply_msg ply = (c2s_ply_msg)req;
-					s2c_ply_msg res = new s2c_ply_msg();
-					res.tp = ply.tp;
-					res.subtp = ply.subtp;
-					res.name = ch.name;
-					Send(res);
-				}
+			}
+
+			/// <summary>
+			/// Refuses a request with a ServerErrorCode code.
+			/// </summary>
+			void Refuse(Iclient_requst req, int res)
+			{
+				s2c_err_msg err = new s2c_err_msg();
+				err.tp = ((Protocol_base)req).msg_type_;
+				err.res = res;
+				Send(err);
 			}
 
 			void SendCharList()

@@ -1,20 +1,23 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// A monster entering view. Written and read inside the messages that carry it.
+	/// A monster entering view: its template and its sprite id (what skills target and hp changes name). Written and read inside the messages that carry it.
 	/// </summary>
 	public class monstersC
 	{
 		public uint mid;
+		public uint iid;
 
 		public void writebyte(BitsArray ms)
 		{
 			ms.write_uint(mid, 32);
+			ms.write_uint(iid, 32);
 		}
 
 		public void readbyte(BitsArray buff)
 		{
 			mid = buff.read_uint(32);
+			iid = buff.read_uint(32);
 		}
 	}
 }

@@ -1,0 +1,156 @@
+// Server stand-in, clans: the clans of general.xml's clan entries, joined, given to (their points
+// grow by what was given, within the daily limits of general.xml), upgraded with their points
+// (clanlvl up_pt), paying their salary (clan_salary), inviting players; the territory news.
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public partial class GameSide
+	{
+		public const int ERR_CLAN = -104;
+
+		class ClanState
+		{
+			public clan_base_info info = new clan_base_info();
+			/// <summary>The members' cids, the leader first.</summary>
+			public List<uint> members = new List<uint>();
+		}
+
+		Dictionary<uint, ClanState> clans;
+
+		ClanState ClanOf(uint clanid)
+		{
+			lock (this)
+			{
+				if (clans == null)
+				{
+					clans = new Dictionary<uint, ClanState>();
+					foreach (XmlElement e in Confs("general", "//clan"))
+					{
+						ClanState c = new ClanState();
+						c.info.name = e.GetAttribute("name");
+						c.info.lvl = U(e, "lvl", 1);
+						c.info.board = string.Empty;
+						clans[U(e, "id")] = c;
+					}
+				}
+				ClanState res;
+				return clans.TryGetValue(clanid, out res) ? res : null;
+			}
+		}
+
+		partial class Session
+		{
+			bool Clan(Iclient_requst req)
+			{
+				ClanState clan = side.ClanOf(me.clanid);
+				switch (req)
+				{
+					case c2s_join_clan join:
+						ClanState to = side.ClanOf(join.clanid);
+						if (clan != null || to == null)
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						lock (side)
+							to.members.Add((uint)ch.cid);
+						me.clanid = join.clanid;
+						SendClan(to);
+						return true;
+					case c2s_clan_donate don:
+						if (me.donateDay != Now() / 86400)
+						{
+							me.donateDay = Now() / 86400;
+							me.clanGold = me.clanYb = 0;
+						}
+						XmlElement game = side.Conf("general", "//game");
+						if (clan == null || me.clanGold + don.gold > U(game, "clan_day_donate_maxgold", uint.MaxValue)
+							|| me.clanYb + don.yb > U(game, "clan_day_donate_maxyb", uint.MaxValue))
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						if (!Pay(req, don.gold, don.yb))
+							return true;
+						me.clanGold += don.gold;
+						me.clanYb += don.yb;
+						me.clana += don.gold + don.yb;
+						lock (side)
+							clan.info.clan_pt += don.gold + don.yb;
+						SendClan(clan);
+						return true;
+					case c2s_spend_clan_money spend when spend.tartp == (uint)SpendClandMoneyType.TYPE_UPGRADE:
+						XmlElement lvl = clan == null ? null : side.Conf("general", "//clanlvl[@lvl='" + clan.info.lvl + "']");
+						if (lvl == null || clan.members[0] != (uint)ch.cid || clan.info.clan_pt < U(lvl, "up_pt")
+							|| side.Conf("general", "//clanlvl[@lvl='" + (clan.info.lvl + 1) + "']") == null)
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						lock (side)
+						{
+							clan.info.clan_pt -= U(lvl, "up_pt");
+							clan.info.lvl++;
+						}
+						SendClan(clan);
+						return true;
+					case c2s_spend_clan_money _:
+						uint today = Now() / 86400;
+						XmlElement salary = clan == null ? null : side.Conf("general", "//clan_salary[@lvl='" + clan.info.lvl + "']");
+						if (salary == null || me.salaryDay == today)
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						me.salaryDay = today;
+						me.gold += U(salary, "gld");
+						SendMoney();
+						return true;
+					case c2s_ply_msg invite when invite.tp == 60:
+						Session other = side.Online(invite.id);
+						if (clan == null || other == null)
+							return true;
+						s2c_ply_msg msg = new s2c_ply_msg();
+						msg.tp = 60;
+						msg.name = ch.name;
+						msg.clan_name = clan.info.name;
+						other.Send(msg);
+						return true;
+					case c2s_clanter _:
+						s2c_clanter_res ter = new s2c_clanter_res();
+						ter.show_ply_list = new List<msg_clanter_show_ply>();
+						Send(ter);
+						return true;
+				}
+				return false;
+			}
+
+			/// <summary>
+			/// The clan's news to each member online, with that member's own giving.
+			/// </summary>
+			void SendClan(ClanState clan)
+			{
+				List<uint> members;
+				lock (side)
+					members = new List<uint>(clan.members);
+				foreach (uint cid in members)
+				{
+					Session s = side.Online(cid);
+					if (s == null)
+						continue;
+					s2c_clan_info info = new s2c_clan_info();
+					info.info = clan.info;
+					info.self = new self_clan_infoC();
+					info.self.clana = s.me.clana;
+					info.self.cur_clanagld = s.me.clanGold;
+					info.self.cur_clanayb = s.me.clanYb;
+					s.Send(info);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,219 @@
+// Server stand-in, levels (instanced dungeons): entering creates the level with the monsters its
+// level.xml entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a
+// monster, the last monster's death finishes the level with the rewards of its awd entry; leaving
+// goes back to the map the player came from. Also respawning and the level queries of c2s_ply_msg.
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public partial class GameSide
+	{
+		public const int ERR_LEVEL = -102;
+
+		class Level
+		{
+			public uint ltpid, llid, diff, endTm, backMap, backX, backY;
+			public XmlElement conf;
+			/// <summary>The living monsters: iid -> (mid, hp, max hp).</summary>
+			public Dictionary<uint, int[]> mons = new Dictionary<uint, int[]>();
+		}
+
+		partial class Session
+		{
+			Level level;
+
+			static uint Now()
+			{
+				return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			}
+
+			bool Level(Iclient_requst req)
+			{
+				switch (req)
+				{
+					case c2s_create_lvl create:
+						EnterLevel(req, create.ltpid, create.diff_lvl);
+						return true;
+					case c2s_enter_lvl enter:
+						EnterLevel(req, enter.llid, enter.diff_lvl);
+						return true;
+					case c2s_cast_target_skill target:
+						CastSkill(target.sid, target.to_iid);
+						return true;
+					case c2s_cast_self_skill self:
+						CastSkill(self.sid, 0);
+						return true;
+					case c2s_cast_ground_skill ground:
+						CastSkill(ground.sid, 0);
+						return true;
+					case c2s_respawn _:
+						s2c_self_attchange att = new s2c_self_attchange();
+						att.hp = att.max_hp = MaxHp(ch);
+						Send(att);
+						return true;
+					case c2s_ply_msg ply when ply.tp == (int)cy_ccmd_tp.cy_ccmd_ply_msg || ply.tp == 28:
+						if (level == null)
+							return true;
+						s2c_lvl_info_res info = new s2c_lvl_info_res();
+						info.plynum = 1;
+						info.mons = new List<monC>();
+						foreach (KeyValuePair<uint, int[]> m in level.mons)
+						{
+							monC mon = new monC();
+							mon.mon_id = (uint)m.Value[0];
+							mon.hp_per = (uint)(m.Value[1] * 100 / Math.Max(1, m.Value[2]));
+							info.mons.Add(mon);
+						}
+						Send(info);
+						return true;
+					case c2s_ply_msg ply when ply.tp == XyClientEvtTp.MESSAGETP_CHANGE_LVLOT:
+						XmlElement add = level == null ? null : (XmlElement)level.conf.SelectSingleNode("add_time[@id='" + ply.add_time_id + "']");
+						if (add == null)
+						{
+							Refuse(req, ERR_LEVEL);
+							return true;
+						}
+						uint buy = Math.Max(1u, ply.buy_cnt);
+						if (!Pay(req, 0, U(add, "costyb") * buy))
+							return true;
+						level.endTm += U(add, "tm") * buy;
+						SendLevel();
+						return true;
+				}
+				return false;
+			}
+
+			/// <summary>
+			/// Creates level ltpid for the player (refused when it is unknown or the player's level is
+			/// outside the difficulty's attchk) and moves the player onto its map.
+			/// </summary>
+			void EnterLevel(Iclient_requst req, uint ltpid, uint diff)
+			{
+				XmlElement conf = side.Conf("level", "//lvl[@tpid='" + ltpid + "']");
+				XmlElement chk = conf == null ? null : (XmlElement)conf.SelectSingleNode("diff_lvl[@lv='" + Math.Max(1u, diff) + "']/attchk");
+				if (conf == null || (chk != null && (ch.lvl < U(chk, "min") || ch.lvl > U(chk, "max", uint.MaxValue))))
+				{
+					Refuse(req, ERR_LEVEL);
+					return;
+				}
+				Level lvl = new Level();
+				lvl.conf = conf;
+				lvl.ltpid = ltpid;
+				lvl.diff = diff;
+				lvl.endTm = Now() + U(conf, "tm", 600);
+				lvl.backMap = level != null ? level.backMap : mapid;
+				lvl.backX = x;
+				lvl.backY = y;
+				s2c_monster_enter_zone zone = new s2c_monster_enter_zone();
+				zone.monsters = new List<monstersC>();
+				lock (side)
+				{
+					lvl.llid = side.nextIid++;
+					foreach (XmlElement m in conf.SelectNodes("mon"))
+					{
+						int hp = (int)U(side.Conf("mons", "//mon[@id='" + m.GetAttribute("mid") + "']"), "hp", 1);
+						for (uint i = U(m, "cnt", 1); i > 0; i--)
+						{
+							monstersC mon = new monstersC();
+							mon.mid = U(m, "mid");
+							mon.iid = side.nextIid++;
+							lvl.mons[mon.iid] = new int[] { (int)mon.mid, hp, hp };
+							zone.monsters.Add(mon);
+						}
+					}
+				}
+				level = lvl;
+				mapid = U(conf, "map", START_MAP);
+				SendMap();
+				SendLevel();
+				Send(zone);
+			}
+
+			void SendLevel()
+			{
+				s2c_enter_lvl_res res = new s2c_enter_lvl_res();
+				if (level != null)
+				{
+					res.ltpid = level.ltpid;
+					res.llid = level.llid;
+					res.diff = level.diff;
+					res.end_tm = level.endTm;
+				}
+				Send(res);
+			}
+
+			/// <summary>
+			/// Back to the map the player entered the level from (the caller sends the new map).
+			/// </summary>
+			void LeaveLevel()
+			{
+				if (level == null)
+					return;
+				x = level.backX;
+				y = level.backY;
+				level = null;
+				SendLevel();
+			}
+
+			void CastSkill(uint sid, uint to_iid)
+			{
+				XmlElement sk = side.Conf("skils", "//skill[@id='" + sid + "']");
+				s2c_cast_skill_res res = new s2c_cast_skill_res();
+				res.res = sk != null ? 1 : ERR_UNKNOWN;
+				res.mp_c = (int)U(sk, "mp");
+				Send(res);
+				int[] mon;
+				if (sk == null || level == null || !level.mons.TryGetValue(to_iid, out mon))
+					return;
+				int dmg = Math.Min(mon[1], (int)U(sk, "dmg"));
+				mon[1] -= dmg;
+				s2c_hp_change hit = new s2c_hp_change();
+				hit.iid = to_iid;
+				hit.hpchange = new msg_hpchange();
+				hit.hpchange.frm_iid = iid;
+				hit.hpchange.sid = sid;
+				hit.hpchange.hpadd = -dmg;
+				hit.hpchange.die = mon[1] <= 0;
+				Send(hit);
+				if (mon[1] > 0)
+					return;
+				level.mons.Remove(to_iid);
+				OnKill((uint)mon[0]);
+				if (level.mons.Count == 0)
+					FinishLevel();
+			}
+
+			/// <summary>
+			/// The level is won: its awd entry's exp, gold, gems and items, then the result.
+			/// </summary>
+			void FinishLevel()
+			{
+				XmlElement awd = (XmlElement)level.conf.SelectSingleNode("awd");
+				if (awd != null)
+				{
+					uint exp = U(awd, "exp");
+					if (exp > 0)
+					{
+						me.exp += exp;
+						s2c_mod_exp mod = new s2c_mod_exp();
+						mod.exp = (int)exp;
+						Send(mod);
+					}
+					me.gold += U(awd, "gld");
+					me.yb += U(awd, "yb");
+					SendMoney();
+					foreach (XmlElement itm in awd.SelectNodes("itm"))
+						AddItem(U(itm, "tpid"), U(itm, "cnt", 1));
+				}
+				s2c_lvl_fin fin = new s2c_lvl_fin();
+				fin.ltpid = level.ltpid;
+				fin.win = fin.real_win = true;
+				fin.close_tm = Now() + U(level.conf, "close_tm", 30);
+				Send(fin);
+			}
+		}
+	}
+}

@@ -1,0 +1,111 @@
+// Server stand-in, missions (mis.xml): accepting puts a mission on the player's list, kills of its
+// goal monster count up, handing it in (goals met) gives its awd; the clan task pool is refreshed
+// for gems.
+using System.Collections.Generic;
+using System.Xml;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public partial class GameSide
+	{
+		public const int ERR_MISSION = -103;
+
+		partial class Session
+		{
+			bool Missions(Iclient_requst req)
+			{
+				switch (req)
+				{
+					case c2s_accept_mis acc:
+						XmlElement conf = side.Conf("mis", "//mis[@id='" + acc.misid + "']");
+						if (conf == null || me.missions.ContainsKey(acc.misid) || me.finished.Contains(acc.misid)
+							|| (U(conf, "camp") != 0 && U(conf, "camp") != ch.camp))
+						{
+							Refuse(req, ERR_MISSION);
+							return true;
+						}
+						me.missions[acc.misid] = 0;
+						SendMission(acc.misid, false);
+						return true;
+					case c2s_comit_mis com:
+						if (!me.missions.ContainsKey(com.misid) || !GoalsMet(com.misid))
+						{
+							Refuse(req, ERR_MISSION);
+							return true;
+						}
+						me.missions.Remove(com.misid);
+						me.finished.Add(com.misid);
+						XmlElement awd = side.Conf("mis", "//mis[@id='" + com.misid + "']/awd");
+						if (awd != null)
+						{
+							me.exp += U(awd, "exp");
+							s2c_mod_exp mod = new s2c_mod_exp();
+							mod.exp = (int)U(awd, "exp");
+							Send(mod);
+							me.gold += U(awd, "gld");
+							SendMoney();
+						}
+						SendMission(com.misid, true);
+						return true;
+					case c2s_rmis rmis:
+						XmlElement game = side.Conf("general", "//game");
+						XmlElement pool = side.Conf("mis", "//rmisarr[@id='" + rmis.rmisarryid + "']");
+						if (pool == null || (rmis.tp != 14 && rmis.tp != 15))
+						{
+							Refuse(req, ERR_MISSION);
+							return true;
+						}
+						if (!Pay(req, 0, U(game, rmis.tp == 14 ? "reflush_cost_yb" : "reflush_rmisarry_total")))
+							return true;
+						s2c_rmis_res res = new s2c_rmis_res();
+						res.tp = rmis.tp;
+						res.rmisarryid = rmis.rmisarryid;
+						res.misids = new List<uint>();
+						foreach (XmlElement m in side.Confs("mis", "/mis/mis"))
+						{
+							if (res.misids.Count < U(pool, "cnt"))
+								res.misids.Add(U(m, "id"));
+						}
+						Send(res);
+						return true;
+				}
+				return false;
+			}
+
+			bool GoalsMet(uint misid)
+			{
+				XmlElement goal = side.Conf("mis", "//mis[@id='" + misid + "']/goal");
+				return goal == null || me.missions[misid] >= U(goal, "cnt");
+			}
+
+			void SendMission(uint misid, bool fin)
+			{
+				s2c_mis_change msg = new s2c_mis_change();
+				msg.misid = misid;
+				msg.fin = fin;
+				if (!fin)
+				{
+					msg.cnt = me.missions[misid];
+					msg.done = GoalsMet(misid);
+				}
+				Send(msg);
+			}
+
+			/// <summary>
+			/// A monster mid died at the player's hand: the accepted missions that hunt it count it.
+			/// </summary>
+			void OnKill(uint mid)
+			{
+				foreach (uint misid in new List<uint>(me.missions.Keys))
+				{
+					XmlElement goal = side.Conf("mis", "//mis[@id='" + misid + "']/goal[@monid='" + mid + "']");
+					if (goal == null || GoalsMet(misid))
+						continue;
+					me.missions[misid]++;
+					SendMission(misid, false);
+				}
+			}
+		}
+	}
+}

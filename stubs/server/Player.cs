@@ -1,0 +1,32 @@
+// Stands in for the game server's record of one character: currencies, bag, missions, skills,
+// relations, clan, pet breeder, titles, VIP and bundle purchases, kept in memory while the server runs.
+using System.Collections.Generic;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public class Player
+	{
+		public uint gold, yb, bndyb, exp;
+		public Dictionary<uint, ItemInfo> bag = new Dictionary<uint, ItemInfo>();
+		public uint nextItemId = 1;
+		/// <summary>Accepted missions and their goal counts.</summary>
+		public Dictionary<uint, uint> missions = new Dictionary<uint, uint>();
+		public List<uint> finished = new List<uint>();
+		public List<skillsInfo> skills;
+		/// <summary>The cids on each relation list (1 friends, 2 enemies, 3 blocked).</summary>
+		public Dictionary<uint, List<uint>> buddys = new Dictionary<uint, List<uint>>();
+		public uint clanid;
+		/// <summary>All given to the clan; gold and gems given on donateDay; the day of the last salary (days since 1970).</summary>
+		public uint clana, clanGold, clanYb, donateDay, salaryDay;
+		public uint tid;
+		public uint skexp;
+		public uint petLvl = 1;
+		public int petPt;
+		public List<msg_pet_breeder_awd> petAwds = new List<msg_pet_breeder_awd>();
+		public List<msg_achives> achives = new List<msg_achives>();
+		public uint curAchive;
+		public vip_info vip = new vip_info();
+		public List<msg_sell_data> bought = new List<msg_sell_data>();
+	}
+}

@@ -1,0 +1,132 @@
+// Server stand-in, buying: shop items at their items.xml price (gems, else gold) into the bag, the
+// bundles bought so far, the VIP rewards, and the bag and currency replies other areas share.
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public partial class GameSide
+	{
+		/// <summary>ServerErrorCode keys of the refusals (the language pack has no text for them yet).</summary>
+		public const int ERR_UNKNOWN = -1, ERR_NO_YB = -100, ERR_NO_GOLD = -101;
+
+		partial class Session
+		{
+			bool Shop(Iclient_requst req)
+			{
+				switch (req)
+				{
+					case c2s_buy_item buy:
+						uint cnt = Math.Max(1u, buy.cnt);
+						XmlElement conf = side.Conf("items", "//item[@id='" + buy.tpid + "']/conf");
+						if (conf == null)
+						{
+							Refuse(req, ERR_UNKNOWN);
+							return true;
+						}
+						uint yb = U(conf, "yb") * cnt, gold = yb > 0 ? 0 : U(conf, "gold") * cnt;
+						if (!Pay(req, gold, yb))
+							return true;
+						AddItem(buy.tpid, cnt);
+						msg_sell_data b = me.bought.Find(e => e.id == buy.tpid.ToString());
+						if (b == null)
+						{
+							b = new msg_sell_data();
+							b.id = buy.tpid.ToString();
+							me.bought.Add(b);
+						}
+						b.cnt += cnt;
+						s2c_buy_item_res res = new s2c_buy_item_res();
+						res.tpid = buy.tpid;
+						res.cnt = cnt;
+						Send(res);
+						return true;
+					case c2s_buy_auc_itm _:
+						// No request puts an item up for auction: whatever is asked for is not there.
+						Refuse(req, ERR_UNKNOWN);
+						return true;
+					case c2s_sell_data _:
+						s2c_sell_data sell = new s2c_sell_data();
+						sell.data = me.bought;
+						Send(sell);
+						return true;
+					case c2s_get_vip get:
+						vip_info vip = me.vip;
+						if (get.awdtp != 0 && vip.vip >= get.lvl)
+						{
+							if (vip.fbvip_awd == null)
+								vip.fbvip_awd = new List<fbvip_awd>();
+							fbvip_awd awd = new fbvip_awd();
+							awd.lvl = get.lvl;
+							awd.get_state = 2;
+							vip.fbvip_awd.Add(awd);
+						}
+						s2c_get_vip_res vres = new s2c_get_vip_res();
+						vres.vip_data = vip;
+						Send(vres);
+						return true;
+				}
+				return false;
+			}
+
+			/// <summary>
+			/// Takes a cost off the currencies and sends them, or refuses req when one falls short.
+			/// </summary>
+			bool Pay(Iclient_requst req, uint gold, uint yb)
+			{
+				if (me.yb < yb || me.gold < gold)
+				{
+					Refuse(req, me.yb < yb ? ERR_NO_YB : ERR_NO_GOLD);
+					return false;
+				}
+				me.yb -= yb;
+				me.gold -= gold;
+				SendMoney();
+				return true;
+			}
+
+			void SendMoney()
+			{
+				s2c_money_change money = new s2c_money_change();
+				money.gold = me.gold;
+				money.yb = me.yb;
+				money.bndyb = me.bndyb;
+				Send(money);
+			}
+
+			/// <summary>
+			/// Puts cnt of tpid in the bag (on the stack of that item when there is one) and sends the change.
+			/// </summary>
+			void AddItem(uint tpid, uint cnt)
+			{
+				s2c_bag_change change = new s2c_bag_change();
+				change.add = new List<ItemInfo>();
+				change.mod = new List<msg_itm>();
+				foreach (ItemInfo it in me.bag.Values)
+				{
+					if (it.tpid == tpid)
+					{
+						it.cnt += cnt;
+						msg_itm mod = new msg_itm();
+						mod.id = it.id;
+						mod.cnt = it.cnt;
+						change.mod.Add(mod);
+						Send(change);
+						return;
+					}
+				}
+				ItemInfo item = new ItemInfo();
+				item.id = me.nextItemId++;
+				item.tpid = tpid;
+				item.cnt = cnt;
+				item.qual = U(side.Conf("items", "//item[@id='" + tpid + "']/conf"), "qual");
+				item.index = me.bag.Count;
+				me.bag[item.id] = item;
+				change.add.Add(item);
+				Send(change);
+			}
+		}
+	}
+}

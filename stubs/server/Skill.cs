@@ -1,0 +1,118 @@
+// Server stand-in, the character's growth: skills (every skill of skils.xml, learnt at level 1; a
+// level up costs the skill's up_skexp times its level from the skill points), titles, and the pet
+// breeder (an upgrade costs general.xml's pet_breeder exp of the level; each new grade, every 5
+// levels, has a reward to claim).
+using System.Collections.Generic;
+using System.Xml;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public partial class GameSide
+	{
+		public const int ERR_SKILL = -106, ERR_PET = -107;
+
+		partial class Session
+		{
+			bool Skills(Iclient_requst req)
+			{
+				switch (req)
+				{
+					case c2s_get_skill_info _:
+						SendSkills();
+						return true;
+					case c2s_skill_up up:
+						skillsInfo sk = Skills().Find(e => e.skid == up.skid);
+						uint cost = sk == null ? 0 : U(side.Conf("skils", "//skill[@id='" + up.skid + "']"), "up_skexp") * sk.sklvl;
+						if (sk == null || me.skexp < cost)
+						{
+							Refuse(req, ERR_SKILL);
+							return true;
+						}
+						me.skexp -= cost;
+						sk.sklvl++;
+						s2c_skexp_up_res pts = new s2c_skexp_up_res();
+						pts.skexp = me.skexp;
+						Send(pts);
+						SendSkills();
+						return true;
+					case c2s_get_archives_res _:
+						s2c_get_archives_res ach = new s2c_get_archives_res();
+						ach.achives = me.achives;
+						Send(ach);
+						return true;
+					case c2s_set_cur_archive set:
+						s2c_cur_archive_change cur = new s2c_cur_archive_change();
+						cur.iid = iid;
+						cur.oldachid = me.curAchive;
+						me.curAchive = set.is_active ? set.archiveid : 0;
+						cur.newachid = me.curAchive;
+						Send(cur);
+						return true;
+					case c2s_ply_msg pet when pet.tp == 31 && pet.subtp == 1:
+						XmlElement need = side.Conf("general", "//pet_breeder[@lvl='" + me.petLvl + "']");
+						if (need == null || me.petPt < (int)U(need, "exp"))
+						{
+							Refuse(req, ERR_PET);
+							return true;
+						}
+						me.petPt -= (int)U(need, "exp");
+						me.petLvl++;
+						if (me.petLvl % 5 == 1)
+						{
+							msg_pet_breeder_awd awd = new msg_pet_breeder_awd();
+							awd.level = me.petLvl;
+							awd.awd = 1;
+							me.petAwds.Add(awd);
+						}
+						SendPet();
+						return true;
+					case c2s_ply_msg pet when pet.tp == 31 && pet.subtp == 2:
+						msg_pet_breeder_awd claim = me.petAwds.Find(e => e.level == pet.level && e.awd == 1);
+						if (claim == null)
+						{
+							Refuse(req, ERR_PET);
+							return true;
+						}
+						claim.awd = 2;
+						SendPet();
+						return true;
+				}
+				return false;
+			}
+
+			List<skillsInfo> Skills()
+			{
+				if (me.skills == null)
+				{
+					me.skills = new List<skillsInfo>();
+					foreach (XmlElement e in side.Confs("skils", "//skill"))
+					{
+						skillsInfo sk = new skillsInfo();
+						sk.skid = U(e, "id");
+						sk.sklvl = 1;
+						sk.islearn = true;
+						me.skills.Add(sk);
+					}
+				}
+				return me.skills;
+			}
+
+			void SendSkills()
+			{
+				s2c_skill_info msg = new s2c_skill_info();
+				msg.skills = Skills();
+				Send(msg);
+			}
+
+			void SendPet()
+			{
+				s2c_pet_breeder msg = new s2c_pet_breeder();
+				msg.lvl = me.petLvl;
+				msg.pt = me.petPt;
+				msg.awds = me.petAwds;
+				Send(msg);
+			}
+		}
+	}
+}

@@ -1,0 +1,127 @@
+// Server stand-in, players among themselves: chat to everyone online, a player's details, another
+// player's profile, the relation lists (a player added is on the next list, a removed one is gone).
+using System.Collections.Generic;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public partial class GameSide
+	{
+		public const int ERR_BUDDY = -108;
+
+		partial class Session
+		{
+			bool Social(Iclient_requst req)
+			{
+				switch (req)
+				{
+					case c2s_chat_msg chat:
+						List<Session> all;
+						lock (side)
+							all = new List<Session>(side.online.Values);
+						foreach (Session s in all)
+						{
+							s2c_chat_msg msg = new s2c_chat_msg();
+							msg.tp = chat.tp;
+							msg.cid = (uint)ch.cid;
+							msg.nm = ch.name;
+							msg.msg = chat.msg;
+							msg.sex = ch.sex;
+							msg.carr = ch.carr;
+							msg.camp = ch.camp;
+							msg.vip = me.vip.vip;
+							msg.selfflag = s == this ? 1u : 0u;
+							s.Send(msg);
+						}
+						return true;
+					case c2s_get_player_detail_info _:
+						s2c_player_detail_info info = new s2c_player_detail_info();
+						info.cid = (uint)ch.cid;
+						info.name = ch.name;
+						info.level = ch.lvl;
+						info.hp = info.max_hp = MaxHp(ch);
+						Send(info);
+						return true;
+					case c2s_query_ply_info q:
+						CharInfo other = side.server.FindChar(q.cid);
+						if (other == null)
+							return true;
+						s2c_query_ply_info_res res = new s2c_query_ply_info_res();
+						res.cid = (uint)other.cid;
+						res.name = other.name;
+						res.level = other.lvl;
+						res.carr = other.carr;
+						res.carrlvl = other.clvl;
+						res.sex = other.sex;
+						res.camp = other.camp;
+						res.clanid = side.PlayerOf(other).clanid;
+						res.hp = res.max_hp = MaxHp(other);
+						Send(res);
+						return true;
+					case c2s_get_buddy get:
+						SendBuddys(get.type);
+						return true;
+					case c2s_add_buddy add:
+						if (add.cid == (uint)ch.cid || side.server.FindChar(add.cid) == null || Buddys(add.type).Contains(add.cid))
+						{
+							Refuse(req, ERR_BUDDY);
+							return true;
+						}
+						Buddys(add.type).Add(add.cid);
+						SendBuddys(add.type);
+						return true;
+					case c2s_rmv_buddy rmv:
+						if (!Buddys(rmv.type).Remove(rmv.cid))
+						{
+							Refuse(req, ERR_BUDDY);
+							return true;
+						}
+						SendBuddys(rmv.type);
+						return true;
+				}
+				return false;
+			}
+
+			static int MaxHp(CharInfo c)
+			{
+				return 100 * c.lvl;
+			}
+
+			List<uint> Buddys(uint type)
+			{
+				List<uint> cids;
+				if (!me.buddys.TryGetValue(type, out cids))
+					me.buddys[type] = cids = new List<uint>();
+				return cids;
+			}
+
+			/// <summary>
+			/// One relation list, each entry with the player's current level and whether they are online.
+			/// </summary>
+			void SendBuddys(uint type)
+			{
+				s2c_buddy_list list = new s2c_buddy_list();
+				list.type = type;
+				list.buddys = new List<msg_buddy>();
+				foreach (uint cid in Buddys(type))
+				{
+					CharInfo c = side.server.FindChar(cid);
+					if (c == null)
+						continue;
+					msg_buddy b = new msg_buddy();
+					b.fcid = cid;
+					b.name = c.name;
+					b.type = type;
+					b.lvl = c.lvl;
+					b.carr = c.carr;
+					b.carrlvl = c.clvl;
+					b.sex = c.sex;
+					b.camp = c.camp;
+					b.online = side.Online(cid) != null ? 1u : 0u;
+					list.buddys.Add(b);
+				}
+				Send(list);
+			}
+		}
+	}
+}

@@ -1,0 +1,152 @@
+// Server stand-in, teams: a created team has the player as leader, a joining player (within the
+// level range of the team's level) is added for every member, a leaving one removed (the next
+// member leads then, and the others get the whole team again).
+using System.Collections.Generic;
+using System.Xml;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public partial class GameSide
+	{
+		public const int ERR_TEAM = -105;
+
+		class TeamState
+		{
+			public uint tid, ltpid, diff;
+			/// <summary>The members' cids, the leader first.</summary>
+			public List<uint> members = new List<uint>();
+		}
+
+		Dictionary<uint, TeamState> teams = new Dictionary<uint, TeamState>();
+		uint nextTid = 1;
+
+		partial class Session
+		{
+			bool Team(Iclient_requst req)
+			{
+				TeamState team;
+				lock (side)
+					side.teams.TryGetValue(me.tid, out team);
+				switch (req)
+				{
+					case c2s_create_team create:
+						if (team != null)
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						team = new TeamState();
+						team.ltpid = create.ltpid;
+						team.diff = create.diff;
+						team.members.Add((uint)ch.cid);
+						lock (side)
+						{
+							team.tid = side.nextTid++;
+							side.teams[team.tid] = team;
+						}
+						me.tid = team.tid;
+						SendTeam(team);
+						return true;
+					case c2s_join_team join:
+						TeamState to;
+						lock (side)
+							side.teams.TryGetValue(join.tid, out to);
+						XmlElement chk = to == null ? null : side.Conf("level", "//lvl[@tpid='" + to.ltpid + "']/diff_lvl[@lv='" + to.diff + "']/attchk");
+						if (team != null || to == null || (chk != null && (ch.lvl < U(chk, "min") || ch.lvl > U(chk, "max", uint.MaxValue))))
+						{
+							Refuse(req, team == null && to != null ? ERR_LEVEL : ERR_TEAM);
+							return true;
+						}
+						s2c_add_teammate add = new s2c_add_teammate();
+						add.mate = Mate(ch, to.members.Count);
+						foreach (Session s in OnlineOf(to.members))
+							s.Send(add);
+						lock (side)
+							to.members.Add((uint)ch.cid);
+						me.tid = to.tid;
+						SendTeam(to);
+						return true;
+					case c2s_leave_team _:
+						if (team == null)
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						lock (side)
+						{
+							team.members.Remove((uint)ch.cid);
+							if (team.members.Count == 0)
+								side.teams.Remove(team.tid);
+						}
+						me.tid = 0;
+						s2c_rmv_teammate rmv = new s2c_rmv_teammate();
+						rmv.cid = (uint)ch.cid;
+						foreach (Session s in OnlineOf(team.members))
+						{
+							s.Send(rmv);
+							s.SendTeam(team);
+						}
+						s2c_team_mates none = new s2c_team_mates();
+						none.mates = new List<team_teammate>();
+						Send(none);
+						return true;
+				}
+				return false;
+			}
+
+			List<Session> OnlineOf(List<uint> cids)
+			{
+				List<Session> res = new List<Session>();
+				lock (side)
+				{
+					foreach (uint cid in cids)
+					{
+						Session s = side.Online(cid);
+						if (s != null)
+							res.Add(s);
+					}
+				}
+				return res;
+			}
+
+			static team_teammate Mate(CharInfo c, int idx)
+			{
+				team_teammate m = new team_teammate();
+				m.cid = (uint)c.cid;
+				m.idx = idx;
+				m.name = c.name;
+				m.level = c.lvl;
+				m.carr = c.carr;
+				m.carrlvl = c.clvl;
+				m.sex = c.sex;
+				m.camp = c.camp;
+				return m;
+			}
+
+			/// <summary>
+			/// The whole team to the player (a member far away is one not online).
+			/// </summary>
+			void SendTeam(TeamState team)
+			{
+				s2c_team_mates msg = new s2c_team_mates();
+				msg.tid = team.tid;
+				msg.leader = team.members[0];
+				msg.mates = new List<team_teammate>();
+				lock (side)
+				{
+					for (int i = 0; i < team.members.Count; i++)
+					{
+						CharInfo c = side.server.FindChar(team.members[i]);
+						if (c == null)
+							continue;
+						team_teammate m = Mate(c, i);
+						m.isFaraway = side.Online(m.cid) == null;
+						msg.mates.Add(m);
+					}
+				}
+				Send(msg);
+			}
+		}
+	}
+}

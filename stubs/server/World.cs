@@ -1,0 +1,61 @@
+// Server stand-in, world: map travel, lines (the busy mark of a line is how many players are on it)
+// and movement.
+using System.Collections.Generic;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public partial class GameSide
+	{
+		const uint LINES = 2;
+
+		partial class Session
+		{
+			uint line;
+
+			bool World(Iclient_requst req)
+			{
+				switch (req)
+				{
+					case c2s_goto_map go:
+						LeaveLevel();
+						mapid = go.map_id;
+						SendMap();
+						return true;
+					case c2s_begin_change_map change:
+						LeaveLevel();
+						mapid = change.gto;
+						SendMap();
+						return true;
+					case c2s_get_line_info _:
+						s2c_line_info_res lines = new s2c_line_info_res();
+						lines.nor_line = LINES;
+						lines.line_busy = new List<uint>();
+						for (uint i = 0; i < LINES; i++)
+							lines.line_busy.Add(0);
+						lock (side)
+						{
+							foreach (Session s in side.online.Values)
+								lines.line_busy[(int)(s.line % LINES)]++;
+						}
+						Send(lines);
+						return true;
+					case c2s_change_line cl:
+						if (cl.idx >= LINES)
+						{
+							Refuse(req, -1);
+							return true;
+						}
+						line = cl.idx;
+						SendMap();
+						return true;
+					case c2s_move mv:
+						x = mv.to_x;
+						y = mv.to_y;
+						return true;
+				}
+				return false;
+			}
+		}
+	}
+}
