@@ -1,7 +1,8 @@
 // Server stand-in, levels (instanced dungeons): entering creates the level with the monsters its
 // level.xml entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a
-// monster, the last monster's death finishes the level with the rewards of its awd entry; leaving
-// goes back to the map the player came from. Also respawning and the level queries of c2s_ply_msg.
+// monster, the last monster's death (or the last thing collected, up to its collect_cnt) finishes
+// the level with the rewards of its awd entry; leaving puts the player back where they stood
+// before. Also respawning and the level queries of c2s_ply_msg.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -15,7 +16,7 @@ namespace ServerStandIn
 
 		class Level
 		{
-			public uint ltpid, llid, diff, endTm, backMap, backX, backY;
+			public uint ltpid, llid, diff, endTm, backX, backY;
 			public XmlElement conf;
 			/// <summary>The living monsters: iid -> (mid, hp, max hp).</summary>
 			public Dictionary<uint, int[]> mons = new Dictionary<uint, int[]>();
@@ -48,6 +49,23 @@ namespace ServerStandIn
 						return true;
 					case c2s_cast_ground_skill ground:
 						CastSkill(ground.sid, 0);
+						return true;
+					case c2s_collect_itm col:
+						uint got;
+						me.collected.TryGetValue(level == null ? 0 : level.ltpid, out got);
+						if (level == null || !level.mons.ContainsKey(col.to_iid) || got >= U(level.conf, "collect_cnt", uint.MaxValue))
+						{
+							Refuse(req, ERR_LEVEL);
+							return true;
+						}
+						level.mons.Remove(col.to_iid);
+						me.collected[level.ltpid] = ++got;
+						s2c_collect_res cres = new s2c_collect_res();
+						cres.ltpid = level.ltpid;
+						cres.collect_cnt = got;
+						Send(cres);
+						if (level.mons.Count == 0)
+							FinishLevel();
 						return true;
 					case c2s_respawn _:
 						s2c_self_attchange att = new s2c_self_attchange();
@@ -104,9 +122,8 @@ namespace ServerStandIn
 				lvl.ltpid = ltpid;
 				lvl.diff = diff;
 				lvl.endTm = Now() + U(conf, "tm", 600);
-				lvl.backMap = level != null ? level.backMap : mapid;
-				lvl.backX = x;
-				lvl.backY = y;
+				lvl.backX = level != null ? level.backX : x;
+				lvl.backY = level != null ? level.backY : y;
 				s2c_monster_enter_zone zone = new s2c_monster_enter_zone();
 				zone.monsters = new List<monstersC>();
 				lock (side)

@@ -1,4 +1,4 @@
-// Stands in for the game server's record of one character: currencies, bag, missions, skills,
+// Stands in for the game server's record of one character: currencies, bag, worn items, missions, skills,
 // relations, clan, pet breeder, titles, VIP and bundle purchases, kept in memory while the server runs.
 using System.Collections.Generic;
 using NetSocket.Request;
@@ -10,9 +10,12 @@ namespace ServerStandIn
 		public uint gold, yb, bndyb, exp;
 		public Dictionary<uint, ItemInfo> bag = new Dictionary<uint, ItemInfo>();
 		public uint nextItemId = 1;
+		public List<EquipInfo> eqps = new List<EquipInfo>();
 		/// <summary>Accepted missions and their goal counts.</summary>
 		public Dictionary<uint, uint> missions = new Dictionary<uint, uint>();
 		public List<uint> finished = new List<uint>();
+		/// <summary>Things collected in each level template.</summary>
+		public Dictionary<uint, uint> collected = new Dictionary<uint, uint>();
 		public List<skillsInfo> skills;
 		/// <summary>The cids on each relation list (1 friends, 2 enemies, 3 blocked).</summary>
 		public Dictionary<uint, List<uint>> buddys = new Dictionary<uint, List<uint>>();

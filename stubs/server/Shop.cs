@@ -1,5 +1,6 @@
 // Server stand-in, buying: shop items at their items.xml price (gems, else gold) into the bag, the
-// bundles bought so far, the VIP rewards, and the bag and currency replies other areas share.
+// bundles bought so far, the VIP rewards, putting items on and off, and the bag and currency
+// replies other areas share.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -47,6 +48,9 @@ namespace ServerStandIn
 						// No request puts an item up for auction: whatever is asked for is not there.
 						Refuse(req, ERR_UNKNOWN);
 						return true;
+					case c2s_change_eqp eqp:
+						ChangeEqp(req, eqp.id, eqp.add);
+						return true;
 					case c2s_sell_data _:
 						s2c_sell_data sell = new s2c_sell_data();
 						sell.data = me.bought;
@@ -85,6 +89,55 @@ namespace ServerStandIn
 				me.gold -= gold;
 				SendMoney();
 				return true;
+			}
+
+			/// <summary>
+			/// Puts bag item id on (add) or takes worn item id back into the bag; sends the bag change
+			/// and what is worn.
+			/// </summary>
+			void ChangeEqp(Iclient_requst req, uint id, bool add)
+			{
+				ItemInfo it;
+				EquipInfo worn = me.eqps.Find(e => e.id == id);
+				s2c_bag_change change = new s2c_bag_change();
+				change.add = new List<ItemInfo>();
+				change.mod = new List<msg_itm>();
+				if (add && me.bag.TryGetValue(id, out it))
+				{
+					me.bag.Remove(id);
+					worn = new EquipInfo();
+					worn.id = it.id;
+					worn.tpid = it.tpid;
+					worn.cnt = it.cnt;
+					worn.qual = it.qual;
+					worn.flvl = it.flvl;
+					me.eqps.Add(worn);
+					msg_itm gone = new msg_itm();
+					gone.id = id;
+					change.mod.Add(gone);
+				}
+				else if (!add && worn != null)
+				{
+					me.eqps.Remove(worn);
+					it = new ItemInfo();
+					it.id = worn.id;
+					it.tpid = worn.tpid;
+					it.cnt = worn.cnt;
+					it.qual = worn.qual;
+					it.flvl = worn.flvl;
+					it.index = me.bag.Count;
+					me.bag[id] = it;
+					change.add.Add(it);
+				}
+				else
+				{
+					Refuse(req, ERR_UNKNOWN);
+					return;
+				}
+				Send(change);
+				s2c_eqp_list list = new s2c_eqp_list();
+				list.eqps = me.eqps;
+				Send(list);
 			}
 
 			void SendMoney()
