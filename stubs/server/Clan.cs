@@ -1,4 +1,5 @@
-// Server stand-in, clans: the clans of general.xml's clan entries, joined, given to (their points
+// Server stand-in, clans: the clans of general.xml's clan entries, joined, left, a member put out
+// by the leader (the list every member gets leaves them out), given to (their points
 // grow by what was given, within the daily limits of general.xml), upgraded with their points
 // (clanlvl up_pt), paying their salary (clan_salary), inviting players; the territory news.
 using System;
@@ -110,6 +111,22 @@ namespace ServerStandIn
 						me.gold += U(salary, "gld");
 						SendMoney();
 						return true;
+					case c2s_leave_clan _:
+					case c2s_kick_clan_ply _:
+						uint out_cid = req is c2s_kick_clan_ply ? ((c2s_kick_clan_ply)req).cid : (uint)ch.cid;
+						if (clan == null || !clan.members.Contains(out_cid) || (out_cid != (uint)ch.cid && clan.members[0] != (uint)ch.cid))
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						lock (side)
+							clan.members.Remove(out_cid);
+						side.PlayerOf(side.server.FindChar(out_cid)).clanid = 0;
+						Session gone = side.Online(out_cid);
+						if (gone != null)
+							gone.Send(new s2c_clan_info());
+						SendClan(clan);
+						return true;
 					case c2s_ply_msg invite when invite.tp == 60:
 						Session other = side.Online(invite.id);
 						if (clan == null || other == null)
@@ -135,15 +152,30 @@ namespace ServerStandIn
 			void SendClan(ClanState clan)
 			{
 				List<uint> members;
+				List<clan_plysC> plys = new List<clan_plysC>();
 				lock (side)
 					members = new List<uint>(clan.members);
+				foreach (uint cid in members)
+				{
+					CharInfo c = side.server.FindChar(cid);
+					clan_plysC p = new clan_plysC();
+					p.cid = cid;
+					p.name = c.name;
+					p.lvl = c.lvl;
+					p.carr = c.carr;
+					p.carrlvl = c.clvl;
+					p.clana = side.PlayerOf(c).clana;
+					plys.Add(p);
+				}
 				foreach (uint cid in members)
 				{
 					Session s = side.Online(cid);
 					if (s == null)
 						continue;
 					s2c_clan_info info = new s2c_clan_info();
+					info.clanid = s.me.clanid;
 					info.info = clan.info;
+					info.plys = plys;
 					info.self = new self_clan_infoC();
 					info.self.clana = s.me.clana;
 					info.self.cur_clanagld = s.me.clanGold;

@@ -126,6 +126,7 @@ namespace ServerStandIn
 					p.bndyb = U(init, "bndyb");
 					p.skexp = U(init, "skexp");
 					p.petPt = (int)U(init, "petpt");
+					p.mails = NewMails();
 					players[(uint)ch.cid] = p;
 				}
 				return p;
@@ -274,10 +275,11 @@ namespace ServerStandIn
 					join.yb = me.yb;
 					Send(join);
 					SendMap();
+					SendMails();
 				}
 				else if (ch != null)
 				{
-					_ = World(req) || Social(req) || Shop(req) || Level(req) || Missions(req) || Team(req) || Clan(req) || Skills(req);
+					_ = World(req) || Social(req) || Shop(req) || Level(req) || Missions(req) || Team(req) || Clan(req) || Skills(req) || Mail(req);
 				}
 			}
 

@@ -1,5 +1,5 @@
 // Stands in for the game server's record of one character: currencies, bag, worn items, missions, skills,
-// relations, clan, pet breeder, titles, VIP and bundle purchases, kept in memory while the server runs.
+// relations, clan, mails, pet breeder, titles, VIP and bundle purchases, kept in memory while the server runs.
 using System.Collections.Generic;
 using NetSocket.Request;
 
@@ -27,6 +27,7 @@ namespace ServerStandIn
 		public uint petLvl = 1;
 		public int petPt;
 		public List<msg_pet_breeder_awd> petAwds = new List<msg_pet_breeder_awd>();
+		public List<mails> mails;
 		public List<msg_achives> achives = new List<msg_achives>();
 		public uint curAchive;
 		public vip_info vip = new vip_info();

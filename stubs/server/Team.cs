@@ -1,6 +1,7 @@
 // Server stand-in, teams: a created team has the player as leader, a joining player (within the
 // level range of the team's level) is added for every member, a leaving one removed (the next
-// member leads then, and the others get the whole team again).
+// member leads then, and the others get the whole team again); the teams are listed, a player online
+// without a team can be invited.
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -66,6 +67,42 @@ namespace ServerStandIn
 							to.members.Add((uint)ch.cid);
 						me.tid = to.tid;
 						SendTeam(to);
+						return true;
+					case c2s_get_pubed_team _:
+						s2c_get_pubed_team_res pub = new s2c_get_pubed_team_res();
+						pub.teaminfo = new List<team_info>();
+						lock (side)
+						{
+							foreach (TeamState t in side.teams.Values)
+							{
+								CharInfo lead = side.server.FindChar(t.members[0]);
+								team_info info = new team_info();
+								info.tid = t.tid;
+								info.ltpid = t.ltpid;
+								info.ldiff = t.diff;
+								info.lname = lead.name;
+								info.lcarr = lead.carr;
+								info.lsex = lead.sex;
+								info.llevel = lead.lvl;
+								info.camp = lead.camp;
+								info.curcnt = (uint)t.members.Count;
+								pub.teaminfo.Add(info);
+							}
+						}
+						Send(pub);
+						return true;
+					case c2s_invite_join_team inv:
+						Session to_s = side.Online(inv.cid);
+						if (team == null || to_s == null || to_s.me.tid != 0)
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						s2c_invite_join_team ask = new s2c_invite_join_team();
+						ask.cid = (uint)ch.cid;
+						ask.name = ch.name;
+						ask.tid = team.tid;
+						to_s.Send(ask);
 						return true;
 					case c2s_leave_team _:
 						if (team == null)

@@ -1,7 +1,7 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// Team invitation.
+	/// Team invitation from player cid to team tid (c2s_join_team with tid accepts it).
 	/// </summary>
 	[MessagePortal(50018)]
 	public class s2c_invite_join_team : Protocol_base
@@ -9,6 +9,7 @@ namespace NetSocket.Request
 		public const ushort t_msg_type = 50018;
 		public uint cid;
 		public string name;
+		public uint tid;
 
 		public s2c_invite_join_team()
 		{
@@ -20,6 +21,7 @@ namespace NetSocket.Request
 			base.writebyte();
 			ms.write_uint(this.cid, 32);
 			ms.write_str(this.name == null ? string.Empty : this.name);
+			ms.write_uint(this.tid, 32);
 			return ms.OutByte();
 		}
 
@@ -28,6 +30,7 @@ namespace NetSocket.Request
 			base.readbyte(buff);
 			this.cid = buff.read_uint(32);
 			this.name = buff.read_str();
+			this.tid = buff.read_uint(32);
 			return this;
 		}
 	}
