@@ -13,6 +13,9 @@ public class PlayerManager : MonoBehaviour
 	public static RoleInfo characterInfo = new RoleInfo();
 	public static Chks chks = new Chks();
 
+	/// <summary>Everything in view that can be targeted (the player, players, monsters, NPCs), by iid.</summary>
+	public Dictionary<uint, BaseController> Recipients = new Dictionary<uint, BaseController>();
+
 	/// <summary>Attribute conditions of the configs: {name, min, max} on a character field.</summary>
 	public class Chks
 	{

@@ -23,6 +23,8 @@ public class RemotePlayerManager
 	}
 
 	public Dictionary<uint, RemotePlayerInfo> RemotePlayerInfos = new Dictionary<uint, RemotePlayerInfo>();
+	/// <summary>The spawned models of the players in view, by iid.</summary>
+	public Dictionary<uint, RemotePlayerController> RemotePlayerControllers = new Dictionary<uint, RemotePlayerController>();
 
 	/// <summary>Pending player-info queries: cid -> the callbacks waiting for its answer.</summary>
 	public Dictionary<uint, List<Action<uint, s2c_query_ply_info_res>>> backActlist = new Dictionary<uint, List<Action<uint, s2c_query_ply_info_res>>>();
@@ -135,6 +137,7 @@ public class RemotePlayerManager
 	public void Dispose()
 	{
 		RemotePlayerInfos.Clear();
+		RemotePlayerControllers.Clear();
 		backActlist.Clear();
 		_followIid = 0;
 	}
