@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The NPCs of the map: the ones the map and the server list, spawned (NPCController under this
+/// object) when the player's map is ready, found by NPC id, and removed when they leave.
+/// </summary>
+public class NpcManager : MonoBehaviour
+{
+	public static NpcManager Instance;
+
+	private List<Map_npcInfo> _mapNpcs = new List<Map_npcInfo>();
+	private Dictionary<uint, NPCController> _npcs = new Dictionary<uint, NPCController>();
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	void OnDestroy()
+	{
+		if (Instance == this)
+			Instance = null;
+	}
+
+	/// <summary>An NPC of the map, spawned at the next CheckSapwnNpc.</summary>
+	public void AddNPC(Map_npcInfo npc)
+	{
+		_mapNpcs.Add(npc);
+	}
+
+	/// <summary>Spawns the listed NPCs not spawned yet.</summary>
+	public void CheckSapwnNpc()
+	{
+		for (int i = 0; i < _mapNpcs.Count; i++)
+		{
+			Map_npcInfo m = _mapNpcs[i];
+			if (GetNpc(m.nid) != null)
+				continue;
+			NPCInfo info = new NPCInfo();
+			info.nid = m.nid;
+			info.pos = APP.GetGamePos(new Vector3(m.x, 0f, m.y));
+			info.nr = m.nr;
+			info.ctm = m.ctm;
+			info.dis_tm = m.dis_tm;
+			info.doAction = m.doAction;
+			Spawn(info, null, false);
+		}
+		_mapNpcs.Clear();
+	}
+
+	/// <summary>Spawns one NPC (isFake: one that is not on the map's list); done gets it once its model is in place.</summary>
+	public void Spawn(NPCInfo info, Action<NPCController> done, bool isFake)
+	{
+		GameObject go = new GameObject("npc_" + info.nid);
+		go.transform.SetParent(transform);
+		NPCController npc = go.AddComponent<NPCController>();
+		npc.IsFakeNpc = isFake;
+		npc.Spawn(info, done, isFake);
+		_npcs[npc.IID] = npc;
+		if (PlayerManager.Instance != null)
+			PlayerManager.Instance.Recipients[npc.IID] = npc;
+	}
+
+	/// <summary>The spawned NPC of that NPC id, null when none.</summary>
+	public BaseController GetNpc(uint nid)
+	{
+		NPCController npc;
+		return _npcs.TryGetValue(nid + 100000000, out npc) ? npc : null;
+	}
+
+	public void RemoveNpc(uint iid)
+	{
+		NPCController npc;
+		if (!_npcs.TryGetValue(iid, out npc))
+			return;
+		_npcs.Remove(iid);
+		if (PlayerManager.Instance != null)
+			PlayerManager.Instance.Recipients.Remove(iid);
+		if (npc != null)
+			Destroy(npc.gameObject);
+	}
+
+	/// <summary>Leaving the map: every NPC goes.</summary>
+	public void Dispose()
+	{
+		List<uint> all = new List<uint>(_npcs.Keys);
+		for (int i = 0; i < all.Count; i++)
+			RemoveNpc(all[i]);
+		_mapNpcs.Clear();
+	}
+}
