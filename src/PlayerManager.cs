@@ -15,6 +15,11 @@ public class PlayerManager : MonoBehaviour
 
 	/// <summary>Everything in view that can be targeted (the player, players, monsters, NPCs), by iid.</summary>
 	public Dictionary<uint, BaseController> Recipients = new Dictionary<uint, BaseController>();
+	/// <summary>The camera the world is seen through (head bars and names are placed with it).</summary>
+	public Camera cameraCurrent;
+
+	/// <summary>The marks under the chosen targets: slot 0 the attack target, slot 1 the clicked one.</summary>
+	private Dictionary<int, GameObject> _selectRoots = new Dictionary<int, GameObject>();
 
 	/// <summary>Attribute conditions of the configs: {name, min, max} on a character field.</summary>
 	public class Chks
@@ -49,12 +54,36 @@ public class PlayerManager : MonoBehaviour
 	void Awake()
 	{
 		Instance = this;
+		cameraCurrent = Camera.main;
 	}
 
 	void OnDestroy()
 	{
 		if (Instance == this)
 			Instance = null;
+	}
+
+	/// <summary>Puts the selection mark of a slot under the target.</summary>
+	public void AddSelectRoot(BaseController target, int slot)
+	{
+		GameObject mark;
+		if (!_selectRoots.TryGetValue(slot, out mark) || mark == null)
+		{
+			mark = new GameObject("SelectRoot" + slot);
+			_selectRoots[slot] = mark;
+		}
+		mark.transform.SetParent(target.CacheTrans != null ? target.CacheTrans : target.transform, false);
+		mark.SetActive(true);
+	}
+
+	public void RemoveSelectRoot(int slot)
+	{
+		GameObject mark;
+		if (_selectRoots.TryGetValue(slot, out mark) && mark != null)
+		{
+			mark.transform.SetParent(transform, false);
+			mark.SetActive(false);
+		}
 	}
 
 	public string getPlayerName()
