@@ -18,6 +18,14 @@ public class PlayerManager : MonoBehaviour
 	/// <summary>The camera the world is seen through (head bars and names are placed with it).</summary>
 	public Camera cameraCurrent;
 
+	/// <summary>The shaders of the player's and the other players' skins and weapons (set on the scene object).</summary>
+	public Shader mainRoleSkinShader;
+	public Shader mainRoleWeaponShader;
+	public Shader remotePlayerSkinShader;
+	public Shader remotePlayerWeaponShader;
+	/// <summary>The mark shown where the ground was clicked to walk to.</summary>
+	public GameObject clickSign;
+
 	/// <summary>The marks under the chosen targets: slot 0 the attack target, slot 1 the clicked one.</summary>
 	private Dictionary<int, GameObject> _selectRoots = new Dictionary<int, GameObject>();
 
@@ -84,6 +92,12 @@ public class PlayerManager : MonoBehaviour
 			mark.transform.SetParent(transform, false);
 			mark.SetActive(false);
 		}
+	}
+
+	public void HideClickSign()
+	{
+		if (clickSign != null)
+			clickSign.SetActive(false);
 	}
 
 	public string getPlayerName()
