@@ -18,6 +18,7 @@ public class GameDataManager
 	public static WorldBossData worldboss;
 	public static MarryData marryData;
 	public static CardData cardData;
+	public static ClanData clanData;
 
 	static GameDataManager()
 	{
@@ -40,5 +41,6 @@ public class GameDataManager
 		worldboss = new WorldBossData();
 		marryData = new MarryData();
 		cardData = new CardData();
+		clanData = new ClanData();
 	}
 }

@@ -19,6 +19,12 @@ public class MissionData
 		return info;
 	}
 
+	/// <summary>The ids of the accepted missions.</summary>
+	public List<uint> get_accepted()
+	{
+		return new List<uint>(_accepted.Keys);
+	}
+
 	public bool is_mis_has_complete(uint misid)
 	{
 		return _finished.Contains(misid);

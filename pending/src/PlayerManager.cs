@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Cross;
+using NetSocket.Request;
+using UnityEngine;
+
+/// <summary>
+/// The player: the character record (characterInfo) and the worn titles, and the scene object
+/// (Instance) the player's model hangs under.
+/// </summary>
+public class PlayerManager : MonoBehaviour
+{
+	public static PlayerManager Instance;
+	public static RoleInfo characterInfo = new RoleInfo();
+	public static Chks chks = new Chks();
+	public static BagPacks bagPacks = new BagPacks();
+
+	/// <summary>Everything in view that can be targeted (the player, players, monsters, NPCs), by iid.</summary>
+	public Dictionary<uint, BaseController> Recipients = new Dictionary<uint, BaseController>();
+	/// <summary>The player's own controller (set when it spawns).</summary>
+	public PlayController PlayerController;
+	public Mission mission = new Mission();
+
+	/// <summary>The camera the world is seen through (head bars and names are placed with it).</summary>
+	public Camera cameraCurrent;
+
+	/// <summary>The shaders of the player's and the other players' skins and weapons (set on the scene object).</summary>
+	public Shader mainRoleSkinShader;
+	public Shader mainRoleWeaponShader;
+	public Shader remotePlayerSkinShader;
+	public Shader remotePlayerWeaponShader;
+	/// <summary>The mark shown where the ground was clicked to walk to.</summary>
+	public GameObject clickSign;
+
+	/// <summary>The marks under the chosen targets: slot 0 the attack target, slot 1 the clicked one.</summary>
+	private Dictionary<int, GameObject> _selectRoots = new Dictionary<int, GameObject>();
+
+	/// <summary>Attribute conditions of the configs: {name, min, max} on a character field.</summary>
+	public class Chks
+	{
+		/// <summary>
+		/// True when the character's field chk["name"] (level when unnamed; or val, when val is 0
+		/// or more) lies in [chk["min"], chk["max"]]; a bound that is missing does not limit.
+		/// </summary>
+		public bool attchk(RoleInfo role, Variant chk, int val = -1)
+		{
+			if (chk == null)
+				return true;
+			long v = val;
+			if (val < 0)
+			{
+				string name = chk.ContainsKey("name") ? chk["name"]._str : "level";
+				FieldInfo f = typeof(RoleInfo).GetField(name);
+				PropertyInfo p = typeof(RoleInfo).GetProperty(name);
+				object o = f != null ? f.GetValue(role) : (p != null ? p.GetValue(role, null) : null);
+				if (o == null)
+					return false;
+				v = System.Convert.ToInt64(o);
+			}
+			if (chk.ContainsKey("min") && v < chk["min"]._long)
+				return false;
+			if (chk.ContainsKey("max") && v > chk["max"]._long)
+				return false;
+			return true;
+		}
+	}
+
+	void Awake()
+	{
+		Instance = this;
+		cameraCurrent = Camera.main;
+	}
+
+	void OnDestroy()
+	{
+		if (Instance == this)
+			Instance = null;
+	}
+
+	/// <summary>Puts the selection mark of a slot under the target.</summary>
+	public void AddSelectRoot(BaseController target, int slot)
+	{
+		GameObject mark;
+		if (!_selectRoots.TryGetValue(slot, out mark) || mark == null)
+		{
+			mark = new GameObject("SelectRoot" + slot);
+			_selectRoots[slot] = mark;
+		}
+		mark.transform.SetParent(target.CacheTrans != null ? target.CacheTrans : target.transform, false);
+		mark.SetActive(true);
+	}
+
+	public void RemoveSelectRoot(int slot)
+	{
+		GameObject mark;
+		if (_selectRoots.TryGetValue(slot, out mark) && mark != null)
+		{
+			mark.transform.SetParent(transform, false);
+			mark.SetActive(false);
+		}
+	}
+
+	public void HideClickSign()
+	{
+		if (clickSign != null)
+			clickSign.SetActive(false);
+	}
+
+	public string getPlayerName()
+	{
+		return characterInfo.name;
+	}
+
+	/// <summary>The titles the player wears (characterInfo.achs).</summary>
+	public List<uint> GetActAchives()
+	{
+		return characterInfo.achs;
+	}
+
+	public void AddAchive(uint id)
+	{
+		if (!characterInfo.achs.Contains(id))
+			characterInfo.achs.Add(id);
+	}
+
+	public void RemoveAchive(uint id)
+	{
+		characterInfo.achs.Remove(id);
+	}
+
+	/// <summary>
+	/// The mission track: a line (tp: the mission's kind, str: its text) for each accepted
+	/// mission, and each mission's goals against the player's progress.
+	/// </summary>
+	public class Mission
+	{
+		public List<Variant> _content = new List<Variant>();
+
+		/// <summary>Builds the track from the accepted missions (line: the story line shown first, 0 for all).</summary>
+		public void setMissions(int line)
+		{
+			RefreshMisTrack(string.Empty);
+		}
+
+		/// <summary>Rebuilds the track; a non-empty color colours the goal counts.</summary>
+		public void RefreshMisTrack(string color)
+		{
+			_content = new List<Variant>();
+			foreach (uint misid in GameDataManager.missionData.get_accepted())
+			{
+				Variant conf = LoadConfigManager.svrMissionConfig.get_mission_conf(misid, characterInfo.camp);
+				if (conf == null)
+					continue;
+				Variant line = get_goal_detail(conf, null, color, "trans", true);
+				line["tp"] = conf.ContainsKey("line") ? conf["line"]._str : "0";
+				_content.Add(line);
+			}
+		}
+
+		/// <summary>
+		/// A mission's goals against the progress (info, else the accepted mission's): complete when
+		/// accepted and every goal's count is reached; str is "name cur/cnt" per goal.
+		/// </summary>
+		public Variant get_goal_detail(Variant misconf, Variant info, string color, string trans, bool accept)
+		{
+			Variant res = new Variant();
+			uint misid = misconf["id"]._uint;
+			if (info == null)
+				info = GameDataManager.missionData.get_accept_mis_info(misid);
+			bool complete = accept;
+			string str = misconf.ContainsKey("name") ? misconf["name"]._str : string.Empty;
+			if (misconf.ContainsKey("goal"))
+			{
+				Variant goals = misconf["goal"].isArr ? misconf["goal"] : null;
+				int n = goals != null ? goals.Count : 1;
+				for (int i = 0; i < n; i++)
+				{
+					Variant g = goals != null ? goals[i] : misconf["goal"];
+					int need = g["cnt"]._int;
+					int cur = info != null && info.ContainsKey("cnt") ? (info["cnt"].isArr ? info["cnt"][i]._int : info["cnt"]._int) : 0;
+					if (cur < need)
+						complete = false;
+					string cnt = Math.Min(cur, need) + "/" + need;
+					str += " " + (string.IsNullOrEmpty(color) ? cnt : "[" + color.TrimStart('#') + "]" + cnt + "[-]");
+				}
+			}
+			res["complete"] = complete;
+			res["str"] = str;
+			return res;
+		}
+
+		/// <summary>Starts the mission's auto-run (the walking is the player controller's part).</summary>
+		public void AutoMis(uint misid)
+		{
+		}
+	}
+
+	/// <summary>The configured buff skills the player has learned, cast by themselves in a fight.</summary>
+	public List<uint> GetAutoBuffSkill()
+	{
+		List<uint> res = new List<uint>();
+		Variant conf = LoadConfigManager.clientGeneralConfig.get_buffSkill();
+		if (conf == null)
+			return res;
+		List<Variant> ids = conf.isArr ? conf._arr : new List<Variant> { conf };
+		for (int i = 0; i < ids.Count; i++)
+		{
+			uint skid = ids[i].ContainsKey("id") ? ids[i]["id"]._uint : ids[i]._uint;
+			if (GameDataManager.skillData.isLearnSkill(skid))
+				res.Add(skid);
+		}
+		return res;
+	}
+
+	/// <summary>With the whole title list in: a worn title the player no longer owns is taken off.</summary>
+	public void initPlatAchives()
+	{
+		List<msg_achives> owned = GameDataManager.achivesData.GetAchives();
+		for (int i = characterInfo.achs.Count - 1; i >= 0; i--)
+		{
+			bool has = false;
+			for (int j = 0; j < owned.Count; j++)
+			{
+				if (owned[j].id == characterInfo.achs[i])
+					has = true;
+			}
+			if (!has)
+				characterInfo.achs.RemoveAt(i);
+		}
+	}
+}
