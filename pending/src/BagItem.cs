@@ -41,6 +41,12 @@ public class BagItem
 		return conf != null && conf.ContainsKey("conf") ? conf["conf"] : conf;
 	}
 
+	/// <summary>The item record under the name the notice tips read it by (the same object as info).</summary>
+	public BaseItemInfo data
+	{
+		get { return info; }
+	}
+
 	public string itemName
 	{
 		get { return SystemManager.database.GetLanguagePark("itemname", info.tpid.ToString()); }

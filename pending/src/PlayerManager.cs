@@ -154,13 +154,14 @@ public class PlayerManager : MonoBehaviour
 					continue;
 				Variant line = get_goal_detail(conf, null, color, "trans", true);
 				line["tp"] = conf.ContainsKey("line") ? conf["line"]._str : "0";
+				line["str"] = line["desc"]._str;
 				_content.Add(line);
 			}
 		}
 
 		/// <summary>
 		/// A mission's goals against the progress (info, else the accepted mission's): complete when
-		/// accepted and every goal's count is reached; str is "name cur/cnt" per goal.
+		/// accepted and every goal's count is reached; desc is the name and "cur/cnt" per goal.
 		/// </summary>
 		public Variant get_goal_detail(Variant misconf, Variant info, string color, string trans, bool accept)
 		{
@@ -186,7 +187,7 @@ public class PlayerManager : MonoBehaviour
 				}
 			}
 			res["complete"] = complete;
-			res["str"] = str;
+			res["desc"] = str;
 			return res;
 		}
 
