@@ -197,6 +197,27 @@ public class PlayerManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>The floating texts (damage, healing) over a unit of that GUID.</summary>
+	public void AddHeadHudText(uint guid)
+	{
+		if (HeadTextEffectManager.Instance != null)
+			HeadTextEffectManager.Instance.AddParticipant(guid);
+	}
+
+	/// <summary>The player's head bar starts from the record's hp.</summary>
+	public void InitialHudtext(PlayController pc)
+	{
+		if (HeadTextEffectManager.Instance != null)
+			HeadTextEffectManager.Instance.UpdateHpShow(pc.GUID, characterInfo.hp, characterInfo.max_hp);
+	}
+
+	/// <summary>The member mark by the name over a unit (hide: not a member).</summary>
+	public void SetVipName(BaseController bc, uint vip, bool hide)
+	{
+		if (GUIManager.headsDisplay != null)
+			GUIManager.headsDisplay.UpdateVip(bc, !hide, vip);
+	}
+
 	/// <summary>The configured buff skills the player has learned, cast by themselves in a fight.</summary>
 	public List<uint> GetAutoBuffSkill()
 	{
