@@ -8,4 +8,11 @@ public class BaseItemInfo
 	public bool bnd;
 	public uint expire;
 	public uint flvl;
+	/// <summary>The equipment's added attribute (its kind shows on the weapon), null when it has none.</summary>
+	public AdditionAtt addition_att;
+
+	public class AdditionAtt
+	{
+		public uint att_id;
+	}
 }
