@@ -8,8 +8,8 @@ using NetSocket.Request;
 /// </summary>
 public class ChatData
 {
-	/// <summary>Sends text on channel tp (to: the whispered player's cid, 0 for a channel).</summary>
-	public void chat_msg(uint tp, string text, uint to, bool voice = false, uint voiceLen = 0, Variant extra = null)
+	/// <summary>Sends text on channel tp (to / privateName: the whispered player, 0 and null for a channel).</summary>
+	public void chat_msg(uint tp, string text, uint to, bool voice = false, uint voiceLen = 0, string privateName = null)
 	{
 		c2s_chat_msg req = new c2s_chat_msg();
 		req.tp = tp;
