@@ -1,5 +1,5 @@
 // Stands in for the game server's record of one character: currencies, bag, worn items, missions, skills,
-// relations, clan, mails, pet breeder, titles, VIP and bundle purchases, kept in memory while the server runs.
+// relations, clan, mails, arena, pet breeder, titles, VIP and bundle purchases, kept in memory while the server runs.
 using System.Collections.Generic;
 using NetSocket.Request;
 
@@ -28,6 +28,11 @@ namespace ServerStandIn
 		public int petPt;
 		public List<msg_pet_breeder_awd> petAwds = new List<msg_pet_breeder_awd>();
 		public List<mails> mails;
+		/// <summary>Combat power (nothing raises it in the stand-in).</summary>
+		public uint combpt;
+		/// <summary>Arena: the day the counts are of, challenges used and bought, the day of the last award, cooldown end, fights.</summary>
+		public uint arenaDay, arenaUsed, arenaBought, arenaAwdDay, arenaCd;
+		public List<msg_olarena_logs> arenaLogs = new List<msg_olarena_logs>();
 		public List<msg_achives> achives = new List<msg_achives>();
 		public uint curAchive;
 		public vip_info vip = new vip_info();

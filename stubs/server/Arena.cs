@@ -1,0 +1,158 @@
+// Server stand-in, the arena ladder: players take the last rank at their first look; the opponents
+// are the (up to three) players ranked nearest above, else below, filled up with monsters of
+// mons.xml; a challenge uses one of the day's olarena_day_plunder_cnt (plus those bought at
+// olarena_buy_cnt_cost_yb), the challenger wins when their combat power is not below the other's
+// and then takes the better rank; the rank_awd gems are given once a day; both sides log the fight.
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public partial class GameSide
+	{
+		public const int ERR_ARENA = -110;
+		const int OPPONENTS = 3;
+
+		/// <summary>The ladder: cids, best rank first.</summary>
+		List<uint> ladder = new List<uint>();
+
+		partial class Session
+		{
+			bool Arena(Iclient_requst req)
+			{
+				if (!(req is c2s_olarena_msg))
+					return false;
+				c2s_olarena_msg msg = (c2s_olarena_msg)req;
+				uint today = Now() / 86400;
+				if (me.arenaDay != today)
+				{
+					me.arenaDay = today;
+					me.arenaUsed = me.arenaBought = 0;
+				}
+				XmlElement game = side.Conf("general", "//game");
+				int left = (int)U(game, "olarena_day_plunder_cnt") + (int)me.arenaBought - (int)me.arenaUsed;
+				int rank = RankOf((uint)ch.cid);
+				switch (msg.op)
+				{
+					case 3:
+						int at = (int)msg.rank - 1;
+						bool fight;
+						lock (side)
+							fight = at >= 0 && at < side.ladder.Count && side.ladder[at] == msg.id && msg.id != (uint)ch.cid;
+						if (!fight || left <= 0 || me.arenaCd > Now())
+						{
+							Refuse(req, ERR_ARENA);
+							return true;
+						}
+						me.arenaUsed++;
+						Player other = side.PlayerOf(side.server.FindChar(msg.id));
+						bool win = me.combpt >= other.combpt;
+						if (win && at < rank - 1)
+						{
+							lock (side)
+							{
+								side.ladder[at] = (uint)ch.cid;
+								side.ladder[rank - 1] = msg.id;
+							}
+						}
+						Log(me, msg.id, true, win, (uint)RankOf((uint)ch.cid));
+						Log(other, (uint)ch.cid, false, !win, (uint)RankOf(msg.id));
+						break;
+					case 4:
+						me.arenaCd = 0;
+						break;
+					case 5:
+						s2c_olarena_logs logs = new s2c_olarena_logs();
+						logs.logs = me.arenaLogs;
+						Send(logs);
+						return true;
+					case 6:
+						XmlElement awd = side.Conf("general", "//rank_awd[@rank='" + rank + "']");
+						if (awd == null || me.arenaAwdDay == today)
+						{
+							Refuse(req, ERR_ARENA);
+							return true;
+						}
+						me.arenaAwdDay = today;
+						me.yb += U(awd, "yb");
+						SendMoney();
+						break;
+					case 7:
+						uint cnt = Math.Max(1u, msg.cnt);
+						if (!Pay(req, 0, U(game, "olarena_buy_cnt_cost_yb") * cnt))
+							return true;
+						me.arenaBought += cnt;
+						break;
+				}
+				SendLadder();
+				return true;
+			}
+
+			/// <summary>
+			/// The player's rank (1 the best), putting them last on the ladder at their first look.
+			/// </summary>
+			int RankOf(uint cid)
+			{
+				lock (side)
+				{
+					if (!side.ladder.Contains(cid))
+						side.ladder.Add(cid);
+					return side.ladder.IndexOf(cid) + 1;
+				}
+			}
+
+			static void Log(Player p, uint enemy, bool attack, bool win, uint rank)
+			{
+				msg_olarena_logs log = new msg_olarena_logs();
+				log.enemy = enemy;
+				log.is_attack = attack;
+				log.is_win = win;
+				log.rank_new = rank;
+				log.tm = Now();
+				p.arenaLogs.Add(log);
+			}
+
+			void SendLadder()
+			{
+				XmlElement game = side.Conf("general", "//game");
+				int rank = RankOf((uint)ch.cid);
+				s2c_olarena_ladder res = new s2c_olarena_ladder();
+				res.cd = (int)Math.Max(0, (long)me.arenaCd - Now());
+				res.cd_lock = false;
+				res.cawdcnt = (int)U(game, "olarena_day_plunder_cnt") + (int)me.arenaBought - (int)me.arenaUsed;
+				res.buycnt = (int)me.arenaBought;
+				res.awdfetched = me.arenaAwdDay == Now() / 86400;
+				res.self = new msg_olarena_challenge();
+				res.self.id = (uint)ch.cid;
+				res.self.rank = (uint)rank;
+				res.self.combpt = (int)me.combpt;
+				res.challenge = new List<msg_olarena_challenge>();
+				lock (side)
+				{
+					int from = Math.Max(0, rank - 1 - OPPONENTS);
+					for (int i = from; i < side.ladder.Count && res.challenge.Count < OPPONENTS; i++)
+					{
+						if (i == rank - 1)
+							continue;
+						msg_olarena_challenge c = new msg_olarena_challenge();
+						c.id = side.ladder[i];
+						c.rank = (uint)i + 1;
+						res.challenge.Add(c);
+					}
+				}
+				foreach (XmlElement m in side.Confs("mons", "//mon"))
+				{
+					if (res.challenge.Count >= OPPONENTS)
+						break;
+					msg_olarena_challenge c = new msg_olarena_challenge();
+					c.id = U(m, "id");
+					c.ismon = true;
+					res.challenge.Add(c);
+				}
+				Send(res);
+			}
+		}
+	}
+}
