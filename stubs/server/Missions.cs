@@ -1,6 +1,6 @@
 // Server stand-in, missions (mis.xml): accepting puts a mission on the player's list, kills of its
 // goal monster count up, handing it in (goals met) gives its awd; the clan task pool is refreshed
-// for gems.
+// for gems; a quiz answer is right when it is the right one of general.xml's ques entry (its exp).
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -68,6 +68,27 @@ namespace ServerStandIn
 								res.misids.Add(U(m, "id"));
 						}
 						Send(res);
+						return true;
+					case c2s_answer ans:
+						XmlElement q = side.Conf("general", "//ques[@id='" + ans.qid + "']");
+						if (q == null || (ans.type != 1 && ans.type != 2))
+						{
+							Refuse(req, ERR_MISSION);
+							return true;
+						}
+						s2c_answer_res res2 = new s2c_answer_res();
+						res2.type = ans.type;
+						res2.ans = new msg_answer_list();
+						res2.ans.flag = U(q, "right") == ans.answer ? 1u : 0u;
+						res2.ans.exp = res2.ans.flag * U(q, "exp");
+						if (res2.ans.exp > 0)
+						{
+							me.exp += res2.ans.exp;
+							s2c_mod_exp qexp = new s2c_mod_exp();
+							qexp.exp = (int)res2.ans.exp;
+							Send(qexp);
+						}
+						Send(res2);
 						return true;
 				}
 				return false;

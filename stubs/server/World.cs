@@ -1,5 +1,5 @@
-// Server stand-in, world: map travel, lines (the busy mark of a line is how many players are on it)
-// and movement.
+// Server stand-in, world: map travel, lines (the busy mark of a line is how many players are on it),
+// the PK mode (told to everyone online) and movement.
 using System.Collections.Generic;
 using NetSocket.Request;
 
@@ -48,6 +48,16 @@ namespace ServerStandIn
 						}
 						line = cl.idx;
 						SendMap();
+						return true;
+					case c2s_set_pk pk:
+						List<Session> all;
+						lock (side)
+							all = new List<Session>(side.online.Values);
+						s2c_pk_state st = new s2c_pk_state();
+						st.iid = iid;
+						st.pk_state = pk.pk_state;
+						foreach (Session s in all)
+							s.Send(st);
 						return true;
 					case c2s_move mv:
 						x = mv.to_x;
