@@ -1,5 +1,6 @@
-// Stands in for the game server's record of one character: currencies, bag, worn items, missions, skills,
-// relations, clan, mails, arena, pet breeder, titles, VIP and bundle purchases, kept in memory while the server runs.
+// Stands in for the game server's record of one character: currencies, bag, worn items, missions,
+// skills, relations, marriage, clan, mails, arena, pet breeder, titles, VIP and bundle purchases,
+// kept in memory while the server runs.
 using System.Collections.Generic;
 using NetSocket.Request;
 
@@ -20,6 +21,8 @@ namespace ServerStandIn
 		/// <summary>The cids on each relation list (1 friends, 2 enemies, 3 blocked).</summary>
 		public Dictionary<uint, List<uint>> buddys = new Dictionary<uint, List<uint>>();
 		public uint clanid;
+		/// <summary>Marriage: the player proposed to (and the ring offered), the spouse.</summary>
+		public uint proposal, ring, spouse;
 		/// <summary>All given to the clan; gold and gems given on donateDay; the day of the last salary (days since 1970).</summary>
 		public uint clana, clanGold, clanYb, donateDay, salaryDay;
 		public uint tid;

@@ -1,5 +1,6 @@
 // Server stand-in, players among themselves: chat to everyone online, a player's details, another
-// player's profile, the relation lists (a player added is on the next list, a removed one is gone).
+// player's profile, the relation lists (a player added is on the next list, a removed one is gone),
+// marriage (a proposal goes to the player online it names; agreeing marries both, bond level 1).
 using System.Collections.Generic;
 using NetSocket.Request;
 
@@ -7,7 +8,7 @@ namespace ServerStandIn
 {
 	public partial class GameSide
 	{
-		public const int ERR_BUDDY = -108;
+		public const int ERR_BUDDY = -108, ERR_MARRY = -111;
 
 		partial class Session
 		{
@@ -77,6 +78,38 @@ namespace ServerStandIn
 							return true;
 						}
 						SendBuddys(rmv.type);
+						return true;
+					case c2s_marry_msg marry:
+						Session other_s = side.Online(marry.cid);
+						bool asked = other_s != null && other_s.me.proposal == (uint)ch.cid;
+						if (other_s == null || me.spouse != 0 || other_s.me.spouse != 0 || (marry.tp != 1 && !asked))
+						{
+							Refuse(req, ERR_MARRY);
+							return true;
+						}
+						s2c_marry_res m = new s2c_marry_res();
+						m.cid = (uint)ch.cid;
+						if (marry.tp == 1)
+						{
+							me.proposal = marry.cid;
+							me.ring = marry.id;
+							m.id = marry.id;
+							other_s.Send(m);
+							return true;
+						}
+						other_s.me.proposal = 0;
+						if (marry.tp == 3)
+							return true;
+						me.spouse = marry.cid;
+						other_s.me.spouse = (uint)ch.cid;
+						m.id = other_s.me.ring;
+						m.lvl = 1;
+						other_s.Send(m);
+						s2c_marry_res mine = new s2c_marry_res();
+						mine.cid = marry.cid;
+						mine.id = m.id;
+						mine.lvl = 1;
+						Send(mine);
 						return true;
 				}
 				return false;
