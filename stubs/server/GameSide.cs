@@ -276,6 +276,7 @@ namespace ServerStandIn
 					Send(join);
 					SendMap();
 					SendMails();
+					SendLevelCnts();
 				}
 				else if (ch != null)
 				{

@@ -1,8 +1,9 @@
-// Server stand-in, levels (instanced dungeons): entering creates the level with the monsters its
-// level.xml entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a
-// monster, the last monster's death (or the last thing collected, up to its collect_cnt) finishes
-// the level with the rewards of its awd entry; leaving puts the player back where they stood
-// before. Also respawning and the level queries of c2s_ply_msg.
+// Server stand-in, levels (instanced dungeons): entering (paying the difficulty's cost item, and
+// beyond the day's free entries a bought one) creates the level with the monsters its level.xml
+// entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a monster,
+// the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
+// with the rewards of its awd entry; leaving puts the player back where they stood before. Also
+// respawning and the level queries of c2s_ply_msg.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -117,6 +118,8 @@ namespace ServerStandIn
 					Refuse(req, ERR_LEVEL);
 					return;
 				}
+				if (!PayEntry(req, conf, diff))
+					return;
 				Level lvl = new Level();
 				lvl.conf = conf;
 				lvl.ltpid = ltpid;
@@ -147,6 +150,67 @@ namespace ServerStandIn
 				SendMap();
 				SendLevel();
 				Send(zone);
+			}
+
+			/// <summary>
+			/// Takes the entry's cost: the item of the difficulty's cost/expenditm, and once the day's
+			/// daycnt free entries are used, one of canbuy_enter_lvl_conf's cnt bought entries at its
+			/// costyb. Refuses req (false) when something is missing.
+			/// </summary>
+			bool PayEntry(Iclient_requst req, XmlElement conf, uint diff)
+			{
+				uint[] cnt = LevelCnt(U(conf, "tpid"));
+				XmlElement buy = (XmlElement)conf.SelectSingleNode("canbuy_enter_lvl_conf");
+				XmlElement itm = (XmlElement)conf.SelectSingleNode("diff_lvl[@lv='" + Math.Max(1u, diff) + "']/cost/expenditm");
+				ItemInfo have = null;
+				foreach (ItemInfo it in me.bag.Values)
+				{
+					if (itm != null && it.tpid == U(itm, "tpid") && it.cnt >= U(itm, "cnt", 1))
+						have = it;
+				}
+				bool free = !conf.HasAttribute("daycnt") || cnt[0] < U(conf, "daycnt");
+				if ((itm != null && have == null) || (!free && (buy == null || cnt[1] >= U(buy, "cnt"))))
+				{
+					Refuse(req, ERR_LEVEL);
+					return false;
+				}
+				if (!free && !Pay(req, 0, U(buy, "costyb")))
+					return false;
+				if (have != null)
+					TakeItem(have, U(itm, "cnt", 1));
+				cnt[free ? 0 : 1]++;
+				SendLevelCnt(conf);
+				return true;
+			}
+
+			/// <summary>
+			/// Today's free entries used and entries bought of a level.
+			/// </summary>
+			uint[] LevelCnt(uint ltpid)
+			{
+				uint[] cnt;
+				if (!me.lvlCnt.TryGetValue(ltpid, out cnt) || cnt[2] != Now() / 86400)
+					me.lvlCnt[ltpid] = cnt = new uint[] { 0, 0, Now() / 86400 };
+				return cnt;
+			}
+
+			/// <summary>
+			/// The entries left of every level (short.MaxValue: no daily limit).
+			/// </summary>
+			void SendLevelCnts()
+			{
+				foreach (XmlElement conf in side.Confs("level", "//lvl"))
+					SendLevelCnt(conf);
+			}
+
+			void SendLevelCnt(XmlElement conf)
+			{
+				uint[] cnt = LevelCnt(U(conf, "tpid"));
+				s2c_lvl_cnt msg = new s2c_lvl_cnt();
+				msg.ltpid = U(conf, "tpid");
+				msg.residue = conf.HasAttribute("daycnt") ? (int)U(conf, "daycnt") - (int)cnt[0] : short.MaxValue;
+				msg.canbuy = (int)U((XmlElement)conf.SelectSingleNode("canbuy_enter_lvl_conf"), "cnt") - (int)cnt[1];
+				Send(msg);
 			}
 
 			void SendLevel()

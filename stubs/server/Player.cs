@@ -15,6 +15,8 @@ namespace ServerStandIn
 		/// <summary>Accepted missions and their goal counts.</summary>
 		public Dictionary<uint, uint> missions = new Dictionary<uint, uint>();
 		public List<uint> finished = new List<uint>();
+		/// <summary>Each level template's free entries used and entries bought on a day: { used, bought, day }.</summary>
+		public Dictionary<uint, uint[]> lvlCnt = new Dictionary<uint, uint[]>();
 		/// <summary>Things collected in each level template.</summary>
 		public Dictionary<uint, uint> collected = new Dictionary<uint, uint>();
 		public List<skillsInfo> skills;

@@ -92,6 +92,22 @@ namespace ServerStandIn
 			}
 
 			/// <summary>
+			/// Takes cnt of a bag item away and sends its new count (0: it left the bag).
+			/// </summary>
+			void TakeItem(ItemInfo it, uint cnt)
+			{
+				it.cnt -= Math.Min(cnt, it.cnt);
+				if (it.cnt == 0)
+					me.bag.Remove(it.id);
+				s2c_bag_change change = new s2c_bag_change();
+				msg_itm mod = new msg_itm();
+				mod.id = it.id;
+				mod.cnt = it.cnt;
+				change.mod = new List<msg_itm> { mod };
+				Send(change);
+			}
+
+			/// <summary>
 			/// Puts bag item id on (add) or takes worn item id back into the bag; sends the bag change
 			/// and what is worn.
 			/// </summary>
