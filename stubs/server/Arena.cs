@@ -41,13 +41,14 @@ namespace ServerStandIn
 						bool fight;
 						lock (side)
 							fight = at >= 0 && at < side.ladder.Count && side.ladder[at] == msg.id && msg.id != (uint)ch.cid;
-						if (!fight || left <= 0 || me.arenaCd > Now())
+						CharInfo enemy = side.server.FindChar(msg.id);
+						if (!fight || enemy == null || left <= 0 || me.arenaCd > Now())
 						{
 							Refuse(req, ERR_ARENA);
 							return true;
 						}
 						me.arenaUsed++;
-						Player other = side.PlayerOf(side.server.FindChar(msg.id));
+						Player other = side.PlayerOf(enemy);
 						bool win = me.combpt >= other.combpt;
 						if (win && at < rank - 1)
 						{

@@ -121,7 +121,9 @@ namespace ServerStandIn
 						}
 						lock (side)
 							clan.members.Remove(out_cid);
-						side.PlayerOf(side.server.FindChar(out_cid)).clanid = 0;
+						CharInfo out_ch = side.server.FindChar(out_cid);
+						if (out_ch != null)
+							side.PlayerOf(out_ch).clanid = 0;
 						Session gone = side.Online(out_cid);
 						if (gone != null)
 							gone.Send(new s2c_clan_info());
@@ -158,6 +160,8 @@ namespace ServerStandIn
 				foreach (uint cid in members)
 				{
 					CharInfo c = side.server.FindChar(cid);
+					if (c == null)
+						continue;
 					clan_plysC p = new clan_plysC();
 					p.cid = cid;
 					p.name = c.name;

@@ -1,7 +1,8 @@
 // Stands in for the game socket server: speaks the game's framing (NetSocket.Package) and messages
 // (NetSocket.Request, read and written by their own classes), logs in with the token the HTTP side
-// handed out, keeps each player's characters, map, position, titles and VIP state in memory and
-// answers each request with the reply the client reads.
+// handed out, keeps the players online, their characters, map and position in memory, and hands
+// each request to its job area (the other files of this folder), which answers with the reply the
+// client reads.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -211,10 +212,20 @@ namespace ServerStandIn
 				Write(Package.Pack(EnetCmdType.ENET_TYPE_RPCDATA, body));
 			}
 
+			/// <summary>
+			/// Writes a frame; a connection that went away takes nothing (its own reader ends it), so
+			/// a message to another player never ends the sender's session.
+			/// </summary>
 			void Write(byte[] frame)
 			{
-				lock (this)
-					stream.Write(frame, 0, frame.Length);
+				try
+				{
+					lock (this)
+						stream.Write(frame, 0, frame.Length);
+				}
+				catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException)
+				{
+				}
 			}
 
 			void Answer(Iclient_requst req)

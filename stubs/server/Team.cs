@@ -76,6 +76,8 @@ namespace ServerStandIn
 							foreach (TeamState t in side.teams.Values)
 							{
 								CharInfo lead = side.server.FindChar(t.members[0]);
+								if (lead == null)
+									continue;
 								team_info info = new team_info();
 								info.tid = t.tid;
 								info.ltpid = t.ltpid;
