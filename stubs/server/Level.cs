@@ -1,4 +1,5 @@
-// Server stand-in, levels (instanced dungeons): entering (paying the difficulty's cost item, and
+// Server stand-in, levels (instanced dungeons): entering (every team member within the
+// difficulty's level range, else s2c_lvl_err_msg names the one outside; paying its cost item, and
 // beyond the day's free entries a bought one) creates the level with the monsters its level.xml
 // entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a monster,
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
@@ -117,6 +118,21 @@ namespace ServerStandIn
 				{
 					Refuse(req, ERR_LEVEL);
 					return;
+				}
+				TeamState team;
+				lock (side)
+					side.teams.TryGetValue(me.tid, out team);
+				for (int i = 0; team != null && chk != null && i < team.members.Count; i++)
+				{
+					CharInfo c = side.server.FindChar(team.members[i]);
+					if (c != null && (c.lvl < U(chk, "min") || c.lvl > U(chk, "max", uint.MaxValue)))
+					{
+						s2c_lvl_err_msg err = new s2c_lvl_err_msg();
+						err.cid = c.cid;
+						err.res = ERR_LEVEL;
+						Send(err);
+						return;
+					}
 				}
 				if (!PayEntry(req, conf, diff))
 					return;
