@@ -1,5 +1,5 @@
 // Server stand-in, world: map travel, lines (the busy mark of a line is how many players are on it),
-// the PK mode (told to everyone online) and movement.
+// the PK mode (told to everyone online), the camp (chosen once) and movement.
 using System.Collections.Generic;
 using NetSocket.Request;
 
@@ -58,6 +58,17 @@ namespace ServerStandIn
 						st.pk_state = pk.pk_state;
 						foreach (Session s in all)
 							s.Send(st);
+						return true;
+					case c2s_set_camp camp:
+						if (ch.camp != 0 || camp.camp < 1 || camp.camp > 2)
+						{
+							Refuse(req, ERR_UNKNOWN);
+							return true;
+						}
+						ch.camp = camp.camp;
+						s2c_camp_res res = new s2c_camp_res();
+						res.camp = ch.camp;
+						Send(res);
 						return true;
 					case c2s_move mv:
 						x = mv.to_x;
