@@ -122,18 +122,8 @@ namespace ServerStandIn
 				TeamState team;
 				lock (side)
 					side.teams.TryGetValue(me.tid, out team);
-				for (int i = 0; team != null && chk != null && i < team.members.Count; i++)
-				{
-					CharInfo c = side.server.FindChar(team.members[i]);
-					if (c != null && (c.lvl < U(chk, "min") || c.lvl > U(chk, "max", uint.MaxValue)))
-					{
-						s2c_lvl_err_msg err = new s2c_lvl_err_msg();
-						err.cid = c.cid;
-						err.res = ERR_LEVEL;
-						Send(err);
-						return;
-					}
-				}
+				if (team != null && !InRange(team, ltpid, diff))
+					return;
 				if (!PayEntry(req, conf, diff))
 					return;
 				Level lvl = new Level();

@@ -1,7 +1,9 @@
 // Server stand-in, teams: a created team has the player as leader, a joining player (within the
 // level range of the team's level) is added for every member, a leaving one removed (the next
 // member leads then, and the others get the whole team again); the teams are listed, a player online
-// without a team can be invited.
+// without a team can be invited; the leader's ready check (every member within the level's range)
+// goes to all, and once all are ready the leader is told to enter; a teammate's position is given.
+using System;
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -17,6 +19,8 @@ namespace ServerStandIn
 			public uint tid, ltpid, diff;
 			/// <summary>The members' cids, the leader first.</summary>
 			public List<uint> members = new List<uint>();
+			/// <summary>While a ready check runs: the members ready so far (null: none runs).</summary>
+			public List<uint> ready;
 		}
 
 		Dictionary<uint, TeamState> teams = new Dictionary<uint, TeamState>();
@@ -106,6 +110,68 @@ namespace ServerStandIn
 						ask.tid = team.tid;
 						to_s.Send(ask);
 						return true;
+					case c2s_team_ready rd:
+						if (team == null || (rd.tp == 1 ? team.members[0] != (uint)ch.cid : team.ready == null))
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						s2c_create_team_res check = new s2c_create_team_res();
+						check.res = true;
+						if (rd.tp == 1)
+						{
+							if (!InRange(team, rd.ltpid, rd.diff))
+								return true;
+							team.ltpid = rd.ltpid;
+							team.diff = rd.diff;
+							team.ready = new List<uint> { (uint)ch.cid };
+							check.tp = 1;
+							check.cid = (uint)ch.cid;
+						}
+						else if (rd.tp == 2)
+						{
+							check.tp = 2;
+							check.cid = rd.cid != 0 ? rd.cid : (uint)ch.cid;
+							if (!team.ready.Contains(check.cid))
+								team.ready.Add(check.cid);
+						}
+						else
+						{
+							check.tp = 3;
+							check.res = false;
+							check.cid = (uint)ch.cid;
+							team.ready = null;
+						}
+						foreach (Session s in OnlineOf(team.members))
+							s.Send(check);
+						if (team.ready != null && team.ready.Count == team.members.Count)
+						{
+							team.ready = null;
+							s2c_create_team_res go = new s2c_create_team_res();
+							go.tp = 3;
+							go.res = true;
+							go.cid = team.members[0];
+							Session leader = side.Online(go.cid);
+							if (leader != null)
+								leader.Send(go);
+						}
+						return true;
+					case c2s_teammate_pos pos:
+						Session mate = side.Online(pos.cid);
+						if (team == null || mate == null || !team.members.Contains(pos.cid))
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						s2c_create_team_res where = new s2c_create_team_res();
+						where.tp = 4;
+						where.res = true;
+						where.cid = pos.cid;
+						where.map_id = mate.mapid;
+						where.x = mate.x;
+						where.y = mate.y;
+						Send(where);
+						return true;
 					case c2s_leave_team _:
 						if (team == null)
 						{
@@ -132,6 +198,28 @@ namespace ServerStandIn
 						return true;
 				}
 				return false;
+			}
+
+			/// <summary>
+			/// Every member within the level range of level ltpid at difficulty diff; else the player is
+			/// told which member is not (s2c_lvl_err_msg).
+			/// </summary>
+			bool InRange(TeamState team, uint ltpid, uint diff)
+			{
+				XmlElement chk = side.Conf("level", "//lvl[@tpid='" + ltpid + "']/diff_lvl[@lv='" + Math.Max(1u, diff) + "']/attchk");
+				foreach (uint cid in team.members)
+				{
+					CharInfo c = side.server.FindChar(cid);
+					if (chk != null && c != null && (c.lvl < U(chk, "min") || c.lvl > U(chk, "max", uint.MaxValue)))
+					{
+						s2c_lvl_err_msg err = new s2c_lvl_err_msg();
+						err.cid = c.cid;
+						err.res = ERR_LEVEL;
+						Send(err);
+						return false;
+					}
+				}
+				return true;
 			}
 
 			List<Session> OnlineOf(List<uint> cids)
