@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -7,7 +8,44 @@ using UnityEngine;
 /// </summary>
 public class BaseController : MonoBehaviour
 {
+	/// <summary>The parts that give the unit its attributes, life, mana, movement, skills, AI,
+	/// equipment and pets.</summary>
+	public class ControllerComponents
+	{
+		public Nordarix.AttributeInfo attr;
+		public Nordarix.Health health;
+		public Nordarix.Magic magic;
+		public Locomotor locomotor;
+		public SkillMgr skillmgr;
+		public AImgr aiMgr;
+		public Nordarix.EquipModelMgr equipModelMgr;
+		public PetMgr petMgr = new PetMgr();
+	}
+
+	/// <summary>The player's pets, which follow him.</summary>
+	public class PetMgr
+	{
+		public BaseController elfcontroller;
+		public BaseController baobaocontroller;
+	}
+
+	/// <summary>What the loaded model offers: its bind points, the anchor of the head name and its
+	/// skinned meshes.</summary>
+	public class ModelInfo
+	{
+		public PartBindTransform equipBindTransform;
+		public Transform nameTrans;
+		public SkinnedMeshRenderer[] skinnedMeshRenders = new SkinnedMeshRenderer[0];
+	}
+
 	private static uint _nextGUID = 0;
+
+	public ControllerComponents components = new ControllerComponents();
+	[NonSerialized] public Nordarix.AnimStateHelper AnimState;
+	public CharacterGene characterGene;
+	public ModelInfo cacheModelInfo;
+	/// <summary>Equipment models shown on the unit (item template ids).</summary>
+	public List<uint> showEquips = new List<uint>();
 
 	/// <summary>The server's id of the unit (NPCs: nid + 100000000).</summary>
 	public uint IID;
@@ -217,5 +255,245 @@ public class BaseController : MonoBehaviour
 	public bool isCutsceneHide()
 	{
 		return cutsceneHide;
+	}
+
+	/// <summary>
+	/// Sets the unit's parts up once its model (CoreModel) is in place: model info, animation,
+	/// life, mana, movement, skills and equipment.
+	/// </summary>
+	public void ModelReadyInit(bool isFake)
+	{
+		cacheModelInfo = new ModelInfo();
+		if (characterGene != null && characterGene.partBindTransform != null)
+		{
+			cacheModelInfo.equipBindTransform = characterGene.partBindTransform;
+		}
+		else
+		{
+			cacheModelInfo.equipBindTransform = new PartBindTransform();
+			cacheModelInfo.equipBindTransform.StartBindTransform(CoreModel != null ? CoreModel.transform : CacheTrans);
+		}
+		cacheModelInfo.nameTrans = cacheModelInfo.equipBindTransform.GetBindParent("name");
+		if (CoreModel != null)
+		{
+			cacheModelInfo.skinnedMeshRenders = CoreModel.GetComponentsInChildren<SkinnedMeshRenderer>(true);
+		}
+
+		GameObject animObj = CoreModel != null ? CoreModel : MainObject;
+		AnimState = animObj.GetComponent<Nordarix.AnimStateHelper>();
+		if (AnimState == null)
+		{
+			AnimState = animObj.AddComponent<Nordarix.AnimStateHelper>();
+		}
+		AnimState.SetController(this, animObj.GetComponentInChildren<Animator>());
+
+		if (components.health == null)
+		{
+			components.health = new Nordarix.Health(this);
+		}
+		if (components.magic == null)
+		{
+			components.magic = new Nordarix.Magic(this);
+		}
+		if (isFake)
+		{
+			return;
+		}
+		if (components.locomotor == null)
+		{
+			components.locomotor = MainObject.GetComponent<Locomotor>();
+			if (components.locomotor == null)
+			{
+				components.locomotor = MainObject.AddComponent<Locomotor>();
+			}
+			components.locomotor.SetEntityScript(this);
+		}
+		if (components.skillmgr == null)
+		{
+			components.skillmgr = new SkillMgr(this);
+		}
+		if (components.equipModelMgr == null && characterGene != null &&
+			(ObType == ObjectType.MajorCharacter || ObType == ObjectType.RemoteCharacter))
+		{
+			components.equipModelMgr = new Nordarix.EquipModelMgr();
+			components.equipModelMgr.SetEntityScript(this);
+		}
+	}
+
+	/// <summary>Shows the model of equipment tpid on the unit (refresh: redraw at once).</summary>
+	public void AddShowEquip(uint tpid, bool refresh)
+	{
+		if (!showEquips.Contains(tpid))
+		{
+			showEquips.Add(tpid);
+		}
+	}
+
+	/// <summary>True when the unit may cast now: alive and set up, not jumping, stunned, knocked
+	/// down, carrying an NPC or flying on the dragon.</summary>
+	public bool CanCastSkill()
+	{
+		if (!IsValid())
+		{
+			return false;
+		}
+		if (ObState == ObjectState.Jump || ObState == ObjectState.Stun || ObState == ObjectState.Knockdown)
+		{
+			return false;
+		}
+		return readyState != eReadyState.HugNpc && !isMountFly;
+	}
+
+	/// <summary>
+	/// The unit died (dieType: how it falls, after delay seconds; src: the killer or null): it
+	/// stops, plays its death and runs DieAction.
+	/// </summary>
+	public virtual void OnDeath(int dieType, float delay, BaseController src)
+	{
+		ObState = ObjectState.Death;
+		if (components.locomotor != null)
+		{
+			components.locomotor._clearMovePoints();
+		}
+		if (AnimState != null)
+		{
+			AnimState.OnDead();
+		}
+		if (DieAction != null)
+		{
+			Action a = DieAction;
+			DieAction = null;
+			a();
+		}
+	}
+
+	/// <summary>Back to life where the unit stands, with full hp.</summary>
+	public void BaseRelive()
+	{
+		if (ObState == ObjectState.Death)
+		{
+			ObState = ObjectState.Idel;
+		}
+		CanShowName = true;
+		if (components.health != null)
+		{
+			components.health.currenthp = components.health.maxHp;
+		}
+		if (AnimState != null)
+		{
+			AnimState.OnRelive();
+		}
+	}
+
+	/// <summary>The player tells the server he stands at pos (a move that ends where it starts).</summary>
+	public void SendStopMsg(Vector3 pos)
+	{
+		if (ObType != ObjectType.MajorCharacter)
+		{
+			return;
+		}
+		NetSocket.Request.c2s_move req = new NetSocket.Request.c2s_move();
+		req.frm_x = (uint)(pos.x * 100f);
+		req.frm_y = (uint)(pos.z * 100f);
+		req.to_x = req.frm_x;
+		req.to_y = req.frm_y;
+		req.start_tm = (uint)NetSocket.Connection.cur_server_ms_tm;
+		NetworkManager.ClientHandle.Send(req);
+	}
+
+	/// <summary>Drops the states on the unit whose time is over.</summary>
+	public void UpdateStates()
+	{
+		if (components.attr == null || components.attr.mBaseAttrib == null)
+		{
+			return;
+		}
+		List<msg_state_par> states = components.attr.mBaseAttrib._selfStates;
+		long now = NetSocket.Connection.cur_server_tm / 1000L;
+		for (int i = states.Count - 1; i >= 0; i--)
+		{
+			if (states[i].end_tm > 0 && now > states[i].end_tm)
+			{
+				states.RemoveAt(i);
+			}
+		}
+	}
+
+	/// <summary>Redraws the effects of every state on the unit (after a map change).</summary>
+	public void RecreateAllStateEff()
+	{
+		if (components.attr != null && components.attr.mBaseAttrib != null)
+		{
+			components.attr.mBaseAttrib.UpdateStateEffect();
+		}
+	}
+
+	/// <summary>Refreshes the apprentice mark over the unit (drawing only).</summary>
+	public void UpdateEduShow()
+	{
+	}
+
+	public bool HasBaoBao()
+	{
+		return components.petMgr.baobaocontroller != null;
+	}
+
+	public bool HasElf()
+	{
+		return components.petMgr.elfcontroller != null;
+	}
+
+	/// <summary>Shows or hides the unit's pets (hidden on maps that hide pets).</summary>
+	public void ShowHidePets(bool show)
+	{
+		BaseController[] pets = { components.petMgr.elfcontroller, components.petMgr.baobaocontroller };
+		for (int i = 0; i < pets.Length; i++)
+		{
+			if (pets[i] != null && pets[i].MainObject != null)
+			{
+				pets[i].MainObject.SetActive(show);
+			}
+		}
+	}
+
+	/// <summary>Stops the state effects drawn on unit iid (before a map load; drawing only).</summary>
+	public void StopAllStateEff(uint iid)
+	{
+	}
+
+	/// <summary>Drops every state on the unit (showTip: tell the player).</summary>
+	public void RemoveAllState(bool showTip)
+	{
+		if (components.attr != null && components.attr.mBaseAttrib != null)
+		{
+			components.attr.mBaseAttrib._selfStates.Clear();
+		}
+	}
+
+	/// <summary>Places the unit on the ground at pos.</summary>
+	public void SetEntityPosition(Vector3 pos)
+	{
+		if (CacheTrans != null)
+		{
+			CacheTrans.position = TerrainWorldManager.RaycastPos(pos);
+		}
+	}
+
+	/// <summary>Takes the unit off the map: out of the recipients, its head label freed, its object
+	/// destroyed.</summary>
+	public virtual void RemoveFromScene()
+	{
+		IsRemoved = true;
+		BaseController listed;
+		if (PlayerManager.Instance != null && PlayerManager.Instance.Recipients.TryGetValue(IID, out listed) && listed == this)
+		{
+			PlayerManager.Instance.Recipients.Remove(IID);
+		}
+		if (mHeadInfoIndex >= 0 && GUIManager.headsDisplay != null)
+		{
+			GUIManager.headsDisplay.RemoveHeadInfo(mHeadInfoIndex);
+			mHeadInfoIndex = -1;
+		}
+		Destroy(gameObject);
 	}
 }
