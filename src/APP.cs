@@ -11,6 +11,14 @@ public class APP
 {
 	private static APP _instance;
 
+	/// <summary>Millisecond and frame timers of the screens; ticked every frame with the TimerHeap.</summary>
+	public TimerManager timer = new TimerManager();
+
+	private APP()
+	{
+		Mogo.Util.TimerHeap.StartDriver();
+	}
+
 	public static APP Instance
 	{
 		get
@@ -78,5 +86,19 @@ public class APP
 		root.gameObject.tag = tag;
 		for (int i = 0; i < root.childCount; i++)
 			SetChildTag(root.GetChild(i), tag);
+	}
+
+	/// <summary>
+	/// A config's time checks as ConfigUtility.check_tm reads them: always a list of entries
+	/// (a single entry read from one XML element becomes a list of one).
+	/// </summary>
+	public Variant TransTmchks(Variant tmchks)
+	{
+		Variant list = new Variant();
+		list.setToArr();
+		List<Variant> entries = tmchks._arr;
+		for (int i = 0; i < entries.Count; i++)
+			list.pushBack(entries[i]);
+		return list;
 	}
 }

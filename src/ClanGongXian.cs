@@ -45,7 +45,7 @@ public class ClanGongXian : MonoBehaviour
     {
         // The config id of the one item that can be donated; the item row counts only this item in
         // the bag.
-        _mplItemid = (int)Cross.LoadConfigManager.clientGeneralConfig.GetCommonConf("donate_clan_item");
+        _mplItemid = (int)LoadConfigManager.clientGeneralConfig.GetCommonConf("donate_clan_item");
 
         UpdateAll();
 
@@ -124,7 +124,7 @@ public class ClanGongXian : MonoBehaviour
             _rightclanshop.text = ((GameDataManager.clanData.getBaseInfo().lvl + 1).ToChinese()) + "레벨 길드상점";
             // The salary text comes from the first entry of "awd", and only when that entry has a
             // "bndyb" key; otherwise the label keeps its old text.
-            Cross.Variant reVariant = Cross.LoadConfigManager.svrGeneralConfig.GetCurClanDaySalary(GameDataManager.clanData.getBaseInfo().lvl);
+            Cross.Variant reVariant = LoadConfigManager.svrGeneralConfig.GetCurClanDaySalary(GameDataManager.clanData.getBaseInfo().lvl);
             if (reVariant != null)
             {
                 if (reVariant.ContainsKey("awd"))

@@ -13,4 +13,7 @@ public class Monster
     public int fushukind;
     [ColumnMapping("wpnstronglevel")]
     public int wpnstronglevel;
+    /// <summary>Head sprite of the boss health bar.</summary>
+    [ColumnMapping("BossIcon")]
+    public string BossIcon;
 }

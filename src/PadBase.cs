@@ -31,6 +31,9 @@ public class PadBase : MonoBehaviour
 	public static PadBase cachePb;
 	public static Action callback;
 
+	/// <summary>A screen's step run later (CopyEndPanel's result display).</summary>
+	public delegate void Callback();
+
 	/// <summary>
 	/// The screen that was opened over cachePb: its closing brings cachePb back.
 	/// </summary>

@@ -42,9 +42,26 @@ public class SdkHelper
         PlatformSdkManager.Instance.Connector.Logout(OnLoggedOut);
     }
 
+    /// <summary>Back to the login scene once the SDK has signed the account out.</summary>
     void OnLoggedOut()
     {
         Debug.Log("SDK logged out");
+        SystemManager.instance.StartCoroutines(SystemManager.instance.OnClickLogin("LoginStep"));
+    }
+
+    /// <summary>Signs in to the game with the account the SDK answered ({"uid","token","channelid"}).</summary>
+    public void GameLogin(string playerInfo)
+    {
+        SystemManager.instance.StartCoroutines(SystemManager.instance._SDKDoLogin(playerInfo));
+    }
+
+    /// <summary>Back key: the SDK's exit dialog, or the game's own when the SDK has none.</summary>
+    public void IsThereAnExit()
+    {
+        PlatformSdkManager.Instance.Connector.Exit(delegate()
+        {
+            exit_control.instance.ShowExit();
+        });
     }
 
     public void ShowCafe()

@@ -16,7 +16,7 @@ namespace Cross
 	/// </summary>
 	public class Variant
 	{
-		enum Kind { Null, Bool, Int, UInt, Long, Double, Str, Arr, Dct, IntDct }
+		enum Kind { Null, Bool, Int, UInt, Long, Double, Str, Arr, Dct, IntDct, Point }
 
 		Kind _kind = Kind.Null;
 		long _l;
@@ -25,6 +25,7 @@ namespace Cross
 		List<Variant> _list;
 		Dictionary<string, Variant> _strDct;
 		Dictionary<int, Variant> _intDict;
+		global::Point _pt;
 
 		public Variant()
 		{
@@ -62,6 +63,7 @@ namespace Cross
 			_list = null;
 			_strDct = null;
 			_intDict = null;
+			_pt = null;
 		}
 
 		// ---- containers ----
@@ -441,6 +443,33 @@ namespace Cross
 			return r;
 		}
 
+		public static implicit operator Variant(global::Point v)
+		{
+			if (v == null)
+				return null;
+			Variant r = new Variant();
+			r._kind = Kind.Point;
+			r._pt = v;
+			return r;
+		}
+
+		/// <summary>
+		/// The map position held: a Point set into the value, or a cross point's start cell
+		/// (st_x, st_y) of a config entry.
+		/// </summary>
+		public global::Point _point
+		{
+			get
+			{
+				if (_kind == Kind.Point)
+					return _pt;
+				if (_kind == Kind.Dct)
+					return new global::Point(this["st_x"]._int, this["st_y"]._int);
+				return null;
+			}
+		}
+
+		public static explicit operator global::Point(Variant v) { return v == null ? null : v._point; }
 		public static implicit operator int(Variant v) { return v == null ? 0 : v._int; }
 		public static implicit operator uint(Variant v) { return v == null ? 0 : v._uint; }
 		public static implicit operator long(Variant v) { return v == null ? 0 : v._long; }

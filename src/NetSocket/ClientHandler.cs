@@ -110,7 +110,7 @@ namespace NetSocket
                 {
                     SystemManager.instance.isLogin = false;
                     reChose = false;
-                    CharacterBuilder.instance.OnClickEnter(true);
+                    CharacterBuilder.instance.DoCheckConfig = true;
                 }
                 // Only one 2000 ms heartbeat loop is registered, even across repeated logins.
                 if(!APP.Instance.timer.hasTimer(_csocket.HeartBeat))

@@ -37,6 +37,7 @@ namespace Mogo.Util
 			{
 				Tick();
 				FrameTimerHeap.Tick();
+				APP.Instance.timer.update();
 			}
 		}
 
