@@ -62,7 +62,7 @@ public class ActivityData
 	{
 	}
 
-	public void SendChargeTimes(int cnt)
+	public void SendChargeTimes(uint cnt)
 	{
 	}
 }

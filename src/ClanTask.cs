@@ -683,6 +683,6 @@ public class ClanTask : MonoBehaviour
             }
         }, delegate()
         {
-        }, isImmediatelyTip: false,okTextString:"확인",isLeftText:"취소");
+        }, false, "확인", "취소");
     }
 }

@@ -104,11 +104,11 @@ public class ClientGeneralConfig
 	}
 
 	/// <summary>The VIP reward item ids for a camp, sex and class, or null.</summary>
-	public string[] GetClientVipAwd(int camp, int sex, uint carr)
+	public string[] GetClientVipAwd(int camp, int sex, int carr)
 	{
 		foreach (Variant e in entries("vipawd"))
 		{
-			if (e["camp"]._int == camp && e["sex"]._int == sex && e["carr"]._uint == carr)
+			if (e["camp"]._int == camp && e["sex"]._int == sex && e["carr"]._int == carr)
 				return e["itms"]._str.split(",");
 		}
 		return null;
@@ -120,7 +120,7 @@ public class ClientGeneralConfig
 	}
 
 	/// <summary>The class's anger skill id (0 if none).</summary>
-	public int GetCurCarrAngerySkill(uint carr)
+	public int GetCurCarrAngerySkill(int carr)
 	{
 		Variant e = find("angryskill", "carr", carr);
 		return e == null ? 0 : e["skid"]._int;
@@ -381,11 +381,11 @@ public class ClientGeneralConfig
 	}
 
 	/// <summary>The reward items of the first recharge for a camp, class and sex.</summary>
-	public List<Variant> GetFirstChargeAwdItems(uint camp, uint carr, uint sex)
+	public List<Variant> GetFirstChargeAwdItems(uint camp, int carr, uint sex)
 	{
 		foreach (Variant e in entries("firstcharge"))
 		{
-			if (e["camp"]._uint == camp && e["carr"]._uint == carr && e["sex"]._uint == sex)
+			if (e["camp"]._uint == camp && e["carr"]._int == carr && e["sex"]._uint == sex)
 				return e["itm"]._arr;
 		}
 		return new List<Variant>();

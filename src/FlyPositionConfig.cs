@@ -8,7 +8,7 @@ public class FlyPositionConfig
     [ColumnMapping("endpositiony")]
     public float endpositiony;
     [ColumnMapping("totaltime")]
-    public float totaltime;
+    public int totaltime;
     [ColumnMapping("upHeight")]
-    public float upHeight;
+    public int upHeight;
 }

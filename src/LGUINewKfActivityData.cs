@@ -591,7 +591,7 @@ public class LGUINewKfActivityData
             tmpShop.gift_cid = -1;
             tmpShop.cnt = 1;
             tmpShop.usegold = true;
-            UIToolTipManager.Instance.ToolTipShop.Show(tmpShop);
+            UIToolTipManager.Instance.ToolTipShop.Show(tmpShop, true);
         }
         else if(type == "Active_Festival_Title")
         {

@@ -107,7 +107,7 @@ public class NPCController : BaseController
 
             if (GUIManager.headsDisplay)
             {
-                mHeadInfoIndex = GUIManager.headsDisplay.AddHeadInfo(CoreModel, (int)ObType, npcTemplate.name);
+                mHeadInfoIndex = GUIManager.headsDisplay.AddHeadInfo(CoreModel, (int)ObType, npcTemplate.name, 0u);
                 GUIManager.headsDisplay.UpdateHeadDisplay(this);
                 if (!string.IsNullOrEmpty(npcTemplate.achieveName))
                     GUIManager.headsDisplay.UpdateTitles(this, true, npcTemplate.achieveName, true);

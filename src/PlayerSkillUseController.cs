@@ -97,7 +97,7 @@ public class PlayerSkillUseController : MonoBehaviour
 					}
 				}
 			}
-			sbc.locked = sbc.skillId <= 0 || (pos != 0 && !GameDataManager.skillData.isLearnSkill((uint)sbc.skillId));
+			sbc.locked = sbc.skillId <= 0 || (pos != 0 && !GameDataManager.skillData.isLearnSkill(sbc.skillId));
 		}
 	}
 

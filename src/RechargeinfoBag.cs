@@ -10,7 +10,7 @@ public class RechargeinfoBag
     [ColumnMapping("ReturnYB")]
     public int ReturnYB;
     [ColumnMapping("pic")]
-    public int pic;
+    public string pic;
     [ColumnMapping("item1")]
     public int item1;
     [ColumnMapping("item1cnt")]

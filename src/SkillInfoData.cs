@@ -10,10 +10,10 @@ public class SkillInfoData
 		return _skills;
 	}
 
-	public bool isLearnSkill(uint skid)
+	public bool isLearnSkill(int skid)
 	{
 		skillsInfo sk;
-		return _skills.TryGetValue(skid, out sk) && sk.islearn;
+		return _skills.TryGetValue((uint)skid, out sk) && sk.islearn;
 	}
 
 	/// <summary>The skill list (the answer to c2s_get_skill_info), or one skill learned or raised.</summary>

@@ -6,5 +6,5 @@ public class SpecialMissionData
     [ColumnMapping("Type")]
     public int Type;
     [ColumnMapping("Action")]
-    public string Action;
+    public int Action;
 }

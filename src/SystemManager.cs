@@ -332,7 +332,7 @@ public class SystemManager : MonoBehaviour
                     }
                     else
                     {
-                        long time = TimerManager.ConvertDateTimeInt(DateTime.Now);
+                        long time = (long)TimerManager.ConvertDateTimeInt(DateTime.Now);
                         extraDatas["roleLevelMTime"] = ((uint)time).ToString();
                     }
                     string jsonString = UIUtility.ConvertToJSON(extraDatas);

@@ -226,7 +226,7 @@ public class TeamScript : PadBase
     }
     public void OnClickApplyBtn()
     {
-        GUIManager.MainGUIPanel.ShowBottomTip(6);
+        GUIManager.MainGUIPanel.ShowBottomTip(6, false);
         UIToolTipManager.Instance.ShowApplyPanelTip();
     }
 

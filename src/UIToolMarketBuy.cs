@@ -21,7 +21,7 @@ public class UIToolMarketBuy : MonoBehaviour {
 			item.Init((BaseItemInfo)auc.itm);
 			item.posType = PositionType.None;
 		
-			labName.text = UIUtility.GetItemColorbyQual(item.info.qual) + item.itemName;
+			labName.text = UIUtility.GetItemColorbyQual((int)item.info.qual) + item.itemName;
 	        labCnt.text = auc.itm.cnt.ToString();
 			labPrice.text = auc.yb.ToString();
 			gbi.SetValue(item);

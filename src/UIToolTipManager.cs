@@ -515,7 +515,7 @@ public class UIToolTipManager : PadBase
         ToolInfoTip.Show(title, info);
     }
 
-    public void ShowDialogTip(string title, Action sure, Action cancel, bool isCancle = false, string surStr = "확인", string cacelStr = "취소")
+    public void ShowDialogTip(string title, Action sure, Action cancel = null, bool isCancle = false, string surStr = "확인", string cacelStr = "취소")
     {
         bg.SetActive(true);
         ShowPad(true);

@@ -7,7 +7,7 @@ public class WorldBossData
 	{
 		public uint mid;
 		/// <summary>When the boss is back (server seconds); in the past: it is up.</summary>
-		public long respawntm;
+		public uint respawntm;
 	}
 
 	private Dictionary<uint, BossInfo> _bosses = new Dictionary<uint, BossInfo>();
@@ -19,7 +19,7 @@ public class WorldBossData
 		return boss;
 	}
 
-	public void set_boss(uint mid, long respawntm)
+	public void set_boss(uint mid, uint respawntm)
 	{
 		BossInfo boss = new BossInfo();
 		boss.mid = mid;

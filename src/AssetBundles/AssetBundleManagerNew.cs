@@ -74,7 +74,12 @@ namespace AssetBundles
         /// </summary>
         public ABLoadInfo CreateModelAB(int modelId, bool isAsync, bool instantiate, bool isCache, bool isNGUI)
         {
-            string bundleName = ModelBundleName(modelId, isNGUI);
+            return CreateModelAB(ModelBundleName(modelId, isNGUI), isAsync, instantiate, isCache, isNGUI);
+        }
+
+        /// <summary>A model bundle by its name (a part style of an equipment).</summary>
+        public ABLoadInfo CreateModelAB(string bundleName, bool isAsync, bool instantiate, bool isCache, bool isNGUI)
+        {
             return Load(DirCharacter + bundleName + PrefabSuffix, Path.GetFileName(bundleName), AssetType.Normal, instantiate, null);
         }
 

@@ -2089,7 +2089,7 @@ namespace Mogo.Game
             otherPlayerHead.SetActive(active);
             if (active == true && bossHead.activeSelf)
             {
-                Nordarix.Health.UpdateBossBlood(Nordarix.Health.CurrentBossBloodGuid, true);
+                Nordarix.Health.UpdateBossBlood(Nordarix.Health.CurrentBossBloodGuid, true, null, null, 0, 0);
             }
             if (ro == null)
             {
