@@ -18,6 +18,17 @@ public class GameDataManager
 	public static WorldBossData worldboss;
 	public static MarryData marryData;
 	public static CardData cardData;
+	public static ClanData clanData;
+	public static LevelData levelData;
+	public static LGUINewKfActivityData lguiNewKfActivityData;
+	public static NewActivityData newActivityData;
+	public static BuddyData buddyData;
+	public static ItemData itemData;
+	public static VipInfoData vipInfoData;
+	public static RmissionData rmissionData;
+	public static MissionData missionData;
+	public static ChatData chatData;
+	public static AchivesData achivesData;
 
 	static GameDataManager()
 	{
@@ -40,5 +51,16 @@ public class GameDataManager
 		worldboss = new WorldBossData();
 		marryData = new MarryData();
 		cardData = new CardData();
+		clanData = new ClanData();
+		levelData = new LevelData();
+		lguiNewKfActivityData = new LGUINewKfActivityData();
+		newActivityData = new NewActivityData();
+		buddyData = new BuddyData();
+		itemData = new ItemData();
+		vipInfoData = new VipInfoData();
+		rmissionData = new RmissionData();
+		missionData = new MissionData();
+		chatData = new ChatData();
+		achivesData = new AchivesData();
 	}
 }

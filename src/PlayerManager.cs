@@ -12,6 +12,7 @@ public class PlayerManager : MonoBehaviour
 	public static PlayerManager Instance;
 	public static RoleInfo characterInfo = new RoleInfo();
 	public static Chks chks = new Chks();
+	public static BagPacks bagPacks = new BagPacks();
 
 	/// <summary>Attribute conditions of the configs: {name, min, max} on a character field.</summary>
 	public class Chks
