@@ -15,7 +15,7 @@ public class BagPacks
 
 	public Dictionary<uint, BagItem> BagItemPackIndexs = new Dictionary<uint, BagItem>();
 	public Dictionary<uint, EquipmentItem> EquipmentPackIndexs = new Dictionary<uint, EquipmentItem>();
-	public int bagOpenCount;
+	public uint bagOpenCount;
 
 	/// <summary>Runs once after the next purchase the shop tip made goes through.</summary>
 	public Action _buy_callback;

@@ -7,8 +7,8 @@ using Cross;
 /// </summary>
 public class ClientAIConf
 {
-	public List<uint> hpRecItms = new List<uint>();
-	public List<uint> mpRecItms = new List<uint>();
+	public List<int> hpRecItms = new List<int>();
+	public List<int> mpRecItms = new List<int>();
 
 	public void _loadConifg(byte[] data)
 	{
@@ -17,15 +17,15 @@ public class ClientAIConf
 		mpRecItms = ids(potion == null ? null : potion["mp"]);
 	}
 
-	private static List<uint> ids(Variant list)
+	private static List<int> ids(Variant list)
 	{
-		List<uint> r = new List<uint>();
+		List<int> r = new List<int>();
 		if (list == null)
 			return r;
 		foreach (string s in list._str.split(","))
 		{
 			if (s.Length > 0)
-				r.Add(s.ToUint());
+				r.Add(s.ToInt());
 		}
 		return r;
 	}

@@ -56,4 +56,38 @@ public static class ExtensionMethods
 		list.RemoveAt(list.Count - 1);
 		return item;
 	}
+
+	/// <summary>
+	/// The number in Chinese numerals, as levels are written: 3 "三", 10 "十", 12 "十二", 20 "二十",
+	/// 105 "一百零五"; from 10000 on, digits.
+	/// </summary>
+	public static string ToChinese(this uint n)
+	{
+		const string digits = "零一二三四五六七八九";
+		const string units = "个十百千";
+		if (n == 0 || n >= 10000)
+			return n == 0 ? "零" : n.ToString();
+		string text = n.ToString();
+		System.Text.StringBuilder sb = new System.Text.StringBuilder();
+		bool zero = false;
+		for (int i = 0; i < text.Length; i++)
+		{
+			int d = text[i] - '0';
+			int unit = text.Length - 1 - i;
+			if (d == 0)
+			{
+				zero = true;
+				continue;
+			}
+			if (zero)
+				sb.Append(digits[0]);
+			zero = false;
+			// Ten to nineteen are written without the leading one.
+			if (!(d == 1 && unit == 1 && i == 0))
+				sb.Append(digits[d]);
+			if (unit > 0)
+				sb.Append(units[unit]);
+		}
+		return sb.ToString();
+	}
 }
