@@ -107,12 +107,18 @@ namespace AssetBundles
         }
 
         /// <summary>
-        /// The model's bundle: the model table's bundlelName/uiBundleName (DataBase.GetModle) once
-        /// DataBase is in the build; until then the model id, in the same folder.
+        /// The model's bundle: the model table's bundlelName, or uiBundleName for the screens
+        /// (DataBase.GetModle); the model id when the table has no such row.
         /// </summary>
         string ModelBundleName(int modelId, bool isNGUI)
         {
-            return modelId.ToString();
+            BaseModelTemplate model = SystemManager.database == null ? null : SystemManager.database.GetModle(modelId);
+            if (model == null)
+            {
+                return modelId.ToString();
+            }
+            string name = isNGUI && !string.IsNullOrEmpty(model.uiBundleName) ? model.uiBundleName : model.bundlelName;
+            return string.IsNullOrEmpty(name) ? modelId.ToString() : name;
         }
 
         ABLoadInfo Load(string path, string assetName, AssetType type, bool instantiate, Action<ABLoadInfo> done)
