@@ -1,35 +1,36 @@
+using NetSocket.Request;
 using SLua;
-using UnityEngine;
 using Xunit;
 
 public class LuaBindingTests
 {
-	// The Lua start-up as LuaBindingManager runs it: LuaSvr makes the state and LuaBinder registers
-	// every Lua_* binding; a script then keeps engine objects by name through UnityObjectDictionary.
+	// The Lua start-up as LuaBindingManager runs it (LuaSvr makes the state, LuaBinder registers
+	// every Lua_* binding); a script then makes a RoleInfo, sets and reads its fields, calls its
+	// methods (an overloaded one picked by the argument's type) and is refused a read-only field.
 	[Fact]
-	public void ScriptUsesBoundDictionaryAndBindingErrorsReachTheScript()
+	public void ScriptCreatesAndChangesRoleInfoThroughTheBinding()
 	{
 		LuaSvr svr = new LuaSvr();
 		svr.init(null, null, false);
-		GameObject icon = new GameObject("icon");
-		GameObject frame = new GameObject("frame");
 		LuaFunction run = (LuaFunction)svr.luaState.doString(@"
-			return function(icon, frame)
-				local d = UnityObjectDictionary('icon', icon)
-				d:AddWhithoutException('frame', frame)
-				d:AddWhithoutException('icon', frame)
-				d:Remove('frame')
-				local added, err = pcall(d.Add, d, 'icon', icon)
-				return d, d:IndexOf('icon'), d:ContainsKey('frame'), added, err
+			return function(lvlup)
+				local role = RoleInfo()
+				role.name = 'Hero'
+				role.gold = 500
+				role:sub_gold(120)
+				role:UpdateVaules(lvlup)
+				local set, err = pcall(function() role.cltecdtm = 3 end)
+				return role, role.gold, role:GetCarrName(2), set, err
 			end");
-		object[] r = (object[])run.call(icon, frame);
+		object[] r = (object[])run.call(new s2c_lvl_up { iid = 0, level = 11 });
 
-		UnityObjectDictionary d = (UnityObjectDictionary)r[0];
-		Assert.Equal(new string[] { "icon" }, d.keys);
-		Assert.Same(frame, d["icon"]);
-		Assert.Equal(0L, r[1]);
-		Assert.Equal(false, r[2]);
+		RoleInfo role = (RoleInfo)r[0];
+		Assert.Equal("Hero", role.name);
+		Assert.Equal(380L, role.gold);
+		Assert.Equal(380L, r[1]);
+		Assert.Equal(11u, role.level);
+		Assert.Equal(role.GetCarrName(2), r[2]);
 		Assert.Equal(false, r[3]);
-		Assert.Contains("same key", (string)r[4]);
+		Assert.Contains("read-only", (string)r[4]);
 	}
 }
