@@ -84,7 +84,13 @@ end
 local function set(path, value)
 	local t, last = _G, nil
 	for part in string.gmatch(path, '[^%.]+') do
-		if last then t = t[last] end
+		if last then
+			if t[last] == nil then
+				if value == nil then return end
+				t[last] = {}
+			end
+			t = t[last]
+		end
 		last = part
 	end
 	t[last] = value
@@ -173,7 +179,8 @@ return class, get, set, debug.traceback
 			return this[path] as LuaFunction;
 		}
 
-		// A global or a field under dotted names ("Pad_MainUI.ShowBossHp").
+		// A global or a field under dotted names ("Pad_MainUI.ShowBossHp"); setting one makes the
+		// missing tables on the way.
 		public object this[string path]
 		{
 			get
