@@ -29,7 +29,7 @@ public class ObjectCacheManager : MonoBehaviour
 	{
 	}
 
-	public void CachePlayerSkillEffect(uint carr, int camp, int count)
+	public void CachePlayerSkillEffect(int carr, int camp, int count)
 	{
 	}
 
