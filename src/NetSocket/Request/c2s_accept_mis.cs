@@ -1,0 +1,31 @@
+namespace NetSocket.Request
+{
+	/// <summary>
+	/// Accepts mission misid.
+	/// </summary>
+	[MessagePortal(10001)]
+	public class c2s_accept_mis : Protocol_base
+	{
+		public const ushort t_msg_type = 10001;
+		public uint misid;
+
+		public c2s_accept_mis()
+		{
+			this.msg_type_ = 10001;
+		}
+
+		public override byte[] writebyte()
+		{
+			base.writebyte();
+			ms.write_uint(this.misid, 32);
+			return ms.OutByte();
+		}
+
+		public override Iclient_requst readbyte(BitsArray buff)
+		{
+			base.readbyte(buff);
+			this.misid = buff.read_uint(32);
+			return this;
+		}
+	}
+}

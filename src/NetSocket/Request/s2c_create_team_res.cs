@@ -1,0 +1,43 @@
+namespace NetSocket.Request
+{
+	/// <summary>
+	/// Team / teleport reply.
+	/// </summary>
+	[MessagePortal(50009)]
+	public class s2c_create_team_res : Protocol_base
+	{
+		public const ushort t_msg_type = 50009;
+		public bool res;
+		public uint cid;
+		public uint map_id;
+		public uint x;
+		public uint y;
+
+		public s2c_create_team_res()
+		{
+			this.msg_type_ = 50009;
+		}
+
+		public override byte[] writebyte()
+		{
+			base.writebyte();
+			ms.write_bool(this.res);
+			ms.write_uint(this.cid, 32);
+			ms.write_uint(this.map_id, 32);
+			ms.write_uint(this.x, 32);
+			ms.write_uint(this.y, 32);
+			return ms.OutByte();
+		}
+
+		public override Iclient_requst readbyte(BitsArray buff)
+		{
+			base.readbyte(buff);
+			this.res = buff.read_bool();
+			this.cid = buff.read_uint(32);
+			this.map_id = buff.read_uint(32);
+			this.x = buff.read_uint(32);
+			this.y = buff.read_uint(32);
+			return this;
+		}
+	}
+}
