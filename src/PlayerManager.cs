@@ -229,7 +229,7 @@ public class PlayerManager : MonoBehaviour
 		for (int i = 0; i < ids.Count; i++)
 		{
 			uint skid = ids[i].ContainsKey("id") ? ids[i]["id"]._uint : ids[i]._uint;
-			if (GameDataManager.skillData.isLearnSkill(skid))
+			if (GameDataManager.skillData.isLearnSkill((int)skid))
 				res.Add(skid);
 		}
 		return res;
