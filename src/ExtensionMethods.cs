@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>String, array and list helpers the scripts call as extension methods.</summary>
 public static class ExtensionMethods
@@ -89,5 +90,28 @@ public static class ExtensionMethods
 				sb.Append(units[unit]);
 		}
 		return sb.ToString();
+	}
+
+	/// <summary>The first object named name under go, at any depth (searched level by level); null if none.</summary>
+	public static Transform FindByTrans(this GameObject go, string name)
+	{
+		List<Transform> level = new List<Transform>();
+		level.Add(go.transform);
+		while (level.Count > 0)
+		{
+			List<Transform> next = new List<Transform>();
+			for (int i = 0; i < level.Count; i++)
+			{
+				for (int c = 0; c < level[i].childCount; c++)
+				{
+					Transform child = level[i].GetChild(c);
+					if (child.name == name)
+						return child;
+					next.Add(child);
+				}
+			}
+			level = next;
+		}
+		return null;
 	}
 }
