@@ -31,6 +31,7 @@ namespace Nordarix
 		public RoleInfo characterInfo;
 		public RemotePlayerInfo RemotePlayerInfo;
 		public Monster monsterTemplate;
+		public NetSocket.Request.monstersC monsterInfo;
 		public NpcData npcTemplate;
 
 		public AttributeInfo(BaseController inst)

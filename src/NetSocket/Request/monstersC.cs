@@ -6,6 +6,17 @@ namespace NetSocket.Request
 	public class monstersC
 	{
 		public uint mid;
+		/// <summary>
+		/// The looks of a monster drawn as a character (its class and worn equipment ids); null for
+		/// a plain monster, and this server sends none.
+		/// </summary>
+		public ShowInfo showinfo;
+
+		public class ShowInfo
+		{
+			public uint carr;
+			public System.Collections.Generic.List<uint> eqp;
+		}
 
 		public void writebyte(BitsArray ms)
 		{
