@@ -36,6 +36,8 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
+	public class ParticleRenderer : Renderer { }
+
 	public class SkinnedMeshRenderer : Renderer
 	{
 		public Transform[] bones { get; set; } = new Transform[0];
@@ -64,6 +66,7 @@ namespace UnityEngine
 		public Shader shader { get; set; }
 		public int renderQueue { get; set; } = 2000;
 		public Color color { get { object v; return props.TryGetValue("_Color", out v) ? (Color)v : Color.white; } set { props["_Color"] = value; } }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { props["_MainTex"] = value; } }
 		public Texture GetTexture(string name) { object v; return props.TryGetValue(name, out v) ? v as Texture : null; }
 		public void SetColor(string name, Color value) { props[name] = value; }
 		public float GetFloat(string name) { object v; return props.TryGetValue(name, out v) ? (float)v : 0f; }
