@@ -294,7 +294,7 @@ public class AchivesData
     /// </summary>
     public void SetFashionid(uint cid, uint id)
     {
-        RemotePlayerEnter player = RemotePlayerManager.Instance.get_player_by_cid(cid);
+        RemotePlayerInfo player = RemotePlayerManager.Instance.get_player_by_cid(cid);
         if (player == null)
             return;
         uint oldid = 0;

@@ -32,6 +32,17 @@ public class MonsterManager
 			PlayerManager.Instance.Recipients.Remove(iid);
 	}
 
+	/// <summary>A monster in view of that monster id, null when none is.</summary>
+	public MonsterController GetMonsterByMid(uint mid)
+	{
+		foreach (KeyValuePair<uint, MonsterController> kv in MonsterControllers)
+		{
+			if (kv.Value != null && kv.Value.mid == mid)
+				return kv.Value;
+		}
+		return null;
+	}
+
 	/// <summary>After a map change, the monsters that left while it loaded are dropped.</summary>
 	public void OnChangeMapFin()
 	{

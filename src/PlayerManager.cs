@@ -251,4 +251,55 @@ public class PlayerManager : MonoBehaviour
 				characterInfo.achs.RemoveAt(i);
 		}
 	}
+
+	/// <summary>The units whose timed states run out while they are on the map.</summary>
+	private List<BaseController> _waitingStates = new List<BaseController>();
+
+	/// <summary>A unit that entered the map: its states are dropped as their time ends.</summary>
+	public void AddWaitingState(BaseController bc)
+	{
+		if (bc != null && !_waitingStates.Contains(bc))
+			_waitingStates.Add(bc);
+	}
+
+	void Update()
+	{
+		for (int i = _waitingStates.Count - 1; i >= 0; i--)
+		{
+			if (_waitingStates[i] == null || _waitingStates[i].IsRemoved)
+				_waitingStates.RemoveAt(i);
+			else
+				_waitingStates[i].UpdateStates();
+		}
+	}
+
+	/// <summary>Leaving the map: nothing waits on the units about to go.</summary>
+	public void ClearAllDelayAction()
+	{
+		_waitingStates.Clear();
+		StopAllCoroutines();
+	}
+
+	/// <summary>The noble rank under a unit's name (its name for the rank and camp), or none.</summary>
+	public void SetnNobName(BaseController bc, int noblv, int camp, bool show)
+	{
+		if (GUIManager.headsDisplay == null)
+			return;
+		string name = show && noblv > 0 ? SystemManager.database.GetLanguagePark("nobility_name", noblv + "_" + camp) : string.Empty;
+		GUIManager.headsDisplay.UpdateWuxun(bc, name, show);
+	}
+
+	/// <summary>Loads the effects of the player's skill books ahead (art only: nothing to load here).</summary>
+	public void CachelPlayerBookSkills()
+	{
+	}
+
+	/// <summary>
+	/// Whether the player's class moves onto its target in a shift attack (classes 1 and 2, as
+	/// PlayController plays it); their combo skills reach as far as the skill's effect radius.
+	/// </summary>
+	public bool MajorShiftAttack()
+	{
+		return characterInfo.carr == 1 || characterInfo.carr == 2;
+	}
 }

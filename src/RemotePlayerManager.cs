@@ -89,6 +89,12 @@ public class RemotePlayerManager
 		return info;
 	}
 
+	/// <summary>The player in view with that cid, null when none is.</summary>
+	public RemotePlayerInfo get_player_by_cid(uint cid)
+	{
+		return get_player_by_iid(get_iid_by_cid(cid));
+	}
+
 	/// <summary>The iid of the player in view with that cid, 0 when none is.</summary>
 	public uint get_iid_by_cid(uint cid)
 	{

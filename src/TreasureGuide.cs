@@ -403,7 +403,7 @@ public class TreasureGuide : MonoBehaviour {
 	/// </summary>
 	private void collectItem(uint areaid)
 	{
-			Monster monInfo = MonsterManager.Instance.GetMonsterByMid(areaid);
+			MonsterController monInfo = MonsterManager.Instance.GetMonsterByMid(areaid);
 			NetSocket.Request.c2s_collect_itm msgg = new NetSocket.Request.c2s_collect_itm();
 			msgg.to_iid = monInfo.IID;
 			NetworkManager.ClientHandle.Send (msgg);
