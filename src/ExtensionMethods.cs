@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>String, array and list helpers the scripts call as extension methods.</summary>
 public static class ExtensionMethods
@@ -55,5 +56,62 @@ public static class ExtensionMethods
 		T item = list[list.Count - 1];
 		list.RemoveAt(list.Count - 1);
 		return item;
+	}
+
+	/// <summary>
+	/// The number in Chinese numerals, as levels are written: 3 "三", 10 "十", 12 "十二", 20 "二十",
+	/// 105 "一百零五"; from 10000 on, digits.
+	/// </summary>
+	public static string ToChinese(this uint n)
+	{
+		const string digits = "零一二三四五六七八九";
+		const string units = "个十百千";
+		if (n == 0 || n >= 10000)
+			return n == 0 ? "零" : n.ToString();
+		string text = n.ToString();
+		System.Text.StringBuilder sb = new System.Text.StringBuilder();
+		bool zero = false;
+		for (int i = 0; i < text.Length; i++)
+		{
+			int d = text[i] - '0';
+			int unit = text.Length - 1 - i;
+			if (d == 0)
+			{
+				zero = true;
+				continue;
+			}
+			if (zero)
+				sb.Append(digits[0]);
+			zero = false;
+			// Ten to nineteen are written without the leading one.
+			if (!(d == 1 && unit == 1 && i == 0))
+				sb.Append(digits[d]);
+			if (unit > 0)
+				sb.Append(units[unit]);
+		}
+		return sb.ToString();
+	}
+
+	/// <summary>The first object named name under go, at any depth (searched level by level); null if none.</summary>
+	public static Transform FindByTrans(this GameObject go, string name)
+	{
+		List<Transform> level = new List<Transform>();
+		level.Add(go.transform);
+		while (level.Count > 0)
+		{
+			List<Transform> next = new List<Transform>();
+			for (int i = 0; i < level.Count; i++)
+			{
+				for (int c = 0; c < level[i].childCount; c++)
+				{
+					Transform child = level[i].GetChild(c);
+					if (child.name == name)
+						return child;
+					next.Add(child);
+				}
+			}
+			level = next;
+		}
+		return null;
 	}
 }
