@@ -1,0 +1,31 @@
+namespace NetSocket.Request
+{
+	/// <summary>
+	/// Hands the clan's lead to member cid.
+	/// </summary>
+	[MessagePortal(10072)]
+	public class c2s_change_clan_leader : Protocol_base
+	{
+		public const ushort t_msg_type = 10072;
+		public uint cid;
+
+		public c2s_change_clan_leader()
+		{
+			this.msg_type_ = 10072;
+		}
+
+		public override byte[] writebyte()
+		{
+			base.writebyte();
+			ms.write_uint(this.cid, 32);
+			return ms.OutByte();
+		}
+
+		public override Iclient_requst readbyte(BitsArray buff)
+		{
+			base.readbyte(buff);
+			this.cid = buff.read_uint(32);
+			return this;
+		}
+	}
+}

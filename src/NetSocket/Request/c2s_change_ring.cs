@@ -1,0 +1,31 @@
+namespace NetSocket.Request
+{
+	/// <summary>
+	/// Wears marriage ring id; answered by s2c_marry_res.
+	/// </summary>
+	[MessagePortal(10090)]
+	public class c2s_change_ring : Protocol_base
+	{
+		public const ushort t_msg_type = 10090;
+		public uint id;
+
+		public c2s_change_ring()
+		{
+			this.msg_type_ = 10090;
+		}
+
+		public override byte[] writebyte()
+		{
+			base.writebyte();
+			ms.write_uint(this.id, 32);
+			return ms.OutByte();
+		}
+
+		public override Iclient_requst readbyte(BitsArray buff)
+		{
+			base.readbyte(buff);
+			this.id = buff.read_uint(32);
+			return this;
+		}
+	}
+}

@@ -1,0 +1,31 @@
+namespace NetSocket.Request
+{
+	/// <summary>
+	/// The couple's interaction id; answered by s2c_marry_res.
+	/// </summary>
+	[MessagePortal(10091)]
+	public class c2s_lovers_interact : Protocol_base
+	{
+		public const ushort t_msg_type = 10091;
+		public uint id;
+
+		public c2s_lovers_interact()
+		{
+			this.msg_type_ = 10091;
+		}
+
+		public override byte[] writebyte()
+		{
+			base.writebyte();
+			ms.write_uint(this.id, 32);
+			return ms.OutByte();
+		}
+
+		public override Iclient_requst readbyte(BitsArray buff)
+		{
+			base.readbyte(buff);
+			this.id = buff.read_uint(32);
+			return this;
+		}
+	}
+}
