@@ -1,4 +1,5 @@
 using Cross;
+using NetSocket.Request;
 
 /// <summary>
 /// The server's open and merge times that the activities count their days from, and the arena
@@ -40,29 +41,46 @@ public class ActivityData
 
 	public void GetSelfChallengeInfoMsg()
 	{
+		olarena(c2s_olarena.TP_SELF, 0, 0, 0);
 	}
 
 	public void GetChallengePlayerInfo()
 	{
+		olarena(c2s_olarena.TP_PLAYERS, 0, 0, 0);
 	}
 
 	public void sendGetchallengePlayerMsg(uint tp, uint rank, uint id)
 	{
+		olarena(c2s_olarena.TP_CHALLENGE, rank, id, tp);
 	}
 
 	public void sendClearCdTimeMsg()
 	{
+		olarena(c2s_olarena.TP_CLEAR_CD, 0, 0, 0);
 	}
 
 	public void sendGetChallengeLogMsg()
 	{
+		olarena(c2s_olarena.TP_LOG, 0, 0, 0);
 	}
 
 	public void SendGetAwards()
 	{
+		olarena(c2s_olarena.TP_AWARD, 0, 0, 0);
 	}
 
 	public void SendChargeTimes(uint cnt)
 	{
+		olarena(c2s_olarena.TP_BUY_CNT, 0, 0, cnt);
+	}
+
+	private void olarena(uint tp, uint rank, uint id, uint cnt)
+	{
+		c2s_olarena req = new c2s_olarena();
+		req.tp = tp;
+		req.rank = rank;
+		req.id = id;
+		req.cnt = cnt;
+		NetworkManager.ClientHandle.Send(req);
 	}
 }

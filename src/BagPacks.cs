@@ -134,6 +134,7 @@ public class BagPacks
 	{
 		c2s_buy_item req = new c2s_buy_item();
 		req.tpid = tpid;
+		req.cnt = cnt;
 		NetworkManager.ClientHandle.Send(req);
 	}
 
@@ -151,11 +152,19 @@ public class BagPacks
 	/// <summary>Buys cnt of an item from the business (trade) shop.</summary>
 	public void inBusinessBuyitem(uint tpid, uint cnt)
 	{
+		c2s_business_buy_item req = new c2s_business_buy_item();
+		req.tpid = tpid;
+		req.cnt = cnt;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	/// <summary>Buys cnt more slots: of the bag (0), the warehouse (1) or the personal shop (2).</summary>
 	public void mod_pkg_spc(uint cnt, int tp)
 	{
+		c2s_mod_pkg_spc req = new c2s_mod_pkg_spc();
+		req.cnt = cnt;
+		req.tp = tp;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	// ---- using ----

@@ -130,13 +130,23 @@ public class BuddyData
 
 	public void GetRecommedBuddy()
 	{
+		c2s_get_recommend_buddy req = new c2s_get_recommend_buddy();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void add_buddy(uint cid, uint type)
 	{
+		c2s_add_buddy msg = new c2s_add_buddy();
+		msg.cid = cid;
+		msg.type = type;
+		NetworkManager.ClientHandle.Send(msg);
 	}
 
 	public void rmv_buddy(uint cid, uint type)
 	{
+		c2s_rmv_buddy msg = new c2s_rmv_buddy();
+		msg.cid = cid;
+		msg.type = type;
+		NetworkManager.ClientHandle.Send(msg);
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NetSocket.Request;
 
 /// <summary>
 /// The charge rewards: the cards (monthly cards, investments...) the server sent with their
@@ -78,10 +79,15 @@ public class CardData
 
 	public void getAwardBytp(uint tp)
 	{
+		c2s_get_card_awd req = new c2s_get_card_awd();
+		req.tp = tp;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	/// <summary>The first-charge screen's events ("getgift": claim the gift).</summary>
 	public void eventFstChargeCB(string evt)
 	{
+		if (evt == "getgift")
+			NetworkManager.ClientHandle.Send(new c2s_get_first_charge_gift());
 	}
 }

@@ -174,72 +174,132 @@ public class ClanData
 		{
 			cbs = new List<Action<uint, clan_base_info>>();
 			_infoCbs[clanid] = cbs;
+			c2s_get_claninfo req = new c2s_get_claninfo();
+			req.clanid = clanid;
+			NetworkManager.ClientHandle.Send(req);
 		}
 		cbs.Add(cb);
 	}
 
 	public void get_all_clan_plys(uint start, uint num)
 	{
+		c2s_get_clan_plys req = new c2s_get_clan_plys();
+		req.start = start;
+		req.num = num;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void JoinClan(uint clanid)
 	{
+		c2s_join_clan req = new c2s_join_clan();
+		req.clanid = clanid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void leave_clan()
 	{
+		c2s_leave_clan req = new c2s_leave_clan();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void dismis_clan()
 	{
+		c2s_dismis_clan req = new c2s_dismis_clan();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void ChangeClanDirectJoin(int directJoin)
 	{
+		c2s_clan_direct_join req = new c2s_clan_direct_join();
+		req.direct_join = directJoin;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void change_clan_info(int tp, string text)
 	{
+		c2s_change_clan_info req = new c2s_change_clan_info();
+		req.tp = tp;
+		req.text = text;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void fire_clan_leader(uint cid, uint tpid)
 	{
+		c2s_fire_clan_leader req = new c2s_fire_clan_leader();
+		req.cid = cid;
+		req.tpid = tpid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void invite_add_clan(uint cid)
 	{
+		c2s_invite_add_clan req = new c2s_invite_add_clan();
+		req.cid = cid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void agreeInvite_add_clan()
 	{
+		c2s_agree_invite_clan req = new c2s_agree_invite_clan();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void get_clan_reqs()
 	{
+		c2s_get_clan_reqs req = new c2s_get_clan_reqs();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void aprov_join_clan(uint cid, bool agree)
 	{
+		c2s_aprov_join_clan req = new c2s_aprov_join_clan();
+		req.cid = cid;
+		req.agree = agree;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void remove_clan_req(uint cid)
 	{
+		c2s_remove_clan_req req = new c2s_remove_clan_req();
+		req.cid = cid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void kick_clan_ply(uint cid)
 	{
+		c2s_kick_clan_ply req = new c2s_kick_clan_ply();
+		req.cid = cid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void change_clan_leader(uint cid)
 	{
+		c2s_change_clan_leader req = new c2s_change_clan_leader();
+		req.cid = cid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void change_ply_clanc(uint cid, uint clanc)
 	{
+		c2s_change_ply_clanc req = new c2s_change_ply_clanc();
+		req.cid = cid;
+		req.clanc = clanc;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	/// <summary>Donates gold, yb or items (-1: none of that kind).</summary>
 	public void clan_donate(long gold, long yb, List<itmsC> items = null)
 	{
+		if (items != null)
+		{
+			c2s_clan_donate_itm itm = new c2s_clan_donate_itm();
+			itm.itms = items;
+			NetworkManager.ClientHandle.Send(itm);
+			return;
+		}
+		c2s_clan_donate req = new c2s_clan_donate();
+		req.gold = gold > 0 ? (uint)gold : 0u;
+		req.yb = yb > 0 ? (uint)yb : 0u;
+		NetworkManager.ClientHandle.Send(req);
 	}
 }

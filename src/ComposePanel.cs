@@ -7,10 +7,16 @@ using NetSocket.Request;
 public class ComposePanel : PadBase
 {
 	/// <summary>
-	/// Crafts recipe from the items listed (checked counts); the merge request itself is not
-	/// among the protocol types the files name, so it is not sent.
+	/// Crafts recipe count times from the items listed (checked counts).
 	/// </summary>
 	public void itm_merge(uint recipe, List<msg_modcnts> eqpChks, List<msg_modcnts> itmChks, List<msg_modcnts> gemChks, int count)
 	{
+		c2s_itm_merge req = new c2s_itm_merge();
+		req.recipe = recipe;
+		req.eqps = eqpChks;
+		req.itms = itmChks;
+		req.gems = gemChks;
+		req.count = count;
+		NetworkManager.ClientHandle.Send(req);
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NetSocket.Request;
 
 /// <summary>
 /// Item services beside the bag: item use, the warehouse and personal-shop sizes, the items lying
@@ -15,7 +16,13 @@ public class ItemData
 	public bool UseItem(int tpid, int cnt = 1)
 	{
 		BagItem item = PlayerManager.bagPacks.GetItemDataBytpid((uint)tpid);
-		return item != null;
+		if (item == null)
+			return false;
+		c2s_use_item req = new c2s_use_item();
+		req.tpid = (uint)tpid;
+		req.cnt = (uint)cnt;
+		NetworkManager.ClientHandle.Send(req);
+		return true;
 	}
 
 	/// <summary>The bag's item of the template configured for a feature ("cclanl": the clan leader order), null when none.</summary>
@@ -49,6 +56,9 @@ public class ItemData
 	public void pick_drop_item(uint dpid)
 	{
 		_drops.Remove(dpid);
+		c2s_pick_drop_item req = new c2s_pick_drop_item();
+		req.dpid = dpid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	// ---- server state ----
@@ -63,13 +73,24 @@ public class ItemData
 
 	public void trans_repo_itm(uint id, uint npcid, uint a, uint b)
 	{
+		c2s_trans_repo_itm req = new c2s_trans_repo_itm();
+		req.id = id;
+		req.npcid = npcid;
+		req.from_tp = a;
+		req.to_tp = b;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void temp_get_items()
 	{
+		c2s_temp_get_items req = new c2s_temp_get_items();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void sort_pkg(uint tp)
 	{
+		c2s_sort_pkg req = new c2s_sort_pkg();
+		req.tp = tp;
+		NetworkManager.ClientHandle.Send(req);
 	}
 }

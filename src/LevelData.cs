@@ -288,17 +288,26 @@ public class LevelData
 
 	public void OutLevel()
 	{
+		c2s_leave_lvl req = new c2s_leave_lvl();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void get_lvl_pvpinfo_pt()
 	{
+		c2s_get_lvl_pvpinfo req = new c2s_get_lvl_pvpinfo();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void get_clter_office_awd(uint side)
 	{
+		c2s_get_clter_office_awd req = new c2s_get_clter_office_awd();
+		req.side = side;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void GetWorship()
 	{
+		c2s_worship req = new c2s_worship();
+		NetworkManager.ClientHandle.Send(req);
 	}
 }

@@ -60,13 +60,23 @@ public class MailData
 
 	public void get_mail(uint id, uint glbmail)
 	{
+		c2s_get_mail req = new c2s_get_mail();
+		req.id = id;
+		req.glbmail = glbmail;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void del_mail(uint id)
 	{
+		c2s_del_mail req = new c2s_del_mail();
+		req.id = id;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void get_mail_item(uint id)
 	{
+		c2s_get_mail_item req = new c2s_get_mail_item();
+		req.id = id;
+		NetworkManager.ClientHandle.Send(req);
 	}
 }

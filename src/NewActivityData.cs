@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Cross;
+using NetSocket.Request;
 
 /// <summary>
 /// The new-server and festival activities: the activity list, the rankings (third_mode), the gem
@@ -125,25 +126,48 @@ public class NewActivityData
 
 	public void flush_normal_act(uint actid)
 	{
+		c2s_flush_normal_act req = new c2s_flush_normal_act();
+		req.actid = actid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void get_normal_act_awds()
 	{
+		get_normal_act_awds(0, 0, 0);
 	}
 
 	public void get_normal_act_awds(uint actid, uint d, uint awdid)
 	{
+		c2s_get_normal_act_awds req = new c2s_get_normal_act_awds();
+		req.actid = actid;
+		req.d = d;
+		req.awdid = awdid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void _getRankAwd(first_mode mode)
 	{
+		c2s_get_rank_act_awd req = new c2s_get_rank_act_awd();
+		req.actid = mode.actid;
+		req.awdid = mode.awdid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void _getRankAwdyb(first_mode mode)
 	{
+		c2s_get_rank_act_awd req = new c2s_get_rank_act_awd();
+		req.actid = mode.actid;
+		req.awdid = mode.awdid;
+		req.yb = true;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void get_rank_list(uint actid, uint start, uint cnt)
 	{
+		c2s_get_rank_list req = new c2s_get_rank_list();
+		req.actid = actid;
+		req.start = start;
+		req.cnt = cnt;
+		NetworkManager.ClientHandle.Send(req);
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NetSocket.Request;
 
 /// <summary>
 /// The player's smaller features: the quiz (answers per round, time left, reward flag), the
@@ -77,53 +78,91 @@ public class PlayerFunData
 
 	public void get_answer_game_init(int type)
 	{
+		answer_game(c2s_answer_game.TP_INIT, type, 0, 0);
 	}
 
 	public void start_answer_game(int type)
 	{
+		answer_game(c2s_answer_game.TP_START, type, 0, 0);
 	}
 
 	public void test_answer_game(uint qid, uint answer, int type)
 	{
+		answer_game(c2s_answer_game.TP_TEST, type, qid, answer);
 	}
 
 	public void get_answer_game_awd(int type)
 	{
+		answer_game(c2s_answer_game.TP_AWARD, type, 0, 0);
 	}
 
 	public void reset_answer_game_time()
 	{
+		answer_game(c2s_answer_game.TP_RESET_TIME, 2, 0, 0);
+	}
+
+	private void answer_game(uint tp, int type, uint qid, uint answer)
+	{
+		c2s_answer_game req = new c2s_answer_game();
+		req.tp = tp;
+		req.type = type;
+		req.qid = qid;
+		req.answer = answer;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void GetShopDayItemData()
 	{
+		c2s_get_shop_day_itm req = new c2s_get_shop_day_itm();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void UpdateWorldLvl()
 	{
+		c2s_get_world_lvl req = new c2s_get_world_lvl();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void SetSelfCamp(uint camp, uint randomFlag)
 	{
+		c2s_set_camp req = new c2s_set_camp();
+		req.camp = camp;
+		req.random_flag = randomFlag;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void SendWeekInvestMsg()
 	{
+		invest(c2s_invest.TP_WEEK, 0);
 	}
 
 	public void GetWeekAward()
 	{
+		invest(c2s_invest.TP_WEEK_AWARD, 0);
 	}
 
 	public void SendUplvlInvestMsg(uint lvl)
 	{
+		invest(c2s_invest.TP_UPLVL, lvl);
 	}
 
 	public void GetUplvlInvestAward(uint lvl)
 	{
+		invest(c2s_invest.TP_UPLVL_AWARD, lvl);
+	}
+
+	private void invest(uint tp, uint lvl)
+	{
+		c2s_invest req = new c2s_invest();
+		req.tp = tp;
+		req.lvl = lvl;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void sendChessMsg(int tp)
 	{
+		c2s_chess req = new c2s_chess();
+		req.tp = tp;
+		NetworkManager.ClientHandle.Send(req);
 	}
 }

@@ -48,6 +48,10 @@ public class RemotePlayerManager
 		if (cb != null)
 			cbs.Add(cb);
 		backActlist[cid] = cbs;
+		c2s_query_ply_info req = new c2s_query_ply_info();
+		req.cid = cid;
+		req.tp = tp;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	/// <summary>The answer to GetPlayerInfoByCid: refreshes the player in view and runs the waiting callbacks.</summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Cross;
+using NetSocket.Request;
 
 /// <summary>
 /// The clan's repeatable task pool: the pool the server sent (rmisarryid and its rmisarry
@@ -54,9 +55,15 @@ public class RmissionData
 
 	public void get_clan_rmis_info(uint rmisarryid)
 	{
+		c2s_get_clan_rmis_info req = new c2s_get_clan_rmis_info();
+		req.rmisarryid = rmisarryid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void AcceptRmis(uint rmis)
 	{
+		c2s_accept_rmis req = new c2s_accept_rmis();
+		req.rmis = rmis;
+		NetworkManager.ClientHandle.Send(req);
 	}
 }

@@ -73,22 +73,36 @@ public class TeamData
 	public void create_teamToCid(int cid, Action cb)
 	{
 		_createdCb = cb;
+		NetworkManager.ClientHandle.Send(new c2s_create_team());
 	}
 
 	public void create_teamToLtpid(uint ltpid, uint ctop, uint diff)
 	{
+		c2s_create_team req = new c2s_create_team();
+		req.ltpid = ltpid;
+		req.diff = diff;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void invite_join_team(uint cid, string name)
 	{
+		c2s_invite_join_team req = new c2s_invite_join_team();
+		req.cid = cid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void JoinTeam(Variant data)
 	{
+		c2s_join_ply_team req = new c2s_join_ply_team();
+		req.cid = data["cid"]._uint;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void join_team_req(uint tid, uint ltpid, uint ctop, uint diff, bool showTip = true)
 	{
+		c2s_join_team req = new c2s_join_team();
+		req.tid = tid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	/// <summary>Answers a join request; the request is settled either way.</summary>
@@ -102,51 +116,96 @@ public class TeamData
 				break;
 			}
 		}
+		c2s_cofirm_join_team_req req = new c2s_cofirm_join_team_req();
+		req.cid = cid;
+		req.agree = agree;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void change_team_leader(uint cid)
 	{
+		c2s_change_team_leader req = new c2s_change_team_leader();
+		req.cid = cid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void kick_team_member(uint cid)
 	{
+		c2s_kick_team_member req = new c2s_kick_team_member();
+		req.cid = cid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void leave_team()
 	{
+		c2s_leave_team req = new c2s_leave_team();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void msg_set_chuansong(uint cid)
 	{
+		c2s_team_chuansong req = new c2s_team_chuansong();
+		req.cid = cid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void msg_set_dir_join(bool dirJoin)
 	{
 		CheckBoxInvStatus = dirJoin;
+		c2s_set_dir_join req = new c2s_set_dir_join();
+		req.dir_join = dirJoin;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void change_teamType(uint ltpid, uint ctop, uint diff)
 	{
+		c2s_change_team_type req = new c2s_change_team_type();
+		req.ltpid = ltpid;
+		req.ctop = ctop;
+		req.diff = diff;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void publish_team(uint tp, uint ltpid, uint diff)
 	{
+		c2s_publish_team req = new c2s_publish_team();
+		req.tp = tp;
+		req.ltpid = ltpid;
+		req.diff = diff;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void AskTeamCondition(uint ltpid, uint ctop, uint diff)
 	{
+		c2s_ask_lvl_condition req = new c2s_ask_lvl_condition();
+		req.ltpid = ltpid;
+		req.ctop = ctop;
+		req.diff = diff;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void AskEnterCondition(uint ltpid, uint ctop, uint diff)
 	{
+		c2s_ask_lvl_condition req = new c2s_ask_lvl_condition();
+		req.ltpid = ltpid;
+		req.ctop = ctop;
+		req.diff = diff;
+		req.enter = true;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void AskTeamBack(bool agree, uint cid)
 	{
+		c2s_ask_team_back req = new c2s_ask_team_back();
+		req.agree = agree;
+		req.cid = cid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void get_pubed_team()
 	{
+		c2s_get_pubed_team req = new c2s_get_pubed_team();
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	/// <summary>Shows the invitations still waiting (the tip screens are the ui's part).</summary>
