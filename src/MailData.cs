@@ -62,7 +62,6 @@ public class MailData
 	{
 		c2s_get_mail req = new c2s_get_mail();
 		req.id = id;
-		req.glbmail = glbmail;
 		NetworkManager.ClientHandle.Send(req);
 	}
 

@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Accepts task rmis of the clan task pool.
 	/// </summary>
-	[MessagePortal(10093)]
+	[MessagePortal(10244)]
 	public class c2s_accept_rmis : Protocol_base
 	{
-		public const ushort t_msg_type = 10093;
+		public const ushort t_msg_type = 10244;
 		public uint rmis;
 
 		public c2s_accept_rmis()
 		{
-			this.msg_type_ = 10093;
+			this.msg_type_ = 10244;
 		}
 
 		public override byte[] writebyte()

@@ -3,10 +3,10 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Quiz request tp for round type: its state, its start, answer to question qid, its reward, the time reset.
 	/// </summary>
-	[MessagePortal(10102)]
+	[MessagePortal(10253)]
 	public class c2s_answer_game : Protocol_base
 	{
-		public const ushort t_msg_type = 10102;
+		public const ushort t_msg_type = 10253;
 		public const uint TP_INIT = 1;
 		public const uint TP_START = 2;
 		public const uint TP_TEST = 3;
@@ -19,7 +19,7 @@ namespace NetSocket.Request
 
 		public c2s_answer_game()
 		{
-			this.msg_type_ = 10102;
+			this.msg_type_ = 10253;
 		}
 
 		public override byte[] writebyte()

@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Answers player cid's request to join the clan.
 	/// </summary>
-	[MessagePortal(10069)]
+	[MessagePortal(10221)]
 	public class c2s_aprov_join_clan : Protocol_base
 	{
-		public const ushort t_msg_type = 10069;
+		public const ushort t_msg_type = 10221;
 		public uint cid;
 		public bool agree;
 
 		public c2s_aprov_join_clan()
 		{
-			this.msg_type_ = 10069;
+			this.msg_type_ = 10221;
 		}
 
 		public override byte[] writebyte()

@@ -3,10 +3,10 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Asks whether the team meets level ltpid's conditions (enter: to enter it now); failures come back as s2c_lvl_err_msg.
 	/// </summary>
-	[MessagePortal(10052)]
+	[MessagePortal(10209)]
 	public class c2s_ask_lvl_condition : Protocol_base
 	{
-		public const ushort t_msg_type = 10052;
+		public const ushort t_msg_type = 10209;
 		public uint ltpid;
 		public uint ctop;
 		public uint diff;
@@ -14,7 +14,7 @@ namespace NetSocket.Request
 
 		public c2s_ask_lvl_condition()
 		{
-			this.msg_type_ = 10052;
+			this.msg_type_ = 10209;
 		}
 
 		public override byte[] writebyte()

@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// A member's answer (agree) to the leader's call to enter a level; cid: the member answering.
 	/// </summary>
-	[MessagePortal(10053)]
+	[MessagePortal(10210)]
 	public class c2s_ask_team_back : Protocol_base
 	{
-		public const ushort t_msg_type = 10053;
+		public const ushort t_msg_type = 10210;
 		public bool agree;
 		public uint cid;
 
 		public c2s_ask_team_back()
 		{
-			this.msg_type_ = 10053;
+			this.msg_type_ = 10210;
 		}
 
 		public override byte[] writebyte()

@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Buys cnt of item tpid from the business (trade) shop.
 	/// </summary>
-	[MessagePortal(10080)]
+	[MessagePortal(10231)]
 	public class c2s_business_buy_item : Protocol_base
 	{
-		public const ushort t_msg_type = 10080;
+		public const ushort t_msg_type = 10231;
 		public uint tpid;
 		public uint cnt;
 
 		public c2s_business_buy_item()
 		{
-			this.msg_type_ = 10080;
+			this.msg_type_ = 10231;
 		}
 
 		public override byte[] writebyte()

@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Sets the clan's text of kind tp (notice...).
 	/// </summary>
-	[MessagePortal(10064)]
+	[MessagePortal(10216)]
 	public class c2s_change_clan_info : Protocol_base
 	{
-		public const ushort t_msg_type = 10064;
+		public const ushort t_msg_type = 10216;
 		public int tp;
 		public string text;
 
 		public c2s_change_clan_info()
 		{
-			this.msg_type_ = 10064;
+			this.msg_type_ = 10216;
 		}
 
 		public override byte[] writebyte()

@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Hands the clan's lead to member cid.
 	/// </summary>
-	[MessagePortal(10072)]
+	[MessagePortal(10223)]
 	public class c2s_change_clan_leader : Protocol_base
 	{
-		public const ushort t_msg_type = 10072;
+		public const ushort t_msg_type = 10223;
 		public uint cid;
 
 		public c2s_change_clan_leader()
 		{
-			this.msg_type_ = 10072;
+			this.msg_type_ = 10223;
 		}
 
 		public override byte[] writebyte()

@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Gives member cid the office clanc.
 	/// </summary>
-	[MessagePortal(10073)]
+	[MessagePortal(10224)]
 	public class c2s_change_ply_clanc : Protocol_base
 	{
-		public const ushort t_msg_type = 10073;
+		public const ushort t_msg_type = 10224;
 		public uint cid;
 		public uint clanc;
 
 		public c2s_change_ply_clanc()
 		{
-			this.msg_type_ = 10073;
+			this.msg_type_ = 10224;
 		}
 
 		public override byte[] writebyte()

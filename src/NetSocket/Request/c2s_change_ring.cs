@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Wears marriage ring id; answered by s2c_marry_res.
 	/// </summary>
-	[MessagePortal(10090)]
+	[MessagePortal(10241)]
 	public class c2s_change_ring : Protocol_base
 	{
-		public const ushort t_msg_type = 10090;
+		public const ushort t_msg_type = 10241;
 		public uint id;
 
 		public c2s_change_ring()
 		{
-			this.msg_type_ = 10090;
+			this.msg_type_ = 10241;
 		}
 
 		public override byte[] writebyte()

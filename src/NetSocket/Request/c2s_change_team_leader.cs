@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Hands the team's lead to member cid.
 	/// </summary>
-	[MessagePortal(10046)]
+	[MessagePortal(10203)]
 	public class c2s_change_team_leader : Protocol_base
 	{
-		public const ushort t_msg_type = 10046;
+		public const ushort t_msg_type = 10203;
 		public uint cid;
 
 		public c2s_change_team_leader()
 		{
-			this.msg_type_ = 10046;
+			this.msg_type_ = 10203;
 		}
 
 		public override byte[] writebyte()

@@ -3,17 +3,17 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Sets the level (ltpid, chapter ctop, difficulty diff) the team is made for.
 	/// </summary>
-	[MessagePortal(10050)]
+	[MessagePortal(10207)]
 	public class c2s_change_team_type : Protocol_base
 	{
-		public const ushort t_msg_type = 10050;
+		public const ushort t_msg_type = 10207;
 		public uint ltpid;
 		public uint ctop;
 		public uint diff;
 
 		public c2s_change_team_type()
 		{
-			this.msg_type_ = 10050;
+			this.msg_type_ = 10207;
 		}
 
 		public override byte[] writebyte()

@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Board-game (dice) request tp.
 	/// </summary>
-	[MessagePortal(10107)]
+	[MessagePortal(10258)]
 	public class c2s_chess : Protocol_base
 	{
-		public const ushort t_msg_type = 10107;
+		public const ushort t_msg_type = 10258;
 		public int tp;
 
 		public c2s_chess()
 		{
-			this.msg_type_ = 10107;
+			this.msg_type_ = 10258;
 		}
 
 		public override byte[] writebyte()

@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Lets players join the clan without approval (direct_join 1) or not (0).
 	/// </summary>
-	[MessagePortal(10063)]
+	[MessagePortal(10215)]
 	public class c2s_clan_direct_join : Protocol_base
 	{
-		public const ushort t_msg_type = 10063;
+		public const ushort t_msg_type = 10215;
 		public int direct_join;
 
 		public c2s_clan_direct_join()
 		{
-			this.msg_type_ = 10063;
+			this.msg_type_ = 10215;
 		}
 
 		public override byte[] writebyte()

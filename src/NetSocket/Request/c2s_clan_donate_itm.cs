@@ -5,15 +5,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Gives items to the player's clan.
 	/// </summary>
-	[MessagePortal(10074)]
+	[MessagePortal(10225)]
 	public class c2s_clan_donate_itm : Protocol_base
 	{
-		public const ushort t_msg_type = 10074;
+		public const ushort t_msg_type = 10225;
 		public List<itmsC> itms;
 
 		public c2s_clan_donate_itm()
 		{
-			this.msg_type_ = 10074;
+			this.msg_type_ = 10225;
 		}
 
 		public override byte[] writebyte()

@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// The leader's answer to player cid's request to join the team.
 	/// </summary>
-	[MessagePortal(10045)]
+	[MessagePortal(10202)]
 	public class c2s_cofirm_join_team_req : Protocol_base
 	{
-		public const ushort t_msg_type = 10045;
+		public const ushort t_msg_type = 10202;
 		public uint cid;
 		public bool agree;
 
 		public c2s_cofirm_join_team_req()
 		{
-			this.msg_type_ = 10045;
+			this.msg_type_ = 10202;
 		}
 
 		public override byte[] writebyte()

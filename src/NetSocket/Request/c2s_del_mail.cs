@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Deletes mail id.
 	/// </summary>
-	[MessagePortal(10057)]
+	[MessagePortal(10044)]
 	public class c2s_del_mail : Protocol_base
 	{
-		public const ushort t_msg_type = 10057;
+		public const ushort t_msg_type = 10044;
 		public uint id;
 
 		public c2s_del_mail()
 		{
-			this.msg_type_ = 10057;
+			this.msg_type_ = 10044;
 		}
 
 		public override byte[] writebyte()

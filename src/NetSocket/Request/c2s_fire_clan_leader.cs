@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Deposes the absent clan leader cid, paid with item tpid (the leader order).
 	/// </summary>
-	[MessagePortal(10065)]
+	[MessagePortal(10217)]
 	public class c2s_fire_clan_leader : Protocol_base
 	{
-		public const ushort t_msg_type = 10065;
+		public const ushort t_msg_type = 10217;
 		public uint cid;
 		public uint tpid;
 
 		public c2s_fire_clan_leader()
 		{
-			this.msg_type_ = 10065;
+			this.msg_type_ = 10217;
 		}
 
 		public override byte[] writebyte()

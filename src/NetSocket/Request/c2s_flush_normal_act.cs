@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Asks for the state of activity actid.
 	/// </summary>
-	[MessagePortal(10098)]
+	[MessagePortal(10249)]
 	public class c2s_flush_normal_act : Protocol_base
 	{
-		public const ushort t_msg_type = 10098;
+		public const ushort t_msg_type = 10249;
 		public uint actid;
 
 		public c2s_flush_normal_act()
 		{
-			this.msg_type_ = 10098;
+			this.msg_type_ = 10249;
 		}
 
 		public override byte[] writebyte()

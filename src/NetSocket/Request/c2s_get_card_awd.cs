@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Takes the award of the cards of type tp.
 	/// </summary>
-	[MessagePortal(10108)]
+	[MessagePortal(10259)]
 	public class c2s_get_card_awd : Protocol_base
 	{
-		public const ushort t_msg_type = 10108;
+		public const ushort t_msg_type = 10259;
 		public uint tp;
 
 		public c2s_get_card_awd()
 		{
-			this.msg_type_ = 10108;
+			this.msg_type_ = 10259;
 		}
 
 		public override byte[] writebyte()

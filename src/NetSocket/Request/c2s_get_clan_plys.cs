@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Asks for num members of the player's clan, from the start-th on.
 	/// </summary>
-	[MessagePortal(10060)]
+	[MessagePortal(10213)]
 	public class c2s_get_clan_plys : Protocol_base
 	{
-		public const ushort t_msg_type = 10060;
+		public const ushort t_msg_type = 10213;
 		public uint start;
 		public uint num;
 
 		public c2s_get_clan_plys()
 		{
-			this.msg_type_ = 10060;
+			this.msg_type_ = 10213;
 		}
 
 		public override byte[] writebyte()

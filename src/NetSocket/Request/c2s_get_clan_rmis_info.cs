@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Asks for the clan task pool rmisarryid.
 	/// </summary>
-	[MessagePortal(10092)]
+	[MessagePortal(10243)]
 	public class c2s_get_clan_rmis_info : Protocol_base
 	{
-		public const ushort t_msg_type = 10092;
+		public const ushort t_msg_type = 10243;
 		public uint rmisarryid;
 
 		public c2s_get_clan_rmis_info()
 		{
-			this.msg_type_ = 10092;
+			this.msg_type_ = 10243;
 		}
 
 		public override byte[] writebyte()

@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Asks for the info of clan clanid.
 	/// </summary>
-	[MessagePortal(10059)]
+	[MessagePortal(10212)]
 	public class c2s_get_claninfo : Protocol_base
 	{
-		public const ushort t_msg_type = 10059;
+		public const ushort t_msg_type = 10212;
 		public uint clanid;
 
 		public c2s_get_claninfo()
 		{
-			this.msg_type_ = 10059;
+			this.msg_type_ = 10212;
 		}
 
 		public override byte[] writebyte()

@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Takes the office reward of clan territory side side.
 	/// </summary>
-	[MessagePortal(10096)]
+	[MessagePortal(10247)]
 	public class c2s_get_clter_office_awd : Protocol_base
 	{
-		public const ushort t_msg_type = 10096;
+		public const ushort t_msg_type = 10247;
 		public uint side;
 
 		public c2s_get_clter_office_awd()
 		{
-			this.msg_type_ = 10096;
+			this.msg_type_ = 10247;
 		}
 
 		public override byte[] writebyte()

@@ -1,25 +1,23 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// Opens mail id (glbmail: a mail to all players); answered by s2c_get_mail.
+	/// Opens mail id (it is read from then on).
 	/// </summary>
-	[MessagePortal(10056)]
+	[MessagePortal(10043)]
 	public class c2s_get_mail : Protocol_base
 	{
-		public const ushort t_msg_type = 10056;
+		public const ushort t_msg_type = 10043;
 		public uint id;
-		public uint glbmail;
 
 		public c2s_get_mail()
 		{
-			this.msg_type_ = 10056;
+			this.msg_type_ = 10043;
 		}
 
 		public override byte[] writebyte()
 		{
 			base.writebyte();
 			ms.write_uint(this.id, 32);
-			ms.write_uint(this.glbmail, 32);
 			return ms.OutByte();
 		}
 
@@ -27,7 +25,6 @@ namespace NetSocket.Request
 		{
 			base.readbyte(buff);
 			this.id = buff.read_uint(32);
-			this.glbmail = buff.read_uint(32);
 			return this;
 		}
 	}

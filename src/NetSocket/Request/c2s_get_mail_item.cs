@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Takes the attachments of mail id.
 	/// </summary>
-	[MessagePortal(10058)]
+	[MessagePortal(10045)]
 	public class c2s_get_mail_item : Protocol_base
 	{
-		public const ushort t_msg_type = 10058;
+		public const ushort t_msg_type = 10045;
 		public uint id;
 
 		public c2s_get_mail_item()
 		{
-			this.msg_type_ = 10058;
+			this.msg_type_ = 10045;
 		}
 
 		public override byte[] writebyte()

@@ -3,17 +3,17 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Takes award awdid of day d of activity actid (0: every award open).
 	/// </summary>
-	[MessagePortal(10099)]
+	[MessagePortal(10250)]
 	public class c2s_get_normal_act_awds : Protocol_base
 	{
-		public const ushort t_msg_type = 10099;
+		public const ushort t_msg_type = 10250;
 		public uint actid;
 		public uint d;
 		public uint awdid;
 
 		public c2s_get_normal_act_awds()
 		{
-			this.msg_type_ = 10099;
+			this.msg_type_ = 10250;
 		}
 
 		public override byte[] writebyte()

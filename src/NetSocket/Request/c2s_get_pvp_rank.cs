@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Asks for the PvP ranking of level ltpid, or (awd) takes its ranking award; answered by s2c_award_res.
 	/// </summary>
-	[MessagePortal(10084)]
+	[MessagePortal(10235)]
 	public class c2s_get_pvp_rank : Protocol_base
 	{
-		public const ushort t_msg_type = 10084;
+		public const ushort t_msg_type = 10235;
 		public uint ltpid;
 		public bool awd;
 
 		public c2s_get_pvp_rank()
 		{
-			this.msg_type_ = 10084;
+			this.msg_type_ = 10235;
 		}
 
 		public override byte[] writebyte()

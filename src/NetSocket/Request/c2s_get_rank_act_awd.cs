@@ -3,17 +3,17 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Takes award awdid of ranking activity actid (yb: the gem ranking).
 	/// </summary>
-	[MessagePortal(10100)]
+	[MessagePortal(10251)]
 	public class c2s_get_rank_act_awd : Protocol_base
 	{
-		public const ushort t_msg_type = 10100;
+		public const ushort t_msg_type = 10251;
 		public uint actid;
 		public uint awdid;
 		public bool yb;
 
 		public c2s_get_rank_act_awd()
 		{
-			this.msg_type_ = 10100;
+			this.msg_type_ = 10251;
 		}
 
 		public override byte[] writebyte()

@@ -3,17 +3,17 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Asks for cnt places of ranking activity actid from the start-th on.
 	/// </summary>
-	[MessagePortal(10101)]
+	[MessagePortal(10252)]
 	public class c2s_get_rank_list : Protocol_base
 	{
-		public const ushort t_msg_type = 10101;
+		public const ushort t_msg_type = 10252;
 		public uint actid;
 		public uint start;
 		public uint cnt;
 
 		public c2s_get_rank_list()
 		{
-			this.msg_type_ = 10101;
+			this.msg_type_ = 10252;
 		}
 
 		public override byte[] writebyte()

@@ -3,14 +3,14 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Asks for players suggested as new friends.
 	/// </summary>
-	[MessagePortal(10055)]
+	[MessagePortal(10211)]
 	public class c2s_get_recommend_buddy : Protocol_base
 	{
-		public const ushort t_msg_type = 10055;
+		public const ushort t_msg_type = 10211;
 
 		public c2s_get_recommend_buddy()
 		{
-			this.msg_type_ = 10055;
+			this.msg_type_ = 10211;
 		}
 	}
 }

@@ -3,14 +3,14 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Asks for the world level.
 	/// </summary>
-	[MessagePortal(10104)]
+	[MessagePortal(10255)]
 	public class c2s_get_world_lvl : Protocol_base
 	{
-		public const ushort t_msg_type = 10104;
+		public const ushort t_msg_type = 10255;
 
 		public c2s_get_world_lvl()
 		{
-			this.msg_type_ = 10104;
+			this.msg_type_ = 10255;
 		}
 	}
 }

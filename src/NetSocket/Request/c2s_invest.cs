@@ -3,10 +3,10 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Investment request tp: the weekly investment bought or its award taken, the level investment of lvl bought or its award taken.
 	/// </summary>
-	[MessagePortal(10106)]
+	[MessagePortal(10257)]
 	public class c2s_invest : Protocol_base
 	{
-		public const ushort t_msg_type = 10106;
+		public const ushort t_msg_type = 10257;
 		public const uint TP_WEEK = 1;
 		public const uint TP_WEEK_AWARD = 2;
 		public const uint TP_UPLVL = 3;
@@ -16,7 +16,7 @@ namespace NetSocket.Request
 
 		public c2s_invest()
 		{
-			this.msg_type_ = 10106;
+			this.msg_type_ = 10257;
 		}
 
 		public override byte[] writebyte()

@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Invites player cid into the player's clan.
 	/// </summary>
-	[MessagePortal(10066)]
+	[MessagePortal(10218)]
 	public class c2s_invite_add_clan : Protocol_base
 	{
-		public const ushort t_msg_type = 10066;
+		public const ushort t_msg_type = 10218;
 		public uint cid;
 
 		public c2s_invite_add_clan()
 		{
-			this.msg_type_ = 10066;
+			this.msg_type_ = 10218;
 		}
 
 		public override byte[] writebyte()

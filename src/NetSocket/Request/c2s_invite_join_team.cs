@@ -1,17 +1,17 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// Invites player cid into the player's team; the invited player gets s2c_invite_join_team.
+	/// Invites player cid into the player's team.
 	/// </summary>
-	[MessagePortal(10043)]
+	[MessagePortal(10047)]
 	public class c2s_invite_join_team : Protocol_base
 	{
-		public const ushort t_msg_type = 10043;
+		public const ushort t_msg_type = 10047;
 		public uint cid;
 
 		public c2s_invite_join_team()
 		{
-			this.msg_type_ = 10043;
+			this.msg_type_ = 10047;
 		}
 
 		public override byte[] writebyte()

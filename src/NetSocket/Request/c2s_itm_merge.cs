@@ -5,10 +5,10 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Crafts recipe count times from the checked equipment, items and gems.
 	/// </summary>
-	[MessagePortal(10082)]
+	[MessagePortal(10233)]
 	public class c2s_itm_merge : Protocol_base
 	{
-		public const ushort t_msg_type = 10082;
+		public const ushort t_msg_type = 10233;
 		public uint recipe;
 		public List<msg_modcnts> eqps;
 		public List<msg_modcnts> itms;
@@ -17,7 +17,7 @@ namespace NetSocket.Request
 
 		public c2s_itm_merge()
 		{
-			this.msg_type_ = 10082;
+			this.msg_type_ = 10233;
 		}
 
 		public override byte[] writebyte()

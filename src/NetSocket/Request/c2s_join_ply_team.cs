@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Joins the team of player cid (an invitation taken up).
 	/// </summary>
-	[MessagePortal(10044)]
+	[MessagePortal(10201)]
 	public class c2s_join_ply_team : Protocol_base
 	{
-		public const ushort t_msg_type = 10044;
+		public const ushort t_msg_type = 10201;
 		public uint cid;
 
 		public c2s_join_ply_team()
 		{
-			this.msg_type_ = 10044;
+			this.msg_type_ = 10201;
 		}
 
 		public override byte[] writebyte()

@@ -1,17 +1,17 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// Puts member cid out of the clan.
+	/// Puts member cid out of the player's clan (leader only).
 	/// </summary>
-	[MessagePortal(10071)]
+	[MessagePortal(10049)]
 	public class c2s_kick_clan_ply : Protocol_base
 	{
-		public const ushort t_msg_type = 10071;
+		public const ushort t_msg_type = 10049;
 		public uint cid;
 
 		public c2s_kick_clan_ply()
 		{
-			this.msg_type_ = 10071;
+			this.msg_type_ = 10049;
 		}
 
 		public override byte[] writebyte()

@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Puts member cid out of the team.
 	/// </summary>
-	[MessagePortal(10047)]
+	[MessagePortal(10204)]
 	public class c2s_kick_team_member : Protocol_base
 	{
-		public const ushort t_msg_type = 10047;
+		public const ushort t_msg_type = 10204;
 		public uint cid;
 
 		public c2s_kick_team_member()
 		{
-			this.msg_type_ = 10047;
+			this.msg_type_ = 10204;
 		}
 
 		public override byte[] writebyte()

@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// The couple's interaction id; answered by s2c_marry_res.
 	/// </summary>
-	[MessagePortal(10091)]
+	[MessagePortal(10242)]
 	public class c2s_lovers_interact : Protocol_base
 	{
-		public const ushort t_msg_type = 10091;
+		public const ushort t_msg_type = 10242;
 		public uint id;
 
 		public c2s_lovers_interact()
 		{
-			this.msg_type_ = 10091;
+			this.msg_type_ = 10242;
 		}
 
 		public override byte[] writebyte()

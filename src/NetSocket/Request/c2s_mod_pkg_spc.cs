@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Buys cnt more slots of pack tp (0 bag, 1 warehouse, 2 personal shop).
 	/// </summary>
-	[MessagePortal(10081)]
+	[MessagePortal(10232)]
 	public class c2s_mod_pkg_spc : Protocol_base
 	{
-		public const ushort t_msg_type = 10081;
+		public const ushort t_msg_type = 10232;
 		public uint cnt;
 		public int tp;
 
 		public c2s_mod_pkg_spc()
 		{
-			this.msg_type_ = 10081;
+			this.msg_type_ = 10232;
 		}
 
 		public override byte[] writebyte()

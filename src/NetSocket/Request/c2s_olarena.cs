@@ -3,10 +3,10 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Arena (ladder) request tp: the player's place, the players to challenge, a challenge (rank, id), the cool-down cleared, the log, the award, cnt more challenges bought; places come back as s2c_olarena_ladder.
 	/// </summary>
-	[MessagePortal(10083)]
+	[MessagePortal(10234)]
 	public class c2s_olarena : Protocol_base
 	{
-		public const ushort t_msg_type = 10083;
+		public const ushort t_msg_type = 10234;
 		public const uint TP_SELF = 1;
 		public const uint TP_PLAYERS = 2;
 		public const uint TP_CHALLENGE = 3;
@@ -21,7 +21,7 @@ namespace NetSocket.Request
 
 		public c2s_olarena()
 		{
-			this.msg_type_ = 10083;
+			this.msg_type_ = 10234;
 		}
 
 		public override byte[] writebyte()

@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Picks up drop dpid from the map.
 	/// </summary>
-	[MessagePortal(10076)]
+	[MessagePortal(10227)]
 	public class c2s_pick_drop_item : Protocol_base
 	{
-		public const ushort t_msg_type = 10076;
+		public const ushort t_msg_type = 10227;
 		public uint dpid;
 
 		public c2s_pick_drop_item()
 		{
-			this.msg_type_ = 10076;
+			this.msg_type_ = 10227;
 		}
 
 		public override byte[] writebyte()

@@ -3,17 +3,17 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Publishes the team on the team list tp for level ltpid at difficulty diff.
 	/// </summary>
-	[MessagePortal(10051)]
+	[MessagePortal(10208)]
 	public class c2s_publish_team : Protocol_base
 	{
-		public const ushort t_msg_type = 10051;
+		public const ushort t_msg_type = 10208;
 		public uint tp;
 		public uint ltpid;
 		public uint diff;
 
 		public c2s_publish_team()
 		{
-			this.msg_type_ = 10051;
+			this.msg_type_ = 10208;
 		}
 
 		public override byte[] writebyte()

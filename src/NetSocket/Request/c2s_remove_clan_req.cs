@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Drops player cid's request to join the clan.
 	/// </summary>
-	[MessagePortal(10070)]
+	[MessagePortal(10222)]
 	public class c2s_remove_clan_req : Protocol_base
 	{
-		public const ushort t_msg_type = 10070;
+		public const ushort t_msg_type = 10222;
 		public uint cid;
 
 		public c2s_remove_clan_req()
 		{
-			this.msg_type_ = 10070;
+			this.msg_type_ = 10222;
 		}
 
 		public override byte[] writebyte()

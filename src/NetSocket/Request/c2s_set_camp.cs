@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Chooses camp (random_flag 1: picked at random).
 	/// </summary>
-	[MessagePortal(10105)]
+	[MessagePortal(10256)]
 	public class c2s_set_camp : Protocol_base
 	{
-		public const ushort t_msg_type = 10105;
+		public const ushort t_msg_type = 10256;
 		public uint camp;
 		public uint random_flag;
 
 		public c2s_set_camp()
 		{
-			this.msg_type_ = 10105;
+			this.msg_type_ = 10256;
 		}
 
 		public override byte[] writebyte()

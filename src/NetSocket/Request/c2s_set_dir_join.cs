@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Lets players join the team without the leader's confirmation (dir_join) or not.
 	/// </summary>
-	[MessagePortal(10049)]
+	[MessagePortal(10206)]
 	public class c2s_set_dir_join : Protocol_base
 	{
-		public const ushort t_msg_type = 10049;
+		public const ushort t_msg_type = 10206;
 		public bool dir_join;
 
 		public c2s_set_dir_join()
 		{
-			this.msg_type_ = 10049;
+			this.msg_type_ = 10206;
 		}
 
 		public override byte[] writebyte()

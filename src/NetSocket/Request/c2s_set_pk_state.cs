@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Sets the PK mode pk_state (tp: how it was chosen).
 	/// </summary>
-	[MessagePortal(10089)]
+	[MessagePortal(10240)]
 	public class c2s_set_pk_state : Protocol_base
 	{
-		public const ushort t_msg_type = 10089;
+		public const ushort t_msg_type = 10240;
 		public uint pk_state;
 		public uint tp;
 
 		public c2s_set_pk_state()
 		{
-			this.msg_type_ = 10089;
+			this.msg_type_ = 10240;
 		}
 
 		public override byte[] writebyte()

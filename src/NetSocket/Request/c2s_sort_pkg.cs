@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Sorts pack tp (0 bag, 1 warehouse).
 	/// </summary>
-	[MessagePortal(10079)]
+	[MessagePortal(10230)]
 	public class c2s_sort_pkg : Protocol_base
 	{
-		public const ushort t_msg_type = 10079;
+		public const ushort t_msg_type = 10230;
 		public uint tp;
 
 		public c2s_sort_pkg()
 		{
-			this.msg_type_ = 10079;
+			this.msg_type_ = 10230;
 		}
 
 		public override byte[] writebyte()

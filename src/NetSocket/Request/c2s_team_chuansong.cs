@@ -3,15 +3,15 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Teleports to teammate cid; answered by s2c_create_team_res (the place to go).
 	/// </summary>
-	[MessagePortal(10048)]
+	[MessagePortal(10205)]
 	public class c2s_team_chuansong : Protocol_base
 	{
-		public const ushort t_msg_type = 10048;
+		public const ushort t_msg_type = 10205;
 		public uint cid;
 
 		public c2s_team_chuansong()
 		{
-			this.msg_type_ = 10048;
+			this.msg_type_ = 10205;
 		}
 
 		public override byte[] writebyte()

@@ -3,10 +3,10 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Moves item id between the packs (from_tp to to_tp; 0 bag, 1 warehouse) at warehouse NPC npcid (0: the temporary warehouse).
 	/// </summary>
-	[MessagePortal(10077)]
+	[MessagePortal(10228)]
 	public class c2s_trans_repo_itm : Protocol_base
 	{
-		public const ushort t_msg_type = 10077;
+		public const ushort t_msg_type = 10228;
 		public uint id;
 		public uint npcid;
 		public uint from_tp;
@@ -14,7 +14,7 @@ namespace NetSocket.Request
 
 		public c2s_trans_repo_itm()
 		{
-			this.msg_type_ = 10077;
+			this.msg_type_ = 10228;
 		}
 
 		public override byte[] writebyte()

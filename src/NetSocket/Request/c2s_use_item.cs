@@ -3,16 +3,16 @@ namespace NetSocket.Request
 	/// <summary>
 	/// Uses cnt of the bag's item of template tpid.
 	/// </summary>
-	[MessagePortal(10075)]
+	[MessagePortal(10226)]
 	public class c2s_use_item : Protocol_base
 	{
-		public const ushort t_msg_type = 10075;
+		public const ushort t_msg_type = 10226;
 		public uint tpid;
 		public uint cnt;
 
 		public c2s_use_item()
 		{
-			this.msg_type_ = 10075;
+			this.msg_type_ = 10226;
 		}
 
 		public override byte[] writebyte()
