@@ -279,7 +279,7 @@ namespace ServerStandIn
 				}
 				else if (ch != null)
 				{
-					_ = World(req) || Social(req) || Shop(req) || Level(req) || Missions(req) || Team(req) || Clan(req) || Skills(req) || Mail(req);
+					_ = World(req) || Social(req) || Shop(req) || Level(req) || Missions(req) || Team(req) || Clan(req) || Skills(req) || Mail(req) || More(req);
 				}
 			}
 

@@ -1,0 +1,414 @@
+// Server stand-in, the service requests added beside the others: team lead, kicks, join answers,
+// entry checks and teleports to a teammate; clan lead, dismissal, notice, invitations, item gifts;
+// items used, bought from the trade shop, bag and warehouse slots paid for; the clan task pool; the arena ladder of the players
+// online; the PvP boards; marriage rings; leaving a level. Each answer is the message the client
+// reads, built from the request and the state the other parts keep.
+using System.Collections.Generic;
+using System.Xml;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public partial class GameSide
+	{
+		/// <summary>The clan each invited player was last invited to.</summary>
+		Dictionary<uint, uint> clanInvites = new Dictionary<uint, uint>();
+		/// <summary>The members of each team who agreed to enter the level asked.</summary>
+		Dictionary<uint, List<uint>> teamAgreed = new Dictionary<uint, List<uint>>();
+
+		partial class Session
+		{
+			uint arenaBuy;
+
+			bool More(Iclient_requst req)
+			{
+				TeamState team;
+				lock (side)
+					side.teams.TryGetValue(me.tid, out team);
+				bool lead = team != null && team.members[0] == (uint)ch.cid;
+				ClanState clan = side.ClanOf(me.clanid);
+				bool clanLead = clan != null && clan.members[0] == (uint)ch.cid;
+				switch (req)
+				{
+					case c2s_join_ply_team j:
+						CharInfo owner = side.server.FindChar(j.cid);
+						c2s_join_team join = new c2s_join_team();
+						join.tid = owner == null ? 0 : side.PlayerOf(owner).tid;
+						return Team(join);
+					case c2s_cofirm_join_team_req c:
+						Session asker = side.Online(c.cid);
+						if (!lead || asker == null)
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						if (c.agree)
+						{
+							c2s_join_team to = new c2s_join_team();
+							to.tid = team.tid;
+							asker.Team(to);
+						}
+						return true;
+					case c2s_change_team_leader c:
+						if (!lead || !team.members.Contains(c.cid))
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						lock (side)
+						{
+							team.members.Remove(c.cid);
+							team.members.Insert(0, c.cid);
+						}
+						foreach (Session s in OnlineOf(team.members))
+							s.SendTeam(team);
+						return true;
+					case c2s_kick_team_member k:
+						if (!lead || k.cid == (uint)ch.cid || !team.members.Contains(k.cid))
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						lock (side)
+							team.members.Remove(k.cid);
+						side.PlayerOf(side.server.FindChar(k.cid)).tid = 0;
+						Session out_s = side.Online(k.cid);
+						if (out_s != null)
+						{
+							s2c_team_mates none = new s2c_team_mates();
+							none.mates = new List<team_teammate>();
+							out_s.Send(none);
+						}
+						s2c_rmv_teammate rmv = new s2c_rmv_teammate();
+						rmv.cid = k.cid;
+						foreach (Session s in OnlineOf(team.members))
+						{
+							s.Send(rmv);
+							s.SendTeam(team);
+						}
+						return true;
+					case c2s_team_chuansong t:
+						Session mate = side.Online(t.cid);
+						if (team == null || mate == null || !team.members.Contains(t.cid) || mate.level != null)
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						LeaveLevel();
+						mapid = mate.mapid;
+						x = mate.x;
+						y = mate.y;
+						SendMap();
+						return true;
+					case c2s_change_team_type t:
+						if (!lead)
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						team.ltpid = t.ltpid;
+						team.diff = t.diff;
+						foreach (Session s in OnlineOf(team.members))
+							s.SendTeam(team);
+						return true;
+					case c2s_publish_team p:
+						if (!lead)
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						team.ltpid = p.ltpid;
+						team.diff = p.diff;
+						return Team(new c2s_get_pubed_team());
+					case c2s_ask_lvl_condition a:
+						XmlElement chk = side.Conf("level", "//lvl[@tpid='" + a.ltpid + "']/diff_lvl[@lv='" + a.diff + "']/attchk");
+						List<uint> who = team != null ? team.members : new List<uint>(new uint[] { (uint)ch.cid });
+						foreach (uint cid in who)
+						{
+							CharInfo c = side.server.FindChar(cid);
+							if (chk != null && (c.lvl < U(chk, "min") || c.lvl > U(chk, "max", uint.MaxValue)))
+							{
+								s2c_lvl_err_msg err = new s2c_lvl_err_msg();
+								err.cid = c.cid;
+								err.res = ERR_LEVEL;
+								Send(err);
+							}
+						}
+						return true;
+					case c2s_ask_team_back b:
+						if (team == null)
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						List<uint> agreed;
+						lock (side)
+						{
+							if (!side.teamAgreed.TryGetValue(team.tid, out agreed))
+								side.teamAgreed[team.tid] = agreed = new List<uint>();
+							if (b.agree && !agreed.Contains(b.cid))
+								agreed.Add(b.cid);
+							if (b.agree && agreed.Count < team.members.Count)
+								return true;
+							side.teamAgreed.Remove(team.tid);
+						}
+						s2c_create_team_res back = new s2c_create_team_res();
+						back.res = b.agree;
+						back.cid = b.cid;
+						foreach (Session s in OnlineOf(team.members))
+							s.Send(back);
+						return true;
+					case c2s_get_claninfo g:
+						ClanState other = side.ClanOf(g.clanid);
+						if (other == null)
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						s2c_clan_info info = new s2c_clan_info();
+						info.clanid = g.clanid;
+						info.info = other.info;
+						info.plys = new List<clan_plysC>();
+						info.self = new self_clan_infoC();
+						Send(info);
+						return true;
+					case c2s_get_clan_plys _:
+						if (clan == null)
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						SendClan(clan);
+						return true;
+					case c2s_dismis_clan _:
+						if (!clanLead)
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						List<uint> all;
+						lock (side)
+						{
+							all = new List<uint>(clan.members);
+							clan.members.Clear();
+							side.clans.Remove(me.clanid);
+						}
+						foreach (uint cid in all)
+						{
+							side.PlayerOf(side.server.FindChar(cid)).clanid = 0;
+							Session s = side.Online(cid);
+							if (s != null)
+								s.Send(new s2c_clan_info());
+						}
+						return true;
+					case c2s_clan_direct_join _:
+					case c2s_change_clan_info _:
+					case c2s_change_clan_leader _:
+					case c2s_fire_clan_leader _:
+						if (clan == null || (!clanLead && !(req is c2s_fire_clan_leader)))
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						if (req is c2s_clan_direct_join)
+							clan.info.direct_join = (uint)((c2s_clan_direct_join)req).direct_join;
+						else if (req is c2s_change_clan_info)
+							clan.info.board = ((c2s_change_clan_info)req).text;
+						else
+						{
+							uint to = req is c2s_change_clan_leader ? ((c2s_change_clan_leader)req).cid : (uint)ch.cid;
+							if (!clan.members.Contains(to) || (req is c2s_fire_clan_leader && !Take(((c2s_fire_clan_leader)req).tpid, 1)))
+							{
+								Refuse(req, ERR_CLAN);
+								return true;
+							}
+							lock (side)
+							{
+								clan.members.Remove(to);
+								clan.members.Insert(0, to);
+							}
+						}
+						SendClan(clan);
+						return true;
+					case c2s_invite_add_clan i:
+						Session guest = side.Online(i.cid);
+						if (clan == null || guest == null || guest.me.clanid != 0)
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						lock (side)
+							side.clanInvites[i.cid] = me.clanid;
+						s2c_ply_msg ask = new s2c_ply_msg();
+						ask.tp = 60;
+						ask.name = ch.name;
+						ask.clan_name = clan.info.name;
+						guest.Send(ask);
+						return true;
+					case c2s_agree_invite_clan _:
+						c2s_join_clan take = new c2s_join_clan();
+						lock (side)
+						{
+							side.clanInvites.TryGetValue((uint)ch.cid, out take.clanid);
+							side.clanInvites.Remove((uint)ch.cid);
+						}
+						return Clan(take);
+					case c2s_aprov_join_clan ap:
+						Session joiner = side.Online(ap.cid);
+						if (!clanLead || joiner == null)
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						if (ap.agree)
+						{
+							c2s_join_clan jc = new c2s_join_clan();
+							jc.clanid = me.clanid;
+							joiner.Clan(jc);
+						}
+						return true;
+					case c2s_clan_donate_itm don:
+						if (clan == null)
+						{
+							Refuse(req, ERR_CLAN);
+							return true;
+						}
+						foreach (itmsC it in don.itms)
+						{
+							if (!Take(it.tpid, it.cnt))
+							{
+								Refuse(req, ERR_CLAN);
+								return true;
+							}
+							me.clana += it.cnt;
+							lock (side)
+								clan.info.clan_pt += it.cnt;
+						}
+						SendClan(clan);
+						return true;
+					case c2s_use_item u:
+						if (!Take(u.tpid, System.Math.Max(1u, u.cnt)))
+							Refuse(req, ERR_UNKNOWN);
+						return true;
+					case c2s_mod_pkg_spc sp:
+						Pay(req, 0, U(side.Conf("general", "//game"), sp.tp == 0 ? "pkg_space_yb" : "repo_space_yb") * sp.cnt);
+						return true;
+					case c2s_business_buy_item bb:
+						c2s_buy_item buy = new c2s_buy_item();
+						buy.tpid = bb.tpid;
+						buy.cnt = bb.cnt;
+						return Shop(buy);
+					case c2s_get_clan_rmis_info r:
+						XmlElement pool = side.Conf("mis", "//rmisarr[@id='" + r.rmisarryid + "']");
+						if (pool == null)
+						{
+							Refuse(req, ERR_MISSION);
+							return true;
+						}
+						s2c_rmis_res res = new s2c_rmis_res();
+						res.rmisarryid = r.rmisarryid;
+						res.misids = new List<uint>();
+						foreach (XmlElement m in side.Confs("mis", "/mis/mis"))
+						{
+							if (res.misids.Count < U(pool, "cnt"))
+								res.misids.Add(U(m, "id"));
+						}
+						Send(res);
+						return true;
+					case c2s_accept_rmis ar:
+						c2s_accept_mis acc = new c2s_accept_mis();
+						acc.misid = ar.rmis;
+						return Missions(acc);
+					case c2s_olarena o:
+						if (o.tp == c2s_olarena.TP_BUY_CNT)
+						{
+							if (!Pay(req, 0, U(side.Conf("general", "//game"), "olarena_buy_cnt_cost_yb") * o.cnt))
+								return true;
+							arenaBuy += o.cnt;
+						}
+						s2c_olarena_ladder ladder = new s2c_olarena_ladder();
+						ladder.buycnt = (int)arenaBuy;
+						ladder.challenge = new List<msg_olarena_challenge>();
+						List<uint> ranks;
+						lock (side)
+							ranks = new List<uint>(side.online.Keys);
+						ranks.Sort();
+						for (int i = 0; i < ranks.Count; i++)
+						{
+							msg_olarena_challenge e = new msg_olarena_challenge();
+							e.id = ranks[i];
+							e.rank = (uint)i + 1;
+							if (ranks[i] == (uint)ch.cid)
+								ladder.self = e;
+							else
+								ladder.challenge.Add(e);
+						}
+						Send(ladder);
+						return true;
+					case c2s_get_pvp_rank _:
+						s2c_award_res rank = new s2c_award_res();
+						rank.pt_plys_ary = new List<pt_plys_aryC>();
+						rank.side_pt = new List<msg_level_sidept>();
+						Send(rank);
+						return true;
+					case c2s_get_lvl_pvpinfo _:
+						s2c_lvl_pvpinfo_board_res board = new s2c_lvl_pvpinfo_board_res();
+						board.infos = new List<msg_pvipinfo_board>();
+						if (level != null)
+						{
+							msg_pvipinfo_board self = new msg_pvipinfo_board();
+							self.cid = (uint)ch.cid;
+							self.idx = 1;
+							board.infos.Add(self);
+						}
+						Send(board);
+						return true;
+					case c2s_change_ring _:
+					case c2s_lovers_interact _:
+						s2c_marry_res marry = new s2c_marry_res();
+						marry.cid = (uint)ch.cid;
+						marry.id = req is c2s_change_ring ? ((c2s_change_ring)req).id : ((c2s_lovers_interact)req).id;
+						Send(marry);
+						return true;
+					case c2s_leave_lvl _:
+						if (level == null)
+						{
+							Refuse(req, ERR_LEVEL);
+							return true;
+						}
+						// The level keeps where the player stood, not the map: back to the start map.
+						LeaveLevel();
+						mapid = START_MAP;
+						SendMap();
+						return true;
+				}
+				return false;
+			}
+
+			/// <summary>
+			/// Takes cnt of tpid out of the bag and sends the change; false when the bag holds fewer.
+			/// </summary>
+			bool Take(uint tpid, uint cnt)
+			{
+				foreach (ItemInfo it in me.bag.Values)
+				{
+					if (it.tpid != tpid || it.cnt < cnt)
+						continue;
+					it.cnt -= cnt;
+					if (it.cnt == 0)
+						me.bag.Remove(it.id);
+					s2c_bag_change change = new s2c_bag_change();
+					change.add = new List<ItemInfo>();
+					change.mod = new List<msg_itm>();
+					msg_itm mod = new msg_itm();
+					mod.id = it.id;
+					mod.cnt = it.cnt;
+					change.mod.Add(mod);
+					Send(change);
+					return true;
+				}
+				return false;
+			}
+		}
+	}
+}
