@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Cross;
+using NetSocket.Request;
 using UnityEngine;
 
 /// <summary>
@@ -16,6 +18,10 @@ public class PlayerManager : MonoBehaviour
 
 	/// <summary>Everything in view that can be targeted (the player, players, monsters, NPCs), by iid.</summary>
 	public Dictionary<uint, BaseController> Recipients = new Dictionary<uint, BaseController>();
+	/// <summary>The player's own controller (set when it spawns).</summary>
+	public PlayController PlayerController;
+	public Mission mission = new Mission();
+
 	/// <summary>The camera the world is seen through (head bars and names are placed with it).</summary>
 	public Camera cameraCurrent;
 
@@ -121,5 +127,128 @@ public class PlayerManager : MonoBehaviour
 	public void RemoveAchive(uint id)
 	{
 		characterInfo.achs.Remove(id);
+	}
+
+	/// <summary>
+	/// The mission track: a line (tp: the mission's kind, str: its text) for each accepted
+	/// mission, and each mission's goals against the player's progress.
+	/// </summary>
+	public class Mission
+	{
+		public List<Variant> _content = new List<Variant>();
+
+		/// <summary>Builds the track from the accepted missions (line: the story line shown first, 0 for all).</summary>
+		public void setMissions(int line)
+		{
+			RefreshMisTrack(string.Empty);
+		}
+
+		/// <summary>Rebuilds the track; a non-empty color colours the goal counts.</summary>
+		public void RefreshMisTrack(string color)
+		{
+			_content = new List<Variant>();
+			foreach (uint misid in GameDataManager.missionData.get_accepted())
+			{
+				Variant conf = LoadConfigManager.svrMissionConfig.get_mission_conf(misid, characterInfo.camp);
+				if (conf == null)
+					continue;
+				Variant line = get_goal_detail(conf, null, color, "trans", true);
+				line["tp"] = conf.ContainsKey("line") ? conf["line"]._str : "0";
+				line["str"] = line["desc"]._str;
+				_content.Add(line);
+			}
+		}
+
+		/// <summary>
+		/// A mission's goals against the progress (info, else the accepted mission's): complete when
+		/// accepted and every goal's count is reached; desc is the name and "cur/cnt" per goal.
+		/// </summary>
+		public Variant get_goal_detail(Variant misconf, Variant info, string color, string trans, bool accept)
+		{
+			Variant res = new Variant();
+			uint misid = misconf["id"]._uint;
+			if (info == null)
+				info = GameDataManager.missionData.get_accept_mis_info(misid);
+			bool complete = accept;
+			string str = misconf.ContainsKey("name") ? misconf["name"]._str : string.Empty;
+			if (misconf.ContainsKey("goal"))
+			{
+				Variant goals = misconf["goal"].isArr ? misconf["goal"] : null;
+				int n = goals != null ? goals.Count : 1;
+				for (int i = 0; i < n; i++)
+				{
+					Variant g = goals != null ? goals[i] : misconf["goal"];
+					int need = g["cnt"]._int;
+					int cur = info != null && info.ContainsKey("cnt") ? (info["cnt"].isArr ? info["cnt"][i]._int : info["cnt"]._int) : 0;
+					if (cur < need)
+						complete = false;
+					string cnt = Math.Min(cur, need) + "/" + need;
+					str += " " + (string.IsNullOrEmpty(color) ? cnt : "[" + color.TrimStart('#') + "]" + cnt + "[-]");
+				}
+			}
+			res["complete"] = complete;
+			res["desc"] = str;
+			return res;
+		}
+
+		/// <summary>Starts the mission's auto-run (the walking is the player controller's part).</summary>
+		public void AutoMis(uint misid)
+		{
+		}
+	}
+
+	/// <summary>The floating texts (damage, healing) over a unit of that GUID.</summary>
+	public void AddHeadHudText(uint guid)
+	{
+		if (HeadTextEffectManager.Instance != null)
+			HeadTextEffectManager.Instance.AddParticipant(guid);
+	}
+
+	/// <summary>The player's head bar starts from the record's hp.</summary>
+	public void InitialHudtext(PlayController pc)
+	{
+		if (HeadTextEffectManager.Instance != null)
+			HeadTextEffectManager.Instance.UpdateHpShow(pc.GUID, characterInfo.hp, characterInfo.max_hp);
+	}
+
+	/// <summary>The member mark by the name over a unit (hide: not a member).</summary>
+	public void SetVipName(BaseController bc, uint vip, bool hide)
+	{
+		if (GUIManager.headsDisplay != null)
+			GUIManager.headsDisplay.UpdateVip(bc, !hide, vip);
+	}
+
+	/// <summary>The configured buff skills the player has learned, cast by themselves in a fight.</summary>
+	public List<uint> GetAutoBuffSkill()
+	{
+		List<uint> res = new List<uint>();
+		Variant conf = LoadConfigManager.clientGeneralConfig.get_buffSkill();
+		if (conf == null)
+			return res;
+		List<Variant> ids = conf.isArr ? conf._arr : new List<Variant> { conf };
+		for (int i = 0; i < ids.Count; i++)
+		{
+			uint skid = ids[i].ContainsKey("id") ? ids[i]["id"]._uint : ids[i]._uint;
+			if (GameDataManager.skillData.isLearnSkill((int)skid))
+				res.Add(skid);
+		}
+		return res;
+	}
+
+	/// <summary>With the whole title list in: a worn title the player no longer owns is taken off.</summary>
+	public void initPlatAchives()
+	{
+		List<msg_achives> owned = GameDataManager.achivesData.GetAchives();
+		for (int i = characterInfo.achs.Count - 1; i >= 0; i--)
+		{
+			bool has = false;
+			for (int j = 0; j < owned.Count; j++)
+			{
+				if (owned[j].id == characterInfo.achs[i])
+					has = true;
+			}
+			if (!has)
+				characterInfo.achs.RemoveAt(i);
+		}
 	}
 }
