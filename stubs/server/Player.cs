@@ -1,5 +1,6 @@
-// Stands in for the game server's record of one character: currencies, bag, worn items, missions, skills,
-// relations, clan, mails, pet breeder, titles, VIP and bundle purchases, kept in memory while the server runs.
+// Stands in for the game server's record of one character: currencies, bag, worn items, missions,
+// skills, relations, marriage, clan, mails, arena, pet breeder, titles, VIP and bundle purchases,
+// kept in memory while the server runs.
 using System.Collections.Generic;
 using NetSocket.Request;
 
@@ -20,6 +21,8 @@ namespace ServerStandIn
 		/// <summary>The cids on each relation list (1 friends, 2 enemies, 3 blocked).</summary>
 		public Dictionary<uint, List<uint>> buddys = new Dictionary<uint, List<uint>>();
 		public uint clanid;
+		/// <summary>Marriage: the player proposed to (and the ring offered), the spouse.</summary>
+		public uint proposal, ring, spouse;
 		/// <summary>All given to the clan; gold and gems given on donateDay; the day of the last salary (days since 1970).</summary>
 		public uint clana, clanGold, clanYb, donateDay, salaryDay;
 		public uint tid;
@@ -28,6 +31,11 @@ namespace ServerStandIn
 		public int petPt;
 		public List<msg_pet_breeder_awd> petAwds = new List<msg_pet_breeder_awd>();
 		public List<mails> mails;
+		/// <summary>Combat power (nothing raises it in the stand-in).</summary>
+		public uint combpt;
+		/// <summary>Arena: the day the counts are of, challenges used and bought, the day of the last award, cooldown end, fights.</summary>
+		public uint arenaDay, arenaUsed, arenaBought, arenaAwdDay, arenaCd;
+		public List<msg_olarena_logs> arenaLogs = new List<msg_olarena_logs>();
 		public List<msg_achives> achives = new List<msg_achives>();
 		public uint curAchive;
 		public vip_info vip = new vip_info();
