@@ -41,43 +41,44 @@ public class ActivityData
 
 	public void GetSelfChallengeInfoMsg()
 	{
-		olarena(c2s_olarena.TP_SELF, 0, 0, 0);
+		olarena(1, 0, 0, 0);
 	}
 
 	public void GetChallengePlayerInfo()
 	{
-		olarena(c2s_olarena.TP_PLAYERS, 0, 0, 0);
+		olarena(2, 0, 0, 0);
 	}
 
 	public void sendGetchallengePlayerMsg(uint tp, uint rank, uint id)
 	{
-		olarena(c2s_olarena.TP_CHALLENGE, rank, id, tp);
+		olarena(3, rank, id, tp);
 	}
 
 	public void sendClearCdTimeMsg()
 	{
-		olarena(c2s_olarena.TP_CLEAR_CD, 0, 0, 0);
+		olarena(4, 0, 0, 0);
 	}
 
 	public void sendGetChallengeLogMsg()
 	{
-		olarena(c2s_olarena.TP_LOG, 0, 0, 0);
+		olarena(5, 0, 0, 0);
 	}
 
 	public void SendGetAwards()
 	{
-		olarena(c2s_olarena.TP_AWARD, 0, 0, 0);
+		olarena(6, 0, 0, 0);
 	}
 
 	public void SendChargeTimes(uint cnt)
 	{
-		olarena(c2s_olarena.TP_BUY_CNT, 0, 0, cnt);
+		olarena(7, 0, 0, cnt);
 	}
 
-	private void olarena(uint tp, uint rank, uint id, uint cnt)
+	/// <summary>An arena request by op (c2s_olarena_msg).</summary>
+	private void olarena(uint op, uint rank, uint id, uint cnt)
 	{
-		c2s_olarena req = new c2s_olarena();
-		req.tp = tp;
+		c2s_olarena_msg req = new c2s_olarena_msg();
+		req.op = op;
 		req.rank = rank;
 		req.id = id;
 		req.cnt = cnt;

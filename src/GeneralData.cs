@@ -5,7 +5,7 @@ public class GeneralData
 {
 	public void SendPKState(uint pkState, uint tp)
 	{
-		c2s_set_pk_state req = new c2s_set_pk_state();
+		c2s_set_pk req = new c2s_set_pk();
 		req.pk_state = pkState;
 		req.tp = tp;
 		NetworkManager.ClientHandle.Send(req);

@@ -78,36 +78,38 @@ public class PlayerFunData
 
 	public void get_answer_game_init(int type)
 	{
-		answer_game(c2s_answer_game.TP_INIT, type, 0, 0);
+		answer_game(c2s_answer_game.TP_INIT, type);
 	}
 
 	public void start_answer_game(int type)
 	{
-		answer_game(c2s_answer_game.TP_START, type, 0, 0);
+		answer_game(c2s_answer_game.TP_START, type);
 	}
 
 	public void test_answer_game(uint qid, uint answer, int type)
 	{
-		answer_game(c2s_answer_game.TP_TEST, type, qid, answer);
+		c2s_answer req = new c2s_answer();
+		req.qid = qid;
+		req.answer = answer;
+		req.type = (uint)type;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void get_answer_game_awd(int type)
 	{
-		answer_game(c2s_answer_game.TP_AWARD, type, 0, 0);
+		answer_game(c2s_answer_game.TP_AWARD, type);
 	}
 
 	public void reset_answer_game_time()
 	{
-		answer_game(c2s_answer_game.TP_RESET_TIME, 2, 0, 0);
+		answer_game(c2s_answer_game.TP_RESET_TIME, 2);
 	}
 
-	private void answer_game(uint tp, int type, uint qid, uint answer)
+	private void answer_game(uint tp, int type)
 	{
 		c2s_answer_game req = new c2s_answer_game();
 		req.tp = tp;
 		req.type = type;
-		req.qid = qid;
-		req.answer = answer;
 		NetworkManager.ClientHandle.Send(req);
 	}
 

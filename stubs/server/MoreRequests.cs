@@ -1,8 +1,8 @@
 // Server stand-in, the service requests added beside the others: team lead, kicks, join answers,
 // entry checks and teleports to a teammate; clan lead, dismissal, notice, invitations, item gifts;
-// items used, bought from the trade shop, bag and warehouse slots paid for; the clan task pool; the arena ladder of the players
-// online; the PvP boards; marriage rings; leaving a level. Each answer is the message the client
-// reads, built from the request and the state the other parts keep.
+// items used, bought from the trade shop, bag and warehouse slots paid for; the clan task pool;
+// the PvP boards; marriage rings; leaving a level. Each answer is the message the client reads,
+// built from the request and the state the other parts keep.
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -18,8 +18,6 @@ namespace ServerStandIn
 
 		partial class Session
 		{
-			uint arenaBuy;
-
 			bool More(Iclient_requst req)
 			{
 				TeamState team;
@@ -319,32 +317,6 @@ namespace ServerStandIn
 						c2s_accept_mis acc = new c2s_accept_mis();
 						acc.misid = ar.rmis;
 						return Missions(acc);
-					case c2s_olarena o:
-						if (o.tp == c2s_olarena.TP_BUY_CNT)
-						{
-							if (!Pay(req, 0, U(side.Conf("general", "//game"), "olarena_buy_cnt_cost_yb") * o.cnt))
-								return true;
-							arenaBuy += o.cnt;
-						}
-						s2c_olarena_ladder ladder = new s2c_olarena_ladder();
-						ladder.buycnt = (int)arenaBuy;
-						ladder.challenge = new List<msg_olarena_challenge>();
-						List<uint> ranks;
-						lock (side)
-							ranks = new List<uint>(side.online.Keys);
-						ranks.Sort();
-						for (int i = 0; i < ranks.Count; i++)
-						{
-							msg_olarena_challenge e = new msg_olarena_challenge();
-							e.id = ranks[i];
-							e.rank = (uint)i + 1;
-							if (ranks[i] == (uint)ch.cid)
-								ladder.self = e;
-							else
-								ladder.challenge.Add(e);
-						}
-						Send(ladder);
-						return true;
 					case c2s_get_pvp_rank _:
 						s2c_award_res rank = new s2c_award_res();
 						rank.pt_plys_ary = new List<pt_plys_aryC>();
