@@ -48,6 +48,12 @@ public class MsgManager
 		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
 		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));
+		On<s2c_team_mates>(m => GameDataManager.teamData.set_team(m.tid, m.leader, m.mates));
+		On<s2c_buddy_list>(m => GameDataManager.buddyData.set_buddys(m.type, m.buddys));
+		On<s2c_mail_list>(m => GameDataManager.mailData.set_mails(m.mails));
+		On<s2c_mail_change>(m => { if (m.tp == 1) GameDataManager.mailData.on_del_mail(m.id); else GameDataManager.mailData.on_get_mail_item(m.id); });
+		On<s2c_clan_info>(OnClan);
+		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
 	}
 
 	void On<T>(Action<T> handler) where T : Protocol_base, new()
@@ -84,6 +90,24 @@ public class MsgManager
 			funRefresh = null;
 			fn();
 		}
+	}
+
+	/// <summary>
+	/// The player's clan as it is now (clanid 0: the player is out of it).
+	/// </summary>
+	void OnClan(s2c_clan_info msg)
+	{
+		ClanData clan = GameDataManager.clanData;
+		if (msg.clanid == 0)
+		{
+			clan.on_leave_clan();
+			return;
+		}
+		clan.set_base_info(msg.info);
+		clan.set_self_info(msg.self);
+		clan.set_clan_plys(0, msg.plys, (uint)msg.plys.Count);
+		PlayerManager.characterInfo.clanid = msg.clanid;
+		PlayerManager.characterInfo._adjustFactionName();
 	}
 
 	void OnMail(s2c_get_mail msg)

@@ -163,11 +163,9 @@ namespace ServerStandIn
 							Refuse(req, ERR_CLAN);
 							return true;
 						}
-						s2c_clan_info info = new s2c_clan_info();
+						s2c_claninfo_res info = new s2c_claninfo_res();
 						info.clanid = g.clanid;
 						info.info = other.info;
-						info.plys = new List<clan_plysC>();
-						info.self = new self_clan_infoC();
 						Send(info);
 						return true;
 					case c2s_get_clan_plys _:
