@@ -53,6 +53,7 @@ public class MsgManager
 		On<s2c_mail_list>(m => GameDataManager.mailData.set_mails(m.mails));
 		On<s2c_mail_change>(m => { if (m.tp == 1) GameDataManager.mailData.on_del_mail(m.id); else GameDataManager.mailData.on_get_mail_item(m.id); });
 		On<s2c_clan_info>(OnClan);
+		On<s2c_skill_info>(m => GameDataManager.skillData.set_skills(m.skills));
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
 	}
 

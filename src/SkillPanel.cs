@@ -99,8 +99,7 @@ public class SkillPanel : PadBase
 	}
 
 	/// <summary>
-	/// Takes one upgrade press of a skill row (target level info.sklvl); the upgrade request
-	/// itself is not among the protocol types the files name.
+	/// Takes one upgrade press of a skill row (target level info.sklvl) and asks for it.
 	/// </summary>
 	public void upLvlQiGong(skillsInfo info)
 	{
@@ -109,6 +108,9 @@ public class SkillPanel : PadBase
 			return;
 		}
 		isCanSendSkillUpMsg = false;
+		c2s_skill_up req = new c2s_skill_up();
+		req.skid = info.skid;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	/// <summary>
