@@ -129,7 +129,7 @@ public class PlayerFunData
 	{
 		c2s_set_camp req = new c2s_set_camp();
 		req.camp = camp;
-		req.random_flag = randomFlag;
+		req.random = randomFlag;
 		NetworkManager.ClientHandle.Send(req);
 	}
 

@@ -1,33 +1,33 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// Chooses camp (random_flag 1: picked at random).
+	/// Joins camp (CAMP_SIDE 1 or 2; random 1 when the game picked it).
 	/// </summary>
-	[MessagePortal(10256)]
+	[MessagePortal(10054)]
 	public class c2s_set_camp : Protocol_base
 	{
-		public const ushort t_msg_type = 10256;
+		public const ushort t_msg_type = 10054;
 		public uint camp;
-		public uint random_flag;
+		public uint random;
 
 		public c2s_set_camp()
 		{
-			this.msg_type_ = 10256;
+			this.msg_type_ = 10054;
 		}
 
 		public override byte[] writebyte()
 		{
 			base.writebyte();
-			ms.write_uint(this.camp, 32);
-			ms.write_uint(this.random_flag, 32);
+			ms.write_uint(this.camp, 8);
+			ms.write_uint(this.random, 8);
 			return ms.OutByte();
 		}
 
 		public override Iclient_requst readbyte(BitsArray buff)
 		{
 			base.readbyte(buff);
-			this.camp = buff.read_uint(32);
-			this.random_flag = buff.read_uint(32);
+			this.camp = buff.read_uint(8);
+			this.random = buff.read_uint(8);
 			return this;
 		}
 	}
