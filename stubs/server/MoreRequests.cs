@@ -1,8 +1,8 @@
 // Server stand-in, the service requests added beside the others: team lead, kicks, join answers,
 // entry checks and teleports to a teammate; clan lead, dismissal, notice, invitations, item gifts;
 // items used, bought from the trade shop, bag and warehouse slots paid for; the clan task pool;
-// the PvP boards; marriage rings; leaving a level. Each answer is the message the client reads,
-// built from the request and the state the other parts keep.
+// the PvP boards; leaving a level; drops (the map has none). Each answer is the message the
+// client reads, built from the request and the state the other parts keep.
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -333,12 +333,8 @@ namespace ServerStandIn
 						}
 						Send(board);
 						return true;
-					case c2s_change_ring _:
-					case c2s_lovers_interact _:
-						s2c_marry_res marry = new s2c_marry_res();
-						marry.cid = (uint)ch.cid;
-						marry.id = req is c2s_change_ring ? ((c2s_change_ring)req).id : ((c2s_lovers_interact)req).id;
-						Send(marry);
+					case c2s_pick_drop_item _:
+						Refuse(req, ERR_UNKNOWN);
 						return true;
 					case c2s_leave_lvl _:
 						if (level == null)

@@ -1,7 +1,7 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// Wears marriage ring id; answered by s2c_marry_res.
+	/// Wears marriage ring id.
 	/// </summary>
 	[MessagePortal(10241)]
 	public class c2s_change_ring : Protocol_base

@@ -1,7 +1,7 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// The couple's interaction id; answered by s2c_marry_res.
+	/// The couple's interaction id.
 	/// </summary>
 	[MessagePortal(10242)]
 	public class c2s_lovers_interact : Protocol_base
