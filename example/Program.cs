@@ -1,11 +1,293 @@
-// The start: the host's part of the game (what Unity does before the game's own code runs).
+// The start: the host's part of the game, what Unity and the scenes do before the game's own code
+// runs. It starts the server stand-in on 127.0.0.1 (free ports) unless given the web address of
+// one (--server HOST:PORT), registers the scenes the game loads by name as the root objects,
+// components and inspector values they hold (no art), loads the first scene (the update scene)
+// and runs the player loop on typed commands: standard input, or the command file given.
 using System;
+using System.IO;
+using System.Reflection;
+using quicksdk;
+using ServerStandIn;
+using UnityEngine;
 
 public static class Program
 {
+	// The web side of the game's servers, "host:port".
+	static string web;
+
 	public static int Main(string[] args)
 	{
-		Console.WriteLine("The game's start is not written yet.");
+		string server = null, commands = null;
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (args[i] == "--server" && i + 1 < args.Length)
+				server = args[++i];
+			else
+				commands = args[i];
+		}
+		Start(server);
+		PlayerLoop.Run(commands == null ? Console.In : File.OpenText(commands));
 		return 0;
+	}
+
+	/// <summary>
+	/// Starts the stand-in (server null), registers the scenes and loads the first one.
+	/// </summary>
+	public static void Start(string server)
+	{
+		if (server == null)
+		{
+			StandInServer s = StandInServer.Start("127.0.0.1", 0, 0, null);
+			server = s.Host + ":" + s.HttpPort;
+		}
+		web = server;
+		// The SDK signs in with the account and password typed into the login form.
+		Action<GameObject, string> type = PlayerLoop.OnType;
+		PlayerLoop.OnType = (go, text) =>
+		{
+			type(go, text);
+			if (LoginPanel.Instance != null && go == LoginPanel.Instance._username.gameObject)
+				QuickSDK.account = text;
+			if (LoginPanel.Instance != null && go == LoginPanel.Instance._password.gameObject)
+				QuickSDK.token = text;
+		};
+		SceneRegistry.Register("Update", UpdateScene);
+		SceneRegistry.Register("LoginStep", LoginStep);
+		SceneRegistry.Register("CharacterBuilder", CharacterBuilderScene);
+		SceneRegistry.Register("land0", Land0);
+		SceneRegistry.Register("FreedomStar", FreedomStar);
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Update");
+	}
+
+	// ---- the scenes ----
+
+	/// <summary>
+	/// The update scene: the patcher with its progress labels and announcement board, its
+	/// one-button dialog, and the loader of what the game keeps for its whole run.
+	/// </summary>
+	static void UpdateScene()
+	{
+		GameObject patcher = Root("UpdateManager");
+		UpdateManager um = patcher.AddComponent<UpdateManager>();
+		um.assetIp = web + "/patch";
+		um.resAssetIp = new string[] { web + "/patch", web + "/patch", web + "/patch" };
+		// The board's tabs are buttons named 1..n, each with its title label.
+		um.AnounceMent.SetActive(false);
+		um.ButtonLable = new UILabel[3];
+		for (int i = 0; i < um.ButtonLable.Length; i++)
+		{
+			GameObject tab = Child(um.AnounceMent, (i + 1).ToString());
+			um.ButtonLable[i] = Child(tab, "Label").AddComponent<UILabel>();
+		}
+		um.AnounceMentContent.transform.parent = Child(um.AnounceMent, "ScrollView").transform;
+		Button(Child(um.AnounceMent, "btn_enter"), new EventDelegate(um, "LoadLoginStep"));
+		Root("ConfirmDialogUpdate").AddComponent<ConfirmDialogUpdate>();
+		Root("PreloadObjectManager").AddComponent<PreloadObjectManager>();
+		Activate();
+	}
+
+	/// <summary>
+	/// The login scene: the managers kept for the whole game (ManagerControl), the loading screen,
+	/// the login form and the config check overlay.
+	/// </summary>
+	static void LoginStep()
+	{
+		GameObject system = Root("_System");
+		SystemClass sc = system.AddComponent<SystemClass>();
+		Set(sc, "m_charCreateLevel", "CharacterBuilder");
+		Set(sc, "m_charChoseLevel", "CharacterBuilder");
+		Set(sc, "m_mapLevel", "FreedomStar");
+		Set(sc, "m_siginLevel", "LoginStep");
+		sc.loadDataBaseFromStreamingAsset = true;
+		FillDataBase(sc.m_database);
+
+		GameObject managers = Root("ManagerControl");
+		managers.AddComponent<GameManager>();
+		SystemManager sm = managers.AddComponent<SystemManager>();
+		sm.Login_url = "http://" + web + "/login";
+		sm.Sdk_login_url = "http://" + web + "/login";
+		sm.Announcement_url = "http://" + web + "/patch/anouncement.txt";
+		Set(sm, "m_charCreateLevel", "CharacterBuilder");
+		Set(sm, "m_charChoseLevel", "CharacterBuilder");
+		Set(sm, "m_mapLevel", "FreedomStar");
+		Set(sm, "m_siginLevel", "LoginStep");
+		FillDataBase(sm.m_database);
+		LoadConfigManager lcm = managers.AddComponent<LoadConfigManager>();
+		lcm.UpdateUrl = "http://" + web + "/update";
+		lcm.GetSvrConfigVerUrl = "http://" + web + "/configver";
+		managers.AddComponent<DLManager>();
+		managers.AddComponent<CopyManager>();
+		managers.AddComponent<LuaPanelManager>();
+		managers.AddComponent<AtalsLoader>();
+		managers.AddComponent<PreLoadUIManager>();
+
+		// The loading screen shows itself on its first step.
+		GameObject loading = Root("LoadingPad");
+		loading.AddComponent<UIPanel>();
+		sm._loading = loading.AddComponent<Loading>();
+		hidden.Add(loading);
+
+		Root("LoginPanel").AddComponent<LoginPanel>();
+		Root("LoadTips").AddComponent<LoadTips>();
+		Activate();
+	}
+
+	/// <summary>
+	/// The character screen: chooser (four slots), creator (class, camp, name) and the model
+	/// stage the screen finds as "GameObjectBinds".
+	/// </summary>
+	static void CharacterBuilderScene()
+	{
+		GameObject root = Root("CharacterBuilder");
+		CharacterBuilder cb = root.AddComponent<CharacterBuilder>();
+		// The chooser's slots are toggles of one group named char_c_<index in the list>.
+		GameObject[] slots = { cb.mChar_c_1, cb.mChar_c_2, cb.mChar_c_3, cb.mChar_c_4 };
+		for (int i = 0; i < slots.Length; i++)
+		{
+			slots[i].name = "char_c_" + i;
+			slots[i].transform.parent = cb.mCharChoosePanel.transform;
+			Toggle(slots[i], 1, new EventDelegate(cb, "OnClickChar"));
+		}
+		Button(Child(cb.mCharChoosePanel, "btn_enter"), new EventDelegate(() => cb.OnClickEnter(false)));
+		Button(Child(cb.mCharChoosePanel, "btn_new"), new EventDelegate(cb, "OnClickCreatChar"));
+		Button(Child(cb.mCharChoosePanel, "btn_del"), new EventDelegate(cb, "OnClickDel"));
+		Button(Child(cb.mCharChoosePanel, "btn_back"), new EventDelegate(cb, "OnClickBack"));
+		Button(Child(cb.delTip.gameObject, "btn_sure"), new EventDelegate(cb, "OnClickSureDel"));
+		Button(Child(cb.delTip.gameObject, "btn_cancel"), new EventDelegate(cb, "OnClickCancelDel"));
+		cb.delTip.gameObject.SetActive(false);
+		// The creator: class buttons btn_job1..4, camp toggles, the name and its buttons.
+		cb.carrToggleParent.transform.parent = cb.mCharBuilderPanel.transform;
+		for (int carr = 1; carr <= 4; carr++)
+		{
+			GameObject job = Child(cb.carrToggleParent, "btn_job" + carr);
+			Toggle(job, 2, null);
+			Button(job, new EventDelegate(cb, "OnClickJob"));
+		}
+		cb.campToggleParent.transform.parent = cb.mChoseCampDialog.transform;
+		foreach (string camp in new string[] { "btn_good", "btn_evil", "btn_random" })
+			Toggle(Child(cb.campToggleParent, camp), 3, new EventDelegate(cb, "OnToggleCamp"));
+		cb.mChoseCampDialog.SetActive(false);
+		cb.playerName.transform.parent = cb.mCharBuilderPanel.transform;
+		Button(Child(cb.mCharBuilderPanel, "btn_random_name"), new EventDelegate(cb, "OnClickRandomPalyName"));
+		Button(Child(cb.mCharBuilderPanel, "btn_create"), new EventDelegate(cb, "OnClickCreat"));
+		Button(Child(cb.mCharBuilderPanel, "btn_back"), new EventDelegate(cb, "OnClickBack"));
+		cb.tipsPanel.gameObject.SetActive(false);
+		cb.tipsText.transform.parent = cb.tipsPanel.transform;
+
+		GameObject binds = Root("GameObjectBinds");
+		CharBuildSceneBinds b = binds.AddComponent<CharBuildSceneBinds>();
+		foreach (FieldInfo f in typeof(CharBuildSceneBinds).GetFields())
+		{
+			GameObject model = f.GetValue(b) as GameObject;
+			if (f.Name.StartsWith("char_") && model != null)
+				model.AddComponent<Animator>();
+		}
+		Activate();
+	}
+
+	/// <summary>
+	/// The character screen's land: its ground and its effects.
+	/// </summary>
+	static void Land0()
+	{
+		Root("land0");
+		Root("EFF_all");
+		Activate();
+	}
+
+	/// <summary>
+	/// The game world: the screens, the map, the players, the camera and the Lua panels.
+	/// </summary>
+	static void FreedomStar()
+	{
+		Root("GUIManager").AddComponent<GUIManager>();
+		Root("WorldManager").AddComponent<WorldManager>();
+		Root("MapManager").AddComponent<MapManager>();
+		Root("PlayerManager").AddComponent<PlayerManager>();
+		GameObject camera = Root("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraController>();
+		Root("Player").AddComponent<PlayController>();
+		Root("MiniMap").AddComponent<MiniMap>();
+		Root("BossGraveManager").AddComponent<BossGraveManager>();
+		Root("DropItemManager").AddComponent<DropItemManager>();
+		Root("LuaBindingPanel").AddComponent<LuaBindingPanel>();
+		Activate();
+	}
+
+	// ---- helpers ----
+
+	// The roots of the scene being built: made inactive, so that their components wake only
+	// once every inspector value is set (Activate), in the order they were made.
+	static readonly System.Collections.Generic.List<GameObject> roots = new System.Collections.Generic.List<GameObject>();
+	static readonly System.Collections.Generic.List<GameObject> hidden = new System.Collections.Generic.List<GameObject>();
+
+	static GameObject Root(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		roots.Add(go);
+		return go;
+	}
+
+	static void Activate()
+	{
+		foreach (GameObject go in roots)
+		{
+			if (!hidden.Contains(go))
+				go.SetActive(true);
+		}
+		roots.Clear();
+		hidden.Clear();
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		Transform t = parent.transform.Find(name);
+		if (t != null)
+			return t.gameObject;
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static void Button(GameObject go, EventDelegate onClick)
+	{
+		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
+		button.onClick.Add(onClick);
+	}
+
+	static void Toggle(GameObject go, int group, EventDelegate onChange)
+	{
+		UIToggle toggle = go.GetComponent<UIToggle>() ?? go.AddComponent<UIToggle>();
+		toggle.group = group;
+		if (onChange != null)
+			toggle.onChange.Add(onChange);
+	}
+
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	/// <summary>
+	/// DataBase's text assets: each named after its field, holding
+	/// data/StreamingAssets/DataBase/&lt;field&gt;.txt (or .xml).
+	/// </summary>
+	static void FillDataBase(DataBase db)
+	{
+		string dir = Path.Combine(Application.streamingAssetsPath, "DataBase");
+		foreach (FieldInfo f in typeof(DataBase).GetFields())
+		{
+			if (f.FieldType != typeof(TextAsset))
+				continue;
+			string file = Path.Combine(dir, f.Name + ".txt");
+			if (!File.Exists(file))
+				file = Path.Combine(dir, f.Name + ".xml");
+			TextAsset asset = new TextAsset(File.Exists(file) ? File.ReadAllText(file) : "");
+			asset.name = f.Name;
+			f.SetValue(db, asset);
+		}
 	}
 }

@@ -1218,6 +1218,23 @@ public class CharacterBuilder : MonoBehaviour
 
 
 
+    /// <summary>
+    /// The enter button (reLogin false), or ClientHandler once the login after a reconnect is
+    /// sent (reLogin true). Offline, it reconnects first and is called again from there; then
+    /// Update enters the game, or replays EnterDo, as soon as the config is loaded.
+    /// </summary>
+    public void OnClickEnter(bool reLogin)
+    {
+        if (!reLogin && !NetworkManager.ClientHandle.IsConnected)
+        {
+            NetworkManager.ClientHandle.needReConnect = true;
+            NetworkManager.ClientHandle.reChose = true;
+            StartCoroutine(SystemManager.instance.DoEnter(SystemManager.serverList[SystemManager.sid]));
+            return;
+        }
+        DoCheckConfig = true;
+    }
+
     public bool DoCheckConfig = false;
     void Update()
     {

@@ -61,6 +61,14 @@ public class GameManager : MonoBehaviour
 		checkEnvironment = gameObject.AddComponent<CheckEnvironment>();
 	}
 
+	/// <summary>
+	/// The Lua scripts load once every manager is awake (SystemManager says where they are).
+	/// </summary>
+	void Start()
+	{
+		new LuaBindingManager().Create();
+	}
+
 	public void UpdateSettingInfo(int level)
 	{
 		settingLevel = level;

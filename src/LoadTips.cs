@@ -34,6 +34,14 @@ public class LoadTips : MonoBehaviour
 		box.gameObject.SetActive(false);
 	}
 
+	/// <summary>
+	/// The login scene opens on the config check; the login form shows once it is done.
+	/// </summary>
+	void Start()
+	{
+		LoadConfigManager.Instance.CheckVersion();
+	}
+
 	void OnDestroy()
 	{
 		if (instance == this)

@@ -13,6 +13,14 @@ public class WorldManager : MonoBehaviour
 		Instance = this;
 	}
 
+	/// <summary>
+	/// The game world is in place: the chosen character joins it (the server answers with the map).
+	/// </summary>
+	void Start()
+	{
+		SystemManager.instance.DoJoinGame();
+	}
+
 	void OnDestroy()
 	{
 		if (Instance == this)

@@ -110,7 +110,7 @@ namespace NetSocket
                 {
                     SystemManager.instance.isLogin = false;
                     reChose = false;
-                    CharacterBuilder.instance.DoCheckConfig = true;
+                    CharacterBuilder.instance.OnClickEnter(true);
                 }
                 // Only one 2000 ms heartbeat loop is registered, even across repeated logins.
                 if(!APP.Instance.timer.hasTimer(_csocket.HeartBeat))
