@@ -171,6 +171,9 @@ public static class Program
 		Button(Child(cb.mCharBuilderPanel, "btn_random_name"), new EventDelegate(cb, "OnClickRandomPalyName"));
 		Button(Child(cb.mCharBuilderPanel, "btn_create"), new EventDelegate(cb, "OnClickCreat"));
 		Button(Child(cb.mCharBuilderPanel, "btn_back"), new EventDelegate(cb, "OnClickBack"));
+		// The class sprites use the reference atlas that the downloaded CharBuilder_Atlas replaces.
+		cb.mJobTop.atlas = ((GameObject)Resources.Load("CharBuilder_Atlas")).AddComponent<UIAtlas>();
+		cb.mJobDown.atlas = cb.mJobTop.atlas;
 		cb.tipsPanel.gameObject.SetActive(false);
 		cb.tipsText.transform.parent = cb.tipsPanel.transform;
 
