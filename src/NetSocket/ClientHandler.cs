@@ -61,7 +61,7 @@ namespace NetSocket
         /// <summary>
         /// Attempts to establish a connection to a remote host.
         /// </summary>
-        public void Connect(string ip, int port,string token, uint uid, int clnt)
+        public void Connect(string ip, int port,string token, uint uid, int clnt = 0)
         {
             // Event handlers
             onClientConnected = new OnClientConnected(OnConnectEvt);
