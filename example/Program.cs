@@ -203,7 +203,13 @@ public static class Program
 	/// </summary>
 	static void FreedomStar()
 	{
-		Root("GUIManager").AddComponent<GUIManager>();
+		// The screens live under the UI root's camera, where the Lua panels are put too.
+		GameObject ui = Root("UI Root");
+		ui.AddComponent<UIRoot>();
+		GameObject uiCamera = Child(ui, "Camera");
+		uiCamera.AddComponent<Camera>();
+		uiCamera.AddComponent<UICamera>();
+		Child(uiCamera, "GUIManager").AddComponent<GUIManager>();
 		Root("WorldManager").AddComponent<WorldManager>();
 		Root("MapManager").AddComponent<MapManager>();
 		Root("PlayerManager").AddComponent<PlayerManager>();
