@@ -14,6 +14,9 @@ public class PlayerManager : MonoBehaviour
 	public static Chks chks = new Chks();
 	public static BagPacks bagPacks = new BagPacks();
 
+	/// <summary>Everything in view that can be targeted (the player, players, monsters, NPCs), by iid.</summary>
+	public Dictionary<uint, BaseController> Recipients = new Dictionary<uint, BaseController>();
+
 	/// <summary>Attribute conditions of the configs: {name, min, max} on a character field.</summary>
 	public class Chks
 	{
