@@ -63,7 +63,8 @@ public static class Program
 
 	/// <summary>
 	/// The update scene: the patcher with its progress labels and announcement board, its
-	/// one-button dialog, and the loader of what the game keeps for its whole run.
+	/// one-button dialog, the loader of what the game keeps for its whole run and the socket
+	/// client's frame pump (both kept across scenes).
 	/// </summary>
 	static void UpdateScene()
 	{
@@ -83,6 +84,7 @@ public static class Program
 		Button(Child(um.AnounceMent, "btn_enter"), new EventDelegate(um, "LoadLoginStep"));
 		Root("ConfirmDialogUpdate").AddComponent<ConfirmDialogUpdate>();
 		Root("PreloadObjectManager").AddComponent<PreloadObjectManager>();
+		Root("NetworkManager").AddComponent<NetworkManager>();
 		Activate();
 	}
 
@@ -121,11 +123,10 @@ public static class Program
 		managers.AddComponent<AtalsLoader>();
 		managers.AddComponent<PreLoadUIManager>();
 
-		// The loading screen shows itself on its first step.
+		// The loading screen, kept across scenes from its Awake; it hides itself at its last step.
 		GameObject loading = Root("LoadingPad");
 		loading.AddComponent<UIPanel>();
 		sm._loading = loading.AddComponent<Loading>();
-		hidden.Add(loading);
 
 		Root("LoginPanel").AddComponent<LoginPanel>();
 		Root("LoadTips").AddComponent<LoadTips>();
@@ -230,7 +231,6 @@ public static class Program
 	// The roots of the scene being built: made inactive, so that their components wake only
 	// once every inspector value is set (Activate), in the order they were made.
 	static readonly System.Collections.Generic.List<GameObject> roots = new System.Collections.Generic.List<GameObject>();
-	static readonly System.Collections.Generic.List<GameObject> hidden = new System.Collections.Generic.List<GameObject>();
 
 	static GameObject Root(string name)
 	{
@@ -243,12 +243,8 @@ public static class Program
 	static void Activate()
 	{
 		foreach (GameObject go in roots)
-		{
-			if (!hidden.Contains(go))
-				go.SetActive(true);
-		}
+			go.SetActive(true);
 		roots.Clear();
-		hidden.Clear();
 	}
 
 	static GameObject Child(GameObject parent, string name)
