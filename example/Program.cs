@@ -27,6 +27,8 @@ public static class Program
 		}
 		Start(server);
 		PlayerLoop.Run(commands == null ? Console.In : File.OpenText(commands));
+		// The stand-in's and the game's socket threads end with the program.
+		Environment.Exit(0);
 		return 0;
 	}
 
@@ -184,7 +186,10 @@ public static class Program
 		{
 			GameObject model = f.GetValue(b) as GameObject;
 			if (f.Name.StartsWith("char_") && model != null)
+			{
+				model.name = f.Name.Substring("char_".Length);
 				model.AddComponent<Animator>();
+			}
 		}
 		Activate();
 	}
@@ -204,20 +209,27 @@ public static class Program
 	/// </summary>
 	static void FreedomStar()
 	{
-		// The screens live under the UI root's camera, where the Lua panels are put too.
+		// The screens live under the UI root's camera, where the Lua panels are put too; the
+		// joystick and skill bar panel holds the skill buttons and their cooldowns.
 		GameObject ui = Root("UI Root");
 		ui.AddComponent<UIRoot>();
 		GameObject uiCamera = Child(ui, "Camera");
 		uiCamera.AddComponent<Camera>();
 		uiCamera.AddComponent<UICamera>();
-		Child(uiCamera, "GUIManager").AddComponent<GUIManager>();
+		uiCamera.AddComponent<exit_control>();
+		GUIManager gui = Child(uiCamera, "GUIManager").AddComponent<GUIManager>();
+		gui.controlmanager.gameObject.AddComponent<PlayerSkillUseController>();
+		gui.controlmanager.gameObject.AddComponent<SkillCdController>();
+		Child(uiCamera, "HeadTextEffectManager").AddComponent<HeadTextEffectManager>();
 		Root("WorldManager").AddComponent<WorldManager>();
 		Root("MapManager").AddComponent<MapManager>();
 		Root("PlayerManager").AddComponent<PlayerManager>();
+		Root("NpcManager").AddComponent<NpcManager>();
 		GameObject camera = Root("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		camera.AddComponent<CameraController>();
+		camera.AddComponent<CameraRotateController>();
 		Root("Player").AddComponent<PlayController>();
 		Root("MiniMap").AddComponent<MiniMap>();
 		Root("BossGraveManager").AddComponent<BossGraveManager>();

@@ -634,6 +634,7 @@ public class LoadConfigManager : MonoBehaviour
         Debug.LogError("游戏区域---" + strArea);
         commonLoadItem = new LoadResItem();
         commonLoadItem.isNeedShowLoadingPanel = true;
+        commonLoadItem.completeAction = CommonDownloadFinish;
         if (File.Exists(DLManager.LocalAssetsPath + "version.xml"))
         {
             localVersion = LoadVersionFile(DLManager.LocalAssetsPath + "version.xml");

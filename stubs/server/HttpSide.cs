@@ -141,7 +141,8 @@ namespace ServerStandIn
 		}
 
 		/// <summary>
-		/// GetSvrConfigVerUrl: each config's version, its file's last write time (0 if missing).
+		/// GetSvrConfigVerUrl: each config's version, its file's last write time (0 if missing); the
+		/// versions the game reads but loads no file for are 0.
 		/// </summary>
 		string ConfigVersions()
 		{
@@ -152,7 +153,7 @@ namespace ServerStandIn
 				long ver = File.Exists(f) ? File.GetLastWriteTimeUtc(f).Ticks / TimeSpan.TicksPerSecond : 0;
 				sb.Append("\"" + c[0] + "\":\"" + ver + "\",");
 			}
-			sb.Append("\"sver\":\"1\"}");
+			sb.Append("\"rpcver\":\"0\",\"tilver\":\"0\",\"mitmver\":\"0\",\"meriver\":\"0\",\"petver\":\"0\",\"sver\":\"1\"}");
 			return sb.ToString();
 		}
 
