@@ -121,6 +121,66 @@ public class GUIManager : MonoBehaviour
 		}
 
 		MainGUIPanel = Create<Pad_MainGUI>("MainGUIPanel", true);
+		JoinSocialPrefabs();
+	}
+
+	/// <summary>
+	/// What the friends window's and the mailbox's prefabs hold beyond blank objects: their row
+	/// lists are tables with a hidden row template, the friends tabs are the toggles Toggle_1..4,
+	/// and the buttons the prefabs bind in the inspector.
+	/// </summary>
+	private void JoinSocialPrefabs()
+	{
+		FriendPanel fp = FriendPanel;
+		fp.listParent.AddComponent<UITable>();
+		Button(fp._friend.btn_onLien.gameObject, fp._friend, "OnClickOpt");
+		Button(fp._friend.btn_offLien.gameObject, fp._friend, "OnClickOpt");
+		fp._friend.gameObject.SetActive(false);
+		for (int i = 1; i <= 4; i++)
+		{
+			UIToggle tab = new GameObject("Toggle_" + i).AddComponent<UIToggle>();
+			tab.transform.parent = fp.transform;
+			tab.group = 41;
+			tab.startsActive = i == 1;
+			tab.onChange.Add(new EventDelegate(fp, "OnToggleTab"));
+		}
+		Button(fp.btn_add.gameObject, fp, "OnClickAddFriend");
+		Button(fp.addAll, fp, "OnClickAndAllFriend");
+		Button(NewChild(fp.addfriendPanel, "btn_sure"), fp, "OnClickSure");
+		Button(NewChild(fp.addfriendPanel, "btn_cancel"), fp, "OnClickCancle");
+		string[] friendOpts = { "OnClickPrivate", "OnClickDel", "OnClickInvite", "OnClickJoin", "OnClickAddBlack", "OnClickMarry", "OnClickView", "OnClickCopy" };
+		for (int i = 0; i < friendOpts.Length; i++)
+			Button(NewChild(fp.FriendOptPanel, friendOpts[i]), fp, friendOpts[i]);
+		Button(NewChild(fp.EmemyOptPanel, "OnClickDelEmemy"), fp, "OnClickDelEmemy");
+		Button(NewChild(fp.EmemyOptPanel, "OnClickAddBlack"), fp, "OnClickAddBlack");
+		Button(NewChild(fp.BlackOptPanel, "OnClickDelBlack"), fp, "OnClickDelBlack");
+		Button(NewChild(fp.BlackOptPanel, "OnClickAdd"), fp, "OnClickAdd");
+
+		mailPanel mp = MailPanel;
+		mp.mailParant.AddComponent<UITable>();
+		UIToggle row = mp.tmail.gameObject.AddComponent<UIToggle>();
+		row.group = 42;
+		row.onChange.Add(new EventDelegate(mp.tmail, "OnClickMail"));
+		mp.tmail.gameObject.SetActive(false);
+		Button(NewChild(mp.gameObject, "btn_get"), mp, "OnClickGet");
+		Button(NewChild(mp.gameObject, "btn_getall"), mp, "OnClickOneKey");
+		Button(NewChild(mp.gameObject, "btn_del"), mp, "OnClickDel");
+		Button(NewChild(mp.gameObject, "btn_delall"), mp, "OnClickDelAll");
+	}
+
+	private static GameObject NewChild(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	private static void Button(GameObject go, MonoBehaviour target, string method)
+	{
+		UIButton b = go.GetComponent<UIButton>();
+		if (b == null)
+			b = go.AddComponent<UIButton>();
+		b.onClick.Add(new EventDelegate(target, method));
 	}
 
 	/// <summary>

@@ -49,9 +49,9 @@ public class MsgManager
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
 		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));
 		On<s2c_team_mates>(m => GameDataManager.teamData.set_team(m.tid, m.leader, m.mates));
-		On<s2c_buddy_list>(m => GameDataManager.buddyData.set_buddys(m.type, m.buddys));
-		On<s2c_mail_list>(m => GameDataManager.mailData.set_mails(m.mails));
-		On<s2c_mail_change>(m => { if (m.tp == 1) GameDataManager.mailData.on_del_mail(m.id); else GameDataManager.mailData.on_get_mail_item(m.id); });
+		On<s2c_buddy_list>(OnBuddys);
+		On<s2c_mail_list>(m => { GameDataManager.mailData.set_mails(m.mails); if (GUIManager.MailPanel != null && GUIManager.MailPanel.IsShow()) GUIManager.MailPanel.mailRank(); });
+		On<s2c_mail_change>(OnMailChange);
 		On<s2c_clan_info>(OnClan);
 		On<s2c_skill_info>(m => GameDataManager.skillData.set_skills(m.skills));
 		On<s2c_lvl_pvpinfo_board_res>(m => GameDataManager.levelData.set_pvpinfo_board(m.infos));
@@ -112,6 +112,39 @@ public class MsgManager
 		clan.set_clan_plys(0, msg.plys, (uint)msg.plys.Count);
 		PlayerManager.characterInfo.clanid = msg.clanid;
 		PlayerManager.characterInfo._adjustFactionName();
+	}
+
+	/// <summary>
+	/// A relation list (type 4: the suggested players); the friends window shows it at once, and
+	/// the friends go to the proposal page's chooser too.
+	/// </summary>
+	void OnBuddys(s2c_buddy_list msg)
+	{
+		if (msg.type == 4)
+			GameDataManager.buddyData.set_recommend(msg.buddys);
+		else
+			GameDataManager.buddyData.set_buddys(msg.type, msg.buddys);
+		if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow())
+			GUIManager.FriendPanel.UpdatePanel();
+		if (msg.type == 1 && GUIManager.MarryPanel != null && GUIManager.MarryPanel._getMarryPage.gameObject.activeInHierarchy)
+			GUIManager.MarryPanel._getMarryPage.reflushFriendComBox(msg.buddys);
+	}
+
+	/// <summary>
+	/// A mail deleted (tp 1) or its attachments taken (tp 2): the mailbox drops its row or its icon.
+	/// </summary>
+	void OnMailChange(s2c_mail_change msg)
+	{
+		if (msg.tp == 1)
+			GameDataManager.mailData.on_del_mail(msg.id);
+		else
+			GameDataManager.mailData.on_get_mail_item(msg.id);
+		if (GUIManager.MailPanel == null || !GUIManager.MailPanel.IsShow())
+			return;
+		if (msg.tp == 1)
+			GUIManager.MailPanel.DelMail(msg.id);
+		else
+			GUIManager.MailPanel.getMailItem(msg.id);
 	}
 
 	void OnMail(s2c_get_mail msg)

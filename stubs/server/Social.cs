@@ -1,5 +1,6 @@
 // Server stand-in, players among themselves: chat to everyone online, a player's details, another
-// player's profile, the relation lists (a player added is on the next list, a removed one is gone),
+// player's profile, the relation lists (a player added is on the next list, a removed one is gone;
+// the suggestions are the players online not yet friends nor blocked),
 // marriage (a proposal goes to the player online it names; agreeing marries both, bond level 1).
 using System.Collections.Generic;
 using NetSocket.Request;
@@ -62,6 +63,9 @@ namespace ServerStandIn
 					case c2s_get_buddy get:
 						SendBuddys(get.type);
 						return true;
+					case c2s_get_recommend_buddy _:
+						SendSuggested();
+						return true;
 					case c2s_add_buddy add:
 						if (add.cid == (uint)ch.cid || side.server.FindChar(add.cid) == null || Buddys(add.type).Contains(add.cid))
 						{
@@ -70,6 +74,7 @@ namespace ServerStandIn
 						}
 						Buddys(add.type).Add(add.cid);
 						SendBuddys(add.type);
+						SendSuggested();
 						return true;
 					case c2s_rmv_buddy rmv:
 						if (!Buddys(rmv.type).Remove(rmv.cid))
@@ -131,12 +136,30 @@ namespace ServerStandIn
 			/// <summary>
 			/// One relation list, each entry with the player's current level and whether they are online.
 			/// </summary>
+			/// <summary>
+			/// Suggested (type 4): the players online who are not yet friends nor blocked.
+			/// </summary>
+			void SendSuggested()
+			{
+				List<uint> sug = new List<uint>();
+				lock (side)
+					foreach (uint c in side.online.Keys)
+						if (c != (uint)ch.cid && !Buddys(1).Contains(c) && !Buddys(3).Contains(c))
+							sug.Add(c);
+				SendBuddys(4, sug);
+			}
+
 			void SendBuddys(uint type)
+			{
+				SendBuddys(type, Buddys(type));
+			}
+
+			void SendBuddys(uint type, List<uint> cids)
 			{
 				s2c_buddy_list list = new s2c_buddy_list();
 				list.type = type;
 				list.buddys = new List<msg_buddy>();
-				foreach (uint cid in Buddys(type))
+				foreach (uint cid in cids)
 				{
 					CharInfo c = side.server.FindChar(cid);
 					if (c == null)
