@@ -162,6 +162,8 @@ public class GUIManager : MonoBehaviour
 		row.group = 42;
 		row.onChange.Add(new EventDelegate(mp.tmail, "OnClickMail"));
 		mp.tmail.gameObject.SetActive(false);
+		// The five reward slots, as the editor's "creatckbag" builds them into the prefab.
+		mp.creatckbag();
 		Button(NewChild(mp.gameObject, "btn_get"), mp, "OnClickGet");
 		Button(NewChild(mp.gameObject, "btn_getall"), mp, "OnClickOneKey");
 		Button(NewChild(mp.gameObject, "btn_del"), mp, "OnClickDel");

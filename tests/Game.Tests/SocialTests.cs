@@ -54,4 +54,42 @@ public class SocialTests
 			Assert.True(fp.addfriendPanel.activeSelf);
 		}
 	}
+
+	// The mailbox a new character finds: a mail tapped opens with its text, a mail with
+	// attachments left is not deleted, the attachments are claimed (the row's icon goes), then the
+	// mail is deleted through the confirmation and its row is gone; the other mail opens on a tap.
+	[Fact]
+	public void MailboxReadsClaimsAndDeletes()
+	{
+		using (Online on = new Online("dan", 10))
+		{
+			mailPanel mp = GUIManager.MailPanel;
+			Assert.True(Online.Pump(() => GameDataManager.mailData._mail_list.Count == 2));
+			mp.ShowPad(true);
+			Assert.Equal(2, mp.mailParant.GetComponentsInChildren<template_mail>().Length);
+			Online.Pump(() => false, 100);
+			template_mail welcome = mp.mailList[1];
+			UICamera.Tap(welcome.gameObject);
+			Assert.True(Online.Pump(() => mp.mailTitle.text == "Welcome"));
+			Assert.Equal("A small gift for the road.", mp.mailDesc.text);
+			Assert.True(welcome.icon.gameObject.activeSelf);
+
+			UICamera.Tap(mp.transform.Find("btn_del").gameObject);
+			Online.Pump(() => false, 200);
+			Assert.Equal(2, GameDataManager.mailData._mail_list.Count);
+
+			UICamera.Tap(mp.transform.Find("btn_get").gameObject);
+			Assert.True(Online.Pump(() => !welcome.icon.gameObject.activeSelf));
+			Assert.Equal(0u, GameDataManager.mailData._mail_list[0].itms_cnt);
+
+			UICamera.Tap(mp.transform.Find("btn_del").gameObject);
+			UICamera.Tap(UIToolTipManager.Instance.ToolSystemTip.sureBtn);
+			Assert.True(Online.Pump(() => GameDataManager.mailData._mail_list.Count == 1));
+			Assert.False(mp.mailList.ContainsKey(1));
+			Assert.Single(mp.mailParant.GetComponentsInChildren<template_mail>());
+
+			UICamera.Tap(mp.mailList[2].gameObject);
+			Assert.True(Online.Pump(() => mp.mailTitle.text == "Notice"));
+		}
+	}
 }
