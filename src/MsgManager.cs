@@ -36,7 +36,7 @@ public class MsgManager
 		On<s2c_gain_achive>(m => GameDataManager.achivesData.OnAddAchive(m));
 		On<s2c_cur_archive_change>(m => GameDataManager.achivesData.OnActAchiveChange(m));
 		On<s2c_get_mail>(OnMail);
-		On<s2c_chat_msg>(m => GUIManager.MainGUIPanel.ShowTalkMsg(m));
+		On<s2c_chat_msg>(OnChat);
 		On<s2c_line_info_res>(OnLines);
 		On<s2c_sell_data>(m => GUIManager.PadShop.GetBagShopData(m));
 		On<s2c_get_dbmkt_itm_res>(m => GUIManager.PadShop.set_dbmkt_items(m));
@@ -112,6 +112,17 @@ public class MsgManager
 		clan.set_clan_plys(0, msg.plys, (uint)msg.plys.Count);
 		PlayerManager.characterInfo.clanid = msg.clanid;
 		PlayerManager.characterInfo._adjustFactionName();
+	}
+
+	/// <summary>
+	/// A chat line: the HUD's feed, and the chat room's list (not the system tips 11 and 12, which
+	/// the HUD shows as tips).
+	/// </summary>
+	void OnChat(s2c_chat_msg msg)
+	{
+		GUIManager.MainGUIPanel.ShowTalkMsg(msg);
+		if (msg.tp != 11 && msg.tp != 12 && GUIManager.chattingroomPanel != null)
+			GUIManager.chattingroomPanel.ShowChatMessage(msg);
 	}
 
 	/// <summary>

@@ -92,4 +92,35 @@ public class SocialTests
 			Assert.True(Online.Pump(() => mp.mailTitle.text == "Notice"));
 		}
 	}
+
+	// Two lines typed in the chat room reach everyone online, the shielded word starred: the
+	// HUD's feed and the room's list show them in order, the other player gets the same text.
+	[Fact]
+	public void ChatLinesReachEveryoneWithShieldedWordsStarred()
+	{
+		using (Online on = new Online("eve", 10))
+		{
+			List<Iclient_requst> bob = new List<Iclient_requst>();
+			on.Peer("bob", 10, bob);
+			ChattingRoomPanel room = GUIManager.chattingroomPanel;
+			room.ShowPad(true, 1);
+			UICamera.Type(room.input.gameObject, "hello fool");
+			UICamera.Tap(room.sendBtn);
+			UICamera.Type(room.input.gameObject, "see you");
+			UICamera.Tap(room.sendBtn);
+			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 2));
+			ShowChatPrebab[] rows = room.msgTable.GetComponentsInChildren<ShowChatPrebab>();
+			Assert.Contains("hello *", rows[0].selftalktable.text);
+			Assert.Contains("see you", rows[1].selftalktable.text);
+			List<string> feed = new List<string>();
+			foreach (template_main_chat line in GUIManager.MainGUIPanel.GetComponentsInChildren<template_main_chat>())
+				if (line != GUIManager.MainGUIPanel.template_chat)
+					feed.Add(line._text.text);
+			Assert.Equal(2, feed.Count);
+			Assert.Contains(feed, t => t.Contains("hello *"));
+			Assert.True(Online.Pump(() => { lock (bob) return bob.FindAll(m => m is s2c_chat_msg).Count == 2; }));
+			lock (bob)
+				Assert.Equal("hello *", ((s2c_chat_msg)bob.Find(m => m is s2c_chat_msg)).msg);
+		}
+	}
 }
