@@ -125,9 +125,9 @@ public class GUIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// What the friends window's and the mailbox's prefabs hold beyond blank objects: their row
-	/// lists are tables with a hidden row template, the friends tabs are the toggles Toggle_1..4,
-	/// and the buttons the prefabs bind in the inspector.
+	/// What the friends window's, the mailbox's and the profile's prefabs hold beyond blank objects:
+	/// their row lists are tables with a hidden row template, the friends tabs are the toggles
+	/// Toggle_1..4, the profile's labels, and the buttons the prefabs bind in the inspector.
 	/// </summary>
 	private void JoinSocialPrefabs()
 	{
@@ -168,6 +168,23 @@ public class GUIManager : MonoBehaviour
 		Button(NewChild(mp.gameObject, "btn_getall"), mp, "OnClickOneKey");
 		Button(NewChild(mp.gameObject, "btn_del"), mp, "OnClickDel");
 		Button(NewChild(mp.gameObject, "btn_delall"), mp, "OnClickDelAll");
+
+		// The profile's attribute labels, found by child index: combat points, HP and its bar,
+		// then 24 rows of two labels.
+		RoleInfoScript ri = RoleInfoPanel;
+		LabelRows(ri.goAttributePanel, 2, 2);
+		LabelRows(ri.goRoleAtt, 24, 2);
+		NewChild(ri.goAttributePanel.transform.GetChild(1).gameObject, "bar").AddComponent<UISlider>();
+	}
+
+	private static void LabelRows(GameObject parent, int rows, int cols)
+	{
+		for (int i = 0; i < rows; i++)
+		{
+			GameObject row = NewChild(parent, "row" + i);
+			for (int j = 0; j < cols; j++)
+				NewChild(row, "label" + j).AddComponent<UILabel>();
+		}
 	}
 
 	private static GameObject NewChild(GameObject parent, string name)

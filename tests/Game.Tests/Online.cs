@@ -30,6 +30,10 @@ public class Online : IDisposable
 	public Online(string name, ushort lvl)
 	{
 		MessageHandler.handlers.Clear();
+		PadBase.activePadBaseList.Clear();
+		PadBase.cachePb = null;
+		PadBase.callback = null;
+		PadBase.needCallBack = false;
 		MsgManager.instance = new MsgManager();
 		// The character list and the map entry belong to the start's scenes, which are not built here.
 		MessageHandler.handlers.Remove(new s2c_char_list().msg_type_);
@@ -38,7 +42,6 @@ public class Online : IDisposable
 		if (SystemManager.database == null)
 			Managers();
 		gui = new GameObject("UI Root").AddComponent<GUIManager>();
-		GameManager.audioManager = gui.gameObject.AddComponent<AudioManager>();
 		StandInServer.Account a;
 		cid = NewChar(name, lvl, out a);
 		NetworkManager.ClientHandle = new ClientHandler();
@@ -52,13 +55,14 @@ public class Online : IDisposable
 	}
 
 	/// <summary>
-	/// The login scene's managers as the start builds them: the system manager with its database
-	/// of data/StreamingAssets/DataBase (kept for the whole run).
+	/// The managers as the start builds them (kept for the whole run): the game manager, the system
+	/// manager with its database of data/StreamingAssets/DataBase.
 	/// </summary>
 	static void Managers()
 	{
 		GameObject managers = new GameObject("ManagerControl");
 		managers.SetActive(false);
+		managers.AddComponent<GameManager>();
 		SystemManager sm = managers.AddComponent<SystemManager>();
 		string dir = Path.Combine(Application.streamingAssetsPath, "DataBase");
 		foreach (FieldInfo f in typeof(DataBase).GetFields())

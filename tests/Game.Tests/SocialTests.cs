@@ -123,4 +123,33 @@ public class SocialTests
 				Assert.Equal("hello *", ((s2c_chat_msg)bob.Find(m => m is s2c_chat_msg)).msg);
 		}
 	}
+
+	// A suggested player's row adds them as a friend; their row's "view" closes the friends window
+	// and opens their profile from the server's answer; closing it brings the friends window back.
+	[Fact]
+	public void FriendsProfileOpensFromTheRowAndReturns()
+	{
+		using (Online on = new Online("fay", 30))
+		{
+			uint gus = on.Peer("gus", 42, new List<Iclient_requst>());
+			FriendPanel fp = GUIManager.FriendPanel;
+			fp.ShowPad(true);
+			Online.Pump(() => false, 50);
+			UICamera.Tap(fp.transform.Find("Toggle_4").gameObject);
+			Assert.True(Online.Pump(() => Rows(fp.listParent.transform).Count == 1));
+			UICamera.Tap(fp.listParent.GetComponentInChildren<template_firend>().btn_onLien.gameObject);
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.isBuddyInList(1, gus)));
+			UICamera.Tap(fp.transform.Find("Toggle_1").gameObject);
+			Assert.Equal("42", fp.listParent.GetComponentInChildren<template_firend>().level.text);
+
+			UICamera.Tap(fp.listParent.GetComponentInChildren<template_firend>().btn_onLien.gameObject);
+			Click(fp.FriendOptPanel, "OnClickView");
+			RoleInfoScript ri = GUIManager.RoleInfoPanel;
+			Assert.True(Online.Pump(() => ri.IsShow()));
+			Assert.False(fp.IsShow());
+			Assert.Equal("gus", ri.RoleName.text);
+			ri.ShowPad(false);
+			Assert.True(fp.IsShow());
+		}
+	}
 }
