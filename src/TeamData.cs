@@ -144,7 +144,7 @@ public class TeamData
 
 	public void msg_set_chuansong(uint cid)
 	{
-		c2s_team_chuansong req = new c2s_team_chuansong();
+		c2s_teammate_pos req = new c2s_teammate_pos();
 		req.cid = cid;
 		NetworkManager.ClientHandle.Send(req);
 	}
@@ -184,20 +184,20 @@ public class TeamData
 		NetworkManager.ClientHandle.Send(req);
 	}
 
+	/// <summary>Starts the team's ready check to enter the level.</summary>
 	public void AskEnterCondition(uint ltpid, uint ctop, uint diff)
 	{
-		c2s_ask_lvl_condition req = new c2s_ask_lvl_condition();
+		c2s_team_ready req = new c2s_team_ready();
+		req.tp = 1;
 		req.ltpid = ltpid;
-		req.ctop = ctop;
 		req.diff = diff;
-		req.enter = true;
 		NetworkManager.ClientHandle.Send(req);
 	}
 
 	public void AskTeamBack(bool agree, uint cid)
 	{
-		c2s_ask_team_back req = new c2s_ask_team_back();
-		req.agree = agree;
+		c2s_team_ready req = new c2s_team_ready();
+		req.tp = agree ? 2u : 3u;
 		req.cid = cid;
 		NetworkManager.ClientHandle.Send(req);
 	}

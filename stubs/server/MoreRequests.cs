@@ -1,8 +1,8 @@
 // Server stand-in, the service requests added beside the others: team lead, kicks, join answers,
-// entry checks and teleports to a teammate; clan lead, dismissal, notice, invitations, item gifts;
-// items used, bought from the trade shop, bag and warehouse slots paid for; the clan task pool;
-// the PvP boards; leaving a level; drops (the map has none). Each answer is the message the
-// client reads, built from the request and the state the other parts keep.
+// level checks; clan lead, dismissal, notice, invitations, item gifts; items used, bought from
+// the trade shop, bag and warehouse slots paid for; the clan task pool; the PvP boards; leaving a
+// level; drops (the map has none). Each answer is the message the client reads, built from the
+// request and the state the other parts keep.
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -13,8 +13,6 @@ namespace ServerStandIn
 	{
 		/// <summary>The clan each invited player was last invited to.</summary>
 		Dictionary<uint, uint> clanInvites = new Dictionary<uint, uint>();
-		/// <summary>The members of each team who agreed to enter the level asked.</summary>
-		Dictionary<uint, List<uint>> teamAgreed = new Dictionary<uint, List<uint>>();
 
 		partial class Session
 		{
@@ -85,19 +83,6 @@ namespace ServerStandIn
 							s.SendTeam(team);
 						}
 						return true;
-					case c2s_team_chuansong t:
-						Session mate = side.Online(t.cid);
-						if (team == null || mate == null || !team.members.Contains(t.cid) || mate.level != null)
-						{
-							Refuse(req, ERR_TEAM);
-							return true;
-						}
-						LeaveLevel();
-						mapid = mate.mapid;
-						x = mate.x;
-						y = mate.y;
-						SendMap();
-						return true;
 					case c2s_change_team_type t:
 						if (!lead)
 						{
@@ -132,29 +117,6 @@ namespace ServerStandIn
 								Send(err);
 							}
 						}
-						return true;
-					case c2s_ask_team_back b:
-						if (team == null)
-						{
-							Refuse(req, ERR_TEAM);
-							return true;
-						}
-						List<uint> agreed;
-						lock (side)
-						{
-							if (!side.teamAgreed.TryGetValue(team.tid, out agreed))
-								side.teamAgreed[team.tid] = agreed = new List<uint>();
-							if (b.agree && !agreed.Contains(b.cid))
-								agreed.Add(b.cid);
-							if (b.agree && agreed.Count < team.members.Count)
-								return true;
-							side.teamAgreed.Remove(team.tid);
-						}
-						s2c_create_team_res back = new s2c_create_team_res();
-						back.res = b.agree;
-						back.cid = b.cid;
-						foreach (Session s in OnlineOf(team.members))
-							s.Send(back);
 						return true;
 					case c2s_get_claninfo g:
 						ClanState other = side.ClanOf(g.clanid);

@@ -1,7 +1,7 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// Asks whether the team meets level ltpid's conditions (enter: to enter it now); failures come back as s2c_lvl_err_msg.
+	/// Asks whether the team meets level ltpid's conditions; failures come back as s2c_lvl_err_msg.
 	/// </summary>
 	[MessagePortal(10209)]
 	public class c2s_ask_lvl_condition : Protocol_base
@@ -10,7 +10,6 @@ namespace NetSocket.Request
 		public uint ltpid;
 		public uint ctop;
 		public uint diff;
-		public bool enter;
 
 		public c2s_ask_lvl_condition()
 		{
@@ -23,7 +22,6 @@ namespace NetSocket.Request
 			ms.write_uint(this.ltpid, 32);
 			ms.write_uint(this.ctop, 32);
 			ms.write_uint(this.diff, 32);
-			ms.write_bool(this.enter);
 			return ms.OutByte();
 		}
 
@@ -33,7 +31,6 @@ namespace NetSocket.Request
 			this.ltpid = buff.read_uint(32);
 			this.ctop = buff.read_uint(32);
 			this.diff = buff.read_uint(32);
-			this.enter = buff.read_bool();
 			return this;
 		}
 	}
