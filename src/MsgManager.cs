@@ -50,6 +50,7 @@ public class MsgManager
 		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));
 		On<s2c_team_mates>(m => GameDataManager.teamData.set_team(m.tid, m.leader, m.mates));
 		On<s2c_buddy_list>(m => GameDataManager.buddyData.set_buddys(m.type, m.buddys));
+		On<s2c_recommend_buddy>(m => GameDataManager.buddyData.set_recommend(m.buddys));
 		On<s2c_mail_list>(m => GameDataManager.mailData.set_mails(m.mails));
 		On<s2c_mail_change>(m => { if (m.tp == 1) GameDataManager.mailData.on_del_mail(m.id); else GameDataManager.mailData.on_get_mail_item(m.id); });
 		On<s2c_clan_info>(OnClan);

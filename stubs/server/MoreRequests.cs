@@ -1,8 +1,8 @@
 // Server stand-in, the service requests added beside the others: team lead, kicks, join answers,
-// level checks; clan lead, dismissal, notice, invitations, item gifts; items used, bought from
-// the trade shop, bag and warehouse slots paid for; the clan task pool; the PvP boards; leaving a
-// level; drops (the map has none). Each answer is the message the client reads, built from the
-// request and the state the other parts keep.
+// level checks; friends suggested (the players online); clan lead, dismissal, notice, invitations,
+// item gifts; items used, bought from the trade shop, bag and warehouse slots paid for; the clan
+// task pool; the PvP boards; leaving a level; drops (the map has none). Each answer is the message
+// the client reads, built from the request and the state the other parts keep.
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -294,6 +294,30 @@ namespace ServerStandIn
 							board.infos.Add(self);
 						}
 						Send(board);
+						return true;
+					case c2s_get_recommend_buddy _:
+						s2c_recommend_buddy rec = new s2c_recommend_buddy();
+						rec.buddys = new List<msg_buddy>();
+						List<Session> near;
+						lock (side)
+							near = new List<Session>(side.online.Values);
+						foreach (Session s in near)
+						{
+							if (s == this || Buddys(1).Contains((uint)s.ch.cid))
+								continue;
+							msg_buddy b = new msg_buddy();
+							b.fcid = (uint)s.ch.cid;
+							b.name = s.ch.name;
+							b.type = 1;
+							b.lvl = s.ch.lvl;
+							b.carr = s.ch.carr;
+							b.carrlvl = s.ch.clvl;
+							b.sex = s.ch.sex;
+							b.camp = s.ch.camp;
+							b.online = 1;
+							rec.buddys.Add(b);
+						}
+						Send(rec);
 						return true;
 					case c2s_pick_drop_item _:
 						Refuse(req, ERR_UNKNOWN);
