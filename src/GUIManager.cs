@@ -146,6 +146,7 @@ public class GUIManager : MonoBehaviour
 		}
 		Button(fp.btn_add.gameObject, fp, "OnClickAddFriend");
 		Button(fp.addAll, fp, "OnClickAndAllFriend");
+		Button(NewChild(fp.gameObject, "btn_change"), fp, "OnClickChangeALot");
 		Button(NewChild(fp.addfriendPanel, "btn_sure"), fp, "OnClickSure");
 		Button(NewChild(fp.addfriendPanel, "btn_cancel"), fp, "OnClickCancle");
 		string[] friendOpts = { "OnClickPrivate", "OnClickDel", "OnClickInvite", "OnClickJoin", "OnClickAddBlack", "OnClickMarry", "OnClickView", "OnClickCopy" };

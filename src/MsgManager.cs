@@ -50,6 +50,7 @@ public class MsgManager
 		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));
 		On<s2c_team_mates>(m => GameDataManager.teamData.set_team(m.tid, m.leader, m.mates));
 		On<s2c_buddy_list>(OnBuddys);
+		On<s2c_recommend_buddy>(m => { GameDataManager.buddyData.set_recommend(m.buddys); if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow()) GUIManager.FriendPanel.UpdatePanel(); });
 		On<s2c_mail_list>(m => { GameDataManager.mailData.set_mails(m.mails); if (GUIManager.MailPanel != null && GUIManager.MailPanel.IsShow()) GUIManager.MailPanel.mailRank(); });
 		On<s2c_mail_change>(OnMailChange);
 		On<s2c_clan_info>(OnClan);
@@ -126,15 +127,12 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// A relation list (type 4: the suggested players); the friends window shows it at once, and
-	/// the friends go to the proposal page's chooser too.
+	/// A relation list: the friends window shows it at once, and the friends go to the proposal
+	/// page's chooser too.
 	/// </summary>
 	void OnBuddys(s2c_buddy_list msg)
 	{
-		if (msg.type == 4)
-			GameDataManager.buddyData.set_recommend(msg.buddys);
-		else
-			GameDataManager.buddyData.set_buddys(msg.type, msg.buddys);
+		GameDataManager.buddyData.set_buddys(msg.type, msg.buddys);
 		if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow())
 			GUIManager.FriendPanel.UpdatePanel();
 		if (msg.type == 1 && GUIManager.MarryPanel != null && GUIManager.MarryPanel._getMarryPage.gameObject.activeInHierarchy)

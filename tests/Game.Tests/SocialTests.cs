@@ -20,7 +20,7 @@ public class SocialTests
 	}
 
 	// The friends window from its buttons: the suggested tab lists the players online, "add all"
-	// makes them friends (the suggestions empty), a row's delete takes one off; an empty name adds
+	// makes them friends (the next suggestions are empty), a row's delete takes one off; an empty name adds
 	// nobody.
 	[Fact]
 	public void FriendsWindowSuggestsAddsAllAndDeletes()
@@ -36,7 +36,9 @@ public class SocialTests
 			Assert.Equal(new[] { "bob", "cat" }, Rows(fp.listParent.transform).ToArray());
 
 			UICamera.Tap(fp.addAll);
-			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 2 && Rows(fp.listParent.transform).Count == 0));
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 2));
+			UICamera.Tap(fp.transform.Find("btn_change").gameObject);
+			Assert.True(Online.Pump(() => Rows(fp.listParent.transform).Count == 0));
 			fp.transform.Find("Toggle_1").GetComponent<UIToggle>().value = true;
 			Assert.Equal(new[] { "bob", "cat" }, Rows(fp.listParent.transform).ToArray());
 			Assert.Equal("친구：[ff0000]2/2", fp.firend_num.text);
