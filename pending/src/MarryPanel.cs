@@ -1,3 +1,5 @@
+using System;
+using NetSocket.Request;
 using UnityEngine;
 
 /// <summary>
@@ -47,19 +49,45 @@ public class MarryPanel : PadBase
 	}
 
 	/// <summary>
-	/// A page's answer: "proposal" (the friend chosen), "Agree"/"Refuse" (a proposal received).
-	/// Either way the page it came from is done.
+	/// A page's answer, sent as a marriage request: "proposal" to the friend chosen (msg_buddy)
+	/// with the ring the bag holds, "Agree"/"Refuse" to a proposal received (s2c_marry_res).
 	/// </summary>
 	public void _onEvtBack(string evt, object data)
 	{
-		if (evt == "Agree" || evt == "Refuse")
+		c2s_marry_msg msg = new c2s_marry_msg();
+		if (evt == "proposal")
 		{
-			AskPage.SetActive(false);
-		}
-		else if (evt == "proposal")
-		{
+			msg.tp = 1;
+			msg.cid = ((msg_buddy)data).fcid;
+			msg.id = ProposalRing();
 			setFriendComBoxInfo(false);
 		}
+		else
+		{
+			s2c_marry_res res = (s2c_marry_res)data;
+			msg.tp = evt == "Agree" ? 2u : 3u;
+			msg.cid = res.cid;
+			msg.id = res.id;
+			AskPage.SetActive(false);
+		}
+		NetworkManager.ClientHandle.Send(msg);
+	}
+
+	/// <summary>
+	/// The first ring of the "MarryRing" list (entry 0 skipped, as the ring page does) that the
+	/// bag holds, else the first one.
+	/// </summary>
+	private uint ProposalRing()
+	{
+		string[] rings = LoadConfigManager.clientGeneralConfig.GetCommonConf("MarryRing")._str.split(",");
+		for (int i = 1; i < rings.Length; i++)
+		{
+			if (PlayerManager.bagPacks.GetItemCount(Convert.ToInt32(rings[i])) > 0)
+			{
+				return Convert.ToUInt32(rings[i]);
+			}
+		}
+		return rings.Length > 1 ? Convert.ToUInt32(rings[1]) : 0u;
 	}
 
 	/// <summary>

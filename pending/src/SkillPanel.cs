@@ -99,8 +99,7 @@ public class SkillPanel : PadBase
 	}
 
 	/// <summary>
-	/// Takes one upgrade press of a skill row (target level info.sklvl); the upgrade request
-	/// itself is not among the protocol types the files name.
+	/// One upgrade press of a skill row: asks the server to raise the skill one level.
 	/// </summary>
 	public void upLvlQiGong(skillsInfo info)
 	{
@@ -109,17 +108,29 @@ public class SkillPanel : PadBase
 			return;
 		}
 		isCanSendSkillUpMsg = false;
+		c2s_skill_up msg = new c2s_skill_up();
+		msg.skid = info.skid;
+		NetworkManager.ClientHandle.Send(msg);
 	}
 
 	/// <summary>
-	/// What the next level of a skill or book needs; the client rows the files read carry no
-	/// level costs, so there is none to show.
+	/// What the next level of a skill needs: its up_skexp times the level now (the server's
+	/// rule); null when the skill has no cost.
 	/// </summary>
 	public PlayerSkills.MultiNeed getSkillUpData(Variant conf, uint lvl)
 	{
-		return null;
+		if (conf == null || !conf.ContainsKey("up_skexp"))
+		{
+			return null;
+		}
+		PlayerSkills.MultiNeed need = new PlayerSkills.MultiNeed();
+		need.up_skexp = conf["up_skexp"]._uint * lvl;
+		return need;
 	}
 
+	/// <summary>
+	/// Books carry no level costs in their config: nothing to show.
+	/// </summary>
 	public PlayerSkills.MultiNeed getBookUpData(Variant conf, uint lvl)
 	{
 		return null;
