@@ -47,6 +47,7 @@ namespace UnityEngine
 		{
 			Component c = AddComponentRaw(type);
 			PlayerLoop.FillSerializedFields(c, 0);
+			PrefabRegistry.Apply(c);
 			PlayerLoop.Sync(this);
 			return c;
 		}
