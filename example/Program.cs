@@ -220,7 +220,9 @@ public static class Program
 		GUIManager gui = Child(uiCamera, "GUIManager").AddComponent<GUIManager>();
 		gui.controlmanager.gameObject.AddComponent<PlayerSkillUseController>();
 		gui.controlmanager.gameObject.AddComponent<SkillCdController>();
-		Child(uiCamera, "HeadTextEffectManager").AddComponent<HeadTextEffectManager>();
+		// The head texts' pool is cloned from a prefab that holds the head text display.
+		HeadTextEffectManager headTexts = Child(uiCamera, "HeadTextEffectManager").AddComponent<HeadTextEffectManager>();
+		headTexts.HudTextPrefab.AddComponent<HeadTextDisplay>();
 		Root("WorldManager").AddComponent<WorldManager>();
 		Root("MapManager").AddComponent<MapManager>();
 		Root("PlayerManager").AddComponent<PlayerManager>();

@@ -19,8 +19,8 @@ public class MsgManager
 	public MsgManager()
 	{
 		On<s2c_char_list>(OnCharList);
-		On<s2c_join_world_res>(m => PlayerManager.characterInfo.SetVaules(m));
-		On<s2c_player_detail_info>(m => PlayerManager.characterInfo.SetVaules(m));
+		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
+		On<s2c_player_detail_info>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
 		On<s2c_self_attchange>(m => PlayerManager.characterInfo.UpdateVaules(m));
 		On<s2c_lvl_up>(m => PlayerManager.characterInfo.UpdateVaules(m));
 		On<s2c_detail_info_change>(m => PlayerManager.characterInfo.UpdateVaules(m));
@@ -73,6 +73,16 @@ public class MsgManager
 			CharacterBuilder.instance.ShowCharList(msg.chars.Count < before);
 		else
 			SceneManager.LoadScene(msg.chars.Count == 0 ? SystemManager.charCreateLevel : SystemManager.charChoseLevel);
+	}
+
+	/// <summary>
+	/// The main screen wakes with the game world, before the character's own info arrives: its
+	/// name, level and HP are shown again once it has.
+	/// </summary>
+	void ShowCharacterInfo()
+	{
+		if (GUIManager.MainGUIPanel != null)
+			GUIManager.MainGUIPanel.SetCharacterInfo();
 	}
 
 	void OnPlayerInfo(s2c_query_ply_info_res msg)
