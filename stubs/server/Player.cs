@@ -1,0 +1,46 @@
+// Stands in for the game server's record of one character: currencies, bag, worn items, missions,
+// skills, relations, marriage, clan, mails, arena, pet breeder, titles, VIP and bundle purchases,
+// kept in memory while the server runs.
+using System.Collections.Generic;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public class Player
+	{
+		public uint gold, yb, bndyb, exp;
+		public Dictionary<uint, ItemInfo> bag = new Dictionary<uint, ItemInfo>();
+		public uint nextItemId = 1;
+		public List<EquipInfo> eqps = new List<EquipInfo>();
+		/// <summary>Accepted missions and their goal counts.</summary>
+		public Dictionary<uint, uint> missions = new Dictionary<uint, uint>();
+		public List<uint> finished = new List<uint>();
+		/// <summary>Each level template's free entries used and entries bought on a day: { used, bought, day }.</summary>
+		public Dictionary<uint, uint[]> lvlCnt = new Dictionary<uint, uint[]>();
+		/// <summary>Things collected in each level template.</summary>
+		public Dictionary<uint, uint> collected = new Dictionary<uint, uint>();
+		public List<skillsInfo> skills;
+		/// <summary>The cids on each relation list (1 friends, 2 enemies, 3 blocked).</summary>
+		public Dictionary<uint, List<uint>> buddys = new Dictionary<uint, List<uint>>();
+		public uint clanid;
+		/// <summary>Marriage: the player proposed to (and the ring offered), the spouse.</summary>
+		public uint proposal, ring, spouse;
+		/// <summary>All given to the clan; gold and gems given on donateDay; the day of the last salary (days since 1970).</summary>
+		public uint clana, clanGold, clanYb, donateDay, salaryDay;
+		public uint tid;
+		public uint skexp;
+		public uint petLvl = 1;
+		public int petPt;
+		public List<msg_pet_breeder_awd> petAwds = new List<msg_pet_breeder_awd>();
+		public List<mails> mails;
+		/// <summary>Combat power (nothing raises it in the stand-in).</summary>
+		public uint combpt;
+		/// <summary>Arena: the day the counts are of, challenges used and bought, the day of the last award, cooldown end, fights.</summary>
+		public uint arenaDay, arenaUsed, arenaBought, arenaAwdDay, arenaCd;
+		public List<msg_olarena_logs> arenaLogs = new List<msg_olarena_logs>();
+		public List<msg_achives> achives = new List<msg_achives>();
+		public uint curAchive;
+		public vip_info vip = new vip_info();
+		public List<msg_sell_data> bought = new List<msg_sell_data>();
+	}
+}
