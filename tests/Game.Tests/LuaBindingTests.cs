@@ -6,7 +6,7 @@ public class LuaBindingTests
 	// LuaBindingManager starts Lua with every binding registered, runs the game's scripts and then
 	// oninit; a script function called through CallLuaFunction makes a RoleInfo, sets and reads its
 	// fields, calls its methods (an overloaded one picked by the argument's type) and is refused a
-	// read-only field.
+	// read-only field; another queues a screen's script call on a LuaPanelData until it is shown.
 	[Fact]
 	public void ScriptCreatesAndChangesRoleInfoThroughTheBinding()
 	{
@@ -20,6 +20,12 @@ public class LuaBindingTests
 				role:UpdateVaules(lvlup)
 				local set, err = pcall(function() role.cltecdtm = 3 end)
 				return role, role.gold, role:GetCarrName(2), set, err, inited
+			end
+			function QueuePanelCall()
+				local panel = LuaPanelManager.LuaPanelData('Pad_Shop')
+				panel:SetCallFunctionAndParams('ShowTab', {2, 'gems'})
+				panel:Close()
+				return panel
 			end");
 		LuaBindingManager lua = new LuaBindingManager();
 		try
@@ -36,6 +42,11 @@ public class LuaBindingTests
 			Assert.Equal(false, r[3]);
 			Assert.Contains("read-only", (string)r[4]);
 			Assert.Equal(true, r[5]);
+
+			LuaPanelManager.LuaPanelData panel = (LuaPanelManager.LuaPanelData)LuaBindingManager.CallLuaFunction("QueuePanelCall");
+			Assert.Equal("Pad_Shop", panel.path);
+			Assert.Equal(new string[] { "ShowTab" }, panel.luaFunctionNameList.ToArray());
+			Assert.Equal(new object[] { 2L, "gems" }, panel.paramObjsList[0]);
 		}
 		finally
 		{
