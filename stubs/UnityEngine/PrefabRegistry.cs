@@ -2,6 +2,7 @@
 // calls which method on a click, toggle groups...). The start registers one build action a
 // component type, PrefabRegistry.Register<FriendPanel>(p => { ... }), which runs on every new
 // component of that type right after its serialized fields are filled, as a prefab's values load.
+// Several registrations for one type all run, in the order they were made.
 using System;
 using System.Collections.Generic;
 
@@ -13,7 +14,9 @@ namespace UnityEngine
 
 		public static void Register<T>(Action<T> build) where T : Component
 		{
-			builds[typeof(T)] = c => build((T)c);
+			Action<Component> before;
+			builds.TryGetValue(typeof(T), out before);
+			builds[typeof(T)] = before + (c => build((T)c));
 		}
 
 		internal static void Apply(Component c)
