@@ -53,6 +53,7 @@ public static class Program
 			if (LoginPanel.Instance != null && go == LoginPanel.Instance._password.gameObject)
 				QuickSDK.token = text;
 		};
+		SocialPrefabs.Register();
 		SceneRegistry.Register("Update", UpdateScene);
 		SceneRegistry.Register("LoginStep", LoginStep);
 		SceneRegistry.Register("CharacterBuilder", CharacterBuilderScene);

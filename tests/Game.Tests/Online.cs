@@ -41,6 +41,7 @@ public class Online : IDisposable
 		srv = StandInServer.Start("127.0.0.1", 0, 0, null);
 		if (SystemManager.database == null)
 			Managers();
+		SocialPrefabs.Register();
 		gui = new GameObject("UI Root").AddComponent<GUIManager>();
 		StandInServer.Account a;
 		cid = NewChar(name, lvl, out a);
