@@ -1,4 +1,4 @@
-// The start's part for the friends, mail and profile screens: what their prefabs hold beyond
+// The start's part for the friends, mail, profile and marriage screens: what their prefabs hold beyond
 // blank objects (row tables, hidden row templates, tabs, labels found by child index, and the
 // buttons the inspector binds), registered per component type before the main scene builds them.
 using UnityEngine;
@@ -15,6 +15,7 @@ public static class SocialPrefabs
 		PrefabRegistry.Register<FriendPanel>(Friends);
 		PrefabRegistry.Register<mailPanel>(Mailbox);
 		PrefabRegistry.Register<RoleInfoScript>(Profile);
+		PrefabRegistry.Register<MarryPanel>(Marriage);
 	}
 
 	/// <summary>
@@ -76,6 +77,18 @@ public static class SocialPrefabs
 		LabelRows(ri.goAttributePanel, 2, 2);
 		LabelRows(ri.goRoleAtt, 24, 2);
 		NewChild(ri.goAttributePanel.transform.GetChild(1).gameObject, "bar").AddComponent<UISlider>();
+	}
+
+	/// <summary>
+	/// The marriage screen's pages: the couple page (ToMarry) and the answer page (AskMarry, with
+	/// its agree and refuse buttons).
+	/// </summary>
+	static void Marriage(MarryPanel mp)
+	{
+		mp.ToMarryPage.AddComponent<ToMarry>();
+		AskMarry ask = mp.AskPage.AddComponent<AskMarry>();
+		Button(NewChild(mp.AskPage, "btn_agree"), ask, "OnClickAgree");
+		Button(NewChild(mp.AskPage, "btn_refuse"), ask, "OnClickDisagree");
 	}
 
 	static void LabelRows(GameObject parent, int rows, int cols)

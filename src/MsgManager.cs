@@ -53,6 +53,7 @@ public class MsgManager
 		On<s2c_recommend_buddy>(m => { GameDataManager.buddyData.set_recommend(m.buddys); if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow()) GUIManager.FriendPanel.UpdatePanel(); });
 		On<s2c_mail_list>(m => { GameDataManager.mailData.set_mails(m.mails); if (GUIManager.MailPanel != null && GUIManager.MailPanel.IsShow()) GUIManager.MailPanel.mailRank(); });
 		On<s2c_mail_change>(OnMailChange);
+		On<s2c_marry_res>(OnMarry);
 		On<s2c_clan_info>(OnClan);
 		On<s2c_skill_info>(m => GameDataManager.skillData.set_skills(m.skills));
 		On<s2c_lvl_pvpinfo_board_res>(m => GameDataManager.levelData.set_pvpinfo_board(m.infos));
@@ -147,6 +148,22 @@ public class MsgManager
 			GUIManager.FriendPanel.UpdatePanel();
 		if (msg.type == 1 && GUIManager.MarryPanel != null && GUIManager.MarryPanel._getMarryPage.gameObject.activeInHierarchy)
 			GUIManager.MarryPanel._getMarryPage.reflushFriendComBox(msg.buddys);
+	}
+
+	/// <summary>
+	/// A marriage message: lvl 0 is a proposal from cid (the answer page opens), otherwise the
+	/// couple's bond level (the player is married to cid; the couple page shows the level).
+	/// </summary>
+	void OnMarry(s2c_marry_res msg)
+	{
+		MarryPanel mp = GUIManager.MarryPanel;
+		if (msg.lvl == 0)
+		{
+			mp.AskPage.GetComponent<AskMarry>().Open(msg);
+			return;
+		}
+		PlayerManager.characterInfo.marryid = msg.cid;
+		mp.ToMarryPage.GetComponent<ToMarry>().ReflshMarryLvl(msg);
 	}
 
 	/// <summary>

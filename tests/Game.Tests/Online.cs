@@ -34,6 +34,7 @@ public class Online : IDisposable
 		PadBase.cachePb = null;
 		PadBase.callback = null;
 		PadBase.needCallBack = false;
+		RemotePlayerManager.Instance.Dispose();
 		MsgManager.instance = new MsgManager();
 		// The character list and the map entry belong to the start's scenes, which are not built here.
 		MessageHandler.handlers.Remove(new s2c_char_list().msg_type_);

@@ -154,4 +154,35 @@ public class SocialTests
 			Assert.True(fp.IsShow());
 		}
 	}
+
+	// A proposal from a friend online opens the answer page with the proposer's details; agreeing
+	// marries both (bond level 1 to each). A second proposal to the married player is refused.
+	[Fact]
+	public void ProposalReceivedAndAgreedMarriesBoth()
+	{
+		using (Online on = new Online("hal", 50))
+		{
+			List<Iclient_requst> ivy = new List<Iclient_requst>();
+			uint icid = on.Peer("ivy", 48, ivy);
+			c2s_marry_msg ask = new c2s_marry_msg();
+			ask.tp = 1;
+			ask.cid = on.cid;
+			ask.id = 46001;
+			on.PeerSend(0, ask);
+			MarryPanel mp = GUIManager.MarryPanel;
+			AskMarry page = mp.AskPage.GetComponent<AskMarry>();
+			Assert.True(Online.Pump(() => mp.IsShow() && mp.AskPage.activeSelf));
+			Assert.Equal(2, mp.page);
+
+			UICamera.Tap(mp.AskPage.transform.Find("btn_agree").gameObject);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.marryid == icid));
+			Assert.False(mp.IsShow());
+			Assert.True(Online.Pump(() => { lock (ivy) return ivy.Exists(m => m is s2c_marry_res && ((s2c_marry_res)m).lvl == 1); }));
+
+			on.PeerSend(0, ask);
+			Assert.True(Online.Pump(() => { lock (ivy) return ivy.Exists(m => m is s2c_err_msg); }));
+			Online.Pump(() => false, 100);
+			Assert.False(mp.IsShow());
+		}
+	}
 }
