@@ -1,4 +1,4 @@
-// The start's part for the friends, mail, profile and marriage screens: what their prefabs hold beyond
+// The start's part for the friends, mail, profile, marriage and team screens: what their prefabs hold beyond
 // blank objects (row tables, hidden row templates, tabs, labels found by child index, and the
 // buttons the inspector binds), registered per component type before the main scene builds them.
 using UnityEngine;
@@ -16,6 +16,7 @@ public static class SocialPrefabs
 		PrefabRegistry.Register<mailPanel>(Mailbox);
 		PrefabRegistry.Register<RoleInfoScript>(Profile);
 		PrefabRegistry.Register<MarryPanel>(Marriage);
+		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(HudTeam);
 	}
 
 	/// <summary>
@@ -89,6 +90,16 @@ public static class SocialPrefabs
 		AskMarry ask = mp.AskPage.AddComponent<AskMarry>();
 		Button(NewChild(mp.AskPage, "btn_agree"), ask, "OnClickAgree");
 		Button(NewChild(mp.AskPage, "btn_refuse"), ask, "OnClickDisagree");
+	}
+
+	/// <summary>
+	/// The HUD's team list: five member rows.
+	/// </summary>
+	static void HudTeam(Mogo.Game.Pad_MainGUI hud)
+	{
+		hud.hasTeamList = new template_main_team[5];
+		for (int i = 0; i < hud.hasTeamList.Length; i++)
+			hud.hasTeamList[i] = NewChild(hud.gameObject, "team" + i).AddComponent<template_main_team>();
 	}
 
 	static void LabelRows(GameObject parent, int rows, int cols)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using NetSocket;
 using NetSocket.Request;
@@ -48,7 +49,9 @@ public class MsgManager
 		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
 		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));
-		On<s2c_team_mates>(m => GameDataManager.teamData.set_team(m.tid, m.leader, m.mates));
+		On<s2c_team_mates>(OnTeam);
+		On<s2c_add_teammate>(OnAddMate);
+		On<s2c_rmv_teammate>(OnRemoveMate);
 		On<s2c_buddy_list>(OnBuddys);
 		On<s2c_recommend_buddy>(m => { GameDataManager.buddyData.set_recommend(m.buddys); if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow()) GUIManager.FriendPanel.UpdatePanel(); });
 		On<s2c_mail_list>(m => { GameDataManager.mailData.set_mails(m.mails); if (GUIManager.MailPanel != null && GUIManager.MailPanel.IsShow()) GUIManager.MailPanel.mailRank(); });
@@ -148,6 +151,42 @@ public class MsgManager
 			GUIManager.FriendPanel.UpdatePanel();
 		if (msg.type == 1 && GUIManager.MarryPanel != null && GUIManager.MarryPanel._getMarryPage.gameObject.activeInHierarchy)
 			GUIManager.MarryPanel._getMarryPage.reflushFriendComBox(msg.buddys);
+	}
+
+	/// <summary>
+	/// The player's whole team after each change (tid 0: none now): the team screen and the HUD's
+	/// member rows show it; out of a team, the screen's members are cleared.
+	/// </summary>
+	void OnTeam(s2c_team_mates msg)
+	{
+		GameDataManager.teamData.set_team(msg.tid, msg.leader, msg.mates);
+		if (msg.tid == 0)
+			GUIManager.Teampanel.changeAllTeamMate();
+		else
+			GUIManager.Teampanel.set_teammates(msg.mates);
+		GUIManager.MainGUIPanel.set_Team_reqs(GameDataManager.teamData.teamdata);
+	}
+
+	/// <summary>
+	/// A player joined the team (the members get only the newcomer).
+	/// </summary>
+	void OnAddMate(s2c_add_teammate msg)
+	{
+		List<team_teammate> mates = GameDataManager.teamData.teamdata;
+		mates.RemoveAll(m => m.cid == msg.mate.cid);
+		mates.Add(msg.mate);
+		GUIManager.Teampanel.add_teammate(msg.mate);
+		GUIManager.MainGUIPanel.set_Team_reqs(mates);
+	}
+
+	/// <summary>
+	/// A member left the team.
+	/// </summary>
+	void OnRemoveMate(s2c_rmv_teammate msg)
+	{
+		GameDataManager.teamData.teamdata.RemoveAll(m => m.cid == msg.cid);
+		GUIManager.Teampanel.remove_teammate(msg.cid);
+		GUIManager.MainGUIPanel.set_Team_reqs(GameDataManager.teamData.teamdata);
 	}
 
 	/// <summary>
