@@ -14,17 +14,20 @@ public class TeamTests
 		return names;
 	}
 
-	// A team made from the team screen has the player as leader; two players join it (one outside
-	// the level range is refused) and appear on the HUD's team rows, the leader first; one leaves.
+	// A dungeon team has the player as leader; two players join it (one below the dungeon's level
+	// range is refused) and appear on the HUD's team rows, the leader first; one leaves.
 	[Fact]
 	public void TeamCreatedJoinedAndLeft()
 	{
 		using (Online on = new Online("kim", 20))
 		{
-			List<Iclient_requst> leo = new List<Iclient_requst>(), max = new List<Iclient_requst>();
+			List<Iclient_requst> leo = new List<Iclient_requst>(), max = new List<Iclient_requst>(), ned = new List<Iclient_requst>();
 			on.Peer("leo", 20, leo);
 			on.Peer("max", 22, max);
-			GUIManager.Teampanel.creatTeam();
+			on.Peer("ned", 5, ned);
+			// The team for the gem cave (level 102, levels 10-100), as the team screen sends it once
+			// that dungeon is chosen.
+			GameDataManager.teamData.create_teamToLtpid(102, 1, 1);
 			Assert.True(Online.Pump(() => GameDataManager.teamData.selfHasTeam));
 			Assert.True(GameDataManager.teamData.isLeader);
 			Assert.Equal(new[] { "kim" }, HudRows().ToArray());
@@ -33,7 +36,11 @@ public class TeamTests
 			join.tid = GameDataManager.teamData.team_id;
 			on.PeerSend(0, join);
 			on.PeerSend(1, join);
+			on.PeerSend(2, join);
 			Assert.True(Online.Pump(() => HudRows().Count == 3));
+			Assert.True(Online.Pump(() => { lock (ned) return ned.Exists(m => m is s2c_err_msg); }));
+			Online.Pump(() => false, 100);
+			Assert.Equal(3, HudRows().Count);
 			Assert.Equal("kim", HudRows()[0]);
 			Assert.True(GUIManager.MainGUIPanel.hasTeamList[0].Leader.activeSelf);
 
