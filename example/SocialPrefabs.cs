@@ -17,6 +17,7 @@ public static class SocialPrefabs
 		PrefabRegistry.Register<RoleInfoScript>(Profile);
 		PrefabRegistry.Register<MarryPanel>(Marriage);
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(HudTeam);
+		PrefabRegistry.Register<Pad_TeamConfirm>(TeamConfirm);
 	}
 
 	/// <summary>
@@ -100,6 +101,16 @@ public static class SocialPrefabs
 		hud.hasTeamList = new template_main_team[5];
 		for (int i = 0; i < hud.hasTeamList.Length; i++)
 			hud.hasTeamList[i] = NewChild(hud.gameObject, "team" + i).AddComponent<template_main_team>();
+	}
+
+	/// <summary>
+	/// The ready check: five member rows.
+	/// </summary>
+	static void TeamConfirm(Pad_TeamConfirm tc)
+	{
+		tc.playerItems = new playerItem[5];
+		for (int i = 0; i < tc.playerItems.Length; i++)
+			tc.playerItems[i] = NewChild(tc.gameObject, "ply" + i).AddComponent<playerItem>();
 	}
 
 	static void LabelRows(GameObject parent, int rows, int cols)

@@ -41,7 +41,7 @@ public class MsgManager
 		On<s2c_line_info_res>(OnLines);
 		On<s2c_sell_data>(m => GUIManager.PadShop.GetBagShopData(m));
 		On<s2c_get_dbmkt_itm_res>(m => GUIManager.PadShop.set_dbmkt_items(m));
-		On<s2c_create_team_res>(m => GUIManager.Teampanel.AskTeamBack(m));
+		On<s2c_create_team_res>(OnTeamCheck);
 		On<s2c_get_pubed_team_res>(m => GUIManager.Teampanel.get_publish_team(m));
 		On<s2c_member_att_change>(m => GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m));
 		On<s2c_lvl_err_msg>(m => GUIManager.TeamConfirm.SetErrLvl(m));
@@ -164,7 +164,32 @@ public class MsgManager
 			GUIManager.Teampanel.changeAllTeamMate();
 		else
 			GUIManager.Teampanel.set_teammates(msg.mates);
+		ShowTeam();
+	}
+
+	/// <summary>
+	/// The team's members on the HUD's rows and the ready check's rows.
+	/// </summary>
+	void ShowTeam()
+	{
 		GUIManager.MainGUIPanel.set_Team_reqs(GameDataManager.teamData.teamdata);
+		GUIManager.TeamConfirm.Set_Team_Confirm(GameDataManager.teamData.teamdata);
+	}
+
+	/// <summary>
+	/// The team's ready check by tp: 1 it starts (the confirmation screen opens), 2 a member is
+	/// ready, 3 the leader's answer to the entry, 4 a teammate's position (teleport and follow).
+	/// </summary>
+	void OnTeamCheck(s2c_create_team_res msg)
+	{
+		if (msg.tp == 1)
+			GUIManager.Teampanel.SetShowCentPly(msg);
+		else if (msg.tp == 2)
+			GUIManager.TeamConfirm.SendSvreCentPly(msg);
+		else if (msg.tp == 4)
+			GUIManager.MainGUIPanel.SetChuanAndGen(msg);
+		else
+			GUIManager.Teampanel.AskTeamBack(msg);
 	}
 
 	/// <summary>
@@ -176,7 +201,7 @@ public class MsgManager
 		mates.RemoveAll(m => m.cid == msg.mate.cid);
 		mates.Add(msg.mate);
 		GUIManager.Teampanel.add_teammate(msg.mate);
-		GUIManager.MainGUIPanel.set_Team_reqs(mates);
+		ShowTeam();
 	}
 
 	/// <summary>
@@ -186,7 +211,7 @@ public class MsgManager
 	{
 		GameDataManager.teamData.teamdata.RemoveAll(m => m.cid == msg.cid);
 		GUIManager.Teampanel.remove_teammate(msg.cid);
-		GUIManager.MainGUIPanel.set_Team_reqs(GameDataManager.teamData.teamdata);
+		ShowTeam();
 	}
 
 	/// <summary>

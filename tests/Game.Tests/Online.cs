@@ -9,11 +9,9 @@ using ServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// The tests that sign the game's own client in share its static state: they run one at a time.
-[CollectionDefinition("online", DisableParallelization = true)]
-public class OnlineCollection
-{
-}
+// The game keeps its state in statics (the message handlers, the player, the open screens): the
+// tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
 /// Players on the server stand-in: the game's own client (NetworkManager.ClientHandle; its replies
@@ -25,6 +23,7 @@ public class Online : IDisposable
 	public StandInServer srv;
 	public uint cid;
 	public GUIManager gui;
+	GameObject managers;
 	List<Connection> peers = new List<Connection>();
 
 	public Online(string name, ushort lvl)
@@ -35,13 +34,14 @@ public class Online : IDisposable
 		PadBase.callback = null;
 		PadBase.needCallBack = false;
 		RemotePlayerManager.Instance.Dispose();
+		GameDataManager.Dispos();
+		PlayerManager.characterInfo = new RoleInfo();
 		MsgManager.instance = new MsgManager();
 		// The character list and the map entry belong to the start's scenes, which are not built here.
 		MessageHandler.handlers.Remove(new s2c_char_list().msg_type_);
 		MessageHandler.handlers.Remove(new s2c_ret_map_change().msg_type_);
 		srv = StandInServer.Start("127.0.0.1", 0, 0, null);
-		if (SystemManager.database == null)
-			Managers();
+		managers = Managers();
 		SocialPrefabs.Register();
 		gui = new GameObject("UI Root").AddComponent<GUIManager>();
 		StandInServer.Account a;
@@ -57,10 +57,10 @@ public class Online : IDisposable
 	}
 
 	/// <summary>
-	/// The managers as the start builds them (kept for the whole run): the game manager, the system
+	/// The managers as the start builds them: the game manager, the system
 	/// manager with its database of data/StreamingAssets/DataBase.
 	/// </summary>
-	static void Managers()
+	static GameObject Managers()
 	{
 		GameObject managers = new GameObject("ManagerControl");
 		managers.SetActive(false);
@@ -79,7 +79,7 @@ public class Online : IDisposable
 			f.SetValue(sm.m_database, asset);
 		}
 		managers.SetActive(true);
-		UnityEngine.Object.DontDestroyOnLoad(managers);
+		return managers;
 	}
 
 	uint NewChar(string name, ushort lvl, out StandInServer.Account a)
@@ -166,5 +166,6 @@ public class Online : IDisposable
 			c.Disconnect();
 		srv.Stop();
 		UnityEngine.Object.DestroyImmediate(gui.gameObject);
+		UnityEngine.Object.DestroyImmediate(managers);
 	}
 }

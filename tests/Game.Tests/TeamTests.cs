@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using NetSocket.Request;
 using Xunit;
 
-[Collection("online")]
 public class TeamTests
 {
 	static List<string> HudRows()
@@ -35,6 +34,7 @@ public class TeamTests
 			c2s_join_team join = new c2s_join_team();
 			join.tid = GameDataManager.teamData.team_id;
 			on.PeerSend(0, join);
+			Assert.True(Online.Pump(() => HudRows().Count == 2));
 			on.PeerSend(1, join);
 			on.PeerSend(2, join);
 			Assert.True(Online.Pump(() => HudRows().Count == 3));
@@ -47,6 +47,39 @@ public class TeamTests
 			on.PeerSend(0, new c2s_leave_team());
 			Assert.True(Online.Pump(() => HudRows().Count == 2));
 			Assert.DoesNotContain("leo", HudRows());
+		}
+	}
+
+	// The leader's ready check opens the confirmation with every member waiting but the leader; a
+	// member's "ready" marks that member's row.
+	[Fact]
+	public void ReadyCheckMarksTheMembersReady()
+	{
+		using (Online on = new Online("oto", 20))
+		{
+			List<Iclient_requst> pam = new List<Iclient_requst>(), quin = new List<Iclient_requst>();
+			uint p = on.Peer("pam", 20, pam);
+			on.Peer("quin", 30, quin);
+			GameDataManager.teamData.create_teamToLtpid(102, 1, 1);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.selfHasTeam));
+			c2s_join_team join = new c2s_join_team();
+			join.tid = GameDataManager.teamData.team_id;
+			on.PeerSend(0, join);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 2));
+			on.PeerSend(1, join);
+			Pad_TeamConfirm tc = GUIManager.TeamConfirm;
+			Assert.True(Online.Pump(() => tc.playerItems[2].data != null));
+
+			GameDataManager.teamData.AskEnterCondition(102, 1, 1);
+			Assert.True(Online.Pump(() => tc.IsShow()));
+			Assert.True(tc.NoBtn.activeSelf);
+			Assert.False(tc.playerItems[1].isRead);
+
+			c2s_team_ready ready = new c2s_team_ready();
+			ready.tp = 2;
+			on.PeerSend(0, ready);
+			Assert.True(Online.Pump(() => System.Array.Find(tc.playerItems, r => r.data != null && r.data.cid == p).isRead));
+			Assert.False(System.Array.Find(tc.playerItems, r => r.data != null && r.data.name == "quin").isRead);
 		}
 	}
 }
