@@ -1,0 +1,31 @@
+using System.IO;
+using Mogo.Game;
+using UnityEngine;
+using Xunit;
+
+// The start loads scenes, which drops every object of the player loop: it runs alone.
+[CollectionDefinition("start", DisableParallelization = true)]
+public class StartCollection
+{
+}
+
+[Collection("start")]
+public class StartTests
+{
+	// The start path of example/first-run.txt, headless: patch, log in, create a character and
+	// enter the map with it; the main screen then shows that character.
+	[Fact]
+	public void FirstRunEndsOnTheMainScreenWithTheCreatedCharacter()
+	{
+		PlayerLoop.Output = new StringWriter();
+		PlayerLoop.FrameSleepMs = 5;
+		Program.Start(null);
+		PlayerLoop.Run(new StringReader(File.ReadAllText(Path.Combine(Application.dataPath, "..", "example", "first-run.txt"))));
+
+		Assert.Equal("Hero", PlayerManager.characterInfo.name);
+		Pad_MainGUI main = GUIManager.MainGUIPanel;
+		Assert.True(main.gameObject.activeInHierarchy);
+		Assert.Equal("1", main.Lable_FramLevel.text);
+		Assert.StartsWith("1레벨", main.Lable_Name.text);
+	}
+}
