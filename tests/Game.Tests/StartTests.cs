@@ -18,7 +18,7 @@ public class StartTests
 	public void FirstRunEndsOnTheMainScreenWithTheCreatedCharacter()
 	{
 		PlayerLoop.Output = new StringWriter();
-		PlayerLoop.FrameSleepMs = 5;
+		PlayerLoop.FrameSleepMs = 10;
 		Program.Start(null);
 		PlayerLoop.Run(new StringReader(File.ReadAllText(Path.Combine(Application.dataPath, "..", "example", "first-run.txt"))));
 
