@@ -111,6 +111,9 @@ namespace ServerStandIn
 				case "/update":
 					return Text(UpdateReply(Get(args, "type")));
 			}
+			// The patcher's channel announcement: where this server keeps the notice board's text.
+			if (path.EndsWith("/Anouncement.txt"))
+				return Text("{\"AnouncementUrl\":\"" + Base + "/patch/anouncement.txt\"}");
 			return StaticFile(path);
 		}
 
