@@ -135,6 +135,7 @@ public class BagPacks
 		c2s_buy_item req = new c2s_buy_item();
 		req.tpid = tpid;
 		req.cnt = cnt;
+		req.mktp = mktp;
 		NetworkManager.ClientHandle.Send(req);
 	}
 

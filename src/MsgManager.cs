@@ -40,6 +40,11 @@ public class MsgManager
 		On<s2c_line_info_res>(OnLines);
 		On<s2c_sell_data>(m => GUIManager.PadShop.GetBagShopData(m));
 		On<s2c_get_dbmkt_itm_res>(m => GUIManager.PadShop.set_dbmkt_items(m));
+		On<s2c_buy_item_res>(m => PlayerManager.bagPacks.BuyItemSuccBack(m.tpid, null));
+		On<s2c_money_change>(OnMoney);
+		On<s2c_shop_day_itm_res>(OnShopDayItems);
+		On<s2c_bag_change>(OnBagChange);
+		On<s2c_err_msg>(m => UIToolTipManager.Instance.ShowPopTipMessage(SystemManager.database.GetLanguagePark("ServerErrorCode", m.res.ToString())));
 		On<s2c_create_team_res>(m => GUIManager.Teampanel.AskTeamBack(m));
 		On<s2c_get_pubed_team_res>(m => GUIManager.Teampanel.get_publish_team(m));
 		On<s2c_member_att_change>(m => GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m));
@@ -123,6 +128,39 @@ public class MsgManager
 		clan.set_clan_plys(0, msg.plys, (uint)msg.plys.Count);
 		PlayerManager.characterInfo.clanid = msg.clanid;
 		PlayerManager.characterInfo._adjustFactionName();
+	}
+
+	/// <summary>
+	/// What is left to buy today of the limited shop items; an open shop shows the new counts.
+	/// </summary>
+	void OnShopDayItems(s2c_shop_day_itm_res msg)
+	{
+		for (int i = 0; i < msg.itms.Count; i++)
+			GameDataManager.playerFunData.set_left_can_buy(msg.itms[i].tpid, (int)msg.itms[i].mktp, msg.itms[i].left);
+		GUIManager.PadShop.RefreshShopData();
+	}
+
+	void OnMoney(s2c_money_change msg)
+	{
+		RoleInfo me = PlayerManager.characterInfo;
+		me.gold = msg.gold;
+		me.yb = msg.yb;
+		me.bndyb = msg.bndyb;
+		me.OnMoneyChange();
+	}
+
+	/// <summary>
+	/// Items that came into the bag, and new counts of ones in it (0: it left the bag).
+	/// </summary>
+	void OnBagChange(s2c_bag_change msg)
+	{
+		if (msg.add != null && msg.add.Count > 0)
+			PlayerManager.bagPacks.AddItems(msg.add);
+		if (msg.mod != null)
+		{
+			for (int i = 0; i < msg.mod.Count; i++)
+				PlayerManager.bagPacks.ModItemCnt(msg.mod[i].id, msg.mod[i].cnt);
+		}
 	}
 
 	void OnMail(s2c_get_mail msg)

@@ -417,7 +417,7 @@ public class UIToolTipShop : MonoBehaviour
         }
         else if (_buyitemData.buyType == "shop")
         {
-            int needmoney = this.percost * (int)count;
+            int needmoney = (int)_buyitemPrice * (int)count;
             if (checkYbEnough(needmoney ,(int)_buyitemData.mktp))
             {
                 PlayerManager.bagPacks.BuyItemNormal(0, _buyitemData.tpid, count, _buyitemData.mktp,_buyitemData.gift_cid);

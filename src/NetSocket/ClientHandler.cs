@@ -316,13 +316,6 @@ namespace NetSocket
                     return;
                 }
             }
-            // Purchases are reported to Adbrix before the write is attempted, so a write that
-            // throws is still counted.
-            if (irequest is c2s_buy_item)
-            {
-                c2s_buy_item item = irequest as c2s_buy_item;
-                AdbrixData(item.tpid);
-            }
             try
             {
                 byte[] buff = irequest.writebyte();
@@ -333,6 +326,13 @@ namespace NetSocket
                     buff = encrypt.Encrypt(0, buff);
                 }
                 _csocket.Write(buff);
+                // Purchases are reported to Adbrix once written: a report that throws (a missing
+                // item_type key) is logged and the purchase still goes out.
+                if (irequest is c2s_buy_item)
+                {
+                    c2s_buy_item item = irequest as c2s_buy_item;
+                    AdbrixData(item.tpid);
+                }
             }
             catch (Exception ex)
             {

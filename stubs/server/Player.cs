@@ -42,5 +42,8 @@ namespace ServerStandIn
 		public uint curAchive;
 		public vip_info vip = new vip_info();
 		public List<msg_sell_data> bought = new List<msg_sell_data>();
+		/// <summary>Shop items with a daily limit bought today ("tpid_mktp" -> count), and the day (days since 1970).</summary>
+		public Dictionary<string, uint> dayBought = new Dictionary<string, uint>();
+		public uint dayBoughtDay;
 	}
 }

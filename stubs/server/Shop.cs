@@ -11,7 +11,7 @@ namespace ServerStandIn
 	public partial class GameSide
 	{
 		/// <summary>ServerErrorCode keys of the refusals (the language pack has no text for them yet).</summary>
-		public const int ERR_UNKNOWN = -1, ERR_NO_YB = -100, ERR_NO_GOLD = -101;
+		public const int ERR_UNKNOWN = -1, ERR_NO_YB = -100, ERR_NO_GOLD = -101, ERR_NO_BNDYB = -112, ERR_DAY_LIMIT = -113;
 
 		partial class Session
 		{
@@ -28,7 +28,26 @@ namespace ServerStandIn
 							return true;
 						}
 						uint yb = U(conf, "yb") * cnt, gold = yb > 0 ? 0 : U(conf, "gold") * cnt;
-						if (!Pay(req, gold, yb))
+						uint limit = DayLimit(buy.tpid, buy.mktp);
+						if (limit > 0 && DayBought(buy.tpid, buy.mktp) + cnt > limit)
+						{
+							Refuse(req, ERR_DAY_LIMIT);
+							return true;
+						}
+						if (buy.mktp == 7)
+						{
+							// The bound-gem shop: market.xml's bndsell price, paid in bound gems.
+							XmlElement bnd = side.Conf("market", "//bndsell[@tpid='" + buy.tpid + "']");
+							uint cost = U(bnd, "bndyb") * cnt;
+							if (bnd == null || me.bndyb < cost)
+							{
+								Refuse(req, bnd == null ? ERR_UNKNOWN : ERR_NO_BNDYB);
+								return true;
+							}
+							me.bndyb -= cost;
+							SendMoney();
+						}
+						else if (!Pay(req, gold, yb))
 							return true;
 						AddItem(buy.tpid, cnt);
 						msg_sell_data b = me.bought.Find(e => e.id == buy.tpid.ToString());
@@ -39,6 +58,11 @@ namespace ServerStandIn
 							me.bought.Add(b);
 						}
 						b.cnt += cnt;
+						if (limit > 0)
+						{
+							me.dayBought[buy.tpid + "_" + buy.mktp] = DayBought(buy.tpid, buy.mktp) + cnt;
+							SendDayItems();
+						}
 						s2c_buy_item_res res = new s2c_buy_item_res();
 						res.tpid = buy.tpid;
 						res.cnt = cnt;
@@ -50,6 +74,9 @@ namespace ServerStandIn
 						return true;
 					case c2s_change_eqp eqp:
 						ChangeEqp(req, eqp.id, eqp.add);
+						return true;
+					case c2s_get_shop_day_itm _:
+						SendDayItems();
 						return true;
 					case c2s_sell_data _:
 						s2c_sell_data sell = new s2c_sell_data();
@@ -73,6 +100,45 @@ namespace ServerStandIn
 						return true;
 				}
 				return false;
+			}
+
+			/// <summary>
+			/// market.xml's daily limit of an item in a market (sell/hot: gems, bndsell: bound gems); 0 none.
+			/// </summary>
+			uint DayLimit(uint tpid, uint mktp)
+			{
+				XmlElement e = mktp == 7 ? side.Conf("market", "//bndsell[@tpid='" + tpid + "']")
+					: side.Conf("market", "//*[@item_id='" + tpid + "']");
+				return U(e, "daycanbuy");
+			}
+
+			uint DayBought(uint tpid, uint mktp)
+			{
+				if (me.dayBoughtDay != Now() / 86400)
+				{
+					me.dayBought.Clear();
+					me.dayBoughtDay = Now() / 86400;
+				}
+				uint n;
+				return me.dayBought.TryGetValue(tpid + "_" + mktp, out n) ? n : 0;
+			}
+
+			/// <summary>
+			/// What is left to buy today of every market item with a daily limit.
+			/// </summary>
+			void SendDayItems()
+			{
+				s2c_shop_day_itm_res res = new s2c_shop_day_itm_res();
+				res.itms = new List<msg_shop_day_itm>();
+				foreach (XmlElement e in side.Confs("market", "//*[@daycanbuy]"))
+				{
+					msg_shop_day_itm it = new msg_shop_day_itm();
+					it.mktp = e.Name == "bndsell" ? 7u : 1u;
+					it.tpid = U(e, it.mktp == 7 ? "tpid" : "item_id");
+					it.left = (int)U(e, "daycanbuy") - (int)DayBought(it.tpid, it.mktp);
+					res.itms.Add(it);
+				}
+				Send(res);
 			}
 
 			/// <summary>

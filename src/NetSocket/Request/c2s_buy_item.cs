@@ -9,6 +9,7 @@ namespace NetSocket.Request
 		public const ushort t_msg_type = 10005;
 		public uint tpid;
 		public uint cnt;
+		public uint mktp;
 
 		public c2s_buy_item()
 		{
@@ -20,6 +21,7 @@ namespace NetSocket.Request
 			base.writebyte();
 			ms.write_uint(this.tpid, 32);
 			ms.write_uint(this.cnt, 32);
+			ms.write_uint(this.mktp, 8);
 			return ms.OutByte();
 		}
 
@@ -28,6 +30,7 @@ namespace NetSocket.Request
 			base.readbyte(buff);
 			this.tpid = buff.read_uint(32);
 			this.cnt = buff.read_uint(32);
+			this.mktp = buff.read_uint(8);
 			return this;
 		}
 	}
