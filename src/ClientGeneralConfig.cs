@@ -50,7 +50,16 @@ public class ClientGeneralConfig
 	public Variant GetCommonConf(string key)
 	{
 		Variant common = _conf == null ? null : _conf["common"];
-		return common == null ? null : common[key];
+		if (common != null && common[key] != null)
+			return common[key];
+		// Keys an XML attribute cannot be named (the recharge products' picture numbers) are
+		// <commonval key=".." val=".."/> entries.
+		foreach (Variant e in entries("commonval"))
+		{
+			if (e["key"] != null && e["key"]._str == key)
+				return e["val"];
+		}
+		return null;
 	}
 
 	/// <summary>The skills a class (and class level) casts in auto fight, in order.</summary>
@@ -181,7 +190,9 @@ public class ClientGeneralConfig
 	/// <summary>The items a reset level keeps out of the shop.</summary>
 	public Variant GetItemsByResetlvl(int resetlvl)
 	{
-		return find("resetlvlitems", "resetlvl", resetlvl);
+		// The shop counts the items shielded at a reset level: none is an empty list.
+		Variant items = find("resetlvlitems", "resetlvl", resetlvl);
+		return items == null ? new Variant() : items;
 	}
 
 	public Variant GetLvlGrp(int id)

@@ -121,6 +121,7 @@ public class GUIManager : MonoBehaviour
 		}
 
 		MainGUIPanel = Create<Pad_MainGUI>("MainGUIPanel", true);
+		JoinTradeButtons(tips.GetComponent<UIToolTipManager>());
 	}
 
 	/// <summary>
@@ -158,6 +159,70 @@ public class GUIManager : MonoBehaviour
 			}
 			openCount = PadBase.activePadBaseList.Count;
 		}
+	}
+
+	/// <summary>
+	/// What the shop's and the buy dialog's prefabs hold: the main screen's VIP button, the shop's
+	/// tabs (group 51) and pages (group 52) with their scrolled lists, the item and recharge cells
+	/// (the cells' own clicks), the reward slots, and the buy dialog's count and buttons.
+	/// </summary>
+	private void JoinTradeButtons(UIToolTipManager tips)
+	{
+		UIEventListener.Get(MainGUIPanel.VipSprite.gameObject).onClick = go => MainGUIPanel.OnClickVip();
+		OnlineShop shop = PadShop;
+		UIToggle[] tabs = { shop.ShopToggle, shop.RecToggle, shop.VipToggle, shop.BagToggle };
+		string[] names = { "BtnOnline", "Btnschool", "BtnOnVip", "BtnBag" };
+		for (int i = 0; i < tabs.Length; i++)
+		{
+			tabs[i].name = names[i];
+			tabs[i].group = 51;
+			tabs[i].onChange.Add(new EventDelegate(shop, "ToggleValueChanged"));
+		}
+		GameObject[] pages = { shop.Hot_panel, shop.Grow_panel, shop.consumables_panel, shop.BndSell_panel, shop.goldsell_panel };
+		string[] pageNames = { "hot", "grow", "consumables", "BndSell", "goldsell" };
+		for (int i = 0; i < pages.Length; i++)
+		{
+			pages[i].AddComponent<UIPanel>();
+			pages[i].AddComponent<UIScrollView>();
+			pages[i].AddComponent<ScrollViewLimitControl>();
+			UIToggle page = i == 0 ? shop.hometog : i == 2 ? shop.consumablesToggle : new GameObject().AddComponent<UIToggle>();
+			page.name = pageNames[i];
+			page.transform.parent = shop.toggleParent.transform;
+			page.group = 52;
+			page.onChange.Add(new EventDelegate(shop, "ShopValueChanged"));
+		}
+		shop.bg.AddComponent<UIDragScrollView>();
+		shop.BagPrefabList.gameObject.AddComponent<UIGrid>();
+		shopItem cell = shop.ItemPrefab.AddComponent<shopItem>();
+		shop.ItemPrefab.AddComponent<UIButton>().onClick.Add(new EventDelegate(cell, "OpenShopitem"));
+		// A recharge cell's first child is its selection toggle.
+		new GameObject("toggle").AddComponent<UIToggle>().transform.parent = shop.YBPrefab.transform;
+		Ybprefab yb = shop.YBPrefab.AddComponent<Ybprefab>();
+		new GameObject("Sprite").transform.parent = yb.RMB.transform.parent;
+		shop.YBPrefab.AddComponent<UIButton>().onClick.Add(new EventDelegate(yb, "OnClickThis"));
+		// The recharge and bundle tabs' pay buttons.
+		Button(shop.Btnschool, "btn_pay", shop, "Recharging");
+		Button(shop.BtnBag, "btn_pay", shop, "BagRecharging");
+		// The recharge and bundle tabs' five reward slots, as the editor's menu builds them.
+		shop.creatckbagRec();
+		shop.BagItems = shop.CreateGuiBagItems(shop.ItemsList, 5, 85);
+		UIToolTipShop buy = tips.ToolTipShop;
+		buy.num.onChange.Add(new EventDelegate(buy, "OnInputChange"));
+		string[] buttons = { "btn_add", "OnClickAdd", "btn_minus", "OnClickMinus", "btn_max", "OnClickAddMax", "btn_buy", "OnClickBuy", "btn_close", "closeBuyitem" };
+		for (int i = 0; i < buttons.Length; i += 2)
+		{
+			Button(buy.gameObject, buttons[i], buy, buttons[i + 1]);
+		}
+	}
+
+	/// <summary>
+	/// A button child of parent that calls a method of target when clicked.
+	/// </summary>
+	private static void Button(GameObject parent, string name, MonoBehaviour target, string method)
+	{
+		GameObject b = new GameObject(name);
+		b.transform.parent = parent.transform;
+		b.AddComponent<UIButton>().onClick.Add(new EventDelegate(target, method));
 	}
 
 	void OnDestroy()

@@ -3,13 +3,15 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	Callback mCallback;
-	MonoBehaviour mTarget;
-	string mMethodName;
+	// Kept with the widget, as the inspector's choice: a cloned widget calls the clone's component.
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
 
 	public EventDelegate(Callback call) { mCallback = call; }
 
