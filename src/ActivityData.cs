@@ -1,4 +1,5 @@
 using Cross;
+using NetSocket.Request;
 
 /// <summary>
 /// The server's open and merge times that the activities count their days from, and the arena
@@ -40,29 +41,47 @@ public class ActivityData
 
 	public void GetSelfChallengeInfoMsg()
 	{
+		olarena(1, 0, 0, 0);
 	}
 
 	public void GetChallengePlayerInfo()
 	{
+		olarena(2, 0, 0, 0);
 	}
 
 	public void sendGetchallengePlayerMsg(uint tp, uint rank, uint id)
 	{
+		olarena(3, rank, id, tp);
 	}
 
 	public void sendClearCdTimeMsg()
 	{
+		olarena(4, 0, 0, 0);
 	}
 
 	public void sendGetChallengeLogMsg()
 	{
+		olarena(5, 0, 0, 0);
 	}
 
 	public void SendGetAwards()
 	{
+		olarena(6, 0, 0, 0);
 	}
 
 	public void SendChargeTimes(uint cnt)
 	{
+		olarena(7, 0, 0, cnt);
+	}
+
+	/// <summary>An arena request by op (c2s_olarena_msg).</summary>
+	private void olarena(uint op, uint rank, uint id, uint cnt)
+	{
+		c2s_olarena_msg req = new c2s_olarena_msg();
+		req.op = op;
+		req.rank = rank;
+		req.id = id;
+		req.cnt = cnt;
+		NetworkManager.ClientHandle.Send(req);
 	}
 }
