@@ -121,6 +121,7 @@ public class GUIManager : MonoBehaviour
 		}
 
 		MainGUIPanel = Create<Pad_MainGUI>("MainGUIPanel", true);
+		JoinPlayButtons(tips.GetComponent<UIToolTipManager>());
 	}
 
 	/// <summary>
@@ -158,6 +159,28 @@ public class GUIManager : MonoBehaviour
 			}
 			openCount = PadBase.activePadBaseList.Count;
 		}
+	}
+
+	/// <summary>
+	/// The buttons the tip layer's and main screen's prefabs bind in the inspector: the dialog's
+	/// sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts, and
+	/// the main screen's PK switch.
+	/// </summary>
+	private void JoinPlayButtons(UIToolTipManager tips)
+	{
+		UIToolDialogTip dialog = tips.ToolDialogTip;
+		UIEventListener.Get(dialog.queding).onClick = go => dialog.OnClickSure();
+		UIEventListener.Get(dialog.quxiao).onClick = go => dialog.OnClickCancel();
+		UIEventListener.Get(dialog.guanbi).onClick = go => dialog.OnClickCancel();
+		UIToolDeathTip death = tips.ToolDeathTip;
+		GameObject sure = new GameObject("sureBtn");
+		sure.transform.parent = death.transform;
+		UIEventListener.Get(sure).onClick = go => death.OnClickSure();
+		UIEventListener.Get(death.closeBtn.gameObject).onClick = go => death.OnClickCancel();
+		UIEventListener.Get(death.dzBtn.gameObject).onClick = go => death.OnClickDzPanel();
+		UIEventListener.Get(death.hcBtn.gameObject).onClick = go => death.OnClickHcPanel();
+		UIEventListener.Get(death.vipBtn.gameObject).onClick = go => death.OnClickVipPanel();
+		UIEventListener.Get(MainGUIPanel.pkstate.gameObject).onClick = go => MainGUIPanel.OnClickPK();
 	}
 
 	void OnDestroy()

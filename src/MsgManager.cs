@@ -21,11 +21,11 @@ public class MsgManager
 		On<s2c_char_list>(OnCharList);
 		On<s2c_join_world_res>(m => PlayerManager.characterInfo.SetVaules(m));
 		On<s2c_player_detail_info>(m => PlayerManager.characterInfo.SetVaules(m));
-		On<s2c_self_attchange>(m => PlayerManager.characterInfo.UpdateVaules(m));
-		On<s2c_lvl_up>(m => PlayerManager.characterInfo.UpdateVaules(m));
-		On<s2c_detail_info_change>(m => PlayerManager.characterInfo.UpdateVaules(m));
-		On<s2c_attchange>(m => PlayerManager.characterInfo.UpdateVaules(m));
-		On<s2c_mod_exp>(m => PlayerManager.characterInfo.on_mod_exp(m));
+		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); RefreshHud(); });
+		On<s2c_lvl_up>(m => { PlayerManager.characterInfo.UpdateVaules(m); RefreshHud(); });
+		On<s2c_detail_info_change>(m => { PlayerManager.characterInfo.UpdateVaules(m); RefreshHud(); });
+		On<s2c_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); RefreshHud(); });
+		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); RefreshHud(); });
 		On<s2c_skexp_up_res>(m => PlayerManager.characterInfo.OnClanSKillUp(m));
 		On<s2c_bstate_change>(m => PlayerManager.characterInfo.BlessChange(m));
 		On<s2c_ret_map_change>(m => SystemManager.instance.DoEnterGame(m));
@@ -56,8 +56,9 @@ public class MsgManager
 		On<s2c_skill_info>(m => GameDataManager.skillData.set_skills(m.skills));
 		On<s2c_lvl_pvpinfo_board_res>(m => GameDataManager.levelData.set_pvpinfo_board(m.infos));
 		On<s2c_answer_res>(m => GameDataManager.playerFunData.on_answer((int)m.type, m.ans));
-		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) PlayerManager.characterInfo.SetPKState(m.pk_state); });
+		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
+		On<s2c_hp_change>(OnHpChange);
 	}
 
 	void On<T>(Action<T> handler) where T : Protocol_base, new()
@@ -112,6 +113,45 @@ public class MsgManager
 		clan.set_clan_plys(0, msg.plys, (uint)msg.plys.Count);
 		PlayerManager.characterInfo.clanid = msg.clanid;
 		PlayerManager.characterInfo._adjustFactionName();
+	}
+
+	/// <summary>
+	/// The main screen shows the player's name, level, hp/mp, anger, power and experience as the
+	/// server last sent them.
+	/// </summary>
+	void RefreshHud()
+	{
+		if (GUIManager.MainGUIPanel != null && GUIManager.MainGUIPanel.gameObject.activeInHierarchy)
+			GUIManager.MainGUIPanel.SetCharacterInfo();
+	}
+
+	/// <summary>
+	/// A sprite was hit or healed: its Health shows it. The player's own hp is kept in the
+	/// character record too (the main screen reads it there); when the player dies the respawn
+	/// prompt opens: sure respawns in place with the respawn item (or a free VIP respawn), cancel
+	/// returns to town, as the prompt's own respawn button does.
+	/// </summary>
+	void OnHpChange(s2c_hp_change msg)
+	{
+		bool self = msg.iid == PlayerManager.characterInfo.iid;
+		if (self)
+		{
+			if (msg.hpchange.die)
+				PlayerManager.characterInfo.hp = 0;
+			else
+				PlayerManager.characterInfo.modHp(msg.hpchange.hpadd);
+		}
+		BaseController bc;
+		if (PlayerManager.Instance != null && PlayerManager.Instance.Recipients.TryGetValue(msg.iid, out bc) && bc.components.health != null)
+			bc.components.health.OnHpChange(msg.hpchange);
+		else if (self)
+			RefreshHud();
+		if (self && msg.hpchange.die && UIToolTipManager.Instance != null)
+		{
+			UIToolTipManager.Instance.ShowDeathTip(null,
+				() => PlayController.Instance.SendRespawnMessage(LoadConfigManager.clientGeneralConfig.get_itemId_byFeatures("live"), 2),
+				() => PlayController.Instance.SendRespawnMessage(1, 1));
+		}
 	}
 
 	void OnMail(s2c_get_mail msg)

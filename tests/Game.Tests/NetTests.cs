@@ -9,6 +9,7 @@ using NetSocket.Request;
 using ServerStandIn;
 using Xunit;
 
+[Collection("play")]
 public class NetTests
 {
 	// A frame cut anywhere waits for the rest; the whole frame gives back the message it carried.

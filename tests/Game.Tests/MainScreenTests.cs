@@ -1,0 +1,109 @@
+using System.Collections.Generic;
+using NetSocket.Request;
+using Xunit;
+
+[Collection("play")]
+public class MainScreenTests
+{
+	// The HUD shows the character the server sent and follows its hp, level and experience changes.
+	[Fact]
+	public void HudFollowsTheServersChanges()
+	{
+		PlayScene.Build();
+		RoleInfo me = PlayerManager.characterInfo;
+		me.iid = 77;
+		me.cid = 5;
+		me.max_exp_ = 1000;
+		me.level_ = 11;
+		PlayScene.Receive(new s2c_self_attchange { hp = 300, max_hp = 400, mp = 10, max_mp = 40 });
+		Assert.Equal("300/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
+		Assert.Equal(0.75f, GUIManager.MainGUIPanel.HpSlider.value);
+		PlayScene.Receive(new s2c_lvl_up { iid = 77, level = 12 });
+		Assert.Equal("12", GUIManager.MainGUIPanel.Lable_FramLevel.text);
+		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { hpadd = -120, criatk = new List<uint>() } });
+		Assert.Equal("180/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
+	}
+}
+
+[Collection("play")]
+public class TipLayerTests
+{
+	// A dialog's sure runs its own callback once and hides it; the next dialog's cancel runs only
+	// the cancel (the earlier sure is dropped).
+	[Fact]
+	public void DialogSureAndCancelRunTheirCallbacks()
+	{
+		PlayScene.Build();
+		UIToolDialogTip dialog = UIToolTipManager.Instance.ToolDialogTip;
+		int sure = 0, cancel = 0;
+		UIToolTipManager.Instance.ShowDialogTip("leave?", () => sure++, () => cancel++);
+		Assert.True(dialog.gameObject.activeSelf);
+		Assert.Equal("leave?", dialog.labTitle.text);
+		PlayScene.Click(dialog.queding);
+		Assert.Equal(1, sure);
+		Assert.False(dialog.gameObject.activeSelf);
+
+		UIToolTipManager.Instance.ShowDialogTip("again?", () => sure++, () => cancel++, true);
+		Assert.True(dialog.quxiao.activeSelf);
+		PlayScene.Click(dialog.quxiao);
+		Assert.Equal(1, sure);
+		Assert.Equal(1, cancel);
+		Assert.False(dialog.gameObject.activeSelf);
+	}
+
+	// Dying opens the respawn prompt; its cancel sends the town respawn, and with the respawn item
+	// in the bag its sure sends the in-place respawn with that item. The server's full hp then
+	// shows on the HUD.
+	[Fact]
+	public void DeathShowsThePromptAndRespawningSendsTheRequest()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		RoleInfo me = PlayerManager.characterInfo;
+		me.iid = 77;
+		PlayScene.Receive(new s2c_self_attchange { hp = 50, max_hp = 400, mp = 10, max_mp = 40 });
+		UIToolDeathTip death = UIToolTipManager.Instance.ToolDeathTip;
+		Assert.False(death.gameObject.activeSelf);
+
+		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { hpadd = -80, die = true, criatk = new List<uint>() } });
+		Assert.True(death.gameObject.activeSelf);
+		Assert.Equal("0/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
+		PlayScene.Click(death.closeBtn.gameObject);
+		Assert.False(death.gameObject.activeSelf);
+		c2s_respawn town = Assert.IsType<c2s_respawn>(PlayScene.Sent().FindLast(r => r is c2s_respawn));
+		Assert.Equal(1, town.type);
+
+		PlayerManager.bagPacks.AddItems(new List<ItemInfo> { new ItemInfo { id = 900, tpid = 10005, cnt = 1 } });
+		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { die = true, criatk = new List<uint>() } });
+		PlayScene.Click(death.transform.Find("sureBtn").gameObject);
+		c2s_respawn inPlace = Assert.IsType<c2s_respawn>(PlayScene.Sent().FindLast(r => r is c2s_respawn));
+		Assert.Equal(2, inPlace.type);
+		Assert.Equal(10005u, inPlace.itmtp);
+		PlayScene.Receive(new s2c_self_attchange { hp = 400, max_hp = 400, mp = 40, max_mp = 40 });
+		Assert.Equal("400/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
+	}
+
+	// The PK switch below the configured minimum level (30) only tells the level; at it, the mode
+	// chooser opens, and the server's new mode shows on the HUD.
+	[Fact]
+	public void PkSwitchBelowTheMinimumLevelOnlyShowsTheLevel()
+	{
+		PlayScene.Build();
+		RoleInfo me = PlayerManager.characterInfo;
+		me.iid = 77;
+		me.level_ = 29;
+		UIToolTipManager tips = UIToolTipManager.Instance;
+		tips.ToolChangePk.gameObject.SetActive(false);
+		PlayScene.Click(GUIManager.MainGUIPanel.pkstate.gameObject);
+		Assert.Equal("30레벨 후 사용가능", tips.ToolPopTip.labMsg.text);
+		Assert.False(tips.ToolChangePk.gameObject.activeSelf);
+
+		me.level_ = 30;
+		PlayScene.Click(GUIManager.MainGUIPanel.pkstate.gameObject);
+		Assert.True(tips.ToolChangePk.gameObject.activeSelf);
+		PlayScene.Receive(new s2c_pk_state { iid = 77, pk_state = 1 });
+		Assert.Equal(1u, me.pk_state);
+		Assert.Equal("전체", GUIManager.MainGUIPanel.pkstate.text);
+	}
+}
