@@ -55,6 +55,7 @@ public class GUIManager : MonoBehaviour
 	public static Pad_GetStronger pad_GetStronger;
 	public static TranferPad TranferPad;
 	public static GetItmSuccess GetItmSuccessPanel;
+	public static pad_npc NpcPanel;
 
 	/// <summary>
 	/// The joystick and skill buttons: moved off screen while a screen is open.
@@ -107,6 +108,7 @@ public class GUIManager : MonoBehaviour
 		pad_GetStronger = Create<Pad_GetStronger>("pad_GetStronger", false);
 		TranferPad = Create<TranferPad>("TranferPad", false);
 		GetItmSuccessPanel = Create<GetItmSuccess>("GetItmSuccessPanel", false);
+		NpcPanel = Create<pad_npc>("NpcPanel", false);
 
 		// The shown layers come last: their Awake and OnEnable find every screen in place.
 		headsDisplay = Create<HeadsDisplay>("headsDisplay", true);
@@ -181,6 +183,19 @@ public class GUIManager : MonoBehaviour
 		UIEventListener.Get(death.hcBtn.gameObject).onClick = go => death.OnClickHcPanel();
 		UIEventListener.Get(death.vipBtn.gameObject).onClick = go => death.OnClickVipPanel();
 		UIEventListener.Get(MainGUIPanel.pkstate.gameObject).onClick = go => MainGUIPanel.OnClickPK();
+		// The task tracker: the main task's row (first child of the task list), the branch rows'
+		// template (a row with its clickable desc) and their scrolled grid.
+		MissionRow(MainGUIPanel._missionTemplate).SetActive(false);
+		MissionRow(new GameObject("mission")).transform.parent = MainGUIPanel._taskList.transform;
+		MainGUIPanel.BranchStoryList.gameObject.AddComponent<UIScrollView>();
+		MainGUIPanel.BranchStoryList.gameObject.AddComponent<UIGridAuto>();
+	}
+
+	private static GameObject MissionRow(GameObject row)
+	{
+		missionTemplate t = row.AddComponent<missionTemplate>();
+		t.desc.gameObject.AddComponent<BoxCollider>();
+		return row;
 	}
 
 	void OnDestroy()

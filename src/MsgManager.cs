@@ -59,6 +59,7 @@ public class MsgManager
 		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
 		On<s2c_hp_change>(OnHpChange);
+		On<s2c_mis_change>(OnMisChange);
 	}
 
 	void On<T>(Action<T> handler) where T : Protocol_base, new()
@@ -152,6 +153,28 @@ public class MsgManager
 				() => PlayController.Instance.SendRespawnMessage(LoadConfigManager.clientGeneralConfig.get_itemId_byFeatures("live"), 2),
 				() => PlayController.Instance.SendRespawnMessage(1, 1));
 		}
+	}
+
+	/// <summary>
+	/// A mission was accepted, moved on or finished: the mission list keeps it and the task
+	/// track is rebuilt.
+	/// </summary>
+	void OnMisChange(s2c_mis_change msg)
+	{
+		MissionData missions = GameDataManager.missionData;
+		if (msg.fin)
+		{
+			missions.on_finish(msg.misid);
+		}
+		else
+		{
+			Cross.Variant info = new Cross.Variant();
+			info["cnt"] = msg.cnt;
+			info["done"] = msg.done;
+			missions.on_accept(msg.misid, info);
+		}
+		if (PlayerManager.Instance != null)
+			PlayerManager.Instance.mission.RefreshMisTrack(string.Empty);
 	}
 
 	void OnMail(s2c_get_mail msg)

@@ -130,8 +130,9 @@ public class PlayerManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The mission track: a line (tp: the mission's kind, str: its text) for each accepted
-	/// mission, and each mission's goals against the player's progress.
+	/// The mission track: a line (tp: the mission id, type: 2 the main story (line 1), 7 a branch,
+	/// str: "name^goal counts") for each accepted mission, shown on the main screen's tracker;
+	/// and each mission's goals against the player's progress.
 	/// </summary>
 	public class Mission
 	{
@@ -143,7 +144,7 @@ public class PlayerManager : MonoBehaviour
 			RefreshMisTrack(string.Empty);
 		}
 
-		/// <summary>Rebuilds the track; a non-empty color colours the goal counts.</summary>
+		/// <summary>Rebuilds and shows the track; a non-empty color colours the goal counts.</summary>
 		public void RefreshMisTrack(string color)
 		{
 			_content = new List<Variant>();
@@ -153,10 +154,14 @@ public class PlayerManager : MonoBehaviour
 				if (conf == null)
 					continue;
 				Variant line = get_goal_detail(conf, null, color, "trans", true);
-				line["tp"] = conf.ContainsKey("line") ? conf["line"]._str : "0";
-				line["str"] = line["desc"]._str;
+				string name = conf.ContainsKey("name") ? conf["name"]._str : string.Empty;
+				line["tp"] = (int)misid;
+				line["type"] = conf["line"]._int == 1 ? 2 : 7;
+				line["str"] = name + "^" + line["desc"]._str.Substring(name.Length).Trim();
 				_content.Add(line);
 			}
+			if (GUIManager.MainGUIPanel != null)
+				GUIManager.MainGUIPanel.SetTaskTrack(_content);
 		}
 
 		/// <summary>

@@ -24,9 +24,12 @@ public class SvrMissionConfig
 		{
 			if (m["id"]._uint != id)
 				continue;
-			if (m["camp"]._uint == camp)
+			// A camp number names the one camp's mission; without one (or with the per-camp
+			// entries the main screen's tracker reads) it is every camp's.
+			uint c = m.ContainsKey("camp") && m["camp"].isInteger ? m["camp"]._uint : 0;
+			if (c == camp)
 				return m;
-			if (m["camp"]._uint == 0)
+			if (c == 0)
 				any = m;
 		}
 		return any;

@@ -41,7 +41,13 @@ public static class PlayScene
 			}
 			managers.SetActive(true);
 			LoadConfigManager.clientGeneralConfig._loadConifg(File.ReadAllBytes(Path.Combine(dir, "generalConfigAsset.xml")));
-			new GameObject("Player").AddComponent<PlayController>();
+			string server = Path.Combine(Application.streamingAssetsPath, "..", "server");
+			LoadConfigManager.svrMissionConfig.LoadMissionConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "mis.xml"))));
+			LoadConfigManager.svrNpcConfig.LoadNPCConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "npcs.xml"))));
+			new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			// The spawned player's parts that the screens use (PlayController._Spawn adds them).
+			PlayController player = new GameObject("Player").AddComponent<PlayController>();
+			player.components.aiMgr = player.gameObject.AddComponent<AImgr>();
 		}
 		if (GUIManager.Instance == null)
 		{

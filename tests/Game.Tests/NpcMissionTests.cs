@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using NetSocket.Request;
+using Xunit;
+
+[Collection("play")]
+public class NpcMissionTests
+{
+	// At the NPC the mission's button sends the accept; the server's answer puts the mission on
+	// the task tracker with its goal count, and its progress moves the count.
+	[Fact]
+	public void AcceptingAMissionPutsItOnTheTaskTracker()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		GUIManager.NpcPanel.OpenNpcFunOrMis(1001, 1);
+		Assert.True(GUIManager.NpcPanel.gameObject.activeSelf);
+		GUIManager.NpcPanel.OnClickOk();
+		GUIManager.NpcPanel.OnClickOk();
+		c2s_accept_mis acc = Assert.IsType<c2s_accept_mis>(PlayScene.Sent().FindLast(r => r is c2s_accept_mis));
+		Assert.Equal(1u, acc.misid);
+
+		PlayScene.Receive(new s2c_mis_change { misid = 1, cnt = 0 });
+		missionTemplate main = GUIManager.MainGUIPanel._taskList.transform.GetChild(0).GetComponent<missionTemplate>();
+		Assert.Equal("First steps", main.desc.text);
+		Assert.Equal("0/3", main.missiondesc.text);
+		PlayScene.Receive(new s2c_mis_change { misid = 1, cnt = 2 });
+		Assert.Equal("2/3", main.missiondesc.text);
+	}
+}
