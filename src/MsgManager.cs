@@ -19,13 +19,13 @@ public class MsgManager
 	public MsgManager()
 	{
 		On<s2c_char_list>(OnCharList);
-		On<s2c_join_world_res>(m => PlayerManager.characterInfo.SetVaules(m));
-		On<s2c_player_detail_info>(m => PlayerManager.characterInfo.SetVaules(m));
-		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); RefreshHud(); });
-		On<s2c_lvl_up>(m => { PlayerManager.characterInfo.UpdateVaules(m); RefreshHud(); });
-		On<s2c_detail_info_change>(m => { PlayerManager.characterInfo.UpdateVaules(m); RefreshHud(); });
-		On<s2c_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); RefreshHud(); });
-		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); RefreshHud(); });
+		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
+		On<s2c_player_detail_info>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
+		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_lvl_up>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_detail_info_change>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); ShowCharacterInfo(); });
 		On<s2c_skexp_up_res>(m => PlayerManager.characterInfo.OnClanSKillUp(m));
 		On<s2c_bstate_change>(m => PlayerManager.characterInfo.BlessChange(m));
 		On<s2c_ret_map_change>(m => SystemManager.instance.DoEnterGame(m));
@@ -50,6 +50,7 @@ public class MsgManager
 		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));
 		On<s2c_team_mates>(m => GameDataManager.teamData.set_team(m.tid, m.leader, m.mates));
 		On<s2c_buddy_list>(m => GameDataManager.buddyData.set_buddys(m.type, m.buddys));
+		On<s2c_recommend_buddy>(m => GameDataManager.buddyData.set_recommend(m.buddys));
 		On<s2c_mail_list>(m => GameDataManager.mailData.set_mails(m.mails));
 		On<s2c_mail_change>(m => { if (m.tp == 1) GameDataManager.mailData.on_del_mail(m.id); else GameDataManager.mailData.on_get_mail_item(m.id); });
 		On<s2c_clan_info>(OnClan);
@@ -87,6 +88,16 @@ public class MsgManager
 			SceneManager.LoadScene(msg.chars.Count == 0 ? SystemManager.charCreateLevel : SystemManager.charChoseLevel);
 	}
 
+	/// <summary>
+	/// The main screen wakes with the game world, before the character's own info arrives: its
+	/// name, level and HP are shown again once it has, and again at each change the server sends.
+	/// </summary>
+	void ShowCharacterInfo()
+	{
+		if (GUIManager.MainGUIPanel != null)
+			GUIManager.MainGUIPanel.SetCharacterInfo();
+	}
+
 	void OnPlayerInfo(s2c_query_ply_info_res msg)
 	{
 		RemotePlayerManager.Instance.OnQueryPlyInfoRes(msg);
@@ -117,16 +128,6 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// The main screen shows the player's name, level, hp/mp, anger, power and experience as the
-	/// server last sent them.
-	/// </summary>
-	void RefreshHud()
-	{
-		if (GUIManager.MainGUIPanel != null && GUIManager.MainGUIPanel.gameObject.activeInHierarchy)
-			GUIManager.MainGUIPanel.SetCharacterInfo();
-	}
-
-	/// <summary>
 	/// A sprite was hit or healed: its Health shows it. The player's own hp is kept in the
 	/// character record too (the main screen reads it there); when the player dies the respawn
 	/// prompt opens: sure respawns in place with the respawn item (or a free VIP respawn), cancel
@@ -146,7 +147,7 @@ public class MsgManager
 		if (PlayerManager.Instance != null && PlayerManager.Instance.Recipients.TryGetValue(msg.iid, out bc) && bc.components.health != null)
 			bc.components.health.OnHpChange(msg.hpchange);
 		else if (self)
-			RefreshHud();
+			ShowCharacterInfo();
 		if (self && msg.hpchange.die && UIToolTipManager.Instance != null)
 		{
 			UIToolTipManager.Instance.ShowDeathTip(null,
