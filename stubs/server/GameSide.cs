@@ -285,6 +285,11 @@ namespace ServerStandIn
 					join.gold = me.gold;
 					join.yb = me.yb;
 					Send(join);
+					// The character's own hp and mp (the main screen shows them).
+					s2c_self_attchange att = new s2c_self_attchange();
+					att.hp = att.max_hp = MaxHp(ch);
+					att.mp = att.max_mp = 100;
+					Send(att);
 					SendMap();
 					SendMails();
 					SendLevelCnts();
