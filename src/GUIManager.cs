@@ -165,8 +165,8 @@ public class GUIManager : MonoBehaviour
 
 	/// <summary>
 	/// The buttons the tip layer's and main screen's prefabs bind in the inspector: the dialog's
-	/// sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts, and
-	/// the main screen's PK switch.
+	/// sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts, the
+	/// main screen's PK switch and the NPC dialog's next/accept/hand-in button.
 	/// </summary>
 	private void JoinPlayButtons(UIToolTipManager tips)
 	{
@@ -183,6 +183,7 @@ public class GUIManager : MonoBehaviour
 		UIEventListener.Get(death.hcBtn.gameObject).onClick = go => death.OnClickHcPanel();
 		UIEventListener.Get(death.vipBtn.gameObject).onClick = go => death.OnClickVipPanel();
 		UIEventListener.Get(MainGUIPanel.pkstate.gameObject).onClick = go => MainGUIPanel.OnClickPK();
+		UIEventListener.Get(NpcPanel.btn_next).onClick = go => NpcPanel.OnClickOk();
 		// The task tracker: the main task's row (first child of the task list), the branch rows'
 		// template (a row with its clickable desc) and their scrolled grid.
 		MissionRow(MainGUIPanel._missionTemplate).SetActive(false);

@@ -58,9 +58,35 @@ public class NpcManager : MonoBehaviour
 		NPCController npc = go.AddComponent<NPCController>();
 		npc.IsFakeNpc = isFake;
 		npc.Spawn(info, done, isFake);
+		uint nid = info.nid;
+		UIEventListener.Get(go).onClick = g => OpenDialog(nid);
 		_npcs[npc.IID] = npc;
 		if (PlayerManager.Instance != null)
 			PlayerManager.Instance.Recipients[npc.IID] = npc;
+	}
+
+	/// <summary>
+	/// A tap on an NPC opens its dialog with its mission: an accepted one it takes in, else the
+	/// first story mission it gives that the player may accept now (its premis finished).
+	/// </summary>
+	public void OpenDialog(uint nid)
+	{
+		MissionData missions = GameDataManager.missionData;
+		Cross.Variant mine = missions.get_first_mis_npc((int)nid);
+		uint misid = mine.Count > 0 ? mine._arr[0]._uint : 0;
+		if (misid == 0)
+		{
+			foreach (Cross.Variant m in LoadConfigManager.svrMissionConfig.get_mis_by_line(1)._intDct)
+			{
+				uint premis = m.ContainsKey("accept") ? m["accept"]["premis"]._uint : 0;
+				if (m["npc"]._uint == nid && missions.get_mis_state(m["id"]._uint) == 0 && (premis == 0 || missions.is_mis_has_complete(premis)))
+				{
+					misid = m["id"]._uint;
+					break;
+				}
+			}
+		}
+		GUIManager.NpcPanel.OpenNpcFunOrMis(nid, misid);
 	}
 
 	/// <summary>The spawned NPC of that NPC id, null when none.</summary>

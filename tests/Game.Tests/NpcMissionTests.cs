@@ -5,7 +5,7 @@ using Xunit;
 [Collection("play")]
 public class NpcMissionTests
 {
-	// At the NPC the mission's button sends the accept; the server's answer puts the mission on
+	// At the NPC (its first story mission) the dialog's button sends the accept; the server's answer puts the mission on
 	// the task tracker with its goal count, and its progress moves the count.
 	[Fact]
 	public void AcceptingAMissionPutsItOnTheTaskTracker()
@@ -13,10 +13,12 @@ public class NpcMissionTests
 		PlayScene.Build();
 		PlayScene.Connect();
 		PlayScene.Sent();
-		GUIManager.NpcPanel.OpenNpcFunOrMis(1001, 1);
+		NpcManager npcs = new UnityEngine.GameObject("npcs").AddComponent<NpcManager>();
+		npcs.OpenDialog(1001);
 		Assert.True(GUIManager.NpcPanel.gameObject.activeSelf);
-		GUIManager.NpcPanel.OnClickOk();
-		GUIManager.NpcPanel.OnClickOk();
+		Assert.Equal("Elder", GUIManager.NpcPanel.npcName.text);
+		for (int i = 0; i < 3; i++)
+			PlayScene.Click(GUIManager.NpcPanel.btn_next);
 		c2s_accept_mis acc = Assert.IsType<c2s_accept_mis>(PlayScene.Sent().FindLast(r => r is c2s_accept_mis));
 		Assert.Equal(1u, acc.misid);
 
