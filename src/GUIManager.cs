@@ -166,7 +166,8 @@ public class GUIManager : MonoBehaviour
 	/// <summary>
 	/// The buttons the tip layer's and main screen's prefabs bind in the inspector: the dialog's
 	/// sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts, the
-	/// main screen's PK switch and the NPC dialog's next/accept/hand-in button.
+	/// main screen's PK switch, the NPC dialog's next/accept/hand-in button and the world map's
+	/// region and line rows.
 	/// </summary>
 	private void JoinPlayButtons(UIToolTipManager tips)
 	{
@@ -184,6 +185,25 @@ public class GUIManager : MonoBehaviour
 		UIEventListener.Get(death.vipBtn.gameObject).onClick = go => death.OnClickVipPanel();
 		UIEventListener.Get(MainGUIPanel.pkstate.gameObject).onClick = go => MainGUIPanel.OnClickPK();
 		UIEventListener.Get(NpcPanel.btn_next).onClick = go => NpcPanel.OnClickOk();
+		// The world map: a region row (a toggle; a tap previews it, its go button travels), the
+		// line button, a line row (a toggle in the line table) and the line confirm.
+		mapPanel map = MapPanel;
+		map.linetemplate.gameObject.AddComponent<UIToggle>().group = 31;
+		map.linetemplate.gameObject.SetActive(false);
+		map.lineparent.AddComponent<UITable>();
+		map.linetemplate.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(map.linetemplate, "onClick"));
+		GameObject travel = new GameObject("btn_go");
+		travel.transform.parent = map.linetemplate.transform;
+		travel.AddComponent<UIButton>().onClick.Add(new EventDelegate(map.linetemplate, "onClickTransport"));
+		UIEventListener.Get(map.line.gameObject).onClick = go => map.OnClickChoseLine();
+		UIToggle choice = map.template_chose.gameObject.AddComponent<UIToggle>();
+		choice.group = 32;
+		choice.onChange.Add(new EventDelegate(map.template_chose, "OnClickLine"));
+		map.template_chose.gameObject.SetActive(false);
+		map.ChoselineParent.AddComponent<UITable>();
+		GameObject sureLine = new GameObject("btn_sureline");
+		sureLine.transform.parent = map.nChoseLine.transform;
+		UIEventListener.Get(sureLine).onClick = go => map.OnClickReqLine();
 		// The task tracker: the main task's row (first child of the task list), the branch rows'
 		// template (a row with its clickable desc) and their scrolled grid.
 		MissionRow(MainGUIPanel._missionTemplate).SetActive(false);

@@ -22,6 +22,8 @@ public class MiniMap : MonoBehaviour
 	void Awake()
 	{
 		instance = this;
+		// A tap on the minimap opens the world map.
+		UIEventListener.Get(gameObject).onClick = go => GUIManager.MapPanel.ShowPad(true);
 	}
 
 	void OnDestroy()

@@ -3,13 +3,16 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+// A target and method name are kept in the prefab (and point at the clone's component when the
+// prefab is cloned); a code callback is not.
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	Callback mCallback;
-	MonoBehaviour mTarget;
-	string mMethodName;
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
 
 	public EventDelegate(Callback call) { mCallback = call; }
 

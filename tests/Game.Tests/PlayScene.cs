@@ -45,6 +45,7 @@ public static class PlayScene
 			LoadConfigManager.svrMissionConfig.LoadMissionConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "mis.xml"))));
 			LoadConfigManager.svrNpcConfig.LoadNPCConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "npcs.xml"))));
 			new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			new GameObject("MapManager").AddComponent<MapManager>();
 			// The spawned player's parts that the screens use (PlayController._Spawn adds them).
 			PlayController player = new GameObject("Player").AddComponent<PlayController>();
 			player.components.aiMgr = player.gameObject.AddComponent<AImgr>();

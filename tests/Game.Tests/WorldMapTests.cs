@@ -1,0 +1,64 @@
+using NetSocket.Request;
+using UnityEngine;
+using Xunit;
+
+[Collection("play")]
+public class WorldMapTests
+{
+	// The world map lists the camp's regions; the line button asks for the lines, the answer
+	// lists them, and the chosen line is asked for.
+	[Fact]
+	public void TheChosenLineIsAskedFor()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		PlayerManager.characterInfo.camp = 1;
+		mapPanel map = GUIManager.MapPanel;
+		map.ShowPad(true);
+		Assert.Equal(2, map.lineparent.GetComponentsInChildren<mapLine>().Length);
+		PlayScene.Click(map.line.gameObject);
+		Assert.IsType<c2s_get_line_info>(PlayScene.Sent().FindLast(r => r is c2s_get_line_info));
+
+		PlayScene.Receive(new s2c_line_info_res { nor_line = 3, line_busy = new System.Collections.Generic.List<uint> { 90, 60, 1 } });
+		template_choseline[] lines = map.ChoselineParent.GetComponentsInChildren<template_choseline>();
+		Assert.Equal(3, lines.Length);
+		UnityEngine.PlayerLoop.Step(1);
+		Assert.Equal("火爆", lines[0].point.spriteName);
+		Assert.Equal("流畅", lines[2].point.spriteName);
+		PlayScene.Click(lines[2].gameObject);
+		PlayScene.Click(map.nChoseLine.transform.Find("btn_sureline").gameObject);
+		c2s_change_line change = Assert.IsType<c2s_change_line>(PlayScene.Sent().FindLast(r => r is c2s_change_line));
+		Assert.Equal(2u, change.idx);
+		map.ShowPad(false);
+	}
+
+	// Travel from the region list is refused inside a level (only the tip shows); outside one
+	// the player sets off.
+	[Fact]
+	public void TravelInsideALevelOnlyShowsTheTip()
+	{
+		PlayScene.Build();
+		PlayerManager.characterInfo.camp = 1;
+		mapPanel map = GUIManager.MapPanel;
+		map.ShowPad(true);
+		GameDataManager.levelData.on_enter_level(101, 1, 1, 0);
+		try
+		{
+			UIToolTipManager.Instance.ToolPopTip.labMsg.text = "";
+			mapLine row = map.lineparent.GetComponentsInChildren<mapLine>()[1];
+			PlayScene.Click(row.transform.Find("btn_go").gameObject);
+			Assert.Equal("던전 안에서는 이동할 수 없습니다", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+			Assert.False(PlayController.Instance.components.aiMgr.HasRoute());
+			GameDataManager.levelData.on_leave_level();
+			PlayScene.Click(row.transform.Find("btn_go").gameObject);
+			Assert.True(PlayController.Instance.components.aiMgr.HasRoute());
+		}
+		finally
+		{
+			GameDataManager.levelData.on_leave_level();
+			PlayController.Instance.components.aiMgr.stop();
+			map.ShowPad(false);
+		}
+	}
+}
