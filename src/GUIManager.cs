@@ -56,6 +56,7 @@ public class GUIManager : MonoBehaviour
 	public static TranferPad TranferPad;
 	public static GetItmSuccess GetItmSuccessPanel;
 	public static pad_npc NpcPanel;
+	public static Pad_QA QAPanel;
 
 	/// <summary>
 	/// The joystick and skill buttons: moved off screen while a screen is open.
@@ -109,6 +110,7 @@ public class GUIManager : MonoBehaviour
 		TranferPad = Create<TranferPad>("TranferPad", false);
 		GetItmSuccessPanel = Create<GetItmSuccess>("GetItmSuccessPanel", false);
 		NpcPanel = Create<pad_npc>("NpcPanel", false);
+		QAPanel = Create<Pad_QA>("QAPanel", false);
 
 		// The shown layers come last: their Awake and OnEnable find every screen in place.
 		headsDisplay = Create<HeadsDisplay>("headsDisplay", true);
@@ -166,8 +168,8 @@ public class GUIManager : MonoBehaviour
 	/// <summary>
 	/// The buttons the tip layer's and main screen's prefabs bind in the inspector: the dialog's
 	/// sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts, the
-	/// main screen's PK switch, the NPC dialog's next/accept/hand-in button and the world map's
-	/// region and line rows.
+	/// main screen's PK switch, the NPC dialog's next/accept/hand-in button, the world map's
+	/// region and line rows and the quiz's answers.
 	/// </summary>
 	private void JoinPlayButtons(UIToolTipManager tips)
 	{
@@ -204,6 +206,21 @@ public class GUIManager : MonoBehaviour
 		GameObject sureLine = new GameObject("btn_sureline");
 		sureLine.transform.parent = map.nChoseLine.transform;
 		UIEventListener.Get(sureLine).onClick = go => map.OnClickReqLine();
+		// The quiz: its 20 result marks and four answer buttons (btn_answer1..4, read by name).
+		Pad_QA qa = QAPanel;
+		for (int i = 0; i < 20; i++)
+		{
+			GameObject mark = new GameObject("mark" + i);
+			mark.transform.parent = qa.resultList.transform;
+			mark.AddComponent<UISprite>();
+		}
+		for (int i = 1; i <= 4; i++)
+		{
+			GameObject answer = new GameObject("btn_answer" + i);
+			answer.transform.parent = qa.child1.transform;
+			answer.AddComponent<UIButton>().onClick.Add(new EventDelegate(qa, "OnClickAnswer"));
+		}
+		qa.templateq.gameObject.SetActive(false);
 		// The task tracker: the main task's row (first child of the task list), the branch rows'
 		// template (a row with its clickable desc) and their scrolled grid.
 		MissionRow(MainGUIPanel._missionTemplate).SetActive(false);

@@ -56,7 +56,7 @@ public class MsgManager
 		On<s2c_clan_info>(OnClan);
 		On<s2c_skill_info>(m => GameDataManager.skillData.set_skills(m.skills));
 		On<s2c_lvl_pvpinfo_board_res>(m => GameDataManager.levelData.set_pvpinfo_board(m.infos));
-		On<s2c_answer_res>(m => GameDataManager.playerFunData.on_answer((int)m.type, m.ans));
+		On<s2c_answer_res>(OnAnswer);
 		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
 		On<s2c_hp_change>(OnHpChange);
@@ -176,6 +176,19 @@ public class MsgManager
 		}
 		if (PlayerManager.Instance != null)
 			PlayerManager.Instance.mission.RefreshMisTrack(string.Empty);
+	}
+
+	/// <summary>
+	/// A quiz answer was marked right or wrong: the quiz shows it and draws the next question.
+	/// </summary>
+	void OnAnswer(s2c_answer_res msg)
+	{
+		GameDataManager.playerFunData.on_answer((int)msg.type, msg.ans);
+		if (GUIManager.QAPanel != null && GUIManager.QAPanel.IsShow())
+		{
+			GUIManager.QAPanel.UpdateAnswer();
+			GUIManager.QAPanel.ShowQuestion();
+		}
 	}
 
 	void OnMail(s2c_get_mail msg)

@@ -1,6 +1,7 @@
 using NetSocket.Request;
 using Xunit;
 
+[Collection("play")]
 public class LuaBindingTests
 {
 	// LuaBindingManager starts Lua with every binding registered, runs the game's scripts and then

@@ -39,6 +39,9 @@ public static class PlayScene
 				asset.name = f.Name;
 				f.SetValue(sm.m_database, asset);
 			}
+			// Lua scripts come from LuaBindingManager.scriptBytes (as from an asset bundle), not
+			// from the game's script folders.
+			sm.loadLuaScriptFromStreamingAsset = false;
 			managers.SetActive(true);
 			LoadConfigManager.clientGeneralConfig._loadConifg(File.ReadAllBytes(Path.Combine(dir, "generalConfigAsset.xml")));
 			string server = Path.Combine(Application.streamingAssetsPath, "..", "server");
