@@ -169,7 +169,7 @@ public class GUIManager : MonoBehaviour
 	/// The buttons the tip layer's and main screen's prefabs bind in the inspector: the dialog's
 	/// sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts, the
 	/// main screen's PK switch, the NPC dialog's next/accept/hand-in button, the world map's
-	/// region and line rows and the quiz's answers.
+	/// region and line rows, the quiz's answers and the skill rows' plus.
 	/// </summary>
 	private void JoinPlayButtons(UIToolTipManager tips)
 	{
@@ -221,6 +221,10 @@ public class GUIManager : MonoBehaviour
 			answer.AddComponent<UIButton>().onClick.Add(new EventDelegate(qa, "OnClickAnswer"));
 		}
 		qa.templateq.gameObject.SetActive(false);
+		// A skill row: its plus button raises the skill one level.
+		skillprefab skill = SkillPanel.skillTemplate;
+		skill.Mlus.AddComponent<UIButton>().onClick.Add(new EventDelegate(skill, "OnClickMlus"));
+		skill.gameObject.SetActive(false);
 		// The task tracker: the main task's row (first child of the task list), the branch rows'
 		// template (a row with its clickable desc) and their scrolled grid.
 		MissionRow(MainGUIPanel._missionTemplate).SetActive(false);

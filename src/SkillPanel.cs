@@ -36,6 +36,10 @@ public class SkillPanel : PadBase
 	public GameObject page3;
 	public GameObject page4;
 	public SkillInfoView _skillprefabpanel;
+	/// <summary>
+	/// The skill row the skills tab is made of, one a skill.
+	/// </summary>
+	public skillprefab skillTemplate;
 	public CloakTips cloakTips;
 
 	/// <summary>
@@ -59,6 +63,32 @@ public class SkillPanel : PadBase
 		if (isShow && index > 0)
 		{
 			ShowTog(index);
+		}
+		if (isShow)
+		{
+			RefreshSkills();
+		}
+	}
+
+	/// <summary>
+	/// The skills tab: a row for each skill the player has, in skill id order, showing its level
+	/// and whether it can go up.
+	/// </summary>
+	public void RefreshSkills()
+	{
+		System.Collections.Generic.List<uint> ids = new System.Collections.Generic.List<uint>(GameDataManager.skillData.get_all_skill_list().Keys);
+		ids.Sort();
+		for (int i = 0; i < ids.Count; i++)
+		{
+			Transform row = page1.transform.Find("skill" + ids[i]);
+			if (row == null)
+			{
+				row = ((skillprefab)Instantiate(skillTemplate)).transform;
+				row.name = "skill" + ids[i];
+				row.parent = page1.transform;
+				row.gameObject.SetActive(true);
+			}
+			row.GetComponent<skillprefab>().SetData(GameDataManager.skillData.get_all_skill_list()[ids[i]]);
 		}
 	}
 

@@ -47,6 +47,7 @@ public static class PlayScene
 			string server = Path.Combine(Application.streamingAssetsPath, "..", "server");
 			LoadConfigManager.svrMissionConfig.LoadMissionConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "mis.xml"))));
 			LoadConfigManager.svrNpcConfig.LoadNPCConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "npcs.xml"))));
+			LoadConfigManager.svrSkillConfig.LoadSkillConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "skils.xml"))));
 			new GameObject("PlayerManager").AddComponent<PlayerManager>();
 			new GameObject("MapManager").AddComponent<MapManager>();
 			// The spawned player's parts that the screens use (PlayController._Spawn adds them).

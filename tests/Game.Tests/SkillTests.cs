@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using NetSocket.Request;
+using Xunit;
+
+[Collection("play")]
+public class SkillTests
+{
+	// The skills tab shows a row a skill with its level; a row's plus asks for the next level and
+	// the server's new skill list shows it; a refusal (too few points) shows its reason.
+	[Fact]
+	public void ASkillLevelUpShowsTheNewLevel()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		PlayerManager.characterInfo.level_ = 12;
+		PlayerManager.characterInfo.qexp = 5;
+		PlayScene.Receive(new s2c_skill_info { skills = new List<skillsInfo> { new skillsInfo { skid = 101, sklvl = 1 }, new skillsInfo { skid = 102, sklvl = 1 } } });
+		SkillPanel panel = GUIManager.SkillPanel;
+		panel.ShowPad(true, 1);
+		skillprefab slash = panel.page1.transform.Find("skill101").GetComponent<skillprefab>();
+		Assert.NotNull(panel.page1.transform.Find("skill102"));
+		Assert.Equal("1/20", slash.SkillLevel.text);
+		Assert.True(slash.Mlus.activeSelf);
+
+		PlayScene.Click(slash.Mlus);
+		c2s_skill_up up = Assert.IsType<c2s_skill_up>(PlayScene.Sent().FindLast(r => r is c2s_skill_up));
+		Assert.Equal(101u, up.skid);
+		PlayScene.Receive(new s2c_skill_info { skills = new List<skillsInfo> { new skillsInfo { skid = 101, sklvl = 2 }, new skillsInfo { skid = 102, sklvl = 1 } } });
+		Assert.Equal("2/20", slash.SkillLevel.text);
+
+		PlayScene.Receive(new s2c_err_msg { tp = up.msg_type_, res = -106 });
+		Assert.Equal("스킬 포인트가 부족합니다", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+		panel.ShowPad(false);
+	}
+}
