@@ -169,7 +169,8 @@ public class GUIManager : MonoBehaviour
 	/// The buttons the tip layer's and main screen's prefabs bind in the inspector: the dialog's
 	/// sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts, the
 	/// main screen's PK switch, the NPC dialog's next/accept/hand-in button, the world map's
-	/// region and line rows, the quiz's answers and the skill rows' plus.
+	/// region and line rows, the quiz's answers, the skill rows' plus and the settings' toggles and
+	/// sliders.
 	/// </summary>
 	private void JoinPlayButtons(UIToolTipManager tips)
 	{
@@ -225,6 +226,24 @@ public class GUIManager : MonoBehaviour
 		skillprefab skill = SkillPanel.skillTemplate;
 		skill.Mlus.AddComponent<UIButton>().onClick.Add(new EventDelegate(skill, "OnClickMlus"));
 		skill.gameObject.SetActive(false);
+		// The settings: each toggle and slider is named after its setting and reports its change;
+		// the display levels are one group.
+		pad_system settings = SystemPanel;
+		UIToggle[] levels = { settings.showLevel0, settings.showLevel1, settings.showLevel2, settings.showLevel3 };
+		for (int i = 0; i < levels.Length; i++)
+		{
+			levels[i].name = "ShowLevel" + i;
+			levels[i].group = 33;
+		}
+		settings.showPlayerNum.name = "ShowPlayerNum";
+		foreach (UIToggle toggle in settings.GetComponentsInChildren<UIToggle>(true))
+		{
+			toggle.onChange.Add(new EventDelegate(settings, "OnClickToggle"));
+		}
+		foreach (UISlider slider in settings.GetComponentsInChildren<UISlider>(true))
+		{
+			slider.onChange.Add(new EventDelegate(settings, "OnClickSlider"));
+		}
 		// The task tracker: the main task's row (first child of the task list), the branch rows'
 		// template (a row with its clickable desc) and their scrolled grid.
 		MissionRow(MainGUIPanel._missionTemplate).SetActive(false);
