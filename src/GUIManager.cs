@@ -166,11 +166,11 @@ public class GUIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The buttons the tip layer's and main screen's prefabs bind in the inspector: the dialog's
-	/// sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts, the
-	/// main screen's PK switch, the NPC dialog's next/accept/hand-in button, the world map's
-	/// region and line rows, the quiz's answers, the skill rows' plus and the settings' toggles and
-	/// sliders.
+	/// The buttons the screens' prefabs bind in the inspector: the dialog's sure, cancel and
+	/// close, the death prompt's respawn (sure), close (cancel) and shortcuts, the main screen's PK
+	/// switch and buff count (opens the buff window), the NPC dialog's next/accept/hand-in button,
+	/// the world map's region and line rows, the quiz's answers, the skill rows' plus and the
+	/// settings' toggles and sliders; and the rows and tables those lists are made of.
 	/// </summary>
 	private void JoinPlayButtons(UIToolTipManager tips)
 	{
@@ -187,6 +187,8 @@ public class GUIManager : MonoBehaviour
 		UIEventListener.Get(death.hcBtn.gameObject).onClick = go => death.OnClickHcPanel();
 		UIEventListener.Get(death.vipBtn.gameObject).onClick = go => death.OnClickVipPanel();
 		UIEventListener.Get(MainGUIPanel.pkstate.gameObject).onClick = go => MainGUIPanel.OnClickPK();
+		UIEventListener.Get(MainGUIPanel.buffCount.gameObject).onClick = go => MainGUIPanel.OnClickBuff();
+		MainGUIPanel.buffParent.gameObject.AddComponent<UITable>();
 		UIEventListener.Get(NpcPanel.btn_next).onClick = go => NpcPanel.OnClickOk();
 		// The world map: a region row (a toggle; a tap previews it, its go button travels), the
 		// line button, a line row (a toggle in the line table) and the line confirm.

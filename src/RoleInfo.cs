@@ -369,9 +369,11 @@ public class RoleInfo
 		StateChange();
 	}
 
-	/// <summary>The buffs changed (the buff row is the screens' part).</summary>
+	/// <summary>The buffs changed: the main screen's buff window shows them.</summary>
 	public void StateChange()
 	{
+		if (GUIManager.MainGUIPanel != null)
+			GUIManager.MainGUIPanel.refreshStateTileInfo();
 	}
 
 	/// <summary>Shows the player's heaven (pet) info; the panel is the screens' part.</summary>

@@ -26,6 +26,26 @@ public class MainScreenTests
 }
 
 [Collection("play")]
+public class BuffWindowTests
+{
+	// A blessing given and taken shows in the buff window's rows and count.
+	[Fact]
+	public void BlessingsShowInTheBuffWindow()
+	{
+		PlayScene.Build();
+		RoleInfo me = PlayerManager.characterInfo;
+		me.iid = 77;
+		Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+		PlayScene.Receive(new s2c_bstate_change { iid = 77, id = 1, add = true });
+		Assert.Equal("X" + (me._selfStates.Count + 1), hud.buffCount.text);
+		Assert.Equal(me._selfStates.Count + 1, hud.buffParent.GetComponentsInChildren<template_main_buff>().Length);
+		PlayScene.Receive(new s2c_bstate_change { iid = 77, id = 1, add = false });
+		Assert.Equal("X" + me._selfStates.Count, hud.buffCount.text);
+		Assert.Equal(me._selfStates.Count, hud.buffParent.GetComponentsInChildren<template_main_buff>().Length);
+	}
+}
+
+[Collection("play")]
 public class TipLayerTests
 {
 	// A dialog's sure runs its own callback once and hides it; the next dialog's cancel runs only
