@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-// A target and method name are kept in the prefab (and point at the clone's component when the
-// prefab is cloned); a code callback is not.
 [System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	Callback mCallback;
+	// Kept with the widget as the inspector keeps them: a clone calls the cloned component.
 	[SerializeField] MonoBehaviour mTarget;
 	[SerializeField] string mMethodName;
 

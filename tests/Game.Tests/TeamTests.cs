@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using NetSocket.Request;
+using Xunit;
+
+public class TeamTests
+{
+	static List<string> HudRows()
+	{
+		List<string> names = new List<string>();
+		foreach (template_main_team row in GUIManager.MainGUIPanel.hasTeamList)
+			if (row.data != null)
+				names.Add(row.data.name);
+		return names;
+	}
+
+	// A dungeon team has the player as leader; two players join it (one below the dungeon's level
+	// range is refused) and appear on the HUD's team rows, the leader first; one leaves.
+	[Fact]
+	public void TeamCreatedJoinedAndLeft()
+	{
+		using (Online on = new Online("kim", 20))
+		{
+			List<Iclient_requst> leo = new List<Iclient_requst>(), max = new List<Iclient_requst>(), ned = new List<Iclient_requst>();
+			on.Peer("leo", 20, leo);
+			on.Peer("max", 22, max);
+			on.Peer("ned", 5, ned);
+			// The team for the gem cave (level 102, levels 10-100), as the team screen sends it once
+			// that dungeon is chosen.
+			GameDataManager.teamData.create_teamToLtpid(102, 1, 1);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.selfHasTeam));
+			Assert.True(GameDataManager.teamData.isLeader);
+			Assert.Equal(new[] { "kim" }, HudRows().ToArray());
+
+			c2s_join_team join = new c2s_join_team();
+			join.tid = GameDataManager.teamData.team_id;
+			on.PeerSend(0, join);
+			Assert.True(Online.Pump(() => HudRows().Count == 2));
+			on.PeerSend(1, join);
+			on.PeerSend(2, join);
+			Assert.True(Online.Pump(() => HudRows().Count == 3));
+			Assert.True(Online.Pump(() => { lock (ned) return ned.Exists(m => m is s2c_err_msg); }));
+			Online.Pump(() => false, 100);
+			Assert.Equal(3, HudRows().Count);
+			Assert.Equal("kim", HudRows()[0]);
+			Assert.True(GUIManager.MainGUIPanel.hasTeamList[0].Leader.activeSelf);
+
+			on.PeerSend(0, new c2s_leave_team());
+			Assert.True(Online.Pump(() => HudRows().Count == 2));
+			Assert.DoesNotContain("leo", HudRows());
+		}
+	}
+
+	// The leader's ready check opens the confirmation with every member waiting but the leader; a
+	// member's "ready" marks that member's row.
+	[Fact]
+	public void ReadyCheckMarksTheMembersReady()
+	{
+		using (Online on = new Online("oto", 20))
+		{
+			List<Iclient_requst> pam = new List<Iclient_requst>(), quin = new List<Iclient_requst>();
+			uint p = on.Peer("pam", 20, pam);
+			on.Peer("quin", 30, quin);
+			GameDataManager.teamData.create_teamToLtpid(102, 1, 1);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.selfHasTeam));
+			c2s_join_team join = new c2s_join_team();
+			join.tid = GameDataManager.teamData.team_id;
+			on.PeerSend(0, join);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 2));
+			on.PeerSend(1, join);
+			Pad_TeamConfirm tc = GUIManager.TeamConfirm;
+			Assert.True(Online.Pump(() => tc.playerItems[2].data != null));
+
+			GameDataManager.teamData.AskEnterCondition(102, 1, 1);
+			Assert.True(Online.Pump(() => tc.IsShow()));
+			Assert.True(tc.NoBtn.activeSelf);
+			Assert.False(tc.playerItems[1].isRead);
+
+			c2s_team_ready ready = new c2s_team_ready();
+			ready.tp = 2;
+			on.PeerSend(0, ready);
+			Assert.True(Online.Pump(() => System.Array.Find(tc.playerItems, r => r.data != null && r.data.cid == p).isRead));
+			Assert.False(System.Array.Find(tc.playerItems, r => r.data != null && r.data.name == "quin").isRead);
+		}
+	}
+}
