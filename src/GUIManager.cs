@@ -55,6 +55,8 @@ public class GUIManager : MonoBehaviour
 	public static Pad_GetStronger pad_GetStronger;
 	public static TranferPad TranferPad;
 	public static GetItmSuccess GetItmSuccessPanel;
+	public static pad_npc NpcPanel;
+	public static Pad_QA QAPanel;
 
 	/// <summary>
 	/// The joystick and skill buttons: moved off screen while a screen is open.
@@ -107,6 +109,8 @@ public class GUIManager : MonoBehaviour
 		pad_GetStronger = Create<Pad_GetStronger>("pad_GetStronger", false);
 		TranferPad = Create<TranferPad>("TranferPad", false);
 		GetItmSuccessPanel = Create<GetItmSuccess>("GetItmSuccessPanel", false);
+		NpcPanel = Create<pad_npc>("NpcPanel", false);
+		QAPanel = Create<Pad_QA>("QAPanel", false);
 
 		// The shown layers come last: their Awake and OnEnable find every screen in place.
 		headsDisplay = Create<HeadsDisplay>("headsDisplay", true);
@@ -122,6 +126,7 @@ public class GUIManager : MonoBehaviour
 
 		MainGUIPanel = Create<Pad_MainGUI>("MainGUIPanel", true);
 		JoinTradeButtons(tips.GetComponent<UIToolTipManager>());
+		JoinPlayButtons(tips.GetComponent<UIToolTipManager>());
 	}
 
 	/// <summary>
@@ -223,6 +228,102 @@ public class GUIManager : MonoBehaviour
 		GameObject b = new GameObject(name);
 		b.transform.parent = parent.transform;
 		b.AddComponent<UIButton>().onClick.Add(new EventDelegate(target, method));
+	}
+
+	/// <summary>
+	/// The buttons the screens' prefabs bind in the inspector: the dialog's sure, cancel and
+	/// close, the death prompt's respawn (sure), close (cancel) and shortcuts, the main screen's PK
+	/// switch and buff count (opens the buff window), the NPC dialog's next/accept/hand-in button,
+	/// the world map's region and line rows, the quiz's answers, the skill rows' plus and the
+	/// settings' toggles and sliders; and the rows and tables those lists are made of.
+	/// </summary>
+	private void JoinPlayButtons(UIToolTipManager tips)
+	{
+		UIToolDialogTip dialog = tips.ToolDialogTip;
+		UIEventListener.Get(dialog.queding).onClick = go => dialog.OnClickSure();
+		UIEventListener.Get(dialog.quxiao).onClick = go => dialog.OnClickCancel();
+		UIEventListener.Get(dialog.guanbi).onClick = go => dialog.OnClickCancel();
+		UIToolDeathTip death = tips.ToolDeathTip;
+		GameObject sure = new GameObject("sureBtn");
+		sure.transform.parent = death.transform;
+		UIEventListener.Get(sure).onClick = go => death.OnClickSure();
+		UIEventListener.Get(death.closeBtn.gameObject).onClick = go => death.OnClickCancel();
+		UIEventListener.Get(death.dzBtn.gameObject).onClick = go => death.OnClickDzPanel();
+		UIEventListener.Get(death.hcBtn.gameObject).onClick = go => death.OnClickHcPanel();
+		UIEventListener.Get(death.vipBtn.gameObject).onClick = go => death.OnClickVipPanel();
+		UIEventListener.Get(MainGUIPanel.pkstate.gameObject).onClick = go => MainGUIPanel.OnClickPK();
+		UIEventListener.Get(MainGUIPanel.buffCount.gameObject).onClick = go => MainGUIPanel.OnClickBuff();
+		MainGUIPanel.buffParent.gameObject.AddComponent<UITable>();
+		UIEventListener.Get(NpcPanel.btn_next).onClick = go => NpcPanel.OnClickOk();
+		// The world map: a region row (a toggle; a tap previews it, its go button travels), the
+		// line button, a line row (a toggle in the line table) and the line confirm.
+		mapPanel map = MapPanel;
+		map.linetemplate.gameObject.AddComponent<UIToggle>().group = 31;
+		map.linetemplate.gameObject.SetActive(false);
+		map.lineparent.AddComponent<UITable>();
+		map.linetemplate.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(map.linetemplate, "onClick"));
+		GameObject travel = new GameObject("btn_go");
+		travel.transform.parent = map.linetemplate.transform;
+		travel.AddComponent<UIButton>().onClick.Add(new EventDelegate(map.linetemplate, "onClickTransport"));
+		UIEventListener.Get(map.line.gameObject).onClick = go => map.OnClickChoseLine();
+		UIToggle choice = map.template_chose.gameObject.AddComponent<UIToggle>();
+		choice.group = 32;
+		choice.onChange.Add(new EventDelegate(map.template_chose, "OnClickLine"));
+		map.template_chose.gameObject.SetActive(false);
+		map.ChoselineParent.AddComponent<UITable>();
+		GameObject sureLine = new GameObject("btn_sureline");
+		sureLine.transform.parent = map.nChoseLine.transform;
+		UIEventListener.Get(sureLine).onClick = go => map.OnClickReqLine();
+		// The quiz: its 20 result marks and four answer buttons (btn_answer1..4, read by name).
+		Pad_QA qa = QAPanel;
+		for (int i = 0; i < 20; i++)
+		{
+			GameObject mark = new GameObject("mark" + i);
+			mark.transform.parent = qa.resultList.transform;
+			mark.AddComponent<UISprite>();
+		}
+		for (int i = 1; i <= 4; i++)
+		{
+			GameObject answer = new GameObject("btn_answer" + i);
+			answer.transform.parent = qa.child1.transform;
+			answer.AddComponent<UIButton>().onClick.Add(new EventDelegate(qa, "OnClickAnswer"));
+		}
+		qa.templateq.gameObject.SetActive(false);
+		// A skill row: its plus button raises the skill one level.
+		skillprefab skill = SkillPanel.skillTemplate;
+		skill.Mlus.AddComponent<UIButton>().onClick.Add(new EventDelegate(skill, "OnClickMlus"));
+		skill.gameObject.SetActive(false);
+		// The settings: each toggle and slider is named after its setting and reports its change;
+		// the display levels are one group.
+		pad_system settings = SystemPanel;
+		UIToggle[] levels = { settings.showLevel0, settings.showLevel1, settings.showLevel2, settings.showLevel3 };
+		for (int i = 0; i < levels.Length; i++)
+		{
+			levels[i].name = "ShowLevel" + i;
+			levels[i].group = 33;
+		}
+		settings.showPlayerNum.name = "ShowPlayerNum";
+		foreach (UIToggle toggle in settings.GetComponentsInChildren<UIToggle>(true))
+		{
+			toggle.onChange.Add(new EventDelegate(settings, "OnClickToggle"));
+		}
+		foreach (UISlider slider in settings.GetComponentsInChildren<UISlider>(true))
+		{
+			slider.onChange.Add(new EventDelegate(settings, "OnClickSlider"));
+		}
+		// The task tracker: the main task's row (first child of the task list), the branch rows'
+		// template (a row with its clickable desc) and their scrolled grid.
+		MissionRow(MainGUIPanel._missionTemplate).SetActive(false);
+		MissionRow(new GameObject("mission")).transform.parent = MainGUIPanel._taskList.transform;
+		MainGUIPanel.BranchStoryList.gameObject.AddComponent<UIScrollView>();
+		MainGUIPanel.BranchStoryList.gameObject.AddComponent<UIGridAuto>();
+	}
+
+	private static GameObject MissionRow(GameObject row)
+	{
+		missionTemplate t = row.AddComponent<missionTemplate>();
+		t.desc.gameObject.AddComponent<BoxCollider>();
+		return row;
 	}
 
 	void OnDestroy()
