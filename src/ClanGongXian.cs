@@ -94,7 +94,7 @@ public class ClanGongXian : MonoBehaviour
             gold.value = _gold.ToString();
             yb.value = _yb.ToString();
             mpl.value = _mpl.ToString();
-            // Meant to refresh leaderid before the comparison below; only the guild leader sees
+            // Refreshes leaderid before the comparison below; only the guild leader sees
             // the upgrade button.
             GUIManager.ClanPanel.getleaderpcid();
             if (PlayerManager.characterInfo.cid == leaderid)

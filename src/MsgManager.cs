@@ -59,6 +59,8 @@ public class MsgManager
 		On<s2c_answer_res>(m => GameDataManager.playerFunData.on_answer((int)m.type, m.ans));
 		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) PlayerManager.characterInfo.SetPKState(m.pk_state); });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
+		On<s2c_clan_list>(m => GUIManager.ClanPanel.SetClanList(m.clans));
+		On<s2c_clan_reqs>(OnClanReqs);
 	}
 
 	void On<T>(Action<T> handler) where T : Protocol_base, new()
@@ -116,6 +118,7 @@ public class MsgManager
 		if (msg.clanid == 0)
 		{
 			clan.on_leave_clan();
+			GUIManager.ClanPanel.RefreshClan();
 			return;
 		}
 		clan.set_base_info(msg.info);
@@ -123,6 +126,17 @@ public class MsgManager
 		clan.set_clan_plys(0, msg.plys, (uint)msg.plys.Count);
 		PlayerManager.characterInfo.clanid = msg.clanid;
 		PlayerManager.characterInfo._adjustFactionName();
+		GUIManager.ClanPanel.RefreshClan();
+	}
+
+	/// <summary>
+	/// The requests to join the player's clan: the guild button's red point and the request rows.
+	/// </summary>
+	void OnClanReqs(s2c_clan_reqs msg)
+	{
+		if (GUIManager.MainGUIPanel != null)
+			GUIManager.MainGUIPanel.RedBack(msg.reqs.Count > 0, 1);
+		GUIManager.ClanPanel.SetClanReqs(msg.reqs);
 	}
 
 	void OnMail(s2c_get_mail msg)

@@ -3,13 +3,15 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+// Kept in the prefab like Unity's: a cloned row's button calls the clone's method.
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	Callback mCallback;
-	MonoBehaviour mTarget;
-	string mMethodName;
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
 
 	public EventDelegate(Callback call) { mCallback = call; }
 

@@ -180,6 +180,8 @@ namespace ServerStandIn
 				{
 					if (ch != null && side.Online((uint)ch.cid) == this)
 						side.online.Remove((uint)ch.cid);
+					if (me != null)
+						me.logoff = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 				}
 			}
 

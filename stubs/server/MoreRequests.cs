@@ -184,6 +184,7 @@ namespace ServerStandIn
 							{
 								clan.members.Remove(to);
 								clan.members.Insert(0, to);
+								clan.offices.Remove(to);
 							}
 						}
 						SendClan(clan);
@@ -200,30 +201,31 @@ namespace ServerStandIn
 						s2c_ply_msg ask = new s2c_ply_msg();
 						ask.tp = 60;
 						ask.name = ch.name;
-						ask.clan_name = clan.info.name;
+						ask.clan_name = clan.info.clname;
 						guest.Send(ask);
 						return true;
 					case c2s_agree_invite_clan _:
-						c2s_join_clan take = new c2s_join_clan();
+						uint invited;
 						lock (side)
 						{
-							side.clanInvites.TryGetValue((uint)ch.cid, out take.clanid);
+							side.clanInvites.TryGetValue((uint)ch.cid, out invited);
 							side.clanInvites.Remove((uint)ch.cid);
 						}
-						return Clan(take);
+						ClanState inviter = side.ClanOf(invited);
+						if (clan != null || inviter == null)
+							Refuse(req, ERR_CLAN);
+						else
+							Enter(inviter, invited, (uint)ch.cid);
+						return true;
 					case c2s_aprov_join_clan ap:
-						Session joiner = side.Online(ap.cid);
-						if (!clanLead || joiner == null)
+						CharInfo joiner = side.server.FindChar(ap.cid);
+						if (!clanLead || joiner == null || side.PlayerOf(joiner).clanid != 0)
 						{
 							Refuse(req, ERR_CLAN);
 							return true;
 						}
-						if (ap.agree)
-						{
-							c2s_join_clan jc = new c2s_join_clan();
-							jc.clanid = me.clanid;
-							joiner.Clan(jc);
-						}
+						if (ap.agree && clan.reqs.Contains(ap.cid))
+							Enter(clan, me.clanid, ap.cid);
 						return true;
 					case c2s_clan_donate_itm don:
 						if (clan == null)

@@ -27,6 +27,8 @@ namespace ServerStandIn
 		public uint proposal, ring, spouse;
 		/// <summary>All given to the clan; gold and gems given on donateDay; the day of the last salary (days since 1970).</summary>
 		public uint clana, clanGold, clanYb, donateDay, salaryDay;
+		/// <summary>When the character last left the game (Unix seconds).</summary>
+		public uint logoff;
 		public uint tid;
 		public uint skexp;
 		public uint petLvl = 1;

@@ -1,0 +1,145 @@
+// The host's part of the guild screen's prefab (GUIManager.ClanPanel): which child calls which
+// method of the screen and of its pages (my guild, members and their actions, join requests, the
+// guild list, donations, the task board), the tabs, and the main screen's guild button; also the
+// confirm dialog's buttons, which the guild's actions go through. Children are named as the code
+// finds them; no art.
+using UnityEngine;
+
+static class GuildViews
+{
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Register()
+	{
+		PrefabRegistry.Register<ClanPanel>(Build);
+		PrefabRegistry.Register<UIToolTipManager>(m =>
+		{
+			UIToolDialogTip tip = m.ToolDialogTip;
+			// Another area's view may have wired the shared dialog already.
+			if (tip.queding.GetComponent<UIButton>() != null)
+				return;
+			Button(tip.queding, new EventDelegate(tip, "OnClickSure"));
+			Button(tip.quxiao, new EventDelegate(tip, "OnClickCancel"));
+			Button(tip.guanbi, new EventDelegate(tip, "OnClickCancel"));
+		});
+	}
+
+	static void Build(ClanPanel p)
+	{
+		GameObject go = p.gameObject;
+		// The main screen's guild button (its art is the Lua HUD's) and the screen's close button.
+		Button(Child(go.transform.parent.gameObject, "btn_clan"), new EventDelegate(() => GUIManager.ClanPanel.ShowPad(true)));
+		Button(Child(go, "btn_close"), new EventDelegate(() => p.ShowPad(false)));
+
+		// Tabs over the pages: guild info, members (and join requests), donations, tasks.
+		GameObject memberPage = Child(go, "MemberPage");
+		p.pages = new GameObject[] { p._myClanpage.gameObject, memberPage, p._clanGongXian.gameObject, p._clanTask.gameObject };
+		string[] tabs = { "ClanInfo", "ClanMember", "ClanGongXian", "ClanTask" };
+		for (int i = 0; i < tabs.Length; i++)
+		{
+			int index = i;
+			UIToggle tab = Toggle(Child(p.toggleParent.gameObject, tabs[i]), 16);
+			tab.value = i == 0;
+			tab.onChange.Add(new EventDelegate(() =>
+			{
+				// A player in no guild keeps the guild list (no page).
+				if (UIToggle.current.value)
+				{
+					p.SetpageIndex(index);
+					p.ChangeTog(GameDataManager.clanData.GetClanBaseInfo() == null ? -1 : index);
+				}
+			}));
+			p.pages[i].SetActive(false);
+		}
+		p.listPage.SetActive(false);
+		p.clanTemplate.transform.parent = p.listPage.transform;
+		Button(p.clanTemplate.gameObject, new EventDelegate(p.clanTemplate, "Onclick"));
+
+		// My guild: notice editor, join mode, dissolve, leave, impeach, the offices' rows.
+		myClanpage my = p._myClanpage;
+		Button(my.btn_Writebtn, new EventDelegate(my, "OpenLeagueNotice"));
+		my._write.transform.parent = my.WritePage.transform;
+		UIInput write = my._write.gameObject.AddComponent<UIInput>();
+		write.onChange.Add(new EventDelegate(() => my._write.text = write.value));
+		Button(Child(my.WritePage, "btn_save"), new EventDelegate(my, "SaveNotice"));
+		Button(Child(my.WritePage, "btn_cancel"), new EventDelegate(my, "CanelSave"));
+		my.WritePage.SetActive(false);
+		my.direciton.transform.parent = my.ridiobutton.transform;
+		Button(my.direciton.gameObject, new EventDelegate(my, "_onDirectJoin"));
+		Button(my.btn_dissolution, new EventDelegate(my, "_onDismissClan"));
+		Button(my.btn_quit, new EventDelegate(my, "quitClan"));
+		Button(my.btn_impeach, new EventDelegate(my, "OpenLeagueFire"));
+		Button(Child(my.FireLeaderPage, "btn_sure"), new EventDelegate(my, "_fireClanLeader"));
+		Button(Child(my.FireLeaderPage, "btn_cancel"), new EventDelegate(my, "closeFireLeaderPage"));
+		my.FireLeaderPage.SetActive(false);
+		for (int i = 0; i < 8; i++)
+		{
+			GameObject row = Child(my.honourlist, "honour" + i);
+			Child(row, "picture").AddComponent<UISprite>();
+			Child(row, "job").AddComponent<UILabel>();
+			Child(row, "name").AddComponent<UILabel>();
+		}
+
+		// Members: a row a member, one action popup for all rows; the join requests below.
+		clanMemberinfo member = p.memberTemplate;
+		member.transform.parent = memberPage.transform;
+		Object.DestroyImmediate(member.funpage.gameObject);
+		clanmemberfun fun = Child(memberPage, "memberFun").AddComponent<clanmemberfun>();
+		member.funpage = fun;
+		Button(member.FUNbtn, new EventDelegate(member, "OpenFnnctionBtn"));
+		Button(fun.background, new EventDelegate(fun, "close"));
+		Button(Child(fun.LeaderPage, "btn_kick"), new EventDelegate(fun, "kickMember"));
+		Button(Child(fun.LeaderPage, "btn_job"), new EventDelegate(fun, "SetJob"));
+		Button(Child(fun.appointPage, "btn_leader"), new EventDelegate(fun, "setLeader"));
+		Button(Child(fun.appointPage, "btn_presbyter"), new EventDelegate(fun, "setPresbyter"));
+		Button(Child(fun.appointPage, "btn_hufa"), new EventDelegate(fun, "setHufa"));
+		Button(Child(fun.appointPage, "btn_zhanglao"), new EventDelegate(fun, "setZhanglao"));
+		Button(Child(fun.appointPage, "btn_unset"), new EventDelegate(fun, "unsetjob"));
+		foreach (GameObject page in new GameObject[] { fun.LeaderPage, fun.MemberPage, fun.secondLeaderpage })
+		{
+			Button(Child(page, "btn_friend"), new EventDelegate(fun, "addFriend"));
+			Button(Child(page, "btn_block"), new EventDelegate(fun, "addBlock"));
+			Button(Child(page, "btn_chat"), new EventDelegate(fun, "chatTo"));
+			Button(Child(page, "btn_team"), new EventDelegate(fun, "inviteJoinTeam"));
+			Button(Child(page, "btn_check"), new EventDelegate(fun, "check"));
+		}
+		applyListprefab apply = p.applyTemplate;
+		apply.transform.parent = Child(memberPage, "applyList").transform;
+		Button(apply.agree, new EventDelegate(apply, "applybtn"));
+		Button(apply.disagree, new EventDelegate(apply, "delete"));
+
+		// Donations, upgrade and salary.
+		ClanGongXian gx = p._clanGongXian;
+		Button(gx.btn_upgrade, new EventDelegate(gx, "OnClickUpgrade"));
+		Button(Child(gx.canget, "btn_get"), new EventDelegate(gx, "OnClickGet"));
+		gx.gold.onChange.Add(new EventDelegate(gx, "OnInputGoldChange"));
+		gx.yb.onChange.Add(new EventDelegate(gx, "OnInputYBChange"));
+		gx.mpl.onChange.Add(new EventDelegate(gx, "OnInputMPLChange"));
+		foreach (string m in new string[] { "OnDonationGold", "OnDonationYB", "OnDonationMPL", "OnClickPlusGold", "OnClickMinGold",
+			"OnClickMaxGold", "OnClickPlusYB", "OnClickMinYB", "OnClickMaxYB", "OnClickPlusMPL", "OnClickMinMPL", "OnClickMaxMPL",
+			"OnDonationGold100", "OnDonationGold300", "OnDonationGold500" })
+			Button(Child(gx.gameObject, "btn_" + m.Substring(2)), new EventDelegate(gx, m));
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		Transform t = parent.transform.Find(name);
+		if (t != null)
+			return t.gameObject;
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static void Button(GameObject go, EventDelegate onClick)
+	{
+		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
+		button.onClick.Add(onClick);
+	}
+
+	static UIToggle Toggle(GameObject go, int group)
+	{
+		UIToggle toggle = go.GetComponent<UIToggle>() ?? go.AddComponent<UIToggle>();
+		toggle.group = group;
+		return toggle;
+	}
+}
