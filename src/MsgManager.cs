@@ -134,9 +134,10 @@ public class MsgManager
 	/// </summary>
 	void OnClanReqs(s2c_clan_reqs msg)
 	{
-		if (GUIManager.MainGUIPanel != null)
-			GUIManager.MainGUIPanel.RedBack(msg.reqs.Count > 0, 1);
 		GUIManager.ClanPanel.SetClanReqs(msg.reqs);
+		// The HUD's red points are its prefab's (the guild's is the sixth).
+		if (GUIManager.MainGUIPanel != null && GUIManager.MainGUIPanel.MessageRedPoint.Length > 5)
+			GUIManager.MainGUIPanel.RedBack(msg.reqs.Count > 0, 1);
 	}
 
 	void OnMail(s2c_get_mail msg)

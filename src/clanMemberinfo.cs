@@ -93,8 +93,7 @@ public class clanMemberinfo : MonoBehaviour {
 		if (userdata.lastlogoff > 0) {
 			DateTime datetime = APP.Instance.timer.ConvertIntDateTime(userdata.lastlogoff);
 			AFKTime = datetime.ToString ("yyyy/MM/dd HH:mm");
-			// The grey tag is prepended to the current name text, which the name setter below then
-			// overwrites.
+			// The name setter below writes the name with the grey tag.
 			_setGrayText ();
 			ack_time.color = new Color (255/255.0f,56/255.0f,56/255.0f);
 			bg.color = new Color (148/255.0f,148/255.0f,148/255.0f);
@@ -123,7 +122,7 @@ public class clanMemberinfo : MonoBehaviour {
 		}
 
 		_setclanjob (str2);
-		_setMenmbername (data.name);
+		_setMenmbername ((userdata.lastlogoff > 0 ? "[585858]" : "") + data.name);
 		// Only hidden for self; a reused row that later shows another member is not switched back
 		// on.
 		if (data.cid == PlayerManager.characterInfo.cid) {

@@ -51,6 +51,10 @@ static class GuildViews
 			p.pages[i].SetActive(false);
 		}
 		p.listPage.SetActive(false);
+		// The row templates stay hidden; ClanPanel clones them.
+		p.clanTemplate.gameObject.SetActive(false);
+		p.memberTemplate.gameObject.SetActive(false);
+		p.applyTemplate.gameObject.SetActive(false);
 		p.clanTemplate.transform.parent = p.listPage.transform;
 		Button(p.clanTemplate.gameObject, new EventDelegate(p.clanTemplate, "Onclick"));
 

@@ -91,6 +91,7 @@ namespace ServerStandIn
 						me.clanGold += don.gold;
 						me.clanYb += don.yb;
 						me.clana += don.gold + don.yb;
+						me.clang += don.gold + don.yb;
 						lock (side)
 							clan.info.clan_pt += don.gold + don.yb;
 						SendClan(clan);
@@ -291,6 +292,7 @@ namespace ServerStandIn
 					info.plys = plys;
 					info.self = new self_clan_infoC();
 					info.self.clana = s.me.clana;
+					info.self.clang = s.me.clang;
 					info.self.cur_clanagld = s.me.clanGold;
 					info.self.cur_clanayb = s.me.clanYb;
 					s.Send(info);

@@ -290,6 +290,8 @@ namespace ServerStandIn
 					SendMap();
 					SendMails();
 					SendLevelCnts();
+					if (side.ClanOf(me.clanid) != null)
+						SendClan(side.ClanOf(me.clanid));
 				}
 				else if (ch != null)
 				{

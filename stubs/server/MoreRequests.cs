@@ -241,6 +241,7 @@ namespace ServerStandIn
 								return true;
 							}
 							me.clana += it.cnt;
+							me.clang += it.cnt;
 							lock (side)
 								clan.info.clan_pt += it.cnt;
 						}

@@ -25,8 +25,9 @@ namespace ServerStandIn
 		public uint clanid;
 		/// <summary>Marriage: the player proposed to (and the ring offered), the spouse.</summary>
 		public uint proposal, ring, spouse;
-		/// <summary>All given to the clan; gold and gems given on donateDay; the day of the last salary (days since 1970).</summary>
-		public uint clana, clanGold, clanYb, donateDay, salaryDay;
+		/// <summary>All given to the clan; gold and gems given on donateDay; the day of the last salary (days since 1970);
+		/// the clan points to spend (clang: what was given).</summary>
+		public uint clana, clanGold, clanYb, donateDay, salaryDay, clang;
 		/// <summary>When the character last left the game (Unix seconds).</summary>
 		public uint logoff;
 		public uint tid;
