@@ -126,6 +126,7 @@ public class ClanPanel : PadBase
 		{
 			if (old[i] != null)
 			{
+				old[i].gameObject.SetActive(false);
 				Destroy(old[i].gameObject);
 			}
 		}

@@ -115,9 +115,9 @@ static class GuildViews
 		ClanGongXian gx = p._clanGongXian;
 		Button(gx.btn_upgrade, new EventDelegate(gx, "OnClickUpgrade"));
 		Button(Child(gx.canget, "btn_get"), new EventDelegate(gx, "OnClickGet"));
-		gx.gold.onChange.Add(new EventDelegate(gx, "OnInputGoldChange"));
-		gx.yb.onChange.Add(new EventDelegate(gx, "OnInputYBChange"));
-		gx.mpl.onChange.Add(new EventDelegate(gx, "OnInputMPLChange"));
+		gx.gold.onSubmit.Add(new EventDelegate(gx, "OnInputGoldChange"));
+		gx.yb.onSubmit.Add(new EventDelegate(gx, "OnInputYBChange"));
+		gx.mpl.onSubmit.Add(new EventDelegate(gx, "OnInputMPLChange"));
 		foreach (string m in new string[] { "OnDonationGold", "OnDonationYB", "OnDonationMPL", "OnClickPlusGold", "OnClickMinGold",
 			"OnClickMaxGold", "OnClickPlusYB", "OnClickMinYB", "OnClickMaxYB", "OnClickPlusMPL", "OnClickMinMPL", "OnClickMaxMPL",
 			"OnDonationGold100", "OnDonationGold300", "OnDonationGold500" })

@@ -1,0 +1,172 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using NetSocket;
+using NetSocket.Request;
+using UnityEngine;
+using Xunit;
+
+// The guild screen as the start builds it (example/Views/GuildViews.cs), fed the server's replies
+// through the handlers MsgManager registers; the player is cid 1. They run apart from the other
+// tests: MsgManager's handlers and the managers' instances are the whole program's.
+[CollectionDefinition("guild", DisableParallelization = true)]
+public class GuildCollection { }
+
+[Collection("guild")]
+public class GuildTests : System.IDisposable
+{
+	public void Dispose()
+	{
+		typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
+	static ClanPanel Panel()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		_ = MsgManager.instance;
+		if (SystemManager.instance == null)
+		{
+			GameObject sys = new GameObject("sys");
+			sys.SetActive(false);
+			SystemManager sm = sys.AddComponent<SystemManager>();
+			sm.m_database = sys.AddComponent<DataBase>();
+			typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, sm);
+			typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, sys.AddComponent<UIToolTipManager>());
+			string dir = Path.GetDirectoryName(typeof(GuildTests).Assembly.Location);
+			while (!File.Exists(Path.Combine(dir, "Game.sln")))
+				dir = Path.GetDirectoryName(dir);
+			LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/general.xml"))));
+		}
+		PlayerManager.characterInfo.cid = 1;
+		GameDataManager.clanData.on_leave_clan();
+		GameObject gui = new GameObject("GUIManager");
+		GameObject go = new GameObject("ClanPanel");
+		go.transform.parent = gui.transform;
+		go.SetActive(false);
+		GUIManager.ClanPanel = go.AddComponent<ClanPanel>();
+		return GUIManager.ClanPanel;
+	}
+
+	// The rows shown (the hidden templates left out), on any page.
+	static List<T> Shown<T>(Component root) where T : Component
+	{
+		List<T> rows = new List<T>();
+		foreach (T row in root.GetComponentsInChildren<T>(true))
+			if (row.gameObject.activeSelf)
+				rows.Add(row);
+		return rows;
+	}
+
+	static void Reply(Protocol_base msg)
+	{
+		MessageHandler.handlers[msg.msg_type_](msg);
+	}
+
+	static clan_plysC Ply(uint cid, string name, uint clanc, uint lastlogoff)
+	{
+		return new clan_plysC { cid = cid, name = name, lvl = 10, clanc = clanc, clana = 5, lastlogoff = lastlogoff };
+	}
+
+	static s2c_clan_info Clan(uint clanPt, params clan_plysC[] plys)
+	{
+		s2c_clan_info msg = new s2c_clan_info();
+		msg.clanid = 1;
+		msg.info = new clan_base_info { clname = "Founders", name = "Hero", lvl = 1, board = "", clan_pt = clanPt };
+		msg.plys = new List<clan_plysC>(plys);
+		msg.self = new self_clan_infoC();
+		return msg;
+	}
+
+	// The guild list: a row a guild, joinable ones green; after joining, the my-guild page (name,
+	// leader, members against the level's cap, offices) and a member row each; a member put out
+	// leaves the rows.
+	[Fact]
+	public void GuildListThenMyGuildAndMemberRows()
+	{
+		ClanPanel p = Panel();
+		p.gameObject.SetActive(true);
+		s2c_clan_list list = new s2c_clan_list();
+		list.clans = new List<clan_listC> { new clan_listC { id = 1, clname = "Founders", name = "Hero", lvl = 1, camp = 1, plycnt = 20 },
+			new clan_listC { id = 2, clname = "Wanderers", lvl = 1, camp = 2, plycnt = 3 } };
+		Reply(list);
+		Assert.True(p.listPage.activeSelf);
+		clanlist[] rows = p.listPage.GetComponentsInChildren<clanlist>();
+		Assert.Equal(2, rows.Length);
+		Assert.Equal("[ff0000]20/20", rows[0].memberNumber.text);
+		Assert.Equal("[00ff00]3/20", rows[1].memberNumber.text);
+		Assert.Equal(2u, rows[1].clanid);
+
+		Reply(Clan(0, Ply(1, "Hero", ClanData.LEADER, 0), Ply(2, "Bob", ClanData.PRESBYTER, 1800000000)));
+		Assert.False(p.listPage.activeSelf);
+		Assert.Equal("Founders", p._myClanpage.ClanName.text);
+		Assert.Equal("Hero", p._myClanpage.Leader.text);
+		Assert.Equal("[ff2728]2[-]/20", p._myClanpage.Member.text);
+		Assert.Equal("Bob", p._myClanpage.honourlist.transform.GetChild(1).Find("name").GetComponent<UILabel>().text);
+		List<clanMemberinfo> members = Shown<clanMemberinfo>(p);
+		Assert.Equal(2, members.Count);
+		Assert.Equal("[585858]Bob", members[1].menmbername.text);
+
+		Reply(Clan(0, Ply(1, "Hero", ClanData.LEADER, 0)));
+		Assert.Equal("[ff2728]1[-]/20", p._myClanpage.Member.text);
+		Assert.Single(Shown<clanMemberinfo>(p));
+	}
+
+	// The notice editor: over 200 characters (counted as mbcs) it stays open, unsent; within the
+	// limit it is sent and closes.
+	[Fact]
+	public void NoticeOverTheLimitIsKept()
+	{
+		ClanPanel p = Panel();
+		Reply(Clan(0, Ply(1, "Hero", ClanData.LEADER, 0)));
+		myClanpage my = p._myClanpage;
+		my.WritePage.SetActive(true);
+		my._write.text = new string('x', 199) + "가";
+		my.SaveNotice();
+		Assert.True(my.WritePage.activeSelf);
+		my._write.text = new string('x', 198) + "가";
+		my.SaveNotice();
+		Assert.False(my.WritePage.activeSelf);
+	}
+
+	// Join requests: a row each; the leader gets the live buttons, a plain member the grey ones.
+	[Fact]
+	public void JoinRequestRowsAnswerableByTheLeader()
+	{
+		ClanPanel p = Panel();
+		s2c_clan_reqs reqs = new s2c_clan_reqs();
+		reqs.reqs = new List<clan_reqsC> { new clan_reqsC { cid = 3, name = "Cy", lvl = 7 }, new clan_reqsC { cid = 4, name = "Di", lvl = 9 } };
+		Reply(Clan(0, Ply(1, "Hero", ClanData.LEADER, 0)));
+		Reply(reqs);
+		List<applyListprefab> rows = Shown<applyListprefab>(p);
+		Assert.Equal(2, rows.Count);
+		Assert.Equal("Di", rows[1].name.text);
+		Assert.True(rows[0].agree.activeSelf);
+
+		Reply(Clan(0, Ply(2, "Bob", ClanData.LEADER, 0), Ply(1, "Hero", 0, 0)));
+		Reply(reqs);
+		rows = Shown<applyListprefab>(p);
+		Assert.False(rows[0].agree.activeSelf);
+		Assert.True(rows[0].greyagree.activeSelf);
+	}
+
+	// The donation page: the guild's points against the level's cost; the upgrade button only for
+	// the leader (leaderid comes from the member list).
+	[Fact]
+	public void DonationPageShowsPointsAndUpgradeForTheLeader()
+	{
+		ClanPanel p = Panel();
+		p.gameObject.SetActive(true);
+		Reply(Clan(550, Ply(1, "Hero", ClanData.LEADER, 0), Ply(2, "Bob", 0, 0)));
+		p.SetpageIndex(2);
+		p.ChangeTog(2);
+		Assert.Equal("필요 기여도 [ff3838]550/1000", p._clanGongXian._percent.text);
+		Assert.Equal(1u, p._clanGongXian.leaderid);
+		Assert.True(p._clanGongXian.btn_upgrade.activeSelf);
+
+		Reply(Clan(1200, Ply(2, "Bob", ClanData.LEADER, 0), Ply(1, "Hero", 0, 0)));
+		Assert.Equal("필요 기여도 [5bff2f]1200/1000", p._clanGongXian._percent.text);
+		Assert.False(p._clanGongXian.btn_upgrade.activeSelf);
+	}
+}
