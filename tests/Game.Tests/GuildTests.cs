@@ -33,7 +33,10 @@ public class GuildTests : System.IDisposable
 			SystemManager sm = sys.AddComponent<SystemManager>();
 			sm.m_database = sys.AddComponent<DataBase>();
 			typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, sm);
-			typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, sys.AddComponent<UIToolTipManager>());
+			GameObject tips = new GameObject("tips");
+			tips.SetActive(false);
+			typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, tips.AddComponent<UIToolTipManager>());
+			GameManager.audioManager = sys.AddComponent<AudioManager>();
 			string dir = Path.GetDirectoryName(typeof(GuildTests).Assembly.Location);
 			while (!File.Exists(Path.Combine(dir, "Game.sln")))
 				dir = Path.GetDirectoryName(dir);
@@ -168,5 +171,29 @@ public class GuildTests : System.IDisposable
 		Reply(Clan(1200, Ply(2, "Bob", ClanData.LEADER, 0), Ply(1, "Hero", 0, 0)));
 		Assert.Equal("필요 기여도 [5bff2f]1200/1000", p._clanGongXian._percent.text);
 		Assert.False(p._clanGongXian.btn_upgrade.activeSelf);
+	}
+
+	// Leaving or dissolving is refused inside a dungeon (no confirm dialog); outside, leaving asks
+	// for a confirmation first.
+	[Fact]
+	public void NoLeavingFromADungeon()
+	{
+		ClanPanel p = Panel();
+		Reply(Clan(0, Ply(2, "Bob", ClanData.LEADER, 0), Ply(1, "Hero", 0, 0)));
+		UIToolDialogTip dialog = UIToolTipManager.Instance.ToolDialogTip;
+		dialog.gameObject.SetActive(false);
+		GameDataManager.levelData.on_enter_level(101, 1, 1, 0);
+		try
+		{
+			p._myClanpage.quitClan();
+			p._myClanpage._onDismissClan();
+			Assert.False(dialog.gameObject.activeSelf);
+		}
+		finally
+		{
+			GameDataManager.levelData.on_leave_level();
+		}
+		p._myClanpage.quitClan();
+		Assert.True(dialog.gameObject.activeSelf);
 	}
 }
