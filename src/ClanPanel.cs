@@ -168,11 +168,18 @@ public class ClanPanel : PadBase
 		pageIndex = index;
 	}
 
+	/// <summary>
+	/// Shows page index alone (-1: none); the task page asks for the clan's tasks.
+	/// </summary>
 	public void ChangeTog(int index)
 	{
 		for (int i = 0; i < pages.Length; i++)
 		{
 			pages[i].SetActive(i == index);
+		}
+		if (index >= 0 && index < pages.Length && pages[index] == _clanTask.gameObject)
+		{
+			_clanTask.RefreshClanMis();
 		}
 	}
 

@@ -61,6 +61,7 @@ public class MsgManager
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
 		On<s2c_clan_list>(m => GUIManager.ClanPanel.SetClanList(m.clans));
 		On<s2c_clan_reqs>(OnClanReqs);
+		On<s2c_rmis_res>(OnRmis);
 	}
 
 	void On<T>(Action<T> handler) where T : Protocol_base, new()
@@ -138,6 +139,26 @@ public class MsgManager
 		// The HUD's red points are its prefab's (the guild's is the sixth).
 		if (GUIManager.MainGUIPanel != null && GUIManager.MainGUIPanel.MessageRedPoint.Length > 5)
 			GUIManager.MainGUIPanel.RedBack(msg.reqs.Count > 0, 1);
+	}
+
+	/// <summary>
+	/// The clan's task pool: each task's state from the player's missions (accepted, handed in),
+	/// renewed at the start of the next day (server time); then the task board.
+	/// </summary>
+	void OnRmis(s2c_rmis_res msg)
+	{
+		Cross.Variant arr = new Cross.Variant();
+		arr.setToArr();
+		for (int i = 0; i < msg.misids.Count; i++)
+		{
+			uint misid = msg.misids[i];
+			int state = GameDataManager.missionData.get_mis_state(misid);
+			arr.pushBack(APP.createGroup("rmis_id", misid, "acpmis", state > 0 ? misid : 0u, "finmis", state == 3 ? 1 : 0));
+			GameDataManager.rmissionData.set_player_rmis((int)misid, APP.createGroup("misid", misid, "appgoal", APP.createGroup("qual", 1, "appawd", 1)));
+		}
+		GameDataManager.rmissionData.set_clan_rmis_info(APP.createGroup("rmisarryid", msg.rmisarryid, "rmisarry", arr,
+			"next_reflush_tm", (uint)((NetSocket.Connection.cur_server_tm / 1000 / 86400 + 1) * 86400)));
+		GUIManager.ClanPanel._clanTask.RefreshClanMis();
 	}
 
 	void OnMail(s2c_get_mail msg)

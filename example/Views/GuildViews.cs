@@ -122,6 +122,25 @@ static class GuildViews
 			"OnClickMaxGold", "OnClickPlusYB", "OnClickMinYB", "OnClickMaxYB", "OnClickPlusMPL", "OnClickMinMPL", "OnClickMaxMPL",
 			"OnDonationGold100", "OnDonationGold300", "OnDonationGold500" })
 			Button(Child(gx.gameObject, "btn_" + m.Substring(2)), new EventDelegate(gx, m));
+
+		// The task board: a row a task in a table, the button under the awards (its label and art),
+		// refresh one (confirmed unless "don't ask"), reset all.
+		ClanTask task = p._clanTask;
+		task.taskParent.AddComponent<UITable>();
+		task.template.transform.parent = task.taskParent.transform;
+		task.template.gameObject.SetActive(false);
+		GameObject doBtn = Child(task.gameObject, "btn_do");
+		doBtn.AddComponent<BoxCollider>();
+		task.btn_label.transform.parent = doBtn.transform;
+		Child(task.btn_label.gameObject, "art").AddComponent<UISprite>();
+		Button(doBtn, new EventDelegate(task, "OnClickDo"));
+		Button(Child(task.gameObject, "btn_refresh"), new EventDelegate(task, "onClickRefersh"));
+		Button(Child(task.gameObject, "btn_reset"), new EventDelegate(task, "OnClickReTask"));
+		Button(Child(task.showtip, "btn_sure"), new EventDelegate(task, "OnSure"));
+		Button(Child(task.showtip, "btn_cancel"), new EventDelegate(task, "OnCanel"));
+		task.direciton.transform.parent = task.showtip.transform;
+		Button(task.direciton.gameObject, new EventDelegate(task, "NeverShow"));
+		task.showtip.SetActive(false);
 	}
 
 	static GameObject Child(GameObject parent, string name)

@@ -56,7 +56,7 @@ namespace ServerStandIn
 							Refuse(req, ERR_MISSION);
 							return true;
 						}
-						if (!Pay(req, 0, U(game, rmis.tp == 14 ? "reflush_cost_yb" : "reflush_rmisarry_total")))
+						if (!Pay(req, 0, rmis.tp == 14 ? U(pool, "reflush_cost_yb") : U(game, "reflush_rmisarry_total")))
 							return true;
 						s2c_rmis_res res = new s2c_rmis_res();
 						res.tp = rmis.tp;

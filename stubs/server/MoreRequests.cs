@@ -279,7 +279,11 @@ namespace ServerStandIn
 					case c2s_accept_rmis ar:
 						c2s_accept_mis acc = new c2s_accept_mis();
 						acc.misid = ar.rmis;
-						return Missions(acc);
+						Missions(acc);
+						// The pool again, with the task now accepted.
+						c2s_get_clan_rmis_info again = new c2s_get_clan_rmis_info();
+						again.rmisarryid = U(side.Conf("mis", "//rmisarr"), "id");
+						return More(again);
 					case c2s_get_pvp_rank _:
 						s2c_award_res rank = new s2c_award_res();
 						rank.pt_plys_ary = new List<pt_plys_aryC>();

@@ -20,6 +20,7 @@ public class GuildTests : System.IDisposable
 	{
 		typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		PlayerManager.Instance = null;
 	}
 
 	static ClanPanel Panel()
@@ -37,10 +38,12 @@ public class GuildTests : System.IDisposable
 			tips.SetActive(false);
 			typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, tips.AddComponent<UIToolTipManager>());
 			GameManager.audioManager = sys.AddComponent<AudioManager>();
+			PlayerManager.Instance = sys.AddComponent<PlayerManager>();
 			string dir = Path.GetDirectoryName(typeof(GuildTests).Assembly.Location);
 			while (!File.Exists(Path.Combine(dir, "Game.sln")))
 				dir = Path.GetDirectoryName(dir);
 			LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/general.xml"))));
+			LoadConfigManager.svrMissionConfig.LoadMissionConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/mis.xml"))));
 		}
 		PlayerManager.characterInfo.cid = 1;
 		GameDataManager.clanData.on_leave_clan();
@@ -195,5 +198,25 @@ public class GuildTests : System.IDisposable
 		}
 		p._myClanpage.quitClan();
 		Assert.True(dialog.gameObject.activeSelf);
+	}
+
+	// The task board: opening its tab asks for the clan's tasks; the answer gives a row a task,
+	// with its goal, and the count of tasks handed in.
+	[Fact]
+	public void TaskBoardRowsFromTheClanTasks()
+	{
+		ClanPanel p = Panel();
+		Reply(Clan(0, Ply(1, "Hero", ClanData.LEADER, 0)));
+		p.SetpageIndex(3);
+		p.ChangeTog(3);
+		s2c_rmis_res res = new s2c_rmis_res();
+		res.rmisarryid = 1;
+		res.misids = new List<uint> { 1, 2 };
+		Reply(res);
+		List<template_clan_task> rows = Shown<template_clan_task>(p);
+		Assert.Equal(2, rows.Count);
+		Assert.Equal("First steps", rows[0].taskName.text);
+		Assert.Equal("First steps [c1472b]0/3[-]", rows[0].desc.text);
+		Assert.Equal("0 / 8", p._clanTask.taskNum.text);
 	}
 }
