@@ -43,6 +43,7 @@ public class GuildTests : System.IDisposable
 			while (!File.Exists(Path.Combine(dir, "Game.sln")))
 				dir = Path.GetDirectoryName(dir);
 			LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/general.xml"))));
+			LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/items.xml"))));
 			LoadConfigManager.svrMissionConfig.LoadMissionConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/mis.xml"))));
 		}
 		PlayerManager.characterInfo.cid = 1;
@@ -218,5 +219,29 @@ public class GuildTests : System.IDisposable
 		Assert.Equal("First steps", rows[0].taskName.text);
 		Assert.Equal("First steps [c1472b]0/3[-]", rows[0].desc.text);
 		Assert.Equal("0 / 8", p._clanTask.taskNum.text);
+	}
+
+	// A guild shop row: the price green when the player's clan points reach it, the stock; a row
+	// above the guild's level shows the lock and cannot be clicked.
+	[Fact]
+	public void ShopRowPriceStockAndGuildLevelLock()
+	{
+		Panel();
+		s2c_clan_info clan = Clan(0, Ply(1, "Hero", ClanData.LEADER, 0));
+		clan.self.clana = 60;
+		clan.self.clang = 60;
+		Reply(clan);
+		GameObject go = new GameObject("row");
+		go.SetActive(false);
+		template_clan_shop row = go.AddComponent<template_clan_shop>();
+		row.InitData(APP.createGroup("tpid", 10001, "clang", 50, "clanlvl", 1, "daycanbuy", 3));
+		Assert.Equal("[00ff00]50", row.cost.text);
+		Assert.Equal("남은수량：3", row.state.text);
+		Assert.True(row.btn_up.enabled);
+
+		row.InitData(APP.createGroup("tpid", 10001, "clang", 80, "clanlvl", 2, "daycanbuy", 3));
+		Assert.Equal("[ff0000]80", row.cost.text);
+		Assert.Equal("[ff3838]2레벨 길드기능 사용가능[-]", row.state.text);
+		Assert.False(row.btn_up.enabled);
 	}
 }
