@@ -64,13 +64,15 @@ public class MsgManager
 		On<s2c_marry_res>(OnMarry);
 		On<s2c_clan_info>(OnClan);
 		On<s2c_skill_info>(m => { GameDataManager.skillData.set_skills(m.skills); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); });
-		On<s2c_err_msg>(m => UIToolTipManager.Instance.ShowPopTipMessage(SystemManager.database.GetLanguagePark("ServerErrorCode", m.res.ToString())));
 		On<s2c_lvl_pvpinfo_board_res>(m => GameDataManager.levelData.set_pvpinfo_board(m.infos));
 		On<s2c_answer_res>(OnAnswer);
 		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
 		On<s2c_hp_change>(OnHpChange);
 		On<s2c_mis_change>(OnMisChange);
+		On<s2c_clan_list>(m => GUIManager.ClanPanel.SetClanList(m.clans));
+		On<s2c_clan_reqs>(OnClanReqs);
+		On<s2c_rmis_res>(OnRmis);
 	}
 
 	void On<T>(Action<T> handler) where T : Protocol_base, new()
@@ -128,6 +130,7 @@ public class MsgManager
 		if (msg.clanid == 0)
 		{
 			clan.on_leave_clan();
+			GUIManager.ClanPanel.RefreshClan();
 			return;
 		}
 		clan.set_base_info(msg.info);
@@ -135,6 +138,38 @@ public class MsgManager
 		clan.set_clan_plys(0, msg.plys, (uint)msg.plys.Count);
 		PlayerManager.characterInfo.clanid = msg.clanid;
 		PlayerManager.characterInfo._adjustFactionName();
+		GUIManager.ClanPanel.RefreshClan();
+	}
+
+	/// <summary>
+	/// The requests to join the player's clan: the guild button's red point and the request rows.
+	/// </summary>
+	void OnClanReqs(s2c_clan_reqs msg)
+	{
+		GUIManager.ClanPanel.SetClanReqs(msg.reqs);
+		// The HUD's red points are its prefab's (the guild's is the sixth).
+		if (GUIManager.MainGUIPanel != null && GUIManager.MainGUIPanel.MessageRedPoint.Length > 5)
+			GUIManager.MainGUIPanel.RedBack(msg.reqs.Count > 0, 1);
+	}
+
+	/// <summary>
+	/// The clan's task pool: each task's state from the player's missions (accepted, handed in),
+	/// renewed at the start of the next day (server time); then the task board.
+	/// </summary>
+	void OnRmis(s2c_rmis_res msg)
+	{
+		Cross.Variant arr = new Cross.Variant();
+		arr.setToArr();
+		for (int i = 0; i < msg.misids.Count; i++)
+		{
+			uint misid = msg.misids[i];
+			int state = GameDataManager.missionData.get_mis_state(misid);
+			arr.pushBack(APP.createGroup("rmis_id", misid, "acpmis", state > 0 ? misid : 0u, "finmis", state == 3 ? 1 : 0));
+			GameDataManager.rmissionData.set_player_rmis((int)misid, APP.createGroup("misid", misid, "appgoal", APP.createGroup("qual", 1, "appawd", 1)));
+		}
+		GameDataManager.rmissionData.set_clan_rmis_info(APP.createGroup("rmisarryid", msg.rmisarryid, "rmisarry", arr,
+			"next_reflush_tm", (uint)((NetSocket.Connection.cur_server_tm / 1000 / 86400 + 1) * 86400)));
+		GUIManager.ClanPanel._clanTask.RefreshClanMis();
 	}
 
 	/// <summary>
