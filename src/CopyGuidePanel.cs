@@ -24,6 +24,7 @@ public class CopyGuidePanel : PadBase
 	public ClanWarGuide _clanWarGuide;
 	public PointGuide _pointGuide;
 	public PracticeGuide _practiceGuide;
+	public FightGuide _fightGuide;
 
 	/// <summary>
 	/// 0 none, 1 point (boss) copy, 2 battle copy, 3 practice; see CopyType.
@@ -67,6 +68,7 @@ public class CopyGuidePanel : PadBase
 		ClanWar = UseGuideObject(ClanWar, _clanWarGuide);
 		Point = UseGuideObject(Point, _pointGuide);
 		Practice = UseGuideObject(Practice, _practiceGuide);
+		Fight = UseGuideObject(Fight, _fightGuide);
 	}
 
 	private GameObject UseGuideObject(GameObject part, MonoBehaviour guide)

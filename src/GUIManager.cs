@@ -55,6 +55,7 @@ public class GUIManager : MonoBehaviour
 	public static Pad_GetStronger pad_GetStronger;
 	public static TranferPad TranferPad;
 	public static GetItmSuccess GetItmSuccessPanel;
+	public static Pad_ChoseCamp ChoseCampPanel;
 
 	/// <summary>
 	/// The joystick and skill buttons: moved off screen while a screen is open.
@@ -107,6 +108,7 @@ public class GUIManager : MonoBehaviour
 		pad_GetStronger = Create<Pad_GetStronger>("pad_GetStronger", false);
 		TranferPad = Create<TranferPad>("TranferPad", false);
 		GetItmSuccessPanel = Create<GetItmSuccess>("GetItmSuccessPanel", false);
+		ChoseCampPanel = Create<Pad_ChoseCamp>("ChoseCampPanel", false);
 
 		// The shown layers come last: their Awake and OnEnable find every screen in place.
 		headsDisplay = Create<HeadsDisplay>("headsDisplay", true);
@@ -140,12 +142,28 @@ public class GUIManager : MonoBehaviour
 		return go.AddComponent<T>();
 	}
 
+	private bool worldShown;
+
+	/// <summary>
+	/// Once the world is entered (the map change closes every screen): a character of no camp yet
+	/// (the creator leaves it 0) chooses one; today's activities give the countdown icon its windows.
+	/// </summary>
+	private void OnWorldShown()
+	{
+		worldShown = true;
+		if (PlayerManager.characterInfo.camp == 0)
+			ChoseCampPanel.ShowPad(true);
+		UIToolTipManager.Instance.GetTodayActivityData();
+	}
+
 	/// <summary>
 	/// Keeps PadBase's snapshot of open screens current and moves the controls off screen while
 	/// any is open.
 	/// </summary>
 	void LateUpdate()
 	{
+		if (!worldShown && !SystemManager.IsChangingMap && UIToolTipManager.Instance != null)
+			OnWorldShown();
 		if (PadBase.activePadBaseListClone.Count != PadBase.activePadBaseList.Count)
 		{
 			PadBase.activePadBaseListClone = new List<PadBase>(PadBase.activePadBaseList);

@@ -20,6 +20,7 @@ public class MsgManager
 	{
 		On<s2c_char_list>(OnCharList);
 		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
+		On<s2c_camp_res>(OnCamp);
 		On<s2c_player_detail_info>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
 		On<s2c_self_attchange>(m => PlayerManager.characterInfo.UpdateVaules(m));
 		On<s2c_lvl_up>(m => PlayerManager.characterInfo.UpdateVaules(m));
@@ -44,7 +45,8 @@ public class MsgManager
 		On<s2c_get_pubed_team_res>(m => GUIManager.Teampanel.get_publish_team(m));
 		On<s2c_member_att_change>(m => GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m));
 		On<s2c_lvl_err_msg>(m => GUIManager.TeamConfirm.SetErrLvl(m));
-		On<s2c_olarena_ladder>(m => GUIManager.ActivityHallPanel.FreshData(m));
+		On<s2c_olarena_ladder>(m => { GUIManager.ActivityHallPanel.FreshData(m); GUIManager.ActivityHallPanel.SetSelfInfo(m); });
+		On<s2c_olarena_logs>(m => GUIManager.ActivityHallPanel.setlogInfo(m.logs));
 		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
 		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));
@@ -55,7 +57,7 @@ public class MsgManager
 		On<s2c_mail_change>(m => { if (m.tp == 1) GameDataManager.mailData.on_del_mail(m.id); else GameDataManager.mailData.on_get_mail_item(m.id); });
 		On<s2c_clan_info>(OnClan);
 		On<s2c_skill_info>(m => GameDataManager.skillData.set_skills(m.skills));
-		On<s2c_lvl_pvpinfo_board_res>(m => GameDataManager.levelData.set_pvpinfo_board(m.infos));
+		On<s2c_lvl_pvpinfo_board_res>(m => { GameDataManager.levelData.set_pvpinfo_board(m.infos); GUIManager.CopyGuidePanel._fightGuide.UpdateWarPtRank(m); });
 		On<s2c_answer_res>(m => GameDataManager.playerFunData.on_answer((int)m.type, m.ans));
 		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) PlayerManager.characterInfo.SetPKState(m.pk_state); });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
@@ -94,6 +96,14 @@ public class MsgManager
 	{
 		if (GUIManager.MainGUIPanel != null)
 			GUIManager.MainGUIPanel.SetCharacterInfo();
+	}
+
+	void OnCamp(s2c_camp_res msg)
+	{
+		PlayerManager.characterInfo.camp = msg.camp;
+		ShowCharacterInfo();
+		if (GUIManager.ChoseCampPanel != null)
+			GUIManager.ChoseCampPanel.ShowPad(false);
 	}
 
 	void OnPlayerInfo(s2c_query_ply_info_res msg)

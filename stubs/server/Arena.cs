@@ -1,8 +1,10 @@
-// Server stand-in, the arena ladder: players take the last rank at their first look; the opponents
-// are the (up to three) players ranked nearest above, else below, filled up with monsters of
-// mons.xml; a challenge uses one of the day's olarena_day_plunder_cnt (plus those bought at
+// Server stand-in, the arena ladder (ranks sent 0-based, 0 the best, as the client shows rank + 1):
+// players take the last rank at their first look; the opponents are the (up to three) players
+// ranked nearest above, else below, filled up with monsters of mons.xml (again and again when it
+// has fewer); a challenge uses one of the day's olarena_day_plunder_cnt (plus those bought at
 // olarena_buy_cnt_cost_yb), the challenger wins when their combat power is not below the other's
-// and then takes the better rank; the rank_awd gems are given once a day; both sides log the fight.
+// and then takes the better rank; the items of the rank's rank_awd are given once a day; both sides
+// log the fight. A challenge naming no opponent (id 0) only asks for the ladder.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -37,7 +39,9 @@ namespace ServerStandIn
 				switch (msg.op)
 				{
 					case 3:
-						int at = (int)msg.rank - 1;
+						if (msg.id == 0)
+							break;
+						int at = (int)msg.rank;
 						bool fight;
 						lock (side)
 							fight = at >= 0 && at < side.ladder.Count && side.ladder[at] == msg.id && msg.id != (uint)ch.cid;
@@ -58,8 +62,8 @@ namespace ServerStandIn
 								side.ladder[rank - 1] = msg.id;
 							}
 						}
-						Log(me, msg.id, true, win, (uint)RankOf((uint)ch.cid));
-						Log(other, (uint)ch.cid, false, !win, (uint)RankOf(msg.id));
+						Log(me, msg.id, true, win, (uint)RankOf((uint)ch.cid) - 1);
+						Log(other, (uint)ch.cid, false, !win, (uint)RankOf(msg.id) - 1);
 						break;
 					case 4:
 						me.arenaCd = 0;
@@ -77,8 +81,8 @@ namespace ServerStandIn
 							return true;
 						}
 						me.arenaAwdDay = today;
-						me.yb += U(awd, "yb");
-						SendMoney();
+						foreach (XmlElement itm in awd.GetElementsByTagName("itm"))
+							AddItem(U(itm, "id"), U(itm, "cnt"));
 						break;
 					case 7:
 						uint cnt = Math.Max(1u, msg.cnt);
@@ -127,7 +131,7 @@ namespace ServerStandIn
 				res.awdfetched = me.arenaAwdDay == Now() / 86400;
 				res.self = new msg_olarena_challenge();
 				res.self.id = (uint)ch.cid;
-				res.self.rank = (uint)rank;
+				res.self.rank = (uint)rank - 1;
 				res.self.combpt = (int)me.combpt;
 				res.challenge = new List<msg_olarena_challenge>();
 				lock (side)
@@ -139,16 +143,15 @@ namespace ServerStandIn
 							continue;
 						msg_olarena_challenge c = new msg_olarena_challenge();
 						c.id = side.ladder[i];
-						c.rank = (uint)i + 1;
+						c.rank = (uint)i;
 						res.challenge.Add(c);
 					}
 				}
-				foreach (XmlElement m in side.Confs("mons", "//mon"))
+				List<XmlElement> mons = side.Confs("mons", "//mon");
+				for (int i = 0; res.challenge.Count < OPPONENTS && i < mons.Count * OPPONENTS; i++)
 				{
-					if (res.challenge.Count >= OPPONENTS)
-						break;
 					msg_olarena_challenge c = new msg_olarena_challenge();
-					c.id = U(m, "id");
+					c.id = U(mons[i % mons.Count], "id");
 					c.ismon = true;
 					res.challenge.Add(c);
 				}

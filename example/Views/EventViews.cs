@@ -1,0 +1,118 @@
+// The inspector values of the activity screens' prefabs (the host's part, as the scenes are): the
+// activity hall's tab toggles, buttons, arena opponent cards, log and reward rows and daily list
+// row; the camp picker's buttons; the faction-battle side panel's ranking rows; the activity
+// countdown icon's click and the main screen's activity button.
+using UnityEngine;
+
+static class EventViews
+{
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Register()
+	{
+		PrefabRegistry.Register<ActivityHall>(ActivityHall);
+		PrefabRegistry.Register<Pad_ChoseCamp>(p =>
+		{
+			foreach (string side in new string[] { "good", "evil", "btn_random" })
+				Button(Child(p.gameObject, side), new EventDelegate(p, "OnClickChoseCamp"));
+			Button(Child(p.gameObject, "btn_sure"), new EventDelegate(p, "OnSure"));
+			Button(Child(p.gameObject, "btn_exit"), new EventDelegate(p, "OnExit"));
+			p.alert.SetActive(false);
+		});
+		PrefabRegistry.Register<CopyGuidePanel>(p =>
+		{
+			FightGuide f = p._fightGuide;
+			f.scoreRank = new template_score_rank[10];
+			for (int i = 0; i < f.scoreRank.Length; i++)
+				f.scoreRank[i] = Child(f.scoreRankParent, "rank" + i).AddComponent<template_score_rank>();
+			Button(f.btn_arrow, new EventDelegate(f, "OnClickLeftFade"));
+			Button(Child(f.gameObject, "btn_exit"), new EventDelegate(f, "OnClickExit"));
+		});
+		PrefabRegistry.Register<UIToolTipManager>(t => Button(t.TipSprite.gameObject, new EventDelegate(t, "OpenActivity")));
+		// The main screen's activity button belongs to its Lua part (not written): it opens the hall
+		// through GUIManager.OpenWindow, as the countdown icon does.
+		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m =>
+		{
+			Button(Child(m.gameObject, "btn_activity"), new EventDelegate(() => GUIManager.OpenWindow(open_window_type.ActivityHallPanel, true)));
+			// The buttons' red dots (RedBack's types 1..13 light 11 of them; 5 is the activity button's).
+			if (m.MessageRedPoint.Length == 0)
+			{
+				m.MessageRedPoint = new GameObject[11];
+				for (int i = 0; i < m.MessageRedPoint.Length; i++)
+					m.MessageRedPoint[i] = Child(m.gameObject, "red" + i);
+			}
+		});
+	}
+
+	static void ActivityHall(ActivityHall h)
+	{
+		// Tabs: one toggle group, each toggle named as ChangeToogle finds it.
+		string[] tabs = { "BtnOnline", "Btnschool", "Btninfluence", "BtnSingle", "Btnpvp" };
+		string[] opens = { "ChangeToOnline", "ChangeToSchool", "ChangeToInfluence", "ChangeToSingleTog", "ChangeToPVP" };
+		h.AllToggle = new UIToggle[tabs.Length];
+		for (int i = 0; i < tabs.Length; i++)
+		{
+			GameObject tab = Child(h.gameObject, tabs[i]);
+			h.AllToggle[i] = tab.AddComponent<UIToggle>();
+			h.AllToggle[i].group = 18;
+			Button(tab, new EventDelegate(h, opens[i]));
+		}
+		h.tog = h.AllToggle[0];
+		Button(Child(h.gameObject, "btn_close"), new EventDelegate(h, "Btn_close"));
+		// The daily events tab: a row (its ActivityPrefab is the row's first child), the five
+		// reward slots, next/last and the join button.
+		GameObject row = Child(h.ActPrefab, "act");
+		ActivityPrefab act = row.AddComponent<ActivityPrefab>();
+		row.AddComponent<UICenterOnClick>();
+		Button(row, new EventDelegate(act, "OnClickAct"));
+		h.ActPrefab.SetActive(false);
+		h.creatckbag();
+		Button(Child(h._Online, "btn_next"), new EventDelegate(h, "OnClickNextAct"));
+		Button(Child(h._Online, "btn_last"), new EventDelegate(h, "OnClicklastAct"));
+		Button(h.JoinIn, new EventDelegate(h, "EnterLVL"));
+		// The war tabs.
+		Button(Child(h._School, "btn_goto"), new EventDelegate(h, "gotoClanWar"));
+		Button(Child(h._School, "btn_award"), new EventDelegate(h, "getClanAwd"));
+		Button(Child(h._Influence, "btn_goto"), new EventDelegate(h, "gotoCampWar"));
+		Button(h.GetRewardBtn, new EventDelegate(h, "GetCampwarWard"));
+		Button(Child(h._Single, "btn_goto"), new EventDelegate(h, "GotoBattle"));
+		// The arena: three opponent cards, the award texts, cooldown, buying, logs and rewards.
+		h.modelPvp = new ModePanel[3];
+		for (int i = 0; i < h.modelPvp.Length; i++)
+			h.modelPvp[i] = Child(h._Pvp, "mode" + i).AddComponent<ModePanel>();
+		h.pvpWward = new UILabel[] { Child(h.pvpAward1, "Label").AddComponent<UILabel>(), Child(h.pvpWward2, "Label").AddComponent<UILabel>() };
+		h.MyRankReward = new GuiBagItem[] { Child(h.rewardPanle, "awd0").AddComponent<GuiBagItem>(), Child(h.rewardPanle, "awd1").AddComponent<GuiBagItem>() };
+		h.logPvp.AddComponent<LogTemplate>();
+		h.logPvp.SetActive(false);
+		h.logPanle.SetActive(false);
+		GuiBagItem[] props = { Child(h.rewardItem, "prop0").AddComponent<GuiBagItem>(), Child(h.rewardItem, "prop1").AddComponent<GuiBagItem>() };
+		h.rewardItem.AddComponent<TemplateReward>().prop = props;
+		h.rewardItem.SetActive(false);
+		h.rewardPanle.SetActive(false);
+		h.wuxunInfo.SetActive(false);
+		h.jyinfo.SetActive(false);
+		Button(Child(h._Pvp, "btn_add"), new EventDelegate(h, "OnClickAddCount"));
+		Button(Child(h._Pvp, "btn_clear"), new EventDelegate(h, "OnClickClerTime"));
+		Button(Child(h._Pvp, "btn_log"), new EventDelegate(h, "OnClickOpenLog"));
+		Button(Child(h.logPanle, "btn_close"), new EventDelegate(h, "OnClickCloseLog"));
+		Button(Child(h._Pvp, "btn_rank"), new EventDelegate(h, "OnClickRankList"));
+		Button(Child(h._Pvp, "btn_reward"), new EventDelegate(h, "OnClickDayReward"));
+		Button(h.rewardButton.gameObject, new EventDelegate(h, "GetDailyAwards"));
+		Button(Child(h.rewardPanle, "btn_close"), new EventDelegate(h, "CloseDayReward"));
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		Transform t = parent.transform.Find(name);
+		if (t != null)
+			return t.gameObject;
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static void Button(GameObject go, EventDelegate onClick)
+	{
+		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
+		button.onClick.Add(onClick);
+	}
+}
