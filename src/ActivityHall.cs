@@ -575,7 +575,7 @@ public class ActivityHall : PadBase
     /// </summary>
     public void SetOnlineAct()
     {
-        for (int i = 0; i < _actDatas.Count - 1; i++)
+        for (int i = 0; i < _actDatas.Count; i++)
         {
             GameObject go = GameObject.Instantiate(ActPrefab);
             go.name = i.ToString();
@@ -633,14 +633,14 @@ public class ActivityHall : PadBase
     }
 
     /// <summary>
-    /// Cycles through rows 0 .. Count-3 and wraps back to 0. With 6 activities, max = 5, so
-    /// ActIndex runs 0,1,2,3,0. Change this together with OnClicklastAct and SetOnlineAct.
+    /// Cycles through rows 0 .. Count-1 and wraps back to 0. Change this together with
+    /// OnClicklastAct and SetOnlineAct.
     /// </summary>
     public void OnClickNextAct()
     {
         int max = _actDatas.Count - 1;
 
-        if (ActIndex < max - 1)
+        if (ActIndex < max)
         {
             ++ActIndex;
         }
@@ -664,9 +664,9 @@ public class ActivityHall : PadBase
         }
         else
         {
-            // Wrapping backwards from 0 goes to max - 1, the same upper bound that OnClickNextAct
+            // Wrapping backwards from 0 goes to max, the same upper bound that OnClickNextAct
             // uses.
-            ActIndex = max - 1;
+            ActIndex = max;
         }
 
         ActivityPrefab _prefab = OnlineList.transform.GetChild(ActIndex).GetChild(0).GetComponent<ActivityPrefab>();

@@ -29,10 +29,10 @@ static class EventViews
 		});
 		PrefabRegistry.Register<UIToolTipManager>(t => Button(t.TipSprite.gameObject, new EventDelegate(t, "OpenActivity")));
 		// The main screen's activity button belongs to its Lua part (not written): it opens the hall
-		// through GUIManager.OpenWindow, as the countdown icon does.
+		// on its first tab (the daily events).
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m =>
 		{
-			Button(Child(m.gameObject, "btn_activity"), new EventDelegate(() => GUIManager.OpenWindow(open_window_type.ActivityHallPanel, true)));
+			Button(Child(m.gameObject, "btn_activity"), new EventDelegate(() => GUIManager.ActivityHallPanel.ShowPad(true, 1)));
 			// The buttons' red dots (RedBack's types 1..13 light 11 of them; 5 is the activity button's).
 			if (m.MessageRedPoint.Length == 0)
 			{
@@ -64,7 +64,11 @@ static class EventViews
 		ActivityPrefab act = row.AddComponent<ActivityPrefab>();
 		row.AddComponent<UICenterOnClick>();
 		Button(row, new EventDelegate(act, "OnClickAct"));
-		h.ActPrefab.SetActive(false);
+		// The row, log, reward and slot templates are prefabs, not shown: kept under a hidden holder.
+		GameObject prefabs = Child(h.gameObject, "prefabs");
+		prefabs.SetActive(false);
+		foreach (GameObject template in new GameObject[] { h.ActPrefab, h.logPvp, h.rewardItem, h.templateBg.gameObject })
+			template.transform.parent = prefabs.transform;
 		h.creatckbag();
 		Button(Child(h._Online, "btn_next"), new EventDelegate(h, "OnClickNextAct"));
 		Button(Child(h._Online, "btn_last"), new EventDelegate(h, "OnClicklastAct"));
@@ -82,11 +86,9 @@ static class EventViews
 		h.pvpWward = new UILabel[] { Child(h.pvpAward1, "Label").AddComponent<UILabel>(), Child(h.pvpWward2, "Label").AddComponent<UILabel>() };
 		h.MyRankReward = new GuiBagItem[] { Child(h.rewardPanle, "awd0").AddComponent<GuiBagItem>(), Child(h.rewardPanle, "awd1").AddComponent<GuiBagItem>() };
 		h.logPvp.AddComponent<LogTemplate>();
-		h.logPvp.SetActive(false);
 		h.logPanle.SetActive(false);
 		GuiBagItem[] props = { Child(h.rewardItem, "prop0").AddComponent<GuiBagItem>(), Child(h.rewardItem, "prop1").AddComponent<GuiBagItem>() };
 		h.rewardItem.AddComponent<TemplateReward>().prop = props;
-		h.rewardItem.SetActive(false);
 		h.rewardPanle.SetActive(false);
 		h.wuxunInfo.SetActive(false);
 		h.jyinfo.SetActive(false);

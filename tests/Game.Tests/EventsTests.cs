@@ -32,7 +32,9 @@ public class EventsTests
 			return;
 		}
 		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
-		new GameObject("GameManager").AddComponent<GameManager>();
+		GameObject game = new GameObject("GameManager");
+		game.AddComponent<GameManager>();
+		game.AddComponent<LuaPanelManager>();
 		// SystemManager (asleep) holds the game's tables, read from data/StreamingAssets/DataBase.
 		GameObject managers = new GameObject("ManagerControl");
 		managers.SetActive(false);
@@ -41,9 +43,12 @@ public class EventsTests
 		typeof(Program).GetMethod("FillDataBase", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { sm.m_database });
 		sm.m_database.languageDatas = new LanguageData[0];
 		sm.m_database.Initial(true);
+		LoadConfigManager.LoadClientConfig();
 		string server = Path.Combine(Application.streamingAssetsPath, "..", "server");
 		LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "general.xml"))));
 		LoadConfigManager.svrMonsterConfig.LoadMonsterConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "mons.xml"))));
+		LoadConfigManager.svrNpcConfig.LoadNPCConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "npcs.xml"))));
+		new GameObject("MapManager").AddComponent<MapManager>();
 		new GameObject("GUIManager").AddComponent<GUIManager>();
 		// MsgManager's joins, kept here: other tests read replies with no game behind them.
 		Dictionary<uint, Action<Iclient_requst>> before = new Dictionary<uint, Action<Iclient_requst>>(MessageHandler.handlers);
@@ -119,5 +124,40 @@ public class EventsTests
 		}
 		Receive(logs);
 		Assert.Equal(2, hall.logPvpParent.transform.childCount);
+	}
+
+	// The daily events tab lists today's events, one row each; joining one below its level gets the
+	// level check's tip instead of the entry.
+	[Fact]
+	public void DailyEventsListTodaysEventsAndCheckTheLevel()
+	{
+		Build();
+		try
+		{
+			PlayerLoop.Step(1);
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 1);
+			PlayerLoop.Step(5);
+			Assert.Equal(hall._actDatas.Count, hall.OnlineList.childCount);
+			ActivityPrefab gems = null;
+			List<string> names = new List<string>();
+			for (int i = 0; i < hall.OnlineList.childCount; i++)
+			{
+				ActivityPrefab row = hall.OnlineList.GetChild(i).GetChild(0).GetComponent<ActivityPrefab>();
+				names.Add(row.actName.text);
+				if (row.actName.text == "유적시험")
+					gems = row;
+			}
+			Assert.Contains("마룡의 금굴", names);
+			Assert.NotNull(gems);
+
+			gems.OnClickAct();
+			hall.EnterLVL();
+			Assert.Equal("Needs level 10", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+		}
+		finally
+		{
+			End();
+		}
 	}
 }
