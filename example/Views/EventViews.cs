@@ -61,9 +61,9 @@ static class EventViews
 		// The daily events tab: a row (its ActivityPrefab is the row's first child), the five
 		// reward slots, next/last and the join button.
 		GameObject row = Child(h.ActPrefab, "act");
-		ActivityPrefab act = row.AddComponent<ActivityPrefab>();
+		row.AddComponent<ActivityPrefab>();
 		row.AddComponent<UICenterOnClick>();
-		Button(row, new EventDelegate(act, "OnClickAct"));
+		Button(row, new EventDelegate(row.GetComponent<ActivityPrefab>(), "OnClickAct"));
 		// The row, log, reward and slot templates are prefabs, not shown: kept under a hidden holder.
 		GameObject prefabs = Child(h.gameObject, "prefabs");
 		prefabs.SetActive(false);
@@ -72,7 +72,7 @@ static class EventViews
 		h.creatckbag();
 		Button(Child(h._Online, "btn_next"), new EventDelegate(h, "OnClickNextAct"));
 		Button(Child(h._Online, "btn_last"), new EventDelegate(h, "OnClicklastAct"));
-		Button(h.JoinIn, new EventDelegate(h, "EnterLVL"));
+		Button(Child(h._Online, "btn_join"), new EventDelegate(h, "EnterLVL"));
 		// The war tabs.
 		Button(Child(h._School, "btn_goto"), new EventDelegate(h, "gotoClanWar"));
 		Button(Child(h._School, "btn_award"), new EventDelegate(h, "getClanAwd"));

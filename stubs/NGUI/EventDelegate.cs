@@ -3,13 +3,16 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+// Kept in a prefab (target and method name, copied onto the clone's target when it is instantiated);
+// a code callback is not.
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	Callback mCallback;
-	MonoBehaviour mTarget;
-	string mMethodName;
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
 
 	public EventDelegate(Callback call) { mCallback = call; }
 
