@@ -18,7 +18,8 @@ public class RoleInfo
 	public int max_hp;
 	public int mp;
 	public int max_mp;
-	public float speed;
+	// Run speed in units a second: the server sends none, so the attributes' default (BaseAttrib).
+	public float speed = 6f;
 	public int weapon_right_;
 	public bool isEduCloth;
 	public bool isEduWeapon;

@@ -428,6 +428,24 @@ namespace UnityEngine
 					Input.Press(key);
 					RunFrames(1);
 					return true;
+				case "stick":
+				{
+					// stick X Y [SECONDS]: the joystick pushed toward (X, Y) for that long (1 s), then let go.
+					string[] a = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					float x, y, t = 1f;
+					System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.InvariantCulture;
+					if (a.Length < 2 || !float.TryParse(a[0], System.Globalization.NumberStyles.Float, ci, out x) || !float.TryParse(a[1], System.Globalization.NumberStyles.Float, ci, out y)) { Output.WriteLine("stick X Y [SECONDS]"); return true; }
+					if (a.Length > 2) float.TryParse(a[2], System.Globalization.NumberStyles.Float, ci, out t);
+					if (ETCJoystick.Instance == null) { Output.WriteLine("no joystick"); return true; }
+					for (int i = 0; i < Mathf.Max(1, Mathf.CeilToInt(t * 30f - 1e-3f)) && !quitRequested; i++)
+					{
+						ETCJoystick.Instance.Move(new Vector2(x, y));
+						RunFrames(1);
+					}
+					ETCJoystick.Instance.PointUp();
+					RunFrames(1);
+					return true;
+				}
 				case "screen":
 					Screen();
 					return true;
@@ -447,7 +465,7 @@ namespace UnityEngine
 					return true;
 				}
 				default:
-					Output.WriteLine("commands: click NAME|PATH, type NAME|PATH TEXT, key KEYCODE, wait SECONDS, screen, quit");
+					Output.WriteLine("commands: click NAME|PATH, type NAME|PATH TEXT, key KEYCODE, stick X Y [SECONDS], wait SECONDS, screen, quit");
 					return true;
 			}
 		}

@@ -73,6 +73,7 @@ namespace ServerStandIn
 					case c2s_move mv:
 						x = mv.to_x;
 						y = mv.to_y;
+						System.Console.WriteLine("[server] " + ch.name + " moves to " + x / 100 + "," + y / 100);
 						return true;
 				}
 				return false;
