@@ -54,7 +54,8 @@ public class MsgManager
 		On<s2c_mail_list>(m => GameDataManager.mailData.set_mails(m.mails));
 		On<s2c_mail_change>(m => { if (m.tp == 1) GameDataManager.mailData.on_del_mail(m.id); else GameDataManager.mailData.on_get_mail_item(m.id); });
 		On<s2c_clan_info>(OnClan);
-		On<s2c_skill_info>(m => GameDataManager.skillData.set_skills(m.skills));
+		// The skill bar's slots unlock as the skills are learnt (the bar was set up before the list came).
+		On<s2c_skill_info>(m => { GameDataManager.skillData.set_skills(m.skills); if (PlayerSkillUseController.Instance != null) PlayerSkillUseController.Instance.InitialSkillLock(); });
 		On<s2c_lvl_pvpinfo_board_res>(m => GameDataManager.levelData.set_pvpinfo_board(m.infos));
 		On<s2c_answer_res>(m => GameDataManager.playerFunData.on_answer((int)m.type, m.ans));
 		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) PlayerManager.characterInfo.SetPKState(m.pk_state); });

@@ -248,6 +248,7 @@ namespace ServerStandIn
 			void CastSkill(uint sid, uint to_iid)
 			{
 				XmlElement sk = side.Conf("skils", "//skill[@id='" + sid + "']");
+				Console.WriteLine("[server] " + ch.name + " casts skill " + sid + (to_iid != 0 ? " at " + to_iid : ""));
 				s2c_cast_skill_res res = new s2c_cast_skill_res();
 				res.res = sk != null ? 1 : ERR_UNKNOWN;
 				res.mp_c = (int)U(sk, "mp");

@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[Collection("start")]
+public class WorldRunTests
+{
+	// example/world-run.txt, headless: after entering the map the joystick walks the player over
+	// the map's walkable cells and each step reaches the server stand-in as a c2s_move.
+	[Fact]
+	public void JoystickWalksThePlayerAndTheServerHearsTheMoves()
+	{
+		TextWriter console = Console.Out;
+		StringWriter server = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(server));
+		try
+		{
+			PlayerLoop.Output = new StringWriter();
+			PlayerLoop.FrameSleepMs = 10;
+			Program.Start(null);
+			PlayerLoop.Run(new StringReader(File.ReadAllText(Path.Combine(Application.dataPath, "..", "example", "world-run.txt"))));
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Vector3 pos = PlayController.Instance.CacheTrans.position;
+		Assert.True(pos.x > 55 && pos.z > 50, "player at " + pos);
+		Assert.Contains("[server] Walker moves to " + (int)pos.x + "," + (int)pos.z, server.ToString());
+	}
+}
