@@ -65,7 +65,8 @@ public class MsgManager
 		On<s2c_mail_change>(OnMailChange);
 		On<s2c_marry_res>(OnMarry);
 		On<s2c_clan_info>(OnClan);
-		On<s2c_skill_info>(m => { GameDataManager.skillData.set_skills(m.skills); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); });
+		// The skill bar's slots unlock as the skills are learnt (the bar was set up before the list came).
+		On<s2c_skill_info>(m => { GameDataManager.skillData.set_skills(m.skills); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); if (PlayerSkillUseController.Instance != null) PlayerSkillUseController.Instance.InitialSkillLock(); });
 		On<s2c_answer_res>(OnAnswer);
 		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } });
 		On<s2c_lvl_pvpinfo_board_res>(m => { GameDataManager.levelData.set_pvpinfo_board(m.infos); GUIManager.CopyGuidePanel._fightGuide.UpdateWarPtRank(m); });
