@@ -2,7 +2,8 @@
 // calls which method on a click, toggle groups...). The start registers one build action a
 // component type, PrefabRegistry.Register<FriendPanel>(p => { ... }), which runs on every new
 // component of that type right after its serialized fields are filled, as a prefab's values load.
-// Several registrations for one type all run, in the order they were made.
+// Several registrations for one type all run, in the order they were made; registering the same
+// build again changes nothing.
 using System;
 using System.Collections.Generic;
 
@@ -10,19 +11,23 @@ namespace UnityEngine
 {
 	public static class PrefabRegistry
 	{
-		static readonly Dictionary<Type, Action<Component>> builds = new Dictionary<Type, Action<Component>>();
+		static readonly Dictionary<Type, List<Delegate>> builds = new Dictionary<Type, List<Delegate>>();
 
 		public static void Register<T>(Action<T> build) where T : Component
 		{
-			Action<Component> before;
-			builds.TryGetValue(typeof(T), out before);
-			builds[typeof(T)] = before + (c => build((T)c));
+			List<Delegate> list;
+			if (!builds.TryGetValue(typeof(T), out list))
+				builds[typeof(T)] = list = new List<Delegate>();
+			foreach (Delegate d in list)
+				if (d.Method == build.Method && d.Target == build.Target) return;
+			list.Add(build);
 		}
 
 		internal static void Apply(Component c)
 		{
-			Action<Component> build;
-			if (builds.TryGetValue(c.GetType(), out build)) build(c);
+			List<Delegate> list;
+			if (!builds.TryGetValue(c.GetType(), out list)) return;
+			foreach (Delegate d in list.ToArray()) d.DynamicInvoke(c);
 		}
 	}
 }

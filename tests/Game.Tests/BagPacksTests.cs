@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
+[FreshGame]
 public class BagPacksTests
 {
 	static ItemInfo Item(uint id, uint tpid, uint cnt)

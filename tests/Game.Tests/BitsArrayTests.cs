@@ -1,5 +1,6 @@
 using Xunit;
 
+[FreshGame]
 public class BitsArrayTests
 {
 	// What goes on the wire: the written bytes, without the buffer's spare room.

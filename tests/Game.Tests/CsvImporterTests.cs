@@ -1,6 +1,7 @@
 using System.Text;
 using Xunit;
 
+[FreshGame]
 public class CsvImporterTests
 {
 	// Columns are matched by the ColumnMapping name, whatever their order; unmapped columns and

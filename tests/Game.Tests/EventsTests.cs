@@ -14,6 +14,7 @@ using Xunit;
 // The activity jobs through the screens as the start builds them (GUIManager with the example's
 // prefab wiring, the game's own tables and the stand-in's config), fed the server's replies
 // through the registered handlers.
+[FreshGame]
 public class EventsTests
 {
 	static SystemManager sm;
@@ -51,7 +52,7 @@ public class EventsTests
 		new GameObject("GUIManager").AddComponent<GUIManager>();
 		// MsgManager's joins, kept here: other tests read replies with no game behind them.
 		Dictionary<uint, Action<Iclient_requst>> before = new Dictionary<uint, Action<Iclient_requst>>(MessageHandler.handlers);
-		MsgManager m = MsgManager.instance;
+		MsgManager.instance = new MsgManager();
 		joins = new Dictionary<uint, Action<Iclient_requst>>(MessageHandler.handlers);
 		MessageHandler.handlers.Clear();
 		foreach (KeyValuePair<uint, Action<Iclient_requst>> h in before)

@@ -13,6 +13,7 @@ using Xunit;
 [CollectionDefinition("guild", DisableParallelization = true)]
 public class GuildCollection { }
 
+[FreshGame]
 [Collection("guild")]
 public class GuildTests : System.IDisposable
 {
@@ -26,7 +27,7 @@ public class GuildTests : System.IDisposable
 	static ClanPanel Panel()
 	{
 		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
-		_ = MsgManager.instance;
+		MsgManager.instance = new MsgManager();
 		if (SystemManager.instance == null)
 		{
 			GameObject sys = new GameObject("sys");

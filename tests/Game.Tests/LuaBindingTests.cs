@@ -1,6 +1,7 @@
 using NetSocket.Request;
 using Xunit;
 
+[FreshGame]
 [Collection("play")]
 public class LuaBindingTests
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using NetSocket.Request;
 using Xunit;
 
+[FreshGame]
 [Collection("play")]
 public class MainScreenTests
 {
@@ -25,6 +26,7 @@ public class MainScreenTests
 	}
 }
 
+[FreshGame]
 [Collection("play")]
 public class BuffWindowTests
 {
@@ -45,6 +47,7 @@ public class BuffWindowTests
 	}
 }
 
+[FreshGame]
 [Collection("play")]
 public class TipLayerTests
 {

@@ -9,6 +9,7 @@ using NetSocket.Request;
 using ServerStandIn;
 using Xunit;
 
+[FreshGame]
 [Collection("play")]
 public class NetTests
 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using NetSocket.Request;
 using Xunit;
 
+[FreshGame]
 [Collection("play")]
 public class NpcMissionTests
 {

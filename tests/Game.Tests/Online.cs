@@ -12,6 +12,7 @@ using Xunit;
 // The game keeps its state in statics (the message handlers, the player, the open screens): the
 // tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("StartFirstOrderer", "Game.Tests")]
 
 /// <summary>
 /// Players on the server stand-in: the game's own client (NetworkManager.ClientHandle; its replies

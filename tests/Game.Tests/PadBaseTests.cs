@@ -1,6 +1,7 @@
 using UnityEngine;
 using Xunit;
 
+[FreshGame]
 public class PadBaseTests
 {
 	// A screen opened while needCallBack is set hides the one under it; closing it brings that

@@ -4,6 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
+[FreshGame]
 public class PatcherTests
 {
 	static string TempDir()

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using NetSocket.Request;
 using Xunit;
 
+[FreshGame]
 public class RemotePlayerManagerTests
 {
 	// One query per cid while its answer is pending: every caller's callback gets the answer, the

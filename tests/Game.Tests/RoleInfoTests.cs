@@ -1,6 +1,7 @@
 using NetSocket.Request;
 using Xunit;
 
+[FreshGame]
 public class RoleInfoTests
 {
 	// Spending takes bound gems first when asked, never leaves a currency below zero, and counts

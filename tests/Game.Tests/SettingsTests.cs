@@ -1,6 +1,7 @@
 using UnityEngine;
 using Xunit;
 
+[FreshGame]
 [Collection("play")]
 public class SettingsTests
 {

@@ -3,6 +3,7 @@ using NetSocket.Request;
 using UnityEngine;
 using Xunit;
 
+[FreshGame]
 public class SocialTests
 {
 	static List<string> Rows(Transform list)

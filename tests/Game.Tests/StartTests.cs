@@ -9,6 +9,7 @@ public class StartCollection
 {
 }
 
+[FreshGame]
 [Collection("start")]
 public class StartTests
 {

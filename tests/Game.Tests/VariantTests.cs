@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Cross;
 using Xunit;
 
+[FreshGame]
 public class VariantTests
 {
 	// What the screens rely on: createGroup builds a dictionary, missing keys read as null,

@@ -2,6 +2,7 @@ using NetSocket.Request;
 using UnityEngine;
 using Xunit;
 
+[FreshGame]
 [Collection("play")]
 public class WorldMapTests
 {

@@ -3,6 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
+[FreshGame]
 [Collection("start")]
 public class WorldRunTests
 {

@@ -4,6 +4,7 @@ using Nordarix;
 using UnityEngine;
 using Xunit;
 
+[FreshGame]
 public class MapManagerPathTests
 {
 	// A w x h map whose listed cells (x, y pairs) carry the terrain block bit (bit 12).
@@ -82,6 +83,7 @@ public class MapManagerPathTests
 	}
 }
 
+[FreshGame]
 public class HealthTests
 {
 	static Health NewMonsterHealth()
