@@ -137,7 +137,8 @@ public class MsgManager
 	{
 		for (int i = 0; i < msg.itms.Count; i++)
 			GameDataManager.playerFunData.set_left_can_buy(msg.itms[i].tpid, (int)msg.itms[i].mktp, msg.itms[i].left);
-		GUIManager.PadShop.RefreshShopData();
+		if (GUIManager.PadShop != null)
+			GUIManager.PadShop.RefreshShopData();
 	}
 
 	void OnMoney(s2c_money_change msg)

@@ -103,6 +103,19 @@ namespace ServerStandIn
 			}
 
 			/// <summary>
+			/// An item whose items.xml conf has vip (the VIP card) makes the player a member (level 1).
+			/// </summary>
+			void UseVipCard(uint tpid)
+			{
+				if (U(side.Conf("items", "//item[@id='" + tpid + "']/conf"), "vip") == 0)
+					return;
+				me.vip.vip = Math.Max(1u, me.vip.vip);
+				s2c_get_vip_res res = new s2c_get_vip_res();
+				res.vip_data = me.vip;
+				Send(res);
+			}
+
+			/// <summary>
 			/// market.xml's daily limit of an item in a market (sell/hot: gems, bndsell: bound gems); 0 none.
 			/// </summary>
 			uint DayLimit(uint tpid, uint mktp)
