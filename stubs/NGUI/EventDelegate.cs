@@ -9,7 +9,7 @@ public class EventDelegate
 	public delegate void Callback();
 
 	Callback mCallback;
-	// Kept with the widget, as the inspector's choice: a cloned widget calls the clone's component.
+	// Kept with the widget as the inspector keeps them: a clone calls the cloned component.
 	[SerializeField] MonoBehaviour mTarget;
 	[SerializeField] string mMethodName;
 

@@ -1,93 +1,74 @@
-using System;
-using System.Collections.Generic;
-using System.Threading;
-using NetSocket;
-using NetSocket.Request;
+using System.IO;
 using ServerStandIn;
+using UnityEngine;
 using Xunit;
 
-[Collection("play")]
 public class ShopTests
 {
-	// The game's own socket client, logged in to a character of the in-process stand-in with the
-	// replies joined by MsgManager, runs until done() holds (or gives up).
-	static void Until(Func<bool> done)
+	static void Click(UIToolTipShop dialog, string button)
 	{
-		for (int i = 0; i < 300 && !done(); i++)
-		{
-			Thread.Sleep(10);
-			Connection.Update();
-		}
+		PlayerLoop.OnClick(dialog.transform.Find(button).gameObject);
 	}
 
-	static StandInServer Online(string name)
+	static TempShop Gems(uint tpid)
 	{
-		StandInServer srv = StandInServer.Start("127.0.0.1", 0, 0, null);
-		StandInServer.Account a = srv.Login(name, "pw");
-		c2s_creat_char create = new c2s_creat_char();
-		create.name = name;
-		create.carr = 1;
-		uint cid = (uint)srv.CreateChar(a, create).cid;
-		// MsgManager's joins, but for the entry's own (they load the start's scenes).
-		new MsgManager();
-		MessageHandler.handlers.Remove(new s2c_char_list().msg_type_);
-		MessageHandler.handlers.Remove(new s2c_ret_map_change().msg_type_);
-		PlayerManager.characterInfo.name = "";
-		NetworkManager.ClientHandle.Connect("127.0.0.1", srv.TcpPort, srv.NewToken(a), a.uid);
-		Until(() => NetworkManager.ClientHandle.IsConnected);
-		c2s_select_char select = new c2s_select_char();
-		select.cid = cid;
-		NetworkManager.ClientHandle.Send(select);
-		Until(() => PlayerManager.characterInfo.name == name);
-		return srv;
+		TempShop t = new TempShop();
+		t.buyType = "shop";
+		t.tpid = tpid;
+		t.mktp = 1;
+		t.gift_cid = -1;
+		return t;
 	}
 
-	// Buying with gems: the item comes into the bag and the gems go down by its price; a purchase
-	// the gems cannot pay leaves both as they were. Over an item's daily limit the stand-in
-	// refuses and the day's left count stays what the last purchase left.
+	// The buy dialog's count and buy: the item comes into the bag and the gems go down by its
+	// price; a count the gems cannot pay is the game's own "not enough" tip and nothing is sent.
+	// Over an item's daily limit, and for bound gems, the stand-in answers from its state: the
+	// refusal is the game's error tip.
 	[Fact]
 	public void BuyingTakesThePriceAndFillsTheBagUntilTheGemsOrTheDailyLimitRunOut()
 	{
-		Dictionary<uint, Action<Iclient_requst>> saved = new Dictionary<uint, Action<Iclient_requst>>(MessageHandler.handlers);
-		StandInServer srv = Online("buyer");
-		try
+		using (Online o = new Online("buyer", 1))
 		{
-			// The refusals' pop tip is the tip layer's (not built here): their codes are kept.
-			List<int> refused = new List<int>();
-			MessageHandler.handlers[new s2c_err_msg().msg_type_] = m => refused.Add(((s2c_err_msg)m).res);
+			// The item prices, as the game loads them from the server's config files.
+			LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "items.xml"))));
 			RoleInfo me = PlayerManager.characterInfo;
 			BagPacks bag = PlayerManager.bagPacks;
+			UIToolTipManager tips = UIToolTipManager.Instance;
+			UIToolTipShop dialog = tips.ToolTipShop;
 			Assert.Equal(100, me.yb);
-			int ran = 0;
-			bag._buy_callback = () => ran++;
-			bag.BuyItemNormal(0, 10004, 2, 1, -1);
-			Until(() => ran == 1);
+			tips.ShowShopSecondPad(true, Gems(10004));
+			Click(dialog, "btn_add");
+			Assert.Equal("60", dialog.Price.text);
+			Click(dialog, "btn_buy");
+			Assert.False(dialog.gameObject.activeSelf);
+			Online.Pump(() => bag.GetItemCount(10004) == 2);
 			Assert.Equal(40, me.yb);
-			Assert.Equal(2, bag.GetItemCount(10004));
 
-			bag.BuyItemNormal(0, 10004, 2, 1, -1);
-			bag.BuyItemNormal(0, 10001, 2, 1, -1);
-			Until(() => bag.GetItemCount(10001) == 2);
-			Assert.Equal(38, me.yb);
-			Assert.Equal(2, bag.GetItemCount(10004));
-			Assert.Equal(1, GameDataManager.playerFunData.GetItemLeftCanBuyCnt(10001, 1));
-			Assert.Equal(new List<int> { GameSide.ERR_NO_YB }, refused);
+			tips.ShowShopSecondPad(true, Gems(10004));
+			Click(dialog, "btn_add");
+			Assert.Equal("1", dialog.num.value);
+			Click(dialog, "btn_buy");
+			Online.Pump(() => me.yb == 10);
+			tips.ShowShopSecondPad(true, Gems(10004));
+			Click(dialog, "btn_buy");
+			Assert.Equal("충전없이는 강해지기 힘들텐데？", tips.ToolPopTip.labMsg.text);
+			Online.Pump(() => false, 300);
+			Assert.Equal(3, bag.GetItemCount(10004));
+			Assert.Equal(10, me.yb);
 
-			bag.BuyItemNormal(0, 10001, 2, 1, -1);
+			bag.BuyItemNormal(0, 10001, 3, 1, -1);
+			Online.Pump(() => bag.GetItemCount(10001) == 3);
+			Assert.Equal(0, GameDataManager.playerFunData.GetItemLeftCanBuyCnt(10001, 1));
+			bag.BuyItemNormal(0, 10001, 1, 1, -1);
+			Online.Pump(() => tips.ToolPopTip.labMsg.text == GameSide.ERR_DAY_LIMIT.ToString());
+			Assert.Equal(GameSide.ERR_DAY_LIMIT.ToString(), tips.ToolPopTip.labMsg.text);
+			Assert.Equal(3, bag.GetItemCount(10001));
+			Assert.Equal(7, me.yb);
+
 			bag.BuyItemNormal(0, 10005, 3, 7, -1);
-			Until(() => bag.GetItemCount(10005) == 3);
-			Assert.Equal(2, bag.GetItemCount(10001));
-			Assert.Equal(38, me.yb);
+			Online.Pump(() => bag.GetItemCount(10005) == 3);
 			Assert.Equal(4, me.bndyb);
-			Assert.Equal(new List<int> { GameSide.ERR_NO_YB, GameSide.ERR_DAY_LIMIT }, refused);
-		}
-		finally
-		{
-			NetworkManager.ClientHandle.Disconnect(false);
-			srv.Stop();
-			MessageHandler.handlers.Clear();
-			foreach (KeyValuePair<uint, Action<Iclient_requst>> kv in saved)
-				MessageHandler.handlers[kv.Key] = kv.Value;
+			Assert.Equal(7, me.yb);
 		}
 	}
 }
