@@ -10,6 +10,14 @@ public class ShopTests
 		PlayerLoop.OnClick(dialog.transform.Find(button).gameObject);
 	}
 
+	// The item and market configs as the game loads them from the server, and the client's own.
+	static void Configs(Online o)
+	{
+		LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "items.xml"))));
+		LoadConfigManager.svrMarketConfig.LoadMarketConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "market.xml"))));
+		LoadConfigManager.clientGeneralConfig._loadConifg(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "DataBase", "generalConfigAsset.xml")));
+	}
+
 	static TempShop Gems(uint tpid)
 	{
 		TempShop t = new TempShop();
@@ -29,8 +37,7 @@ public class ShopTests
 	{
 		using (Online o = new Online("buyer", 1))
 		{
-			// The item prices, as the game loads them from the server's config files.
-			LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "items.xml"))));
+			Configs(o);
 			RoleInfo me = PlayerManager.characterInfo;
 			BagPacks bag = PlayerManager.bagPacks;
 			UIToolTipManager tips = UIToolTipManager.Instance;
@@ -69,6 +76,28 @@ public class ShopTests
 			Online.Pump(() => bag.GetItemCount(10005) == 3);
 			Assert.Equal(4, me.bndyb);
 			Assert.Equal(7, me.yb);
+		}
+	}
+
+	// Recharge: the chosen offer goes to the payment SDK, which answers unpaid; the game then
+	// grants nothing and shows nothing (the gems, the bag and the tip layer stay as they were).
+	[Fact]
+	public void AnUnpaidRechargeGrantsNothing()
+	{
+		using (Online o = new Online("payer", 1))
+		{
+			Configs(o);
+			OnlineShop shop = GUIManager.PadShop;
+			int items = PlayerManager.bagPacks.BagItemPackIndexs.Count;
+			shop.SetCurrentToggle(2);
+			shop.ShowPad(true);
+			Online.Pump(() => false, 300);
+			PlayerLoop.OnClick(shop.PrefabList.Find("0").gameObject);
+			PlayerLoop.OnClick(shop.Btnschool.transform.Find("btn_pay").gameObject);
+			Online.Pump(() => false, 300);
+			Assert.Equal(100, PlayerManager.characterInfo.yb);
+			Assert.Equal(items, PlayerManager.bagPacks.BagItemPackIndexs.Count);
+			Assert.False(UIToolTipManager.Instance.ToolPopTip.gameObject.activeSelf);
 		}
 	}
 }
