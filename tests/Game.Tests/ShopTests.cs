@@ -100,4 +100,23 @@ public class ShopTests
 			Assert.False(UIToolTipManager.Instance.ToolPopTip.gameObject.activeSelf);
 		}
 	}
+
+	// First top-up: before any top-up the window shows the first four rewards of the config and
+	// the top-up button; it leads to the shop's recharge tab.
+	[Fact]
+	public void FirstTopUpShowsItsRewardsAndLeadsToTheRechargeTab()
+	{
+		using (Online o = new Online("newcomer", 1))
+		{
+			Configs(o);
+			FirstRecharge first = GUIManager.FirstRechargePanel;
+			first.ShowPad(true);
+			Assert.True(first.IsShow());
+			Assert.Equal(4, first.ShowItems.childCount);
+			Assert.Equal("scan", first.BtnText.spriteName);
+			first.OnClickReceive();
+			Online.Pump(() => GUIManager.PadShop.IsShow(), 1000);
+			Assert.True(GUIManager.PadShop.RecToggle.value);
+		}
+	}
 }
