@@ -200,6 +200,9 @@ public class GUIManager : MonoBehaviour
 		Ybprefab yb = shop.YBPrefab.AddComponent<Ybprefab>();
 		new GameObject("Sprite").transform.parent = yb.RMB.transform.parent;
 		shop.YBPrefab.AddComponent<UIButton>().onClick.Add(new EventDelegate(yb, "OnClickThis"));
+		// The VIP tab's claim and buy buttons.
+		shop.bottom.onClick.Add(new EventDelegate(shop, "GetVipProp"));
+		shop.bottom1.AddComponent<UIButton>().onClick.Add(new EventDelegate(shop, "OnClickBuy"));
 		// The recharge and bundle tabs' pay buttons.
 		Button(shop.Btnschool, "btn_pay", shop, "Recharging");
 		Button(shop.BtnBag, "btn_pay", shop, "BagRecharging");

@@ -85,14 +85,12 @@ namespace ServerStandIn
 						return true;
 					case c2s_get_vip get:
 						vip_info vip = me.vip;
-						if (get.awdtp != 0 && vip.vip >= get.lvl)
+						if (get.awdtp != 0 && vip.vip > 0)
 						{
-							if (vip.fbvip_awd == null)
-								vip.fbvip_awd = new List<fbvip_awd>();
-							fbvip_awd awd = new fbvip_awd();
-							awd.lvl = get.lvl;
-							awd.get_state = 2;
-							vip.fbvip_awd.Add(awd);
+							// The member's reward (get_state 1: to claim) is claimed once (2).
+							fbvip_awd awd = vip.fbvip_awd == null ? null : vip.fbvip_awd.Find(a => a.lvl == get.lvl);
+							if (awd != null)
+								awd.get_state = 2;
 						}
 						s2c_get_vip_res vres = new s2c_get_vip_res();
 						vres.vip_data = vip;
@@ -109,6 +107,14 @@ namespace ServerStandIn
 			{
 				if (U(side.Conf("items", "//item[@id='" + tpid + "']/conf"), "vip") == 0)
 					return;
+				if (me.vip.vip == 0)
+				{
+					// A new member's reward (the VIP tab's level 2 entry) waits to be claimed.
+					fbvip_awd awd = new fbvip_awd();
+					awd.lvl = 2;
+					awd.get_state = 1;
+					me.vip.fbvip_awd = new List<fbvip_awd> { awd };
+				}
 				me.vip.vip = Math.Max(1u, me.vip.vip);
 				s2c_get_vip_res res = new s2c_get_vip_res();
 				res.vip_data = me.vip;

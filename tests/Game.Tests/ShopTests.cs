@@ -119,4 +119,39 @@ public class ShopTests
 			Assert.True(GUIManager.PadShop.RecToggle.value);
 		}
 	}
+
+	// VIP: a non-member's tab offers the membership item (the buy dialog at its gem price) and no
+	// claim; using the item makes a member, whose tab claims the reward once.
+	[Fact]
+	public void TheVipCardMakesAMemberWhoClaimsTheRewardOnce()
+	{
+		using (Online o = new Online("crown", 1))
+		{
+			Configs(o);
+			OnlineShop shop = GUIManager.PadShop;
+			shop.SetCurrentToggle(3);
+			shop.ShowPad(true);
+			Online.Pump(() => false, 300);
+			Assert.Equal("즉시구매", shop.btn_get_buy.text);
+			Assert.False(shop.bottom.enabled);
+			PlayerLoop.OnClick(shop.bottom1);
+			UIToolTipShop dialog = UIToolTipManager.Instance.ToolTipShop;
+			Assert.Equal("30", dialog.Price.text);
+			Click(dialog, "btn_buy");
+			Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10004) == 1);
+			GameDataManager.itemData.UseItem(10004);
+			Online.Pump(() => PlayerManager.characterInfo.isVip);
+			Assert.Equal(0, PlayerManager.bagPacks.GetItemCount(10004));
+
+			shop.UpdateAll();
+			Online.Pump(() => shop.bottom.enabled);
+			Assert.True(shop.bottom.enabled);
+			Assert.Equal("구매", shop.btn_get_buy.text);
+			PlayerLoop.OnClick(shop.bottom.gameObject);
+			Online.Pump(() => false, 300);
+			shop.UpdateAll();
+			Online.Pump(() => !shop.bottom.enabled);
+			Assert.False(shop.bottom.enabled);
+		}
+	}
 }
