@@ -64,8 +64,9 @@ public class ShopTests
 			Assert.Equal(10, me.yb);
 
 			bag.BuyItemNormal(0, 10001, 3, 1, -1);
-			Online.Pump(() => bag.GetItemCount(10001) == 3);
+			Online.Pump(() => GameDataManager.playerFunData.GetItemLeftCanBuyCnt(10001, 1) == 0);
 			Assert.Equal(0, GameDataManager.playerFunData.GetItemLeftCanBuyCnt(10001, 1));
+			Assert.Equal(3, bag.GetItemCount(10001));
 			bag.BuyItemNormal(0, 10001, 1, 1, -1);
 			Online.Pump(() => tips.ToolPopTip.labMsg.text == GameSide.ERR_DAY_LIMIT.ToString());
 			Assert.Equal(GameSide.ERR_DAY_LIMIT.ToString(), tips.ToolPopTip.labMsg.text);
