@@ -43,6 +43,9 @@ public class MsgManager
 		On<s2c_get_dbmkt_itm_res>(m => GUIManager.PadShop.set_dbmkt_items(m));
 		On<s2c_create_team_res>(OnTeamCheck);
 		On<s2c_buy_item_res>(m => PlayerManager.bagPacks.BuyItemSuccBack(m.tpid, null));
+		On<s2c_enter_lvl_res>(m => { if (m.ltpid == 0) GameDataManager.levelData.on_leave_level(); else GameDataManager.levelData.on_enter_level(m.ltpid, m.llid, m.diff, m.end_tm); });
+		On<s2c_lvl_cnt>(m => GameDataManager.levelData.set_lvl_cnt(m.ltpid, m.residue, m.canbuy));
+		On<s2c_lvl_fin>(m => GUIManager.CopyEndPanel.OnLevelFinish(LoadConfigManager.svrLevelConfig.get_level_data(m.ltpid), m));
 		On<s2c_money_change>(OnMoney);
 		On<s2c_shop_day_itm_res>(OnShopDayItems);
 		On<s2c_bag_change>(OnBagChange);
