@@ -1,0 +1,158 @@
+using System.IO;
+using ServerStandIn;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+	static void Click(UIToolTipShop dialog, string button)
+	{
+		PlayerLoop.OnClick(dialog.transform.Find(button).gameObject);
+	}
+
+	// The item and market configs as the game loads them from the server, and the client's own.
+	static void Configs(Online o)
+	{
+		LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "items.xml"))));
+		LoadConfigManager.svrMarketConfig.LoadMarketConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "market.xml"))));
+		LoadConfigManager.clientGeneralConfig._loadConifg(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "DataBase", "generalConfigAsset.xml")));
+	}
+
+	static TempShop Gems(uint tpid)
+	{
+		TempShop t = new TempShop();
+		t.buyType = "shop";
+		t.tpid = tpid;
+		t.mktp = 1;
+		t.gift_cid = -1;
+		return t;
+	}
+
+	// The buy dialog's count and buy: the item comes into the bag and the gems go down by its
+	// price; a count the gems cannot pay is the game's own "not enough" tip and nothing is sent.
+	// Over an item's daily limit, and for bound gems, the stand-in answers from its state: the
+	// refusal is the game's error tip.
+	[Fact]
+	public void BuyingTakesThePriceAndFillsTheBagUntilTheGemsOrTheDailyLimitRunOut()
+	{
+		using (Online o = new Online("buyer", 1))
+		{
+			Configs(o);
+			RoleInfo me = PlayerManager.characterInfo;
+			BagPacks bag = PlayerManager.bagPacks;
+			UIToolTipManager tips = UIToolTipManager.Instance;
+			UIToolTipShop dialog = tips.ToolTipShop;
+			Assert.Equal(100, me.yb);
+			tips.ShowShopSecondPad(true, Gems(10004));
+			Click(dialog, "btn_add");
+			Assert.Equal("60", dialog.Price.text);
+			Click(dialog, "btn_buy");
+			Assert.False(dialog.gameObject.activeSelf);
+			Online.Pump(() => bag.GetItemCount(10004) == 2);
+			Assert.Equal(40, me.yb);
+
+			tips.ShowShopSecondPad(true, Gems(10004));
+			Click(dialog, "btn_add");
+			Assert.Equal("1", dialog.num.value);
+			Click(dialog, "btn_buy");
+			Online.Pump(() => me.yb == 10);
+			tips.ShowShopSecondPad(true, Gems(10004));
+			Click(dialog, "btn_buy");
+			Assert.Equal("충전없이는 강해지기 힘들텐데？", tips.ToolPopTip.labMsg.text);
+			Online.Pump(() => false, 300);
+			Assert.Equal(3, bag.GetItemCount(10004));
+			Assert.Equal(10, me.yb);
+
+			bag.BuyItemNormal(0, 10001, 3, 1, -1);
+			Online.Pump(() => GameDataManager.playerFunData.GetItemLeftCanBuyCnt(10001, 1) == 0);
+			Assert.Equal(0, GameDataManager.playerFunData.GetItemLeftCanBuyCnt(10001, 1));
+			Assert.Equal(3, bag.GetItemCount(10001));
+			bag.BuyItemNormal(0, 10001, 1, 1, -1);
+			Online.Pump(() => tips.ToolPopTip.labMsg.text == GameSide.ERR_DAY_LIMIT.ToString());
+			Assert.Equal(GameSide.ERR_DAY_LIMIT.ToString(), tips.ToolPopTip.labMsg.text);
+			Assert.Equal(3, bag.GetItemCount(10001));
+			Assert.Equal(7, me.yb);
+
+			bag.BuyItemNormal(0, 10005, 3, 7, -1);
+			Online.Pump(() => bag.GetItemCount(10005) == 3);
+			Assert.Equal(4, me.bndyb);
+			Assert.Equal(7, me.yb);
+		}
+	}
+
+	// Recharge: the chosen offer goes to the payment SDK, which answers unpaid; the game then
+	// grants nothing and shows nothing (the gems, the bag and the tip layer stay as they were).
+	[Fact]
+	public void AnUnpaidRechargeGrantsNothing()
+	{
+		using (Online o = new Online("payer", 1))
+		{
+			Configs(o);
+			OnlineShop shop = GUIManager.PadShop;
+			int items = PlayerManager.bagPacks.BagItemPackIndexs.Count;
+			shop.SetCurrentToggle(2);
+			shop.ShowPad(true);
+			Online.Pump(() => false, 300);
+			PlayerLoop.OnClick(shop.PrefabList.Find("0").gameObject);
+			PlayerLoop.OnClick(shop.Btnschool.transform.Find("btn_pay").gameObject);
+			Online.Pump(() => false, 300);
+			Assert.Equal(100, PlayerManager.characterInfo.yb);
+			Assert.Equal(items, PlayerManager.bagPacks.BagItemPackIndexs.Count);
+			Assert.False(UIToolTipManager.Instance.ToolPopTip.gameObject.activeSelf);
+		}
+	}
+
+	// First top-up: before any top-up the window shows the first four rewards of the config and
+	// the top-up button; it leads to the shop's recharge tab.
+	[Fact]
+	public void FirstTopUpShowsItsRewardsAndLeadsToTheRechargeTab()
+	{
+		using (Online o = new Online("newcomer", 1))
+		{
+			Configs(o);
+			FirstRecharge first = GUIManager.FirstRechargePanel;
+			first.ShowPad(true);
+			Assert.True(first.IsShow());
+			Assert.Equal(4, first.ShowItems.childCount);
+			Assert.Equal("scan", first.BtnText.spriteName);
+			first.OnClickReceive();
+			Online.Pump(() => GUIManager.PadShop.IsShow(), 1000);
+			Assert.True(GUIManager.PadShop.RecToggle.value);
+		}
+	}
+
+	// VIP: a non-member's tab offers the membership item (the buy dialog at its gem price) and no
+	// claim; using the item makes a member, whose tab claims the reward once.
+	[Fact]
+	public void TheVipCardMakesAMemberWhoClaimsTheRewardOnce()
+	{
+		using (Online o = new Online("crown", 1))
+		{
+			Configs(o);
+			OnlineShop shop = GUIManager.PadShop;
+			shop.SetCurrentToggle(3);
+			shop.ShowPad(true);
+			Online.Pump(() => false, 300);
+			Assert.Equal("즉시구매", shop.btn_get_buy.text);
+			Assert.False(shop.bottom.enabled);
+			PlayerLoop.OnClick(shop.bottom1);
+			UIToolTipShop dialog = UIToolTipManager.Instance.ToolTipShop;
+			Assert.Equal("30", dialog.Price.text);
+			Click(dialog, "btn_buy");
+			Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10004) == 1);
+			GameDataManager.itemData.UseItem(10004);
+			Online.Pump(() => PlayerManager.characterInfo.isVip);
+			Assert.Equal(0, PlayerManager.bagPacks.GetItemCount(10004));
+
+			shop.UpdateAll();
+			Online.Pump(() => shop.bottom.enabled);
+			Assert.True(shop.bottom.enabled);
+			Assert.Equal("구매", shop.btn_get_buy.text);
+			PlayerLoop.OnClick(shop.bottom.gameObject);
+			Online.Pump(() => false, 300);
+			shop.UpdateAll();
+			Online.Pump(() => !shop.bottom.enabled);
+			Assert.False(shop.bottom.enabled);
+		}
+	}
+}
