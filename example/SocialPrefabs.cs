@@ -1,4 +1,4 @@
-// The start's part for the friends, mail, profile, marriage and team screens: what their prefabs hold beyond
+// The start's part for the friends, mail, profile, marriage, team and guild screens: what their prefabs hold beyond
 // blank objects (row tables, hidden row templates, tabs, labels found by child index, and the
 // buttons the inspector binds), registered per component type before the main scene builds them.
 using UnityEngine;
@@ -18,6 +18,7 @@ public static class SocialPrefabs
 		PrefabRegistry.Register<MarryPanel>(Marriage);
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(HudTeam);
 		PrefabRegistry.Register<Pad_TeamConfirm>(TeamConfirm);
+		PrefabRegistry.Register<ClanPanel>(Guild);
 	}
 
 	/// <summary>
@@ -111,6 +112,24 @@ public static class SocialPrefabs
 		tc.playerItems = new playerItem[5];
 		for (int i = 0; i < tc.playerItems.Length; i++)
 			tc.playerItems[i] = NewChild(tc.gameObject, "ply" + i).AddComponent<playerItem>();
+	}
+
+	/// <summary>
+	/// The guild screen's pages in tab order: guild info, members, donation (ClanGongXian, with its
+	/// amount inputs and donate buttons), tasks.
+	/// </summary>
+	static void Guild(ClanPanel cp)
+	{
+		GameObject members = NewChild(cp.gameObject, "members");
+		ClanGongXian gx = NewChild(cp.gameObject, "gongxian").AddComponent<ClanGongXian>();
+		gx.gold.onChange.Add(new EventDelegate(gx, "OnInputGoldChange"));
+		gx.yb.onChange.Add(new EventDelegate(gx, "OnInputYBChange"));
+		Button(NewChild(gx.gameObject, "btn_donate_gold"), gx, "OnDonationGold");
+		Button(NewChild(gx.gameObject, "btn_donate_yb"), gx, "OnDonationYB");
+		Button(gx.btn_upgrade, gx, "OnClickUpgrade");
+		cp.pages = new GameObject[] { cp._myClanpage.gameObject, members, gx.gameObject, cp._clanTask.gameObject };
+		for (int i = 0; i < cp.pages.Length; i++)
+			cp.pages[i].SetActive(false);
 	}
 
 	static void LabelRows(GameObject parent, int rows, int cols)

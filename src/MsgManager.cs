@@ -127,6 +127,13 @@ public class MsgManager
 		clan.set_clan_plys(0, msg.plys, (uint)msg.plys.Count);
 		PlayerManager.characterInfo.clanid = msg.clanid;
 		PlayerManager.characterInfo._adjustFactionName();
+		// The open guild pages show the guild as it is now.
+		if (GUIManager.ClanPanel != null && GUIManager.ClanPanel.IsShow())
+		{
+			ClanGongXian donation = GUIManager.ClanPanel.GetComponentInChildren<ClanGongXian>();
+			if (donation != null)
+				donation.UpdateAll();
+		}
 	}
 
 	/// <summary>

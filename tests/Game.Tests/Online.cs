@@ -10,8 +10,11 @@ using UnityEngine;
 using Xunit;
 
 // The game keeps its state in statics (the message handlers, the player, the open screens): the
-// tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// tests that sign its client in run alone, one at a time.
+[CollectionDefinition("online", DisableParallelization = true)]
+public class OnlineCollection
+{
+}
 
 /// <summary>
 /// Players on the server stand-in: the game's own client (NetworkManager.ClientHandle; its replies
@@ -43,6 +46,7 @@ public class Online : IDisposable
 		srv = StandInServer.Start("127.0.0.1", 0, 0, null);
 		managers = Managers();
 		SocialPrefabs.Register();
+		Configs(srv.DataDir);
 		gui = new GameObject("UI Root").AddComponent<GUIManager>();
 		StandInServer.Account a;
 		cid = NewChar(name, lvl, out a);
@@ -80,6 +84,17 @@ public class Online : IDisposable
 		}
 		managers.SetActive(true);
 		return managers;
+	}
+
+	/// <summary>
+	/// The configs the login loads: the client's from the database, the server's as the stand-in
+	/// serves them.
+	/// </summary>
+	static void Configs(string dir)
+	{
+		LoadConfigManager.LoadClientConfig();
+		LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "general.xml"))));
+		LoadConfigManager.svrLevelConfig.LoadLevelConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "level.xml"))));
 	}
 
 	uint NewChar(string name, ushort lvl, out StandInServer.Account a)
@@ -167,5 +182,6 @@ public class Online : IDisposable
 		srv.Stop();
 		UnityEngine.Object.DestroyImmediate(gui.gameObject);
 		UnityEngine.Object.DestroyImmediate(managers);
+		MsgManager.instance = new MsgManager();
 	}
 }

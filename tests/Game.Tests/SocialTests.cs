@@ -3,6 +3,7 @@ using NetSocket.Request;
 using UnityEngine;
 using Xunit;
 
+[Collection("online")]
 public class SocialTests
 {
 	static List<string> Rows(Transform list)

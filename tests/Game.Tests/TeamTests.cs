@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using NetSocket.Request;
 using Xunit;
 
+[Collection("online")]
 public class TeamTests
 {
 	static List<string> HudRows()
