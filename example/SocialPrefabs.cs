@@ -115,11 +115,16 @@ public static class SocialPrefabs
 	}
 
 	/// <summary>
-	/// The guild screen's pages in tab order: guild info, members, donation (ClanGongXian, with its
-	/// amount inputs and donate buttons), tasks.
+	/// The guild screen's pages in tab order: guild info (its leave, notice and join-mode controls),
+	/// members, donation (ClanGongXian, with its amount inputs and donate buttons), tasks.
 	/// </summary>
 	static void Guild(ClanPanel cp)
 	{
+		myClanpage page = cp._myClanpage;
+		Button(page.btn_quit, page, "quitClan");
+		Button(page.btn_Writebtn, page, "OpenLeagueNotice");
+		Button(NewChild(page.WritePage, "btn_save"), page, "SaveNotice");
+		page.direciton.onChange.Add(new EventDelegate(page, "_onDirectJoin"));
 		GameObject members = NewChild(cp.gameObject, "members");
 		ClanGongXian gx = NewChild(cp.gameObject, "gongxian").AddComponent<ClanGongXian>();
 		gx.gold.onChange.Add(new EventDelegate(gx, "OnInputGoldChange"));

@@ -38,6 +38,36 @@ public class ClanPanel : PadBase
 		}
 	}
 
+	public override void ShowPad(bool isShow)
+	{
+		base.ShowPad(isShow);
+		if (isShow)
+		{
+			ShowClanInfo();
+		}
+	}
+
+	/// <summary>
+	/// The guild as the player's guild info holds it now: the guild page's name, level, leader,
+	/// notice, join mode and member count, and the donation page.
+	/// </summary>
+	public void ShowClanInfo()
+	{
+		clan_base_info info = GameDataManager.clanData.getBaseInfo();
+		if (info == null)
+		{
+			return;
+		}
+		_myClanpage._SetSelfClanInfo(info);
+		Cross.Variant max = LoadConfigManager.svrGeneralConfig.get_clan_general_data(info.lvl, "maxply");
+		_myClanpage.SetMemberNum(max == null ? 0u : max._uint, GameDataManager.clanData.GetClanPlysNum());
+		ClanGongXian donation = GetComponentInChildren<ClanGongXian>();
+		if (donation != null)
+		{
+			donation.UpdateAll();
+		}
+	}
+
 	public void SetpageIndex(int index)
 	{
 		pageIndex = index;

@@ -129,11 +129,7 @@ public class MsgManager
 		PlayerManager.characterInfo._adjustFactionName();
 		// The open guild pages show the guild as it is now.
 		if (GUIManager.ClanPanel != null && GUIManager.ClanPanel.IsShow())
-		{
-			ClanGongXian donation = GUIManager.ClanPanel.GetComponentInChildren<ClanGongXian>();
-			if (donation != null)
-				donation.UpdateAll();
-		}
+			GUIManager.ClanPanel.ShowClanInfo();
 	}
 
 	/// <summary>

@@ -32,7 +32,7 @@ namespace ServerStandIn
 					foreach (XmlElement e in Confs("general", "//clan"))
 					{
 						ClanState c = new ClanState();
-						c.info.name = e.GetAttribute("name");
+						c.info.clname = e.GetAttribute("name");
 						c.info.lvl = U(e, "lvl", 1);
 						c.info.board = string.Empty;
 						clans[U(e, "id")] = c;
@@ -136,7 +136,7 @@ namespace ServerStandIn
 						s2c_ply_msg msg = new s2c_ply_msg();
 						msg.tp = 60;
 						msg.name = ch.name;
-						msg.clan_name = clan.info.name;
+						msg.clan_name = clan.info.clname;
 						other.Send(msg);
 						return true;
 					case c2s_clanter _:
@@ -171,6 +171,8 @@ namespace ServerStandIn
 					p.clana = side.PlayerOf(c).clana;
 					plys.Add(p);
 				}
+				// The guild's info names its leader (the first member).
+				clan.info.name = plys.Count > 0 ? plys[0].name : string.Empty;
 				foreach (uint cid in members)
 				{
 					Session s = side.Online(cid);

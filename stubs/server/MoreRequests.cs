@@ -200,7 +200,7 @@ namespace ServerStandIn
 						s2c_ply_msg ask = new s2c_ply_msg();
 						ask.tp = 60;
 						ask.name = ch.name;
-						ask.clan_name = clan.info.name;
+						ask.clan_name = clan.info.clname;
 						guest.Send(ask);
 						return true;
 					case c2s_agree_invite_clan _:
