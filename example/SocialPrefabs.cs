@@ -42,6 +42,7 @@ public static class SocialPrefabs
 		Button(fp.btn_add.gameObject, fp, "OnClickAddFriend");
 		Button(fp.addAll, fp, "OnClickAndAllFriend");
 		Button(NewChild(fp.gameObject, "btn_change"), fp, "OnClickChangeALot");
+		Button(NewChild(fp.gameObject, "btn_close"), fp, "OnClickCLose");
 		Button(NewChild(fp.addfriendPanel, "btn_sure"), fp, "OnClickSure");
 		Button(NewChild(fp.addfriendPanel, "btn_cancel"), fp, "OnClickCancle");
 		string[] friendOpts = { "OnClickPrivate", "OnClickDel", "OnClickInvite", "OnClickJoin", "OnClickAddBlack", "OnClickMarry", "OnClickView", "OnClickCopy" };
@@ -55,7 +56,7 @@ public static class SocialPrefabs
 
 	/// <summary>
 	/// The mailbox: its rows' table, the row template (a toggle that opens its mail), the five
-	/// reward slots (as the editor's "creatckbag" builds them) and the get/delete buttons.
+	/// reward slots (as the editor's "creatckbag" builds them) and the get/delete/close buttons.
 	/// </summary>
 	static void Mailbox(mailPanel mp)
 	{
@@ -69,6 +70,7 @@ public static class SocialPrefabs
 		Button(NewChild(mp.gameObject, "btn_getall"), mp, "OnClickOneKey");
 		Button(NewChild(mp.gameObject, "btn_del"), mp, "OnClickDel");
 		Button(NewChild(mp.gameObject, "btn_delall"), mp, "OnClickDelAll");
+		Button(NewChild(mp.gameObject, "btn_close"), mp, "OnClickClose");
 	}
 
 	/// <summary>
@@ -95,10 +97,13 @@ public static class SocialPrefabs
 	}
 
 	/// <summary>
-	/// The HUD's team list: five member rows.
+	/// The HUD's friends, mail and chat buttons and its team list (five member rows).
 	/// </summary>
 	static void HudTeam(Mogo.Game.Pad_MainGUI hud)
 	{
+		Button(NewChild(hud.gameObject, "btn_friend"), hud, "OnClickFriend");
+		Button(NewChild(hud.gameObject, "btn_mail"), hud, "OnClickMail");
+		Button(NewChild(hud.gameObject, "btn_chat"), hud, "OnClickOpenChat");
 		hud.hasTeamList = new template_main_team[5];
 		for (int i = 0; i < hud.hasTeamList.Length; i++)
 			hud.hasTeamList[i] = NewChild(hud.gameObject, "team" + i).AddComponent<template_main_team>();
