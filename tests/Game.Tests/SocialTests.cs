@@ -126,7 +126,8 @@ public class SocialTests
 		}
 	}
 
-	// A suggested player's row adds them as a friend; their row's "view" closes the friends window
+	// A suggested player's row adds them as a friend; a proposal to them below level 46 opens
+	// nothing; their row's "view" closes the friends window
 	// and opens their profile from the server's answer; closing it brings the friends window back.
 	[Fact]
 	public void FriendsProfileOpensFromTheRowAndReturns()
@@ -144,6 +145,10 @@ public class SocialTests
 			UICamera.Tap(fp.transform.Find("Toggle_1").gameObject);
 			Assert.Equal("42", fp.listParent.GetComponentInChildren<template_firend>().level.text);
 
+			UICamera.Tap(fp.listParent.GetComponentInChildren<template_firend>().btn_onLien.gameObject);
+			Click(fp.FriendOptPanel, "OnClickMarry");
+			Assert.False(GUIManager.MarryPanel.IsShow());
+			Assert.True(fp.IsShow());
 			UICamera.Tap(fp.listParent.GetComponentInChildren<template_firend>().btn_onLien.gameObject);
 			Click(fp.FriendOptPanel, "OnClickView");
 			RoleInfoScript ri = GUIManager.RoleInfoPanel;
