@@ -18,7 +18,8 @@ public class RoleInfo
 	public int max_hp;
 	public int mp;
 	public int max_mp;
-	public float speed;
+	// Run speed in units a second: the server sends none, so the attributes' default (BaseAttrib).
+	public float speed = 6f;
 	public int weapon_right_;
 	public bool isEduCloth;
 	public bool isEduWeapon;
@@ -369,9 +370,11 @@ public class RoleInfo
 		StateChange();
 	}
 
-	/// <summary>The buffs changed (the buff row is the screens' part).</summary>
+	/// <summary>The buffs changed: the main screen's buff window shows them.</summary>
 	public void StateChange()
 	{
+		if (GUIManager.MainGUIPanel != null)
+			GUIManager.MainGUIPanel.refreshStateTileInfo();
 	}
 
 	/// <summary>Shows the player's heaven (pet) info; the panel is the screens' part.</summary>

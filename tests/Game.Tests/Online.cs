@@ -9,8 +9,10 @@ using ServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// The game keeps its state in statics (the message handlers, the player, the open screens): the
-// tests that sign its client in run alone, one at a time.
+// The game keeps its state in statics (the message handlers, the player, the open screens): no
+// two tests run at once, and the tests that sign its client in run after the others.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 [CollectionDefinition("online", DisableParallelization = true)]
 public class OnlineCollection
 {
@@ -58,6 +60,10 @@ public class Online : IDisposable
 		sel.cid = cid;
 		NetworkManager.ClientHandle.Send(sel);
 		Pump(() => PlayerManager.characterInfo.cid == cid);
+		// What opened at the entry (the camp choice...) is closed, as the player would.
+		Pump(() => false, 100);
+		foreach (PadBase pad in PadBase.activePadBaseList.ToArray())
+			pad.ShowPad(false);
 	}
 
 	/// <summary>
