@@ -9,10 +9,8 @@ using ServerStandIn;
 using UnityEngine;
 using Xunit;
 
-// The game keeps its state in statics (the message handlers, the player, the open screens): no
-// two tests run at once, and the tests that sign its client in run after the others.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
+// The game keeps its state in statics (the message handlers, the player, the open screens): the
+// tests that sign its client in run alone, one at a time.
 [CollectionDefinition("online", DisableParallelization = true)]
 public class OnlineCollection
 {
