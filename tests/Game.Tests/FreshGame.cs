@@ -1,7 +1,12 @@
 using System.Reflection;
 using NetSocket;
 using UnityEngine;
+using Xunit;
 using Xunit.Sdk;
+
+// The game's state is static: the tests run one at a time, the start's first.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("StartFirstOrderer", "Game.Tests")]
 
 /// <summary>
 /// The game keeps its state in statics and in the objects of the player loop: a test marked

@@ -3,6 +3,7 @@ using NetSocket.Request;
 using Xunit;
 
 [FreshGame]
+[Collection("online")]
 public class TeamTests
 {
 	static List<string> HudRows()
