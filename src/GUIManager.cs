@@ -145,14 +145,12 @@ public class GUIManager : MonoBehaviour
 	private bool worldShown;
 
 	/// <summary>
-	/// Once the world is entered (the map change closes every screen): a character of no camp yet
-	/// (the creator leaves it 0) chooses one; today's activities give the countdown icon its windows.
+	/// Once the world is entered (the map change ends): today's activities give the countdown icon
+	/// its windows.
 	/// </summary>
 	private void OnWorldShown()
 	{
 		worldShown = true;
-		if (PlayerManager.characterInfo.camp == 0)
-			ChoseCampPanel.ShowPad(true);
 		UIToolTipManager.Instance.GetTodayActivityData();
 	}
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using NetSocket;
 using NetSocket.Request;
@@ -37,11 +38,11 @@ public class MsgManager
 		On<s2c_gain_achive>(m => GameDataManager.achivesData.OnAddAchive(m));
 		On<s2c_cur_archive_change>(m => GameDataManager.achivesData.OnActAchiveChange(m));
 		On<s2c_get_mail>(OnMail);
-		On<s2c_chat_msg>(m => GUIManager.MainGUIPanel.ShowTalkMsg(m));
+		On<s2c_chat_msg>(OnChat);
 		On<s2c_line_info_res>(OnLines);
 		On<s2c_sell_data>(m => GUIManager.PadShop.GetBagShopData(m));
 		On<s2c_get_dbmkt_itm_res>(m => GUIManager.PadShop.set_dbmkt_items(m));
-		On<s2c_create_team_res>(m => GUIManager.Teampanel.AskTeamBack(m));
+		On<s2c_create_team_res>(OnTeamCheck);
 		On<s2c_get_pubed_team_res>(m => GUIManager.Teampanel.get_publish_team(m));
 		On<s2c_member_att_change>(m => GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m));
 		On<s2c_lvl_err_msg>(m => GUIManager.TeamConfirm.SetErrLvl(m));
@@ -50,11 +51,14 @@ public class MsgManager
 		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
 		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));
-		On<s2c_team_mates>(m => GameDataManager.teamData.set_team(m.tid, m.leader, m.mates));
-		On<s2c_buddy_list>(m => GameDataManager.buddyData.set_buddys(m.type, m.buddys));
-		On<s2c_recommend_buddy>(m => GameDataManager.buddyData.set_recommend(m.buddys));
-		On<s2c_mail_list>(m => GameDataManager.mailData.set_mails(m.mails));
-		On<s2c_mail_change>(m => { if (m.tp == 1) GameDataManager.mailData.on_del_mail(m.id); else GameDataManager.mailData.on_get_mail_item(m.id); });
+		On<s2c_team_mates>(OnTeam);
+		On<s2c_add_teammate>(OnAddMate);
+		On<s2c_rmv_teammate>(OnRemoveMate);
+		On<s2c_buddy_list>(OnBuddys);
+		On<s2c_recommend_buddy>(m => { GameDataManager.buddyData.set_recommend(m.buddys); if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow()) GUIManager.FriendPanel.UpdatePanel(); });
+		On<s2c_mail_list>(m => { GameDataManager.mailData.set_mails(m.mails); if (GUIManager.MailPanel != null && GUIManager.MailPanel.IsShow()) GUIManager.MailPanel.mailRank(); });
+		On<s2c_mail_change>(OnMailChange);
+		On<s2c_marry_res>(OnMarry);
 		On<s2c_clan_info>(OnClan);
 		On<s2c_skill_info>(m => GameDataManager.skillData.set_skills(m.skills));
 		On<s2c_lvl_pvpinfo_board_res>(m => { GameDataManager.levelData.set_pvpinfo_board(m.infos); GUIManager.CopyGuidePanel._fightGuide.UpdateWarPtRank(m); });
@@ -133,6 +137,124 @@ public class MsgManager
 		clan.set_clan_plys(0, msg.plys, (uint)msg.plys.Count);
 		PlayerManager.characterInfo.clanid = msg.clanid;
 		PlayerManager.characterInfo._adjustFactionName();
+	}
+
+	/// <summary>
+	/// A chat line: the HUD's feed, and the chat room's list (not the system tips 11 and 12, which
+	/// the HUD shows as tips).
+	/// </summary>
+	void OnChat(s2c_chat_msg msg)
+	{
+		GUIManager.MainGUIPanel.ShowTalkMsg(msg);
+		if (msg.tp != 11 && msg.tp != 12 && GUIManager.chattingroomPanel != null)
+			GUIManager.chattingroomPanel.ShowChatMessage(msg);
+	}
+
+	/// <summary>
+	/// A relation list: the friends window shows it at once, and the friends go to the proposal
+	/// page's chooser too.
+	/// </summary>
+	void OnBuddys(s2c_buddy_list msg)
+	{
+		GameDataManager.buddyData.set_buddys(msg.type, msg.buddys);
+		if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow())
+			GUIManager.FriendPanel.UpdatePanel();
+		if (msg.type == 1 && GUIManager.MarryPanel != null && GUIManager.MarryPanel._getMarryPage.gameObject.activeInHierarchy)
+			GUIManager.MarryPanel._getMarryPage.reflushFriendComBox(msg.buddys);
+	}
+
+	/// <summary>
+	/// The player's whole team after each change (tid 0: none now): the team screen and the HUD's
+	/// member rows show it; out of a team, the screen's members are cleared.
+	/// </summary>
+	void OnTeam(s2c_team_mates msg)
+	{
+		GameDataManager.teamData.set_team(msg.tid, msg.leader, msg.mates);
+		if (msg.tid == 0)
+			GUIManager.Teampanel.changeAllTeamMate();
+		else
+			GUIManager.Teampanel.set_teammates(msg.mates);
+		ShowTeam();
+	}
+
+	/// <summary>
+	/// The team's members on the HUD's rows and the ready check's rows.
+	/// </summary>
+	void ShowTeam()
+	{
+		GUIManager.MainGUIPanel.set_Team_reqs(GameDataManager.teamData.teamdata);
+		GUIManager.TeamConfirm.Set_Team_Confirm(GameDataManager.teamData.teamdata);
+	}
+
+	/// <summary>
+	/// The team's ready check by tp: 1 it starts (the confirmation screen opens), 2 a member is
+	/// ready, 3 the leader's answer to the entry, 4 a teammate's position (teleport and follow).
+	/// </summary>
+	void OnTeamCheck(s2c_create_team_res msg)
+	{
+		if (msg.tp == 1)
+			GUIManager.Teampanel.SetShowCentPly(msg);
+		else if (msg.tp == 2)
+			GUIManager.TeamConfirm.SendSvreCentPly(msg);
+		else if (msg.tp == 4)
+			GUIManager.MainGUIPanel.SetChuanAndGen(msg);
+		else
+			GUIManager.Teampanel.AskTeamBack(msg);
+	}
+
+	/// <summary>
+	/// A player joined the team (the members get only the newcomer).
+	/// </summary>
+	void OnAddMate(s2c_add_teammate msg)
+	{
+		List<team_teammate> mates = GameDataManager.teamData.teamdata;
+		mates.RemoveAll(m => m.cid == msg.mate.cid);
+		mates.Add(msg.mate);
+		GUIManager.Teampanel.add_teammate(msg.mate);
+		ShowTeam();
+	}
+
+	/// <summary>
+	/// A member left the team.
+	/// </summary>
+	void OnRemoveMate(s2c_rmv_teammate msg)
+	{
+		GameDataManager.teamData.teamdata.RemoveAll(m => m.cid == msg.cid);
+		GUIManager.Teampanel.remove_teammate(msg.cid);
+		ShowTeam();
+	}
+
+	/// <summary>
+	/// A marriage message: lvl 0 is a proposal from cid (the answer page opens), otherwise the
+	/// couple's bond level (the player is married to cid; the couple page shows the level).
+	/// </summary>
+	void OnMarry(s2c_marry_res msg)
+	{
+		MarryPanel mp = GUIManager.MarryPanel;
+		if (msg.lvl == 0)
+		{
+			mp.AskPage.GetComponent<AskMarry>().Open(msg);
+			return;
+		}
+		PlayerManager.characterInfo.marryid = msg.cid;
+		mp.ToMarryPage.GetComponent<ToMarry>().ReflshMarryLvl(msg);
+	}
+
+	/// <summary>
+	/// A mail deleted (tp 1) or its attachments taken (tp 2): the mailbox drops its row or its icon.
+	/// </summary>
+	void OnMailChange(s2c_mail_change msg)
+	{
+		if (msg.tp == 1)
+			GameDataManager.mailData.on_del_mail(msg.id);
+		else
+			GameDataManager.mailData.on_get_mail_item(msg.id);
+		if (GUIManager.MailPanel == null || !GUIManager.MailPanel.IsShow())
+			return;
+		if (msg.tp == 1)
+			GUIManager.MailPanel.DelMail(msg.id);
+		else
+			GUIManager.MailPanel.getMailItem(msg.id);
 	}
 
 	void OnMail(s2c_get_mail msg)

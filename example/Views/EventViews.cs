@@ -33,6 +33,9 @@ static class EventViews
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m =>
 		{
 			Button(Child(m.gameObject, "btn_activity"), new EventDelegate(() => GUIManager.ActivityHallPanel.ShowPad(true, 1)));
+			// Its check of the character (Pad_MainUI.CheckLevelOrMission) offers the camp picker to a
+			// character of no camp yet (the creator leaves it 0).
+			Button(Child(m.gameObject, "btn_camp"), new EventDelegate(() => { if (PlayerManager.characterInfo.camp == 0) GUIManager.ChoseCampPanel.ShowPad(true); }));
 			// The buttons' red dots (RedBack's types 1..13 light 11 of them; 5 is the activity button's).
 			if (m.MessageRedPoint.Length == 0)
 			{

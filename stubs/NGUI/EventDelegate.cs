@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-// Kept in a prefab (target and method name, copied onto the clone's target when it is instantiated);
-// a code callback is not.
 [System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	Callback mCallback;
+	// Kept with the widget as the inspector keeps them: a clone calls the cloned component.
 	[SerializeField] MonoBehaviour mTarget;
 	[SerializeField] string mMethodName;
 
