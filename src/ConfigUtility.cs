@@ -25,10 +25,12 @@ public static class ConfigUtility
     }
 
     /// <summary>
-    /// When the next window opens, or 0 while one is open (or none opens within a week).
+    /// When the next window opens (in seconds), or 0 while one is open (or none opens within a
+    /// week). Its callers pass the server time as they hold it, in milliseconds.
     /// </summary>
-    public static long next_start_tm(long curTm, List<Variant> tmchks, long firstTm, long combTm)
+    public static long next_start_tm(long curTmMs, List<Variant> tmchks, long firstTm, long combTm)
     {
+        long curTm = curTmMs / 1000;
         long next = 0;
         for (int i = 0; i < tmchks.Count; i++)
         {

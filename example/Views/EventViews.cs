@@ -37,6 +37,13 @@ static class EventViews
 			// character of no camp yet (the creator leaves it 0).
 			Button(Child(m.gameObject, "btn_camp"), new EventDelegate(() => { if (PlayerManager.characterInfo.camp == 0) GUIManager.ChoseCampPanel.ShowPad(true); }));
 			// The buttons' red dots (RedBack's types 1..13 light 11 of them; 5 is the activity button's).
+			// The first-icons row: the eight-tab event window's icon (shown while a festival runs).
+			if (m.FirstIcons.Length == 0)
+			{
+				m.FirstIcons = new GameObject[] { Child(m.gameObject, "icon_cb") };
+				m.FirstIcons[0].AddComponent<UISprite>();
+				m.FirstIcons[0].SetActive(false);
+			}
 			if (m.MessageRedPoint.Length == 0)
 			{
 				m.MessageRedPoint = new GameObject[11];
