@@ -1,163 +1,134 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using Cross;
-using NetSocket;
 using NetSocket.Request;
 using UnityEngine;
 using Xunit;
 
-// The game's statics (the Lua state, the screens, the handlers) are one per process: the tests
-// take turns.
-
-// The activity jobs through the screens as the start builds them (GUIManager with the example's
-// prefab wiring, the game's own tables and the stand-in's config), fed the server's replies
-// through the registered handlers.
+// The activity jobs from the screens' buttons, the game's client signed in on the stand-in.
 [FreshGame]
 public class EventsTests
 {
-	static SystemManager sm;
-	static readonly FieldInfo smInstance = typeof(SystemManager).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic);
-
 	/// <summary>
-	/// Builds the screens once; the SystemManager holding the tables stands for the game's while a
-	/// test runs (End takes it away: other tests run with none).
+	/// What the start's config step gives the client (the harness builds no start): the client
+	/// configs of the database and the server's of data/server; the texture loader and the map.
 	/// </summary>
-	static void Build()
+	static void Configs()
 	{
-		if (sm != null)
-		{
-			smInstance.SetValue(null, sm);
-			return;
-		}
-		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
-		GameObject game = new GameObject("GameManager");
-		game.AddComponent<GameManager>();
-		game.AddComponent<LuaPanelManager>();
-		// SystemManager (asleep) holds the game's tables, read from data/StreamingAssets/DataBase.
-		GameObject managers = new GameObject("ManagerControl");
-		managers.SetActive(false);
-		sm = managers.AddComponent<SystemManager>();
-		smInstance.SetValue(null, sm);
-		typeof(Program).GetMethod("FillDataBase", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { sm.m_database });
-		sm.m_database.languageDatas = new LanguageData[0];
-		sm.m_database.Initial(true);
 		LoadConfigManager.LoadClientConfig();
 		string server = Path.Combine(Application.streamingAssetsPath, "..", "server");
 		LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "general.xml"))));
 		LoadConfigManager.svrMonsterConfig.LoadMonsterConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "mons.xml"))));
 		LoadConfigManager.svrNpcConfig.LoadNPCConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "npcs.xml"))));
-		new GameObject("MapManager").AddComponent<MapManager>();
-		new GameObject("GUIManager").AddComponent<GUIManager>();
-		// MsgManager's joins, kept here: other tests read replies with no game behind them.
-		Dictionary<uint, Action<Iclient_requst>> before = new Dictionary<uint, Action<Iclient_requst>>(MessageHandler.handlers);
-		MsgManager.instance = new MsgManager();
-		joins = new Dictionary<uint, Action<Iclient_requst>>(MessageHandler.handlers);
-		MessageHandler.handlers.Clear();
-		foreach (KeyValuePair<uint, Action<Iclient_requst>> h in before)
-			MessageHandler.handlers[h.Key] = h.Value;
+		if (LuaPanelManager.Instance == null)
+			new GameObject("LuaPanelManager").AddComponent<LuaPanelManager>();
+		if (MapManager.Instance == null)
+			new GameObject("MapManager").AddComponent<MapManager>();
 	}
 
-	static Dictionary<uint, Action<Iclient_requst>> joins;
-
-	static void End()
+	static c2s_olarena_msg Arena(uint op, uint rank, uint id)
 	{
-		smInstance.SetValue(null, null);
+		c2s_olarena_msg req = new c2s_olarena_msg();
+		req.op = op;
+		req.rank = rank;
+		req.id = id;
+		return req;
 	}
 
-	static void Receive(Protocol_base msg)
-	{
-		joins[msg.msg_type_](msg);
-	}
-
-	static msg_olarena_challenge Mon(uint id, uint rank)
-	{
-		msg_olarena_challenge c = new msg_olarena_challenge();
-		c.id = id;
-		c.rank = rank;
-		c.ismon = true;
-		return c;
-	}
-
-	// The ladder reply fills the arena tab: rank (sent 0-based, shown from 1), challenges left of
-	// the day's, the rank's award and the three opponent cards; the log reply fills a row a fight.
+	// The arena tab: below another player on the ladder, the player sees their rank (shown from 1),
+	// the day's challenges, that player's card among the monsters'; the other's fight shows in the
+	// log; the daily award of the rank is claimed (the button greys).
 	[Fact]
-	public void ArenaLadderAndLogsFillTheArenaTab()
+	public void ArenaLadderLogAndDailyAward()
 	{
-		Build();
-		try
+		using (Online on = new Online("ann", 30))
 		{
-			Arena(GUIManager.ActivityHallPanel);
-		}
-		finally
-		{
-			End();
+			Configs();
+			List<Iclient_requst> bob = new List<Iclient_requst>();
+			uint bobCid = on.Peer("bob", 30, bob);
+			on.PeerSend(0, Arena(1, 0, 0));
+			Assert.True(Online.Pump(() => { lock (bob) return bob.Exists(m => m is s2c_olarena_ladder); }));
+
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 5);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "2"));
+			Assert.Equal("[00ff00]5/5", hall.pvpCount.text);
+			Assert.True(Online.Pump(() => hall.modelPvp[2].lableName.text == "bob"));
+			Assert.Equal("Wolf", hall.modelPvp[0].lableName.text);
+
+			on.PeerSend(0, Arena(3, 1, on.cid));
+			UICamera.Tap(hall._Pvp.transform.Find("btn_log").gameObject);
+			Assert.True(Online.Pump(() => hall.logPvpParent.transform.childCount == 1));
+
+			UICamera.Tap(hall.rewardButton.gameObject);
+			Assert.True(Online.Pump(() => hall.rewardButton.isGray));
 		}
 	}
 
-	static void Arena(ActivityHall hall)
-	{
-		s2c_olarena_ladder ladder = new s2c_olarena_ladder();
-		ladder.cawdcnt = 4;
-		ladder.cd_lock = false;
-		ladder.awdfetched = false;
-		ladder.self = new msg_olarena_challenge();
-		ladder.self.rank = 0;
-		ladder.challenge = new List<msg_olarena_challenge> { Mon(2001, 1), Mon(2001, 2), Mon(2001, 3) };
-		Receive(ladder);
-		Assert.Equal("1", hall.pvpRank.text);
-		Assert.Equal("[00ff00]4/5", hall.pvpCount.text);
-		Assert.Equal(" x3", hall.pvpWward[0].text);
-		Assert.True(hall.RedPoint.activeSelf);
-
-		s2c_olarena_logs logs = new s2c_olarena_logs();
-		logs.logs = new List<msg_olarena_logs>();
-		for (uint i = 0; i < 2; i++)
-		{
-			msg_olarena_logs log = new msg_olarena_logs();
-			log.enemy = 2001;
-			log.is_attack = true;
-			log.is_win = i == 1;
-			log.rank_new = i;
-			logs.logs.Add(log);
-		}
-		Receive(logs);
-		Assert.Equal(2, hall.logPvpParent.transform.childCount);
-	}
-
-	// The daily events tab lists today's events, one row each; joining one below its level gets the
+	// The daily events tab lists today's events, a row each; joining one below its level gets the
 	// level check's tip instead of the entry.
 	[Fact]
 	public void DailyEventsListTodaysEventsAndCheckTheLevel()
 	{
-		Build();
-		try
+		using (Online on = new Online("cat", 5))
 		{
-			PlayerLoop.Step(1);
+			Configs();
 			ActivityHall hall = GUIManager.ActivityHallPanel;
 			hall.ShowPad(true, 1);
-			PlayerLoop.Step(5);
+			Assert.True(Online.Pump(() => hall.OnlineList.childCount > 0 && hall.currAct != null));
 			Assert.Equal(hall._actDatas.Count, hall.OnlineList.childCount);
-			ActivityPrefab gems = null;
+			ActivityPrefab ruins = null;
 			List<string> names = new List<string>();
-			for (int i = 0; i < hall.OnlineList.childCount; i++)
+			foreach (ActivityPrefab row in hall.OnlineList.GetComponentsInChildren<ActivityPrefab>())
 			{
-				ActivityPrefab row = hall.OnlineList.GetChild(i).GetChild(0).GetComponent<ActivityPrefab>();
 				names.Add(row.actName.text);
 				if (row.actName.text == "유적시험")
-					gems = row;
+					ruins = row;
 			}
 			Assert.Contains("마룡의 금굴", names);
-			Assert.NotNull(gems);
 
-			gems.OnClickAct();
-			hall.EnterLVL();
+			UICamera.Tap(ruins.gameObject);
+			UICamera.Tap(hall._Online.transform.Find("btn_join").gameObject);
 			Assert.Equal("Needs level 10", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 		}
-		finally
+	}
+
+	// From level 39, outside levels, the countdown icon shows the time left of a running event;
+	// its click opens the hall on the events tab.
+	[Fact]
+	public void CountdownIconOpensTheActivityHall()
+	{
+		using (Online on = new Online("dan", 40))
 		{
-			End();
+			Configs();
+			UIToolTipManager tips = UIToolTipManager.Instance;
+			Assert.True(Online.Pump(() => tips.TipSprite.gameObject.activeInHierarchy));
+			Assert.NotEqual("", tips.TipLabel.text);
+
+			UICamera.Tap(tips.TipSprite.gameObject);
+			Assert.True(GUIManager.ActivityHallPanel.IsShow());
+			Assert.Equal(1, GUIManager.ActivityHallPanel.currPanelId);
+		}
+	}
+
+	// A character of no camp is offered the picker; confirming with no side chosen shows the alert, a
+	// side chosen and confirmed becomes the character's camp and closes the picker.
+	[Fact]
+	public void CampPickerSetsTheCamp()
+	{
+		using (Online on = new Online("eve", 1))
+		{
+			Configs();
+			Pad_ChoseCamp pick = GUIManager.ChoseCampPanel;
+			UICamera.Tap(GUIManager.MainGUIPanel.transform.Find("btn_camp").gameObject);
+			Assert.True(pick.IsShow());
+			UICamera.Tap(pick.transform.Find("btn_sure").gameObject);
+			Assert.True(pick.alert.activeSelf);
+
+			UICamera.Tap(pick.transform.Find("good").gameObject);
+			UICamera.Tap(pick.transform.Find("btn_sure").gameObject);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.camp == 1));
+			Assert.False(pick.IsShow());
 		}
 	}
 }
