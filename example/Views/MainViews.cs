@@ -20,7 +20,39 @@ static class MainViews
 			p.MessageRedPoint = Row(p.gameObject, "MessageIcon", 11, false);
 			// The bottom tips, index 0..8.
 			p.BottomTips = Row(p.gameObject, "BottomTip", 9, true);
+			// The HUD's buttons that open screens.
+			Button(p, "btn_friend", "OnClickFriend");
+			Button(p, "btn_chat", "OnClickOpenChat");
+			Button(p, "btn_task", "OnClickTaskIcon");
+			Button(p, "btn_team", "OnClickTeam");
+			Button(p, "btn_mail", "OnClickMail");
+			Button(p, "btn_shop", "OnClickPanda");
+			Button(p, "btn_vip", "OnClickVip");
+			Button(p, "btn_stronger", "OnClickWantoStronger");
 		});
+		// The close buttons of the screens the HUD opens: their own close method, else ShowPad(false).
+		PrefabRegistry.Register<mailPanel>(p => Close(p, new EventDelegate(p, "OnClickClose")));
+		PrefabRegistry.Register<OnlineShop>(p => Close(p, new EventDelegate(p, "closePanel")));
+		PrefabRegistry.Register<TeamScript>(p => Close(p, new EventDelegate(p, "close")));
+		PrefabRegistry.Register<FriendPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<ChattingRoomPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<TaskPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<Pad_GetStronger>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+	}
+
+	static void Button(MonoBehaviour owner, string name, string method)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = owner.transform;
+		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(owner, method));
+	}
+
+	static void Close(Component screen, EventDelegate onClick)
+	{
+		Transform t = screen.transform.Find("btn_close");
+		GameObject go = t != null ? t.gameObject : new GameObject("btn_close");
+		go.transform.parent = screen.transform;
+		(go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>()).onClick.Add(onClick);
 	}
 
 	// n objects named name1..n under parent: the icons themselves (self), else a "red" child of each.
