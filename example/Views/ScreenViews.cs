@@ -22,7 +22,7 @@ static class ScreenViews
 			p.template_chose.gameObject.AddComponent<UIToggle>();
 			p.linetemplate.gameObject.AddComponent<UIToggle>();
 		});
-		PrefabRegistry.Register<TeamScript>(p => p.teamTeamLis.AddComponent<UIGrid>());
+		PrefabRegistry.Register<TeamScript>(p => p.teamTeamLis.gameObject.AddComponent<UIGrid>());
 		PrefabRegistry.Register<pad_system>(p =>
 		{
 			p.ChoselineParent.AddComponent<UITable>();
