@@ -180,6 +180,8 @@ namespace ServerStandIn
 				{
 					if (ch != null && side.Online((uint)ch.cid) == this)
 						side.online.Remove((uint)ch.cid);
+					if (me != null)
+						me.logoff = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 				}
 			}
 
@@ -285,9 +287,16 @@ namespace ServerStandIn
 					join.gold = me.gold;
 					join.yb = me.yb;
 					Send(join);
+					// The character's own hp and mp (the main screen shows them).
+					s2c_self_attchange att = new s2c_self_attchange();
+					att.hp = att.max_hp = MaxHp(ch);
+					att.mp = att.max_mp = 100;
+					Send(att);
 					SendMap();
 					SendMails();
 					SendLevelCnts();
+					if (side.ClanOf(me.clanid) != null)
+						SendClan(side.ClanOf(me.clanid));
 				}
 				else if (ch != null)
 				{

@@ -1,0 +1,187 @@
+using System.Collections.Generic;
+using NetSocket.Request;
+using UnityEngine;
+using Xunit;
+
+public class SocialTests
+{
+	static List<string> Rows(Transform list)
+	{
+		List<string> names = new List<string>();
+		foreach (template_firend row in list.GetComponentsInChildren<template_firend>())
+			names.Add(row.name.text);
+		return names;
+	}
+
+	static void Click(GameObject parent, string name)
+	{
+		UICamera.Tap(parent.transform.Find(name).gameObject);
+	}
+
+	// The friends window from its buttons: the suggested tab lists the players online, "add all"
+	// makes them friends (the next suggestions are empty), a row's delete takes one off; an empty name adds
+	// nobody.
+	[Fact]
+	public void FriendsWindowSuggestsAddsAllAndDeletes()
+	{
+		using (Online on = new Online("ann", 50))
+		{
+			on.Peer("bob", 50, new List<Iclient_requst>());
+			on.Peer("cat", 47, new List<Iclient_requst>());
+			FriendPanel fp = GUIManager.FriendPanel;
+			fp.ShowPad(true);
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBecomeBuddyList().Count == 2));
+			fp.transform.Find("Toggle_4").GetComponent<UIToggle>().value = true;
+			Assert.Equal(new[] { "bob", "cat" }, Rows(fp.listParent.transform).ToArray());
+
+			UICamera.Tap(fp.addAll);
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 2));
+			UICamera.Tap(fp.transform.Find("btn_change").gameObject);
+			Assert.True(Online.Pump(() => Rows(fp.listParent.transform).Count == 0));
+			fp.transform.Find("Toggle_1").GetComponent<UIToggle>().value = true;
+			Assert.Equal(new[] { "bob", "cat" }, Rows(fp.listParent.transform).ToArray());
+			Assert.Equal("친구：[ff0000]2/2", fp.firend_num.text);
+
+			UICamera.Tap(fp.listParent.GetComponentsInChildren<template_firend>()[0].btn_onLien.gameObject);
+			Assert.Equal("bob", fp.OptNameLabel.text);
+			Click(fp.FriendOptPanel, "OnClickDel");
+			Assert.True(Online.Pump(() => Rows(fp.listParent.transform).Count == 1));
+			Assert.Equal("cat", Rows(fp.listParent.transform)[0]);
+			Assert.Equal("친구：[ff0000]1/1", fp.firend_num.text);
+
+			UICamera.Tap(fp.btn_add.gameObject);
+			UICamera.Type(fp.friendName.gameObject, "");
+			Click(fp.addfriendPanel, "btn_sure");
+			Assert.True(fp.addfriendPanel.activeSelf);
+		}
+	}
+
+	// The mailbox a new character finds: a mail tapped opens with its text, a mail with
+	// attachments left is not deleted, the attachments are claimed (the row's icon goes), then the
+	// mail is deleted through the confirmation and its row is gone; the other mail opens on a tap.
+	[Fact]
+	public void MailboxReadsClaimsAndDeletes()
+	{
+		using (Online on = new Online("dan", 10))
+		{
+			mailPanel mp = GUIManager.MailPanel;
+			Assert.True(Online.Pump(() => GameDataManager.mailData._mail_list.Count == 2));
+			mp.ShowPad(true);
+			Assert.Equal(2, mp.mailParant.GetComponentsInChildren<template_mail>().Length);
+			Online.Pump(() => false, 100);
+			template_mail welcome = mp.mailList[1];
+			UICamera.Tap(welcome.gameObject);
+			Assert.True(Online.Pump(() => mp.mailTitle.text == "Welcome"));
+			Assert.Equal("A small gift for the road.", mp.mailDesc.text);
+			Assert.True(welcome.icon.gameObject.activeSelf);
+
+			UICamera.Tap(mp.transform.Find("btn_del").gameObject);
+			Online.Pump(() => false, 200);
+			Assert.Equal(2, GameDataManager.mailData._mail_list.Count);
+
+			UICamera.Tap(mp.transform.Find("btn_get").gameObject);
+			Assert.True(Online.Pump(() => !welcome.icon.gameObject.activeSelf));
+			Assert.Equal(0u, GameDataManager.mailData._mail_list[0].itms_cnt);
+
+			UICamera.Tap(mp.transform.Find("btn_del").gameObject);
+			UICamera.Tap(UIToolTipManager.Instance.ToolSystemTip.sureBtn);
+			Assert.True(Online.Pump(() => GameDataManager.mailData._mail_list.Count == 1));
+			Assert.False(mp.mailList.ContainsKey(1));
+			Assert.Single(mp.mailParant.GetComponentsInChildren<template_mail>());
+
+			UICamera.Tap(mp.mailList[2].gameObject);
+			Assert.True(Online.Pump(() => mp.mailTitle.text == "Notice"));
+		}
+	}
+
+	// Two lines typed in the chat room reach everyone online, the shielded word starred: the
+	// HUD's feed and the room's list show them in order, the other player gets the same text.
+	[Fact]
+	public void ChatLinesReachEveryoneWithShieldedWordsStarred()
+	{
+		using (Online on = new Online("eve", 10))
+		{
+			List<Iclient_requst> bob = new List<Iclient_requst>();
+			on.Peer("bob", 10, bob);
+			ChattingRoomPanel room = GUIManager.chattingroomPanel;
+			room.ShowPad(true, 1);
+			UICamera.Type(room.input.gameObject, "hello fool");
+			UICamera.Tap(room.sendBtn);
+			UICamera.Type(room.input.gameObject, "see you");
+			UICamera.Tap(room.sendBtn);
+			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 2));
+			ShowChatPrebab[] rows = room.msgTable.GetComponentsInChildren<ShowChatPrebab>();
+			Assert.Contains("hello *", rows[0].selftalktable.text);
+			Assert.Contains("see you", rows[1].selftalktable.text);
+			List<string> feed = new List<string>();
+			foreach (template_main_chat line in GUIManager.MainGUIPanel.GetComponentsInChildren<template_main_chat>())
+				if (line != GUIManager.MainGUIPanel.template_chat)
+					feed.Add(line._text.text);
+			Assert.Equal(2, feed.Count);
+			Assert.Contains(feed, t => t.Contains("hello *"));
+			Assert.True(Online.Pump(() => { lock (bob) return bob.FindAll(m => m is s2c_chat_msg).Count == 2; }));
+			lock (bob)
+				Assert.Equal("hello *", ((s2c_chat_msg)bob.Find(m => m is s2c_chat_msg)).msg);
+		}
+	}
+
+	// A suggested player's row adds them as a friend; their row's "view" closes the friends window
+	// and opens their profile from the server's answer; closing it brings the friends window back.
+	[Fact]
+	public void FriendsProfileOpensFromTheRowAndReturns()
+	{
+		using (Online on = new Online("fay", 30))
+		{
+			uint gus = on.Peer("gus", 42, new List<Iclient_requst>());
+			FriendPanel fp = GUIManager.FriendPanel;
+			fp.ShowPad(true);
+			Online.Pump(() => false, 50);
+			UICamera.Tap(fp.transform.Find("Toggle_4").gameObject);
+			Assert.True(Online.Pump(() => Rows(fp.listParent.transform).Count == 1));
+			UICamera.Tap(fp.listParent.GetComponentInChildren<template_firend>().btn_onLien.gameObject);
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.isBuddyInList(1, gus)));
+			UICamera.Tap(fp.transform.Find("Toggle_1").gameObject);
+			Assert.Equal("42", fp.listParent.GetComponentInChildren<template_firend>().level.text);
+
+			UICamera.Tap(fp.listParent.GetComponentInChildren<template_firend>().btn_onLien.gameObject);
+			Click(fp.FriendOptPanel, "OnClickView");
+			RoleInfoScript ri = GUIManager.RoleInfoPanel;
+			Assert.True(Online.Pump(() => ri.IsShow()));
+			Assert.False(fp.IsShow());
+			Assert.Equal("gus", ri.RoleName.text);
+			ri.ShowPad(false);
+			Assert.True(fp.IsShow());
+		}
+	}
+
+	// A proposal from a friend online opens the answer page with the proposer's details; agreeing
+	// marries both (bond level 1 to each). A second proposal to the married player is refused.
+	[Fact]
+	public void ProposalReceivedAndAgreedMarriesBoth()
+	{
+		using (Online on = new Online("hal", 50))
+		{
+			List<Iclient_requst> ivy = new List<Iclient_requst>();
+			uint icid = on.Peer("ivy", 48, ivy);
+			c2s_marry_msg ask = new c2s_marry_msg();
+			ask.tp = 1;
+			ask.cid = on.cid;
+			ask.id = 46001;
+			on.PeerSend(0, ask);
+			MarryPanel mp = GUIManager.MarryPanel;
+			AskMarry page = mp.AskPage.GetComponent<AskMarry>();
+			Assert.True(Online.Pump(() => mp.IsShow() && mp.AskPage.activeSelf));
+			Assert.Equal(2, mp.page);
+
+			UICamera.Tap(mp.AskPage.transform.Find("btn_agree").gameObject);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.marryid == icid));
+			Assert.False(mp.IsShow());
+			Assert.True(Online.Pump(() => { lock (ivy) return ivy.Exists(m => m is s2c_marry_res && ((s2c_marry_res)m).lvl == 1); }));
+
+			on.PeerSend(0, ask);
+			Assert.True(Online.Pump(() => { lock (ivy) return ivy.Exists(m => m is s2c_err_msg); }));
+			Online.Pump(() => false, 100);
+			Assert.False(mp.IsShow());
+		}
+	}
+}
