@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using NetSocket;
 using NetSocket.Request;
@@ -21,11 +22,11 @@ public class MsgManager
 		On<s2c_char_list>(OnCharList);
 		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
 		On<s2c_player_detail_info>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
-		On<s2c_self_attchange>(m => PlayerManager.characterInfo.UpdateVaules(m));
-		On<s2c_lvl_up>(m => PlayerManager.characterInfo.UpdateVaules(m));
-		On<s2c_detail_info_change>(m => PlayerManager.characterInfo.UpdateVaules(m));
-		On<s2c_attchange>(m => PlayerManager.characterInfo.UpdateVaules(m));
-		On<s2c_mod_exp>(m => PlayerManager.characterInfo.on_mod_exp(m));
+		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_lvl_up>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_detail_info_change>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); ShowCharacterInfo(); });
 		On<s2c_skexp_up_res>(m => PlayerManager.characterInfo.OnClanSKillUp(m));
 		On<s2c_bstate_change>(m => PlayerManager.characterInfo.BlessChange(m));
 		On<s2c_ret_map_change>(m => SystemManager.instance.DoEnterGame(m));
@@ -36,11 +37,16 @@ public class MsgManager
 		On<s2c_gain_achive>(m => GameDataManager.achivesData.OnAddAchive(m));
 		On<s2c_cur_archive_change>(m => GameDataManager.achivesData.OnActAchiveChange(m));
 		On<s2c_get_mail>(OnMail);
-		On<s2c_chat_msg>(m => GUIManager.MainGUIPanel.ShowTalkMsg(m));
+		On<s2c_chat_msg>(OnChat);
 		On<s2c_line_info_res>(OnLines);
 		On<s2c_sell_data>(m => GUIManager.PadShop.GetBagShopData(m));
 		On<s2c_get_dbmkt_itm_res>(m => GUIManager.PadShop.set_dbmkt_items(m));
-		On<s2c_create_team_res>(m => GUIManager.Teampanel.AskTeamBack(m));
+		On<s2c_create_team_res>(OnTeamCheck);
+		On<s2c_buy_item_res>(m => PlayerManager.bagPacks.BuyItemSuccBack(m.tpid, null));
+		On<s2c_money_change>(OnMoney);
+		On<s2c_shop_day_itm_res>(OnShopDayItems);
+		On<s2c_bag_change>(OnBagChange);
+		On<s2c_err_msg>(m => UIToolTipManager.Instance.ShowPopTipMessage(SystemManager.database.GetLanguagePark("ServerErrorCode", m.res.ToString())));
 		On<s2c_get_pubed_team_res>(m => GUIManager.Teampanel.get_publish_team(m));
 		On<s2c_member_att_change>(m => GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m));
 		On<s2c_lvl_err_msg>(m => GUIManager.TeamConfirm.SetErrLvl(m));
@@ -48,17 +54,22 @@ public class MsgManager
 		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
 		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));
-		On<s2c_team_mates>(m => GameDataManager.teamData.set_team(m.tid, m.leader, m.mates));
-		On<s2c_buddy_list>(m => GameDataManager.buddyData.set_buddys(m.type, m.buddys));
-		On<s2c_recommend_buddy>(m => GameDataManager.buddyData.set_recommend(m.buddys));
-		On<s2c_mail_list>(m => GameDataManager.mailData.set_mails(m.mails));
-		On<s2c_mail_change>(m => { if (m.tp == 1) GameDataManager.mailData.on_del_mail(m.id); else GameDataManager.mailData.on_get_mail_item(m.id); });
+		On<s2c_team_mates>(OnTeam);
+		On<s2c_add_teammate>(OnAddMate);
+		On<s2c_rmv_teammate>(OnRemoveMate);
+		On<s2c_buddy_list>(OnBuddys);
+		On<s2c_recommend_buddy>(m => { GameDataManager.buddyData.set_recommend(m.buddys); if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow()) GUIManager.FriendPanel.UpdatePanel(); });
+		On<s2c_mail_list>(m => { GameDataManager.mailData.set_mails(m.mails); if (GUIManager.MailPanel != null && GUIManager.MailPanel.IsShow()) GUIManager.MailPanel.mailRank(); });
+		On<s2c_mail_change>(OnMailChange);
+		On<s2c_marry_res>(OnMarry);
 		On<s2c_clan_info>(OnClan);
-		On<s2c_skill_info>(m => GameDataManager.skillData.set_skills(m.skills));
+		On<s2c_skill_info>(m => { GameDataManager.skillData.set_skills(m.skills); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); });
 		On<s2c_lvl_pvpinfo_board_res>(m => GameDataManager.levelData.set_pvpinfo_board(m.infos));
-		On<s2c_answer_res>(m => GameDataManager.playerFunData.on_answer((int)m.type, m.ans));
-		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) PlayerManager.characterInfo.SetPKState(m.pk_state); });
+		On<s2c_answer_res>(OnAnswer);
+		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
+		On<s2c_hp_change>(OnHpChange);
+		On<s2c_mis_change>(OnMisChange);
 		On<s2c_clan_list>(m => GUIManager.ClanPanel.SetClanList(m.clans));
 		On<s2c_clan_reqs>(OnClanReqs);
 		On<s2c_rmis_res>(OnRmis);
@@ -91,7 +102,7 @@ public class MsgManager
 
 	/// <summary>
 	/// The main screen wakes with the game world, before the character's own info arrives: its
-	/// name, level and HP are shown again once it has.
+	/// name, level and HP are shown again once it has, and again at each change the server sends.
 	/// </summary>
 	void ShowCharacterInfo()
 	{
@@ -159,6 +170,221 @@ public class MsgManager
 		GameDataManager.rmissionData.set_clan_rmis_info(APP.createGroup("rmisarryid", msg.rmisarryid, "rmisarry", arr,
 			"next_reflush_tm", (uint)((NetSocket.Connection.cur_server_tm / 1000 / 86400 + 1) * 86400)));
 		GUIManager.ClanPanel._clanTask.RefreshClanMis();
+	}
+
+	/// <summary>
+	/// A sprite was hit or healed: its Health shows it. The player's own hp is kept in the
+	/// character record too (the main screen reads it there); when the player dies the respawn
+	/// prompt opens: sure respawns in place with the respawn item (or a free VIP respawn), cancel
+	/// returns to town, as the prompt's own respawn button does.
+	/// </summary>
+	void OnHpChange(s2c_hp_change msg)
+	{
+		bool self = msg.iid == PlayerManager.characterInfo.iid;
+		if (self)
+		{
+			if (msg.hpchange.die)
+				PlayerManager.characterInfo.hp = 0;
+			else
+				PlayerManager.characterInfo.modHp(msg.hpchange.hpadd);
+		}
+		BaseController bc;
+		if (PlayerManager.Instance != null && PlayerManager.Instance.Recipients.TryGetValue(msg.iid, out bc) && bc.components.health != null)
+			bc.components.health.OnHpChange(msg.hpchange);
+		else if (self)
+			ShowCharacterInfo();
+		if (self && msg.hpchange.die && UIToolTipManager.Instance != null)
+		{
+			UIToolTipManager.Instance.ShowDeathTip(null,
+				() => PlayController.Instance.SendRespawnMessage(LoadConfigManager.clientGeneralConfig.get_itemId_byFeatures("live"), 2),
+				() => PlayController.Instance.SendRespawnMessage(1, 1));
+		}
+	}
+
+	/// <summary>
+	/// A mission was accepted, moved on or finished: the mission list keeps it and the task
+	/// track is rebuilt.
+	/// </summary>
+	void OnMisChange(s2c_mis_change msg)
+	{
+		MissionData missions = GameDataManager.missionData;
+		if (msg.fin)
+		{
+			missions.on_finish(msg.misid);
+		}
+		else
+		{
+			Cross.Variant info = new Cross.Variant();
+			info["cnt"] = msg.cnt;
+			info["done"] = msg.done;
+			missions.on_accept(msg.misid, info);
+		}
+		if (PlayerManager.Instance != null)
+			PlayerManager.Instance.mission.RefreshMisTrack(string.Empty);
+	}
+
+	/// <summary>
+	/// A quiz answer was marked right or wrong: the quiz shows it and draws the next question.
+	/// </summary>
+	void OnAnswer(s2c_answer_res msg)
+	{
+		GameDataManager.playerFunData.on_answer((int)msg.type, msg.ans);
+		if (GUIManager.QAPanel != null && GUIManager.QAPanel.IsShow())
+		{
+			GUIManager.QAPanel.UpdateAnswer();
+			GUIManager.QAPanel.ShowQuestion();
+		}
+	}
+
+	/// <summary>
+	/// A chat line: the HUD's feed, and the chat room's list (not the system tips 11 and 12, which
+	/// the HUD shows as tips).
+	/// </summary>
+	void OnChat(s2c_chat_msg msg)
+	{
+		GUIManager.MainGUIPanel.ShowTalkMsg(msg);
+		if (msg.tp != 11 && msg.tp != 12 && GUIManager.chattingroomPanel != null)
+			GUIManager.chattingroomPanel.ShowChatMessage(msg);
+	}
+
+	/// <summary>
+	/// A relation list: the friends window shows it at once, and the friends go to the proposal
+	/// page's chooser too.
+	/// </summary>
+	void OnBuddys(s2c_buddy_list msg)
+	{
+		GameDataManager.buddyData.set_buddys(msg.type, msg.buddys);
+		if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow())
+			GUIManager.FriendPanel.UpdatePanel();
+		if (msg.type == 1 && GUIManager.MarryPanel != null && GUIManager.MarryPanel._getMarryPage.gameObject.activeInHierarchy)
+			GUIManager.MarryPanel._getMarryPage.reflushFriendComBox(msg.buddys);
+	}
+
+	/// <summary>
+	/// The player's whole team after each change (tid 0: none now): the team screen and the HUD's
+	/// member rows show it; out of a team, the screen's members are cleared.
+	/// </summary>
+	void OnTeam(s2c_team_mates msg)
+	{
+		GameDataManager.teamData.set_team(msg.tid, msg.leader, msg.mates);
+		if (msg.tid == 0)
+			GUIManager.Teampanel.changeAllTeamMate();
+		else
+			GUIManager.Teampanel.set_teammates(msg.mates);
+		ShowTeam();
+	}
+
+	/// <summary>
+	/// The team's members on the HUD's rows and the ready check's rows.
+	/// </summary>
+	void ShowTeam()
+	{
+		GUIManager.MainGUIPanel.set_Team_reqs(GameDataManager.teamData.teamdata);
+		GUIManager.TeamConfirm.Set_Team_Confirm(GameDataManager.teamData.teamdata);
+	}
+
+	/// <summary>
+	/// The team's ready check by tp: 1 it starts (the confirmation screen opens), 2 a member is
+	/// ready, 3 the leader's answer to the entry, 4 a teammate's position (teleport and follow).
+	/// </summary>
+	void OnTeamCheck(s2c_create_team_res msg)
+	{
+		if (msg.tp == 1)
+			GUIManager.Teampanel.SetShowCentPly(msg);
+		else if (msg.tp == 2)
+			GUIManager.TeamConfirm.SendSvreCentPly(msg);
+		else if (msg.tp == 4)
+			GUIManager.MainGUIPanel.SetChuanAndGen(msg);
+		else
+			GUIManager.Teampanel.AskTeamBack(msg);
+	}
+
+	/// <summary>
+	/// A player joined the team (the members get only the newcomer).
+	/// </summary>
+	void OnAddMate(s2c_add_teammate msg)
+	{
+		List<team_teammate> mates = GameDataManager.teamData.teamdata;
+		mates.RemoveAll(m => m.cid == msg.mate.cid);
+		mates.Add(msg.mate);
+		GUIManager.Teampanel.add_teammate(msg.mate);
+		ShowTeam();
+	}
+
+	/// <summary>
+	/// A member left the team.
+	/// </summary>
+	void OnRemoveMate(s2c_rmv_teammate msg)
+	{
+		GameDataManager.teamData.teamdata.RemoveAll(m => m.cid == msg.cid);
+		GUIManager.Teampanel.remove_teammate(msg.cid);
+		ShowTeam();
+	}
+
+	/// <summary>
+	/// A marriage message: lvl 0 is a proposal from cid (the answer page opens), otherwise the
+	/// couple's bond level (the player is married to cid; the couple page shows the level).
+	/// </summary>
+	void OnMarry(s2c_marry_res msg)
+	{
+		MarryPanel mp = GUIManager.MarryPanel;
+		if (msg.lvl == 0)
+		{
+			mp.AskPage.GetComponent<AskMarry>().Open(msg);
+			return;
+		}
+		PlayerManager.characterInfo.marryid = msg.cid;
+		mp.ToMarryPage.GetComponent<ToMarry>().ReflshMarryLvl(msg);
+	}
+
+	/// <summary>
+	/// A mail deleted (tp 1) or its attachments taken (tp 2): the mailbox drops its row or its icon.
+	/// </summary>
+	void OnMailChange(s2c_mail_change msg)
+	{
+		if (msg.tp == 1)
+			GameDataManager.mailData.on_del_mail(msg.id);
+		else
+			GameDataManager.mailData.on_get_mail_item(msg.id);
+		if (GUIManager.MailPanel == null || !GUIManager.MailPanel.IsShow())
+			return;
+		if (msg.tp == 1)
+			GUIManager.MailPanel.DelMail(msg.id);
+		else
+			GUIManager.MailPanel.getMailItem(msg.id);
+	}
+
+	/// <summary>
+	/// What is left to buy today of the limited shop items; an open shop shows the new counts.
+	/// </summary>
+	void OnShopDayItems(s2c_shop_day_itm_res msg)
+	{
+		for (int i = 0; i < msg.itms.Count; i++)
+			GameDataManager.playerFunData.set_left_can_buy(msg.itms[i].tpid, (int)msg.itms[i].mktp, msg.itms[i].left);
+		GUIManager.PadShop.RefreshShopData();
+	}
+
+	void OnMoney(s2c_money_change msg)
+	{
+		RoleInfo me = PlayerManager.characterInfo;
+		me.gold = msg.gold;
+		me.yb = msg.yb;
+		me.bndyb = msg.bndyb;
+		me.OnMoneyChange();
+	}
+
+	/// <summary>
+	/// Items that came into the bag, and new counts of ones in it (0: it left the bag).
+	/// </summary>
+	void OnBagChange(s2c_bag_change msg)
+	{
+		if (msg.add != null && msg.add.Count > 0)
+			PlayerManager.bagPacks.AddItems(msg.add);
+		if (msg.mod != null)
+		{
+			for (int i = 0; i < msg.mod.Count; i++)
+				PlayerManager.bagPacks.ModItemCnt(msg.mod[i].id, msg.mod[i].cnt);
+		}
 	}
 
 	void OnMail(s2c_get_mail msg)

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
-// Kept in the prefab like Unity's: a cloned row's button calls the clone's method.
 [System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	Callback mCallback;
+	// Kept with the widget as the inspector keeps them: a clone calls the cloned component.
 	[SerializeField] MonoBehaviour mTarget;
 	[SerializeField] string mMethodName;
 
