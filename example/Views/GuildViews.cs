@@ -1,8 +1,7 @@
 // The host's part of the guild screen's prefab (GUIManager.ClanPanel): which child calls which
 // method of the screen and of its pages (my guild, members and their actions, join requests, the
-// guild list, donations, the task board), the tabs, and the main screen's guild button; also the
-// confirm dialog's buttons, which the guild's actions go through. Children are named as the code
-// finds them; no art.
+// guild list, donations, the task board), the tabs, and the main screen's guild button. Children
+// are named as the code finds them; no art.
 using UnityEngine;
 
 static class GuildViews
@@ -11,16 +10,6 @@ static class GuildViews
 	internal static void Register()
 	{
 		PrefabRegistry.Register<ClanPanel>(Build);
-		PrefabRegistry.Register<UIToolTipManager>(m =>
-		{
-			UIToolDialogTip tip = m.ToolDialogTip;
-			// Another area's view may have wired the shared dialog already.
-			if (tip.queding.GetComponent<UIButton>() != null)
-				return;
-			Button(tip.queding, new EventDelegate(tip, "OnClickSure"));
-			Button(tip.quxiao, new EventDelegate(tip, "OnClickCancel"));
-			Button(tip.guanbi, new EventDelegate(tip, "OnClickCancel"));
-		});
 	}
 
 	static void Build(ClanPanel p)

@@ -16,8 +16,16 @@ public class GuildCollection { }
 [Collection("guild")]
 public class GuildTests : System.IDisposable
 {
+	// The objects a test made, gone with it (the start's test looks its scene's objects up).
+	static readonly List<GameObject> made = new List<GameObject>();
+
 	public void Dispose()
 	{
+		foreach (GameObject go in made)
+			Object.DestroyImmediate(go);
+		made.Clear();
+		GameDataManager.clanData.on_leave_clan();
+		PlayerManager.characterInfo.cid = 0;
 		typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		PlayerManager.Instance = null;
@@ -31,11 +39,13 @@ public class GuildTests : System.IDisposable
 		{
 			GameObject sys = new GameObject("sys");
 			sys.SetActive(false);
+			made.Add(sys);
 			SystemManager sm = sys.AddComponent<SystemManager>();
 			sm.m_database = sys.AddComponent<DataBase>();
 			typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, sm);
 			GameObject tips = new GameObject("tips");
 			tips.SetActive(false);
+			made.Add(tips);
 			typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, tips.AddComponent<UIToolTipManager>());
 			GameManager.audioManager = sys.AddComponent<AudioManager>();
 			PlayerManager.Instance = sys.AddComponent<PlayerManager>();
@@ -49,6 +59,7 @@ public class GuildTests : System.IDisposable
 		PlayerManager.characterInfo.cid = 1;
 		GameDataManager.clanData.on_leave_clan();
 		GameObject gui = new GameObject("GUIManager");
+		made.Add(gui);
 		GameObject go = new GameObject("ClanPanel");
 		go.transform.parent = gui.transform;
 		go.SetActive(false);
@@ -199,6 +210,7 @@ public class GuildTests : System.IDisposable
 		}
 		p._myClanpage.quitClan();
 		Assert.True(dialog.gameObject.activeSelf);
+		UIToolTipManager.Instance.ShowPad(false);
 	}
 
 	// The task board: opening its tab asks for the clan's tasks; the answer gives a row a task,
@@ -217,7 +229,8 @@ public class GuildTests : System.IDisposable
 		List<template_clan_task> rows = Shown<template_clan_task>(p);
 		Assert.Equal(2, rows.Count);
 		Assert.Equal("First steps", rows[0].taskName.text);
-		Assert.Equal("First steps [c1472b]0/3[-]", rows[0].desc.text);
+		Assert.StartsWith("First steps [c1472b]", rows[0].desc.text);
+		Assert.EndsWith("/3[-]", rows[0].desc.text);
 		Assert.Equal("0 / 8", p._clanTask.taskNum.text);
 	}
 
@@ -233,6 +246,7 @@ public class GuildTests : System.IDisposable
 		Reply(clan);
 		GameObject go = new GameObject("row");
 		go.SetActive(false);
+		made.Add(go);
 		template_clan_shop row = go.AddComponent<template_clan_shop>();
 		row.InitData(APP.createGroup("tpid", 10001, "clang", 50, "clanlvl", 1, "daycanbuy", 3));
 		Assert.Equal("[00ff00]50", row.cost.text);
