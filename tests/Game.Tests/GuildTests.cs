@@ -26,6 +26,9 @@ public class GuildTests : System.IDisposable
 		made.Clear();
 		GameDataManager.clanData.on_leave_clan();
 		PlayerManager.characterInfo.cid = 0;
+		LoadConfigManager.svrGeneralConfig = new SvrGeneralConfig();
+		LoadConfigManager.svrMissionConfig = new SvrMissionConfig();
+		LoadConfigManager.svrItemConfig = new SvrItemsConfig();
 		typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		PlayerManager.Instance = null;
