@@ -57,6 +57,7 @@ public class GUIManager : MonoBehaviour
 	public static GetItmSuccess GetItmSuccessPanel;
 	public static pad_npc NpcPanel;
 	public static Pad_QA QAPanel;
+	public static Pad_ChoseCamp ChoseCampPanel;
 
 	/// <summary>
 	/// The joystick and skill buttons: moved off screen while a screen is open.
@@ -111,6 +112,7 @@ public class GUIManager : MonoBehaviour
 		GetItmSuccessPanel = Create<GetItmSuccess>("GetItmSuccessPanel", false);
 		NpcPanel = Create<pad_npc>("NpcPanel", false);
 		QAPanel = Create<Pad_QA>("QAPanel", false);
+		ChoseCampPanel = Create<Pad_ChoseCamp>("ChoseCampPanel", false);
 
 		// The shown layers come last: their Awake and OnEnable find every screen in place.
 		headsDisplay = Create<HeadsDisplay>("headsDisplay", true);
@@ -146,12 +148,28 @@ public class GUIManager : MonoBehaviour
 		return go.AddComponent<T>();
 	}
 
+	private bool worldShown;
+
+	/// <summary>
+	/// Once the world is entered (the map change closes every screen): a character of no camp yet
+	/// (the creator leaves it 0) chooses one; today's activities give the countdown icon its windows.
+	/// </summary>
+	private void OnWorldShown()
+	{
+		worldShown = true;
+		if (PlayerManager.characterInfo.camp == 0)
+			ChoseCampPanel.ShowPad(true);
+		UIToolTipManager.Instance.GetTodayActivityData();
+	}
+
 	/// <summary>
 	/// Keeps PadBase's snapshot of open screens current and moves the controls off screen while
 	/// any is open.
 	/// </summary>
 	void LateUpdate()
 	{
+		if (!worldShown && !SystemManager.IsChangingMap && UIToolTipManager.Instance != null)
+			OnWorldShown();
 		if (PadBase.activePadBaseListClone.Count != PadBase.activePadBaseList.Count)
 		{
 			PadBase.activePadBaseListClone = new List<PadBase>(PadBase.activePadBaseList);

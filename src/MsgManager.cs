@@ -21,6 +21,7 @@ public class MsgManager
 	{
 		On<s2c_char_list>(OnCharList);
 		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
+		On<s2c_camp_res>(OnCamp);
 		On<s2c_player_detail_info>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
 		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_lvl_up>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
@@ -50,7 +51,8 @@ public class MsgManager
 		On<s2c_get_pubed_team_res>(m => GUIManager.Teampanel.get_publish_team(m));
 		On<s2c_member_att_change>(m => GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m));
 		On<s2c_lvl_err_msg>(m => GUIManager.TeamConfirm.SetErrLvl(m));
-		On<s2c_olarena_ladder>(m => GUIManager.ActivityHallPanel.FreshData(m));
+		On<s2c_olarena_ladder>(m => { GUIManager.ActivityHallPanel.FreshData(m); GUIManager.ActivityHallPanel.SetSelfInfo(m); });
+		On<s2c_olarena_logs>(m => GUIManager.ActivityHallPanel.setlogInfo(m.logs));
 		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
 		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));
@@ -63,10 +65,11 @@ public class MsgManager
 		On<s2c_mail_change>(OnMailChange);
 		On<s2c_marry_res>(OnMarry);
 		On<s2c_clan_info>(OnClan);
-		On<s2c_skill_info>(m => { GameDataManager.skillData.set_skills(m.skills); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); });
-		On<s2c_lvl_pvpinfo_board_res>(m => GameDataManager.levelData.set_pvpinfo_board(m.infos));
+		// The skill bar's slots unlock as the skills are learnt (the bar was set up before the list came).
+		On<s2c_skill_info>(m => { GameDataManager.skillData.set_skills(m.skills); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); if (PlayerSkillUseController.Instance != null) PlayerSkillUseController.Instance.InitialSkillLock(); });
 		On<s2c_answer_res>(OnAnswer);
 		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } });
+		On<s2c_lvl_pvpinfo_board_res>(m => { GameDataManager.levelData.set_pvpinfo_board(m.infos); GUIManager.CopyGuidePanel._fightGuide.UpdateWarPtRank(m); });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
 		On<s2c_hp_change>(OnHpChange);
 		On<s2c_mis_change>(OnMisChange);
@@ -108,6 +111,14 @@ public class MsgManager
 	{
 		if (GUIManager.MainGUIPanel != null)
 			GUIManager.MainGUIPanel.SetCharacterInfo();
+	}
+
+	void OnCamp(s2c_camp_res msg)
+	{
+		PlayerManager.characterInfo.camp = msg.camp;
+		ShowCharacterInfo();
+		if (GUIManager.ChoseCampPanel != null)
+			GUIManager.ChoseCampPanel.ShowPad(false);
 	}
 
 	void OnPlayerInfo(s2c_query_ply_info_res msg)
