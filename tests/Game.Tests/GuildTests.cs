@@ -38,27 +38,25 @@ public class GuildTests : System.IDisposable
 	{
 		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
 		_ = MsgManager.instance;
-		if (SystemManager.instance == null)
-		{
-			GameObject sys = new GameObject("sys");
-			sys.SetActive(false);
-			made.Add(sys);
-			SystemManager sm = sys.AddComponent<SystemManager>();
-			sm.m_database = sys.AddComponent<DataBase>();
-			typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, sm);
-			GameObject tips = new GameObject("tips");
-			tips.SetActive(false);
-			made.Add(tips);
-			typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, tips.AddComponent<UIToolTipManager>());
-			GameManager.audioManager = sys.AddComponent<AudioManager>();
-			PlayerManager.Instance = sys.AddComponent<PlayerManager>();
-			string dir = Path.GetDirectoryName(typeof(GuildTests).Assembly.Location);
-			while (!File.Exists(Path.Combine(dir, "Game.sln")))
-				dir = Path.GetDirectoryName(dir);
-			LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/general.xml"))));
-			LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/items.xml"))));
-			LoadConfigManager.svrMissionConfig.LoadMissionConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/mis.xml"))));
-		}
+		// The managers and configs the screen reads, the test's own (whatever ran before).
+		GameObject sys = new GameObject("sys");
+		sys.SetActive(false);
+		made.Add(sys);
+		SystemManager sm = sys.AddComponent<SystemManager>();
+		sm.m_database = sys.AddComponent<DataBase>();
+		typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, sm);
+		GameObject tips = new GameObject("tips");
+		tips.SetActive(false);
+		made.Add(tips);
+		typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, tips.AddComponent<UIToolTipManager>());
+		GameManager.audioManager = sys.AddComponent<AudioManager>();
+		PlayerManager.Instance = sys.AddComponent<PlayerManager>();
+		string dir = Path.GetDirectoryName(typeof(GuildTests).Assembly.Location);
+		while (!File.Exists(Path.Combine(dir, "Game.sln")))
+			dir = Path.GetDirectoryName(dir);
+		LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/general.xml"))));
+		LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/items.xml"))));
+		LoadConfigManager.svrMissionConfig.LoadMissionConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/mis.xml"))));
 		PlayerManager.characterInfo.cid = 1;
 		GameDataManager.clanData.on_leave_clan();
 		GameObject gui = new GameObject("GUIManager");
