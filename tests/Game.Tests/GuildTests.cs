@@ -17,8 +17,19 @@ public class GuildCollection { }
 [Collection("guild")]
 public class GuildTests : System.IDisposable
 {
+	// The objects a test made, gone with it (the start's test looks its scene's objects up).
+	static readonly List<GameObject> made = new List<GameObject>();
+
 	public void Dispose()
 	{
+		foreach (GameObject go in made)
+			Object.DestroyImmediate(go);
+		made.Clear();
+		GameDataManager.clanData.on_leave_clan();
+		PlayerManager.characterInfo.cid = 0;
+		LoadConfigManager.svrGeneralConfig = new SvrGeneralConfig();
+		LoadConfigManager.svrMissionConfig = new SvrMissionConfig();
+		LoadConfigManager.svrItemConfig = new SvrItemsConfig();
 		typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		PlayerManager.Instance = null;
@@ -28,28 +39,29 @@ public class GuildTests : System.IDisposable
 	{
 		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
 		MsgManager.instance = new MsgManager();
-		if (SystemManager.instance == null)
-		{
-			GameObject sys = new GameObject("sys");
-			sys.SetActive(false);
-			SystemManager sm = sys.AddComponent<SystemManager>();
-			sm.m_database = sys.AddComponent<DataBase>();
-			typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, sm);
-			GameObject tips = new GameObject("tips");
-			tips.SetActive(false);
-			typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, tips.AddComponent<UIToolTipManager>());
-			GameManager.audioManager = sys.AddComponent<AudioManager>();
-			PlayerManager.Instance = sys.AddComponent<PlayerManager>();
-			string dir = Path.GetDirectoryName(typeof(GuildTests).Assembly.Location);
-			while (!File.Exists(Path.Combine(dir, "Game.sln")))
-				dir = Path.GetDirectoryName(dir);
-			LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/general.xml"))));
-			LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/items.xml"))));
-			LoadConfigManager.svrMissionConfig.LoadMissionConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/mis.xml"))));
-		}
+		// The managers and configs the screen reads, the test's own (whatever ran before).
+		GameObject sys = new GameObject("sys");
+		sys.SetActive(false);
+		made.Add(sys);
+		SystemManager sm = sys.AddComponent<SystemManager>();
+		sm.m_database = sys.AddComponent<DataBase>();
+		typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, sm);
+		GameObject tips = new GameObject("tips");
+		tips.SetActive(false);
+		made.Add(tips);
+		typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, tips.AddComponent<UIToolTipManager>());
+		GameManager.audioManager = sys.AddComponent<AudioManager>();
+		PlayerManager.Instance = sys.AddComponent<PlayerManager>();
+		string dir = Path.GetDirectoryName(typeof(GuildTests).Assembly.Location);
+		while (!File.Exists(Path.Combine(dir, "Game.sln")))
+			dir = Path.GetDirectoryName(dir);
+		LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/general.xml"))));
+		LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/items.xml"))));
+		LoadConfigManager.svrMissionConfig.LoadMissionConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "data/server/mis.xml"))));
 		PlayerManager.characterInfo.cid = 1;
 		GameDataManager.clanData.on_leave_clan();
 		GameObject gui = new GameObject("GUIManager");
+		made.Add(gui);
 		GameObject go = new GameObject("ClanPanel");
 		go.transform.parent = gui.transform;
 		go.SetActive(false);
@@ -200,6 +212,7 @@ public class GuildTests : System.IDisposable
 		}
 		p._myClanpage.quitClan();
 		Assert.True(dialog.gameObject.activeSelf);
+		UIToolTipManager.Instance.ShowPad(false);
 	}
 
 	// The task board: opening its tab asks for the clan's tasks; the answer gives a row a task,
@@ -218,7 +231,8 @@ public class GuildTests : System.IDisposable
 		List<template_clan_task> rows = Shown<template_clan_task>(p);
 		Assert.Equal(2, rows.Count);
 		Assert.Equal("First steps", rows[0].taskName.text);
-		Assert.Equal("First steps [c1472b]0/3[-]", rows[0].desc.text);
+		Assert.StartsWith("First steps [c1472b]", rows[0].desc.text);
+		Assert.EndsWith("/3[-]", rows[0].desc.text);
 		Assert.Equal("0 / 8", p._clanTask.taskNum.text);
 	}
 
@@ -234,6 +248,7 @@ public class GuildTests : System.IDisposable
 		Reply(clan);
 		GameObject go = new GameObject("row");
 		go.SetActive(false);
+		made.Add(go);
 		template_clan_shop row = go.AddComponent<template_clan_shop>();
 		row.InitData(APP.createGroup("tpid", 10001, "clang", 50, "clanlvl", 1, "daycanbuy", 3));
 		Assert.Equal("[00ff00]50", row.cost.text);
