@@ -152,7 +152,7 @@ namespace ServerStandIn
 					}
 				}
 				level = lvl;
-				mapid = U(conf, "map", START_MAP);
+				mapid = U(conf["map"], "id", START_MAP);
 				SendMap();
 				SendLevel();
 				Send(zone);

@@ -1,6 +1,7 @@
 using ServerStandIn;
 using Xunit;
 
+[FreshGame]
 public class DungeonTests
 {
 	// Entering a dungeon: the day's free entries count down with each entry, the next one is

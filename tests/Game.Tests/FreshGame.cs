@@ -33,6 +33,7 @@ public class FreshGameAttribute : BeforeAfterTestAttribute
 		PlayerManager.Instance = null;
 		typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		typeof(GuiBagItemTools).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 }
 

@@ -74,6 +74,7 @@ public class Online : IDisposable
 		managers.SetActive(false);
 		managers.AddComponent<GameManager>();
 		SystemManager sm = managers.AddComponent<SystemManager>();
+		managers.AddComponent<LoadConfigManager>();
 		string dir = Path.Combine(Application.streamingAssetsPath, "DataBase");
 		foreach (FieldInfo f in typeof(DataBase).GetFields())
 		{
@@ -165,7 +166,7 @@ public class Online : IDisposable
 	/// <summary>
 	/// Runs the client's frames (socket callbacks, timers) until done() or ms have passed.
 	/// </summary>
-	public static bool Pump(Func<bool> done, int ms = 3000)
+	public static bool Pump(Func<bool> done, int ms = 10000)
 	{
 		for (int t = 0; t < ms; t += 5)
 		{

@@ -3,6 +3,7 @@ using ServerStandIn;
 using UnityEngine;
 using Xunit;
 
+[FreshGame]
 public class ShopTests
 {
 	static void Click(UIToolTipShop dialog, string button)

@@ -9,7 +9,6 @@ public class StartCollection
 {
 }
 
-[FreshGame]
 [Collection("start")]
 public class StartTests
 {
@@ -18,6 +17,8 @@ public class StartTests
 	[Fact]
 	public void FirstRunEndsOnTheMainScreenWithTheCreatedCharacter()
 	{
+		// Its own folder for the saved data: the test projects run side by side.
+		System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-data-start"));
 		PlayerLoop.Output = new StringWriter();
 		PlayerLoop.FrameSleepMs = 10;
 		Program.Start(null);

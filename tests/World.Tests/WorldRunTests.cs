@@ -3,8 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-[FreshGame]
-[Collection("start")]
+
 public class WorldRunTests
 {
 	// example/world-run.txt, headless: after entering the map the joystick walks the player over
@@ -12,6 +11,8 @@ public class WorldRunTests
 	[Fact]
 	public void JoystickWalksThePlayerAndTheServerHearsTheMoves()
 	{
+		// Its own folder for the saved data: the test projects run side by side.
+		System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-data-world"));
 		TextWriter console = Console.Out;
 		StringWriter server = new StringWriter();
 		Console.SetOut(TextWriter.Synchronized(server));
