@@ -4,9 +4,8 @@ using UnityEngine;
 using Xunit;
 using Xunit.Sdk;
 
-// The game's state is static: the tests run one at a time, the start's first.
+// The game's state is static: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
-[assembly: TestCollectionOrderer("StartFirstOrderer", "Game.Tests")]
 
 /// <summary>
 /// The game keeps its state in statics and in the objects of the player loop: a test marked
@@ -37,18 +36,3 @@ public class FreshGameAttribute : BeforeAfterTestAttribute
 	}
 }
 
-/// <summary>
-/// The start's tests run the whole program from its first scene, which reads state that only a
-/// new process has (the server's and the network's statics): their collection runs first.
-/// </summary>
-public class StartFirstOrderer : Xunit.ITestCollectionOrderer
-{
-	public System.Collections.Generic.IEnumerable<Xunit.Abstractions.ITestCollection> OrderTestCollections(System.Collections.Generic.IEnumerable<Xunit.Abstractions.ITestCollection> testCollections)
-	{
-		System.Collections.Generic.List<Xunit.Abstractions.ITestCollection> list = new System.Collections.Generic.List<Xunit.Abstractions.ITestCollection>(testCollections);
-		list.Sort((a, b) => (a.DisplayName == "start" ? 0 : 1).CompareTo(b.DisplayName == "start" ? 0 : 1) != 0
-			? (a.DisplayName == "start" ? 0 : 1).CompareTo(b.DisplayName == "start" ? 0 : 1)
-			: string.CompareOrdinal(a.DisplayName, b.DisplayName));
-		return list;
-	}
-}
