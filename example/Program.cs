@@ -262,7 +262,8 @@ public static class Program
 		roots.Clear();
 	}
 
-	static GameObject Child(GameObject parent, string name)
+	// A scene's or prefab's child by name (made where the blank art has none).
+	internal static GameObject Child(GameObject parent, string name)
 	{
 		Transform t = parent.transform.Find(name);
 		if (t != null)
@@ -272,7 +273,7 @@ public static class Program
 		return go;
 	}
 
-	static void Button(GameObject go, EventDelegate onClick)
+	internal static void Button(GameObject go, EventDelegate onClick)
 	{
 		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
 		button.onClick.Add(onClick);

@@ -13,9 +13,9 @@ static class EventViews
 		PrefabRegistry.Register<Pad_ChoseCamp>(p =>
 		{
 			foreach (string side in new string[] { "good", "evil", "btn_random" })
-				Button(Child(p.gameObject, side), new EventDelegate(p, "OnClickChoseCamp"));
-			Button(Child(p.gameObject, "btn_sure"), new EventDelegate(p, "OnSure"));
-			Button(Child(p.gameObject, "btn_exit"), new EventDelegate(p, "OnExit"));
+				Program.Button(Program.Child(p.gameObject, side), new EventDelegate(p, "OnClickChoseCamp"));
+			Program.Button(Program.Child(p.gameObject, "btn_sure"), new EventDelegate(p, "OnSure"));
+			Program.Button(Program.Child(p.gameObject, "btn_exit"), new EventDelegate(p, "OnExit"));
 			p.alert.SetActive(false);
 		});
 		PrefabRegistry.Register<CopyGuidePanel>(p =>
@@ -23,24 +23,24 @@ static class EventViews
 			FightGuide f = p._fightGuide;
 			f.scoreRank = new template_score_rank[10];
 			for (int i = 0; i < f.scoreRank.Length; i++)
-				f.scoreRank[i] = Child(f.scoreRankParent, "rank" + i).AddComponent<template_score_rank>();
-			Button(f.btn_arrow, new EventDelegate(f, "OnClickLeftFade"));
-			Button(Child(f.gameObject, "btn_exit"), new EventDelegate(f, "OnClickExit"));
+				f.scoreRank[i] = Program.Child(f.scoreRankParent, "rank" + i).AddComponent<template_score_rank>();
+			Program.Button(f.btn_arrow, new EventDelegate(f, "OnClickLeftFade"));
+			Program.Button(Program.Child(f.gameObject, "btn_exit"), new EventDelegate(f, "OnClickExit"));
 		});
-		PrefabRegistry.Register<UIToolTipManager>(t => Button(t.TipSprite.gameObject, new EventDelegate(t, "OpenActivity")));
+		PrefabRegistry.Register<UIToolTipManager>(t => Program.Button(t.TipSprite.gameObject, new EventDelegate(t, "OpenActivity")));
 		// The main screen's activity button belongs to its Lua part (not written): it opens the hall
 		// on its first tab (the daily events).
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m =>
 		{
-			Button(Child(m.gameObject, "btn_activity"), new EventDelegate(() => GUIManager.ActivityHallPanel.ShowPad(true, 1)));
+			Program.Button(Program.Child(m.gameObject, "btn_activity"), new EventDelegate(() => GUIManager.ActivityHallPanel.ShowPad(true, 1)));
 			// Its check of the character (Pad_MainUI.CheckLevelOrMission) offers the camp picker to a
 			// character of no camp yet (the creator leaves it 0).
-			Button(Child(m.gameObject, "btn_camp"), new EventDelegate(() => { if (PlayerManager.characterInfo.camp == 0) GUIManager.ChoseCampPanel.ShowPad(true); }));
+			Program.Button(Program.Child(m.gameObject, "btn_camp"), new EventDelegate(() => { if (PlayerManager.characterInfo.camp == 0) GUIManager.ChoseCampPanel.ShowPad(true); }));
 			// The buttons' red dots (RedBack's types 1..13 light 11 of them; 5 is the activity button's).
 			// The first-icons row: the eight-tab event window's icon (shown while a festival runs).
 			if (m.FirstIcons.Length == 0)
 			{
-				m.FirstIcons = new GameObject[] { Child(m.gameObject, "icon_cb") };
+				m.FirstIcons = new GameObject[] { Program.Child(m.gameObject, "icon_cb") };
 				m.FirstIcons[0].AddComponent<UISprite>();
 				m.FirstIcons[0].SetActive(false);
 			}
@@ -48,7 +48,7 @@ static class EventViews
 			{
 				m.MessageRedPoint = new GameObject[11];
 				for (int i = 0; i < m.MessageRedPoint.Length; i++)
-					m.MessageRedPoint[i] = Child(m.gameObject, "red" + i);
+					m.MessageRedPoint[i] = Program.Child(m.gameObject, "red" + i);
 			}
 		});
 	}
@@ -61,70 +61,54 @@ static class EventViews
 		h.AllToggle = new UIToggle[tabs.Length];
 		for (int i = 0; i < tabs.Length; i++)
 		{
-			GameObject tab = Child(h.gameObject, tabs[i]);
+			GameObject tab = Program.Child(h.gameObject, tabs[i]);
 			h.AllToggle[i] = tab.AddComponent<UIToggle>();
 			h.AllToggle[i].group = 18;
-			Button(tab, new EventDelegate(h, opens[i]));
+			Program.Button(tab, new EventDelegate(h, opens[i]));
 		}
 		h.tog = h.AllToggle[0];
-		Button(Child(h.gameObject, "btn_close"), new EventDelegate(h, "Btn_close"));
+		Program.Button(Program.Child(h.gameObject, "btn_close"), new EventDelegate(h, "Btn_close"));
 		// The daily events tab: a row (its ActivityPrefab is the row's first child), the five
 		// reward slots, next/last and the join button.
-		GameObject row = Child(h.ActPrefab, "act");
+		GameObject row = Program.Child(h.ActPrefab, "act");
 		row.AddComponent<ActivityPrefab>();
 		row.AddComponent<UICenterOnClick>();
-		Button(row, new EventDelegate(row.GetComponent<ActivityPrefab>(), "OnClickAct"));
+		Program.Button(row, new EventDelegate(row.GetComponent<ActivityPrefab>(), "OnClickAct"));
 		// The row, log, reward and slot templates are prefabs, not shown: kept under a hidden holder.
-		GameObject prefabs = Child(h.gameObject, "prefabs");
+		GameObject prefabs = Program.Child(h.gameObject, "prefabs");
 		prefabs.SetActive(false);
 		foreach (GameObject template in new GameObject[] { h.ActPrefab, h.logPvp, h.rewardItem, h.templateBg.gameObject })
 			template.transform.parent = prefabs.transform;
 		h.creatckbag();
-		Button(Child(h._Online, "btn_next"), new EventDelegate(h, "OnClickNextAct"));
-		Button(Child(h._Online, "btn_last"), new EventDelegate(h, "OnClicklastAct"));
-		Button(Child(h._Online, "btn_join"), new EventDelegate(h, "EnterLVL"));
+		Program.Button(Program.Child(h._Online, "btn_next"), new EventDelegate(h, "OnClickNextAct"));
+		Program.Button(Program.Child(h._Online, "btn_last"), new EventDelegate(h, "OnClicklastAct"));
+		Program.Button(Program.Child(h._Online, "btn_join"), new EventDelegate(h, "EnterLVL"));
 		// The war tabs.
-		Button(Child(h._School, "btn_goto"), new EventDelegate(h, "gotoClanWar"));
-		Button(Child(h._School, "btn_award"), new EventDelegate(h, "getClanAwd"));
-		Button(Child(h._Influence, "btn_goto"), new EventDelegate(h, "gotoCampWar"));
-		Button(h.GetRewardBtn, new EventDelegate(h, "GetCampwarWard"));
-		Button(Child(h._Single, "btn_goto"), new EventDelegate(h, "GotoBattle"));
+		Program.Button(Program.Child(h._School, "btn_goto"), new EventDelegate(h, "gotoClanWar"));
+		Program.Button(Program.Child(h._School, "btn_award"), new EventDelegate(h, "getClanAwd"));
+		Program.Button(Program.Child(h._Influence, "btn_goto"), new EventDelegate(h, "gotoCampWar"));
+		Program.Button(h.GetRewardBtn, new EventDelegate(h, "GetCampwarWard"));
+		Program.Button(Program.Child(h._Single, "btn_goto"), new EventDelegate(h, "GotoBattle"));
 		// The arena: three opponent cards, the award texts, cooldown, buying, logs and rewards.
 		h.modelPvp = new ModePanel[3];
 		for (int i = 0; i < h.modelPvp.Length; i++)
-			h.modelPvp[i] = Child(h._Pvp, "mode" + i).AddComponent<ModePanel>();
-		h.pvpWward = new UILabel[] { Child(h.pvpAward1, "Label").AddComponent<UILabel>(), Child(h.pvpWward2, "Label").AddComponent<UILabel>() };
-		h.MyRankReward = new GuiBagItem[] { Child(h.rewardPanle, "awd0").AddComponent<GuiBagItem>(), Child(h.rewardPanle, "awd1").AddComponent<GuiBagItem>() };
+			h.modelPvp[i] = Program.Child(h._Pvp, "mode" + i).AddComponent<ModePanel>();
+		h.pvpWward = new UILabel[] { Program.Child(h.pvpAward1, "Label").AddComponent<UILabel>(), Program.Child(h.pvpWward2, "Label").AddComponent<UILabel>() };
+		h.MyRankReward = new GuiBagItem[] { Program.Child(h.rewardPanle, "awd0").AddComponent<GuiBagItem>(), Program.Child(h.rewardPanle, "awd1").AddComponent<GuiBagItem>() };
 		h.logPvp.AddComponent<LogTemplate>();
 		h.logPanle.SetActive(false);
-		GuiBagItem[] props = { Child(h.rewardItem, "prop0").AddComponent<GuiBagItem>(), Child(h.rewardItem, "prop1").AddComponent<GuiBagItem>() };
+		GuiBagItem[] props = { Program.Child(h.rewardItem, "prop0").AddComponent<GuiBagItem>(), Program.Child(h.rewardItem, "prop1").AddComponent<GuiBagItem>() };
 		h.rewardItem.AddComponent<TemplateReward>().prop = props;
 		h.rewardPanle.SetActive(false);
 		h.wuxunInfo.SetActive(false);
 		h.jyinfo.SetActive(false);
-		Button(Child(h._Pvp, "btn_add"), new EventDelegate(h, "OnClickAddCount"));
-		Button(Child(h._Pvp, "btn_clear"), new EventDelegate(h, "OnClickClerTime"));
-		Button(Child(h._Pvp, "btn_log"), new EventDelegate(h, "OnClickOpenLog"));
-		Button(Child(h.logPanle, "btn_close"), new EventDelegate(h, "OnClickCloseLog"));
-		Button(Child(h._Pvp, "btn_rank"), new EventDelegate(h, "OnClickRankList"));
-		Button(Child(h._Pvp, "btn_reward"), new EventDelegate(h, "OnClickDayReward"));
-		Button(h.rewardButton.gameObject, new EventDelegate(h, "GetDailyAwards"));
-		Button(Child(h.rewardPanle, "btn_close"), new EventDelegate(h, "CloseDayReward"));
-	}
-
-	static GameObject Child(GameObject parent, string name)
-	{
-		Transform t = parent.transform.Find(name);
-		if (t != null)
-			return t.gameObject;
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static void Button(GameObject go, EventDelegate onClick)
-	{
-		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
-		button.onClick.Add(onClick);
+		Program.Button(Program.Child(h._Pvp, "btn_add"), new EventDelegate(h, "OnClickAddCount"));
+		Program.Button(Program.Child(h._Pvp, "btn_clear"), new EventDelegate(h, "OnClickClerTime"));
+		Program.Button(Program.Child(h._Pvp, "btn_log"), new EventDelegate(h, "OnClickOpenLog"));
+		Program.Button(Program.Child(h.logPanle, "btn_close"), new EventDelegate(h, "OnClickCloseLog"));
+		Program.Button(Program.Child(h._Pvp, "btn_rank"), new EventDelegate(h, "OnClickRankList"));
+		Program.Button(Program.Child(h._Pvp, "btn_reward"), new EventDelegate(h, "OnClickDayReward"));
+		Program.Button(h.rewardButton.gameObject, new EventDelegate(h, "GetDailyAwards"));
+		Program.Button(Program.Child(h.rewardPanle, "btn_close"), new EventDelegate(h, "CloseDayReward"));
 	}
 }
