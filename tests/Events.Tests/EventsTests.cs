@@ -57,6 +57,7 @@ public class EventsTests
 			Assert.Equal("Wolf", hall.modelPvp[0].lableName.text);
 
 			on.PeerSend(0, Arena(3, 1, on.cid));
+			Assert.True(Online.Pump(() => { lock (bob) return bob.FindAll(m => m is s2c_olarena_ladder).Count == 2; }));
 			UICamera.Tap(hall._Pvp.transform.Find("btn_log").gameObject);
 			Assert.True(Online.Pump(() => hall.logPvpParent.transform.childCount == 1));
 
