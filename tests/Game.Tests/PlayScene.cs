@@ -56,6 +56,8 @@ public static class PlayScene
 		}
 		if (GUIManager.Instance == null)
 		{
+			// The screens' prefab values are the start's (example/Views).
+			System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
 			new GameObject("UI Root").AddComponent<GUIManager>();
 			PlayerLoop.Step(2);
 		}

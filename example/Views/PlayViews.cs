@@ -1,0 +1,113 @@
+// The inspector values the play screens' prefabs hold (the host's part, as the scenes are): the
+// dialog's sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts,
+// the main screen's PK switch, buff count (opens the buff window) and task rows, the NPC dialog's
+// next/accept/hand-in button, the world map's region and line rows, the quiz's answers, the skill
+// rows' plus and the settings' toggles and sliders; and the rows and tables those lists are made of.
+using Mogo.Game;
+using UnityEngine;
+
+static class PlayViews
+{
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Register()
+	{
+		PrefabRegistry.Register<UIToolTipManager>(Tips);
+		PrefabRegistry.Register<Pad_MainGUI>(Main);
+		PrefabRegistry.Register<pad_npc>(p => UIEventListener.Get(p.btn_next).onClick = go => p.OnClickOk());
+		PrefabRegistry.Register<mapPanel>(Map);
+		PrefabRegistry.Register<Pad_QA>(Quiz);
+		PrefabRegistry.Register<SkillPanel>(p =>
+		{
+			// A skill row: its plus button raises the skill one level.
+			skillprefab skill = p.skillTemplate;
+			skill.Mlus.AddComponent<UIButton>().onClick.Add(new EventDelegate(skill, "OnClickMlus"));
+			skill.gameObject.SetActive(false);
+		});
+		PrefabRegistry.Register<pad_system>(Settings);
+	}
+
+	static void Tips(UIToolTipManager tips)
+	{
+		UIToolDialogTip dialog = tips.ToolDialogTip;
+		UIEventListener.Get(dialog.queding).onClick = go => dialog.OnClickSure();
+		UIEventListener.Get(dialog.quxiao).onClick = go => dialog.OnClickCancel();
+		UIEventListener.Get(dialog.guanbi).onClick = go => dialog.OnClickCancel();
+		UIToolDeathTip death = tips.ToolDeathTip;
+		UIEventListener.Get(Program.Child(death.gameObject, "sureBtn")).onClick = go => death.OnClickSure();
+		UIEventListener.Get(death.closeBtn.gameObject).onClick = go => death.OnClickCancel();
+		UIEventListener.Get(death.dzBtn.gameObject).onClick = go => death.OnClickDzPanel();
+		UIEventListener.Get(death.hcBtn.gameObject).onClick = go => death.OnClickHcPanel();
+		UIEventListener.Get(death.vipBtn.gameObject).onClick = go => death.OnClickVipPanel();
+	}
+
+	static void Main(Pad_MainGUI m)
+	{
+		UIEventListener.Get(m.pkstate.gameObject).onClick = go => m.OnClickPK();
+		UIEventListener.Get(m.buffCount.gameObject).onClick = go => m.OnClickBuff();
+		m.buffParent.gameObject.AddComponent<UITable>();
+		// The task tracker: the main task's row (first child of the task list), the branch rows'
+		// template (a row with its clickable desc) and their scrolled grid.
+		MissionRow(m._missionTemplate).SetActive(false);
+		MissionRow(new GameObject("mission")).transform.parent = m._taskList.transform;
+		Component(m.BranchStoryList.gameObject, typeof(UIScrollView));
+		m.BranchStoryList.gameObject.AddComponent<UIGridAuto>();
+	}
+
+	static GameObject MissionRow(GameObject row)
+	{
+		missionTemplate t = row.AddComponent<missionTemplate>();
+		t.desc.gameObject.AddComponent<BoxCollider>();
+		return row;
+	}
+
+	// The world map: a region row (a toggle; a tap previews it, its go button travels), the line
+	// button, a line row (a toggle in the line table) and the line confirm.
+	static void Map(mapPanel map)
+	{
+		((UIToggle)Component(map.linetemplate.gameObject, typeof(UIToggle))).group = 31;
+		map.linetemplate.gameObject.SetActive(false);
+		Component(map.lineparent, typeof(UITable));
+		Program.Button(map.linetemplate.gameObject, new EventDelegate(map.linetemplate, "onClick"));
+		Program.Button(Program.Child(map.linetemplate.gameObject, "btn_go"), new EventDelegate(map.linetemplate, "onClickTransport"));
+		UIEventListener.Get(map.line.gameObject).onClick = go => map.OnClickChoseLine();
+		UIToggle choice = (UIToggle)Component(map.template_chose.gameObject, typeof(UIToggle));
+		choice.group = 32;
+		choice.onChange.Add(new EventDelegate(map.template_chose, "OnClickLine"));
+		map.template_chose.gameObject.SetActive(false);
+		Component(map.ChoselineParent, typeof(UITable));
+		UIEventListener.Get(Program.Child(map.nChoseLine.gameObject, "btn_sureline")).onClick = go => map.OnClickReqLine();
+	}
+
+	// The quiz: its 20 result marks and four answer buttons (btn_answer1..4, read by name).
+	static void Quiz(Pad_QA qa)
+	{
+		for (int i = 0; i < 20; i++)
+			Program.Child(qa.resultList, "mark" + i).AddComponent<UISprite>();
+		for (int i = 1; i <= 4; i++)
+			Program.Button(Program.Child(qa.child1, "btn_answer" + i), new EventDelegate(qa, "OnClickAnswer"));
+		qa.templateq.gameObject.SetActive(false);
+	}
+
+	// The settings: each toggle and slider is named after its setting and reports its change; the
+	// display levels are one group.
+	static void Settings(pad_system settings)
+	{
+		UIToggle[] levels = { settings.showLevel0, settings.showLevel1, settings.showLevel2, settings.showLevel3 };
+		for (int i = 0; i < levels.Length; i++)
+		{
+			levels[i].name = "ShowLevel" + i;
+			levels[i].group = 33;
+		}
+		settings.showPlayerNum.name = "ShowPlayerNum";
+		foreach (UIToggle toggle in settings.GetComponentsInChildren<UIToggle>(true))
+			toggle.onChange.Add(new EventDelegate(settings, "OnClickToggle"));
+		foreach (UISlider slider in settings.GetComponentsInChildren<UISlider>(true))
+			slider.onChange.Add(new EventDelegate(settings, "OnClickSlider"));
+	}
+
+	// The component of that type the object holds (another view may have added it), else a new one.
+	static Component Component(GameObject go, System.Type type)
+	{
+		return go.GetComponent(type) ?? go.AddComponent(type);
+	}
+}

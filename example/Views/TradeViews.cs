@@ -1,0 +1,66 @@
+// The inspector values of the shop's and the buy dialog's prefabs (the host's part, as the scenes
+// are): the main screen's VIP button, the shop's tabs (group 51) and pages (group 52) with their
+// scrolled lists, the item and recharge cells (the cells' own clicks), the reward slots, the VIP
+// tab's and pay buttons, and the buy dialog's count and buttons.
+using UnityEngine;
+
+static class TradeViews
+{
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Register()
+	{
+		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m => UIEventListener.Get(m.VipSprite.gameObject).onClick = go => m.OnClickVip());
+		PrefabRegistry.Register<OnlineShop>(Shop);
+		PrefabRegistry.Register<UIToolTipManager>(t =>
+		{
+			UIToolTipShop buy = t.ToolTipShop;
+			buy.num.onChange.Add(new EventDelegate(buy, "OnInputChange"));
+			string[] buttons = { "btn_add", "OnClickAdd", "btn_minus", "OnClickMinus", "btn_max", "OnClickAddMax", "btn_buy", "OnClickBuy", "btn_close", "closeBuyitem" };
+			for (int i = 0; i < buttons.Length; i += 2)
+				Program.Button(Program.Child(buy.gameObject, buttons[i]), new EventDelegate(buy, buttons[i + 1]));
+		});
+	}
+
+	static void Shop(OnlineShop shop)
+	{
+		UIToggle[] tabs = { shop.ShopToggle, shop.RecToggle, shop.VipToggle, shop.BagToggle };
+		string[] names = { "BtnOnline", "Btnschool", "BtnOnVip", "BtnBag" };
+		for (int i = 0; i < tabs.Length; i++)
+		{
+			tabs[i].name = names[i];
+			tabs[i].group = 51;
+			tabs[i].onChange.Add(new EventDelegate(shop, "ToggleValueChanged"));
+		}
+		GameObject[] pages = { shop.Hot_panel, shop.Grow_panel, shop.consumables_panel, shop.BndSell_panel, shop.goldsell_panel };
+		string[] pageNames = { "hot", "grow", "consumables", "BndSell", "goldsell" };
+		for (int i = 0; i < pages.Length; i++)
+		{
+			pages[i].AddComponent<UIPanel>();
+			pages[i].AddComponent<UIScrollView>();
+			pages[i].AddComponent<ScrollViewLimitControl>();
+			UIToggle page = i == 0 ? shop.hometog : i == 2 ? shop.consumablesToggle : new GameObject().AddComponent<UIToggle>();
+			page.name = pageNames[i];
+			page.transform.parent = shop.toggleParent.transform;
+			page.group = 52;
+			page.onChange.Add(new EventDelegate(shop, "ShopValueChanged"));
+		}
+		shop.bg.AddComponent<UIDragScrollView>();
+		shop.BagPrefabList.gameObject.AddComponent<UIGrid>();
+		shopItem cell = shop.ItemPrefab.AddComponent<shopItem>();
+		Program.Button(shop.ItemPrefab, new EventDelegate(cell, "OpenShopitem"));
+		// A recharge cell's first child is its selection toggle.
+		new GameObject("toggle").AddComponent<UIToggle>().transform.parent = shop.YBPrefab.transform;
+		Ybprefab yb = shop.YBPrefab.AddComponent<Ybprefab>();
+		new GameObject("Sprite").transform.parent = yb.RMB.transform.parent;
+		Program.Button(shop.YBPrefab, new EventDelegate(yb, "OnClickThis"));
+		// The VIP tab's claim and buy buttons.
+		shop.bottom.onClick.Add(new EventDelegate(shop, "GetVipProp"));
+		Program.Button(shop.bottom1, new EventDelegate(shop, "OnClickBuy"));
+		// The recharge and bundle tabs' pay buttons.
+		Program.Button(Program.Child(shop.Btnschool, "btn_pay"), new EventDelegate(shop, "Recharging"));
+		Program.Button(Program.Child(shop.BtnBag, "btn_pay"), new EventDelegate(shop, "BagRecharging"));
+		// The recharge and bundle tabs' five reward slots, as the editor's menu builds them.
+		shop.creatckbagRec();
+		shop.BagItems = shop.CreateGuiBagItems(shop.ItemsList, 5, 85);
+	}
+}
