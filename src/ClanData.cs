@@ -102,6 +102,7 @@ public class ClanData
 	public void set_self_info(self_clan_infoC info)
 	{
 		_selfInfo = info;
+		IsGetClanDaySalary = info != null && info.get_salary != 0;
 	}
 
 	public void set_day_record(day_recordC rec)

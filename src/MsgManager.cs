@@ -54,7 +54,7 @@ public class MsgManager
 		On<s2c_get_pubed_team_res>(m => GUIManager.Teampanel.get_publish_team(m));
 		On<s2c_member_att_change>(m => GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m));
 		On<s2c_lvl_err_msg>(m => GUIManager.TeamConfirm.SetErrLvl(m));
-		On<s2c_olarena_ladder>(m => { GUIManager.ActivityHallPanel.FreshData(m); GUIManager.ActivityHallPanel.SetSelfInfo(m); });
+		On<s2c_olarena_ladder>(m => { GUIManager.ActivityHallPanel.FreshData(m); GUIManager.ActivityHallPanel.SetSelfInfo(m); UIToolTipManager.Instance.ToolPvpBuyCountTip.refreshMaxChallengeTimes(m); });
 		On<s2c_olarena_logs>(m => GUIManager.ActivityHallPanel.setlogInfo(m.logs));
 		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));

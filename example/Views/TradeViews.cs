@@ -1,7 +1,7 @@
 // The inspector values of the shop's and the buy dialog's prefabs (the host's part, as the scenes
 // are): the main screen's VIP button, the shop's tabs (group 51) and pages (group 52) with their
 // scrolled lists, the item and recharge cells (the cells' own clicks), the reward slots, the VIP
-// tab's and pay buttons, and the buy dialog's count and buttons.
+// tab's and pay buttons, and the buy dialogs' (items, arena attempts) count and buttons.
 using UnityEngine;
 
 static class TradeViews
@@ -13,12 +13,18 @@ static class TradeViews
 		PrefabRegistry.Register<OnlineShop>(Shop);
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{
-			UIToolTipShop buy = t.ToolTipShop;
-			buy.num.onChange.Add(new EventDelegate(buy, "OnInputChange"));
-			string[] buttons = { "btn_add", "OnClickAdd", "btn_minus", "OnClickMinus", "btn_max", "OnClickAddMax", "btn_buy", "OnClickBuy", "btn_close", "closeBuyitem" };
-			for (int i = 0; i < buttons.Length; i += 2)
-				Program.Button(Program.Child(buy.gameObject, buttons[i]), new EventDelegate(buy, buttons[i + 1]));
+			Counter(t.ToolTipShop, t.ToolTipShop.num);
+			Counter(t.ToolPvpBuyCountTip, t.ToolPvpBuyCountTip.num);
 		});
+	}
+
+	// A buy dialog (items, arena attempts): its count input and its plus, minus, max, buy and close.
+	static void Counter(MonoBehaviour tip, UIInput num)
+	{
+		num.onChange.Add(new EventDelegate(tip, "OnInputChange"));
+		string[] buttons = { "btn_add", "OnClickAdd", "btn_minus", "OnClickMinus", "btn_max", "OnClickAddMax", "btn_buy", "OnClickBuy", "btn_close", "closeBuyitem" };
+		for (int i = 0; i < buttons.Length; i += 2)
+			Program.Button(Program.Child(tip.gameObject, buttons[i]), new EventDelegate(tip, buttons[i + 1]));
 	}
 
 	static void Shop(OnlineShop shop)

@@ -86,6 +86,11 @@ namespace ServerStandIn
 						break;
 					case 7:
 						uint cnt = Math.Max(1u, msg.cnt);
+						if (me.arenaBought + cnt > U(game, "today_ladder_buy_cnt"))
+						{
+							Refuse(req, ERR_ARENA);
+							return true;
+						}
 						if (!Pay(req, 0, U(game, "olarena_buy_cnt_cost_yb") * cnt))
 							return true;
 						me.arenaBought += cnt;

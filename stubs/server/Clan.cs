@@ -122,6 +122,7 @@ namespace ServerStandIn
 						me.salaryDay = today;
 						me.gold += U(salary, "gld");
 						SendMoney();
+						SendClan(clan);
 						return true;
 					case c2s_leave_clan _:
 					case c2s_kick_clan_ply _:
@@ -295,6 +296,7 @@ namespace ServerStandIn
 					info.self.clang = s.me.clang;
 					info.self.cur_clanagld = s.me.clanGold;
 					info.self.cur_clanayb = s.me.clanYb;
+					info.self.get_salary = s.me.salaryDay == Now() / 86400 ? 1u : 0u;
 					s.Send(info);
 				}
 			}

@@ -172,22 +172,32 @@ public class GuildTests : System.IDisposable
 	}
 
 	// The donation page: the guild's points against the level's cost; the upgrade button only for
-	// the leader (leaderid comes from the member list).
+	// the leader (leaderid comes from the member list); the salary to take until the server says
+	// today's was taken.
 	[Fact]
 	public void DonationPageShowsPointsAndUpgradeForTheLeader()
 	{
 		ClanPanel p = Panel();
 		p.gameObject.SetActive(true);
+		PlayerLoop.Step(1);
 		Reply(Clan(550, Ply(1, "Hero", ClanData.LEADER, 0), Ply(2, "Bob", 0, 0)));
 		p.SetpageIndex(2);
 		p.ChangeTog(2);
-		Assert.Equal("필요 기여도 [ff3838]550/1000", p._clanGongXian._percent.text);
-		Assert.Equal(1u, p._clanGongXian.leaderid);
-		Assert.True(p._clanGongXian.btn_upgrade.activeSelf);
+		PlayerLoop.Step(1);
+		ClanGongXian g = p._clanGongXian;
+		Assert.Equal("필요 기여도 [ff3838]550/1000", g._percent.text);
+		Assert.Equal(1u, g.leaderid);
+		Assert.True(g.btn_upgrade.activeSelf);
+		Assert.True(g.canget.activeSelf);
 
-		Reply(Clan(1200, Ply(2, "Bob", ClanData.LEADER, 0), Ply(1, "Hero", 0, 0)));
-		Assert.Equal("필요 기여도 [5bff2f]1200/1000", p._clanGongXian._percent.text);
-		Assert.False(p._clanGongXian.btn_upgrade.activeSelf);
+		s2c_clan_info after = Clan(1200, Ply(2, "Bob", ClanData.LEADER, 0), Ply(1, "Hero", 0, 0));
+		after.self.get_salary = 1;
+		Reply(after);
+		PlayerLoop.Step(1);
+		Assert.Equal("필요 기여도 [5bff2f]1200/1000", g._percent.text);
+		Assert.False(g.btn_upgrade.activeSelf);
+		Assert.True(g.notget.activeSelf);
+		Assert.False(g.canget.activeSelf);
 	}
 
 	// Leaving or dissolving is refused inside a dungeon (no confirm dialog); outside, leaving asks

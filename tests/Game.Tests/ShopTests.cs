@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Threading;
+using NetSocket;
 using ServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -6,9 +9,19 @@ using Xunit;
 [FreshGame]
 public class ShopTests
 {
-	static void Click(UIToolTipShop dialog, string button)
+	static void Click(Component dialog, string button)
 	{
 		PlayerLoop.OnClick(dialog.transform.Find(button).gameObject);
+	}
+
+	// The server's answers, handled without running frames (frame timers stand still).
+	static void Replies(Func<bool> done)
+	{
+		for (int t = 0; t < 10000 && !done(); t += 5)
+		{
+			Connection.Update();
+			Thread.Sleep(5);
+		}
 	}
 
 	// The item and market configs as the game loads them from the server, and the client's own.
@@ -81,7 +94,8 @@ public class ShopTests
 		}
 	}
 
-	// Recharge: the chosen offer goes to the payment SDK, which answers unpaid; the game then
+	// Recharge and bundles: the chosen offer, and the bundle the tab selects once the server's
+	// list of bought bundles has come, go to the payment SDK, which answers unpaid; the game then
 	// grants nothing and shows nothing (the gems, the bag and the tip layer stay as they were).
 	[Fact]
 	public void AnUnpaidRechargeGrantsNothing()
@@ -93,9 +107,24 @@ public class ShopTests
 			int items = PlayerManager.bagPacks.BagItemPackIndexs.Count;
 			shop.SetCurrentToggle(2);
 			shop.ShowPad(true);
-			Online.Pump(() => false, 300);
-			PlayerLoop.OnClick(shop.PrefabList.Find("0").gameObject);
-			PlayerLoop.OnClick(shop.Btnschool.transform.Find("btn_pay").gameObject);
+			Online.Pump(() => shop.BagPrefabList.childCount > 0);
+			StringWriter sdk = new StringWriter();
+			TextWriter console = System.Console.Out;
+			System.Console.SetOut(sdk);
+			try
+			{
+				PlayerLoop.OnClick(shop.PrefabList.Find("0").gameObject);
+				PlayerLoop.OnClick(shop.Btnschool.transform.Find("btn_pay").gameObject);
+				PlayerLoop.OnClick(shop.BagToggle.gameObject);
+				PlayerLoop.OnClick(shop.BtnBag.transform.Find("btn_pay").gameObject);
+			}
+			finally
+			{
+				System.Console.SetOut(console);
+			}
+			Assert.Contains("payment cancelled {\"u8UserId\"", sdk.ToString());
+			Assert.Contains("\"productId\":\"gold_60\"", sdk.ToString());
+			Assert.Contains("\"productId\":\"bag_starter\"", sdk.ToString());
 			Online.Pump(() => false, 300);
 			Assert.Equal(100, PlayerManager.characterInfo.yb);
 			Assert.Equal(items, PlayerManager.bagPacks.BagItemPackIndexs.Count);
@@ -154,6 +183,42 @@ public class ShopTests
 			shop.UpdateAll();
 			Online.Pump(() => !shop.bottom.enabled);
 			Assert.False(shop.bottom.enabled);
+		}
+	}
+
+	// Arena attempts: the dialog's count stops at what is left to buy today (typed or added);
+	// buying takes the gems and the answer tells what was bought; a count the gems cannot pay is
+	// refused before anything is sent.
+	[Fact]
+	public void ArenaAttemptsAreBoughtUpToTheDayLimit()
+	{
+		using (Online o = new Online("fighter", 30))
+		{
+			UIToolTipManager tips = UIToolTipManager.Instance;
+			UIToolPvpBuyCountTip tip = tips.ToolPvpBuyCountTip;
+			RoleInfo me = PlayerManager.characterInfo;
+			tip.SetMsg(10, 3, 0);
+			tips.ShowToolPvpBuyCountTip();
+			PlayerLoop.OnType(tip.num.gameObject, "5");
+			Assert.Equal("3", tip.num.value);
+			Assert.Equal("[ffffff]30[-]", tip.Price.text);
+			Click(tip, "btn_minus");
+			Click(tip, "btn_buy");
+			Assert.False(tip.gameObject.activeSelf);
+			string bought = "2회의 도전기회를 구입，20다이아 사용하셨습니다.";
+			Replies(() => tips.ToolPopTip.labMsg.text == bought);
+			Assert.Equal(bought, tips.ToolPopTip.labMsg.text);
+			Assert.Equal(80, me.yb);
+
+			tip.SetMsg(10, 3, 2);
+			tips.ShowToolPvpBuyCountTip();
+			Click(tip, "btn_add");
+			Assert.Equal("1", tip.num.value);
+			me.yb = 5;
+			Click(tip, "btn_buy");
+			Assert.Equal("보유GOLD가 부족합니다.", tips.ToolPopTip.labMsg.text);
+			Online.Pump(() => false, 300);
+			Assert.Equal(5, me.yb);
 		}
 	}
 }
