@@ -1,4 +1,5 @@
-// Server stand-in, buying: shop items at their items.xml price (gems, else gold) into the bag, the
+// Server stand-in, buying: shop items at their items.xml price (gems, else gold; the bound-gem and
+// guild shops at market.xml's price in bound gems and guild points) into the bag, the
 // bundles bought so far, the VIP rewards, putting items on and off, and the bag and currency
 // replies other areas share.
 using System;
@@ -34,7 +35,22 @@ namespace ServerStandIn
 							Refuse(req, ERR_DAY_LIMIT);
 							return true;
 						}
-						if (buy.mktp == 7)
+						if (buy.mktp == 4)
+						{
+							// The guild shop: market.xml's clansell price, paid in the member's guild
+							// points, from the guild level it asks.
+							XmlElement cs = side.Conf("market", "//clansell[@tpid='" + buy.tpid + "']");
+							ClanState clan = side.ClanOf(me.clanid);
+							uint price = U(cs, "clang") * cnt;
+							if (cs == null || clan == null || clan.info.lvl < U(cs, "clanlvl") || me.clang < price)
+							{
+								Refuse(req, ERR_CLAN);
+								return true;
+							}
+							me.clang -= price;
+							SendClan(clan);
+						}
+						else if (buy.mktp == 7)
 						{
 							// The bound-gem shop: market.xml's bndsell price, paid in bound gems.
 							XmlElement bnd = side.Conf("market", "//bndsell[@tpid='" + buy.tpid + "']");
@@ -127,6 +143,7 @@ namespace ServerStandIn
 			uint DayLimit(uint tpid, uint mktp)
 			{
 				XmlElement e = mktp == 7 ? side.Conf("market", "//bndsell[@tpid='" + tpid + "']")
+					: mktp == 4 ? side.Conf("market", "//clansell[@tpid='" + tpid + "']")
 					: side.Conf("market", "//*[@item_id='" + tpid + "']");
 				return U(e, "daycanbuy");
 			}
@@ -152,8 +169,8 @@ namespace ServerStandIn
 				foreach (XmlElement e in side.Confs("market", "//*[@daycanbuy]"))
 				{
 					msg_shop_day_itm it = new msg_shop_day_itm();
-					it.mktp = e.Name == "bndsell" ? 7u : 1u;
-					it.tpid = U(e, it.mktp == 7 ? "tpid" : "item_id");
+					it.mktp = e.Name == "bndsell" ? 7u : e.Name == "clansell" ? 4u : 1u;
+					it.tpid = U(e, it.mktp == 1 ? "item_id" : "tpid");
 					it.left = (int)U(e, "daycanbuy") - (int)DayBought(it.tpid, it.mktp);
 					res.itms.Add(it);
 				}

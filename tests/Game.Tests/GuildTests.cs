@@ -270,4 +270,34 @@ public class GuildTests : System.IDisposable
 		Assert.Equal("[ff3838]2레벨 길드기능 사용가능[-]", row.state.text);
 		Assert.False(row.btn_up.enabled);
 	}
+
+	// A guild shop row's buy: paid in the member's guild points (given by donating) into the bag;
+	// with too few points left it is the game's own tip and nothing is bought.
+	[Fact]
+	public void ShopRowBuysWithTheMembersGuildPoints()
+	{
+		using (Online o = new Online("keeper", 10))
+		{
+			LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "items.xml"))));
+			ClanData clan = GameDataManager.clanData;
+			clan.JoinClan(1);
+			Online.Pump(() => clan.GetSelfInfo() != null);
+			clan.clan_donate(60, -1);
+			Online.Pump(() => clan.GetSelfInfo().clang == 60);
+			GameObject go = new GameObject("row");
+			go.SetActive(false);
+			made.Add(go);
+			template_clan_shop row = go.AddComponent<template_clan_shop>();
+			row.InitData(APP.createGroup("tpid", 10001, "clang", 50, "clanlvl", 1, "daycanbuy", 3));
+			row.OnClickbtn();
+			Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10001) == 1 && clan.GetSelfInfo().clang == 10);
+			Assert.Equal(1, PlayerManager.bagPacks.GetItemCount(10001));
+			Assert.Equal(10u, clan.GetSelfInfo().clang);
+
+			row.OnClickbtn();
+			Assert.Equal("notEnoughClang", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+			Online.Pump(() => false, 300);
+			Assert.Equal(1, PlayerManager.bagPacks.GetItemCount(10001));
+		}
+	}
 }
