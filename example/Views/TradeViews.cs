@@ -1,7 +1,8 @@
 // The inspector values of the shop's and the buy dialog's prefabs (the host's part, as the scenes
 // are): the main screen's VIP button, the shop's tabs (group 51) and pages (group 52) with their
 // scrolled lists, the item and recharge cells (the cells' own clicks), the reward slots, the VIP
-// tab's and pay buttons, and the buy dialogs' (items, arena attempts) count and buttons.
+// tab's and pay buttons, the buy dialogs' (items, arena attempts) count and buttons, and the
+// auction buy dialog's buttons.
 using UnityEngine;
 
 static class TradeViews
@@ -15,6 +16,9 @@ static class TradeViews
 		{
 			Counter(t.ToolTipShop, t.ToolTipShop.num);
 			Counter(t.ToolPvpBuyCountTip, t.ToolPvpBuyCountTip.num);
+			// The auction buy dialog's buy and close.
+			Program.Button(Program.Child(t.ToolTipMarketBuy.gameObject, "btn_buy"), new EventDelegate(t.ToolTipMarketBuy, "OnClickBuy"));
+			Program.Button(Program.Child(t.ToolTipMarketBuy.gameObject, "btn_close"), new EventDelegate(t.ToolTipMarketBuy, "OnClickClose"));
 		});
 	}
 

@@ -289,15 +289,16 @@ public class GuildTests : System.IDisposable
 			made.Add(go);
 			template_clan_shop row = go.AddComponent<template_clan_shop>();
 			row.InitData(APP.createGroup("tpid", 10001, "clang", 50, "clanlvl", 1, "daycanbuy", 3));
+			int had = PlayerManager.bagPacks.GetItemCount(10001);
 			row.OnClickbtn();
-			Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10001) == 1 && clan.GetSelfInfo().clang == 10);
-			Assert.Equal(1, PlayerManager.bagPacks.GetItemCount(10001));
+			Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10001) == had + 1 && clan.GetSelfInfo().clang == 10);
+			Assert.Equal(had + 1, PlayerManager.bagPacks.GetItemCount(10001));
 			Assert.Equal(10u, clan.GetSelfInfo().clang);
 
 			row.OnClickbtn();
 			Assert.Equal("notEnoughClang", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 			Online.Pump(() => false, 300);
-			Assert.Equal(1, PlayerManager.bagPacks.GetItemCount(10001));
+			Assert.Equal(had + 1, PlayerManager.bagPacks.GetItemCount(10001));
 		}
 	}
 }

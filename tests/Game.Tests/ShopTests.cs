@@ -221,4 +221,71 @@ public class ShopTests
 			Assert.Equal(5, me.yb);
 		}
 	}
+
+	// The VIP pad (Pad_Vip; the Lua HUD loads it from its bundle through LuaPanelManager, it is
+	// none of GUIManager's screens): a non-member buys the card, which is used at once on arrival;
+	// the member then claims the reward once.
+	[Fact]
+	public void TheVipPadBuysTheCardUsesItAndClaimsOnce()
+	{
+		using (Online o = new Online("crown2", 1))
+		{
+			Configs(o);
+			GameObject go = new GameObject("pad_vip");
+			go.SetActive(false);
+			go.transform.parent = o.gui.transform;
+			Pad_Vip pad = go.AddComponent<Pad_Vip>();
+			pad.ShowPad(true);
+			Online.Pump(() => pad.btn_get_text.text == "구매");
+			Assert.True(pad.state.activeSelf);
+			pad.OnClickBuy();
+			UIToolTipShop dialog = UIToolTipManager.Instance.ToolTipShop;
+			Assert.Equal("30", dialog.Price.text);
+			Click(dialog, "btn_buy");
+			Online.Pump(() => PlayerManager.characterInfo.isVip);
+			Assert.True(PlayerManager.characterInfo.isVip);
+			Assert.Equal(0, PlayerManager.bagPacks.GetItemCount(10004));
+
+			pad.UpdateAll();
+			Online.Pump(() => pad.btn_get_text.text == "수락");
+			Assert.False(pad.state.activeSelf);
+			pad.OnClickBuy();
+			pad.UpdateAll();
+			Online.Pump(() => pad.bottom1.activeSelf);
+			Assert.False(pad.bottom.activeSelf);
+		}
+	}
+
+	// Auction buy: the dialog shows the item, its count and price; a price above the gems is the
+	// game's tip and nothing is sent; otherwise the buy is sent and, as nothing was ever put up
+	// for auction on the stand-in, refused with the server's error (nothing taken, nothing given).
+	[Fact]
+	public void AnAuctionBuyBeyondTheGemsIsNotSentAndAMissingLotIsRefused()
+	{
+		using (Online o = new Online("bidder", 1))
+		{
+			Configs(o);
+			UIToolTipManager tips = UIToolTipManager.Instance;
+			UIToolMarketBuy dialog = tips.ToolTipMarketBuy;
+			int had = PlayerManager.bagPacks.GetItemCount(10001);
+			NetSocket.Request.auc_itm lot = new NetSocket.Request.auc_itm();
+			lot.cid = 99;
+			lot.yb = 500;
+			lot.itm = new BaseItemInfo { id = 7, tpid = 10001, cnt = 2 };
+			tips.ShowMarketBuy(true, lot);
+			Assert.Equal("2", dialog.labCnt.text);
+			Assert.Equal("500", dialog.labPrice.text);
+			Click(dialog, "btn_buy");
+			Assert.Equal("yb", tips.ToolPopTip.labMsg.text);
+			Assert.False(dialog.gameObject.activeSelf);
+
+			lot.yb = 40;
+			tips.ShowMarketBuy(true, lot);
+			Click(dialog, "btn_buy");
+			Online.Pump(() => tips.ToolPopTip.labMsg.text == GameSide.ERR_UNKNOWN.ToString());
+			Assert.Equal(GameSide.ERR_UNKNOWN.ToString(), tips.ToolPopTip.labMsg.text);
+			Assert.Equal(100, PlayerManager.characterInfo.yb);
+			Assert.Equal(had, PlayerManager.bagPacks.GetItemCount(10001));
+		}
+	}
 }
