@@ -73,6 +73,8 @@ namespace ServerStandIn
 						s2c_self_attchange att = new s2c_self_attchange();
 						att.hp = att.max_hp = MaxHp(ch);
 						Send(att);
+						// Back on the map where the player stands: the client's same-map entry brings it back to life.
+						SendMap();
 						return true;
 					case c2s_ply_msg ply when ply.tp == (int)cy_ccmd_tp.cy_ccmd_ply_msg || ply.tp == 28:
 						if (level == null)
