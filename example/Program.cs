@@ -125,6 +125,8 @@ public static class Program
 		managers.AddComponent<LuaPanelManager>();
 		managers.AddComponent<AtalsLoader>();
 		managers.AddComponent<PreLoadUIManager>();
+		// Boss respawn times, handed to the phone's notifications when the game goes to the background.
+		managers.AddComponent<BossPushMesMgr>();
 
 		// The loading screen, kept across scenes from its Awake; it hides itself at its last step.
 		GameObject loading = Root("LoadingPad");

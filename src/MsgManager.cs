@@ -64,7 +64,7 @@ public class MsgManager
 		On<s2c_rmv_teammate>(OnRemoveMate);
 		On<s2c_buddy_list>(OnBuddys);
 		On<s2c_recommend_buddy>(m => { GameDataManager.buddyData.set_recommend(m.buddys); if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow()) GUIManager.FriendPanel.UpdatePanel(); });
-		On<s2c_mail_list>(m => { GameDataManager.mailData.set_mails(m.mails); if (GUIManager.MailPanel != null && GUIManager.MailPanel.IsShow()) GUIManager.MailPanel.mailRank(); });
+		On<s2c_mail_list>(m => { GameDataManager.mailData.set_mails(m.mails); if (GUIManager.MailPanel != null && GUIManager.MailPanel.IsShow()) GUIManager.MailPanel.mailRank(); ShowMailRed(true); });
 		On<s2c_mail_change>(OnMailChange);
 		On<s2c_marry_res>(OnMarry);
 		On<s2c_clan_info>(OnClan);
@@ -360,6 +360,7 @@ public class MsgManager
 			GameDataManager.mailData.on_del_mail(msg.id);
 		else
 			GameDataManager.mailData.on_get_mail_item(msg.id);
+		ShowMailRed(false);
 		if (GUIManager.MailPanel == null || !GUIManager.MailPanel.IsShow())
 			return;
 		if (msg.tp == 1)
@@ -401,9 +402,24 @@ public class MsgManager
 		}
 	}
 
+	/// <summary>
+	/// Unread mail lights the main screen's mail red point; a box that arrives with unread mail
+	/// also shows the mail's bottom tip (once), which opens the mailbox.
+	/// </summary>
+	void ShowMailRed(bool tip)
+	{
+		if (GUIManager.MainGUIPanel == null || GUIManager.MailPanel == null)
+			return;
+		bool unread = GUIManager.MailPanel.checkMailRed();
+		GUIManager.MainGUIPanel.RedBack(unread, 2);
+		if (unread && tip)
+			GUIManager.MainGUIPanel.NeedShowMail();
+	}
+
 	void OnMail(s2c_get_mail msg)
 	{
 		GameDataManager.mailData.on_get_mail(msg);
+		ShowMailRed(false);
 		if (GUIManager.MailPanel != null && GUIManager.MailPanel.gameObject.activeInHierarchy)
 			GUIManager.MailPanel.UpdateMail(msg);
 	}

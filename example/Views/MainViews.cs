@@ -20,6 +20,14 @@ static class MainViews
 			p.MessageRedPoint = Row(p.gameObject, "MessageIcon", 11, false);
 			// The bottom tips, index 0..8.
 			p.BottomTips = Row(p.gameObject, "BottomTip", 9, true);
+			// Each shown only when its news comes; a tap opens its target: mail, ride, shop, team
+			// invite, friend, wing, join request, VIP shop tab, divorce.
+			string[] tips = { "OnClickMail", "OnClickRide", "OnClickPanda", "OnClickTipTeam", "OnClickTipFriend", "OnClickWing", "OnClickAttTeam", "OnClickVipTip", "OnClickMarryTip" };
+			for (int i = 0; i < tips.Length; i++)
+			{
+				p.BottomTips[i].SetActive(false);
+				Program.Button(p.BottomTips[i], new EventDelegate(p, tips[i]));
+			}
 			// The HUD's buttons that open screens.
 			Button(p, "btn_friend", "OnClickFriend");
 			Button(p, "btn_chat", "OnClickOpenChat");
@@ -55,7 +63,8 @@ static class MainViews
 		(go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>()).onClick.Add(onClick);
 	}
 
-	// n objects named name1..n under parent: the icons themselves (self), else a "red" child of each.
+	// n objects named name1..n under parent: the icons themselves (self), else a "red" child of each
+	// (hidden until its news comes).
 	static GameObject[] Row(GameObject parent, string name, int n, bool self)
 	{
 		GameObject[] row = new GameObject[n];
@@ -72,6 +81,7 @@ static class MainViews
 			row[i] = new GameObject("red");
 			row[i].transform.parent = icon.transform;
 			row[i].AddComponent<UISprite>();
+			row[i].SetActive(false);
 		}
 		return row;
 	}
