@@ -94,13 +94,13 @@ public class TipLayerTests
 		Assert.Equal("0/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
 		PlayScene.Click(death.closeBtn.gameObject);
 		Assert.False(death.gameObject.activeSelf);
-		c2s_respawn town = Assert.IsType<c2s_respawn>(PlayScene.Sent().FindLast(r => r is c2s_respawn));
+		c2s_respawn town = Assert.IsType<c2s_respawn>(PlayScene.Last<c2s_respawn>());
 		Assert.Equal(1, town.type);
 
 		PlayerManager.bagPacks.AddItems(new List<ItemInfo> { new ItemInfo { id = 900, tpid = 10005, cnt = 1 } });
 		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { die = true, criatk = new List<uint>() } });
 		PlayScene.Click(death.transform.Find("sureBtn").gameObject);
-		c2s_respawn inPlace = Assert.IsType<c2s_respawn>(PlayScene.Sent().FindLast(r => r is c2s_respawn));
+		c2s_respawn inPlace = Assert.IsType<c2s_respawn>(PlayScene.Last<c2s_respawn>());
 		Assert.Equal(2, inPlace.type);
 		Assert.Equal(10005u, inPlace.itmtp);
 		PlayScene.Receive(new s2c_self_attchange { hp = 400, max_hp = 400, mp = 40, max_mp = 40 });
@@ -128,5 +128,99 @@ public class TipLayerTests
 		PlayScene.Receive(new s2c_pk_state { iid = 77, pk_state = 1 });
 		Assert.Equal(1u, me.pk_state);
 		Assert.Equal("전체", GUIManager.MainGUIPanel.pkstate.text);
+	}
+}
+
+[FreshGame]
+[Collection("play")]
+public class MainScreenNewsTests
+{
+	// The mailbox the server sends at the entry holds unread mail: the main screen's mail red
+	// point and mail tip show; the tip opens the mailbox and hides itself.
+	[Fact]
+	public void UnreadMailShowsTheRedPointAndTheMailTip()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online me = new Online("reader", 1))
+		{
+			Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+			Assert.True(Online.Pump(() => hud.BottomTips[0].activeSelf));
+			Assert.True(hud.MessageRedPoint[6].activeSelf);
+			Assert.False(hud.BottomTips[2].activeSelf);
+			PlayScene.Click(hud.BottomTips[0]);
+			Assert.True(GUIManager.MailPanel.IsShow());
+			Assert.False(hud.BottomTips[0].activeSelf);
+		}
+	}
+
+	// The back key asks whether to quit: cancel keeps the game running, OK ends it.
+	[Fact]
+	public void BackKeyAsksBeforeQuitting()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		exit_control exit = new UnityEngine.GameObject("Camera").AddComponent<exit_control>();
+		UnityEngine.Input.Press(UnityEngine.KeyCode.Escape);
+		UnityEngine.PlayerLoop.Step(1);
+		Assert.True(exit.toolbox.gameObject.activeSelf);
+		Assert.Equal("종료하시겠습니까?", exit.toolbox.labTitle.text);
+		PlayScene.Click(exit.toolbox.cancelBtn);
+		Assert.False(exit.toolbox.gameObject.activeSelf);
+		Assert.False(UnityEngine.PlayerLoop.quitRequested);
+		UnityEngine.Input.Press(UnityEngine.KeyCode.Escape);
+		UnityEngine.PlayerLoop.Step(1);
+		PlayScene.Click(exit.toolbox.okBtn);
+		Assert.True(UnityEngine.PlayerLoop.quitRequested);
+		UnityEngine.PlayerLoop.quitRequested = false;
+	}
+
+	// The loading screen shows a tip and creeps toward each step; at the last step it runs the
+	// actions set for the end of loading and fades out (reset for the next load).
+	[Fact]
+	public void LoadingScreenRunsItsActionsAtTheLastStep()
+	{
+		PlayScene.Build();
+		UnityEngine.GameObject go = new UnityEngine.GameObject("LoadingPad");
+		go.AddComponent<UIPanel>();
+		Loading loading = go.AddComponent<Loading>();
+		go.SetActive(false);
+		int done = 0;
+		loading.SetLoadingAction(() => done++);
+		loading.UpadteStep(10, 30);
+		Assert.True(go.activeSelf);
+		Assert.NotEqual("", loading.loadingTips.text);
+		UnityEngine.PlayerLoop.Step(5);
+		Assert.InRange(loading._Slider.value, 0.001f, 10f / 30f + 0.01f);
+		Assert.Equal(0, done);
+		loading.UpadteStep(30, 30);
+		UnityEngine.PlayerLoop.Step(150);
+		Assert.Equal(1, done);
+		Assert.False(go.activeSelf);
+	}
+
+	// A boss's respawn time kept twice is one notice; each boss's notice goes to the phone when
+	// the game goes to the background.
+	[Fact]
+	public void BossRespawnNoticesAreScheduledOnPause()
+	{
+		BossPushMesMgr mgr = new UnityEngine.GameObject("ManagerControl").AddComponent<BossPushMesMgr>();
+		UnityEngine.PlayerLoop.Step(1);
+		mgr.InsertBossRelivePushMsgInfo("Wolf king", "Forest", 100);
+		mgr.InsertBossRelivePushMsgInfo("Wolf king", "Forest", 200);
+		mgr.InsertBossRelivePushMsgInfo("Bear", "Cave", 300);
+		Assert.Equal(2, mgr.boss_reliveMsgInfo.Count);
+		Assert.Contains(mgr.boss_reliveMsgInfo, m => m.content.Contains("Wolf king") && m.content.Contains("Forest"));
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Out;
+		System.Console.SetOut(log);
+		try
+		{
+			UnityEngine.PlayerLoop.Pause(true);
+		}
+		finally
+		{
+			System.Console.SetOut(console);
+		}
+		Assert.Contains("Wolf king", log.ToString());
+		Assert.Contains("Bear", log.ToString());
 	}
 }

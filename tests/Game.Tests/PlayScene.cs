@@ -62,16 +62,21 @@ public static class PlayScene
 	}
 
 	/// <summary>
-	/// Joins the game's socket client to a listener of the test's own.
+	/// Joins the game's socket client to a listener of the test's own (again when a test before
+	/// has taken the client elsewhere).
 	/// </summary>
 	public static void Connect()
 	{
-		if (peer != null)
+		if (peer != null && peer.Connected && NetworkManager.ClientHandle.IsConnected)
 			return;
-		listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
+		if (listener == null)
+		{
+			listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+		}
 		NetworkManager.ClientHandle.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
 		peer = listener.AcceptSocket();
+		inbox.Clear();
 		for (int i = 0; i < 100 && !NetworkManager.ClientHandle.IsConnected; i++)
 		{
 			System.Threading.Thread.Sleep(10);
@@ -109,6 +114,20 @@ public static class PlayScene
 			got.Add(MessageHandler.Handler(ba, frame[1], frame[0]));
 		}
 		return got;
+	}
+
+	/// <summary>
+	/// The last request of type T the game sent, waiting for it up to 10 s (null if none came).
+	/// </summary>
+	public static T Last<T>() where T : class
+	{
+		for (int i = 0; i < 200; i++)
+		{
+			T got = Sent().FindLast(r => r is T) as T;
+			if (got != null)
+				return got;
+		}
+		return null;
 	}
 
 	/// <summary>
