@@ -118,6 +118,7 @@ public class UIToolDeathTip : MonoBehaviour {
                     if (itemData.Value.info.tpid == LoadConfigManager.clientGeneralConfig.get_itemId_byFeatures("live"))
                     {
                         OnClickSure();
+                        break;
                     }
                 }
             }

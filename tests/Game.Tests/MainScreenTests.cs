@@ -107,6 +107,31 @@ public class TipLayerTests
 		Assert.Equal("400/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
 	}
 
+	// Dying with the auto-respawn setting on: the prompt shows the free respawns the server
+	// counts (none), and 10 s later respawns by itself once, with one of the respawn items.
+	[Fact]
+	public void AutoRespawnUsesOneRespawnItem()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		PlayerManager.characterInfo.iid = 77;
+		PlayerManager.bagPacks.AddItems(new List<ItemInfo> { new ItemInfo { id = 900, tpid = 10005, cnt = 1 }, new ItemInfo { id = 901, tpid = 10005, cnt = 1 } });
+		GameDataManager.systemData._autoData["autoRespawn"] = true;
+		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { die = true, criatk = new List<uint>() } });
+		UIToolDeathTip death = UIToolTipManager.Instance.ToolDeathTip;
+		Assert.NotNull(PlayScene.Last<c2s_get_vip>());
+		PlayScene.Receive(new s2c_get_vip_res { vip_data = new vip_info() });
+		Assert.Equal("vipLab 0/5", death.vipLabTex.text);
+		UnityEngine.PlayerLoop.Step(301);
+		List<Iclient_requst> sent = new List<Iclient_requst>();
+		for (int i = 0; i < 200 && !sent.Exists(r => r is c2s_respawn); i++)
+			sent.AddRange(PlayScene.Sent());
+		sent.AddRange(PlayScene.Sent());
+		Assert.Single(sent.FindAll(r => r is c2s_respawn));
+		Assert.False(death.gameObject.activeSelf);
+	}
+
 	// The PK switch below the configured minimum level (30) only tells the level; at it, the mode
 	// chooser opens, and the server's new mode shows on the HUD.
 	[Fact]
