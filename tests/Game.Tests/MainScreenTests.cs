@@ -178,6 +178,27 @@ public class MainScreenNewsTests
 		}
 	}
 
+	// The collect bar fills over its time (a second collect meanwhile is ignored), then runs its
+	// action once and hides.
+	[Fact]
+	public void CollectBarRunsItsActionWhenFull()
+	{
+		PlayScene.Build();
+		Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+		int first = 0, second = 0;
+		hud.SetCollectBar(1f, () => first++);
+		hud.SetCollectBar(1f, () => second++);
+		Assert.True(hud.isInCollect());
+		UnityEngine.PlayerLoop.Step(15);
+		Assert.InRange(hud.collectBar.value, 0.3f, 0.7f);
+		Assert.Equal(0, first);
+		UnityEngine.PlayerLoop.Step(20);
+		Assert.Equal(1, first);
+		Assert.Equal(0, second);
+		Assert.False(hud.isInCollect());
+		Assert.False(hud.collectBar.gameObject.activeSelf);
+	}
+
 	// The back key asks whether to quit: cancel keeps the game running, OK ends it.
 	[Fact]
 	public void BackKeyAsksBeforeQuitting()
