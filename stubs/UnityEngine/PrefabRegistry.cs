@@ -3,7 +3,8 @@
 // component type, PrefabRegistry.Register<FriendPanel>(p => { ... }), which runs on every new
 // component of that type right after its serialized fields are filled, as a prefab's values load.
 // Several registrations for one type all run, in the order they were made; registering the same
-// build again changes nothing.
+// build again changes nothing. A prefab loaded by name (Resources.Load, an asset bundle's asset)
+// gets what PrefabRegistry.Register("name", go => { ... }) adds to its blank object.
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +13,18 @@ namespace UnityEngine
 	public static class PrefabRegistry
 	{
 		static readonly Dictionary<Type, List<Delegate>> builds = new Dictionary<Type, List<Delegate>>();
+		static readonly Dictionary<string, Action<GameObject>> named = new Dictionary<string, Action<GameObject>>();
+
+		public static void Register(string prefabName, Action<GameObject> build)
+		{
+			named[prefabName] = build;
+		}
+
+		internal static void Apply(GameObject prefab)
+		{
+			Action<GameObject> build;
+			if (named.TryGetValue(prefab.name, out build)) build(prefab);
+		}
 
 		public static void Register<T>(Action<T> build) where T : Component
 		{

@@ -42,6 +42,7 @@ namespace UnityEngine
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
 				GameObject go = new GameObject(name, false);
+				PrefabRegistry.Apply(go);
 				if (type == typeof(GameObject)) return go;
 				if (type == typeof(Transform)) return go.transform;
 				Component c = go.AddComponentRaw(type);

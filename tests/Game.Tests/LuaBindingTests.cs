@@ -1,4 +1,7 @@
+using System.Runtime.CompilerServices;
 using NetSocket.Request;
+using SLua;
+using UnityEngine;
 using Xunit;
 
 [FreshGame]
@@ -55,5 +58,61 @@ public class LuaBindingTests
 			lua.Destroy();
 			LuaBindingManager.scriptBytes.Remove("role");
 		}
+	}
+
+	// The play scene with the game's own Lua scripts (data/StreamingAssets/scripts), as the start
+	// loads them.
+	static LuaState GameScripts()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
+		SystemManager.instance.loadLuaScriptFromStreamingAsset = true;
+		new LuaBindingManager().Create();
+		return LuaBindingManager.Instance.getLuaState();
+	}
+
+	// LuaPanelManager loads a Lua screen from its bundle under the UI camera, gives its script the
+	// screen and shows it; a call queued for the cached screen runs its script's function; Close
+	// hides it.
+	[Fact]
+	public void LuaScreenShowsRunsItsScriptAndCloses()
+	{
+		LuaState lua = GameScripts();
+		SystemManager.instance.disableDynamicLoadAtlas = false;
+		SystemManager.instance.gameObject.AddComponent<LuaPanelManager>();
+		new GameObject("Camera").transform.parent = GUIManager.Instance.transform;
+
+		LuaPanelManager.Open("Pad_FestivalActive");
+		PlayerLoop.Step(3);
+		PadBase pad = LuaPanelManager.Instance.cachedPanel["Pad_FestivalActive"].padBase;
+		Assert.True(pad.gameObject.activeInHierarchy);
+		Assert.Same(pad, lua["Pad_FestivalActive.padBase"]);
+
+		LuaBindingManager.CallLuaFunction("Pad_FestivalActive.SetRedTable", 2, 1);
+		LuaPanelManager.Open("Pad_FestivalActive", "CheckRedPoint");
+		PlayerLoop.Step(1);
+		Assert.Equal(true, lua["Pad_FestivalActive.red"]);
+
+		LuaPanelManager.Close("Pad_FestivalActive");
+		Assert.False(pad.gameObject.activeSelf);
+	}
+
+	// The main screen's red dots reach the new-server hub's script (its count of what can be
+	// claimed), and a boss's health its boss bar: shown, updated, removed.
+	[Fact]
+	public void MainScreenCallsReachTheLuaScreens()
+	{
+		LuaState lua = GameScripts();
+
+		GameDataManager.lguiNewKfActivityData.setTzBtnState(2, 1);
+		Assert.Equal(1L, lua["Pad_NewServerActive.redTips"]);
+		Assert.True(GUIManager.MainGUIPanel.MessageRedPoint[3].activeSelf);
+
+		Nordarix.Health.UpdateBossBlood(7, false, "Ogre", "boss_ogre", 80, 100);
+		Nordarix.Health.UpdateBossBlood(7, false, "Ogre", "boss_ogre", 45, 100);
+		Assert.Equal("Ogre", lua["Pad_MainUI.boss.name"]);
+		Assert.Equal(45L, lua["Pad_MainUI.boss.hp"]);
+		Nordarix.Health.UpdateBossBlood(7, true, null, null, 0, 100);
+		Assert.Null(lua["Pad_MainUI.boss"]);
 	}
 }
