@@ -10,7 +10,6 @@ static class LuaViews
 	{
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m => m.luaModelName = "Pad_MainUI");
 		LuaScreen<Pad_FestivalActive>("Pad_FestivalActive");
-		LuaScreen<Pad_NewServerActive>("Pad_NewServerActive");
 	}
 
 	static void LuaScreen<T>(string luaModelName) where T : PadBase
