@@ -1,5 +1,8 @@
-// The tip layer's prefab (UIToolTipManager): the skill-use tip's first pooled tip; the back key's
-// question boxes (exit_control), hidden until asked.
+// The tip layer's prefab (UIToolTipManager): the skill-use tip's first pooled tip, the help tip's
+// close and the text input tip's send and close buttons; the back key's question boxes
+// (exit_control), hidden until asked; and the screens' buttons that open those tips: the activity
+// hall's rule button (help tip), the team screen's create, recruit (text input tip) and leave
+// (dialog) buttons.
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -8,7 +11,27 @@ static class TipViews
 	[ModuleInitializer]
 	internal static void Register()
 	{
-		PrefabRegistry.Register<UIToolTipManager>(t => t.ToolSkillUseTip.skillusetipGameobjectPrefab.AddComponent<UISkillUseSingleTip>());
+		PrefabRegistry.Register<UIToolTipManager>(t =>
+		{
+			t.ToolSkillUseTip.skillusetipGameobjectPrefab.AddComponent<UISkillUseSingleTip>();
+			Program.Button(Program.Child(t.ToolHelpTip.gameObject, "btn_close"), new EventDelegate(t.ToolHelpTip, "OnCloseTip"));
+			Program.Button(Program.Child(t.ToolWriteTip.gameObject, "btn_send"), new EventDelegate(t.ToolWriteTip, "OnClick"));
+			Program.Button(Program.Child(t.ToolWriteTip.gameObject, "btn_close"), new EventDelegate(t.ToolWriteTip, "close"));
+		});
 		PrefabRegistry.Register<exit_control>(e => { e.toolbox.gameObject.SetActive(false); e.ToolBoxTips.gameObject.SetActive(false); });
+		PrefabRegistry.Register<ActivityHall>(h => Program.Button(Program.Child(h.gameObject, "btn_rule"), new EventDelegate(h, "ShowRule")));
+		PrefabRegistry.Register<TeamScript>(t =>
+		{
+			Program.Button(t.CreatTeamBtn, new EventDelegate(t, "creatTeam"));
+			Program.Button(t.recruitBtn, new EventDelegate(t, "openSendTeamMsg"));
+			Program.Button(t.QuitTeamBtn, new EventDelegate(t, "leaveTeam"));
+			// The own team's five member rows.
+			if (t._teamMemberArr.Length == 0)
+			{
+				t._teamMemberArr = new teamprefab[5];
+				for (int i = 0; i < t._teamMemberArr.Length; i++)
+					t._teamMemberArr[i] = Program.Child(t.TeamPrefabList.gameObject, "member" + i).AddComponent<teamprefab>();
+			}
+		});
 	}
 }

@@ -132,6 +132,49 @@ public class TipLayerTests
 		Assert.False(death.gameObject.activeSelf);
 	}
 
+	// The team screen's recruit button opens the text input tip with the recruit text; what the
+	// player types goes to the team chat after the team's apply link.
+	[Fact]
+	public void RecruitTextGoesFromTheInputTipToTheChat()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		TeamScript team = GUIManager.Teampanel;
+		team.ShowPad(true);
+		team.set_teammates(new List<team_teammate> { new team_teammate { cid = 5, name = "Hero", level = 10 } });
+		UIToolWriteTip write = UIToolTipManager.Instance.ToolWriteTip;
+		PlayScene.Click(team.recruitBtn);
+		Assert.True(write.gameObject.activeSelf);
+		Assert.Equal("파티모집중입니다！", write.input.value);
+		write.input.value = "Two more";
+		PlayScene.Click(write.transform.Find("btn_send").gameObject);
+		Assert.False(write.gameObject.activeSelf);
+		c2s_chat_msg chat = PlayScene.Last<c2s_chat_msg>();
+		Assert.Equal(7u, chat.tp);
+		Assert.StartsWith("[url=ApplyTeam_", chat.msg);
+		Assert.EndsWith("Two more", chat.msg);
+	}
+
+	// The help tip shows its text and title (a tip without a title keeps the last one); its close
+	// hides it and clears the text.
+	[Fact]
+	public void HelpTipShowsItsTextUntilClosed()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
+		UIToolHelpTip help = UIToolTipManager.Instance.ToolHelpTip;
+		UIToolTipManager.Instance.ShowHelpTip("Hit the wolves.", "Rules");
+		UIToolTipManager.Instance.ShowHelpTip("Mind the time.");
+		Assert.True(help.gameObject.activeSelf);
+		Assert.Equal("Mind the time.", help.texts.text);
+		Assert.Equal("Rules", help.titleName.text);
+		PlayScene.Click(help.transform.Find("btn_close").gameObject);
+		Assert.False(help.gameObject.activeSelf);
+		Assert.Equal("", help.texts.text);
+	}
+
 	// The PK switch below the configured minimum level (30) only tells the level; at it, the mode
 	// chooser opens, and the server's new mode shows on the HUD.
 	[Fact]
