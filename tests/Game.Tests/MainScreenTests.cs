@@ -175,6 +175,25 @@ public class TipLayerTests
 		Assert.Equal("", help.texts.text);
 	}
 
+	// A server's roll notice (chat type 11) scrolls across the roll tip once, then the tip hides;
+	// it stays out of the chat feed.
+	[Fact]
+	public void RollNoticeScrollsOnceAndHides()
+	{
+		PlayScene.Build();
+		UIToolRollTip roll = UIToolTipManager.Instance.ToolRollTip;
+		PlayScene.Receive(new s2c_chat_msg { tp = 11, msg = "The dragon wakes in the cave." });
+		UnityEngine.PlayerLoop.Step(2);
+		Assert.True(roll.gameObject.activeSelf);
+		Assert.Equal("The dragon wakes in the cave.", roll.labInfo.text);
+		float x = roll.labInfo.transform.localPosition.x;
+		UnityEngine.PlayerLoop.Step(10);
+		Assert.Equal(x - 25f, roll.labInfo.transform.localPosition.x, 2);
+		Assert.Equal(0, GUIManager.MainGUIPanel._talkTable.transform.childCount);
+		UnityEngine.PlayerLoop.Step(600);
+		Assert.False(roll.gameObject.activeSelf);
+	}
+
 	// The PK switch below the configured minimum level (30) only tells the level; at it, the mode
 	// chooser opens, and the server's new mode shows on the HUD.
 	[Fact]
