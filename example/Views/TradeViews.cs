@@ -1,8 +1,8 @@
 // The inspector values of the shop's and the buy dialog's prefabs (the host's part, as the scenes
 // are): the main screen's VIP button, the shop's tabs (group 51) and pages (group 52) with their
 // scrolled lists, the item and recharge cells (the cells' own clicks), the reward slots, the VIP
-// tab's and pay buttons, the buy dialogs' (items, arena attempts) count and buttons, and the
-// auction buy dialog's buttons.
+// tab's and pay buttons, the buy dialogs' (items, arena attempts) count and buttons, the
+// auction buy dialog's buttons, and the VIP pad (a Lua-opened bundle screen).
 using UnityEngine;
 
 static class TradeViews
@@ -10,7 +10,29 @@ static class TradeViews
 	[System.Runtime.CompilerServices.ModuleInitializer]
 	internal static void Register()
 	{
-		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m => UIEventListener.Get(m.VipSprite.gameObject).onClick = go => m.OnClickVip());
+		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m =>
+		{
+			UIEventListener.Get(m.VipSprite.gameObject).onClick = go => m.OnClickVip();
+			// The VIP pad is opened by the main screen's Lua part (not written): a button stands in
+			// for that part's.
+			Program.Button(Program.Child(m.gameObject, "btn_crown"), new EventDelegate(() => LuaPanelManager.Open("Pad_Vip")));
+		});
+		// The VIP pad is one of the Lua screens the scene preloads (LuaBindingPanel.luaPanel; with
+		// dynamic loading off LuaPanelManager opens Pad_Vip.padBase), hidden; its buy/claim,
+		// buy-again, charge and close buttons and its five reward slots (as the editor's menu builds them).
+		PrefabRegistry.Register<LuaBindingPanel>(panel =>
+		{
+			GameObject go = Program.Child(panel.gameObject, "Pad_Vip");
+			go.SetActive(false);
+			Pad_Vip p = go.AddComponent<Pad_Vip>();
+			p.luaModelName = "Pad_Vip";
+			Program.Button(p.bottom, new EventDelegate(p, "OnClickBuy"));
+			Program.Button(p.bottom1, new EventDelegate(p, "ContineBuyVip"));
+			Program.Button(Program.Child(go, "btn_charge"), new EventDelegate(p, "OnClickCharge"));
+			Program.Button(Program.Child(go, "btn_close"), new EventDelegate(p, "OnClickClose"));
+			p.creatckbag();
+			panel.luaPanel.Add(p);
+		});
 		PrefabRegistry.Register<OnlineShop>(Shop);
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{

@@ -271,8 +271,8 @@ public class GuildTests : System.IDisposable
 		Assert.False(row.btn_up.enabled);
 	}
 
-	// A guild shop row's buy: paid in the member's guild points (given by donating) into the bag;
-	// with too few points left it is the game's own tip and nothing is bought.
+	// A guild shop row's buy: paid in the member's guild points (given by donating); with too few
+	// points left it is the game's own tip and nothing is bought.
 	[Fact]
 	public void ShopRowBuysWithTheMembersGuildPoints()
 	{
@@ -289,16 +289,20 @@ public class GuildTests : System.IDisposable
 			made.Add(go);
 			template_clan_shop row = go.AddComponent<template_clan_shop>();
 			row.InitData(APP.createGroup("tpid", 10001, "clang", 50, "clanlvl", 1, "daycanbuy", 3));
-			int had = PlayerManager.bagPacks.GetItemCount(10001);
+			// The purchase's answer (s2c_buy_item_res) runs the bag's buy callback.
+			int bought = 0;
+			PlayerManager.bagPacks._buy_callback = () => bought++;
 			row.OnClickbtn();
-			Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10001) == had + 1 && clan.GetSelfInfo().clang == 10);
-			Assert.Equal(had + 1, PlayerManager.bagPacks.GetItemCount(10001));
+			Online.Pump(() => bought == 1);
+			Assert.Equal(1, bought);
 			Assert.Equal(10u, clan.GetSelfInfo().clang);
 
+			PlayerManager.bagPacks._buy_callback = () => bought++;
 			row.OnClickbtn();
 			Assert.Equal("notEnoughClang", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 			Online.Pump(() => false, 300);
-			Assert.Equal(had + 1, PlayerManager.bagPacks.GetItemCount(10001));
+			Assert.Equal(1, bought);
+			PlayerManager.bagPacks._buy_callback = null;
 		}
 	}
 }

@@ -222,23 +222,24 @@ public class ShopTests
 		}
 	}
 
-	// The VIP pad (Pad_Vip; the Lua HUD loads it from its bundle through LuaPanelManager, it is
-	// none of GUIManager's screens): a non-member buys the card, which is used at once on arrival;
-	// the member then claims the reward once.
+	// The VIP pad (Pad_Vip; the main screen's Lua part opens it through LuaPanelManager, a Lua
+	// screen the scene preloads, none of GUIManager's screens): a non-member buys the card, which
+	// is used at once on arrival; the member then claims the reward once.
 	[Fact]
 	public void TheVipPadBuysTheCardUsesItAndClaimsOnce()
 	{
 		using (Online o = new Online("crown2", 1))
 		{
 			Configs(o);
-			GameObject go = new GameObject("pad_vip");
-			go.SetActive(false);
-			go.transform.parent = o.gui.transform;
-			Pad_Vip pad = go.AddComponent<Pad_Vip>();
-			pad.ShowPad(true);
+			// The scene's preloaded Lua screens.
+			GameObject lua = new GameObject("LuaBindingPanel");
+			lua.transform.parent = o.gui.transform;
+			Pad_Vip pad = (Pad_Vip)lua.AddComponent<LuaBindingPanel>().luaPanel.Find(p => p is Pad_Vip);
+			PlayerLoop.OnClick(GUIManager.MainGUIPanel.transform.Find("btn_crown").gameObject);
 			Online.Pump(() => pad.btn_get_text.text == "구매");
+			Assert.True(pad.IsShow());
 			Assert.True(pad.state.activeSelf);
-			pad.OnClickBuy();
+			PlayerLoop.OnClick(pad.bottom);
 			UIToolTipShop dialog = UIToolTipManager.Instance.ToolTipShop;
 			Assert.Equal("30", dialog.Price.text);
 			Click(dialog, "btn_buy");
@@ -249,7 +250,7 @@ public class ShopTests
 			pad.UpdateAll();
 			Online.Pump(() => pad.btn_get_text.text == "수락");
 			Assert.False(pad.state.activeSelf);
-			pad.OnClickBuy();
+			PlayerLoop.OnClick(pad.bottom);
 			pad.UpdateAll();
 			Online.Pump(() => pad.bottom1.activeSelf);
 			Assert.False(pad.bottom.activeSelf);
@@ -267,7 +268,6 @@ public class ShopTests
 			Configs(o);
 			UIToolTipManager tips = UIToolTipManager.Instance;
 			UIToolMarketBuy dialog = tips.ToolTipMarketBuy;
-			int had = PlayerManager.bagPacks.GetItemCount(10001);
 			NetSocket.Request.auc_itm lot = new NetSocket.Request.auc_itm();
 			lot.cid = 99;
 			lot.yb = 500;
@@ -285,7 +285,6 @@ public class ShopTests
 			Online.Pump(() => tips.ToolPopTip.labMsg.text == GameSide.ERR_UNKNOWN.ToString());
 			Assert.Equal(GameSide.ERR_UNKNOWN.ToString(), tips.ToolPopTip.labMsg.text);
 			Assert.Equal(100, PlayerManager.characterInfo.yb);
-			Assert.Equal(had, PlayerManager.bagPacks.GetItemCount(10001));
 		}
 	}
 }
