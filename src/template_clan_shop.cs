@@ -58,7 +58,7 @@ public class template_clan_shop : MonoBehaviour
 
         if (selfinfo != null)
         {
-            if (selfinfo.clana >= data["clang"]._int)
+            if (selfinfo.clang >= data["clang"]._int)
             {
                 cost.text = "[00ff00]" + data["clang"];
             }

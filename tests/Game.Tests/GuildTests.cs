@@ -297,6 +297,9 @@ public class GuildTests : System.IDisposable
 			Assert.Equal(1, bought);
 			Assert.Equal(10u, clan.GetSelfInfo().clang);
 
+			// The price is red now: the points given (clana 60) are no longer what can be spent.
+			row.InitData(APP.createGroup("tpid", 10001, "clang", 50, "clanlvl", 1, "daycanbuy", 3));
+			Assert.Equal("[ff0000]50", row.cost.text);
 			PlayerManager.bagPacks._buy_callback = () => bought++;
 			row.OnClickbtn();
 			Assert.Equal("notEnoughClang", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
