@@ -27,34 +27,33 @@ public static class SocialPrefabs
 	/// </summary>
 	static void Friends(FriendPanel fp)
 	{
-		Button(fp._friend.btn_onLien.gameObject, fp._friend, "OnClickOpt");
-		Button(fp._friend.btn_offLien.gameObject, fp._friend, "OnClickOpt");
+		Program.Button(fp._friend.btn_onLien.gameObject, new EventDelegate(fp._friend, "OnClickOpt"));
+		Program.Button(fp._friend.btn_offLien.gameObject, new EventDelegate(fp._friend, "OnClickOpt"));
 		fp._friend.gameObject.SetActive(false);
 		for (int i = 1; i <= 4; i++)
 		{
-			UIToggle tab = NewChild(fp.gameObject, "Toggle_" + i).AddComponent<UIToggle>();
+			UIToggle tab = Program.Child(fp.gameObject, "Toggle_" + i).AddComponent<UIToggle>();
 			tab.group = 41;
 			tab.startsActive = i == 1;
 			tab.onChange.Add(new EventDelegate(fp, "OnToggleTab"));
 		}
-		Button(fp.btn_add.gameObject, fp, "OnClickAddFriend");
-		Button(fp.addAll, fp, "OnClickAndAllFriend");
-		Button(NewChild(fp.gameObject, "btn_change"), fp, "OnClickChangeALot");
-		Button(NewChild(fp.gameObject, "btn_close"), fp, "OnClickCLose");
-		Button(NewChild(fp.addfriendPanel, "btn_sure"), fp, "OnClickSure");
-		Button(NewChild(fp.addfriendPanel, "btn_cancel"), fp, "OnClickCancle");
+		Program.Button(fp.btn_add.gameObject, new EventDelegate(fp, "OnClickAddFriend"));
+		Program.Button(fp.addAll, new EventDelegate(fp, "OnClickAndAllFriend"));
+		Program.Button(Program.Child(fp.gameObject, "btn_change"), new EventDelegate(fp, "OnClickChangeALot"));
+		Program.Button(Program.Child(fp.addfriendPanel, "btn_sure"), new EventDelegate(fp, "OnClickSure"));
+		Program.Button(Program.Child(fp.addfriendPanel, "btn_cancel"), new EventDelegate(fp, "OnClickCancle"));
 		string[] friendOpts = { "OnClickPrivate", "OnClickDel", "OnClickInvite", "OnClickJoin", "OnClickAddBlack", "OnClickMarry", "OnClickView", "OnClickCopy" };
 		for (int i = 0; i < friendOpts.Length; i++)
-			Button(NewChild(fp.FriendOptPanel, friendOpts[i]), fp, friendOpts[i]);
-		Button(NewChild(fp.EmemyOptPanel, "OnClickDelEmemy"), fp, "OnClickDelEmemy");
-		Button(NewChild(fp.EmemyOptPanel, "OnClickAddBlack"), fp, "OnClickAddBlack");
-		Button(NewChild(fp.BlackOptPanel, "OnClickDelBlack"), fp, "OnClickDelBlack");
-		Button(NewChild(fp.BlackOptPanel, "OnClickAdd"), fp, "OnClickAdd");
+			Program.Button(Program.Child(fp.FriendOptPanel, friendOpts[i]), new EventDelegate(fp, friendOpts[i]));
+		Program.Button(Program.Child(fp.EmemyOptPanel, "OnClickDelEmemy"), new EventDelegate(fp, "OnClickDelEmemy"));
+		Program.Button(Program.Child(fp.EmemyOptPanel, "OnClickAddBlack"), new EventDelegate(fp, "OnClickAddBlack"));
+		Program.Button(Program.Child(fp.BlackOptPanel, "OnClickDelBlack"), new EventDelegate(fp, "OnClickDelBlack"));
+		Program.Button(Program.Child(fp.BlackOptPanel, "OnClickAdd"), new EventDelegate(fp, "OnClickAdd"));
 	}
 
 	/// <summary>
 	/// The mailbox: its rows' table, the row template (a toggle that opens its mail), the five
-	/// reward slots (as the editor's "creatckbag" builds them) and the get/delete/close buttons.
+	/// reward slots (as the editor's "creatckbag" builds them) and the get/delete buttons (the close button is MainViews').
 	/// </summary>
 	static void Mailbox(mailPanel mp)
 	{
@@ -64,11 +63,10 @@ public static class SocialPrefabs
 		row.onChange.Add(new EventDelegate(mp.tmail, "OnClickMail"));
 		mp.tmail.gameObject.SetActive(false);
 		mp.creatckbag();
-		Button(NewChild(mp.gameObject, "btn_get"), mp, "OnClickGet");
-		Button(NewChild(mp.gameObject, "btn_getall"), mp, "OnClickOneKey");
-		Button(NewChild(mp.gameObject, "btn_del"), mp, "OnClickDel");
-		Button(NewChild(mp.gameObject, "btn_delall"), mp, "OnClickDelAll");
-		Button(NewChild(mp.gameObject, "btn_close"), mp, "OnClickClose");
+		Program.Button(Program.Child(mp.gameObject, "btn_get"), new EventDelegate(mp, "OnClickGet"));
+		Program.Button(Program.Child(mp.gameObject, "btn_getall"), new EventDelegate(mp, "OnClickOneKey"));
+		Program.Button(Program.Child(mp.gameObject, "btn_del"), new EventDelegate(mp, "OnClickDel"));
+		Program.Button(Program.Child(mp.gameObject, "btn_delall"), new EventDelegate(mp, "OnClickDelAll"));
 	}
 
 	/// <summary>
@@ -79,7 +77,7 @@ public static class SocialPrefabs
 	{
 		LabelRows(ri.goAttributePanel, 2, 2);
 		LabelRows(ri.goRoleAtt, 24, 2);
-		NewChild(ri.goAttributePanel.transform.GetChild(1).gameObject, "bar").AddComponent<UISlider>();
+		Program.Child(ri.goAttributePanel.transform.GetChild(1).gameObject, "bar").AddComponent<UISlider>();
 	}
 
 	/// <summary>
@@ -90,21 +88,18 @@ public static class SocialPrefabs
 	{
 		mp.ToMarryPage.AddComponent<ToMarry>();
 		AskMarry ask = mp.AskPage.AddComponent<AskMarry>();
-		Button(NewChild(mp.AskPage, "btn_agree"), ask, "OnClickAgree");
-		Button(NewChild(mp.AskPage, "btn_refuse"), ask, "OnClickDisagree");
+		Program.Button(Program.Child(mp.AskPage, "btn_agree"), new EventDelegate(ask, "OnClickAgree"));
+		Program.Button(Program.Child(mp.AskPage, "btn_refuse"), new EventDelegate(ask, "OnClickDisagree"));
 	}
 
 	/// <summary>
-	/// The HUD's friends, mail and chat buttons and its team list (five member rows).
+	/// The HUD's team list (five member rows; its buttons are MainViews').
 	/// </summary>
 	static void HudTeam(Mogo.Game.Pad_MainGUI hud)
 	{
-		Button(NewChild(hud.gameObject, "btn_friend"), hud, "OnClickFriend");
-		Button(NewChild(hud.gameObject, "btn_mail"), hud, "OnClickMail");
-		Button(NewChild(hud.gameObject, "btn_chat"), hud, "OnClickOpenChat");
 		hud.hasTeamList = new template_main_team[5];
 		for (int i = 0; i < hud.hasTeamList.Length; i++)
-			hud.hasTeamList[i] = NewChild(hud.gameObject, "team" + i).AddComponent<template_main_team>();
+			hud.hasTeamList[i] = Program.Child(hud.gameObject, "team" + i).AddComponent<template_main_team>();
 	}
 
 	/// <summary>
@@ -114,31 +109,16 @@ public static class SocialPrefabs
 	{
 		tc.playerItems = new playerItem[5];
 		for (int i = 0; i < tc.playerItems.Length; i++)
-			tc.playerItems[i] = NewChild(tc.gameObject, "ply" + i).AddComponent<playerItem>();
+			tc.playerItems[i] = Program.Child(tc.gameObject, "ply" + i).AddComponent<playerItem>();
 	}
 
 	static void LabelRows(GameObject parent, int rows, int cols)
 	{
 		for (int i = 0; i < rows; i++)
 		{
-			GameObject row = NewChild(parent, "row" + i);
+			GameObject row = Program.Child(parent, "row" + i);
 			for (int j = 0; j < cols; j++)
-				NewChild(row, "label" + j).AddComponent<UILabel>();
+				Program.Child(row, "label" + j).AddComponent<UILabel>();
 		}
-	}
-
-	static GameObject NewChild(GameObject parent, string name)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	static void Button(GameObject go, MonoBehaviour target, string method)
-	{
-		UIButton b = go.GetComponent<UIButton>();
-		if (b == null)
-			b = go.AddComponent<UIButton>();
-		b.onClick.Add(new EventDelegate(target, method));
 	}
 }

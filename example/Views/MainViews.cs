@@ -42,17 +42,12 @@ static class MainViews
 
 	static void Button(MonoBehaviour owner, string name, string method)
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = owner.transform;
-		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(owner, method));
+		Program.Button(Program.Child(owner.gameObject, name), new EventDelegate(owner, method));
 	}
 
 	static void Close(Component screen, EventDelegate onClick)
 	{
-		Transform t = screen.transform.Find("btn_close");
-		GameObject go = t != null ? t.gameObject : new GameObject("btn_close");
-		go.transform.parent = screen.transform;
-		(go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>()).onClick.Add(onClick);
+		Program.Button(Program.Child(screen.gameObject, "btn_close"), onClick);
 	}
 
 	// n objects named name1..n under parent: the icons themselves (self), else a "red" child of each.
