@@ -71,6 +71,7 @@ public class MsgManager
 		// The skill bar's slots unlock as the skills are learnt (the bar was set up before the list came).
 		On<s2c_skill_info>(m => { GameDataManager.skillData.set_skills(m.skills); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); if (PlayerSkillUseController.Instance != null) PlayerSkillUseController.Instance.InitialSkillLock(); });
 		On<s2c_answer_res>(OnAnswer);
+		On<s2c_answer_game_res>(OnAnswerGame);
 		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } });
 		On<s2c_lvl_pvpinfo_board_res>(m => { GameDataManager.levelData.set_pvpinfo_board(m.infos); GUIManager.CopyGuidePanel._fightGuide.UpdateWarPtRank(m); });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
@@ -243,6 +244,24 @@ public class MsgManager
 	void OnAnswer(s2c_answer_res msg)
 	{
 		GameDataManager.playerFunData.on_answer((int)msg.type, msg.ans);
+		if (GUIManager.QAPanel != null && GUIManager.QAPanel.IsShow())
+		{
+			GUIManager.QAPanel.UpdateAnswer();
+			GUIManager.QAPanel.ShowQuestion();
+		}
+	}
+
+	/// <summary>
+	/// The quiz's state (opened, a round started, the award asked for): the open quiz shows it.
+	/// </summary>
+	void OnAnswerGame(s2c_answer_game_res msg)
+	{
+		PlayerFunData fun = GameDataManager.playerFunData;
+		fun.set_answers(1, msg.ans1);
+		fun.set_answers(2, msg.ans2);
+		fun.qaleftTime = msg.left;
+		fun.EndTime = NetSocket.Connection.cur_server_tm + (msg.left > 0 ? msg.left * 1000L : 0);
+		fun.award_flag = msg.award_flag;
 		if (GUIManager.QAPanel != null && GUIManager.QAPanel.IsShow())
 		{
 			GUIManager.QAPanel.UpdateAnswer();

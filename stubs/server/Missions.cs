@@ -1,6 +1,7 @@
 // Server stand-in, missions (mis.xml): accepting puts a mission on the player's list, kills of its
 // goal monster count up, handing it in (goals met) gives its awd; the clan task pool is refreshed
-// for gems; a quiz answer is right when it is the right one of general.xml's ques entry (its exp).
+// for gems; a quiz answer is right when it is the right one of general.xml's ques entry (its exp), each
+// round holds 20 answers, round 2 runs 180 s once round 1 is 60% right; each quiz request is answered with its state.
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -71,7 +72,8 @@ namespace ServerStandIn
 						return true;
 					case c2s_answer ans:
 						XmlElement q = side.Conf("general", "//ques[@id='" + ans.qid + "']");
-						if (q == null || (ans.type != 1 && ans.type != 2))
+						if (q == null || (ans.type != 1 && ans.type != 2) || me.quiz[ans.type].Count >= 20
+							|| (ans.type == 2 && (me.quizEnd == 0 || Now() > me.quizEnd)))
 						{
 							Refuse(req, ERR_MISSION);
 							return true;
@@ -88,10 +90,36 @@ namespace ServerStandIn
 							qexp.exp = (int)res2.ans.exp;
 							Send(qexp);
 						}
+						me.quiz[ans.type].Add(res2.ans);
 						Send(res2);
+						return true;
+					case c2s_answer_game game2:
+						// Round 2 starts (180 s) after all of round 1 at a right rate of 0.6 or more; its award
+						// is given once, at that rate in round 2 when it is over.
+						if (game2.tp == c2s_answer_game.TP_START && game2.type == 2 && me.quizEnd == 0 && me.quiz[1].Count == 20 && Rate(1) >= 0.6)
+							me.quizEnd = Now() + 180;
+						if (game2.tp == c2s_answer_game.TP_AWARD && me.quizAwd == 0 && me.quizEnd != 0
+							&& (me.quiz[2].Count == 20 || Now() > me.quizEnd) && Rate(2) >= 0.6)
+							me.quizAwd = 1;
+						if (game2.tp == c2s_answer_game.TP_RESET_TIME)
+							me.quizEnd = 0;
+						s2c_answer_game_res state = new s2c_answer_game_res();
+						state.ans1 = me.quiz[1];
+						state.ans2 = me.quiz[2];
+						state.left = me.quizEnd == 0 ? 0 : Now() >= me.quizEnd ? -1 : (int)(me.quizEnd - Now());
+						state.award_flag = me.quizAwd;
+						Send(state);
 						return true;
 				}
 				return false;
+			}
+
+			float Rate(int round)
+			{
+				int right = 0;
+				foreach (msg_answer_list a in me.quiz[round])
+					right += (int)a.flag;
+				return me.quiz[round].Count == 0 ? 0 : (float)right / me.quiz[round].Count;
 			}
 
 			bool GoalsMet(uint misid)

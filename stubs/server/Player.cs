@@ -48,5 +48,9 @@ namespace ServerStandIn
 		/// <summary>Shop items with a daily limit bought today ("tpid_mktp" -> count), and the day (days since 1970).</summary>
 		public Dictionary<string, uint> dayBought = new Dictionary<string, uint>();
 		public uint dayBoughtDay;
+		/// <summary>The quiz: the answers of rounds 1 and 2, when round 2 ends (Unix s, 0 before it starts), the award taken.</summary>
+		public List<msg_answer_list>[] quiz = { null, new List<msg_answer_list>(), new List<msg_answer_list>() };
+		public uint quizEnd;
+		public uint quizAwd;
 	}
 }
