@@ -293,7 +293,7 @@ public class GUIManager : MonoBehaviour
 		GameObject sureLine = new GameObject("btn_sureline");
 		sureLine.transform.parent = map.nChoseLine.transform;
 		UIEventListener.Get(sureLine).onClick = go => map.OnClickReqLine();
-		// The quiz: its 20 result marks and four answer buttons (btn_answer1..4, read by name).
+		// The quiz: its 20 result marks and four answer buttons on its question page (btn_answer1..4, read by name).
 		Pad_QA qa = QAPanel;
 		for (int i = 0; i < 20; i++)
 		{
@@ -304,7 +304,7 @@ public class GUIManager : MonoBehaviour
 		for (int i = 1; i <= 4; i++)
 		{
 			GameObject answer = new GameObject("btn_answer" + i);
-			answer.transform.parent = qa.child1.transform;
+			answer.transform.parent = qa.child2_1.transform;
 			answer.AddComponent<UIButton>().onClick.Add(new EventDelegate(qa, "OnClickAnswer"));
 		}
 		qa.templateq.gameObject.SetActive(false);

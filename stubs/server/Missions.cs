@@ -1,7 +1,7 @@
 // Server stand-in, missions (mis.xml): accepting puts a mission on the player's list, kills of its
 // goal monster count up, handing it in (goals met) gives its awd; the clan task pool is refreshed
 // for gems; a quiz answer is right when it is the right one of general.xml's ques entry (its exp), each
-// round holds 20 answers, round 2 runs 180 s once round 1 is 60% right; each quiz request is answered with its state.
+// round holds 20 answers, round 2 runs 180 s once round 1 is 60% right; each quiz request but round 1's start is answered with its state.
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -103,6 +103,9 @@ namespace ServerStandIn
 							me.quizAwd = 1;
 						if (game2.tp == c2s_answer_game.TP_RESET_TIME)
 							me.quizEnd = 0;
+						// Round 1 has no clock: its start changes nothing (the quiz shows its questions).
+						if (game2.tp == c2s_answer_game.TP_START && game2.type == 1)
+							return true;
 						s2c_answer_game_res state = new s2c_answer_game_res();
 						state.ans1 = me.quiz[1];
 						state.ans2 = me.quiz[2];

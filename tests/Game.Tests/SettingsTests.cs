@@ -23,4 +23,32 @@ public class SettingsTests
 		Assert.Equal("0.25", PlayerPrefs.GetString("autoHpValue"));
 		settings.ShowPad(false);
 	}
+
+	// The support tab: send opens nothing before a category is chosen, then a mail to the help desk
+	// of that category with the character's number; a legal link opens its configured URL.
+	[Fact]
+	public void SupportTabOpensTheCategorysMailAndLinks()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
+		PlayerManager.characterInfo.cid = 4242;
+		pad_system settings = GUIManager.SystemPanel;
+		settings.ShowPad(true);
+		PlayerLoop.Step(1);
+		Application.OpenedURLs.Clear();
+		settings.transform.Find("Btnkefu").GetComponent<UIToggle>().value = true;
+		Assert.True(settings.Panlekefu.activeSelf);
+		PlayScene.Click(settings.Panlekefu.transform.Find("OnClickKeFu").gameObject);
+		PlayScene.Click(settings.EmailSendBtn.gameObject);
+		Assert.Empty(Application.OpenedURLs);
+
+		PlayScene.Click(settings.Clause2TF.gameObject);
+		PlayScene.Click(settings.EmailSendBtn.gameObject);
+		string mail = Assert.Single(Application.OpenedURLs);
+		Assert.StartsWith("mailto:helpdesk@support.example?subject=[반반 실행오류 문의]&body=", mail);
+		Assert.Contains("회원번호: 4242", mail);
+		PlayScene.Click(settings.Panlekefu.transform.Find("OnClickOpenTK").gameObject);
+		Assert.Equal("http://127.0.0.1/terms", Application.OpenedURLs[1]);
+		settings.ShowPad(false);
+	}
 }
