@@ -40,6 +40,7 @@ public class AskMarry : MonoBehaviour {
 
     void SetAskMarry(uint cid, NetSocket.Request.s2c_query_ply_info_res data)
     { 
+        RemotePlayerManager.Instance.backActlist.Remove(cid);
         GUIManager.MarryPanel.ShowPad(true, 2);
         RingItem.SetValue(info.id);
         // Ring 46003 alone turns on the extra effect.

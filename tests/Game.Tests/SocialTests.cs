@@ -191,4 +191,28 @@ public class SocialTests
 			Assert.False(mp.IsShow());
 		}
 	}
+
+	// A proposal refused and made again opens the answer page again (the first query's answer is
+	// taken off the pending ones).
+	[Fact]
+	public void ProposalRefusedAndMadeAgainOpensAgain()
+	{
+		using (Online on = new Online("jon", 50))
+		{
+			on.Peer("kim", 48, new List<Iclient_requst>());
+			c2s_marry_msg ask = new c2s_marry_msg();
+			ask.tp = 1;
+			ask.cid = on.cid;
+			ask.id = 46001;
+			on.PeerSend(0, ask);
+			MarryPanel mp = GUIManager.MarryPanel;
+			Assert.True(Online.Pump(() => mp.IsShow() && mp.AskPage.activeSelf));
+			UICamera.Tap(mp.AskPage.transform.Find("btn_refuse").gameObject);
+			Assert.False(mp.IsShow());
+
+			on.PeerSend(0, ask);
+			Assert.True(Online.Pump(() => mp.IsShow() && mp.AskPage.activeSelf));
+			mp.ShowPad(false);
+		}
+	}
 }
