@@ -30,6 +30,8 @@ public class RemotePlayerManager
 	public Dictionary<uint, List<Action<uint, s2c_query_ply_info_res>>> backActlist = new Dictionary<uint, List<Action<uint, s2c_query_ply_info_res>>>();
 
 	private uint _followIid;
+	/// <summary>Pending name queries: name -> the callback waiting for its cid.</summary>
+	private Dictionary<string, Action<string, uint>> _nameCbs = new Dictionary<string, Action<string, uint>>();
 
 	/// <summary>
 	/// Asks for a player's details; cb(cid, info) runs when s2c_query_ply_info_res arrives. tp is
@@ -111,19 +113,28 @@ public class RemotePlayerManager
 	}
 
 	/// <summary>Finds a player in view by name; cb(name, cid) gets 0 when nobody of that name is in view.</summary>
+	/// <summary>
+	/// Asks the server for the cid of the player of that name (any player, not only those in
+	/// view); cb(name, cid) runs with its answer, cid 0 when nobody has the name.
+	/// </summary>
 	public void get_player_cid_by_name(string name, bool exact, Action<string, uint> cb)
 	{
-		uint cid = 0;
-		foreach (RemotePlayerInfo info in RemotePlayerInfos.Values)
-		{
-			if (info.name == name)
-			{
-				cid = info.cid;
-				break;
-			}
-		}
+		_nameCbs[name] = cb;
+		c2s_query_cid_by_name req = new c2s_query_cid_by_name();
+		req.name = name;
+		req.exact = exact;
+		NetworkManager.ClientHandle.Send(req);
+	}
+
+	/// <summary>The answer to get_player_cid_by_name.</summary>
+	public void OnCidByName(s2c_query_cid_by_name_res msg)
+	{
+		Action<string, uint> cb;
+		if (!_nameCbs.TryGetValue(msg.name, out cb))
+			return;
+		_nameCbs.Remove(msg.name);
 		if (cb != null)
-			cb(name, cid);
+			cb(msg.name, msg.cid);
 	}
 
 	public uint GetFollowId()

@@ -1,5 +1,5 @@
 // Server stand-in, players among themselves: chat to everyone online, a player's details, another
-// player's profile, the relation lists (a player added is on the next list, a removed one is gone),
+// player's profile, a player's cid by name, the relation lists (a player added is on the next list, a removed one is gone),
 // marriage (a proposal goes to the player online it names; agreeing marries both, bond level 1).
 using System.Collections.Generic;
 using NetSocket.Request;
@@ -58,6 +58,13 @@ namespace ServerStandIn
 						res.clanid = side.PlayerOf(other).clanid;
 						res.hp = res.max_hp = MaxHp(other);
 						Send(res);
+						return true;
+					case c2s_query_cid_by_name byName:
+						CharInfo named = side.server.FindCharByName(byName.name, byName.exact);
+						s2c_query_cid_by_name_res idRes = new s2c_query_cid_by_name_res();
+						idRes.name = byName.name;
+						idRes.cid = named == null ? 0u : (uint)named.cid;
+						Send(idRes);
 						return true;
 					case c2s_get_buddy get:
 						SendBuddys(get.type);

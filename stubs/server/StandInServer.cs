@@ -123,6 +123,23 @@ namespace ServerStandIn
 			}
 		}
 
+		/// <summary>
+		/// The character of that name of any account (exact: the same letters, else letter case aside), or null.
+		/// </summary>
+		public CharInfo FindCharByName(string name, bool exact)
+		{
+			lock (this)
+			{
+				foreach (Account a in accounts.Values)
+				{
+					CharInfo c = a.chars.Find(e => string.Equals(e.name, name, exact ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase));
+					if (c != null)
+						return c;
+				}
+				return null;
+			}
+		}
+
 		public CharInfo CreateChar(Account a, c2s_creat_char req)
 		{
 			lock (this)

@@ -215,4 +215,29 @@ public class SocialTests
 			mp.ShowPad(false);
 		}
 	}
+
+	// Add by name asks the server: a name nobody has adds nobody, a player neither online nor in
+	// view is found and added (the form closes).
+	[Fact]
+	public void AddByNameFindsAPlayerOutOfView()
+	{
+		using (Online on = new Online("fay", 30))
+		{
+			c2s_creat_char c = new c2s_creat_char();
+			c.name = "gus";
+			c.carr = 1;
+			on.srv.CreateChar(on.srv.Login("gus", "pw"), c);
+			FriendPanel fp = GUIManager.FriendPanel;
+			fp.ShowPad(true);
+			UICamera.Tap(fp.btn_add.gameObject);
+			UICamera.Type(fp.friendName.gameObject, "nobody");
+			Click(fp.addfriendPanel, "btn_sure");
+			UICamera.Type(fp.friendName.gameObject, "gus");
+			Click(fp.addfriendPanel, "btn_sure");
+			Assert.True(Online.Pump(() => !fp.addfriendPanel.activeSelf));
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 1));
+			fp.transform.Find("Toggle_1").GetComponent<UIToggle>().value = true;
+			Assert.Equal(new[] { "gus" }, Rows(fp.listParent.transform).ToArray());
+		}
+	}
 }
