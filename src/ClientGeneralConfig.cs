@@ -236,9 +236,10 @@ public class ClientGeneralConfig
 		return find("ride", "tpid", tpid);
 	}
 
+	/// <summary>The team dungeons' groups, index type - 1 (0 experience, 1 gems), each with its ltpid list; its callers index it whatever type they pass.</summary>
 	public Variant GetSinglelvlInfos(int type)
 	{
-		return find("singlelvl", "type", type);
+		return _conf == null ? null : _conf["singlelvl"];
 	}
 
 	/// <summary>The weapon effect for a class at a strengthen level: the entry with the highest level not above it.</summary>

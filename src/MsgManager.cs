@@ -304,7 +304,10 @@ public class MsgManager
 		if (msg.tid == 0)
 			GUIManager.Teampanel.changeAllTeamMate();
 		else
+		{
 			GUIManager.Teampanel.set_teammates(msg.mates);
+			GUIManager.Teampanel.SetNowServCopyltpid((int)msg.ltpid);
+		}
 		ShowTeam();
 	}
 

@@ -259,6 +259,7 @@ namespace ServerStandIn
 				s2c_team_mates msg = new s2c_team_mates();
 				msg.tid = team.tid;
 				msg.leader = team.members[0];
+				msg.ltpid = team.ltpid;
 				msg.mates = new List<team_teammate>();
 				lock (side)
 				{

@@ -84,4 +84,29 @@ public class TeamTests
 			Assert.False(System.Array.Find(tc.playerItems, r => r.data != null && r.data.name == "quin").isRead);
 		}
 	}
+
+	// The team screen shows each team dungeon's entry level (green: the player may enter); the gem
+	// cave's button chooses it and create makes a team for it with the player as leader, whose
+	// dungeon the screen opens on.
+	[Fact]
+	public void TeamForTheChosenDungeon()
+	{
+		using (Online on = new Online("pia", 20))
+		{
+			TeamScript ts = GUIManager.Teampanel;
+			ts.ShowPad(true, 1);
+			Assert.Equal("[00ff00](1레벨)[-]", ts.lableName1.text);
+			Assert.Equal("[00ff00](10레벨)[-]", ts.lableName2.text);
+			UICamera.Tap(ts.transform.Find("btn_baoshifb").gameObject);
+			Assert.True(ts.select2.activeSelf);
+			UICamera.Tap(ts.CreatTeamBtn);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.selfHasTeam));
+			Assert.True(GameDataManager.teamData.isLeader);
+			// The team's dungeon as the server keeps it: the gem cave's tab stays chosen on opening again.
+			ts.ShowPad(false);
+			ts.ShowPad(true, 1);
+			Assert.True(ts.select2.activeSelf);
+			ts.ShowPad(false);
+		}
+	}
 }

@@ -12,6 +12,8 @@ namespace NetSocket.Request
 		public uint tid;
 		public uint leader;
 		public List<team_teammate> mates;
+		/// <summary>The team's dungeon (0: no goal).</summary>
+		public uint ltpid;
 
 		public s2c_team_mates()
 		{
@@ -26,6 +28,7 @@ namespace NetSocket.Request
 			ms.write_uint(this.mates == null ? 0u : (uint)this.mates.Count, 16);
 			for (int i = 0; this.mates != null && i < this.mates.Count; i++)
 				this.mates[i].writebyte(ms);
+			ms.write_uint(this.ltpid, 32);
 			return ms.OutByte();
 		}
 
@@ -41,6 +44,7 @@ namespace NetSocket.Request
 				e.readbyte(buff);
 				this.mates.Add(e);
 			}
+			this.ltpid = buff.read_uint(32);
 			return this;
 		}
 	}
