@@ -32,4 +32,32 @@ public class QuizTests
 			qa.ShowPad(false);
 		}
 	}
+
+	// Twenty right answers offer round 2 (next, confirmed): it starts on the server's clock, its
+	// first question shows with the time left.
+	[Fact]
+	public void RoundTwoAfterARightRoundOne()
+	{
+		using (Online on = new Online("quin", 12))
+		{
+			Pad_QA qa = GUIManager.QAPanel;
+			qa.ShowPad(true);
+			Assert.True(Online.Pump(() => qa.num.text == "1번문제"));
+			UICamera.Tap(qa.child1.transform.Find("btn_join").gameObject);
+			for (int i = 1; i <= 20; i++)
+			{
+				UICamera.Tap(qa.child2_1.transform.Find("btn_answer1").gameObject);
+				int n = i;
+				Assert.True(Online.Pump(() => GameDataManager.playerFunData.answerdata[1].Count == n));
+			}
+			Assert.True(qa.child2_2_btnnext.gameObject.activeSelf);
+			UICamera.Tap(qa.child2_2_btnnext.gameObject);
+			UICamera.Tap(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(Online.Pump(() => GameDataManager.playerFunData.qaleftTime > 0));
+			Assert.True(qa.child2_1.activeSelf);
+			Assert.True(qa.timeParent.activeSelf);
+			Assert.Equal("1번문제", qa.num.text);
+			qa.ShowPad(false);
+		}
+	}
 }
