@@ -144,17 +144,17 @@ public class SkillPanel : PadBase
 	}
 
 	/// <summary>
-	/// What the next level of a skill needs: its up_skexp times the level now (the server's
-	/// rule); null when the skill has no cost.
+	/// What the next level of a skill needs: its qexp skill points a level (the server's rule;
+	/// the rows read qexp); null when the skill has no cost.
 	/// </summary>
 	public PlayerSkills.MultiNeed getSkillUpData(Variant conf, uint lvl)
 	{
-		if (conf == null || !conf.ContainsKey("up_skexp"))
+		if (conf == null || !conf.ContainsKey("qexp"))
 		{
 			return null;
 		}
 		PlayerSkills.MultiNeed need = new PlayerSkills.MultiNeed();
-		need.up_skexp = conf["up_skexp"]._uint * lvl;
+		need.qexp = conf["qexp"]._uint;
 		return need;
 	}
 

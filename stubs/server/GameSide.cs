@@ -126,6 +126,7 @@ namespace ServerStandIn
 					p.yb = U(init, "yb");
 					p.bndyb = U(init, "bndyb");
 					p.skexp = U(init, "skexp");
+					p.qexp = U(init, "qexp");
 					p.petPt = (int)U(init, "petpt");
 					p.mails = NewMails();
 					players[(uint)ch.cid] = p;
@@ -292,6 +293,9 @@ namespace ServerStandIn
 					att.hp = att.max_hp = MaxHp(ch);
 					att.mp = att.max_mp = 100;
 					Send(att);
+					s2c_qexp_change pts = new s2c_qexp_change();
+					pts.add = (int)me.qexp;
+					Send(pts);
 					SendMap();
 					SendMails();
 					SendLevelCnts();

@@ -32,6 +32,8 @@ namespace ServerStandIn
 		public uint logoff;
 		public uint tid;
 		public uint skexp;
+		/// <summary>Skill points: a skill level up costs the skill's qexp.</summary>
+		public uint qexp;
 		public uint petLvl = 1;
 		public int petPt;
 		public List<msg_pet_breeder_awd> petAwds = new List<msg_pet_breeder_awd>();

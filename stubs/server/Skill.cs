@@ -1,5 +1,5 @@
 // Server stand-in, the character's growth: skills (every skill of skils.xml, learnt at level 1; a
-// level up costs the skill's up_skexp times its level from the skill points), titles, and the pet
+// level up costs the skill's qexp from the skill points), titles, and the pet
 // breeder (an upgrade costs general.xml's pet_breeder exp of the level; each new grade, every 5
 // levels, has a reward to claim).
 using System.Collections.Generic;
@@ -23,16 +23,16 @@ namespace ServerStandIn
 						return true;
 					case c2s_skill_up up:
 						skillsInfo sk = Skills().Find(e => e.skid == up.skid);
-						uint cost = sk == null ? 0 : U(side.Conf("skils", "//skill[@id='" + up.skid + "']"), "up_skexp") * sk.sklvl;
-						if (sk == null || me.skexp < cost)
+						uint cost = sk == null ? 0 : U(side.Conf("skils", "//skill[@id='" + up.skid + "']"), "qexp");
+						if (sk == null || me.qexp < cost)
 						{
 							Refuse(req, ERR_SKILL);
 							return true;
 						}
-						me.skexp -= cost;
+						me.qexp -= cost;
 						sk.sklvl++;
-						s2c_skexp_up_res pts = new s2c_skexp_up_res();
-						pts.skexp = me.skexp;
+						s2c_qexp_change pts = new s2c_qexp_change();
+						pts.add = -(int)cost;
 						Send(pts);
 						SendSkills();
 						return true;

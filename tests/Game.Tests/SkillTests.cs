@@ -6,8 +6,9 @@ using Xunit;
 [Collection("play")]
 public class SkillTests
 {
-	// The skills tab shows a row a skill with its level; a row's plus asks for the next level and
-	// the server's new skill list shows it; a refusal (too few points) shows its reason.
+	// The skills tab shows a row a skill with its level; a row's plus shows only while the skill
+	// points (qexp, from the server's points message) cover the skill's cost, asks for the next level
+	// and the server's new skill list shows it; a refusal (too few points) shows its reason.
 	[Fact]
 	public void ASkillLevelUpShowsTheNewLevel()
 	{
@@ -15,7 +16,7 @@ public class SkillTests
 		PlayScene.Connect();
 		PlayScene.Sent();
 		PlayerManager.characterInfo.level_ = 12;
-		PlayerManager.characterInfo.qexp = 5;
+		PlayScene.Receive(new s2c_qexp_change { add = 2 });
 		PlayScene.Receive(new s2c_skill_info { skills = new List<skillsInfo> { new skillsInfo { skid = 101, sklvl = 1 }, new skillsInfo { skid = 102, sklvl = 1 } } });
 		SkillPanel panel = GUIManager.SkillPanel;
 		panel.ShowPad(true, 1);
@@ -29,6 +30,8 @@ public class SkillTests
 		Assert.Equal(101u, up.skid);
 		PlayScene.Receive(new s2c_skill_info { skills = new List<skillsInfo> { new skillsInfo { skid = 101, sklvl = 2 }, new skillsInfo { skid = 102, sklvl = 1 } } });
 		Assert.Equal("2/20", slash.SkillLevel.text);
+		PlayScene.Receive(new s2c_qexp_change { add = -2 });
+		Assert.False(slash.Mlus.activeSelf);
 
 		PlayScene.Receive(new s2c_err_msg { tp = up.msg_type_, res = -106 });
 		Assert.Equal("스킬 포인트가 부족합니다", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
