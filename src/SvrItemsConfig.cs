@@ -4,7 +4,7 @@ using Cross;
 /// <summary>
 /// The server's item config (config/items.cxml): &lt;item id=".."&gt; entries with their
 /// &lt;conf&gt; (name, qual, pos, avatar, prices...), compose recipes (&lt;compose id=".."&gt;) and
-/// the equipment total-level bonuses (&lt;flvl_total&gt;, &lt;stone_total&gt;, &lt;fh_total&gt;: id, lvl).
+/// the equipment total-level bonuses (&lt;flvl_total&gt;, &lt;stone_total&gt;, &lt;fh_total&gt;: id, min, att).
 /// </summary>
 public class SvrItemsConfig
 {
@@ -48,7 +48,7 @@ public class SvrItemsConfig
 		return ConfigBuilder.Find(_conf["compose"], "id", recipe);
 	}
 
-	// The bonus reached at a total level: the entry with the highest lvl not above it.
+	// The bonus reached at a total level: the entry with the highest min not above it.
 	private Variant totalLvl(string table, int lvl)
 	{
 		Variant best = null;
@@ -57,7 +57,7 @@ public class SvrItemsConfig
 			return null;
 		foreach (Variant e in list._arr)
 		{
-			if (e["lvl"]._int <= lvl && (best == null || e["lvl"]._int > best["lvl"]._int))
+			if (e["min"]._int <= lvl && (best == null || e["min"]._int > best["min"]._int))
 				best = e;
 		}
 		return best;

@@ -12,7 +12,47 @@ static class ItemsViews
 		{
 			// The head's skill icon opens the skill screen on its skills tab.
 			Program.Button(Program.Child(m.gameObject, "btn_skill"), new EventDelegate(() => GUIManager.SkillPanel.ShowPad(true, 1)));
+			// The head's bag icon opens the bag, whose forge link bars get the chain tiles
+			// (strengthen and enchant from level 1, soul from 30).
+			Program.Button(Program.Child(m.gameObject, "btn_bag"), new EventDelegate(() =>
+			{
+				GUIManager.BagPanel.ShowPad(true);
+				GUIManager.BagPanel.GetComponentInChildren<BagLinkTips>(true).CreateChainTile(ChainTiles(), PlayerManager.characterInfo);
+			}));
+		});
+		PrefabRegistry.Register<BagPanel>(p =>
+		{
+			Program.Child(p.gameObject, "BagLinkTips").AddComponent<BagLinkTips>();
+			// The temporary warehouse: a hidden page of the bag, opened by its button; take all,
+			// sort and close.
+			GameObject page = Program.Child(p.gameObject, "WareHouse");
+			page.SetActive(false);
+			UIToolWareHouse ware = page.AddComponent<UIToolWareHouse>();
+			Program.Button(Program.Child(p.gameObject, "btn_tempware"), new EventDelegate(() => ware.Open(true)));
+			Program.Button(Program.Child(page, "btn_all"), new EventDelegate(ware, "RemoveAlltoBagItem"));
+			Program.Button(Program.Child(page, "btn_sort"), new EventDelegate(ware, "sortTempWarehouse"));
+			Program.Button(Program.Child(page, "btn_close"), new EventDelegate(ware, "close"));
+			Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false)));
 		});
 		PrefabRegistry.Register<SkillPanel>(p => Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false))));
+	}
+
+	static Cross.Variant ChainTiles()
+	{
+		Cross.Variant tiles = new Cross.Variant();
+		tiles.setToArr();
+		string[] names = { "streng", "inlay", "soul" };
+		int[] levels = { 1, 1, 30 };
+		for (int i = 0; i < names.Length; i++)
+		{
+			Cross.Variant tile = new Cross.Variant();
+			tile["id"] = i;
+			tile["name"] = names[i];
+			tile["needlvl"] = levels[i];
+			tile["tipswidth"] = 300;
+			tile["icon"] = names[i];
+			tiles.pushBack(tile);
+		}
+		return tiles;
 	}
 }

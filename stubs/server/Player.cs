@@ -34,6 +34,8 @@ namespace ServerStandIn
 		public uint skexp;
 		/// <summary>Skill points: a skill level up costs the skill's qexp.</summary>
 		public uint qexp;
+		/// <summary>The temporary warehouse (made from general.xml's tempware when first asked).</summary>
+		public List<ItemInfo> temp;
 		public uint petLvl = 1;
 		public int petPt;
 		public List<msg_pet_breeder_awd> petAwds = new List<msg_pet_breeder_awd>();

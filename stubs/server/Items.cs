@@ -1,0 +1,76 @@
+// Server stand-in, the temporary warehouse: a new character finds general.xml's <tempware> items in
+// it (as rewards that did not fit the bag); the list is sent on asking, an item taken goes into the
+// bag, and a sort orders the list by item template.
+using System.Collections.Generic;
+using System.Xml;
+using NetSocket.Request;
+
+namespace ServerStandIn
+{
+	public partial class GameSide
+	{
+		partial class Session
+		{
+			bool Items(Iclient_requst req)
+			{
+				switch (req)
+				{
+					case c2s_temp_get_items _:
+						SendTemp();
+						return true;
+					case c2s_trans_repo_itm t:
+						ItemInfo it = Temp().Find(e => e.id == t.id);
+						if (it == null)
+						{
+							Refuse(req, ERR_UNKNOWN);
+							return true;
+						}
+						me.temp.Remove(it);
+						AddItem(it.tpid, it.cnt);
+						SendTemp();
+						return true;
+					case c2s_sort_pkg s when s.tp == 3:
+						Temp().Sort((a, b) => a.tpid.CompareTo(b.tpid));
+						s2c_item_change order = new s2c_item_change();
+						order.temprepoitmidx = new List<itmidx>();
+						for (int i = 0; i < me.temp.Count; i++)
+						{
+							itmidx idx = new itmidx();
+							idx.itemid = me.temp[i].tpid;
+							idx.itemidx = (uint)i;
+							order.temprepoitmidx.Add(idx);
+						}
+						Send(order);
+						return true;
+				}
+				return false;
+			}
+
+			List<ItemInfo> Temp()
+			{
+				if (me.temp == null)
+				{
+					me.temp = new List<ItemInfo>();
+					foreach (XmlElement e in side.Confs("general", "//tempware/itm"))
+					{
+						ItemInfo it = new ItemInfo();
+						it.id = me.nextItemId++;
+						it.tpid = U(e, "tpid");
+						it.cnt = U(e, "cnt");
+						me.temp.Add(it);
+					}
+				}
+				return me.temp;
+			}
+
+			void SendTemp()
+			{
+				s2c_temp_items msg = new s2c_temp_items();
+				msg.info = new itemInfo();
+				msg.info.maxi = U(side.Conf("general", "//tempware"), "maxi");
+				msg.info.itm = Temp();
+				Send(msg);
+			}
+		}
+	}
+}

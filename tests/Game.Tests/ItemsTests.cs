@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using Cross;
+using NetSocket.Request;
+using UnityEngine;
+using Xunit;
+
+[FreshGame]
+[Collection("play")]
+public class ItemsTests
+{
+	// The main scene with the prefabs' values (example's views).
+	static void Build()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
+	}
+
+	static void LoadItems()
+	{
+		string server = Path.Combine(Application.streamingAssetsPath, "..", "server");
+		LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "items.xml"))));
+	}
+
+	// The bag's forge link bars: a bar's click shows its tip (grade now, the next grade's level and
+	// bonus) and the tip's button opens the forge; a bar above the player's level shows the level it
+	// opens at, and its button refuses with the game's message.
+	[Fact]
+	public void AForgeLinkTipOpensTheForge()
+	{
+		Build();
+		LoadItems();
+		PlayerManager.characterInfo.level_ = 1;
+		PlayScene.Click(GUIManager.MainGUIPanel.transform.Find("btn_bag").gameObject);
+		BagLinkTips bars = GUIManager.BagPanel.GetComponentInChildren<BagLinkTips>(true);
+		Assert.Equal("soul_grey", bars.SoulBg.spriteName);
+
+		UIToolLinkBag tip = UIToolTipManager.Instance.ToollinkbagTip;
+		PlayScene.Click(bars.StrengthenTip);
+		Assert.Equal("0등급", tip.curlevel.text);
+		Assert.Equal("10등급", tip.nextlevel.text);
+		Assert.Equal("공격력 +10\n", tip.nextatt.text);
+		PlayScene.Click(tip.Btn);
+		Assert.True(GUIManager.ForgePanel.gameObject.activeSelf);
+		Assert.False(tip.gameObject.activeSelf);
+		GUIManager.ForgePanel.ShowPad(false);
+
+		PlayScene.Click(bars.SoulTip);
+		Assert.Equal("혼력부여는 30레벨에 열립니다", tip.NotOpen.text);
+		PlayScene.Click(tip.Btn);
+		Assert.False(GUIManager.ForgePanel.gameObject.activeSelf);
+		Assert.Equal("혼력부여는30레벨에 사용가능합니다.", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+	}
+
+	static ItemInfo Item(uint id, uint tpid, uint cnt)
+	{
+		return new ItemInfo { id = id, tpid = tpid, cnt = cnt };
+	}
+
+	// The temporary warehouse asks for its list on opening and shows the server's items and count;
+	// a double click on an item asks to take it into the bag, and the server's new list shows it gone.
+	[Fact]
+	public void TheTemporaryWarehouseShowsAndGivesItsItems()
+	{
+		Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		GUIManager.BagPanel.ShowPad(true);
+		UIToolWareHouse ware = GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true);
+		PlayScene.Click(GUIManager.BagPanel.transform.Find("btn_tempware").gameObject);
+		Assert.Contains(PlayScene.Sent(), r => r is c2s_temp_get_items);
+		PlayScene.Receive(new s2c_temp_items { info = new itemInfo { maxi = 10, itm = new List<ItemInfo> { Item(7, 10001, 2), Item(8, 10005, 1) } } });
+		Assert.Equal("2/250", ware.numLab.text);
+		Assert.Equal(10005u, ware.Items[1].bagItem.info.tpid);
+
+		PlayScene.Receive(new s2c_item_change { temprepoitmidx = new List<itmidx> { new itmidx { itemid = 10005, itemidx = 0 }, new itmidx { itemid = 10001, itemidx = 1 } } });
+		Assert.Equal(10005u, ware.Items[0].bagItem.info.tpid);
+		ware.Items[0].OnDoubleClick();
+		c2s_trans_repo_itm take = Assert.IsType<c2s_trans_repo_itm>(PlayScene.Sent().FindLast(r => r is c2s_trans_repo_itm));
+		Assert.Equal(8u, take.id);
+		PlayScene.Receive(new s2c_temp_items { info = new itemInfo { maxi = 10, itm = new List<ItemInfo> { Item(7, 10001, 2) } } });
+		Assert.Equal("1/250", ware.numLab.text);
+		Assert.Null(ware.Items[1].bagItem);
+		GUIManager.BagPanel.ShowPad(false);
+	}
+}
