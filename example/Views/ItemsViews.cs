@@ -35,6 +35,25 @@ static class ItemsViews
 			Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false)));
 		});
 		PrefabRegistry.Register<SkillPanel>(p => Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false))));
+		// The items-received popup: four slots (item, name, count) and its close button.
+		PrefabRegistry.Register<GetItmSuccess>(p =>
+		{
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject slot = Program.Child(p.ItemContent.gameObject, "slot" + i);
+				GuiBagItemTools.instance.CreateGuiBagItems(slot.transform, 1, 0f);
+				Program.Child(slot, "name").AddComponent<UILabel>();
+				Program.Child(slot, "count").AddComponent<UILabel>();
+				slot.SetActive(false);
+			}
+			Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(p, "OnclickClose"));
+		});
+		// The corner notice's button (use / batch use) and its close.
+		PrefabRegistry.Register<UIToolTipManager>(t =>
+		{
+			Program.Button(t.ToolRightBottonTip.BtnName.gameObject, new EventDelegate(t.ToolRightBottonTip, "OnClickBtn"));
+			Program.Button(Program.Child(t.ToolRightBottonTip.gameObject, "btn_close"), new EventDelegate(t.ToolRightBottonTip, "CLoseThis"));
+		});
 	}
 
 	static Cross.Variant ChainTiles()

@@ -84,4 +84,56 @@ public class ItemsTests
 		Assert.Null(ware.Items[1].bagItem);
 		GUIManager.BagPanel.ShowPad(false);
 	}
+
+	// The items-received popup shows each item's slot, name and count once it is asked for
+	// (needshow); a second list without asking again shows nothing.
+	[Fact]
+	public void TheItemsReceivedPopupShowsItsItemsOnce()
+	{
+		Build();
+		GetItmSuccess popup = GUIManager.GetItmSuccessPanel;
+		popup.needshow = true;
+		popup._setItems("10001,2,10005,1");
+		Assert.True(popup.gameObject.activeSelf);
+		Transform slots = popup.ItemContent;
+		Assert.Equal("Small HP potion", slots.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
+		Assert.Equal("X2", slots.GetChild(0).GetChild(2).GetComponent<UILabel>().text);
+		Assert.Equal("X1", slots.GetChild(1).GetChild(2).GetComponent<UILabel>().text);
+		Assert.False(slots.GetChild(2).gameObject.activeSelf);
+		PlayScene.Click(popup.transform.Find("btn_close").gameObject);
+		Assert.False(popup.gameObject.activeSelf);
+
+		popup._setItems("10001,1");
+		Assert.False(popup.gameObject.activeSelf);
+	}
+
+	// The corner notices show one at a time (name, button text, a 7 s countdown); the button uses
+	// the item and the next notice shows; closing it uses nothing.
+	[Fact]
+	public void CornerNoticesActOneAtATime()
+	{
+		Build();
+		LoadItems();
+		PlayScene.Connect();
+		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { Item(7, 10001, 2), Item(8, 10005, 1) } });
+		PlayScene.Sent();
+		UIToolRightBottonTip tip = UIToolTipManager.Instance.ToolRightBottonTip;
+		List<SisterNoticeData> notices = new List<SisterNoticeData>();
+		notices.Add(new SisterNoticeData { data = PlayerManager.bagPacks.GetItemDataBytpid(10001), type = "item", label = "use" });
+		notices.Add(new SisterNoticeData { data = PlayerManager.bagPacks.GetItemDataBytpid(10005), type = "item", label = "use" });
+		UIToolTipManager.Instance.ShowRightBottonTip(notices, true);
+		PlayerLoop.Step(2);
+		Assert.EndsWith("Small HP potion", tip.Name.text);
+		Assert.Equal("사용", tip.BtnName.text);
+		Assert.Equal("7s", tip.Timer.text);
+
+		PlayScene.Click(tip.BtnName.gameObject);
+		c2s_use_item use = Assert.IsType<c2s_use_item>(PlayScene.Sent().FindLast(r => r is c2s_use_item));
+		Assert.Equal(10001u, use.tpid);
+		PlayerLoop.Step(2);
+		Assert.EndsWith("Revive stone", tip.Name.text);
+		PlayScene.Click(tip.transform.Find("btn_close").gameObject);
+		Assert.False(tip.gameObject.activeSelf);
+		Assert.DoesNotContain(PlayScene.Sent(), r => r is c2s_use_item);
+	}
 }
