@@ -35,6 +35,16 @@ static class ItemsViews
 			Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false)));
 		});
 		PrefabRegistry.Register<SkillPanel>(p => Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false))));
+		// The outfit screen's list: three entries, each knowing its screen.
+		PrefabRegistry.Register<Pad_Cloak>(p =>
+		{
+			p.CloakItem = new CloakItemScript[3];
+			for (int i = 0; i < p.CloakItem.Length; i++)
+			{
+				p.CloakItem[i] = Program.Child(p.gameObject, "cloak" + i).AddComponent<CloakItemScript>();
+				p.CloakItem[i].padCloak = p;
+			}
+		});
 		// The items-received popup: four slots (item, name, count) and its close button.
 		PrefabRegistry.Register<GetItmSuccess>(p =>
 		{

@@ -136,4 +136,30 @@ public class ItemsTests
 		Assert.False(tip.gameObject.activeSelf);
 		Assert.DoesNotContain(PlayScene.Sent(), r => r is c2s_use_item);
 	}
+
+	// An outfit entry shows "in use", "can be worn" (an outfit the player may switch on) or "not
+	// open" with its lock; a click on its item selects it and the screen shows its name.
+	[Fact]
+	public void AnOutfitEntryShowsItsStateAndIsChosen()
+	{
+		Build();
+		Pad_Cloak pad = GUIManager.PadCloak;
+		pad.ShowPad(true);
+		pad.CanActiveCloak.Add(10004);
+		CloakItemScript[] entries = pad.CloakItem;
+		entries[0].InitCloakItem(10020, 1, true);
+		entries[1].InitCloakItem(10004, 2, false);
+		entries[2].InitCloakItem(10005, 3, false);
+		Assert.Equal("[fff004]사용", entries[0].itemStatus.text);
+		Assert.False(entries[0].lockObj.activeSelf);
+		Assert.Equal("[00ff00]장착", entries[1].itemStatus.text);
+		Assert.Equal("[9ca6b1]미개방", entries[2].itemStatus.text);
+		Assert.True(entries[2].lockObj.activeSelf);
+
+		PlayScene.Click(entries[1].item.gameObject);
+		Assert.Equal(1, pad.CurrentItemIndex);
+		Assert.Equal("cloak1", pad.cloakName.text);
+		Assert.True(entries[1].Frame.activeSelf);
+		pad.ShowPad(false);
+	}
 }
