@@ -35,6 +35,7 @@ static class ItemsViews
 			Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false)));
 		});
 		PrefabRegistry.Register<SkillPanel>(p => Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<UIExperienceTip>(p => Program.Button(p.BtnEXperience, new EventDelegate(p, "OnClickGet")));
 		// The outfit screen's list: three entries, each knowing its screen.
 		PrefabRegistry.Register<Pad_Cloak>(p =>
 		{
@@ -58,9 +59,11 @@ static class ItemsViews
 			}
 			Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(p, "OnclickClose"));
 		});
-		// The corner notice's button (use / batch use) and its close.
+		// The corner notice's button (use / batch use) and its close; the ride trial's countdown icon
+		// opens the ride page, whose get button puts the ride on.
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{
+			Program.Button(t.TipSprite2.gameObject, new EventDelegate(t, "OpenRidePanel"));
 			Program.Button(t.ToolRightBottonTip.BtnName.gameObject, new EventDelegate(t.ToolRightBottonTip, "OnClickBtn"));
 			Program.Button(Program.Child(t.ToolRightBottonTip.gameObject, "btn_close"), new EventDelegate(t.ToolRightBottonTip, "CLoseThis"));
 		});

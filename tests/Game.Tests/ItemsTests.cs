@@ -162,4 +162,38 @@ public class ItemsTests
 		Assert.True(entries[1].Frame.activeSelf);
 		pad.ShowPad(false);
 	}
+
+	// The ride trial takes the worn ride off, starts the trial's countdown and shows the ride page
+	// with the rides to buy; its button puts the trial ride on.
+	[Fact]
+	public void TheRideTrialShowsItsRidesAndPutsTheRideOn()
+	{
+		Build();
+		LoadItems();
+		PlayScene.Connect();
+		RoleInfo me = PlayerManager.characterInfo;
+		me.cid = 5;
+		me.level_ = 10;
+		PlayScene.Receive(new s2c_eqp_list { eqps = new List<EquipInfo> { new EquipInfo { id = 9, tpid = 44523, cnt = 1 } } });
+		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { Item(7, 44522, 1) } });
+		PlayScene.Sent();
+		UIExperienceTip page = GUIManager.ExperiencePanel;
+		page.ShowExGuideData(1);
+		c2s_change_eqp off = Assert.IsType<c2s_change_eqp>(PlayScene.Sent().FindLast(r => r is c2s_change_eqp));
+		Assert.Equal(9u, off.id);
+		Assert.False(off.add);
+		Assert.Equal(3000, PlayerPrefs.GetInt("5_320"));
+		Assert.True(page.gameObject.activeSelf);
+		Assert.Equal("44522", page.Buybtn1.name);
+		Assert.Equal("44523", page.Buybtn2.name);
+		Assert.Equal("300", page.RidePrice2.text);
+		Assert.Equal("150", page.RidePrice3.text);
+
+		PlayScene.Click(page.BtnEXperience);
+		c2s_change_eqp on = Assert.IsType<c2s_change_eqp>(PlayScene.Sent().FindLast(r => r is c2s_change_eqp));
+		Assert.Equal(7u, on.id);
+		Assert.True(on.add);
+		Assert.False(page.gameObject.activeSelf);
+		PlayerPrefs.DeleteKey("5_320");
+	}
 }
