@@ -1,7 +1,7 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// Takes every item out of the temporary warehouse.
+	/// Asks for the temporary warehouse's items (the answer: s2c_temp_items).
 	/// </summary>
 	[MessagePortal(10229)]
 	public class c2s_temp_get_items : Protocol_base
