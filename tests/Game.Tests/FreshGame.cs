@@ -29,6 +29,7 @@ public class FreshGameAttribute : BeforeAfterTestAttribute
 		RemotePlayerManager.Instance.Dispose();
 		GameDataManager.Dispos();
 		PlayerManager.characterInfo = new RoleInfo();
+		PlayerManager.bagPacks = new BagPacks();
 		PlayerManager.Instance = null;
 		typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
