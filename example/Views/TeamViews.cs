@@ -1,5 +1,5 @@
 // The inspector values of the team screen's prefab (issue 15): the two team dungeons' buttons
-// (experience, gems), create, leave, change goal and enter; the five member rows.
+// (experience, gems), change goal and enter (create, recruit, leave and the member rows are TipViews').
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -12,13 +12,8 @@ static class TeamViews
 		{
 			Program.Button(Program.Child(t.gameObject, "btn_expfb"), new EventDelegate(t, "OnClickExpfb"));
 			Program.Button(Program.Child(t.gameObject, "btn_baoshifb"), new EventDelegate(t, "OnClickBaoShifb"));
-			Program.Button(t.CreatTeamBtn, new EventDelegate(t, "creatTeam"));
-			Program.Button(t.QuitTeamBtn, new EventDelegate(t, "leaveTeam"));
 			Program.Button(t.ChangeGoalBtn, new EventDelegate(t, "OnClickChangeTeamType"));
 			Program.Button(t.enterCopyBtn, new EventDelegate(t, "OnClickEnterLevel"));
-			t._teamMemberArr = new teamprefab[5];
-			for (int i = 0; i < t._teamMemberArr.Length; i++)
-				t._teamMemberArr[i] = Program.Child(t.TeamPrefabList.gameObject, "member" + i).AddComponent<teamprefab>();
 		});
 	}
 }
