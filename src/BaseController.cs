@@ -280,6 +280,8 @@ public class BaseController : MonoBehaviour
 		}
 
 		GameObject animObj = CoreModel != null ? CoreModel : MainObject;
+		// The model is ready: shown (CharacterGene leaves a new body hidden), so its Animator and skin are found.
+		animObj.SetActive(true);
 		AnimState = animObj.GetComponent<Nordarix.AnimStateHelper>();
 		if (AnimState == null)
 		{

@@ -1,5 +1,5 @@
 // Stands in for Unity's asset bundles: a bundle is the raw bytes of its file; its main asset is a
-// TextAsset of those bytes, other assets are blank objects, and the manifest lists no dependencies.
+// TextAsset of those bytes, other assets are blank objects (built further by what the start registers, PrefabRegistry.RegisterAsset), and the manifest lists no dependencies.
 using System;
 using System.IO;
 
@@ -20,7 +20,9 @@ namespace UnityEngine
 		Object LoadAsset(string name, Type type)
 		{
 			if (type == typeof(TextAsset)) return mainAsset;
-			return Resources.Blank(type, Path.GetFileNameWithoutExtension(name));
+			Object asset = Resources.Blank(type, Path.GetFileNameWithoutExtension(name));
+			if (asset is GameObject) PrefabRegistry.ApplyAsset(this.name, (GameObject)asset);
+			return asset;
 		}
 		public void Unload(bool unloadAllLoadedObjects) { }
 	}

@@ -3,7 +3,8 @@
 // component type, PrefabRegistry.Register<FriendPanel>(p => { ... }), which runs on every new
 // component of that type right after its serialized fields are filled, as a prefab's values load.
 // Several registrations for one type all run, in the order they were made; registering the same
-// build again changes nothing.
+// build again changes nothing. RegisterAsset does the same for the blank GameObject assets of the asset
+// bundles whose names start with a prefix (a model's prefab holds its Animator and skinned mesh).
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +13,15 @@ namespace UnityEngine
 	public static class PrefabRegistry
 	{
 		static readonly Dictionary<Type, List<Delegate>> builds = new Dictionary<Type, List<Delegate>>();
+		static readonly Dictionary<string, Action<GameObject>> assetBuilds = new Dictionary<string, Action<GameObject>>();
+
+		public static void RegisterAsset(string bundlePrefix, Action<GameObject> build) { assetBuilds[bundlePrefix] = build; }
+
+		internal static void ApplyAsset(string bundle, GameObject asset)
+		{
+			foreach (KeyValuePair<string, Action<GameObject>> b in assetBuilds)
+				if (bundle != null && bundle.StartsWith(b.Key)) b.Value(asset);
+		}
 
 		public static void Register<T>(Action<T> build) where T : Component
 		{
