@@ -70,6 +70,7 @@ namespace ServerStandIn
 							FinishLevel();
 						return true;
 					case c2s_respawn _:
+						hurt = 0;
 						s2c_self_attchange att = new s2c_self_attchange();
 						att.hp = att.max_hp = MaxHp(ch);
 						Send(att);
@@ -253,6 +254,8 @@ namespace ServerStandIn
 				res.res = sk != null ? 1 : ERR_UNKNOWN;
 				res.mp_c = (int)U(sk, "mp");
 				Send(res);
+				if (sk != null)
+					MapMonsterStrikes();
 				int[] mon;
 				if (sk == null || level == null || !level.mons.TryGetValue(to_iid, out mon))
 					return;

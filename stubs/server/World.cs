@@ -1,6 +1,9 @@
 // Server stand-in, world: map travel, lines (the busy mark of a line is how many players are on it),
-// the PK mode (told to everyone online), the camp (chosen once) and movement.
+// the PK mode (told to everyone online), the camp (chosen once), movement, and the map's monsters
+// (maps.xml mon) striking back at a player who casts a skill on their map outside levels.
+using System;
 using System.Collections.Generic;
+using System.Xml;
 using NetSocket.Request;
 
 namespace ServerStandIn
@@ -12,6 +15,28 @@ namespace ServerStandIn
 		partial class Session
 		{
 			uint line;
+			/// <summary>The hp lost since entering the world or respawning.</summary>
+			int hurt;
+
+			/// <summary>
+			/// A cast outside levels on a map with monsters draws the first one's strike: its atk
+			/// (mons.xml) off the caster's hp, told as an hp change (die at 0; the dead are left alone).
+			/// </summary>
+			void MapMonsterStrikes()
+			{
+				XmlElement mon = side.Conf("maps", "//map[@id='" + mapid + "']/mon");
+				if (mon == null || level != null || hurt >= MaxHp(ch))
+					return;
+				int dmg = Math.Min(MaxHp(ch) - hurt, (int)U(side.Conf("mons", "//mon[@id='" + mon.GetAttribute("mid") + "']"), "atk"));
+				hurt += dmg;
+				Console.WriteLine("[server] monster " + mon.GetAttribute("mid") + " strikes " + ch.name + ": hp " + (MaxHp(ch) - hurt));
+				s2c_hp_change hit = new s2c_hp_change();
+				hit.iid = iid;
+				hit.hpchange = new msg_hpchange();
+				hit.hpchange.hpadd = -dmg;
+				hit.hpchange.die = hurt >= MaxHp(ch);
+				Send(hit);
+			}
 
 			bool World(Iclient_requst req)
 			{

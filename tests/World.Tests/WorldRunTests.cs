@@ -7,9 +7,10 @@ using Xunit;
 public class WorldRunTests
 {
 	// example/world-run.txt, headless: after entering the map the joystick walks the player over
-	// the map's walkable cells and each step reaches the server stand-in as a c2s_move.
+	// the map's walkable cells and each step reaches the server stand-in as a c2s_move; the skill
+	// casts reach it too, and its hp changes reach the player's bars.
 	[Fact]
-	public void JoystickWalksThePlayerAndTheServerHearsTheMoves()
+	public void JoystickWalksThePlayerSkillsCastAndHpChangesShow()
 	{
 		// Its own folder for the saved data: the test projects run side by side.
 		System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-data-world"));
@@ -30,5 +31,10 @@ public class WorldRunTests
 		Vector3 pos = PlayController.Instance.CacheTrans.position;
 		Assert.True(pos.x > 55 && pos.z > 50, "player at " + pos);
 		Assert.Contains("[server] Walker moves to " + (int)pos.x + "," + (int)pos.z, server.ToString());
+		// The skill bar's two casts reach the server; the town's monster strikes back each time and
+		// the hp changes reach the HUD's hp bar through the player's Health.
+		Assert.Contains("[server] Walker casts skill 100", server.ToString());
+		Assert.Contains("[server] Walker casts skill 101", server.ToString());
+		Assert.Equal("90/100", GUIManager.MainGUIPanel.Lable_HpShow.text);
 	}
 }
