@@ -224,15 +224,16 @@ public static class Program
 		// The head texts' pool is cloned from a prefab that holds the head text display.
 		HeadTextEffectManager headTexts = Child(uiCamera, "HeadTextEffectManager").AddComponent<HeadTextEffectManager>();
 		headTexts.HudTextPrefab.AddComponent<HeadTextDisplay>();
-		Root("WorldManager").AddComponent<WorldManager>();
-		Root("MapManager").AddComponent<MapManager>();
-		Root("PlayerManager").AddComponent<PlayerManager>();
-		Root("NpcManager").AddComponent<NpcManager>();
+		// The camera wakes before the player manager, which takes Camera.main when it wakes.
 		GameObject camera = Root("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		camera.AddComponent<CameraController>();
 		camera.AddComponent<CameraRotateController>();
+		Root("WorldManager").AddComponent<WorldManager>();
+		Root("MapManager").AddComponent<MapManager>();
+		Root("PlayerManager").AddComponent<PlayerManager>();
+		Root("NpcManager").AddComponent<NpcManager>();
 		Root("Player").AddComponent<PlayController>();
 		Root("MiniMap").AddComponent<MiniMap>();
 		Root("BossGraveManager").AddComponent<BossGraveManager>();

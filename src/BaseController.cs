@@ -51,7 +51,24 @@ public class BaseController : MonoBehaviour
 	public uint IID;
 	/// <summary>The client's own id of the unit, from GetGUID; head texts are keyed by it.</summary>
 	public uint GUID;
-	public string Name = "";
+	/// <summary>The unit's name as its record holds it (the player's, a remote player's, the NPC's or
+	/// the monster's template); "" before the unit has one.</summary>
+	public string Name
+	{
+		get
+		{
+			Nordarix.AttributeInfo a = components == null ? null : components.attr;
+			if (a == null)
+				return "";
+			if (a.characterInfo != null)
+				return a.characterInfo.name;
+			if (a.RemotePlayerInfo != null)
+				return a.RemotePlayerInfo.name;
+			if (a.npcTemplate != null)
+				return a.npcTemplate.name ?? "";
+			return a.monsterTemplate != null && a.monsterTemplate.name != null ? a.monsterTemplate.name : "";
+		}
+	}
 	public ObjectType ObType;
 	public ObjectState ObState = ObjectState.Idel;
 	public eReadyState readyState = eReadyState.Normal;

@@ -1,5 +1,6 @@
 // The model prefabs of the character bundles (bodies, body cloths and parts of players, NPCs and
-// monsters): an imported model holds its Animator and its skinned mesh; the art stays blank.
+// monsters): an imported model holds its Animator, its skinned mesh and its bones, of which the
+// game finds the head label's anchor ("name", over the head) by name; the art stays blank.
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -12,6 +13,9 @@ static class ModelViews
 		{
 			m.AddComponent<Animator>();
 			m.AddComponent<SkinnedMeshRenderer>();
+			Transform name = new GameObject("name").transform;
+			name.parent = m.transform;
+			name.localPosition = new Vector3(0f, 2f, 0f);
 		});
 	}
 }

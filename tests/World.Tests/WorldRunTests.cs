@@ -8,7 +8,8 @@ public class WorldRunTests
 {
 	// example/world-run.txt, headless: after entering the map the joystick walks the player over
 	// the map's walkable cells and each step reaches the server stand-in as a c2s_move; the skill
-	// casts reach it too, and its hp changes reach the player's bars.
+	// casts reach it too, its hp changes reach the player's bars, and the player's head label
+	// shows.
 	[Fact]
 	public void JoystickWalksThePlayerSkillsCastAndHpChangesShow()
 	{
@@ -36,5 +37,9 @@ public class WorldRunTests
 		Assert.Contains("[server] Walker casts skill 100", server.ToString());
 		Assert.Contains("[server] Walker casts skill 101", server.ToString());
 		Assert.Equal("90/100", GUIManager.MainGUIPanel.Lable_HpShow.text);
+		// The player's head label shows its name, over the model's "name" bone.
+		HeadsDisplay.HeadInfo head = GUIManager.headsDisplay.mHeadInfos[PlayController.Instance.mHeadInfoIndex];
+		Assert.True(head.mSubObj.activeInHierarchy);
+		Assert.Equal("[ffffff]Walker[-]", head.mLabelName.text);
 	}
 }
