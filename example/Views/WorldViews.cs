@@ -1,0 +1,23 @@
+// The world's prefab values. The model prefabs of the character bundles (bodies, body cloths and
+// parts of players, NPCs and monsters): an imported model holds its Animator, its skinned mesh and
+// its bones, of which the game finds the head label's anchor ("name", over the head) by name; the
+// art stays blank. The effect overlay's camp-choice burst is a sprite.
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+static class WorldViews
+{
+	[ModuleInitializer]
+	internal static void Register()
+	{
+		PrefabRegistry.RegisterAsset(AssetBundles.AssetBundleManagerNew.DirCharacter, m =>
+		{
+			m.AddComponent<Animator>();
+			m.AddComponent<SkinnedMeshRenderer>();
+			Transform name = new GameObject("name").transform;
+			name.parent = m.transform;
+			name.localPosition = new Vector3(0f, 2f, 0f);
+		});
+		PrefabRegistry.Register<EffectManager>(e => e.BombObj.AddComponent<UISprite>());
+	}
+}
