@@ -1,5 +1,6 @@
 // Stands in for Unity's asset bundles: a bundle is the raw bytes of its file; its main asset is a
-// TextAsset of those bytes, other assets are blank objects (built further by what the start registers, PrefabRegistry.RegisterAsset), and the manifest lists no dependencies.
+// TextAsset of those bytes, other assets are blank objects (built further by what the start
+// registers, PrefabRegistry), and the manifest lists no dependencies.
 using System;
 using System.IO;
 

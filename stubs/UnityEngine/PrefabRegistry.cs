@@ -3,8 +3,10 @@
 // component type, PrefabRegistry.Register<FriendPanel>(p => { ... }), which runs on every new
 // component of that type right after its serialized fields are filled, as a prefab's values load.
 // Several registrations for one type all run, in the order they were made; registering the same
-// build again changes nothing. RegisterAsset does the same for the blank GameObject assets of the asset
-// bundles whose names start with a prefix (a model's prefab holds its Animator and skinned mesh).
+// build again changes nothing. A prefab loaded by name (Resources.Load, an asset bundle's asset)
+// gets what PrefabRegistry.Register("name", go => { ... }) adds to its blank object; RegisterAsset
+// does the same for the assets of the bundles whose names start with a prefix (a model's prefab
+// holds its Animator and skinned mesh).
 using System;
 using System.Collections.Generic;
 
@@ -21,6 +23,19 @@ namespace UnityEngine
 		{
 			foreach (KeyValuePair<string, Action<GameObject>> b in assetBuilds)
 				if (bundle != null && bundle.StartsWith(b.Key)) b.Value(asset);
+		}
+
+		static readonly Dictionary<string, Action<GameObject>> named = new Dictionary<string, Action<GameObject>>();
+
+		public static void Register(string prefabName, Action<GameObject> build)
+		{
+			named[prefabName] = build;
+		}
+
+		internal static void Apply(GameObject prefab)
+		{
+			Action<GameObject> build;
+			if (named.TryGetValue(prefab.name, out build)) build(prefab);
 		}
 
 		public static void Register<T>(Action<T> build) where T : Component

@@ -94,17 +94,104 @@ public class TipLayerTests
 		Assert.Equal("0/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
 		PlayScene.Click(death.closeBtn.gameObject);
 		Assert.False(death.gameObject.activeSelf);
-		c2s_respawn town = Assert.IsType<c2s_respawn>(PlayScene.Sent().FindLast(r => r is c2s_respawn));
+		c2s_respawn town = Assert.IsType<c2s_respawn>(PlayScene.Last<c2s_respawn>());
 		Assert.Equal(1, town.type);
 
 		PlayerManager.bagPacks.AddItems(new List<ItemInfo> { new ItemInfo { id = 900, tpid = 10005, cnt = 1 } });
 		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { die = true, criatk = new List<uint>() } });
 		PlayScene.Click(death.transform.Find("sureBtn").gameObject);
-		c2s_respawn inPlace = Assert.IsType<c2s_respawn>(PlayScene.Sent().FindLast(r => r is c2s_respawn));
+		c2s_respawn inPlace = Assert.IsType<c2s_respawn>(PlayScene.Last<c2s_respawn>());
 		Assert.Equal(2, inPlace.type);
 		Assert.Equal(10005u, inPlace.itmtp);
 		PlayScene.Receive(new s2c_self_attchange { hp = 400, max_hp = 400, mp = 40, max_mp = 40 });
 		Assert.Equal("400/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
+	}
+
+	// Dying with the auto-respawn setting on: the prompt shows the free respawns the server
+	// counts (none), and 10 s later respawns by itself once, with one of the respawn items.
+	[Fact]
+	public void AutoRespawnUsesOneRespawnItem()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		PlayerManager.characterInfo.iid = 77;
+		PlayerManager.bagPacks.AddItems(new List<ItemInfo> { new ItemInfo { id = 900, tpid = 10005, cnt = 1 }, new ItemInfo { id = 901, tpid = 10005, cnt = 1 } });
+		GameDataManager.systemData._autoData["autoRespawn"] = true;
+		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { die = true, criatk = new List<uint>() } });
+		UIToolDeathTip death = UIToolTipManager.Instance.ToolDeathTip;
+		Assert.NotNull(PlayScene.Last<c2s_get_vip>());
+		PlayScene.Receive(new s2c_get_vip_res { vip_data = new vip_info() });
+		Assert.Equal("vipLab 0/5", death.vipLabTex.text);
+		UnityEngine.PlayerLoop.Step(301);
+		List<Iclient_requst> sent = new List<Iclient_requst>();
+		for (int i = 0; i < 200 && !sent.Exists(r => r is c2s_respawn); i++)
+			sent.AddRange(PlayScene.Sent());
+		sent.AddRange(PlayScene.Sent());
+		Assert.Single(sent.FindAll(r => r is c2s_respawn));
+		Assert.False(death.gameObject.activeSelf);
+	}
+
+	// The team screen's recruit button opens the text input tip with the recruit text; what the
+	// player types goes to the team chat after the team's apply link.
+	[Fact]
+	public void RecruitTextGoesFromTheInputTipToTheChat()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		TeamScript team = GUIManager.Teampanel;
+		team.ShowPad(true);
+		team.set_teammates(new List<team_teammate> { new team_teammate { cid = 5, name = "Hero", level = 10 } });
+		UIToolWriteTip write = UIToolTipManager.Instance.ToolWriteTip;
+		PlayScene.Click(team.recruitBtn);
+		Assert.True(write.gameObject.activeSelf);
+		Assert.Equal("파티모집중입니다！", write.input.value);
+		write.input.value = "Two more";
+		PlayScene.Click(write.transform.Find("btn_send").gameObject);
+		Assert.False(write.gameObject.activeSelf);
+		c2s_chat_msg chat = PlayScene.Last<c2s_chat_msg>();
+		Assert.Equal(7u, chat.tp);
+		Assert.StartsWith("[url=ApplyTeam_", chat.msg);
+		Assert.EndsWith("Two more", chat.msg);
+	}
+
+	// The help tip shows its text and title (a tip without a title keeps the last one); its close
+	// hides it and clears the text.
+	[Fact]
+	public void HelpTipShowsItsTextUntilClosed()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
+		UIToolHelpTip help = UIToolTipManager.Instance.ToolHelpTip;
+		UIToolTipManager.Instance.ShowHelpTip("Hit the wolves.", "Rules");
+		UIToolTipManager.Instance.ShowHelpTip("Mind the time.");
+		Assert.True(help.gameObject.activeSelf);
+		Assert.Equal("Mind the time.", help.texts.text);
+		Assert.Equal("Rules", help.titleName.text);
+		PlayScene.Click(help.transform.Find("btn_close").gameObject);
+		Assert.False(help.gameObject.activeSelf);
+		Assert.Equal("", help.texts.text);
+	}
+
+	// A server's roll notice (chat type 11) scrolls across the roll tip once, then the tip hides;
+	// it stays out of the chat feed.
+	[Fact]
+	public void RollNoticeScrollsOnceAndHides()
+	{
+		PlayScene.Build();
+		UIToolRollTip roll = UIToolTipManager.Instance.ToolRollTip;
+		PlayScene.Receive(new s2c_chat_msg { tp = 11, msg = "The dragon wakes in the cave." });
+		UnityEngine.PlayerLoop.Step(2);
+		Assert.True(roll.gameObject.activeSelf);
+		Assert.Equal("The dragon wakes in the cave.", roll.labInfo.text);
+		float x = roll.labInfo.transform.localPosition.x;
+		UnityEngine.PlayerLoop.Step(10);
+		Assert.Equal(x - 25f, roll.labInfo.transform.localPosition.x, 2);
+		Assert.Equal(0, GUIManager.MainGUIPanel._talkTable.transform.childCount);
+		UnityEngine.PlayerLoop.Step(600);
+		Assert.False(roll.gameObject.activeSelf);
 	}
 
 	// The PK switch below the configured minimum level (30) only tells the level; at it, the mode
@@ -128,5 +215,120 @@ public class TipLayerTests
 		PlayScene.Receive(new s2c_pk_state { iid = 77, pk_state = 1 });
 		Assert.Equal(1u, me.pk_state);
 		Assert.Equal("전체", GUIManager.MainGUIPanel.pkstate.text);
+	}
+}
+
+[FreshGame]
+[Collection("play")]
+public class MainScreenNewsTests
+{
+	// The mailbox the server sends at the entry holds unread mail: the main screen's mail red
+	// point and mail tip show; the tip opens the mailbox and hides itself.
+	[Fact]
+	public void UnreadMailShowsTheRedPointAndTheMailTip()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online me = new Online("reader", 1))
+		{
+			Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+			Assert.True(Online.Pump(() => hud.BottomTips[0].activeSelf));
+			Assert.True(hud.MessageRedPoint[6].activeSelf);
+			Assert.False(hud.BottomTips[2].activeSelf);
+			PlayScene.Click(hud.BottomTips[0]);
+			Assert.True(GUIManager.MailPanel.IsShow());
+			Assert.False(hud.BottomTips[0].activeSelf);
+		}
+	}
+
+	// The collect bar fills over its time (a second collect meanwhile is ignored), then runs its
+	// action once and hides.
+	[Fact]
+	public void CollectBarRunsItsActionWhenFull()
+	{
+		PlayScene.Build();
+		Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+		int first = 0, second = 0;
+		hud.SetCollectBar(1f, () => first++);
+		hud.SetCollectBar(1f, () => second++);
+		Assert.True(hud.isInCollect());
+		UnityEngine.PlayerLoop.Step(15);
+		Assert.InRange(hud.collectBar.value, 0.3f, 0.7f);
+		Assert.Equal(0, first);
+		UnityEngine.PlayerLoop.Step(20);
+		Assert.Equal(1, first);
+		Assert.Equal(0, second);
+		Assert.False(hud.isInCollect());
+		Assert.False(hud.collectBar.gameObject.activeSelf);
+	}
+
+	// The back key asks whether to quit: cancel keeps the game running, OK ends it.
+	[Fact]
+	public void BackKeyAsksBeforeQuitting()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		exit_control exit = new UnityEngine.GameObject("Camera").AddComponent<exit_control>();
+		UnityEngine.Input.Press(UnityEngine.KeyCode.Escape);
+		UnityEngine.PlayerLoop.Step(1);
+		Assert.True(exit.toolbox.gameObject.activeSelf);
+		Assert.Equal("종료하시겠습니까?", exit.toolbox.labTitle.text);
+		PlayScene.Click(exit.toolbox.cancelBtn);
+		Assert.False(exit.toolbox.gameObject.activeSelf);
+		Assert.False(UnityEngine.PlayerLoop.quitRequested);
+		UnityEngine.Input.Press(UnityEngine.KeyCode.Escape);
+		UnityEngine.PlayerLoop.Step(1);
+		PlayScene.Click(exit.toolbox.okBtn);
+		Assert.True(UnityEngine.PlayerLoop.quitRequested);
+		UnityEngine.PlayerLoop.quitRequested = false;
+	}
+
+	// The loading screen shows a tip and creeps toward each step; at the last step it runs the
+	// actions set for the end of loading and fades out (reset for the next load).
+	[Fact]
+	public void LoadingScreenRunsItsActionsAtTheLastStep()
+	{
+		PlayScene.Build();
+		UnityEngine.GameObject go = new UnityEngine.GameObject("LoadingPad");
+		go.AddComponent<UIPanel>();
+		Loading loading = go.AddComponent<Loading>();
+		go.SetActive(false);
+		int done = 0;
+		loading.SetLoadingAction(() => done++);
+		loading.UpadteStep(10, 30);
+		Assert.True(go.activeSelf);
+		Assert.NotEqual("", loading.loadingTips.text);
+		UnityEngine.PlayerLoop.Step(5);
+		Assert.InRange(loading._Slider.value, 0.001f, 10f / 30f + 0.01f);
+		Assert.Equal(0, done);
+		loading.UpadteStep(30, 30);
+		UnityEngine.PlayerLoop.Step(150);
+		Assert.Equal(1, done);
+		Assert.False(go.activeSelf);
+	}
+
+	// A boss's respawn time kept twice is one notice; each boss's notice goes to the phone when
+	// the game goes to the background.
+	[Fact]
+	public void BossRespawnNoticesAreScheduledOnPause()
+	{
+		BossPushMesMgr mgr = new UnityEngine.GameObject("ManagerControl").AddComponent<BossPushMesMgr>();
+		UnityEngine.PlayerLoop.Step(1);
+		mgr.InsertBossRelivePushMsgInfo("Wolf king", "Forest", 100);
+		mgr.InsertBossRelivePushMsgInfo("Wolf king", "Forest", 200);
+		mgr.InsertBossRelivePushMsgInfo("Bear", "Cave", 300);
+		Assert.Equal(2, mgr.boss_reliveMsgInfo.Count);
+		Assert.Contains(mgr.boss_reliveMsgInfo, m => m.content.Contains("Wolf king") && m.content.Contains("Forest"));
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Out;
+		System.Console.SetOut(log);
+		try
+		{
+			UnityEngine.PlayerLoop.Pause(true);
+		}
+		finally
+		{
+			System.Console.SetOut(console);
+		}
+		Assert.Contains("Wolf king", log.ToString());
+		Assert.Contains("Bear", log.ToString());
 	}
 }
