@@ -156,3 +156,25 @@ public class HealthTests
 		Assert.Equal(0.25f, bar.hpSlider.value);
 	}
 }
+
+[FreshGame]
+[Collection("play")]
+public class EffectOverlayTests
+{
+	// The camp choice's effect runs its timeline to the end: the camp's sprite, the burst at 1.7 s,
+	// and the camp part closed after 2.2 s.
+	[Fact]
+	public void TheCampEffectRunsToItsClose()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
+		EffectManager fx = GUIManager.effectManager;
+		fx.ShowCampEffect(2);
+		Assert.Equal("邪", fx.CampSprite.spriteName);
+		PlayerLoop.Step(55);
+		Assert.True(fx.BombObj.activeSelf);
+		Assert.True(fx.CampParent.activeSelf);
+		PlayerLoop.Step(15);
+		Assert.False(fx.CampParent.activeSelf);
+	}
+}

@@ -29,6 +29,8 @@ public class WorldRunTests
 		{
 			Console.SetOut(console);
 		}
+		// The animation state follows the model's own Animator.
+		Assert.Same(PlayController.Instance.CoreModel.GetComponent<Animator>(), PlayController.Instance.AnimState.animator);
 		Vector3 pos = PlayController.Instance.CacheTrans.position;
 		Assert.True(pos.x > 55 && pos.z > 50, "player at " + pos);
 		Assert.Contains("[server] Walker moves to " + (int)pos.x + "," + (int)pos.z, server.ToString());
