@@ -78,13 +78,14 @@ static class PlayViews
 		UIEventListener.Get(Program.Child(map.nChoseLine.gameObject, "btn_sureline")).onClick = go => map.OnClickReqLine();
 	}
 
-	// The quiz: its 20 result marks and four answer buttons (btn_answer1..4, read by name).
+	// The quiz: its 20 result marks and four answer buttons on its question page (btn_answer1..4,
+	// read by name).
 	static void Quiz(Pad_QA qa)
 	{
 		for (int i = 0; i < 20; i++)
 			Program.Child(qa.resultList, "mark" + i).AddComponent<UISprite>();
 		for (int i = 1; i <= 4; i++)
-			Program.Button(Program.Child(qa.child1, "btn_answer" + i), new EventDelegate(qa, "OnClickAnswer"));
+			Program.Button(Program.Child(qa.child2_1, "btn_answer" + i), new EventDelegate(qa, "OnClickAnswer"));
 		qa.templateq.gameObject.SetActive(false);
 	}
 
