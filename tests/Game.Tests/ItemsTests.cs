@@ -69,7 +69,7 @@ public class ItemsTests
 		GUIManager.BagPanel.ShowPad(true);
 		UIToolWareHouse ware = GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true);
 		PlayScene.Click(GUIManager.BagPanel.transform.Find("btn_tempware").gameObject);
-		Assert.Contains(PlayScene.Sent(), r => r is c2s_temp_get_items);
+		Assert.NotNull(PlayScene.Last<c2s_temp_get_items>());
 		PlayScene.Receive(new s2c_temp_items { info = new itemInfo { maxi = 10, itm = new List<ItemInfo> { Item(7, 10001, 2), Item(8, 10005, 1) } } });
 		Assert.Equal("2/250", ware.numLab.text);
 		Assert.Equal(10005u, ware.Items[1].bagItem.info.tpid);
@@ -77,7 +77,7 @@ public class ItemsTests
 		PlayScene.Receive(new s2c_item_change { temprepoitmidx = new List<itmidx> { new itmidx { itemid = 10005, itemidx = 0 }, new itmidx { itemid = 10001, itemidx = 1 } } });
 		Assert.Equal(10005u, ware.Items[0].bagItem.info.tpid);
 		ware.Items[0].OnDoubleClick();
-		c2s_trans_repo_itm take = Assert.IsType<c2s_trans_repo_itm>(PlayScene.Sent().FindLast(r => r is c2s_trans_repo_itm));
+		c2s_trans_repo_itm take = Assert.IsType<c2s_trans_repo_itm>(PlayScene.Last<c2s_trans_repo_itm>());
 		Assert.Equal(8u, take.id);
 		PlayScene.Receive(new s2c_temp_items { info = new itemInfo { maxi = 10, itm = new List<ItemInfo> { Item(7, 10001, 2) } } });
 		Assert.Equal("1/250", ware.numLab.text);
@@ -128,7 +128,7 @@ public class ItemsTests
 		Assert.Equal("7s", tip.Timer.text);
 
 		PlayScene.Click(tip.BtnName.gameObject);
-		c2s_use_item use = Assert.IsType<c2s_use_item>(PlayScene.Sent().FindLast(r => r is c2s_use_item));
+		c2s_use_item use = Assert.IsType<c2s_use_item>(PlayScene.Last<c2s_use_item>());
 		Assert.Equal(10001u, use.tpid);
 		PlayerLoop.Step(2);
 		Assert.EndsWith("Revive stone", tip.Name.text);
@@ -179,7 +179,7 @@ public class ItemsTests
 		PlayScene.Sent();
 		UIExperienceTip page = GUIManager.ExperiencePanel;
 		page.ShowExGuideData(1);
-		c2s_change_eqp off = Assert.IsType<c2s_change_eqp>(PlayScene.Sent().FindLast(r => r is c2s_change_eqp));
+		c2s_change_eqp off = Assert.IsType<c2s_change_eqp>(PlayScene.Last<c2s_change_eqp>());
 		Assert.Equal(9u, off.id);
 		Assert.False(off.add);
 		Assert.Equal(3000, PlayerPrefs.GetInt("5_320"));
@@ -190,7 +190,7 @@ public class ItemsTests
 		Assert.Equal("150", page.RidePrice3.text);
 
 		PlayScene.Click(page.BtnEXperience);
-		c2s_change_eqp on = Assert.IsType<c2s_change_eqp>(PlayScene.Sent().FindLast(r => r is c2s_change_eqp));
+		c2s_change_eqp on = Assert.IsType<c2s_change_eqp>(PlayScene.Last<c2s_change_eqp>());
 		Assert.Equal(7u, on.id);
 		Assert.True(on.add);
 		Assert.False(page.gameObject.activeSelf);

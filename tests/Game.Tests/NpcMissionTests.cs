@@ -20,7 +20,7 @@ public class NpcMissionTests
 		Assert.Equal("Elder", GUIManager.NpcPanel.npcName.text);
 		for (int i = 0; i < 3; i++)
 			PlayScene.Click(GUIManager.NpcPanel.btn_next);
-		c2s_accept_mis acc = Assert.IsType<c2s_accept_mis>(PlayScene.Sent().FindLast(r => r is c2s_accept_mis));
+		c2s_accept_mis acc = Assert.IsType<c2s_accept_mis>(PlayScene.Last<c2s_accept_mis>());
 		Assert.Equal(1u, acc.misid);
 
 		PlayScene.Receive(new s2c_mis_change { misid = 1, cnt = 0 });

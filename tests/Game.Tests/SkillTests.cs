@@ -26,7 +26,7 @@ public class SkillTests
 		Assert.True(slash.Mlus.activeSelf);
 
 		PlayScene.Click(slash.Mlus);
-		c2s_skill_up up = Assert.IsType<c2s_skill_up>(PlayScene.Sent().FindLast(r => r is c2s_skill_up));
+		c2s_skill_up up = Assert.IsType<c2s_skill_up>(PlayScene.Last<c2s_skill_up>());
 		Assert.Equal(101u, up.skid);
 		PlayScene.Receive(new s2c_skill_info { skills = new List<skillsInfo> { new skillsInfo { skid = 101, sklvl = 2 }, new skillsInfo { skid = 102, sklvl = 1 } } });
 		Assert.Equal("2/20", slash.SkillLevel.text);

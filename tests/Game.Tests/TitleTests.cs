@@ -28,7 +28,7 @@ public class TitleTests
 		Assert.False(Owned(102));
 
 		PlayScene.Receive(new s2c_gain_achive { achive = 102 });
-		c2s_set_cur_archive put = Assert.IsType<c2s_set_cur_archive>(PlayScene.Sent().FindLast(r => r is c2s_set_cur_archive));
+		c2s_set_cur_archive put = Assert.IsType<c2s_set_cur_archive>(PlayScene.Last<c2s_set_cur_archive>());
 		Assert.Equal(102u, put.archiveid);
 		Assert.True(Owned(102));
 

@@ -19,7 +19,7 @@ public class WorldMapTests
 		map.ShowPad(true);
 		Assert.Equal(2, map.lineparent.GetComponentsInChildren<mapLine>().Length);
 		PlayScene.Click(map.line.gameObject);
-		Assert.IsType<c2s_get_line_info>(PlayScene.Sent().FindLast(r => r is c2s_get_line_info));
+		Assert.IsType<c2s_get_line_info>(PlayScene.Last<c2s_get_line_info>());
 
 		PlayScene.Receive(new s2c_line_info_res { nor_line = 3, line_busy = new System.Collections.Generic.List<uint> { 90, 60, 1 } });
 		template_choseline[] lines = map.ChoselineParent.GetComponentsInChildren<template_choseline>();
@@ -29,7 +29,7 @@ public class WorldMapTests
 		Assert.Equal("流畅", lines[2].point.spriteName);
 		PlayScene.Click(lines[2].gameObject);
 		PlayScene.Click(map.nChoseLine.transform.Find("btn_sureline").gameObject);
-		c2s_change_line change = Assert.IsType<c2s_change_line>(PlayScene.Sent().FindLast(r => r is c2s_change_line));
+		c2s_change_line change = Assert.IsType<c2s_change_line>(PlayScene.Last<c2s_change_line>());
 		Assert.Equal(2u, change.idx);
 		map.ShowPad(false);
 	}
