@@ -25,6 +25,9 @@ public class CopyGuidePanel : PadBase
 	public PointGuide _pointGuide;
 	public PracticeGuide _practiceGuide;
 	public FightGuide _fightGuide;
+	public TreasureGuide _treasureGuide;
+	public MarryGuide _marryGuide;
+	public GetTreasureGuide _getTreasureGuide;
 
 	/// <summary>
 	/// 0 none, 1 point (boss) copy, 2 battle copy, 3 practice; see CopyType.
@@ -69,6 +72,8 @@ public class CopyGuidePanel : PadBase
 		Point = UseGuideObject(Point, _pointGuide);
 		Practice = UseGuideObject(Practice, _practiceGuide);
 		Fight = UseGuideObject(Fight, _fightGuide);
+		Treasure = UseGuideObject(Treasure, _treasureGuide);
+		Marry = UseGuideObject(Marry, _marryGuide);
 	}
 
 	private GameObject UseGuideObject(GameObject part, MonoBehaviour guide)
@@ -117,5 +122,66 @@ public class CopyGuidePanel : PadBase
 	public void autokillmon(uint mapId, uint x, uint y)
 	{
 		AImgr.goto_map(mapId, x, y);
+	}
+
+	/// <summary>
+	/// The player entered a level: its client config (multilvl) gives the map mode (mode, a
+	/// MapMode) and the part whose guide is set up (guide: Battle, Treasure, Point, Marry or
+	/// GetTreasure). A level with no client config shows no guide.
+	/// </summary>
+	public void OnEnterLevel(LevelData.CurLevel lvl)
+	{
+		_curLvlData = new msg_lvls();
+		_curLvlData.ltpid = lvl.ltpid;
+		_curLvlData.llid = lvl.llid;
+		_curLvlData.diff_lvl = lvl.diff;
+		_endTm = lvl.end_tm;
+		// A battle guide marks its level's result as a battle's; the next level starts unmarked.
+		GUIManager.CopyEndPanel.isbattle = false;
+		UIToolTipManager.Instance.isbattle = false;
+		_curClientConf = LoadConfigManager.clientGeneralConfig.GetMultiLvlConf((int)lvl.ltpid, (int)PlayerManager.characterInfo.camp);
+		if (_curClientConf == null)
+		{
+			return;
+		}
+		_curMode = _curClientConf["mode"]._uint;
+		foreach (GameObject part in new GameObject[] { Simple, Tower, Point, Marry, Battle, Treasure, Practice, Pvp, Fight, ClanWar })
+		{
+			if (part != null)
+				part.SetActive(false);
+		}
+		_getTreasureGuide.gameObject.SetActive(false);
+		ShowPad(true);
+		switch (_curClientConf["guide"]._str)
+		{
+			case "Battle": _battleGuide._setModeB(); break;
+			case "Treasure": _treasureGuide._setModeC(); break;
+			case "Point": _pointGuide._setModeD(); break;
+			case "Marry": _marryGuide._setModeD(); break;
+			case "GetTreasure": _getTreasureGuide._setModeD(); break;
+		}
+	}
+
+	/// <summary>
+	/// The level's players and monsters (s2c_lvl_info_res) go to the guide that asked for them.
+	/// </summary>
+	public void OnLvlInfo(s2c_lvl_info_res info)
+	{
+		if (Battle.activeInHierarchy)
+			_battleGuide.UpdateLvlPlyNum(info.plynum);
+		if (Treasure.activeInHierarchy)
+			_treasureGuide.UpdateMonsRespawnTm(info.mons);
+		if (ClanWar.activeInHierarchy)
+			_clanWarGuide.UpdateLvlMonHp(info.mons, false);
+	}
+
+	/// <summary>
+	/// Monsters entering the level: the boss guides look for their boss among them.
+	/// </summary>
+	public void OnAddMon(s2c_monster_enter_zone data)
+	{
+		_pointGuide._onAddMon(data);
+		_marryGuide._onAddMon(data);
+		_getTreasureGuide._onAddMon(data);
 	}
 }

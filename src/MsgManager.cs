@@ -44,8 +44,10 @@ public class MsgManager
 		On<s2c_get_dbmkt_itm_res>(m => GUIManager.PadShop.set_dbmkt_items(m));
 		On<s2c_create_team_res>(OnTeamCheck);
 		On<s2c_buy_item_res>(m => PlayerManager.bagPacks.BuyItemSuccBack(m.tpid, null));
-		On<s2c_enter_lvl_res>(m => { if (m.ltpid == 0) GameDataManager.levelData.on_leave_level(); else GameDataManager.levelData.on_enter_level(m.ltpid, m.llid, m.diff, m.end_tm); });
-		On<s2c_lvl_cnt>(m => GameDataManager.levelData.set_lvl_cnt(m.ltpid, m.residue, m.canbuy));
+		On<s2c_enter_lvl_res>(OnLevel);
+		On<s2c_lvl_cnt>(OnLevelCnt);
+		On<s2c_lvl_info_res>(m => GUIManager.CopyGuidePanel.OnLvlInfo(m));
+		On<s2c_monster_enter_zone>(m => GUIManager.CopyGuidePanel.OnAddMon(m));
 		On<s2c_lvl_fin>(m => GUIManager.CopyEndPanel.OnLevelFinish(LoadConfigManager.svrLevelConfig.get_level_data(m.ltpid), m));
 		On<s2c_money_change>(OnMoney);
 		On<s2c_shop_day_itm_res>(OnShopDayItems);
@@ -432,5 +434,35 @@ public class MsgManager
 	public void SetFunRefresh(Action fn)
 	{
 		funRefresh = fn;
+	}
+
+	/// <summary>
+	/// Entering a level (its guide opens) or leaving it (ltpid 0: the guide and the result close).
+	/// </summary>
+	void OnLevel(s2c_enter_lvl_res msg)
+	{
+		if (msg.ltpid == 0)
+		{
+			GameDataManager.levelData.on_leave_level();
+			GUIManager.CopyGuidePanel.ShowPad(false);
+			GUIManager.CopyEndPanel.ShowPad(false);
+			return;
+		}
+		GameDataManager.levelData.on_enter_level(msg.ltpid, msg.llid, msg.diff, msg.end_tm);
+		GUIManager.CopyGuidePanel.OnEnterLevel(GameDataManager.levelData.get_curr_lvl_info());
+	}
+
+	/// <summary>
+	/// A level's entries left today: the level data keeps them, and the entry gate reads them per
+	/// difficulty (free_cnt free, cnt bought ones left).
+	/// </summary>
+	void OnLevelCnt(s2c_lvl_cnt msg)
+	{
+		GameDataManager.levelData.set_lvl_cnt(msg.ltpid, msg.residue, msg.canbuy);
+		Cross.Variant conf = LoadConfigManager.svrLevelConfig.get_level_data(msg.ltpid);
+		if (conf == null || conf["diff_lvl"] == null)
+			return;
+		foreach (Cross.Variant d in conf["diff_lvl"]._arr)
+			GameDataManager.playerEnterData.set_level_cnt(msg.ltpid, d["lv"]._int, APP.createGroup("free_cnt", msg.residue, "cnt", msg.canbuy));
 	}
 }

@@ -3,8 +3,8 @@
 // beyond the day's free entries a bought one) creates the level with the monsters its level.xml
 // entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a monster,
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
-// with the rewards of its awd entry; leaving puts the player back where they stood before. Also
-// respawning and the level queries of c2s_ply_msg.
+// with the rewards of its difficulty's win_awd or its awd entry (its tm: minutes it lasts);
+// leaving puts the player back where they stood before. Also respawning and the level queries of c2s_ply_msg.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -22,6 +22,9 @@ namespace ServerStandIn
 			public XmlElement conf;
 			/// <summary>The living monsters: iid -> (mid, hp, max hp).</summary>
 			public Dictionary<uint, int[]> mons = new Dictionary<uint, int[]>();
+			/// <summary>A guide's query waits for a change; the last answer sent.</summary>
+			public bool asked;
+			public string lastInfo;
 		}
 
 		partial class Session
@@ -66,6 +69,7 @@ namespace ServerStandIn
 						cres.ltpid = level.ltpid;
 						cres.collect_cnt = got;
 						Send(cres);
+						SendLevelInfo();
 						if (level.mons.Count == 0)
 							FinishLevel();
 						return true;
@@ -77,17 +81,8 @@ namespace ServerStandIn
 					case c2s_ply_msg ply when ply.tp == (int)cy_ccmd_tp.cy_ccmd_ply_msg || ply.tp == 28:
 						if (level == null)
 							return true;
-						s2c_lvl_info_res info = new s2c_lvl_info_res();
-						info.plynum = 1;
-						info.mons = new List<monC>();
-						foreach (KeyValuePair<uint, int[]> m in level.mons)
-						{
-							monC mon = new monC();
-							mon.mon_id = (uint)m.Value[0];
-							mon.hp_per = (uint)(m.Value[1] * 100 / Math.Max(1, m.Value[2]));
-							info.mons.Add(mon);
-						}
-						Send(info);
+						level.asked = true;
+						SendLevelInfo();
 						return true;
 					case c2s_ply_msg ply when ply.tp == XyClientEvtTp.MESSAGETP_CHANGE_LVLOT:
 						XmlElement add = level == null ? null : (XmlElement)level.conf.SelectSingleNode("add_time[@id='" + ply.add_time_id + "']");
@@ -130,7 +125,7 @@ namespace ServerStandIn
 				lvl.conf = conf;
 				lvl.ltpid = ltpid;
 				lvl.diff = diff;
-				lvl.endTm = Now() + U(conf, "tm", 600);
+				lvl.endTm = Now() + U(conf, "tm", 10) * 60;
 				lvl.backX = level != null ? level.backX : x;
 				lvl.backY = level != null ? level.backY : y;
 				s2c_monster_enter_zone zone = new s2c_monster_enter_zone();
@@ -245,6 +240,33 @@ namespace ServerStandIn
 				SendLevel();
 			}
 
+			/// <summary>
+			/// Answers the guide's held query (it asks again after each answer) once the level's
+			/// players or monsters' hp differ from the last answer.
+			/// </summary>
+			void SendLevelInfo()
+			{
+				if (level == null || !level.asked)
+					return;
+				s2c_lvl_info_res info = new s2c_lvl_info_res();
+				info.plynum = 1;
+				info.mons = new List<monC>();
+				string key = "1";
+				foreach (KeyValuePair<uint, int[]> m in level.mons)
+				{
+					monC mon = new monC();
+					mon.mon_id = (uint)m.Value[0];
+					mon.hp_per = (uint)(m.Value[1] * 100 / Math.Max(1, m.Value[2]));
+					info.mons.Add(mon);
+					key += "," + m.Key + ":" + mon.hp_per;
+				}
+				if (key == level.lastInfo)
+					return;
+				level.asked = false;
+				level.lastInfo = key;
+				Send(info);
+			}
+
 			void CastSkill(uint sid, uint to_iid)
 			{
 				XmlElement sk = side.Conf("skils", "//skill[@id='" + sid + "']");
@@ -258,6 +280,7 @@ namespace ServerStandIn
 					return;
 				int dmg = Math.Min(mon[1], (int)U(sk, "dmg"));
 				mon[1] -= dmg;
+				SendLevelInfo();
 				s2c_hp_change hit = new s2c_hp_change();
 				hit.iid = to_iid;
 				hit.hpchange = new msg_hpchange();
@@ -275,11 +298,12 @@ namespace ServerStandIn
 			}
 
 			/// <summary>
-			/// The level is won: its awd entry's exp, gold, gems and items, then the result.
+			/// The level is won: the exp, gold, gems and items of its difficulty's win_awd (as the
+			/// result screen shows them) or else of its awd entry, then the result.
 			/// </summary>
 			void FinishLevel()
 			{
-				XmlElement awd = (XmlElement)level.conf.SelectSingleNode("awd");
+				XmlElement awd = (XmlElement)(level.conf.SelectSingleNode("diff_lvl[@lv='" + Math.Max(1u, level.diff) + "']/win_awd") ?? level.conf.SelectSingleNode("awd"));
 				if (awd != null)
 				{
 					uint exp = U(awd, "exp");
@@ -294,7 +318,7 @@ namespace ServerStandIn
 					me.yb += U(awd, "yb");
 					SendMoney();
 					foreach (XmlElement itm in awd.SelectNodes("itm"))
-						AddItem(U(itm, "tpid"), U(itm, "cnt", 1));
+						AddItem(U(itm, itm.HasAttribute("id") ? "id" : "tpid"), U(itm, "cnt", 1));
 				}
 				s2c_lvl_fin fin = new s2c_lvl_fin();
 				fin.ltpid = level.ltpid;

@@ -1,4 +1,9 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using NetSocket;
+using NetSocket.Request;
 using ServerStandIn;
+using UnityEngine;
 using Xunit;
 
 [FreshGame]
@@ -28,6 +33,79 @@ public class DungeonTests
 			Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.gameObject.activeSelf);
 			Assert.Equal(GameSide.ERR_LEVEL.ToString(), UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 			Assert.Equal(101u, lvl.get_curr_lvl_info().ltpid);
+		}
+	}
+
+	static Online SignIn(string name)
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		Online o = new Online(name, 20);
+		new GameObject("MapManager").AddComponent<MapManager>();
+		return o;
+	}
+
+	static void Click(GameObject parent, string button)
+	{
+		EventDelegate.Execute(parent.transform.Find(button).GetComponent<UIButton>().onClick);
+	}
+
+	/// <summary>
+	/// Enters level ltpid and kills its monsters (as they entered the zone) with the first skill.
+	/// </summary>
+	static void EnterAndClear(uint ltpid)
+	{
+		List<monstersC> mons = new List<monstersC>();
+		System.Action<Iclient_requst> zone = MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_];
+		MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_] = m => { mons.AddRange(((s2c_monster_enter_zone)m).monsters); zone(m); };
+		GameDataManager.levelData.enter_scritp(ltpid, 0, 1, false, 0, false, 0);
+		Online.Pump(() => mons.Count > 0);
+		foreach (monstersC m in mons)
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				c2s_cast_target_skill cast = new c2s_cast_target_skill();
+				cast.sid = 101;
+				cast.to_iid = m.iid;
+				NetworkManager.ClientHandle.Send(cast);
+			}
+		}
+	}
+
+	// Inside a battle level its guide shows the time left, the players the server counts and the
+	// level's drops; its exit shows the settlement popup, whose exit leaves the level.
+	[Fact]
+	public void TheBattleGuideShowsInsideAndItsExitLeavesThroughTheSettlement()
+	{
+		using (Online o = SignIn("guided"))
+		{
+			CopyGuidePanel g = GUIManager.CopyGuidePanel;
+			GameDataManager.levelData.enter_scritp(101, 0, 1, false, 0, false, 0);
+			Assert.True(Online.Pump(() => g._battleGuide.personNum.text == "1"));
+			Assert.True(g.IsShow() && g.Battle.activeInHierarchy);
+			Assert.Matches("^00:(10:00|09:..)$", g._battleGuide.timeLabel.text);
+			Assert.Equal("qual_0", g._battleGuide.ItemParent.GetChild(0).GetComponent<GuiBagItem>().frame.spriteName);
+
+			Click(g._battleGuide.gameObject, "btn_exit");
+			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
+			Assert.True(tip.gameObject.activeSelf);
+			Assert.Equal("획득경험치：0\n\n", tip.contentLabel.text);
+			Click(tip.gameObject, "btn_exit");
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
+			Assert.False(g.IsShow());
+		}
+	}
+
+	// Clearing a battle level: the result is the settlement popup with the victory banner.
+	[Fact]
+	public void ClearingABattleLevelShowsTheVictorySettlement()
+	{
+		using (Online o = SignIn("victor"))
+		{
+			EnterAndClear(101);
+			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
+			Assert.True(Online.Pump(() => tip.gameObject.activeSelf));
+			Assert.Equal("战斗胜利", tip.boolWin.spriteName);
+			Assert.False(GUIManager.CopyGuidePanel.IsShow());
 		}
 	}
 }

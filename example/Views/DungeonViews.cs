@@ -1,0 +1,29 @@
+// The inspector values of the dungeon screens' prefabs (the host's part, as the scenes are): the
+// side guides' exit and slide buttons, the settlement popup's exit, the result's exit and next
+// floor buttons.
+using UnityEngine;
+
+static class DungeonViews
+{
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Register()
+	{
+		PrefabRegistry.Register<CopyGuidePanel>(p =>
+		{
+			foreach (MonoBehaviour g in new MonoBehaviour[] { p._battleGuide, p._treasureGuide, p._pointGuide, p._marryGuide, p._getTreasureGuide })
+				Program.Button(Program.Child(g.gameObject, "btn_exit"), new EventDelegate(g, "OnClickExit"));
+			Program.Button(p._battleGuide.btn_arrow, new EventDelegate(p._battleGuide, "OnClickLeftFade"));
+		});
+		PrefabRegistry.Register<UIToolTipManager>(t =>
+		{
+			Program.Button(Program.Child(t.Toolsettlementtip.gameObject, "btn_exit"), new EventDelegate(t.Toolsettlementtip, "OnClickExit"));
+			t.Toolsettlementtip.bagParent.AddComponent<UIGrid>();
+		});
+		PrefabRegistry.Register<CopyEndPanel>(p =>
+		{
+			Program.Button(Program.Child(p.SimplePage, "btn_exit"), new EventDelegate(p, "OnClickExit"));
+			Program.Button(p.TowerlevelBtn, new EventDelegate(p, "OnClickExit"));
+			Program.Button(p.TowerToNextBtn, new EventDelegate(p, "OnClickNextTower"));
+		});
+	}
+}
