@@ -846,7 +846,8 @@ public class CopyEndPanel : PadBase
 
     void SetStar(int count)
     {
-        UISprite[] allSps = starParent.GetComponentsInChildren<UISprite>();
+        // The stars are set while the result is still hidden (it is shown after): inactive ones too.
+        UISprite[] allSps = starParent.GetComponentsInChildren<UISprite>(true);
         for (int i = 0; i < allSps.Length; i++)
         {
             int starNum = allSps[i].name.Replace("star", string.Empty).ToInt();

@@ -126,8 +126,8 @@ public class CopyGuidePanel : PadBase
 
 	/// <summary>
 	/// The player entered a level: its client config (multilvl) gives the map mode (mode, a
-	/// MapMode) and the part whose guide is set up (guide: Battle, Treasure, Point, Marry or
-	/// GetTreasure). A level with no client config shows no guide.
+	/// MapMode) and the part whose guide is set up (guide: Simple, Battle, Treasure, Point, Marry
+	/// or GetTreasure). A level with no client config shows no guide.
 	/// </summary>
 	public void OnEnterLevel(LevelData.CurLevel lvl)
 	{
@@ -154,6 +154,7 @@ public class CopyGuidePanel : PadBase
 		ShowPad(true);
 		switch (_curClientConf["guide"]._str)
 		{
+			case "Simple": Simple.SetActive(true); break;
 			case "Battle": _battleGuide._setModeB(); break;
 			case "Treasure": _treasureGuide._setModeC(); break;
 			case "Point": _pointGuide._setModeD(); break;

@@ -21,6 +21,16 @@ static class DungeonViews
 		});
 		PrefabRegistry.Register<CopyEndPanel>(p =>
 		{
+			// The simple page: three stars (star0 lit by every time reached, star2 by the slowest
+			// too), the reward row, the exit.
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject star = Program.Child(p.starParent, "star" + i);
+				star.AddComponent<UISprite>();
+				star.AddComponent<TweenScale>();
+				star.AddComponent<TweenPosition>();
+			}
+			p.ItemParent.AddComponent<UIGrid>();
 			Program.Button(Program.Child(p.SimplePage, "btn_exit"), new EventDelegate(p, "OnClickExit"));
 			Program.Button(p.TowerlevelBtn, new EventDelegate(p, "OnClickExit"));
 			Program.Button(p.TowerToNextBtn, new EventDelegate(p, "OnClickNextTower"));

@@ -31,7 +31,7 @@ public class DungeonTests
 
 			lvl.enter_scritp(102, 0, 1, false, 0, false, 0);
 			Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.gameObject.activeSelf);
-			Assert.Equal(GameSide.ERR_LEVEL.ToString(), UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+			Assert.Equal(SystemManager.database.GetLanguagePark("ServerErrorCode", GameSide.ERR_LEVEL.ToString()), UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 			Assert.Equal(101u, lvl.get_curr_lvl_info().ltpid);
 		}
 	}
@@ -106,6 +106,28 @@ public class DungeonTests
 			Assert.True(Online.Pump(() => tip.gameObject.activeSelf));
 			Assert.Equal("战斗胜利", tip.boolWin.spriteName);
 			Assert.False(GUIManager.CopyGuidePanel.IsShow());
+		}
+	}
+
+	// Clearing a level quickly: the result's simple page lights every star and shows the
+	// quickest time's reward, which the player got; its exit leaves the level.
+	[Fact]
+	public void ClearingALevelQuicklyShowsThreeStarsAndItsReward()
+	{
+		using (Online o = SignIn("swift"))
+		{
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			EnterAndClear(103);
+			Assert.True(Online.Pump(() => end.IsShow()));
+			Assert.True(end.SimplePage.activeSelf);
+			Assert.Equal("战斗胜利", end.WinLoseSp.spriteName);
+			foreach (UISprite star in end.starParent.GetComponentsInChildren<UISprite>())
+				Assert.Equal("星星", star.spriteName);
+			Assert.Equal(3, end.bagitems.Length);
+			Assert.Equal(3, PlayerManager.bagPacks.GetItemCount(10001));
+			Click(end.SimplePage, "btn_exit");
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
+			Assert.False(end.IsShow());
 		}
 	}
 }
