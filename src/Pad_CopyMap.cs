@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Cross;
 using UnityEngine;
 
@@ -33,6 +34,71 @@ public class Pad_CopyMap : PadBase
 	public int sweepChapter;
 
 	private Variant towerLvlData;
+
+	/// <summary>
+	/// The level cards' row and the template each card is made from.
+	/// </summary>
+	public Transform cardList;
+	public TemCardCtr cardTemplate;
+
+	/// <summary>
+	/// The level of each card, in card order.
+	/// </summary>
+	private List<uint> cardLvls = new List<uint>();
+
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		RefreshCards();
+	}
+
+	/// <summary>
+	/// A card for each single-player level (lmtp 1) that is no tower floor: open from its first
+	/// difficulty's minimum level, else locked, with that difficulty's reward (win_awd, the best
+	/// score_awd_tm, else the level's awd); the first open card is selected.
+	/// </summary>
+	public void RefreshCards()
+	{
+		cardLvls.Clear();
+		bool selected = false;
+		foreach (Variant lvl in LoadConfigManager.svrLevelConfig._svrConfig["lvl"]._arr)
+		{
+			if (lvl["lmtp"]._int != 1 || LoadConfigManager.svrLevelConfig.get_levelmis_data(lvl["tpid"]._uint) != null)
+				continue;
+			Variant diff = lvl["diff_lvl"][1];
+			Variant awd = lvl["awd"];
+			if (diff != null && diff.ContainsKey("win_awd"))
+				awd = diff["win_awd"];
+			else if (diff != null && diff.ContainsKey("score_awd_tm"))
+				awd = diff["score_awd_tm"];
+			uint needlvl = diff != null && diff.ContainsKey("attchk") ? diff["attchk"][0]["min"]._uint : 0;
+			bool open = PlayerManager.characterInfo.level >= needlvl;
+			Variant data = APP.createGroup("needlvl", needlvl, "state", open ? "open" : "lock", "select", open && !selected);
+			selected = selected || open;
+			if (awd != null)
+			{
+				data["exp"] = awd[0]["exp"];
+				data["gold"] = awd[0]["gld"];
+			}
+			int i = cardLvls.Count;
+			cardLvls.Add(lvl["tpid"]._uint);
+			Transform card = i < cardList.childCount ? cardList.GetChild(i) : NGUITools.AddChild(cardList.gameObject, cardTemplate.gameObject).transform;
+			card.name = lvl["tpid"]._str;
+			card.gameObject.SetActive(true);
+			card.GetComponent<TemCardCtr>().InitCard(data, i, 0, 0);
+		}
+	}
+
+	/// <summary>
+	/// Enters the level of the chosen card (RefreshSingleLvlInfo numbers them from 1).
+	/// </summary>
+	public void OnClickEnter()
+	{
+		if (selectLvl > 0 && selectLvl <= cardLvls.Count)
+		{
+			GUIManager.ScriptEnter.EnterScript(cardLvls[(int)selectLvl - 1], 0);
+		}
+	}
 
 	public void MoveScrollView(int index)
 	{

@@ -97,17 +97,6 @@ public class TemCardCtr : MonoBehaviour {
             }
         }
 
-        // A card marked select becomes the current selection and scrolls into view; this runs
-        // before the state branch, so isOpen still holds its earlier value when ClickMessage reads
-        // it.
-        if (data.ContainsKey("select") && data["select"]._bool)
-        {
-            Pad_CopyMap.SelectIndex = index;
-            GUIManager.pad_CopyMap.MoveScrollView(index);
-            ClickMessage();
-        }
-            
-
         // finished codes: 0 passed, 1 open, 2 locked. Any other state string leaves 0, which shows
         // the card as passed.
         int finished = 0;
@@ -154,6 +143,14 @@ public class TemCardCtr : MonoBehaviour {
         // TexName is empty here, so this overload loads no texture; the background comes from the
         // InitType switch further down.
         InitCard( starCount, string.Empty, upText, award1, award2, levelText, finished, ((string)data["state"] == "lock"));
+        // A card marked select becomes the current selection and scrolls into view, once its
+        // state and texts are set (ClickMessage reads them).
+        if (data.ContainsKey("select") && data["select"]._bool)
+        {
+            Pad_CopyMap.SelectIndex = index;
+            GUIManager.pad_CopyMap.MoveScrollView(index);
+            ClickMessage();
+        }
 
        // Reset every award widget to a default before the tab-specific branches below.
        itemSprite.gameObject.SetActive(true);

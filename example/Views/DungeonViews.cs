@@ -1,6 +1,8 @@
 // The inspector values of the dungeon screens' prefabs (the host's part, as the scenes are): the
 // side guides' exit and slide buttons, the settlement popup's exit, the result's exit and next
-// floor buttons.
+// floor buttons; the copy map's level cards (a hidden template card: three stars, a click that
+// chooses it), its three chosen-level stars and enter button, and the main screen's button that
+// opens it.
 using UnityEngine;
 
 static class DungeonViews
@@ -35,5 +37,19 @@ static class DungeonViews
 			Program.Button(p.TowerlevelBtn, new EventDelegate(p, "OnClickExit"));
 			Program.Button(p.TowerToNextBtn, new EventDelegate(p, "OnClickNextTower"));
 		});
+		PrefabRegistry.Register<Pad_CopyMap>(p =>
+		{
+			TemCardCtr card = p.cardTemplate;
+			card.Stars = new UISprite[3];
+			for (int i = 0; i < 3; i++)
+				card.Stars[i] = Program.Child(card.gameObject, "star" + i).AddComponent<UISprite>();
+			Program.Button(card.gameObject, new EventDelegate(card, "ClickMessage"));
+			card.gameObject.SetActive(false);
+			p.downStars = new UISprite[3];
+			for (int i = 0; i < 3; i++)
+				p.downStars[i] = Program.Child(p.gameObject, "downStar" + i).AddComponent<UISprite>();
+			Program.Button(Program.Child(p.gameObject, "btn_enter"), new EventDelegate(p, "OnClickEnter"));
+		});
+		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m => Program.Button(Program.Child(m.gameObject, "btn_copymap"), new EventDelegate(() => GUIManager.pad_CopyMap.ShowPad(true))));
 	}
 }

@@ -36,11 +36,13 @@ public class DungeonTests
 		}
 	}
 
-	static Online SignIn(string name)
+	static Online SignIn(string name, ushort lvl = 20)
 	{
 		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
-		Online o = new Online(name, 20);
-		new GameObject("MapManager").AddComponent<MapManager>();
+		Online o = new Online(name, lvl);
+		GameObject managers = new GameObject("MapManager");
+		managers.AddComponent<MapManager>();
+		managers.AddComponent<LuaPanelManager>();
 		return o;
 	}
 
@@ -128,6 +130,30 @@ public class DungeonTests
 			Click(end.SimplePage, "btn_exit");
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 			Assert.False(end.IsShow());
+		}
+	}
+
+	// The copy map: a card a single-player level, locked below its level; the first open one is
+	// chosen (the chosen level's title, unlocked); choosing another card and entering enters it.
+	[Fact]
+	public void TheCopyMapCardsChooseAndEnterALevel()
+	{
+		using (Online o = SignIn("mapper", 5))
+		{
+			Pad_CopyMap map = GUIManager.pad_CopyMap;
+			map.ShowPad(true);
+			TemCardCtr[] cards = map.cardList.GetComponentsInChildren<TemCardCtr>();
+			Assert.Equal(3, cards.Length);
+			Assert.True(cards[1].Tips.activeSelf);
+			Assert.False(cards[0].Tips.activeSelf);
+			Assert.Equal(cards[0].UpText.text, map.downTitle.text);
+			Assert.False(map.downLock.activeSelf);
+			Assert.Equal("300", cards[2]._award1.text);
+
+			EventDelegate.Execute(cards[2].GetComponent<UIButton>().onClick);
+			Click(map.gameObject, "btn_enter");
+			Assert.True(Online.Pump(() => GameDataManager.levelData.in_level));
+			Assert.Equal(103u, GameDataManager.levelData.get_curr_lvl_info().ltpid);
 		}
 	}
 }
