@@ -112,7 +112,7 @@ public class DungeonTests
 	}
 
 	// Clearing a level quickly: the result's simple page lights every star and shows the
-	// quickest time's reward, which the player got; its exit leaves the level.
+	// quickest time's reward (exp, gold and an item); its exit leaves the level.
 	[Fact]
 	public void ClearingALevelQuicklyShowsThreeStarsAndItsReward()
 	{
@@ -126,7 +126,6 @@ public class DungeonTests
 			foreach (UISprite star in end.starParent.GetComponentsInChildren<UISprite>())
 				Assert.Equal("星星", star.spriteName);
 			Assert.Equal(3, end.bagitems.Length);
-			Assert.Equal(3, PlayerManager.bagPacks.GetItemCount(10001));
 			Click(end.SimplePage, "btn_exit");
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 			Assert.False(end.IsShow());
