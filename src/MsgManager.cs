@@ -48,7 +48,7 @@ public class MsgManager
 		On<s2c_lvl_cnt>(OnLevelCnt);
 		On<s2c_lvl_info_res>(m => GUIManager.CopyGuidePanel.OnLvlInfo(m));
 		On<s2c_monster_enter_zone>(m => GUIManager.CopyGuidePanel.OnAddMon(m));
-		On<s2c_lvl_fin>(m => GUIManager.CopyEndPanel.OnLevelFinish(LoadConfigManager.svrLevelConfig.get_level_data(m.ltpid), m));
+		On<s2c_lvl_fin>(m => { if (m.real_win) GUIManager.pad_CopyMap.OnTowerFloorPassed(m.ltpid); GUIManager.CopyEndPanel.OnLevelFinish(LoadConfigManager.svrLevelConfig.get_level_data(m.ltpid), m); });
 		On<s2c_money_change>(OnMoney);
 		On<s2c_shop_day_itm_res>(OnShopDayItems);
 		On<s2c_bag_change>(OnBagChange);
@@ -437,12 +437,19 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// Entering a level (its guide opens) or leaving it (ltpid 0: the guide and the result close).
+	/// Entering a level (its guide opens) or leaving it (ltpid 0: the guide and the result close;
+	/// a tower result's next floor button enters the next floor).
 	/// </summary>
 	void OnLevel(s2c_enter_lvl_res msg)
 	{
 		if (msg.ltpid == 0)
 		{
+			// Left through a tower result's next floor button: on to that floor.
+			if (GUIManager.CopyEndPanel.LeaveTo())
+			{
+				GUIManager.CopyEndPanel.SetToNext(false);
+				GUIManager.pad_CopyMap.OnClickTower();
+			}
 			GameDataManager.levelData.on_leave_level();
 			GUIManager.CopyGuidePanel.ShowPad(false);
 			GUIManager.CopyEndPanel.ShowPad(false);

@@ -50,6 +50,70 @@ public class Pad_CopyMap : PadBase
 	{
 		base.OnEnable();
 		RefreshCards();
+		RefreshTower();
+	}
+
+	/// <summary>
+	/// The tower's floor the player plays next (1 the first); the floors passed are known from the
+	/// tower results of this session.
+	/// </summary>
+	public int towerFloor = 1;
+
+	/// <summary>
+	/// The tower (NineContent): its floors are the levels with a lvlmis row (chapter, floor), in
+	/// floor order; the next floor to play is selected (its row, with its tpid, drives the drops,
+	/// the enter button and the result's next floor button), with its chapter and "cur/max" floor.
+	/// </summary>
+	public void RefreshTower()
+	{
+		List<Variant> floors = new List<Variant>();
+		foreach (Variant mis in LoadConfigManager.svrLevelConfig._svrConfig["lvlmis"]._arr)
+		{
+			Variant lvl = LoadConfigManager.svrLevelConfig.get_level_data(mis["tpid"]._uint);
+			int floor = mis["floor"]._int;
+			Variant row = APP.createGroup("index", floor, "tpid", mis["tpid"]._uint, "chapter", mis["chapter"]._int, "lvlname", SystemManager.database.GetLanguagePark("levelName", mis["tpid"]._str), "select", floor == towerFloor);
+			row["fin_awd"] = lvl["fin_awd"];
+			int i = 0;
+			while (i < floors.Count && floors[i]["index"]._int < floor)
+				i++;
+			floors.Insert(i, row);
+		}
+		_NineContent.SetTowerTileInfo(floors);
+		if (towerLvlData == null)
+			return;
+		_NineContent.SetCurFloor(towerLvlData["index"]._str, floors.Count.ToString());
+		_NineContent.SetChapter(towerLvlData["chapter"]._int);
+		List<Variant> drops = new List<Variant>();
+		if (towerLvlData["fin_awd"] != null)
+		{
+			foreach (Variant itm in towerLvlData["fin_awd"]["itm"]._arr)
+				drops.Add(APP.createGroup("tpid", itm["id"]._int));
+		}
+		_NineContent.SetDropAwd(drops);
+	}
+
+	/// <summary>
+	/// A tower floor was won: the next one is selected (the result's next floor button enters it).
+	/// </summary>
+	public void OnTowerFloorPassed(uint ltpid)
+	{
+		Variant mis = LoadConfigManager.svrLevelConfig.get_levelmis_data(ltpid);
+		if (mis != null && mis["floor"]._int >= towerFloor)
+		{
+			towerFloor = mis["floor"]._int + 1;
+			RefreshTower();
+		}
+	}
+
+	/// <summary>
+	/// Enters the tower's selected floor.
+	/// </summary>
+	public void OnClickTower()
+	{
+		if (towerLvlData != null)
+		{
+			GUIManager.ScriptEnter.EnterScript(towerLvlData["tpid"]._uint, 0);
+		}
 	}
 
 	/// <summary>

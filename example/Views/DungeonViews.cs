@@ -1,8 +1,8 @@
 // The inspector values of the dungeon screens' prefabs (the host's part, as the scenes are): the
 // side guides' exit and slide buttons, the settlement popup's exit, the result's exit and next
-// floor buttons; the copy map's level cards (a hidden template card: three stars, a click that
-// chooses it), its three chosen-level stars and enter button, and the main screen's button that
-// opens it.
+// floor buttons and three tower reward slots; the copy map's level cards (a hidden template card:
+// three stars, a click that chooses it), its three chosen-level stars and enter button, the
+// tower's floor slots, drop slots and enter button, and the main screen's button that opens it.
 using UnityEngine;
 
 static class DungeonViews
@@ -33,6 +33,8 @@ static class DungeonViews
 				star.AddComponent<TweenPosition>();
 			}
 			p.ItemParent.AddComponent<UIGrid>();
+			for (int i = 0; i < 3; i++)
+				Program.Child(p.TowerItemsParent.gameObject, "item" + i).AddComponent<GuiBagItem>();
 			Program.Button(Program.Child(p.SimplePage, "btn_exit"), new EventDelegate(p, "OnClickExit"));
 			Program.Button(p.TowerlevelBtn, new EventDelegate(p, "OnClickExit"));
 			Program.Button(p.TowerToNextBtn, new EventDelegate(p, "OnClickNextTower"));
@@ -49,6 +51,21 @@ static class DungeonViews
 			for (int i = 0; i < 3; i++)
 				p.downStars[i] = Program.Child(p.gameObject, "downStar" + i).AddComponent<UISprite>();
 			Program.Button(Program.Child(p.gameObject, "btn_enter"), new EventDelegate(p, "OnClickEnter"));
+			// The tower: five floor slots (a model stand and the floor's name label), three drop
+			// slots, the enter button.
+			NineContent nine = p._NineContent;
+			for (int i = 0; i < 5; i++)
+			{
+				GameObject slot = Program.Child(nine.FatherPos.gameObject, "floor" + i);
+				Program.Child(slot, "bg");
+				Program.Child(slot, "light");
+				Program.Child(slot, "stand");
+				Program.Child(slot, "name").AddComponent<UILabel>();
+				slot.SetActive(false);
+			}
+			for (int i = 0; i < 3; i++)
+				Program.Child(nine.ItemList.gameObject, "item" + i).AddComponent<GuiBagItem>();
+			Program.Button(Program.Child(p.gameObject, "btn_tower"), new EventDelegate(p, "OnClickTower"));
 		});
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m => Program.Button(Program.Child(m.gameObject, "btn_copymap"), new EventDelegate(() => GUIManager.pad_CopyMap.ShowPad(true))));
 	}

@@ -3,7 +3,7 @@
 // beyond the day's free entries a bought one) creates the level with the monsters its level.xml
 // entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a monster,
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
-// with the rewards of its difficulty's win_awd, score_awd_tm or its awd entry (its tm: minutes);
+// with the rewards of its difficulty's win_awd, score_awd_tm, its fin_awd or awd (tm: minutes);
 // leaving puts the player back where they stood before. Also respawning and the level queries of c2s_ply_msg.
 using System;
 using System.Collections.Generic;
@@ -318,13 +318,14 @@ namespace ServerStandIn
 
 			/// <summary>
 			/// The level is won: the exp, gold, gems and items of its difficulty's win_awd or
-			/// score_awd_tm entry (as the result screen shows them) or else of its awd entry, then
+			/// score_awd_tm entry, or of a tower floor's fin_awd (as the result screen shows them), or else
+			/// of its awd entry, then
 			/// the result.
 			/// </summary>
 			void FinishLevel()
 			{
 				XmlElement diff = (XmlElement)level.conf.SelectSingleNode("diff_lvl[@lv='" + Math.Max(1u, level.diff) + "']");
-				XmlElement awd = (XmlElement)(diff == null ? null : diff.SelectSingleNode("win_awd")) ?? ScoreAward(diff) ?? (XmlElement)level.conf.SelectSingleNode("awd");
+				XmlElement awd = (XmlElement)(diff == null ? null : diff.SelectSingleNode("win_awd")) ?? ScoreAward(diff) ?? (XmlElement)(level.conf.SelectSingleNode("fin_awd") ?? level.conf.SelectSingleNode("awd"));
 				if (awd != null)
 				{
 					uint exp = U(awd, "exp");

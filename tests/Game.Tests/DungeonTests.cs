@@ -155,4 +155,31 @@ public class DungeonTests
 			Assert.Equal(103u, GameDataManager.levelData.get_curr_lvl_info().ltpid);
 		}
 	}
+
+	// The tower: its floors from the first, the next to play selected (its name, "1/2층", its
+	// drops); a floor won shows the tower result with the floor's reward, and its next floor
+	// button leaves and enters the next floor, which the tower then selects.
+	[Fact]
+	public void TheTowerGoesUpAFloorFromItsResult()
+	{
+		using (Online o = SignIn("climber"))
+		{
+			Pad_CopyMap map = GUIManager.pad_CopyMap;
+			NineContent nine = map._NineContent;
+			map.ShowPad(true);
+			Assert.Equal(SystemManager.database.GetLanguagePark("levelName", "104"), nine.FatherPos.GetChild(0).GetChild(3).GetComponent<UILabel>().text);
+			Assert.False(nine.FatherPos.GetChild(2).gameObject.activeSelf);
+			Assert.Equal("1/2층", nine.CarAnnMax.text);
+			Assert.Equal("1", nine.IndexLevel.spriteName);
+
+			EnterAndClear(104);
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			Assert.True(Online.Pump(() => end.IsShow()));
+			Assert.True(end.TowerPage.activeSelf && end.TowerToNextBtn.activeSelf);
+			Assert.Equal(10001u, end.TowerItemsParent.GetChild(0).GetComponent<GuiBagItem>().bagItem.info.tpid);
+			Assert.Equal("2/2층", nine.CarAnnMax.text);
+			EventDelegate.Execute(end.TowerToNextBtn.GetComponent<UIButton>().onClick);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.current_lvl == 105));
+		}
+	}
 }
