@@ -52,6 +52,7 @@ public class MsgManager
 		On<s2c_lvl_cnt>(OnLevelCnt);
 		On<s2c_lvl_info_res>(m => GUIManager.CopyGuidePanel.OnLvlInfo(m));
 		On<s2c_monster_enter_zone>(m => GUIManager.CopyGuidePanel.OnAddMon(m));
+		On<s2c_collect_res>(OnCollect);
 		On<s2c_lvl_fin>(m => { if (m.real_win) GUIManager.pad_CopyMap.OnTowerFloorPassed(m.ltpid); GUIManager.CopyEndPanel.OnLevelFinish(LoadConfigManager.svrLevelConfig.get_level_data(m.ltpid), m); });
 		On<s2c_money_change>(OnMoney);
 		On<s2c_shop_day_itm_res>(OnShopDayItems);
@@ -491,5 +492,15 @@ public class MsgManager
 			return;
 		foreach (Cross.Variant d in conf["diff_lvl"]._arr)
 			GameDataManager.playerEnterData.set_level_cnt(msg.ltpid, d["lv"]._int, APP.createGroup("free_cnt", msg.residue, "cnt", msg.canbuy));
+	}
+
+	/// <summary>
+	/// Things collected in a level: the level data keeps the count, the treasure guide shows it.
+	/// </summary>
+	void OnCollect(s2c_collect_res msg)
+	{
+		Cross.Variant cnt = APP.createGroup("ltpid", msg.ltpid, "collect_cnt", msg.collect_cnt);
+		GameDataManager.levelData.set_collect_cnt(msg.ltpid, cnt);
+		GUIManager.CopyGuidePanel._treasureGuide.OnCollectInlvl(cnt);
 	}
 }

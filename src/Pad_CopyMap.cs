@@ -139,11 +139,10 @@ public class Pad_CopyMap : PadBase
 			bool open = PlayerManager.characterInfo.level >= needlvl;
 			Variant data = APP.createGroup("needlvl", needlvl, "state", open ? "open" : "lock", "select", open && !selected);
 			selected = selected || open;
-			if (awd != null)
-			{
+			if (awd != null && awd[0].ContainsKey("exp"))
 				data["exp"] = awd[0]["exp"];
+			if (awd != null && awd[0].ContainsKey("gld"))
 				data["gold"] = awd[0]["gld"];
-			}
 			int i = cardLvls.Count;
 			cardLvls.Add(lvl["tpid"]._uint);
 			Transform card = i < cardList.childCount ? cardList.GetChild(i) : NGUITools.AddChild(cardList.gameObject, cardTemplate.gameObject).transform;

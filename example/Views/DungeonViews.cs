@@ -1,8 +1,9 @@
 // The inspector values of the dungeon screens' prefabs (the host's part, as the scenes are): the
-// side guides' exit and slide buttons, the settlement popup's exit, the result's exit and next
-// floor buttons and three tower reward slots; the copy map's level cards (a hidden template card:
-// three stars, a click that chooses it), its three chosen-level stars and enter button, the
-// tower's floor slots, drop slots and enter button, and the main screen's button that opens it.
+// side guides' exit and slide buttons, the treasure guide's chest rows, the settlement popup's
+// exit, the result's exit and next floor buttons and three tower reward slots; the copy map's
+// level cards (a hidden template card: three stars, a click that chooses it), its three
+// chosen-level stars and enter button, the tower's floor slots, drop slots and enter button, and
+// the main screen's button that opens it.
 using UnityEngine;
 
 static class DungeonViews
@@ -15,6 +16,18 @@ static class DungeonViews
 			foreach (MonoBehaviour g in new MonoBehaviour[] { p._battleGuide, p._treasureGuide, p._pointGuide, p._marryGuide, p._getTreasureGuide })
 				Program.Button(Program.Child(g.gameObject, "btn_exit"), new EventDelegate(g, "OnClickExit"));
 			Program.Button(p._battleGuide.btn_arrow, new EventDelegate(p._battleGuide, "OnClickLeftFade"));
+			// The treasure guide's two chest rows (name, respawn state, chest sprite).
+			TreasureGuide t = p._treasureGuide;
+			t.Items = new BoxItems[2];
+			for (int i = 0; i < t.Items.Length; i++)
+			{
+				GameObject row = Program.Child(t.gameObject, "box" + i);
+				t.Items[i] = new BoxItems();
+				t.Items[i].name = Program.Child(row, "name").AddComponent<UILabel>();
+				t.Items[i].status = Program.Child(row, "status").AddComponent<UILabel>();
+				t.Items[i].sprite = Program.Child(row, "sprite").AddComponent<UISprite>();
+			}
+			Program.Button(t.btn_arrow, new EventDelegate(t, "OnClickLeftFade"));
 		});
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{

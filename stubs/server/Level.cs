@@ -4,7 +4,8 @@
 // entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a monster,
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
 // with the rewards of its difficulty's win_awd, score_awd_tm, its fin_awd or awd (tm: minutes);
-// leaving puts the player back where they stood before. Also respawning and the level queries of c2s_ply_msg.
+// leaving puts the player back where they stood before; a collect level tells its count first.
+// Also respawning and the level queries of c2s_ply_msg.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -151,6 +152,15 @@ namespace ServerStandIn
 				level = lvl;
 				mapid = U(conf["map"], "id", START_MAP);
 				SendMap();
+				if (conf.HasAttribute("collect_cnt"))
+				{
+					uint got;
+					me.collected.TryGetValue(ltpid, out got);
+					s2c_collect_res cres = new s2c_collect_res();
+					cres.ltpid = ltpid;
+					cres.collect_cnt = got;
+					Send(cres);
+				}
 				SendLevel();
 				Send(zone);
 			}

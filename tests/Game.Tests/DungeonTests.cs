@@ -142,7 +142,7 @@ public class DungeonTests
 			Pad_CopyMap map = GUIManager.pad_CopyMap;
 			map.ShowPad(true);
 			TemCardCtr[] cards = map.cardList.GetComponentsInChildren<TemCardCtr>();
-			Assert.Equal(3, cards.Length);
+			Assert.Equal(4, cards.Length);
 			Assert.True(cards[1].Tips.activeSelf);
 			Assert.False(cards[0].Tips.activeSelf);
 			Assert.Equal(cards[0].UpText.text, map.downTitle.text);
@@ -180,6 +180,31 @@ public class DungeonTests
 			Assert.Equal("2/2층", nine.CarAnnMax.text);
 			EventDelegate.Execute(end.TowerToNextBtn.GetComponent<UIButton>().onClick);
 			Assert.True(Online.Pump(() => GameDataManager.levelData.current_lvl == 105));
+		}
+	}
+
+	// Inside a treasure level its guide counts the chests collected of the level's collect_cnt
+	// and lists the chests ready to open; each one collected counts up.
+	[Fact]
+	public void TheTreasureGuideCountsTheChestsCollected()
+	{
+		using (Online o = SignIn("seeker"))
+		{
+			List<monstersC> mons = new List<monstersC>();
+			System.Action<Iclient_requst> zone = MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_];
+			MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_] = m => { mons.AddRange(((s2c_monster_enter_zone)m).monsters); zone(m); };
+			TreasureGuide t = GUIManager.CopyGuidePanel._treasureGuide;
+			GameDataManager.levelData.enter_scritp(106, 0, 1, false, 0, false, 0);
+			Assert.True(Online.Pump(() => mons.Count == 2 && t.Items[0].status.text != ""));
+			Assert.True(GUIManager.CopyGuidePanel.Treasure.activeInHierarchy);
+			Assert.Equal("0/2", t.countLabel.text);
+			Assert.Equal(SystemManager.database.GetLanguagePark("monName", "3001"), t.Items[0].name.text);
+			Assert.Equal("[00ff00]새로고침", t.Items[0].status.text);
+
+			c2s_collect_itm col = new c2s_collect_itm();
+			col.to_iid = mons[0].iid;
+			NetworkManager.ClientHandle.Send(col);
+			Assert.True(Online.Pump(() => t.countLabel.text == "1/2"));
 		}
 	}
 }
