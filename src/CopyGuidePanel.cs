@@ -177,10 +177,17 @@ public class CopyGuidePanel : PadBase
 	}
 
 	/// <summary>
-	/// Monsters entering the level: the boss guides look for their boss among them.
+	/// Monsters entering the level: each is a spawn the boss guides check against their bosses
+	/// (the wedding guide counts its progress by it), and they look for their boss among them.
 	/// </summary>
 	public void OnAddMon(s2c_monster_enter_zone data)
 	{
+		foreach (monstersC m in data.monsters)
+		{
+			_pointGuide.flushBossSpawn(m.mid);
+			_marryGuide.flushBossSpawn(m.mid);
+			_getTreasureGuide.flushBossSpawn(m.mid);
+		}
 		_pointGuide._onAddMon(data);
 		_marryGuide._onAddMon(data);
 		_getTreasureGuide._onAddMon(data);

@@ -142,7 +142,7 @@ public class DungeonTests
 			Pad_CopyMap map = GUIManager.pad_CopyMap;
 			map.ShowPad(true);
 			TemCardCtr[] cards = map.cardList.GetComponentsInChildren<TemCardCtr>();
-			Assert.Equal(4, cards.Length);
+			Assert.Equal(5, cards.Length);
 			Assert.True(cards[1].Tips.activeSelf);
 			Assert.False(cards[0].Tips.activeSelf);
 			Assert.Equal(cards[0].UpText.text, map.downTitle.text);
@@ -205,6 +205,25 @@ public class DungeonTests
 			col.to_iid = mons[0].iid;
 			NetworkManager.ClientHandle.Send(col);
 			Assert.True(Online.Pump(() => t.countLabel.text == "1/2"));
+		}
+	}
+
+	// Inside the wedding hall its guide names the boss that entered and the bosses' progress
+	// (first of two); its exit asks first, then leaves.
+	[Fact]
+	public void TheWeddingGuideFollowsItsBosses()
+	{
+		using (Online o = SignIn("bride"))
+		{
+			MarryGuide g = GUIManager.CopyGuidePanel._marryGuide;
+			GameDataManager.levelData.enter_scritp(107, 0, 1, false, 0, false, 0);
+			Assert.True(Online.Pump(() => g.CurProgress.text == "[2c7400]0/2"));
+			Assert.True(GUIManager.CopyGuidePanel.Marry.activeInHierarchy);
+			Assert.Equal(SystemManager.database.GetLanguagePark("monName", "2001"), g.BossName.text);
+
+			Click(g.gameObject, "btn_exit");
+			UIEventListener.Get(UIToolTipManager.Instance.ToolDialogTip.queding).onClick(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 		}
 	}
 }
