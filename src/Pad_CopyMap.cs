@@ -106,6 +106,36 @@ public class Pad_CopyMap : PadBase
 	}
 
 	/// <summary>
+	/// The tower's sweep list: a row a chapter (its floors in the lvlmis rows; its sweep reward
+	/// awdID_b / awdID_g by sex, on its first floor's row), passed when the next floor to play
+	/// lies beyond it, the chapter of that floor its current one; the tower's resets left.
+	/// </summary>
+	public void OnClickSweepList()
+	{
+		Dictionary<int, Variant> chapters = new Dictionary<int, Variant>();
+		List<Variant> rows = new List<Variant>();
+		foreach (Variant mis in LoadConfigManager.svrLevelConfig._svrConfig["lvlmis"]._arr)
+		{
+			Variant row;
+			int chapter = mis["chapter"]._int;
+			if (!chapters.TryGetValue(chapter, out row))
+			{
+				chapters[chapter] = row = APP.createGroup("awdID_b", mis["awdID_b"], "awdID_g", mis["awdID_g"]);
+				row["4"] = APP.createGroup("cahpter", chapter, "maxfloor", 0, "floor", towerFloor, "cur", false, "pass", true);
+				rows.Add(row);
+			}
+			Variant state = row["4"];
+			state["maxfloor"] = System.Math.Max(state["maxfloor"]._int, mis["floor"]._int);
+			state["pass"] = state["pass"]._bool && mis["floor"]._int < towerFloor;
+			state["cur"] = state["cur"]._bool || mis["floor"]._int == towerFloor;
+		}
+		nineSweepPanel.gameObject.SetActive(true);
+		nineSweepPanel.SetData(rows);
+		LevelData.LvlMisData cnt = GameDataManager.levelData.get_lvlmis_data();
+		nineSweepPanel.SetUIinfo(cnt == null ? 0 : (int)cnt.reset_cnt, cnt == null ? 0 : (int)cnt.can_buy_reset_cnt);
+	}
+
+	/// <summary>
 	/// Enters the tower's selected floor.
 	/// </summary>
 	public void OnClickTower()

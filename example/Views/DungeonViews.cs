@@ -79,6 +79,20 @@ static class DungeonViews
 			for (int i = 0; i < 3; i++)
 				Program.Child(nine.ItemList.gameObject, "item" + i).AddComponent<GuiBagItem>();
 			Program.Button(Program.Child(p.gameObject, "btn_tower"), new EventDelegate(p, "OnClickTower"));
+			// The sweep list: its row template (background, chapter sprite, text, reward slot, sweep
+			// button), the laid-out and scrolled row list, the list's button and close.
+			SweepPanel sw = p.nineSweepPanel;
+			Program.Child(sw.sweepChild, "bg").AddComponent<UISprite>();
+			SweepPrefab row = sw.sweepChild.AddComponent<SweepPrefab>();
+			Program.Button(row.sweepBtn, new EventDelegate(row, "sweep"));
+			GameObject templates = Program.Child(sw.gameObject, "templates");
+			sw.sweepChild.transform.parent = templates.transform;
+			templates.SetActive(false);
+			sw.ChilidList.gameObject.AddComponent<UIGrid>();
+			sw.ChilidList.gameObject.AddComponent<UIScrollView>();
+			Program.Button(Program.Child(sw.gameObject, "btn_close"), new EventDelegate(sw, "Close"));
+			sw.gameObject.SetActive(false);
+			Program.Button(Program.Child(p.gameObject, "btn_sweep"), new EventDelegate(p, "OnClickSweepList"));
 		});
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m => Program.Button(Program.Child(m.gameObject, "btn_copymap"), new EventDelegate(() => GUIManager.pad_CopyMap.ShowPad(true))));
 	}

@@ -158,7 +158,8 @@ public class DungeonTests
 
 	// The tower: its floors from the first, the next to play selected (its name, "1/2층", its
 	// drops); a floor won shows the tower result with the floor's reward, and its next floor
-	// button leaves and enters the next floor, which the tower then selects.
+	// button leaves and enters the next floor, which the tower then selects; the sweep list's
+	// chapter row offers the floor passed.
 	[Fact]
 	public void TheTowerGoesUpAFloorFromItsResult()
 	{
@@ -180,6 +181,12 @@ public class DungeonTests
 			Assert.Equal("2/2층", nine.CarAnnMax.text);
 			EventDelegate.Execute(end.TowerToNextBtn.GetComponent<UIButton>().onClick);
 			Assert.True(Online.Pump(() => GameDataManager.levelData.current_lvl == 105));
+
+			// The sweep list: the first chapter's row, swept up to the floor passed.
+			Click(map.gameObject, "btn_sweep");
+			SweepPrefab row = map.nineSweepPanel.ChilidList.GetChild(0).GetComponent<SweepPrefab>();
+			Assert.Equal(DebugTrace.Printf(SystemManager.database.GetLanguagePark("multiLvlInfo", "canSweep"), "1"), row.desc.text);
+			Assert.True(row.sweepBtn.activeSelf);
 		}
 	}
 
