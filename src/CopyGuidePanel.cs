@@ -192,4 +192,22 @@ public class CopyGuidePanel : PadBase
 		_marryGuide._onAddMon(data);
 		_getTreasureGuide._onAddMon(data);
 	}
+
+	/// <summary>
+	/// Experience gained inside a level: the open guide adds it to its total (the battle guide
+	/// through the experience pop, as the tip layer counts it in a battle).
+	/// </summary>
+	public void OnGetExp(int exp)
+	{
+		if (!IsShow() || exp <= 0)
+			return;
+		if (Battle.activeInHierarchy)
+			UIToolTipManager.Instance.ShowPopTipMessage("+e" + exp, PopTipMsgType.SYSMSG_TYPE_MIDMSG, 4);
+		if (Treasure.activeInHierarchy)
+			_treasureGuide._updateGetEXP(exp);
+		if (Marry.activeInHierarchy)
+			_marryGuide._updateGetEXP(exp);
+		if (Point.activeInHierarchy)
+			_pointGuide._updateGetEXP(exp, 0);
+	}
 }

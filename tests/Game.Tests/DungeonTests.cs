@@ -97,7 +97,8 @@ public class DungeonTests
 		}
 	}
 
-	// Clearing a battle level: the result is the settlement popup with the victory banner.
+	// Clearing a battle level: the result is the settlement popup with the victory banner and the
+	// experience the level gave.
 	[Fact]
 	public void ClearingABattleLevelShowsTheVictorySettlement()
 	{
@@ -107,6 +108,7 @@ public class DungeonTests
 			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
 			Assert.True(Online.Pump(() => tip.gameObject.activeSelf));
 			Assert.Equal("战斗胜利", tip.boolWin.spriteName);
+			Assert.StartsWith("경험치：200\n", tip.contentLabel.text);
 			Assert.False(GUIManager.CopyGuidePanel.IsShow());
 		}
 	}
