@@ -61,7 +61,7 @@ public class MsgManager
 		On<s2c_get_pubed_team_res>(m => GUIManager.Teampanel.get_publish_team(m));
 		On<s2c_member_att_change>(m => GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m));
 		On<s2c_lvl_err_msg>(m => GUIManager.TeamConfirm.SetErrLvl(m));
-		On<s2c_olarena_ladder>(m => { GUIManager.ActivityHallPanel.FreshData(m); GUIManager.ActivityHallPanel.SetSelfInfo(m); });
+		On<s2c_olarena_ladder>(m => { GUIManager.ActivityHallPanel.FreshData(m); GUIManager.ActivityHallPanel.SetSelfInfo(m); UIToolTipManager.Instance.ToolPvpBuyCountTip.refreshMaxChallengeTimes(m); });
 		On<s2c_olarena_logs>(m => GUIManager.ActivityHallPanel.setlogInfo(m.logs));
 		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
@@ -78,6 +78,8 @@ public class MsgManager
 		// The skill bar's slots unlock as the skills are learnt (the bar was set up before the list came).
 		On<s2c_skill_info>(m => { GameDataManager.skillData.set_skills(m.skills); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); if (PlayerSkillUseController.Instance != null) PlayerSkillUseController.Instance.InitialSkillLock(); });
 		On<s2c_answer_res>(OnAnswer);
+		On<s2c_answer_game_res>(OnAnswerGame);
+		On<s2c_query_cid_by_name_res>(m => RemotePlayerManager.Instance.OnCidByName(m));
 		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } });
 		On<s2c_lvl_pvpinfo_board_res>(m => { GameDataManager.levelData.set_pvpinfo_board(m.infos); GUIManager.CopyGuidePanel._fightGuide.UpdateWarPtRank(m); });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
@@ -258,6 +260,24 @@ public class MsgManager
 	}
 
 	/// <summary>
+	/// The quiz's state (opened, a round started, the award asked for): the open quiz shows it.
+	/// </summary>
+	void OnAnswerGame(s2c_answer_game_res msg)
+	{
+		PlayerFunData fun = GameDataManager.playerFunData;
+		fun.set_answers(1, msg.ans1);
+		fun.set_answers(2, msg.ans2);
+		fun.qaleftTime = msg.left;
+		fun.EndTime = NetSocket.Connection.cur_server_tm + (msg.left > 0 ? msg.left * 1000L : 0);
+		fun.award_flag = msg.award_flag;
+		if (GUIManager.QAPanel != null && GUIManager.QAPanel.IsShow())
+		{
+			GUIManager.QAPanel.UpdateAnswer();
+			GUIManager.QAPanel.ShowQuestion();
+		}
+	}
+
+	/// <summary>
 	/// A chat line: the HUD's feed, and the chat room's list (not the system tips 11 and 12, which
 	/// the HUD shows as tips).
 	/// </summary>
@@ -291,7 +311,10 @@ public class MsgManager
 		if (msg.tid == 0)
 			GUIManager.Teampanel.changeAllTeamMate();
 		else
+		{
 			GUIManager.Teampanel.set_teammates(msg.mates);
+			GUIManager.Teampanel.SetNowServCopyltpid((int)msg.ltpid);
+		}
 		ShowTeam();
 	}
 

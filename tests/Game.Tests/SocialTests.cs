@@ -191,4 +191,53 @@ public class SocialTests
 			Assert.False(mp.IsShow());
 		}
 	}
+
+	// A proposal refused and made again opens the answer page again (the first query's answer is
+	// taken off the pending ones).
+	[Fact]
+	public void ProposalRefusedAndMadeAgainOpensAgain()
+	{
+		using (Online on = new Online("jon", 50))
+		{
+			on.Peer("kim", 48, new List<Iclient_requst>());
+			c2s_marry_msg ask = new c2s_marry_msg();
+			ask.tp = 1;
+			ask.cid = on.cid;
+			ask.id = 46001;
+			on.PeerSend(0, ask);
+			MarryPanel mp = GUIManager.MarryPanel;
+			Assert.True(Online.Pump(() => mp.IsShow() && mp.AskPage.activeSelf));
+			UICamera.Tap(mp.AskPage.transform.Find("btn_refuse").gameObject);
+			Assert.False(mp.IsShow());
+
+			on.PeerSend(0, ask);
+			Assert.True(Online.Pump(() => mp.IsShow() && mp.AskPage.activeSelf));
+			mp.ShowPad(false);
+		}
+	}
+
+	// Add by name asks the server: a name nobody has adds nobody, a player neither online nor in
+	// view is found and added (the form closes).
+	[Fact]
+	public void AddByNameFindsAPlayerOutOfView()
+	{
+		using (Online on = new Online("fay", 30))
+		{
+			c2s_creat_char c = new c2s_creat_char();
+			c.name = "gus";
+			c.carr = 1;
+			on.srv.CreateChar(on.srv.Login("gus", "pw"), c);
+			FriendPanel fp = GUIManager.FriendPanel;
+			fp.ShowPad(true);
+			UICamera.Tap(fp.btn_add.gameObject);
+			UICamera.Type(fp.friendName.gameObject, "nobody");
+			Click(fp.addfriendPanel, "btn_sure");
+			UICamera.Type(fp.friendName.gameObject, "gus");
+			Click(fp.addfriendPanel, "btn_sure");
+			Assert.True(Online.Pump(() => !fp.addfriendPanel.activeSelf));
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 1));
+			fp.transform.Find("Toggle_1").GetComponent<UIToggle>().value = true;
+			Assert.Equal(new[] { "gus" }, Rows(fp.listParent.transform).ToArray());
+		}
+	}
 }
