@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Cross;
 using UnityEngine;
 
@@ -33,6 +34,164 @@ public class Pad_CopyMap : PadBase
 	public int sweepChapter;
 
 	private Variant towerLvlData;
+
+	/// <summary>
+	/// The level cards' row and the template each card is made from.
+	/// </summary>
+	public Transform cardList;
+	public TemCardCtr cardTemplate;
+
+	/// <summary>
+	/// The level of each card, in card order.
+	/// </summary>
+	private List<uint> cardLvls = new List<uint>();
+
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		RefreshCards();
+		RefreshTower();
+	}
+
+	/// <summary>
+	/// The tower's floor the player plays next (1 the first); the floors passed are known from the
+	/// tower results of this session.
+	/// </summary>
+	public int towerFloor = 1;
+
+	/// <summary>
+	/// The tower (NineContent): its floors are the levels with a lvlmis row (chapter, floor), in
+	/// floor order; the next floor to play is selected (its row, with its tpid, drives the drops,
+	/// the enter button and the result's next floor button), with its chapter and "cur/max" floor.
+	/// </summary>
+	public void RefreshTower()
+	{
+		List<Variant> floors = new List<Variant>();
+		foreach (Variant mis in LoadConfigManager.svrLevelConfig._svrConfig["lvlmis"]._arr)
+		{
+			Variant lvl = LoadConfigManager.svrLevelConfig.get_level_data(mis["tpid"]._uint);
+			int floor = mis["floor"]._int;
+			Variant row = APP.createGroup("index", floor, "tpid", mis["tpid"]._uint, "chapter", mis["chapter"]._int, "lvlname", SystemManager.database.GetLanguagePark("levelName", mis["tpid"]._str), "select", floor == towerFloor);
+			row["fin_awd"] = lvl["fin_awd"];
+			int i = 0;
+			while (i < floors.Count && floors[i]["index"]._int < floor)
+				i++;
+			floors.Insert(i, row);
+		}
+		_NineContent.SetTowerTileInfo(floors);
+		if (towerLvlData == null)
+			return;
+		_NineContent.SetCurFloor(towerLvlData["index"]._str, floors.Count.ToString());
+		_NineContent.SetChapter(towerLvlData["chapter"]._int);
+		List<Variant> drops = new List<Variant>();
+		if (towerLvlData["fin_awd"] != null)
+		{
+			foreach (Variant itm in towerLvlData["fin_awd"]["itm"]._arr)
+				drops.Add(APP.createGroup("tpid", itm["id"]._int));
+		}
+		_NineContent.SetDropAwd(drops);
+	}
+
+	/// <summary>
+	/// A tower floor was won: the next one is selected (the result's next floor button enters it).
+	/// </summary>
+	public void OnTowerFloorPassed(uint ltpid)
+	{
+		Variant mis = LoadConfigManager.svrLevelConfig.get_levelmis_data(ltpid);
+		if (mis != null && mis["floor"]._int >= towerFloor)
+		{
+			towerFloor = mis["floor"]._int + 1;
+			RefreshTower();
+		}
+	}
+
+	/// <summary>
+	/// The tower's sweep list: a row a chapter (its floors in the lvlmis rows; its sweep reward
+	/// awdID_b / awdID_g by sex, on its first floor's row), passed when the next floor to play
+	/// lies beyond it, the chapter of that floor its current one; the tower's resets left.
+	/// </summary>
+	public void OnClickSweepList()
+	{
+		Dictionary<int, Variant> chapters = new Dictionary<int, Variant>();
+		List<Variant> rows = new List<Variant>();
+		foreach (Variant mis in LoadConfigManager.svrLevelConfig._svrConfig["lvlmis"]._arr)
+		{
+			Variant row;
+			int chapter = mis["chapter"]._int;
+			if (!chapters.TryGetValue(chapter, out row))
+			{
+				chapters[chapter] = row = APP.createGroup("awdID_b", mis["awdID_b"], "awdID_g", mis["awdID_g"]);
+				row["4"] = APP.createGroup("cahpter", chapter, "maxfloor", 0, "floor", towerFloor, "cur", false, "pass", true);
+				rows.Add(row);
+			}
+			Variant state = row["4"];
+			state["maxfloor"] = System.Math.Max(state["maxfloor"]._int, mis["floor"]._int);
+			state["pass"] = state["pass"]._bool && mis["floor"]._int < towerFloor;
+			state["cur"] = state["cur"]._bool || mis["floor"]._int == towerFloor;
+		}
+		nineSweepPanel.gameObject.SetActive(true);
+		nineSweepPanel.SetData(rows);
+		LevelData.LvlMisData cnt = GameDataManager.levelData.get_lvlmis_data();
+		nineSweepPanel.SetUIinfo(cnt == null ? 0 : (int)cnt.reset_cnt, cnt == null ? 0 : (int)cnt.can_buy_reset_cnt);
+	}
+
+	/// <summary>
+	/// Enters the tower's selected floor.
+	/// </summary>
+	public void OnClickTower()
+	{
+		if (towerLvlData != null)
+		{
+			GUIManager.ScriptEnter.EnterScript(towerLvlData["tpid"]._uint, 0);
+		}
+	}
+
+	/// <summary>
+	/// A card for each single-player level (lmtp 1) that is no tower floor: open from its first
+	/// difficulty's minimum level, else locked, with that difficulty's reward (win_awd, the best
+	/// score_awd_tm, else the level's awd); the first open card is selected.
+	/// </summary>
+	public void RefreshCards()
+	{
+		cardLvls.Clear();
+		bool selected = false;
+		foreach (Variant lvl in LoadConfigManager.svrLevelConfig._svrConfig["lvl"]._arr)
+		{
+			if (lvl["lmtp"]._int != 1 || LoadConfigManager.svrLevelConfig.get_levelmis_data(lvl["tpid"]._uint) != null)
+				continue;
+			Variant diff = lvl["diff_lvl"][1];
+			Variant awd = lvl["awd"];
+			if (diff != null && diff.ContainsKey("win_awd"))
+				awd = diff["win_awd"];
+			else if (diff != null && diff.ContainsKey("score_awd_tm"))
+				awd = diff["score_awd_tm"];
+			uint needlvl = diff != null && diff.ContainsKey("attchk") ? diff["attchk"][0]["min"]._uint : 0;
+			bool open = PlayerManager.characterInfo.level >= needlvl;
+			Variant data = APP.createGroup("needlvl", needlvl, "state", open ? "open" : "lock", "select", open && !selected);
+			selected = selected || open;
+			if (awd != null && awd[0].ContainsKey("exp"))
+				data["exp"] = awd[0]["exp"];
+			if (awd != null && awd[0].ContainsKey("gld"))
+				data["gold"] = awd[0]["gld"];
+			int i = cardLvls.Count;
+			cardLvls.Add(lvl["tpid"]._uint);
+			Transform card = i < cardList.childCount ? cardList.GetChild(i) : NGUITools.AddChild(cardList.gameObject, cardTemplate.gameObject).transform;
+			card.name = lvl["tpid"]._str;
+			card.gameObject.SetActive(true);
+			card.GetComponent<TemCardCtr>().InitCard(data, i, 0, 0);
+		}
+	}
+
+	/// <summary>
+	/// Enters the level of the chosen card (RefreshSingleLvlInfo numbers them from 1).
+	/// </summary>
+	public void OnClickEnter()
+	{
+		if (selectLvl > 0 && selectLvl <= cardLvls.Count)
+		{
+			GUIManager.ScriptEnter.EnterScript(cardLvls[(int)selectLvl - 1], 0);
+		}
+	}
 
 	public void MoveScrollView(int index)
 	{

@@ -1,0 +1,99 @@
+// The inspector values of the dungeon screens' prefabs (the host's part, as the scenes are): the
+// side guides' exit and slide buttons, the treasure guide's chest rows, the settlement popup's
+// exit, the result's exit and next floor buttons and three tower reward slots; the copy map's
+// level cards (a hidden template card: three stars, a click that chooses it), its three
+// chosen-level stars and enter button, the tower's floor slots, drop slots and enter button, and
+// the main screen's button that opens it.
+using UnityEngine;
+
+static class DungeonViews
+{
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Register()
+	{
+		PrefabRegistry.Register<CopyGuidePanel>(p =>
+		{
+			foreach (MonoBehaviour g in new MonoBehaviour[] { p._battleGuide, p._treasureGuide, p._pointGuide, p._marryGuide, p._getTreasureGuide })
+				Program.Button(Program.Child(g.gameObject, "btn_exit"), new EventDelegate(g, "OnClickExit"));
+			Program.Button(p._battleGuide.btn_arrow, new EventDelegate(p._battleGuide, "OnClickLeftFade"));
+			// The treasure guide's two chest rows (name, respawn state, chest sprite).
+			TreasureGuide t = p._treasureGuide;
+			t.Items = new BoxItems[2];
+			for (int i = 0; i < t.Items.Length; i++)
+			{
+				GameObject row = Program.Child(t.gameObject, "box" + i);
+				t.Items[i] = new BoxItems();
+				t.Items[i].name = Program.Child(row, "name").AddComponent<UILabel>();
+				t.Items[i].status = Program.Child(row, "status").AddComponent<UILabel>();
+				t.Items[i].sprite = Program.Child(row, "sprite").AddComponent<UISprite>();
+			}
+			Program.Button(t.btn_arrow, new EventDelegate(t, "OnClickLeftFade"));
+		});
+		PrefabRegistry.Register<UIToolTipManager>(t =>
+		{
+			Program.Button(Program.Child(t.Toolsettlementtip.gameObject, "btn_exit"), new EventDelegate(t.Toolsettlementtip, "OnClickExit"));
+			t.Toolsettlementtip.bagParent.AddComponent<UIGrid>();
+		});
+		PrefabRegistry.Register<CopyEndPanel>(p =>
+		{
+			// The simple page: three stars (star0 lit by every time reached, star2 by the slowest
+			// too), the reward row, the exit.
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject star = Program.Child(p.starParent, "star" + i);
+				star.AddComponent<UISprite>();
+				star.AddComponent<TweenScale>();
+				star.AddComponent<TweenPosition>();
+			}
+			p.ItemParent.AddComponent<UIGrid>();
+			for (int i = 0; i < 3; i++)
+				Program.Child(p.TowerItemsParent.gameObject, "item" + i).AddComponent<GuiBagItem>();
+			Program.Button(Program.Child(p.SimplePage, "btn_exit"), new EventDelegate(p, "OnClickExit"));
+			Program.Button(p.TowerlevelBtn, new EventDelegate(p, "OnClickExit"));
+			Program.Button(p.TowerToNextBtn, new EventDelegate(p, "OnClickNextTower"));
+		});
+		PrefabRegistry.Register<Pad_CopyMap>(p =>
+		{
+			TemCardCtr card = p.cardTemplate;
+			card.Stars = new UISprite[3];
+			for (int i = 0; i < 3; i++)
+				card.Stars[i] = Program.Child(card.gameObject, "star" + i).AddComponent<UISprite>();
+			Program.Button(card.gameObject, new EventDelegate(card, "ClickMessage"));
+			card.gameObject.SetActive(false);
+			p.downStars = new UISprite[3];
+			for (int i = 0; i < 3; i++)
+				p.downStars[i] = Program.Child(p.gameObject, "downStar" + i).AddComponent<UISprite>();
+			Program.Button(Program.Child(p.gameObject, "btn_enter"), new EventDelegate(p, "OnClickEnter"));
+			// The tower: five floor slots (a model stand and the floor's name label), three drop
+			// slots, the enter button.
+			NineContent nine = p._NineContent;
+			for (int i = 0; i < 5; i++)
+			{
+				GameObject slot = Program.Child(nine.FatherPos.gameObject, "floor" + i);
+				Program.Child(slot, "bg");
+				Program.Child(slot, "light");
+				Program.Child(slot, "stand");
+				Program.Child(slot, "name").AddComponent<UILabel>();
+				slot.SetActive(false);
+			}
+			for (int i = 0; i < 3; i++)
+				Program.Child(nine.ItemList.gameObject, "item" + i).AddComponent<GuiBagItem>();
+			Program.Button(Program.Child(p.gameObject, "btn_tower"), new EventDelegate(p, "OnClickTower"));
+			// The sweep list: its row template (background, chapter sprite, text, reward slot, sweep
+			// button), the laid-out and scrolled row list, the list's button and close.
+			SweepPanel sw = p.nineSweepPanel;
+			Program.Child(sw.sweepChild, "bg").AddComponent<UISprite>();
+			SweepPrefab row = sw.sweepChild.AddComponent<SweepPrefab>();
+			Program.Button(row.sweepBtn, new EventDelegate(row, "sweep"));
+			GameObject templates = Program.Child(sw.gameObject, "templates");
+			sw.sweepChild.transform.parent = templates.transform;
+			templates.SetActive(false);
+			sw.ChilidList.gameObject.AddComponent<UIGrid>();
+			sw.ChilidList.gameObject.AddComponent<UIScrollView>();
+			Program.Button(Program.Child(sw.gameObject, "btn_close"), new EventDelegate(sw, "Close"));
+			sw.gameObject.SetActive(false);
+			Program.Button(Program.Child(p.gameObject, "btn_sweep"), new EventDelegate(p, "OnClickSweepList"));
+		});
+		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m => Program.Button(Program.Child(m.gameObject, "btn_copymap"), new EventDelegate(() => GUIManager.pad_CopyMap.ShowPad(true))));
+	}
+}
