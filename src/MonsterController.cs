@@ -1,3 +1,7 @@
+using System.Collections;
+using NetSocket.Request;
+using UnityEngine;
+
 /// <summary>A monster or boss on the map: its monster id (mid), whether it speaks lines, and
 /// whether it is dead or has left. Bosses are marked ObjectType.Boss by whoever spawns them.</summary>
 public class MonsterController : BaseController
@@ -20,5 +24,86 @@ public class MonsterController : BaseController
 	public bool IsLeave()
 	{
 		return left || IsRemoved;
+	}
+
+	/// <summary>
+	/// A monster the server announced (s2c_monster_enter_zone): a new object that takes its place
+	/// on the map once the map change under way is over, with the model of its monster row.
+	/// </summary>
+	public static MonsterController Create(monstersC info)
+	{
+		MonsterController mc = new GameObject("monster_" + info.iid).AddComponent<MonsterController>();
+		GameManager.assetBundleNew.StartCoroutine(mc._Spawn(info));
+		return mc;
+	}
+
+	IEnumerator _Spawn(monstersC info)
+	{
+		IID = info.iid;
+		mid = (int)info.mid;
+		components.attr = new Nordarix.AttributeInfo(this);
+		components.attr.monsterInfo = info;
+		components.attr.monsterTemplate = SystemManager.database.GetMonster(mid);
+		// The map change that brought it clears the old map's monsters first.
+		while (SystemManager.IsChangingMap)
+			yield return null;
+		Monster row = components.attr.monsterTemplate;
+		if (row != null)
+		{
+			AssetBundles.ABLoadInfo abinfo = GameManager.assetBundleNew.CreateModelAB(row.modelId, false, true, true, false);
+			while (!abinfo.IsDone)
+				yield return null;
+			CoreModel = abinfo.objInst as GameObject;
+		}
+		if (IsRemoved)
+		{
+			if (CoreModel != null)
+				Destroy(CoreModel);
+			yield break;
+		}
+		MainObject = gameObject;
+		CacheTrans = transform;
+		GUID = GetGUID();
+		if (CoreModel != null)
+		{
+			CoreModel.transform.SetParent(CacheTrans);
+			CoreModel.transform.localPosition = Vector3.zero;
+		}
+		SetEntityPosition(APP.GetGamePos(new Vector3(info.x, 0f, info.y)));
+		// The things a level's guide has the player collect are not fought.
+		Cross.Variant conf = GUIManager.CopyGuidePanel != null ? GUIManager.CopyGuidePanel._curClientConf : null;
+		if (conf != null && conf.ContainsKey("collect_mons"))
+		{
+			foreach (Cross.Variant c in conf["collect_mons"]._arr)
+				is_collect |= c["mid"]._uint == info.mid;
+		}
+		isModelSpawnedOver = true;
+		IsInitial = true;
+		ModelReadyInit(false);
+		Cross.Variant mon = LoadConfigManager.svrMonsterConfig.get_monster_data(info.mid);
+		if (mon != null && mon.ContainsKey("hp"))
+			components.health.maxHp = components.health.currenthp = mon["hp"]._int;
+		PlayerManager.Instance.AddHeadHudText(GUID);
+		if (GUIManager.headsDisplay)
+		{
+			mHeadInfoIndex = GUIManager.headsDisplay.AddHeadInfo(CoreModel != null ? CoreModel : MainObject, (int)ObType, Name, 0u);
+			GUIManager.headsDisplay.UpdateHeadDisplay(this);
+		}
+		MonsterManager.Instance.AddMonster(this);
+	}
+
+	/// <summary>Killed: it falls, and after delay seconds its body leaves the map.</summary>
+	public override void OnDeath(int dieType, float delay, BaseController src)
+	{
+		base.OnDeath(dieType, delay, src);
+		Invoke("Leave", delay);
+	}
+
+	/// <summary>The monster leaves the map (its body after death).</summary>
+	public void Leave()
+	{
+		left = true;
+		MonsterManager.Instance.RemoveMonster(IID);
+		RemoveFromScene();
 	}
 }

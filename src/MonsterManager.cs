@@ -56,11 +56,17 @@ public class MonsterManager
 			RemoveMonster(gone[i]);
 	}
 
-	/// <summary>Leaving the map: no monster stays in view.</summary>
+	/// <summary>Leaving the map: no monster stays in view (their objects go too).</summary>
 	public void Dispose()
 	{
 		List<uint> all = new List<uint>(MonsterControllers.Keys);
 		for (int i = 0; i < all.Count; i++)
-			RemoveMonster(all[i]);
+		{
+			MonsterController mc = MonsterControllers[all[i]];
+			if (mc != null)
+				mc.Leave();
+			else
+				RemoveMonster(all[i]);
+		}
 	}
 }

@@ -51,7 +51,7 @@ public class MsgManager
 		On<s2c_enter_lvl_res>(OnLevel);
 		On<s2c_lvl_cnt>(OnLevelCnt);
 		On<s2c_lvl_info_res>(m => GUIManager.CopyGuidePanel.OnLvlInfo(m));
-		On<s2c_monster_enter_zone>(m => GUIManager.CopyGuidePanel.OnAddMon(m));
+		On<s2c_monster_enter_zone>(m => { foreach (monstersC mon in m.monsters) MonsterController.Create(mon); GUIManager.CopyGuidePanel.OnAddMon(m); });
 		On<s2c_collect_res>(OnCollect);
 		On<s2c_lvl_fin>(m => { if (m.real_win) GUIManager.pad_CopyMap.OnTowerFloorPassed(m.ltpid); GUIManager.CopyEndPanel.OnLevelFinish(LoadConfigManager.svrLevelConfig.get_level_data(m.ltpid), m); });
 		On<s2c_money_change>(OnMoney);

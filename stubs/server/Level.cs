@@ -145,6 +145,9 @@ namespace ServerStandIn
 							monstersC mon = new monstersC();
 							mon.mid = U(m, "mid");
 							mon.iid = side.nextIid++;
+							// Its place: the level's mon x/y (hundredths), else in a row beside the player's.
+							mon.x = U(m, "x", x + 100 + 50 * (uint)zone.monsters.Count);
+							mon.y = U(m, "y", y);
 							lvl.mons[mon.iid] = new int[] { (int)mon.mid, hp, hp };
 							zone.monsters.Add(mon);
 						}

@@ -235,4 +235,40 @@ public class DungeonTests
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 		}
 	}
+
+	// A monster the server announces takes its place in the world (its model, its name, its hp from
+	// the server's monster config) among the units skills target; a skill cast at it lowers its hp
+	// by the server's hp change, and the kill fells it and then takes it out of view.
+	[Fact]
+	public void AnnouncedMonstersAreSpawnedHitAndKilled()
+	{
+		using (Online o = SignIn("hunter"))
+		{
+			new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			// The monster config, as the login loads it (get_mons).
+			LoadConfigManager.svrMonsterConfig.LoadMonsterConfig(ConfigBuilder.BuildCxml(System.IO.File.ReadAllBytes(System.IO.Path.Combine(o.srv.DataDir, "mons.xml"))));
+			List<monstersC> mons = new List<monstersC>();
+			System.Action<Iclient_requst> zone = MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_];
+			MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_] = m => { mons.AddRange(((s2c_monster_enter_zone)m).monsters); zone(m); };
+			GameDataManager.levelData.enter_scritp(101, 0, 1, false, 0, false, 0);
+			Dictionary<uint, MonsterController> inView = MonsterManager.Instance.MonsterControllers;
+			Assert.True(Online.Pump(() => mons.Count == 2 && inView.ContainsKey(mons[0].iid) && inView.ContainsKey(mons[1].iid)));
+			MonsterController wolf = inView[mons[0].iid];
+			Assert.True(wolf.IsValid() && wolf.CoreModel != null);
+			Assert.Equal("Wolf", wolf.Name);
+			Assert.Equal(100, wolf.components.health.currenthp);
+			Assert.Same(wolf, PlayerManager.Instance.Recipients[wolf.IID]);
+
+			c2s_cast_target_skill cast = new c2s_cast_target_skill();
+			cast.sid = 101;
+			cast.to_iid = wolf.IID;
+			NetworkManager.ClientHandle.Send(cast);
+			Assert.True(Online.Pump(() => wolf.components.health.currenthp == 40));
+			NetworkManager.ClientHandle.Send(cast);
+			Assert.True(Online.Pump(() => wolf.isDead()));
+			Assert.True(Online.Pump(() => !inView.ContainsKey(mons[0].iid)));
+			Assert.False(PlayerManager.Instance.Recipients.ContainsKey(mons[0].iid));
+			Assert.True(inView[mons[1].iid].IsValid());
+		}
+	}
 }

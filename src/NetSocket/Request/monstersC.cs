@@ -7,6 +7,9 @@ namespace NetSocket.Request
 	{
 		public uint mid;
 		public uint iid;
+		/// <summary>Where it stands, in hundredths of a unit (as the map entry gives the player's place).</summary>
+		public uint x;
+		public uint y;
 		/// <summary>
 		/// The looks of a monster drawn as a character (its class and worn equipment ids); null for
 		/// a plain monster, and this server sends none.
@@ -23,12 +26,16 @@ namespace NetSocket.Request
 		{
 			ms.write_uint(mid, 32);
 			ms.write_uint(iid, 32);
+			ms.write_uint(x, 32);
+			ms.write_uint(y, 32);
 		}
 
 		public void readbyte(BitsArray buff)
 		{
 			mid = buff.read_uint(32);
 			iid = buff.read_uint(32);
+			x = buff.read_uint(32);
+			y = buff.read_uint(32);
 		}
 	}
 }
