@@ -52,6 +52,7 @@ public class MsgManager
 		On<s2c_lvl_cnt>(OnLevelCnt);
 		On<s2c_lvl_info_res>(m => GUIManager.CopyGuidePanel.OnLvlInfo(m));
 		On<s2c_monster_enter_zone>(m => { foreach (monstersC mon in m.monsters) MonsterController.Create(mon); GUIManager.CopyGuidePanel.OnAddMon(m); });
+		On<s2c_cast_skill_res>(m => { if (PlayController.Instance != null && PlayController.Instance.components.skillmgr != null) PlayController.Instance.components.skillmgr.HandleSkillRes(m); });
 		On<s2c_collect_res>(OnCollect);
 		On<s2c_lvl_fin>(m => { if (m.real_win) GUIManager.pad_CopyMap.OnTowerFloorPassed(m.ltpid); GUIManager.CopyEndPanel.OnLevelFinish(LoadConfigManager.svrLevelConfig.get_level_data(m.ltpid), m); });
 		On<s2c_money_change>(OnMoney);
