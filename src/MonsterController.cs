@@ -50,6 +50,9 @@ public class MonsterController : BaseController
 		Monster row = components.attr.monsterTemplate;
 		if (row != null)
 		{
+			// A boss is a monster whose row has the head sprite of the boss health bar.
+			if (!string.IsNullOrEmpty(row.BossIcon))
+				ObType = ObjectType.Boss;
 			AssetBundles.ABLoadInfo abinfo = GameManager.assetBundleNew.CreateModelAB(row.modelId, false, true, true, false);
 			while (!abinfo.IsDone)
 				yield return null;
