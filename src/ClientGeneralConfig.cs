@@ -236,9 +236,13 @@ public class ClientGeneralConfig
 		return find("ride", "tpid", tpid);
 	}
 
+	/// <summary>
+	/// The team dungeon lists (type 1 experience, 2 gem) as one table: every caller reads the
+	/// experience list at [0] and the gem list at [1], whichever type it names.
+	/// </summary>
 	public Variant GetSinglelvlInfos(int type)
 	{
-		return find("singlelvl", "type", type);
+		return _conf == null ? null : _conf["singlelvl"];
 	}
 
 	/// <summary>The weapon effect for a class at a strengthen level: the entry with the highest level not above it.</summary>

@@ -399,7 +399,7 @@ public class XunshouScript : PadBase
 					Dictionary<string, int> dictionary = new Dictionary<string, int>();
 					for (int j = 0; j < variant2["att"][0].Count; j++)
 					{
-						dictionary.Add(variant2["att"][0].StrKeys[j], variant2["att"][0]._arr[j]._int);
+						dictionary.Add(variant2["att"][0].StrKeys[j], variant2["att"][0]._dct[j]._int);
 					}
 					nobdata.atts = GUIManager.WuxunPanel.getAtt(dictionary);
 					nobdata.Combpt = UIUtility.GetAttToCombpt(dictionary, null);
@@ -412,7 +412,7 @@ public class XunshouScript : PadBase
 						Dictionary<string, int> dictionary2 = new Dictionary<string, int>();
 						for (int k = 0; k < variant["att"][0].Count; k++)
 						{
-							dictionary2.Add(variant["att"][0].StrKeys[k], variant["att"][0]._arr[k]._int);
+							dictionary2.Add(variant["att"][0].StrKeys[k], variant["att"][0]._dct[k]._int);
 						}
 						nobdata.atts = GUIManager.WuxunPanel.getAtt(dictionary2);
 						nobdata.Combpt = UIUtility.GetAttToCombpt(dictionary2, null);
@@ -427,7 +427,7 @@ public class XunshouScript : PadBase
 						{
 							// Gain is the next level's value minus this level's, matched by
 							// position, so both entries must list keys in the same order.
-							dictionary3.Add(variant4["att"][0].StrKeys[l], variant4["att"][0]._arr[l]._int - variant["att"][0]._arr[l]._int);
+							dictionary3.Add(variant4["att"][0].StrKeys[l], variant4["att"][0]._dct[l]._int - variant["att"][0]._dct[l]._int);
 						}
 						nobdata2.atts = GUIManager.WuxunPanel.getAtt(dictionary3);
 						nobdata2.Combpt = UIUtility.GetAttToCombpt(dictionary3, null);

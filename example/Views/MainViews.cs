@@ -29,6 +29,19 @@ static class MainViews
 			Button(p, "btn_shop", "OnClickPanda");
 			Button(p, "btn_vip", "OnClickVip");
 			Button(p, "btn_stronger", "OnClickWantoStronger");
+			// The screen buttons its Lua part (not written) wires to the screens themselves.
+			Open(p, "btn_bag", () => GUIManager.BagPanel.ShowPad(true));
+			Open(p, "btn_skill", () => GUIManager.SkillPanel.ShowPad(true, 1));
+			Open(p, "btn_rank", () => GUIManager.PadRank.ShowPad(true));
+			Open(p, "btn_system", () => GUIManager.SystemPanel.ShowPad(true));
+			Open(p, "btn_marry", () => GUIManager.MarryPanel.ShowPad(true, 0));
+			Open(p, "btn_forge", () => GUIManager.ForgePanel.ShowPad(true, 0));
+			Open(p, "btn_compose", () => GUIManager.ComposePanel.ShowPad(true));
+			Open(p, "btn_pet", () => GUIManager.padXunshou.ShowPad(true));
+			Open(p, "btn_firstpay", () => GUIManager.FirstRechargePanel.ShowPad(true));
+			Open(p, "btn_quiz", () => GUIManager.QAPanel.ShowPad(true));
+			// The head: the character's own info, asked of the server as for any player.
+			Open(p, "btn_role", () => RemotePlayerManager.Instance.GetPlayerInfoByCid(PlayerManager.characterInfo.cid, GUIManager.RoleInfoPanel.setVlaue, 1));
 		});
 		// The close buttons of the screens the HUD opens: their own close method, else ShowPad(false).
 		PrefabRegistry.Register<mailPanel>(p => Close(p, new EventDelegate(p, "OnClickClose")));
@@ -45,6 +58,11 @@ static class MainViews
 		GameObject go = new GameObject(name);
 		go.transform.parent = owner.transform;
 		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(owner, method));
+	}
+
+	static void Open(MonoBehaviour hud, string name, EventDelegate.Callback open)
+	{
+		Program.Button(Program.Child(hud.gameObject, name), new EventDelegate(open));
 	}
 
 	static void Close(Component screen, EventDelegate onClick)

@@ -1,6 +1,7 @@
 // The screens' prefabs (issue 10's check: each screen GUIManager registers opens and closes):
 // the tables that lay out their rows and the toggles of their row templates, as their code
 // finds them.
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -22,11 +23,81 @@ static class ScreenViews
 			p.template_chose.gameObject.AddComponent<UIToggle>();
 			p.linetemplate.gameObject.AddComponent<UIToggle>();
 		});
+		// The dungeon guide's parts are hidden until a dungeon kind's guide shows its own.
+		PrefabRegistry.Register<CopyGuidePanel>(p =>
+		{
+			GameObject[] parts = { p.Simple, p.Tower, p.Point, p.Marry, p.Battle, p.Treasure, p.Practice, p.Pvp, p.Fight, p.ClanWar };
+			foreach (GameObject part in parts)
+				part.SetActive(false);
+		});
+		// The festival window: its title bar (LeftUp/Title: the close button and, third, the header
+		// label) is its third child; the eight tab buttons and the award, exchange and wish buttons.
+		PrefabRegistry.Register<Pad_CbAcitve>(p =>
+		{
+			Transform t = p.transform;
+			List<Transform> rest = new List<Transform>();
+			while (t.childCount > 2)
+			{
+				rest.Add(t.GetChild(2));
+				t.GetChild(2).parent = null;
+			}
+			GameObject title = Program.Child(Program.Child(p.gameObject, "LeftUp"), "Title");
+			Program.Child(title, "Close");
+			Program.Child(title, "Bg");
+			Program.Child(title, "Header").AddComponent<UILabel>();
+			foreach (Transform c in rest)
+				c.parent = t;
+			p.LeftButton = Row<UISprite>(p.leftBtnGrid.gameObject, "tab", 8);
+			p.Content1_GetBtn = Row<UIButton>(p.gameObject, "content1_get", 10);
+			p.Content5_GetBtn = Row<UIButton>(p.gameObject, "content5_get", 7);
+			p.Content7_GetBtn = System.Array.ConvertAll(Row<UIButton>(p.gameObject, "content7_get", 8), b => b.gameObject);
+		});
+		// The pet screen: six attribute rows (name, value, next step's value), a background a pair
+		// of rows, five stars.
+		PrefabRegistry.Register<XunshouScript>(p =>
+		{
+			foreach (UISprite row in Row<UISprite>(p.attrlist.gameObject, "att", 6))
+				Row<UILabel>(row.gameObject, "label", 3);
+			Row<UISprite>(p.BgList.gameObject, "bg", 3);
+			Row<UISprite>(p.StarList.gameObject, "star", 5);
+		});
+		// The quiz's second award row is laid out by its grid.
+		PrefabRegistry.Register<Pad_QA>(p => p.ItemParent2.AddComponent<UIGrid>());
+		// The minimap of a map (Resources MiniMap/<file>) is its picture.
+		PrefabRegistry.RegisterAsset("MiniMap/", go => go.AddComponent<UITexture>());
+		// The close buttons of the screens the HUD opens: their own close method, else ShowPad(false).
+		PrefabRegistry.Register<BagPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<SkillPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<PadRank>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<pad_system>(p => Close(p, new EventDelegate(p, "OnClickClose")));
+		PrefabRegistry.Register<mapPanel>(p => Close(p, new EventDelegate(p, "OnClickClose")));
+		PrefabRegistry.Register<RoleInfoScript>(p => Close(p, new EventDelegate(p, "Close")));
+		PrefabRegistry.Register<MarryPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<ForgePanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<ComposePanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<XunshouScript>(p => Close(p, new EventDelegate(p, "ClosePanel")));
+		PrefabRegistry.Register<FirstRecharge>(p => Close(p, new EventDelegate(p, "Close")));
+		PrefabRegistry.Register<Pad_CbAcitve>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<Pad_QA>(p => Close(p, new EventDelegate(p, "OnClickClose")));
 		PrefabRegistry.Register<TeamScript>(p => p.teamTeamLis.gameObject.AddComponent<UIGrid>());
 		PrefabRegistry.Register<pad_system>(p =>
 		{
 			p.ChoselineParent.AddComponent<UITable>();
 			p.template_chose.gameObject.AddComponent<UIToggle>();
 		});
+	}
+
+	static void Close(Component screen, EventDelegate onClick)
+	{
+		Program.Button(Program.Child(screen.gameObject, "btn_close"), onClick);
+	}
+
+	// n children name1..n of parent, each with a T.
+	static T[] Row<T>(GameObject parent, string name, int n) where T : Component
+	{
+		T[] row = new T[n];
+		for (int i = 0; i < n; i++)
+			row[i] = Program.Child(parent, name + (i + 1)).AddComponent<T>();
+		return row;
 	}
 }

@@ -24,7 +24,9 @@ namespace UnityEngine
 		{
 			string file = FindFile(path);
 			if (file != null) return new TextAsset(File.ReadAllBytes(file), Path.GetFileName(path));
-			return Blank(typeof(GameObject), Path.GetFileName(path));
+			GameObject go = (GameObject)Blank(typeof(GameObject), Path.GetFileName(path));
+			PrefabRegistry.ApplyAsset(path, go);
+			return go;
 		}
 
 		// A file of data/Resources named path plus any extension.
