@@ -84,6 +84,8 @@ static class ScreenViews
 		{
 			p.ChoselineParent.AddComponent<UITable>();
 			p.template_chose.gameObject.AddComponent<UIToggle>();
+			// The auto-hunt line chooser opens from its own button.
+			p.PanelChose.SetActive(false);
 		});
 	}
 

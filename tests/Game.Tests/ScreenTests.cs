@@ -1,0 +1,58 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+[FreshGame]
+[Collection("online")]
+public class ScreenTests
+{
+	static void Click(Component parent, string child)
+	{
+		PlayerLoop.OnClick(parent.transform.Find(child).gameObject);
+	}
+
+	// Each HUD button opens its screen (the head: the player's own info, asked of the server) and
+	// the screen's close button closes it.
+	[Fact]
+	public void HudButtonsOpenTheirScreens()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online on = new Online("viewer", 5))
+		{
+			Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+			string[] buttons = { "btn_bag", "btn_skill", "btn_rank", "btn_system", "btn_marry", "btn_forge", "btn_compose", "btn_pet", "btn_firstpay", "btn_quiz", "btn_team" };
+			PadBase[] screens = { GUIManager.BagPanel, GUIManager.SkillPanel, GUIManager.PadRank, GUIManager.SystemPanel, GUIManager.MarryPanel, GUIManager.ForgePanel, GUIManager.ComposePanel, GUIManager.padXunshou, GUIManager.FirstRechargePanel, GUIManager.QAPanel, GUIManager.Teampanel };
+			for (int i = 0; i < buttons.Length; i++)
+			{
+				Click(hud, buttons[i]);
+				Assert.True(screens[i].IsShow(), buttons[i]);
+				Click(screens[i], "btn_close");
+				Assert.False(screens[i].IsShow(), buttons[i]);
+			}
+			Click(hud, "btn_role");
+			Assert.True(Online.Pump(() => GUIManager.RoleInfoPanel.IsShow()));
+			Assert.Equal("viewer", GUIManager.RoleInfoPanel.RoleName.text);
+		}
+	}
+
+	// The pet screen lists the first pet level's attributes with the gain of the next; the team
+	// screen shows the level each dungeon list asks for (the gem cave's 10 in red at level 5).
+	[Fact]
+	public void PetAndTeamScreensShowTheirConfig()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online on = new Online("viewer", 5))
+		{
+			XunshouScript pet = GUIManager.padXunshou;
+			pet.ShowPad(true);
+			Transform row = pet.attrlist.GetChild(0);
+			Assert.Equal("atk_in_add", row.GetChild(0).GetComponent<UILabel>().text);
+			Assert.Equal("10", row.GetChild(1).GetComponent<UILabel>().text);
+			Assert.Equal("[00ff00]（다음단계：10)", row.GetChild(2).GetComponent<UILabel>().text);
+
+			GUIManager.Teampanel.ShowPad(true, 1);
+			Assert.Equal("[00ff00](1레벨)[-]", GUIManager.Teampanel.lableName1.text);
+			Assert.Equal("[FF0000](10레벨)[-]", GUIManager.Teampanel.lableName2.text);
+		}
+	}
+}
