@@ -63,8 +63,9 @@ static class ScreenViews
 		});
 		// The quiz's second award row is laid out by its grid.
 		PrefabRegistry.Register<Pad_QA>(p => p.ItemParent2.AddComponent<UIGrid>());
-		// The minimap of a map (Resources MiniMap/<file>) is its picture.
-		PrefabRegistry.RegisterAsset("MiniMap/", go => go.AddComponent<UITexture>());
+		// A map's minimap (Resources MiniMap/<its file>, one a map of MapNameAsset) is its picture.
+		foreach (string map in new string[] { "map1", "map2", "map3", "map4" })
+			PrefabRegistry.Register(map, go => go.AddComponent<UITexture>());
 		// The close buttons of the screens the HUD opens: their own close method, else ShowPad(false).
 		PrefabRegistry.Register<BagPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<SkillPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));

@@ -24,9 +24,7 @@ namespace UnityEngine
 		{
 			string file = FindFile(path);
 			if (file != null) return new TextAsset(File.ReadAllBytes(file), Path.GetFileName(path));
-			GameObject go = (GameObject)Blank(typeof(GameObject), Path.GetFileName(path));
-			PrefabRegistry.ApplyAsset(path, go);
-			return go;
+			return Blank(typeof(GameObject), Path.GetFileName(path));
 		}
 
 		// A file of data/Resources named path plus any extension.
@@ -44,6 +42,7 @@ namespace UnityEngine
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
 				GameObject go = new GameObject(name, false);
+				PrefabRegistry.Apply(go);
 				if (type == typeof(GameObject)) return go;
 				if (type == typeof(Transform)) return go.transform;
 				Component c = go.AddComponentRaw(type);
