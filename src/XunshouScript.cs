@@ -395,6 +395,7 @@ public class XunshouScript : PadBase
 						}, null);
 					}
 					this._petAttrData.Add(nobdata);
+					nobdata = new Nobdata();
 					Variant variant2 = allPetConf[0];
 					Dictionary<string, int> dictionary = new Dictionary<string, int>();
 					for (int j = 0; j < variant2["att"][0].Count; j++)

@@ -257,7 +257,7 @@ public class mapPanel : PadBase
 			{
 				_selectId=MapManager.Instance.currentId;
                 _mapName.text = "현재：" + SystemManager.database.GetLanguagePark("mapName",_selectId+"");
-                _mapPos.text = "(" + PlayController.Instance.GetReadyBc().CacheTrans.position.x.ToString("F1") + ","+PlayController.Instance.GetReadyBc().CacheTrans.position.y.ToString("F1")+")";
+                _mapPos.text = "(" + PlayController.Instance.GetReadyBc().CacheTrans.position.x.ToString("F1") + ","+PlayController.Instance.GetReadyBc().CacheTrans.position.z.ToString("F1")+")";
 				OnChangeMap(MapManager.Instance.currentId);				
 			}
 			UpdatePlayerPos();

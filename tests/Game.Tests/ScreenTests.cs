@@ -35,8 +35,9 @@ public class ScreenTests
 		}
 	}
 
-	// The pet screen lists the first pet level's attributes with the gain of the next; the team
-	// screen shows the level each dungeon list asks for (the gem cave's 10 in red at level 5).
+	// With no pet yet, the pet screen lists each attribute at 0 with the first pet level's value as
+	// the next gain; the team screen shows the level each dungeon list asks for (the gem cave's 10
+	// in red at level 5).
 	[Fact]
 	public void PetAndTeamScreensShowTheirConfig()
 	{
@@ -47,7 +48,7 @@ public class ScreenTests
 			pet.ShowPad(true);
 			Transform row = pet.attrlist.GetChild(0);
 			Assert.Equal("atk_in_add", row.GetChild(0).GetComponent<UILabel>().text);
-			Assert.Equal("10", row.GetChild(1).GetComponent<UILabel>().text);
+			Assert.Equal("0", row.GetChild(1).GetComponent<UILabel>().text);
 			Assert.Equal("[00ff00]（다음단계：10)", row.GetChild(2).GetComponent<UILabel>().text);
 
 			GUIManager.Teampanel.ShowPad(true, 1);
