@@ -57,6 +57,14 @@ public class SkillPanel : PadBase
 	/// </summary>
 	private bool isCanSendSkillUpMsg;
 
+	/// <summary>
+	/// Opened without a tab (the new skill's effect): the tab shown stays, the rows are refreshed.
+	/// </summary>
+	public override void ShowPad(bool isShow)
+	{
+		ShowPad(isShow, 0);
+	}
+
 	public override void ShowPad(bool isShow, int index)
 	{
 		base.ShowPad(isShow);

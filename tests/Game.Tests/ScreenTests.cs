@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using NetSocket.Request;
 using UnityEngine;
 using Xunit;
 
@@ -55,5 +57,23 @@ public class ScreenTests
 			Assert.Equal("[00ff00](1레벨)[-]", GUIManager.Teampanel.lableName1.text);
 			Assert.Equal("[FF0000](10레벨)[-]", GUIManager.Teampanel.lableName2.text);
 		}
+	}
+}
+
+[FreshGame]
+[Collection("play")]
+public class SkillScreenTests
+{
+	// A new skill's effect (after a class transfer) opens the skill screen with a row a skill.
+	[Fact]
+	public void NewSkillEffectOpensTheSkillScreenWithItsRows()
+	{
+		PlayScene.Build();
+		PlayScene.Receive(new s2c_skill_info { skills = new List<skillsInfo> { new skillsInfo { skid = 101, sklvl = 1 } } });
+		GUIManager.effectManager.ShowNewSkillEffect();
+		PlayerLoop.Step(20);
+		Assert.True(GUIManager.SkillPanel.IsShow());
+		Assert.NotNull(GUIManager.SkillPanel.page1.transform.Find("skill101"));
+		GUIManager.SkillPanel.ShowPad(false);
 	}
 }
