@@ -61,6 +61,8 @@ static class ScreenViews
 			Row<UISprite>(p.BgList.gameObject, "bg", 3);
 			Row<UISprite>(p.StarList.gameObject, "star", 5);
 		});
+		// The camp effect's burst is a sprite.
+		PrefabRegistry.Register<EffectManager>(p => p.BombObj.AddComponent<UISprite>());
 		// The quiz's second award row is laid out by its grid.
 		PrefabRegistry.Register<Pad_QA>(p => p.ItemParent2.AddComponent<UIGrid>());
 		// A map's minimap (Resources MiniMap/<its file>, one a map of MapNameAsset) is its picture.
