@@ -236,10 +236,7 @@ public class ClientGeneralConfig
 		return find("ride", "tpid", tpid);
 	}
 
-	/// <summary>
-	/// The team dungeon lists (type 1 experience, 2 gem) as one table: every caller reads the
-	/// experience list at [0] and the gem list at [1], whichever type it names.
-	/// </summary>
+	/// <summary>The team dungeons' groups, index type - 1 (0 experience, 1 gems), each with its ltpid list; its callers index it whatever type they pass.</summary>
 	public Variant GetSinglelvlInfos(int type)
 	{
 		return _conf == null ? null : _conf["singlelvl"];

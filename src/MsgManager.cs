@@ -29,11 +29,15 @@ public class MsgManager
 		On<s2c_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); ShowCharacterInfo(); });
 		On<s2c_skexp_up_res>(m => PlayerManager.characterInfo.OnClanSKillUp(m));
+		On<s2c_temp_items>(m => { UIToolWareHouse ware = GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true); ware.temp_set_items(m.info); ware.SetTileList(); });
+		On<s2c_item_change>(m => GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true).SortItem(m));
+		On<s2c_eqp_list>(m => PlayerManager.bagPacks.SetEquips(m.eqps));
+		On<s2c_qexp_change>(m => { PlayerManager.characterInfo.on_qexp_change(m.add); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); });
 		On<s2c_bstate_change>(m => PlayerManager.characterInfo.BlessChange(m));
 		On<s2c_ret_map_change>(m => SystemManager.instance.DoEnterGame(m));
 		On<s2c_query_ply_info_res>(OnPlayerInfo);
 		On<s2c_invite_join_team>(m => GameDataManager.teamData.on_invite(m));
-		On<s2c_get_vip_res>(m => GameDataManager.vipInfoData.OnGetVipRes(m));
+		On<s2c_get_vip_res>(m => { GameDataManager.vipInfoData.OnGetVipRes(m); if (UIToolTipManager.Instance != null && UIToolTipManager.Instance.ToolDeathTip.gameObject.activeSelf) UIToolTipManager.Instance.ToolDeathTip.ShowMsg(m); });
 		On<s2c_get_archives_res>(m => GameDataManager.achivesData.OnGetAchiveRes(m));
 		On<s2c_gain_achive>(m => GameDataManager.achivesData.OnAddAchive(m));
 		On<s2c_cur_archive_change>(m => GameDataManager.achivesData.OnActAchiveChange(m));
@@ -64,13 +68,15 @@ public class MsgManager
 		On<s2c_rmv_teammate>(OnRemoveMate);
 		On<s2c_buddy_list>(OnBuddys);
 		On<s2c_recommend_buddy>(m => { GameDataManager.buddyData.set_recommend(m.buddys); if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow()) GUIManager.FriendPanel.UpdatePanel(); });
-		On<s2c_mail_list>(m => { GameDataManager.mailData.set_mails(m.mails); if (GUIManager.MailPanel != null && GUIManager.MailPanel.IsShow()) GUIManager.MailPanel.mailRank(); });
+		On<s2c_mail_list>(m => { GameDataManager.mailData.set_mails(m.mails); if (GUIManager.MailPanel != null && GUIManager.MailPanel.IsShow()) GUIManager.MailPanel.mailRank(); ShowMailRed(true); });
 		On<s2c_mail_change>(OnMailChange);
 		On<s2c_marry_res>(OnMarry);
 		On<s2c_clan_info>(OnClan);
 		// The skill bar's slots unlock as the skills are learnt (the bar was set up before the list came).
 		On<s2c_skill_info>(m => { GameDataManager.skillData.set_skills(m.skills); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); if (PlayerSkillUseController.Instance != null) PlayerSkillUseController.Instance.InitialSkillLock(); });
 		On<s2c_answer_res>(OnAnswer);
+		On<s2c_answer_game_res>(OnAnswerGame);
+		On<s2c_query_cid_by_name_res>(m => RemotePlayerManager.Instance.OnCidByName(m));
 		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } });
 		On<s2c_lvl_pvpinfo_board_res>(m => { GameDataManager.levelData.set_pvpinfo_board(m.infos); GUIManager.CopyGuidePanel._fightGuide.UpdateWarPtRank(m); });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
@@ -251,6 +257,24 @@ public class MsgManager
 	}
 
 	/// <summary>
+	/// The quiz's state (opened, a round started, the award asked for): the open quiz shows it.
+	/// </summary>
+	void OnAnswerGame(s2c_answer_game_res msg)
+	{
+		PlayerFunData fun = GameDataManager.playerFunData;
+		fun.set_answers(1, msg.ans1);
+		fun.set_answers(2, msg.ans2);
+		fun.qaleftTime = msg.left;
+		fun.EndTime = NetSocket.Connection.cur_server_tm + (msg.left > 0 ? msg.left * 1000L : 0);
+		fun.award_flag = msg.award_flag;
+		if (GUIManager.QAPanel != null && GUIManager.QAPanel.IsShow())
+		{
+			GUIManager.QAPanel.UpdateAnswer();
+			GUIManager.QAPanel.ShowQuestion();
+		}
+	}
+
+	/// <summary>
 	/// A chat line: the HUD's feed, and the chat room's list (not the system tips 11 and 12, which
 	/// the HUD shows as tips).
 	/// </summary>
@@ -284,7 +308,10 @@ public class MsgManager
 		if (msg.tid == 0)
 			GUIManager.Teampanel.changeAllTeamMate();
 		else
+		{
 			GUIManager.Teampanel.set_teammates(msg.mates);
+			GUIManager.Teampanel.SetNowServCopyltpid((int)msg.ltpid);
+		}
 		ShowTeam();
 	}
 
@@ -360,6 +387,7 @@ public class MsgManager
 			GameDataManager.mailData.on_del_mail(msg.id);
 		else
 			GameDataManager.mailData.on_get_mail_item(msg.id);
+		ShowMailRed(false);
 		if (GUIManager.MailPanel == null || !GUIManager.MailPanel.IsShow())
 			return;
 		if (msg.tp == 1)
@@ -401,9 +429,24 @@ public class MsgManager
 		}
 	}
 
+	/// <summary>
+	/// Unread mail lights the main screen's mail red point; a box that arrives with unread mail
+	/// also shows the mail's bottom tip (once), which opens the mailbox.
+	/// </summary>
+	void ShowMailRed(bool tip)
+	{
+		if (GUIManager.MainGUIPanel == null || GUIManager.MailPanel == null)
+			return;
+		bool unread = GUIManager.MailPanel.checkMailRed();
+		GUIManager.MainGUIPanel.RedBack(unread, 2);
+		if (unread && tip)
+			GUIManager.MainGUIPanel.NeedShowMail();
+	}
+
 	void OnMail(s2c_get_mail msg)
 	{
 		GameDataManager.mailData.on_get_mail(msg);
+		ShowMailRed(false);
 		if (GUIManager.MailPanel != null && GUIManager.MailPanel.gameObject.activeInHierarchy)
 			GUIManager.MailPanel.UpdateMail(msg);
 	}

@@ -20,6 +20,14 @@ static class MainViews
 			p.MessageRedPoint = Row(p.gameObject, "MessageIcon", 11, false);
 			// The bottom tips, index 0..8.
 			p.BottomTips = Row(p.gameObject, "BottomTip", 9, true);
+			// Each shown only when its news comes; a tap opens its target: mail, ride, shop, team
+			// invite, friend, wing, join request, VIP shop tab, divorce.
+			string[] tips = { "OnClickMail", "OnClickRide", "OnClickPanda", "OnClickTipTeam", "OnClickTipFriend", "OnClickWing", "OnClickAttTeam", "OnClickVipTip", "OnClickMarryTip" };
+			for (int i = 0; i < tips.Length; i++)
+			{
+				p.BottomTips[i].SetActive(false);
+				Program.Button(p.BottomTips[i], new EventDelegate(p, tips[i]));
+			}
 			// The HUD's buttons that open screens.
 			Button(p, "btn_friend", "OnClickFriend");
 			Button(p, "btn_chat", "OnClickOpenChat");
@@ -30,16 +38,12 @@ static class MainViews
 			Button(p, "btn_vip", "OnClickVip");
 			Button(p, "btn_stronger", "OnClickWantoStronger");
 			// The screen buttons its Lua part (not written) wires to the screens themselves.
-			Open(p, "btn_bag", () => GUIManager.BagPanel.ShowPad(true));
-			Open(p, "btn_skill", () => GUIManager.SkillPanel.ShowPad(true, 1));
 			Open(p, "btn_rank", () => GUIManager.PadRank.ShowPad(true));
-			Open(p, "btn_system", () => GUIManager.SystemPanel.ShowPad(true));
 			Open(p, "btn_marry", () => GUIManager.MarryPanel.ShowPad(true, 0));
 			Open(p, "btn_forge", () => GUIManager.ForgePanel.ShowPad(true, 0));
 			Open(p, "btn_compose", () => GUIManager.ComposePanel.ShowPad(true));
 			Open(p, "btn_pet", () => GUIManager.padXunshou.ShowPad(true));
 			Open(p, "btn_firstpay", () => GUIManager.FirstRechargePanel.ShowPad(true));
-			Open(p, "btn_quiz", () => GUIManager.QAPanel.ShowPad(true));
 			// The head: the character's own info, asked of the server as for any player.
 			Open(p, "btn_role", () => RemotePlayerManager.Instance.GetPlayerInfoByCid(PlayerManager.characterInfo.cid, GUIManager.RoleInfoPanel.setVlaue, 1));
 		});
@@ -55,9 +59,7 @@ static class MainViews
 
 	static void Button(MonoBehaviour owner, string name, string method)
 	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = owner.transform;
-		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(owner, method));
+		Program.Button(Program.Child(owner.gameObject, name), new EventDelegate(owner, method));
 	}
 
 	static void Open(MonoBehaviour hud, string name, EventDelegate.Callback open)
@@ -67,13 +69,11 @@ static class MainViews
 
 	static void Close(Component screen, EventDelegate onClick)
 	{
-		Transform t = screen.transform.Find("btn_close");
-		GameObject go = t != null ? t.gameObject : new GameObject("btn_close");
-		go.transform.parent = screen.transform;
-		(go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>()).onClick.Add(onClick);
+		Program.Button(Program.Child(screen.gameObject, "btn_close"), onClick);
 	}
 
-	// n objects named name1..n under parent: the icons themselves (self), else a "red" child of each.
+	// n objects named name1..n under parent: the icons themselves (self), else a "red" child of each
+	// (hidden until its news comes).
 	static GameObject[] Row(GameObject parent, string name, int n, bool self)
 	{
 		GameObject[] row = new GameObject[n];
@@ -90,6 +90,7 @@ static class MainViews
 			row[i] = new GameObject("red");
 			row[i].transform.parent = icon.transform;
 			row[i].AddComponent<UISprite>();
+			row[i].SetActive(false);
 		}
 		return row;
 	}

@@ -61,18 +61,11 @@ static class ScreenViews
 			Row<UISprite>(p.BgList.gameObject, "bg", 3);
 			Row<UISprite>(p.StarList.gameObject, "star", 5);
 		});
-		// The camp effect's burst is a sprite.
-		PrefabRegistry.Register<EffectManager>(p => p.BombObj.AddComponent<UISprite>());
-		// The quiz's second award row is laid out by its grid.
-		PrefabRegistry.Register<Pad_QA>(p => p.ItemParent2.AddComponent<UIGrid>());
 		// A map's minimap (Resources MiniMap/<its file>, one a map of MapNameAsset) is its picture.
 		foreach (string map in new string[] { "map1", "map2", "map3", "map4" })
 			PrefabRegistry.Register(map, go => go.AddComponent<UITexture>());
 		// The close buttons of the screens the HUD opens: their own close method, else ShowPad(false).
-		PrefabRegistry.Register<BagPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
-		PrefabRegistry.Register<SkillPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<PadRank>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
-		PrefabRegistry.Register<pad_system>(p => Close(p, new EventDelegate(p, "OnClickClose")));
 		PrefabRegistry.Register<mapPanel>(p => Close(p, new EventDelegate(p, "OnClickClose")));
 		PrefabRegistry.Register<RoleInfoScript>(p => Close(p, new EventDelegate(p, "Close")));
 		PrefabRegistry.Register<MarryPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
@@ -81,7 +74,6 @@ static class ScreenViews
 		PrefabRegistry.Register<XunshouScript>(p => Close(p, new EventDelegate(p, "ClosePanel")));
 		PrefabRegistry.Register<FirstRecharge>(p => Close(p, new EventDelegate(p, "Close")));
 		PrefabRegistry.Register<Pad_CbAcitve>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
-		PrefabRegistry.Register<Pad_QA>(p => Close(p, new EventDelegate(p, "OnClickClose")));
 		PrefabRegistry.Register<TeamScript>(p => p.teamTeamLis.gameObject.AddComponent<UIGrid>());
 		PrefabRegistry.Register<pad_system>(p =>
 		{

@@ -4,7 +4,9 @@
 // component of that type right after its serialized fields are filled, as a prefab's values load.
 // Several registrations for one type all run, in the order they were made; registering the same
 // build again changes nothing. A prefab loaded by name (Resources.Load, an asset bundle's asset)
-// gets what PrefabRegistry.Register("name", go => { ... }) adds to its blank object.
+// gets what PrefabRegistry.Register("name", go => { ... }) adds to its blank object; RegisterAsset
+// does the same for the assets of the bundles whose names start with a prefix (a model's prefab
+// holds its Animator and skinned mesh).
 using System;
 using System.Collections.Generic;
 
@@ -13,6 +15,16 @@ namespace UnityEngine
 	public static class PrefabRegistry
 	{
 		static readonly Dictionary<Type, List<Delegate>> builds = new Dictionary<Type, List<Delegate>>();
+		static readonly Dictionary<string, Action<GameObject>> assetBuilds = new Dictionary<string, Action<GameObject>>();
+
+		public static void RegisterAsset(string bundlePrefix, Action<GameObject> build) { assetBuilds[bundlePrefix] = build; }
+
+		internal static void ApplyAsset(string bundle, GameObject asset)
+		{
+			foreach (KeyValuePair<string, Action<GameObject>> b in assetBuilds)
+				if (bundle != null && bundle.StartsWith(b.Key)) b.Value(asset);
+		}
+
 		static readonly Dictionary<string, Action<GameObject>> named = new Dictionary<string, Action<GameObject>>();
 
 		public static void Register(string prefabName, Action<GameObject> build)

@@ -70,9 +70,12 @@ namespace ServerStandIn
 							FinishLevel();
 						return true;
 					case c2s_respawn _:
+						hurt = 0;
 						s2c_self_attchange att = new s2c_self_attchange();
 						att.hp = att.max_hp = MaxHp(ch);
 						Send(att);
+						// Back on the map where the player stands: the client's same-map entry brings it back to life.
+						SendMap();
 						return true;
 					case c2s_ply_msg ply when ply.tp == (int)cy_ccmd_tp.cy_ccmd_ply_msg || ply.tp == 28:
 						if (level == null)
@@ -253,6 +256,8 @@ namespace ServerStandIn
 				res.res = sk != null ? 1 : ERR_UNKNOWN;
 				res.mp_c = (int)U(sk, "mp");
 				Send(res);
+				if (sk != null)
+					MapMonsterStrikes();
 				int[] mon;
 				if (sk == null || level == null || !level.mons.TryGetValue(to_iid, out mon))
 					return;

@@ -32,6 +32,10 @@ namespace ServerStandIn
 		public uint logoff;
 		public uint tid;
 		public uint skexp;
+		/// <summary>Skill points: a skill level up costs the skill's qexp.</summary>
+		public uint qexp;
+		/// <summary>The temporary warehouse (made from general.xml's tempware when first asked).</summary>
+		public List<ItemInfo> temp;
 		public uint petLvl = 1;
 		public int petPt;
 		public List<msg_pet_breeder_awd> petAwds = new List<msg_pet_breeder_awd>();
@@ -48,5 +52,9 @@ namespace ServerStandIn
 		/// <summary>Shop items with a daily limit bought today ("tpid_mktp" -> count), and the day (days since 1970).</summary>
 		public Dictionary<string, uint> dayBought = new Dictionary<string, uint>();
 		public uint dayBoughtDay;
+		/// <summary>The quiz: the answers of rounds 1 and 2, when round 2 ends (Unix s, 0 before it starts), the award taken.</summary>
+		public List<msg_answer_list>[] quiz = { null, new List<msg_answer_list>(), new List<msg_answer_list>() };
+		public uint quizEnd;
+		public uint quizAwd;
 	}
 }
