@@ -172,22 +172,32 @@ public class GuildTests : System.IDisposable
 	}
 
 	// The donation page: the guild's points against the level's cost; the upgrade button only for
-	// the leader (leaderid comes from the member list).
+	// the leader (leaderid comes from the member list); the salary to take until the server says
+	// today's was taken.
 	[Fact]
 	public void DonationPageShowsPointsAndUpgradeForTheLeader()
 	{
 		ClanPanel p = Panel();
 		p.gameObject.SetActive(true);
+		PlayerLoop.Step(1);
 		Reply(Clan(550, Ply(1, "Hero", ClanData.LEADER, 0), Ply(2, "Bob", 0, 0)));
 		p.SetpageIndex(2);
 		p.ChangeTog(2);
-		Assert.Equal("필요 기여도 [ff3838]550/1000", p._clanGongXian._percent.text);
-		Assert.Equal(1u, p._clanGongXian.leaderid);
-		Assert.True(p._clanGongXian.btn_upgrade.activeSelf);
+		PlayerLoop.Step(1);
+		ClanGongXian g = p._clanGongXian;
+		Assert.Equal("필요 기여도 [ff3838]550/1000", g._percent.text);
+		Assert.Equal(1u, g.leaderid);
+		Assert.True(g.btn_upgrade.activeSelf);
+		Assert.True(g.canget.activeSelf);
 
-		Reply(Clan(1200, Ply(2, "Bob", ClanData.LEADER, 0), Ply(1, "Hero", 0, 0)));
-		Assert.Equal("필요 기여도 [5bff2f]1200/1000", p._clanGongXian._percent.text);
-		Assert.False(p._clanGongXian.btn_upgrade.activeSelf);
+		s2c_clan_info after = Clan(1200, Ply(2, "Bob", ClanData.LEADER, 0), Ply(1, "Hero", 0, 0));
+		after.self.get_salary = 1;
+		Reply(after);
+		PlayerLoop.Step(1);
+		Assert.Equal("필요 기여도 [5bff2f]1200/1000", g._percent.text);
+		Assert.False(g.btn_upgrade.activeSelf);
+		Assert.True(g.notget.activeSelf);
+		Assert.False(g.canget.activeSelf);
 	}
 
 	// Leaving or dissolving is refused inside a dungeon (no confirm dialog); outside, leaving asks
@@ -259,5 +269,43 @@ public class GuildTests : System.IDisposable
 		Assert.Equal("[ff0000]80", row.cost.text);
 		Assert.Equal("[ff3838]2레벨 길드기능 사용가능[-]", row.state.text);
 		Assert.False(row.btn_up.enabled);
+	}
+
+	// A guild shop row's buy: paid in the member's guild points (given by donating); with too few
+	// points left it is the game's own tip and nothing is bought.
+	[Fact]
+	public void ShopRowBuysWithTheMembersGuildPoints()
+	{
+		using (Online o = new Online("keeper", 10))
+		{
+			LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "items.xml"))));
+			ClanData clan = GameDataManager.clanData;
+			clan.JoinClan(1);
+			Online.Pump(() => clan.GetSelfInfo() != null);
+			clan.clan_donate(60, -1);
+			Online.Pump(() => clan.GetSelfInfo().clang == 60);
+			GameObject go = new GameObject("row");
+			go.SetActive(false);
+			made.Add(go);
+			template_clan_shop row = go.AddComponent<template_clan_shop>();
+			row.InitData(APP.createGroup("tpid", 10001, "clang", 50, "clanlvl", 1, "daycanbuy", 3));
+			// The purchase's answer (s2c_buy_item_res) runs the bag's buy callback.
+			int bought = 0;
+			PlayerManager.bagPacks._buy_callback = () => bought++;
+			row.OnClickbtn();
+			Online.Pump(() => bought == 1);
+			Assert.Equal(1, bought);
+			Assert.Equal(10u, clan.GetSelfInfo().clang);
+
+			// The price is red now: the points given (clana 60) are no longer what can be spent.
+			row.InitData(APP.createGroup("tpid", 10001, "clang", 50, "clanlvl", 1, "daycanbuy", 3));
+			Assert.Equal("[ff0000]50", row.cost.text);
+			PlayerManager.bagPacks._buy_callback = () => bought++;
+			row.OnClickbtn();
+			Assert.Equal("notEnoughClang", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+			Online.Pump(() => false, 300);
+			Assert.Equal(1, bought);
+			PlayerManager.bagPacks._buy_callback = null;
+		}
 	}
 }
