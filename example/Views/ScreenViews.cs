@@ -16,13 +16,6 @@ static class ScreenViews
 			p.mailParant.AddComponent<UITable>();
 			p.tmail.gameObject.AddComponent<UIToggle>();
 		});
-		PrefabRegistry.Register<mapPanel>(p =>
-		{
-			p.lineparent.AddComponent<UITable>();
-			p.ChoselineParent.AddComponent<UITable>();
-			p.template_chose.gameObject.AddComponent<UIToggle>();
-			p.linetemplate.gameObject.AddComponent<UIToggle>();
-		});
 		// The dungeon guide's parts are hidden until a dungeon kind's guide shows its own.
 		PrefabRegistry.Register<CopyGuidePanel>(p =>
 		{
