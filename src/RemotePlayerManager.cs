@@ -112,7 +112,6 @@ public class RemotePlayerManager
 		return 0;
 	}
 
-	/// <summary>Finds a player in view by name; cb(name, cid) gets 0 when nobody of that name is in view.</summary>
 	/// <summary>
 	/// Asks the server for the cid of the player of that name (any player, not only those in
 	/// view); cb(name, cid) runs with its answer, cid 0 when nobody has the name.
