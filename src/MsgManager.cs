@@ -188,7 +188,7 @@ public class MsgManager
 			uint misid = msg.misids[i];
 			int state = GameDataManager.missionData.get_mis_state(misid);
 			arr.pushBack(APP.createGroup("rmis_id", misid, "acpmis", state > 0 ? misid : 0u, "finmis", state == 3 ? 1 : 0));
-			GameDataManager.rmissionData.set_player_rmis((int)misid, APP.createGroup("misid", misid, "appgoal", APP.createGroup("qual", 1, "appawd", 1)));
+			GameDataManager.rmissionData.set_player_rmis((int)misid, APP.createGroup("misid", misid, "appgoal", APP.createGroup("qual", 1, "appawd", 1, "qual_grp", LoadConfigManager.svrMissionConfig.get_mis_appawd(1)["qual_grp"])));
 		}
 		GameDataManager.rmissionData.set_clan_rmis_info(APP.createGroup("rmisarryid", msg.rmisarryid, "rmisarry", arr,
 			"next_reflush_tm", (uint)((NetSocket.Connection.cur_server_tm / 1000 / 86400 + 1) * 86400)));
