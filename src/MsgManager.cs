@@ -89,6 +89,9 @@ public class MsgManager
 		On<s2c_clan_list>(m => GUIManager.ClanPanel.SetClanList(m.clans));
 		On<s2c_clan_reqs>(OnClanReqs);
 		On<s2c_rmis_res>(OnRmis);
+		On<s2c_player_enter_zone>(m => { foreach (playersC p in m.players) RemotePlayerController.Create(p); });
+		On<s2c_player_leave_zone>(m => { RemotePlayerController rc; if (RemotePlayerManager.Instance.RemotePlayerControllers.TryGetValue(m.iid, out rc)) rc.RemoveFromScene(); });
+		On<s2c_move>(m => { RemotePlayerController rc; if (RemotePlayerManager.Instance.RemotePlayerControllers.TryGetValue(m.iid, out rc) && rc.IsValid()) rc.components.locomotor.onMsgMoveTo(m); });
 	}
 
 	void On<T>(Action<T> handler) where T : Protocol_base, new()

@@ -76,6 +76,20 @@ public class RemotePlayerManager
 			list[i](msg.cid, msg);
 	}
 
+	/// <summary>A player entered the view (its model may still be loading).</summary>
+	public void AddPlayer(RemotePlayerController rc)
+	{
+		RemotePlayerInfos[rc.IID] = rc.components.attr.RemotePlayerInfo;
+		RemotePlayerControllers[rc.IID] = rc;
+	}
+
+	/// <summary>A player left the view.</summary>
+	public void RemovePlayer(uint iid)
+	{
+		RemotePlayerInfos.Remove(iid);
+		RemotePlayerControllers.Remove(iid);
+	}
+
 	/// <summary>Refreshes the details of the players near by (the invite list).</summary>
 	public void AskRemotePlayer(List<uint> cids)
 	{
@@ -154,10 +168,20 @@ public class RemotePlayerManager
 			_followIid = 0;
 	}
 
+	/// <summary>Leaving the map: nobody of it stays in view (their objects go too); those announced
+	/// on the map being entered stay.</summary>
 	public void Dispose()
 	{
+		List<RemotePlayerController> all = new List<RemotePlayerController>(RemotePlayerControllers.Values);
 		RemotePlayerInfos.Clear();
 		RemotePlayerControllers.Clear();
+		for (int i = 0; i < all.Count; i++)
+		{
+			if (all[i] != null && all[i].forNextMap)
+				AddPlayer(all[i]);
+			else if (all[i] != null)
+				all[i].RemoveFromScene();
+		}
 		backActlist.Clear();
 		_followIid = 0;
 	}

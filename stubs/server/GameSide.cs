@@ -179,6 +179,7 @@ namespace ServerStandIn
 				tcp.Close();
 				lock (side)
 				{
+					LeaveView();
 					if (ch != null && side.Online((uint)ch.cid) == this)
 						side.online.Remove((uint)ch.cid);
 					if (me != null)
@@ -335,6 +336,7 @@ namespace ServerStandIn
 				map.y = y;
 				map.iid = iid;
 				Send(map);
+				EnterView();
 			}
 		}
 	}

@@ -1,6 +1,7 @@
 // Server stand-in, world: map travel, lines (the busy mark of a line is how many players are on it),
 // the PK mode (told to everyone online), the camp (chosen once), movement, and the map's monsters
-// (maps.xml mon) striking back at a player who casts a skill on their map outside levels.
+// (maps.xml mon) striking back at a player who casts a skill on their map outside levels; the view:
+// players on one map, line and level run see each other enter, move and leave.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -36,6 +37,79 @@ namespace ServerStandIn
 				hit.hpchange.hpadd = -dmg;
 				hit.hpchange.die = hurt >= MaxHp(ch);
 				Send(hit);
+			}
+
+			/// <summary>Where the player was last shown to others (inView: somewhere).</summary>
+			bool inView;
+			uint viewMap, viewLine;
+			Level viewLevel;
+
+			/// <summary>The others shown where this player is shown (call under lock (side)).</summary>
+			List<Session> Seen()
+			{
+				List<Session> res = new List<Session>();
+				foreach (Session s in side.online.Values)
+				{
+					if (s != this && inView && s.inView && s.viewMap == viewMap && s.viewLine == viewLine && s.viewLevel == viewLevel)
+						res.Add(s);
+				}
+				return res;
+			}
+
+			playersC Shown()
+			{
+				playersC p = new playersC();
+				p.iid = iid;
+				p.cid = (uint)ch.cid;
+				p.name = ch.name;
+				p.carr = ch.carr;
+				p.sex = ch.sex;
+				p.level = ch.lvl;
+				p.camp = ch.camp;
+				p.clanid = me.clanid;
+				p.x = x;
+				p.y = y;
+				return p;
+			}
+
+			/// <summary>
+			/// After a map entry: the players of the old place are told this one left; this one is
+			/// told of those at the new place, and they of it.
+			/// </summary>
+			void EnterView()
+			{
+				lock (side)
+				{
+					LeaveView();
+					inView = true;
+					viewMap = mapid;
+					viewLine = line;
+					viewLevel = level;
+					s2c_player_enter_zone them = new s2c_player_enter_zone();
+					them.players = new List<playersC>();
+					s2c_player_enter_zone mine = new s2c_player_enter_zone();
+					mine.players = new List<playersC> { Shown() };
+					foreach (Session s in Seen())
+					{
+						them.players.Add(s.Shown());
+						s.Send(mine);
+					}
+					if (them.players.Count > 0)
+						Send(them);
+				}
+			}
+
+			/// <summary>Leaving the map or the game: those who saw the player are told.</summary>
+			void LeaveView()
+			{
+				lock (side)
+				{
+					s2c_player_leave_zone leave = new s2c_player_leave_zone();
+					leave.iid = iid;
+					foreach (Session s in Seen())
+						s.Send(leave);
+					inView = false;
+				}
 			}
 
 			bool World(Iclient_requst req)
@@ -98,6 +172,18 @@ namespace ServerStandIn
 					case c2s_move mv:
 						x = mv.to_x;
 						y = mv.to_y;
+						s2c_move seen = new s2c_move();
+						seen.iid = iid;
+						seen.frm_x = mv.frm_x;
+						seen.frm_y = mv.frm_y;
+						seen.to_x = mv.to_x;
+						seen.to_y = mv.to_y;
+						seen.start_tm = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+						lock (side)
+						{
+							foreach (Session s in Seen())
+								s.Send(seen);
+						}
 						System.Console.WriteLine("[server] " + ch.name + " moves to " + x / 100 + "," + y / 100);
 						return true;
 				}
