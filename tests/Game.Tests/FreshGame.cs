@@ -27,6 +27,7 @@ public class FreshGameAttribute : BeforeAfterTestAttribute
 		PadBase.callback = null;
 		PadBase.needCallBack = false;
 		RemotePlayerManager.Instance.Dispose();
+		MonsterManager.Instance.MonsterControllers.Clear();
 		GameDataManager.Dispos();
 		PlayerManager.characterInfo = new RoleInfo();
 		PlayerManager.bagPacks = new BagPacks();
