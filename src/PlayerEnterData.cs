@@ -1,25 +1,18 @@
-using System.Collections.Generic;
 using Cross;
 
-/// <summary>How many times the player may still enter each level (by level and difficulty), as the server sent it.</summary>
+/// <summary>How many times the player may still enter each level, as the server sent it (s2c_lvl_cnt, kept by levelData).</summary>
 public class PlayerEnterData
 {
-	private Dictionary<string, Variant> _cnts = new Dictionary<string, Variant>();
-
-	/// <summary>The counts of one level and difficulty; free_cnt is 0 until the server has told them.</summary>
+	/// <summary>
+	/// The counts of one level: free_cnt the free entries left today, cnt the paid entries that may
+	/// still be bought. The server counts per level, so every difficulty reads the same; both are 0
+	/// until it has told them.
+	/// </summary>
 	public Variant GetLevelCntInfo(uint tpid, int diff)
 	{
-		Variant info;
-		if (!_cnts.TryGetValue(tpid + "_" + diff, out info))
-		{
-			info = new Variant();
-			info["free_cnt"] = 0;
-		}
+		Variant info = new Variant();
+		info["free_cnt"] = GameDataManager.levelData.get_lvl_residue_cnt(tpid);
+		info["cnt"] = GameDataManager.levelData.GetCanBuyCnt(tpid);
 		return info;
-	}
-
-	public void set_level_cnt(uint tpid, int diff, Variant info)
-	{
-		_cnts[tpid + "_" + diff] = info;
 	}
 }

@@ -94,6 +94,28 @@ public class EventsTests
 		}
 	}
 
+	// Joining an event with free entries left enters its level (the entry's cost check reads the
+	// entries the server counted, s2c_lvl_cnt).
+	[Fact]
+	public void JoiningAnEventWithFreeEntriesEntersItsLevel()
+	{
+		using (Online on = new Online("fay", 5))
+		{
+			Configs();
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(101) == 2));
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 1);
+			Assert.True(Online.Pump(() => hall.OnlineList.childCount > 0 && hall.currAct != null));
+			foreach (ActivityPrefab row in hall.OnlineList.GetComponentsInChildren<ActivityPrefab>())
+			{
+				if (row.actName.text == "마룡의 금굴")
+					UICamera.Tap(row.gameObject);
+			}
+			UICamera.Tap(hall._Online.transform.Find("btn_join").gameObject);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.in_level && GameDataManager.levelData.get_curr_lvl_info().ltpid == 101));
+		}
+	}
+
 	// From level 39, outside levels, the countdown icon shows the time left of a running event;
 	// its click opens the hall on the events tab.
 	[Fact]
