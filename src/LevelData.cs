@@ -283,6 +283,7 @@ public class LevelData
 		req.npcid = npcid;
 		req.diff_lvl = diff;
 		req.cost_tp = costtp;
+		req.rank = rank;
 		NetworkManager.ClientHandle.Send(req);
 	}
 

@@ -27,6 +27,13 @@ static class EventViews
 			Program.Button(f.btn_arrow, new EventDelegate(f, "OnClickLeftFade"));
 			Program.Button(Program.Child(f.gameObject, "btn_exit"), new EventDelegate(f, "OnClickExit"));
 		});
+		// The result page's leave button and reward slots (the ladder level's result).
+		PrefabRegistry.Register<CopyEndPanel>(p =>
+		{
+			Program.Button(p.TowerlevelBtn, new EventDelegate(p, "OnClickExit"));
+			for (int i = p.TowerItemsParent.childCount; i < 3; i++)
+				Program.Child(p.TowerItemsParent.gameObject, "itm" + i).AddComponent<GuiBagItem>();
+		});
 		PrefabRegistry.Register<UIToolTipManager>(t => Program.Button(t.TipSprite.gameObject, new EventDelegate(t, "OpenActivity")));
 		// The main screen's activity button belongs to its Lua part (not written): it opens the hall
 		// on its first tab (the daily events).

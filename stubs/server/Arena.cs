@@ -113,6 +113,25 @@ namespace ServerStandIn
 				}
 			}
 
+			/// <summary>
+			/// The ladder level's fight with whoever holds 0-based rank at (the arena's challenge,
+			/// op 3): won when another player's challenge counted and was won, or against a
+			/// monster's card (a rank no other player holds); lost when it was refused.
+			/// </summary>
+			bool LadderFight(int at)
+			{
+				c2s_olarena_msg fight = new c2s_olarena_msg();
+				fight.op = 3;
+				fight.rank = (uint)at;
+				lock (side)
+					fight.id = at < side.ladder.Count ? side.ladder[at] : 0;
+				if (fight.id == 0 || fight.id == (uint)ch.cid)
+					return true;
+				int logs = me.arenaLogs.Count;
+				Arena(fight);
+				return me.arenaLogs.Count > logs && me.arenaLogs[logs].is_win;
+			}
+
 			static void Log(Player p, uint enemy, bool attack, bool win, uint rank)
 			{
 				msg_olarena_logs log = new msg_olarena_logs();

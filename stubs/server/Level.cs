@@ -38,7 +38,10 @@ namespace ServerStandIn
 				switch (req)
 				{
 					case c2s_create_lvl create:
+						Level before = level;
 						EnterLevel(req, create.ltpid, create.diff_lvl);
+						if (level != before && create.rank >= 0 && level.conf.HasAttribute("ladder"))
+							FinishLevel(LadderFight(create.rank));
 						return true;
 					case c2s_enter_lvl enter:
 						EnterLevel(req, enter.llid, enter.diff_lvl);
@@ -280,11 +283,11 @@ namespace ServerStandIn
 			}
 
 			/// <summary>
-			/// The level is won: its awd entry's exp, gold, gems and items, then the result.
+			/// The level is won (its awd entry's exp, gold, gems and items) or lost, then the result.
 			/// </summary>
-			void FinishLevel()
+			void FinishLevel(bool win = true)
 			{
-				XmlElement awd = (XmlElement)level.conf.SelectSingleNode("awd");
+				XmlElement awd = win ? (XmlElement)level.conf.SelectSingleNode("awd") : null;
 				if (awd != null)
 				{
 					uint exp = U(awd, "exp");
@@ -301,9 +304,12 @@ namespace ServerStandIn
 					foreach (XmlElement itm in awd.SelectNodes("itm"))
 						AddItem(U(itm, "tpid"), U(itm, "cnt", 1));
 				}
+				// A ladder level's items of the won or lost fight (of its difficulty 1, as the result page shows them).
+				foreach (XmlElement itm in level.conf.SelectNodes("diff_lvl[@lv='1']/" + (win ? "win_awd" : "lose_awd") + "/itm"))
+					AddItem(U(itm, "id"), U(itm, "cnt", 1));
 				s2c_lvl_fin fin = new s2c_lvl_fin();
 				fin.ltpid = level.ltpid;
-				fin.win = fin.real_win = true;
+				fin.win = fin.real_win = win;
 				fin.close_tm = Now() + U(level.conf, "close_tm", 30);
 				Send(fin);
 			}

@@ -11,7 +11,8 @@ public class EventsTests
 {
 	/// <summary>
 	/// What the start's config step gives the client (the harness builds no start): the client
-	/// configs of the database and the server's of data/server; the texture loader and the map.
+	/// configs of the database and the server's of data/server; the texture loader and the map;
+	/// the timers' driver (the character screen's first timer starts it; it runs APP.timer).
 	/// </summary>
 	static void Configs()
 	{
@@ -24,6 +25,7 @@ public class EventsTests
 			new GameObject("LuaPanelManager").AddComponent<LuaPanelManager>();
 		if (MapManager.Instance == null)
 			new GameObject("MapManager").AddComponent<MapManager>();
+		Mogo.Util.TimerHeap.AddTimer(0, 0, delegate { });
 	}
 
 	static c2s_olarena_msg Arena(uint op, uint rank, uint id)
@@ -63,6 +65,34 @@ public class EventsTests
 
 			UICamera.Tap(hall.rewardButton.gameObject);
 			Assert.True(Online.Pump(() => hall.rewardButton.isGray));
+		}
+	}
+
+	// An opponent card's attack enters the ladder level; the fight's result page shows the win and
+	// its award, the player takes the beaten one's rank; leaving goes back to the world.
+	[Fact]
+	public void ArenaChallengeFightsInTheLadderLevel()
+	{
+		using (Online on = new Online("gus", 30))
+		{
+			Configs();
+			List<Iclient_requst> bob = new List<Iclient_requst>();
+			on.Peer("bob", 30, bob);
+			on.PeerSend(0, Arena(1, 0, 0));
+			Assert.True(Online.Pump(() => { lock (bob) return bob.Exists(m => m is s2c_olarena_ladder); }));
+
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 5);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "2" && hall.modelPvp[2].lableName.text == "bob"));
+			UICamera.Tap(hall.modelPvp[2].modeplayer.gameObject);
+			UICamera.Tap(hall.modelPvp[2].btnAtk.gameObject);
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			Assert.True(Online.Pump(() => end.IsShow() && end.WinOrLose.spriteName == "胜利"));
+			Assert.Equal(301u, GameDataManager.levelData.get_curr_lvl_info().ltpid);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "1"));
+
+			UICamera.Tap(end.TowerlevelBtn);
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 		}
 	}
 

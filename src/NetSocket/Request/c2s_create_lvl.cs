@@ -11,6 +11,8 @@ namespace NetSocket.Request
 		public uint npcid;
 		public uint diff_lvl;
 		public int cost_tp;
+		/// <summary>The ladder level's opponent, by the 0-based rank the client saw (-1 for other levels).</summary>
+		public int rank = -1;
 
 		public c2s_create_lvl()
 		{
@@ -24,6 +26,7 @@ namespace NetSocket.Request
 			ms.write_uint(this.npcid, 32);
 			ms.write_uint(this.diff_lvl, 32);
 			ms.write_int(this.cost_tp, 32);
+			ms.write_int(this.rank, 32);
 			return ms.OutByte();
 		}
 
@@ -34,6 +37,7 @@ namespace NetSocket.Request
 			this.npcid = buff.read_uint(32);
 			this.diff_lvl = buff.read_uint(32);
 			this.cost_tp = buff.read_int(32);
+			this.rank = buff.read_int(32);
 			return this;
 		}
 	}
