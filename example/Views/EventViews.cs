@@ -43,6 +43,8 @@ static class EventViews
 			// Its check of the character (Pad_MainUI.CheckLevelOrMission) offers the camp picker to a
 			// character of no camp yet (the creator leaves it 0).
 			Program.Button(Program.Child(m.gameObject, "btn_camp"), new EventDelegate(() => { if (PlayerManager.characterInfo.camp == 0) GUIManager.ChoseCampPanel.ShowPad(true); }));
+			// The faction battle's info button (FightGuide.OnOpenCampWarInfo: the side panel in place of the main screen).
+			Program.Button(Program.Child(m.gameObject, "btn_campwar"), new EventDelegate(() => GUIManager.CopyGuidePanel._fightGuide.OnOpenCampWarInfo()));
 			// The buttons' red dots (RedBack's types 1..13 light 11 of them; 5 is the activity button's).
 			// The first-icons row: the eight-tab event window's icon (shown while a festival runs).
 			if (m.FirstIcons.Length == 0)

@@ -300,6 +300,7 @@ namespace ServerStandIn
 							msg_pvipinfo_board self = new msg_pvipinfo_board();
 							self.cid = (uint)ch.cid;
 							self.idx = 1;
+							self.sideid = (uint)ch.camp;
 							board.infos.Add(self);
 						}
 						Send(board);

@@ -96,6 +96,50 @@ public class EventsTests
 		}
 	}
 
+	// In a level, the faction battle's info button opens the side panel: the level's score board
+	// (the player on it, their side) and the player's own rank.
+	[Fact]
+	public void FactionBattlePanelShowsTheScoreBoard()
+	{
+		using (Online on = new Online("hal", 30))
+		{
+			Configs();
+			GameDataManager.playerFunData.SetSelfCamp(1, 0);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.camp == 1));
+			GameDataManager.levelData.enter_scritp(101, 0, 1, false, 0, false, -1);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.in_level));
+			FightGuide guide = GUIManager.CopyGuidePanel._fightGuide;
+			GameObject button = GUIManager.MainGUIPanel.transform.Find("btn_campwar").gameObject;
+			UICamera.Tap(button);
+			Assert.True(guide.gameObject.activeInHierarchy);
+			Assert.True(Online.Pump(() => guide.scoreRank[0].gameObject.activeSelf));
+			Assert.Equal("hal", guide.scoreRank[0].nameLabel.text);
+			Assert.Equal("zheng", guide.scoreRank[0].campLabel.text);
+			Assert.Equal("1", guide.myRank.text);
+		}
+	}
+
+	// The war tabs (guild territory, camp war, world battle) each show their war's time from the
+	// level config; the camp war's standing comes from the server (no side ahead: the neutral owner).
+	[Fact]
+	public void WarTabsShowTheirWarTimes()
+	{
+		using (Online on = new Online("ivy", 30))
+		{
+			Configs();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 2);
+			Assert.True(Online.Pump(() => hall.SchoolTime.text != ""));
+			hall.campowner1.SetActive(false);
+			hall.ShowPad(true, 3);
+			Assert.NotEqual("", hall.WarTime.text);
+			Assert.True(Online.Pump(() => hall.campowner1.activeSelf));
+			hall.ShowPad(true, 4);
+			Assert.NotEqual("", hall.WLActsTime.text);
+			Assert.Equal("공석", hall.NameLabel.text);
+		}
+	}
+
 	// The daily events tab lists today's events, a row each; joining one below its level gets the
 	// level check's tip instead of the entry.
 	[Fact]
