@@ -52,6 +52,7 @@ namespace ServerStandIn
 							return true;
 						}
 						me.arenaUsed++;
+						me.arenaCd = Now() + U(game, "olarena_cd_tm");
 						Player other = side.PlayerOf(enemy);
 						bool win = me.combpt >= other.combpt;
 						if (win && at < rank - 1)
@@ -66,6 +67,9 @@ namespace ServerStandIn
 						Log(other, (uint)ch.cid, false, !win, (uint)RankOf(msg.id) - 1);
 						break;
 					case 4:
+						// Clearing the cooldown costs a gem a whole minute left (as the client prices it).
+						if (me.arenaCd > Now() && !Pay(req, 0, (me.arenaCd - Now()) / 60))
+							return true;
 						me.arenaCd = 0;
 						break;
 					case 5:
@@ -148,8 +152,9 @@ namespace ServerStandIn
 				XmlElement game = side.Conf("general", "//game");
 				int rank = RankOf((uint)ch.cid);
 				s2c_olarena_ladder res = new s2c_olarena_ladder();
-				res.cd = (int)Math.Max(0, (long)me.arenaCd - Now());
-				res.cd_lock = false;
+				// cd: when the cooldown ends (server seconds), as the hall counts it down; locked until then.
+				res.cd = (int)me.arenaCd;
+				res.cd_lock = me.arenaCd > Now();
 				res.cawdcnt = (int)U(game, "olarena_day_plunder_cnt") + (int)me.arenaBought - (int)me.arenaUsed;
 				res.buycnt = (int)me.arenaBought;
 				res.awdfetched = me.arenaAwdDay == Now() / 86400;

@@ -140,6 +140,37 @@ public class EventsTests
 		}
 	}
 
+	// A fight starts the arena's cooldown: the hall counts it down locked (red) and an attack is
+	// refused; clearing it costs a gem a minute left and unlocks the attacks.
+	[Fact]
+	public void ArenaCooldownIsClearedForGems()
+	{
+		using (Online on = new Online("jon", 30))
+		{
+			Configs();
+			List<Iclient_requst> bob = new List<Iclient_requst>();
+			uint bobCid = on.Peer("bob", 30, bob);
+			on.PeerSend(0, Arena(1, 0, 0));
+			Assert.True(Online.Pump(() => { lock (bob) return bob.Exists(m => m is s2c_olarena_ladder); }));
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 5);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "2"));
+
+			GameDataManager.activityData.sendGetchallengePlayerMsg(0, 0, bobCid);
+			Assert.True(Online.Pump(() => hall.cd_lock && hall.pvpTime.text.StartsWith("대기시간:[ff0000]0")));
+			UICamera.Tap(hall.modelPvp[2].modeplayer.gameObject);
+			UICamera.Tap(hall.modelPvp[2].btnAtk.gameObject);
+			Assert.True(UIToolTipManager.Instance.ToolPopTip.gameObject.activeSelf);
+			Assert.False(GameDataManager.levelData.in_level);
+
+			long yb = PlayerManager.characterInfo.yb;
+			UICamera.Tap(hall._Pvp.transform.Find("btn_clear").gameObject);
+			UIToolTipManager.Instance.ToolDialogTip.OnClickSure();
+			Assert.True(Online.Pump(() => !hall.cd_lock && PlayerManager.characterInfo.yb < yb));
+			Assert.True(yb - PlayerManager.characterInfo.yb >= 9);
+		}
+	}
+
 	// The daily events tab lists today's events, a row each; joining one below its level gets the
 	// level check's tip instead of the entry.
 	[Fact]
