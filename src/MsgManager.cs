@@ -27,7 +27,7 @@ public class MsgManager
 		On<s2c_lvl_up>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_detail_info_change>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
-		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); ShowCharacterInfo(); });
+		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); ShowCharacterInfo(); if (GUIManager.CopyGuidePanel != null) GUIManager.CopyGuidePanel.OnGetExp(m.exp); });
 		On<s2c_skexp_up_res>(m => PlayerManager.characterInfo.OnClanSKillUp(m));
 		On<s2c_temp_items>(m => { UIToolWareHouse ware = GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true); ware.temp_set_items(m.info); ware.SetTileList(); });
 		On<s2c_item_change>(m => GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true).SortItem(m));
@@ -48,9 +48,13 @@ public class MsgManager
 		On<s2c_get_dbmkt_itm_res>(m => GUIManager.PadShop.set_dbmkt_items(m));
 		On<s2c_create_team_res>(OnTeamCheck);
 		On<s2c_buy_item_res>(m => PlayerManager.bagPacks.BuyItemSuccBack(m.tpid, null));
-		On<s2c_enter_lvl_res>(m => { if (m.ltpid == 0) GameDataManager.levelData.on_leave_level(); else GameDataManager.levelData.on_enter_level(m.ltpid, m.llid, m.diff, m.end_tm); });
-		On<s2c_lvl_cnt>(m => GameDataManager.levelData.set_lvl_cnt(m.ltpid, m.residue, m.canbuy));
-		On<s2c_lvl_fin>(m => GUIManager.CopyEndPanel.OnLevelFinish(LoadConfigManager.svrLevelConfig.get_level_data(m.ltpid), m));
+		On<s2c_enter_lvl_res>(OnLevel);
+		On<s2c_lvl_cnt>(OnLevelCnt);
+		On<s2c_lvl_info_res>(m => GUIManager.CopyGuidePanel.OnLvlInfo(m));
+		On<s2c_monster_enter_zone>(m => { foreach (monstersC mon in m.monsters) MonsterController.Create(mon); GUIManager.CopyGuidePanel.OnAddMon(m); });
+		On<s2c_cast_skill_res>(m => { if (PlayController.Instance != null && PlayController.Instance.components.skillmgr != null) PlayController.Instance.components.skillmgr.HandleSkillRes(m); });
+		On<s2c_collect_res>(OnCollect);
+		On<s2c_lvl_fin>(m => { if (m.real_win) GUIManager.pad_CopyMap.OnTowerFloorPassed(m.ltpid); GUIManager.CopyEndPanel.OnLevelFinish(LoadConfigManager.svrLevelConfig.get_level_data(m.ltpid), m); });
 		On<s2c_money_change>(OnMoney);
 		On<s2c_shop_day_itm_res>(OnShopDayItems);
 		On<s2c_bag_change>(OnBagChange);
@@ -185,7 +189,7 @@ public class MsgManager
 			uint misid = msg.misids[i];
 			int state = GameDataManager.missionData.get_mis_state(misid);
 			arr.pushBack(APP.createGroup("rmis_id", misid, "acpmis", state > 0 ? misid : 0u, "finmis", state == 3 ? 1 : 0));
-			GameDataManager.rmissionData.set_player_rmis((int)misid, APP.createGroup("misid", misid, "appgoal", APP.createGroup("qual", 1, "appawd", 1)));
+			GameDataManager.rmissionData.set_player_rmis((int)misid, APP.createGroup("misid", misid, "appgoal", APP.createGroup("qual", 1, "appawd", 1, "qual_grp", LoadConfigManager.svrMissionConfig.get_mis_appawd(1)["qual_grp"])));
 		}
 		GameDataManager.rmissionData.set_clan_rmis_info(APP.createGroup("rmisarryid", msg.rmisarryid, "rmisarry", arr,
 			"next_reflush_tm", (uint)((NetSocket.Connection.cur_server_tm / 1000 / 86400 + 1) * 86400)));
@@ -475,5 +479,52 @@ public class MsgManager
 	public void SetFunRefresh(Action fn)
 	{
 		funRefresh = fn;
+	}
+
+	/// <summary>
+	/// Entering a level (its guide opens) or leaving it (ltpid 0: the guide and the result close;
+	/// a tower result's next floor button enters the next floor).
+	/// </summary>
+	void OnLevel(s2c_enter_lvl_res msg)
+	{
+		if (msg.ltpid == 0)
+		{
+			// Left through a tower result's next floor button: on to that floor.
+			if (GUIManager.CopyEndPanel.LeaveTo())
+			{
+				GUIManager.CopyEndPanel.SetToNext(false);
+				GUIManager.pad_CopyMap.OnClickTower();
+			}
+			GameDataManager.levelData.on_leave_level();
+			GUIManager.CopyGuidePanel.ShowPad(false);
+			GUIManager.CopyEndPanel.ShowPad(false);
+			return;
+		}
+		GameDataManager.levelData.on_enter_level(msg.ltpid, msg.llid, msg.diff, msg.end_tm);
+		GUIManager.CopyGuidePanel.OnEnterLevel(GameDataManager.levelData.get_curr_lvl_info());
+	}
+
+	/// <summary>
+	/// A level's entries left today: the level data keeps them, and the entry gate reads them per
+	/// difficulty (free_cnt free, cnt bought ones left).
+	/// </summary>
+	void OnLevelCnt(s2c_lvl_cnt msg)
+	{
+		GameDataManager.levelData.set_lvl_cnt(msg.ltpid, msg.residue, msg.canbuy);
+		Cross.Variant conf = LoadConfigManager.svrLevelConfig.get_level_data(msg.ltpid);
+		if (conf == null || conf["diff_lvl"] == null)
+			return;
+		foreach (Cross.Variant d in conf["diff_lvl"]._arr)
+			GameDataManager.playerEnterData.set_level_cnt(msg.ltpid, d["lv"]._int, APP.createGroup("free_cnt", msg.residue, "cnt", msg.canbuy));
+	}
+
+	/// <summary>
+	/// Things collected in a level: the level data keeps the count, the treasure guide shows it.
+	/// </summary>
+	void OnCollect(s2c_collect_res msg)
+	{
+		Cross.Variant cnt = APP.createGroup("ltpid", msg.ltpid, "collect_cnt", msg.collect_cnt);
+		GameDataManager.levelData.set_collect_cnt(msg.ltpid, cnt);
+		GUIManager.CopyGuidePanel._treasureGuide.OnCollectInlvl(cnt);
 	}
 }

@@ -3,8 +3,9 @@
 // beyond the day's free entries a bought one) creates the level with the monsters its level.xml
 // entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a monster,
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
-// with the rewards of its awd entry; leaving puts the player back where they stood before. Also
-// respawning and the level queries of c2s_ply_msg.
+// with the rewards of its difficulty's win_awd, score_awd_tm, its fin_awd or awd (tm: minutes);
+// leaving puts the player back where they stood before; a collect level tells its count first.
+// Also respawning and the level queries of c2s_ply_msg.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -22,6 +23,9 @@ namespace ServerStandIn
 			public XmlElement conf;
 			/// <summary>The living monsters: iid -> (mid, hp, max hp).</summary>
 			public Dictionary<uint, int[]> mons = new Dictionary<uint, int[]>();
+			/// <summary>A guide's query waits for a change; the last answer sent.</summary>
+			public bool asked;
+			public string lastInfo;
 		}
 
 		partial class Session
@@ -69,6 +73,7 @@ namespace ServerStandIn
 						cres.ltpid = level.ltpid;
 						cres.collect_cnt = got;
 						Send(cres);
+						SendLevelInfo();
 						if (level.mons.Count == 0)
 							FinishLevel();
 						return true;
@@ -83,17 +88,8 @@ namespace ServerStandIn
 					case c2s_ply_msg ply when ply.tp == (int)cy_ccmd_tp.cy_ccmd_ply_msg || ply.tp == 28:
 						if (level == null)
 							return true;
-						s2c_lvl_info_res info = new s2c_lvl_info_res();
-						info.plynum = 1;
-						info.mons = new List<monC>();
-						foreach (KeyValuePair<uint, int[]> m in level.mons)
-						{
-							monC mon = new monC();
-							mon.mon_id = (uint)m.Value[0];
-							mon.hp_per = (uint)(m.Value[1] * 100 / Math.Max(1, m.Value[2]));
-							info.mons.Add(mon);
-						}
-						Send(info);
+						level.asked = true;
+						SendLevelInfo();
 						return true;
 					case c2s_ply_msg ply when ply.tp == XyClientEvtTp.MESSAGETP_CHANGE_LVLOT:
 						XmlElement add = level == null ? null : (XmlElement)level.conf.SelectSingleNode("add_time[@id='" + ply.add_time_id + "']");
@@ -136,7 +132,7 @@ namespace ServerStandIn
 				lvl.conf = conf;
 				lvl.ltpid = ltpid;
 				lvl.diff = diff;
-				lvl.endTm = Now() + U(conf, "tm", 600);
+				lvl.endTm = Now() + U(conf, "tm", 10) * 60;
 				lvl.backX = level != null ? level.backX : x;
 				lvl.backY = level != null ? level.backY : y;
 				s2c_monster_enter_zone zone = new s2c_monster_enter_zone();
@@ -152,6 +148,9 @@ namespace ServerStandIn
 							monstersC mon = new monstersC();
 							mon.mid = U(m, "mid");
 							mon.iid = side.nextIid++;
+							// Its place: the level's mon x/y (hundredths), else in a row beside the player's.
+							mon.x = U(m, "x", x + 100 + 50 * (uint)zone.monsters.Count);
+							mon.y = U(m, "y", y);
 							lvl.mons[mon.iid] = new int[] { (int)mon.mid, hp, hp };
 							zone.monsters.Add(mon);
 						}
@@ -160,6 +159,15 @@ namespace ServerStandIn
 				level = lvl;
 				mapid = U(conf["map"], "id", START_MAP);
 				SendMap();
+				if (conf.HasAttribute("collect_cnt"))
+				{
+					uint got;
+					me.collected.TryGetValue(ltpid, out got);
+					s2c_collect_res cres = new s2c_collect_res();
+					cres.ltpid = ltpid;
+					cres.collect_cnt = got;
+					Send(cres);
+				}
 				SendLevel();
 				Send(zone);
 			}
@@ -251,6 +259,33 @@ namespace ServerStandIn
 				SendLevel();
 			}
 
+			/// <summary>
+			/// Answers the guide's held query (it asks again after each answer) once the level's
+			/// players or monsters' hp differ from the last answer.
+			/// </summary>
+			void SendLevelInfo()
+			{
+				if (level == null || !level.asked)
+					return;
+				s2c_lvl_info_res info = new s2c_lvl_info_res();
+				info.plynum = 1;
+				info.mons = new List<monC>();
+				string key = "1";
+				foreach (KeyValuePair<uint, int[]> m in level.mons)
+				{
+					monC mon = new monC();
+					mon.mon_id = (uint)m.Value[0];
+					mon.hp_per = (uint)(m.Value[1] * 100 / Math.Max(1, m.Value[2]));
+					info.mons.Add(mon);
+					key += "," + m.Key + ":" + mon.hp_per;
+				}
+				if (key == level.lastInfo)
+					return;
+				level.asked = false;
+				level.lastInfo = key;
+				Send(info);
+			}
+
 			void CastSkill(uint sid, uint to_iid)
 			{
 				XmlElement sk = side.Conf("skils", "//skill[@id='" + sid + "']");
@@ -266,6 +301,7 @@ namespace ServerStandIn
 					return;
 				int dmg = Math.Min(mon[1], (int)U(sk, "dmg"));
 				mon[1] -= dmg;
+				SendLevelInfo();
 				s2c_hp_change hit = new s2c_hp_change();
 				hit.iid = to_iid;
 				hit.hpchange = new msg_hpchange();
@@ -283,11 +319,33 @@ namespace ServerStandIn
 			}
 
 			/// <summary>
-			/// The level is won (its awd entry's exp, gold, gems and items) or lost, then the result.
+			/// The score_awd_tm entry of the quickest time the level was cleared within (seconds
+			/// since its start), null when there is none.
+			/// </summary>
+			XmlElement ScoreAward(XmlElement diff)
+			{
+				XmlElement best = null;
+				long took = Now() - (level.endTm - U(level.conf, "tm", 10) * 60);
+				if (diff != null)
+				{
+					foreach (XmlElement e in diff.SelectNodes("score_awd_tm"))
+					{
+						if (took <= U(e, "tm") && (best == null || U(e, "tm") < U(best, "tm")))
+							best = e;
+					}
+				}
+				return best;
+			}
+
+			/// <summary>
+			/// The level is won: the exp, gold, gems and items of its difficulty's win_awd or
+			/// score_awd_tm entry, or of a tower floor's fin_awd (as the result screen shows them), or else
+			/// of its awd entry; or lost: its difficulty's lose_awd (a ladder fight); then the result.
 			/// </summary>
 			void FinishLevel(bool win = true)
 			{
-				XmlElement awd = win ? (XmlElement)level.conf.SelectSingleNode("awd") : null;
+				XmlElement diff = (XmlElement)level.conf.SelectSingleNode("diff_lvl[@lv='" + Math.Max(1u, level.diff) + "']");
+				XmlElement awd = !win ? (XmlElement)(diff == null ? null : diff.SelectSingleNode("lose_awd")) : (XmlElement)(diff == null ? null : diff.SelectSingleNode("win_awd")) ?? ScoreAward(diff) ?? (XmlElement)(level.conf.SelectSingleNode("fin_awd") ?? level.conf.SelectSingleNode("awd"));
 				if (awd != null)
 				{
 					uint exp = U(awd, "exp");
@@ -302,11 +360,8 @@ namespace ServerStandIn
 					me.yb += U(awd, "yb");
 					SendMoney();
 					foreach (XmlElement itm in awd.SelectNodes("itm"))
-						AddItem(U(itm, "tpid"), U(itm, "cnt", 1));
+						AddItem(U(itm, itm.HasAttribute("id") ? "id" : "tpid"), U(itm, "cnt", 1));
 				}
-				// A ladder level's items of the won or lost fight (of its difficulty 1, as the result page shows them).
-				foreach (XmlElement itm in level.conf.SelectNodes("diff_lvl[@lv='1']/" + (win ? "win_awd" : "lose_awd") + "/itm"))
-					AddItem(U(itm, "id"), U(itm, "cnt", 1));
 				s2c_lvl_fin fin = new s2c_lvl_fin();
 				fin.ltpid = level.ltpid;
 				fin.win = fin.real_win = win;

@@ -1,4 +1,9 @@
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using NetSocket;
+using NetSocket.Request;
 using ServerStandIn;
+using UnityEngine;
 using Xunit;
 
 [FreshGame]
@@ -26,8 +31,244 @@ public class DungeonTests
 
 			lvl.enter_scritp(102, 0, 1, false, 0, false, 0);
 			Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.gameObject.activeSelf);
-			Assert.Equal(GameSide.ERR_LEVEL.ToString(), UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+			Assert.Equal(SystemManager.database.GetLanguagePark("ServerErrorCode", GameSide.ERR_LEVEL.ToString()), UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 			Assert.Equal(101u, lvl.get_curr_lvl_info().ltpid);
+		}
+	}
+
+	static Online SignIn(string name, ushort lvl = 20)
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		Online o = new Online(name, lvl);
+		GameObject managers = new GameObject("MapManager");
+		managers.AddComponent<MapManager>();
+		managers.AddComponent<LuaPanelManager>();
+		return o;
+	}
+
+	static void Click(GameObject parent, string button)
+	{
+		EventDelegate.Execute(parent.transform.Find(button).GetComponent<UIButton>().onClick);
+	}
+
+	/// <summary>
+	/// Enters level ltpid and kills its monsters (as they entered the zone) with the first skill.
+	/// </summary>
+	static void EnterAndClear(uint ltpid)
+	{
+		List<monstersC> mons = new List<monstersC>();
+		System.Action<Iclient_requst> zone = MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_];
+		MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_] = m => { mons.AddRange(((s2c_monster_enter_zone)m).monsters); zone(m); };
+		GameDataManager.levelData.enter_scritp(ltpid, 0, 1, false, 0, false, 0);
+		Online.Pump(() => mons.Count > 0);
+		foreach (monstersC m in mons)
+		{
+			for (int i = 0; i < 2; i++)
+			{
+				c2s_cast_target_skill cast = new c2s_cast_target_skill();
+				cast.sid = 101;
+				cast.to_iid = m.iid;
+				NetworkManager.ClientHandle.Send(cast);
+			}
+		}
+	}
+
+	// Inside a battle level its guide shows the time left, the players the server counts and the
+	// level's drops; its exit shows the settlement popup, whose exit leaves the level.
+	[Fact]
+	public void TheBattleGuideShowsInsideAndItsExitLeavesThroughTheSettlement()
+	{
+		using (Online o = SignIn("guided"))
+		{
+			CopyGuidePanel g = GUIManager.CopyGuidePanel;
+			GameDataManager.levelData.enter_scritp(101, 0, 1, false, 0, false, 0);
+			Assert.True(Online.Pump(() => g._battleGuide.personNum.text == "1"));
+			Assert.True(g.IsShow() && g.Battle.activeInHierarchy);
+			Assert.Matches("^00:(10:00|09:..)$", g._battleGuide.timeLabel.text);
+			Assert.Equal("qual_0", g._battleGuide.ItemParent.GetChild(0).GetComponent<GuiBagItem>().frame.spriteName);
+
+			Click(g._battleGuide.gameObject, "btn_exit");
+			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
+			Assert.True(tip.gameObject.activeSelf);
+			Assert.Equal("획득경험치：0\n\n", tip.contentLabel.text);
+			Click(tip.gameObject, "btn_exit");
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
+			Assert.False(g.IsShow());
+		}
+	}
+
+	// Clearing a battle level: the result is the settlement popup with the victory banner and the
+	// experience the level gave.
+	[Fact]
+	public void ClearingABattleLevelShowsTheVictorySettlement()
+	{
+		using (Online o = SignIn("victor"))
+		{
+			EnterAndClear(101);
+			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
+			Assert.True(Online.Pump(() => tip.gameObject.activeSelf));
+			Assert.Equal("战斗胜利", tip.boolWin.spriteName);
+			Assert.StartsWith("경험치：200\n", tip.contentLabel.text);
+			Assert.False(GUIManager.CopyGuidePanel.IsShow());
+		}
+	}
+
+	// Clearing a level quickly: the result's simple page lights every star and shows the
+	// quickest time's reward (exp, gold and an item); its exit leaves the level.
+	[Fact]
+	public void ClearingALevelQuicklyShowsThreeStarsAndItsReward()
+	{
+		using (Online o = SignIn("swift"))
+		{
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			EnterAndClear(103);
+			Assert.True(Online.Pump(() => end.IsShow()));
+			Assert.True(end.SimplePage.activeSelf);
+			Assert.Equal("战斗胜利", end.WinLoseSp.spriteName);
+			foreach (UISprite star in end.starParent.GetComponentsInChildren<UISprite>())
+				Assert.Equal("星星", star.spriteName);
+			Assert.Equal(3, end.bagitems.Length);
+			Click(end.SimplePage, "btn_exit");
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
+			Assert.False(end.IsShow());
+		}
+	}
+
+	// The copy map: a card a single-player level, locked below its level; the first open one is
+	// chosen (the chosen level's title, unlocked); choosing another card and entering enters it.
+	[Fact]
+	public void TheCopyMapCardsChooseAndEnterALevel()
+	{
+		using (Online o = SignIn("mapper", 5))
+		{
+			Pad_CopyMap map = GUIManager.pad_CopyMap;
+			map.ShowPad(true);
+			TemCardCtr[] cards = map.cardList.GetComponentsInChildren<TemCardCtr>();
+			Assert.Equal(5, cards.Length);
+			Assert.True(cards[1].Tips.activeSelf);
+			Assert.False(cards[0].Tips.activeSelf);
+			Assert.Equal(cards[0].UpText.text, map.downTitle.text);
+			Assert.False(map.downLock.activeSelf);
+			Assert.Equal("300", cards[2]._award1.text);
+
+			EventDelegate.Execute(cards[2].GetComponent<UIButton>().onClick);
+			Click(map.gameObject, "btn_enter");
+			Assert.True(Online.Pump(() => GameDataManager.levelData.in_level));
+			Assert.Equal(103u, GameDataManager.levelData.get_curr_lvl_info().ltpid);
+		}
+	}
+
+	// The tower: its floors from the first, the next to play selected (its name, "1/2층", its
+	// drops); a floor won shows the tower result with the floor's reward, and its next floor
+	// button leaves and enters the next floor, which the tower then selects; the sweep list's
+	// chapter row offers the floor passed.
+	[Fact]
+	public void TheTowerGoesUpAFloorFromItsResult()
+	{
+		using (Online o = SignIn("climber"))
+		{
+			Pad_CopyMap map = GUIManager.pad_CopyMap;
+			NineContent nine = map._NineContent;
+			map.ShowPad(true);
+			Assert.Equal(SystemManager.database.GetLanguagePark("levelName", "104"), nine.FatherPos.GetChild(0).GetChild(3).GetComponent<UILabel>().text);
+			Assert.False(nine.FatherPos.GetChild(2).gameObject.activeSelf);
+			Assert.Equal("1/2층", nine.CarAnnMax.text);
+			Assert.Equal("1", nine.IndexLevel.spriteName);
+
+			EnterAndClear(104);
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			Assert.True(Online.Pump(() => end.IsShow()));
+			Assert.True(end.TowerPage.activeSelf && end.TowerToNextBtn.activeSelf);
+			Assert.Equal(10001u, end.TowerItemsParent.GetChild(0).GetComponent<GuiBagItem>().bagItem.info.tpid);
+			Assert.Equal("2/2층", nine.CarAnnMax.text);
+			EventDelegate.Execute(end.TowerToNextBtn.GetComponent<UIButton>().onClick);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.current_lvl == 105));
+
+			// The sweep list: the first chapter's row, swept up to the floor passed.
+			Click(map.gameObject, "btn_sweep");
+			SweepPrefab row = map.nineSweepPanel.ChilidList.GetChild(0).GetComponent<SweepPrefab>();
+			Assert.Equal(DebugTrace.Printf(SystemManager.database.GetLanguagePark("multiLvlInfo", "canSweep"), "1"), row.desc.text);
+			Assert.True(row.sweepBtn.activeSelf);
+		}
+	}
+
+	// Inside a treasure level its guide counts the chests collected of the level's collect_cnt
+	// and lists the chests ready to open; each one collected counts up.
+	[Fact]
+	public void TheTreasureGuideCountsTheChestsCollected()
+	{
+		using (Online o = SignIn("seeker"))
+		{
+			List<monstersC> mons = new List<monstersC>();
+			System.Action<Iclient_requst> zone = MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_];
+			MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_] = m => { mons.AddRange(((s2c_monster_enter_zone)m).monsters); zone(m); };
+			TreasureGuide t = GUIManager.CopyGuidePanel._treasureGuide;
+			GameDataManager.levelData.enter_scritp(106, 0, 1, false, 0, false, 0);
+			Assert.True(Online.Pump(() => mons.Count == 2 && t.Items[0].status.text != ""));
+			Assert.True(GUIManager.CopyGuidePanel.Treasure.activeInHierarchy);
+			Assert.Equal("0/2", t.countLabel.text);
+			Assert.Equal(SystemManager.database.GetLanguagePark("monName", "3001"), t.Items[0].name.text);
+			Assert.Equal("[00ff00]새로고침", t.Items[0].status.text);
+
+			c2s_collect_itm col = new c2s_collect_itm();
+			col.to_iid = mons[0].iid;
+			NetworkManager.ClientHandle.Send(col);
+			Assert.True(Online.Pump(() => t.countLabel.text == "1/2"));
+		}
+	}
+
+	// Inside the wedding hall its guide names the boss that entered and the bosses' progress
+	// (first of two); its exit asks first, then leaves.
+	[Fact]
+	public void TheWeddingGuideFollowsItsBosses()
+	{
+		using (Online o = SignIn("bride"))
+		{
+			MarryGuide g = GUIManager.CopyGuidePanel._marryGuide;
+			GameDataManager.levelData.enter_scritp(107, 0, 1, false, 0, false, 0);
+			Assert.True(Online.Pump(() => g.CurProgress.text == "[2c7400]0/2"));
+			Assert.True(GUIManager.CopyGuidePanel.Marry.activeInHierarchy);
+			Assert.Equal(SystemManager.database.GetLanguagePark("monName", "2001"), g.BossName.text);
+
+			Click(g.gameObject, "btn_exit");
+			UIEventListener.Get(UIToolTipManager.Instance.ToolDialogTip.queding).onClick(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
+		}
+	}
+
+	// A monster the server announces takes its place in the world (its model, its name, its hp from
+	// the server's monster config) among the units skills target; a skill cast at it lowers its hp
+	// by the server's hp change, and the kill fells it and then takes it out of view.
+	[Fact]
+	public void AnnouncedMonstersAreSpawnedHitAndKilled()
+	{
+		using (Online o = SignIn("hunter"))
+		{
+			new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			// The monster config, as the login loads it (get_mons).
+			LoadConfigManager.svrMonsterConfig.LoadMonsterConfig(ConfigBuilder.BuildCxml(System.IO.File.ReadAllBytes(System.IO.Path.Combine(o.srv.DataDir, "mons.xml"))));
+			List<monstersC> mons = new List<monstersC>();
+			System.Action<Iclient_requst> zone = MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_];
+			MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_] = m => { mons.AddRange(((s2c_monster_enter_zone)m).monsters); zone(m); };
+			GameDataManager.levelData.enter_scritp(101, 0, 1, false, 0, false, 0);
+			Dictionary<uint, MonsterController> inView = MonsterManager.Instance.MonsterControllers;
+			Assert.True(Online.Pump(() => mons.Count == 2 && inView.ContainsKey(mons[0].iid) && inView.ContainsKey(mons[1].iid)));
+			MonsterController wolf = inView[mons[0].iid];
+			Assert.True(wolf.IsValid() && wolf.CoreModel != null);
+			Assert.Equal("Wolf", wolf.Name);
+			Assert.Equal(100, wolf.components.health.currenthp);
+			Assert.Same(wolf, PlayerManager.Instance.Recipients[wolf.IID]);
+
+			c2s_cast_target_skill cast = new c2s_cast_target_skill();
+			cast.sid = 101;
+			cast.to_iid = wolf.IID;
+			NetworkManager.ClientHandle.Send(cast);
+			Assert.True(Online.Pump(() => wolf.components.health.currenthp == 40));
+			NetworkManager.ClientHandle.Send(cast);
+			Assert.True(Online.Pump(() => wolf.isDead()));
+			Assert.True(Online.Pump(() => !inView.ContainsKey(mons[0].iid)));
+			Assert.False(PlayerManager.Instance.Recipients.ContainsKey(mons[0].iid));
+			Assert.True(inView[mons[1].iid].IsValid());
 		}
 	}
 }
