@@ -42,7 +42,10 @@ namespace ServerStandIn
 				switch (req)
 				{
 					case c2s_create_lvl create:
+						Level before = level;
 						EnterLevel(req, create.ltpid, create.diff_lvl);
+						if (level != before && create.rank >= 0 && level.conf.HasAttribute("ladder"))
+							FinishLevel(LadderFight(create.rank));
 						return true;
 					case c2s_enter_lvl enter:
 						EnterLevel(req, enter.llid, enter.diff_lvl);
@@ -337,13 +340,12 @@ namespace ServerStandIn
 			/// <summary>
 			/// The level is won: the exp, gold, gems and items of its difficulty's win_awd or
 			/// score_awd_tm entry, or of a tower floor's fin_awd (as the result screen shows them), or else
-			/// of its awd entry, then
-			/// the result.
+			/// of its awd entry; or lost: its difficulty's lose_awd (a ladder fight); then the result.
 			/// </summary>
-			void FinishLevel()
+			void FinishLevel(bool win = true)
 			{
 				XmlElement diff = (XmlElement)level.conf.SelectSingleNode("diff_lvl[@lv='" + Math.Max(1u, level.diff) + "']");
-				XmlElement awd = (XmlElement)(diff == null ? null : diff.SelectSingleNode("win_awd")) ?? ScoreAward(diff) ?? (XmlElement)(level.conf.SelectSingleNode("fin_awd") ?? level.conf.SelectSingleNode("awd"));
+				XmlElement awd = !win ? (XmlElement)(diff == null ? null : diff.SelectSingleNode("lose_awd")) : (XmlElement)(diff == null ? null : diff.SelectSingleNode("win_awd")) ?? ScoreAward(diff) ?? (XmlElement)(level.conf.SelectSingleNode("fin_awd") ?? level.conf.SelectSingleNode("awd"));
 				if (awd != null)
 				{
 					uint exp = U(awd, "exp");
@@ -362,7 +364,7 @@ namespace ServerStandIn
 				}
 				s2c_lvl_fin fin = new s2c_lvl_fin();
 				fin.ltpid = level.ltpid;
-				fin.win = fin.real_win = true;
+				fin.win = fin.real_win = win;
 				fin.close_tm = Now() + U(level.conf, "close_tm", 30);
 				Send(fin);
 			}

@@ -11,7 +11,8 @@ public class EventsTests
 {
 	/// <summary>
 	/// What the start's config step gives the client (the harness builds no start): the client
-	/// configs of the database and the server's of data/server; the texture loader and the map.
+	/// configs of the database and the server's of data/server; the texture loader and the map;
+	/// the timers' driver (the character screen's first timer starts it; it runs APP.timer).
 	/// </summary>
 	static void Configs()
 	{
@@ -24,6 +25,7 @@ public class EventsTests
 			new GameObject("LuaPanelManager").AddComponent<LuaPanelManager>();
 		if (MapManager.Instance == null)
 			new GameObject("MapManager").AddComponent<MapManager>();
+		Mogo.Util.TimerHeap.AddTimer(0, 0, delegate { });
 	}
 
 	static c2s_olarena_msg Arena(uint op, uint rank, uint id)
@@ -66,6 +68,109 @@ public class EventsTests
 		}
 	}
 
+	// An opponent card's attack enters the ladder level; the fight's result page shows the win and
+	// its award, the player takes the beaten one's rank; leaving goes back to the world.
+	[Fact]
+	public void ArenaChallengeFightsInTheLadderLevel()
+	{
+		using (Online on = new Online("gus", 30))
+		{
+			Configs();
+			List<Iclient_requst> bob = new List<Iclient_requst>();
+			on.Peer("bob", 30, bob);
+			on.PeerSend(0, Arena(1, 0, 0));
+			Assert.True(Online.Pump(() => { lock (bob) return bob.Exists(m => m is s2c_olarena_ladder); }));
+
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 5);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "2" && hall.modelPvp[2].lableName.text == "bob"));
+			UICamera.Tap(hall.modelPvp[2].modeplayer.gameObject);
+			UICamera.Tap(hall.modelPvp[2].btnAtk.gameObject);
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			Assert.True(Online.Pump(() => end.IsShow() && end.WinOrLose.spriteName == "胜利"));
+			Assert.Equal(301u, GameDataManager.levelData.get_curr_lvl_info().ltpid);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "1"));
+
+			UICamera.Tap(end.TowerlevelBtn);
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
+		}
+	}
+
+	// In a level, the faction battle's info button opens the side panel: the level's score board
+	// (the player on it, their side) and the player's own rank.
+	[Fact]
+	public void FactionBattlePanelShowsTheScoreBoard()
+	{
+		using (Online on = new Online("hal", 30))
+		{
+			Configs();
+			GameDataManager.playerFunData.SetSelfCamp(1, 0);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.camp == 1));
+			GameDataManager.levelData.enter_scritp(101, 0, 1, false, 0, false, -1);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.in_level));
+			FightGuide guide = GUIManager.CopyGuidePanel._fightGuide;
+			GameObject button = GUIManager.MainGUIPanel.transform.Find("btn_campwar").gameObject;
+			UICamera.Tap(button);
+			Assert.True(guide.gameObject.activeInHierarchy);
+			Assert.True(Online.Pump(() => guide.scoreRank[0].gameObject.activeSelf));
+			Assert.Equal("hal", guide.scoreRank[0].nameLabel.text);
+			Assert.Equal("zheng", guide.scoreRank[0].campLabel.text);
+			Assert.Equal("1", guide.myRank.text);
+		}
+	}
+
+	// The war tabs (guild territory, camp war, world battle) each show their war's time from the
+	// level config; the camp war's standing comes from the server (no side ahead: the neutral owner).
+	[Fact]
+	public void WarTabsShowTheirWarTimes()
+	{
+		using (Online on = new Online("ivy", 30))
+		{
+			Configs();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 2);
+			Assert.True(Online.Pump(() => hall.SchoolTime.text != ""));
+			hall.campowner1.SetActive(false);
+			hall.ShowPad(true, 3);
+			Assert.NotEqual("", hall.WarTime.text);
+			Assert.True(Online.Pump(() => hall.campowner1.activeSelf));
+			hall.ShowPad(true, 4);
+			Assert.NotEqual("", hall.WLActsTime.text);
+			Assert.Equal("공석", hall.NameLabel.text);
+		}
+	}
+
+	// A fight starts the arena's cooldown: the hall counts it down locked (red) and an attack is
+	// refused; clearing it costs a gem a minute left and unlocks the attacks.
+	[Fact]
+	public void ArenaCooldownIsClearedForGems()
+	{
+		using (Online on = new Online("jon", 30))
+		{
+			Configs();
+			List<Iclient_requst> bob = new List<Iclient_requst>();
+			uint bobCid = on.Peer("bob", 30, bob);
+			on.PeerSend(0, Arena(1, 0, 0));
+			Assert.True(Online.Pump(() => { lock (bob) return bob.Exists(m => m is s2c_olarena_ladder); }));
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 5);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "2"));
+
+			GameDataManager.activityData.sendGetchallengePlayerMsg(0, 0, bobCid);
+			Assert.True(Online.Pump(() => hall.cd_lock && hall.pvpTime.text.StartsWith("대기시간:[ff0000]0")));
+			UICamera.Tap(hall.modelPvp[2].modeplayer.gameObject);
+			UICamera.Tap(hall.modelPvp[2].btnAtk.gameObject);
+			Assert.True(UIToolTipManager.Instance.ToolPopTip.gameObject.activeSelf);
+			Assert.False(GameDataManager.levelData.in_level);
+
+			long yb = PlayerManager.characterInfo.yb;
+			UICamera.Tap(hall._Pvp.transform.Find("btn_clear").gameObject);
+			UIToolTipManager.Instance.ToolDialogTip.OnClickSure();
+			Assert.True(Online.Pump(() => !hall.cd_lock && PlayerManager.characterInfo.yb < yb));
+			Assert.True(yb - PlayerManager.characterInfo.yb >= 9);
+		}
+	}
+
 	// The daily events tab lists today's events, a row each; joining one below its level gets the
 	// level check's tip instead of the entry.
 	[Fact]
@@ -91,6 +196,28 @@ public class EventsTests
 			UICamera.Tap(ruins.gameObject);
 			UICamera.Tap(hall._Online.transform.Find("btn_join").gameObject);
 			Assert.Equal("Needs level 10", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+		}
+	}
+
+	// Joining an event with free entries left enters its level (the entry's cost check reads the
+	// entries the server counted, s2c_lvl_cnt).
+	[Fact]
+	public void JoiningAnEventWithFreeEntriesEntersItsLevel()
+	{
+		using (Online on = new Online("fay", 5))
+		{
+			Configs();
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(101) == 2));
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 1);
+			Assert.True(Online.Pump(() => hall.OnlineList.childCount > 0 && hall.currAct != null));
+			foreach (ActivityPrefab row in hall.OnlineList.GetComponentsInChildren<ActivityPrefab>())
+			{
+				if (row.actName.text == "마룡의 금굴")
+					UICamera.Tap(row.gameObject);
+			}
+			UICamera.Tap(hall._Online.transform.Find("btn_join").gameObject);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.in_level && GameDataManager.levelData.get_curr_lvl_info().ltpid == 101));
 		}
 	}
 
