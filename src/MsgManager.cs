@@ -482,8 +482,8 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// Entering a level (its guide opens) or leaving it (ltpid 0: the guide and the result close;
-	/// a tower result's next floor button enters the next floor).
+	/// Entering a level (its guide opens) or leaving it (ltpid 0: the guide and the result close, the
+	/// main screen shows; a tower result's next floor button enters the next floor).
 	/// </summary>
 	void OnLevel(s2c_enter_lvl_res msg)
 	{
@@ -498,6 +498,8 @@ public class MsgManager
 			GameDataManager.levelData.on_leave_level();
 			GUIManager.CopyGuidePanel.ShowPad(false);
 			GUIManager.CopyEndPanel.ShowPad(false);
+			// The result page hid the main screen; back in the world it shows again.
+			GUIManager.MainGUIPanel.ShowPad(true);
 			return;
 		}
 		GameDataManager.levelData.on_enter_level(msg.ltpid, msg.llid, msg.diff, msg.end_tm);

@@ -114,7 +114,7 @@ public class DungeonTests
 	}
 
 	// Clearing a level quickly: the result's simple page lights every star and shows the
-	// quickest time's reward (exp, gold and an item); its exit leaves the level.
+	// quickest time's reward (exp, gold and an item); its exit leaves the level, back to the main screen.
 	[Fact]
 	public void ClearingALevelQuicklyShowsThreeStarsAndItsReward()
 	{
@@ -130,6 +130,7 @@ public class DungeonTests
 			Assert.Equal(3, end.bagitems.Length);
 			Click(end.SimplePage, "btn_exit");
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
+			Assert.True(Online.Pump(() => GUIManager.MainGUIPanel.IsShow()));
 			Assert.False(end.IsShow());
 		}
 	}
