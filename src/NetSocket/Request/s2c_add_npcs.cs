@@ -62,24 +62,8 @@ namespace NetSocket.Request
 				ms.write_uint((uint)this.links[i].to_y, 16);
 				ms.write_uint(this.links[i].dis_tm, 32);
 			}
-			ms.write_uint(this.bzadd == null ? 0u : (uint)this.bzadd.Count, 16);
-			for (int i = 0; this.bzadd != null && i < this.bzadd.Count; i++)
-			{
-				ms.write_int(this.bzadd[i].id, 16);
-				ms.write_int(this.bzadd[i].top, 16);
-				ms.write_int(this.bzadd[i].bottom, 16);
-				ms.write_int(this.bzadd[i].left, 16);
-				ms.write_int(this.bzadd[i].right, 16);
-			}
-			ms.write_uint(this.bzrmv == null ? 0u : (uint)this.bzrmv.Count, 16);
-			for (int i = 0; this.bzrmv != null && i < this.bzrmv.Count; i++)
-			{
-				ms.write_int(this.bzrmv[i].id, 16);
-				ms.write_int(this.bzrmv[i].top, 16);
-				ms.write_int(this.bzrmv[i].bottom, 16);
-				ms.write_int(this.bzrmv[i].left, 16);
-				ms.write_int(this.bzrmv[i].right, 16);
-			}
+			WriteZones(this.bzadd);
+			WriteZones(this.bzrmv);
 			return ms.OutByte();
 		}
 
@@ -136,29 +120,39 @@ namespace NetSocket.Request
 				e.dis_tm = buff.read_uint(32);
 				this.links.Add(e);
 			}
-			this.bzadd = new List<MapManager.BlockZone>();
-			for (uint i = buff.read_uint(16); i > 0; i--)
-			{
-				MapManager.BlockZone e = new MapManager.BlockZone();
-				e.id = buff.read_int(16);
-				e.top = buff.read_int(16);
-				e.bottom = buff.read_int(16);
-				e.left = buff.read_int(16);
-				e.right = buff.read_int(16);
-				this.bzadd.Add(e);
-			}
-			this.bzrmv = new List<MapManager.BlockZone>();
-			for (uint i = buff.read_uint(16); i > 0; i--)
-			{
-				MapManager.BlockZone e = new MapManager.BlockZone();
-				e.id = buff.read_int(16);
-				e.top = buff.read_int(16);
-				e.bottom = buff.read_int(16);
-				e.left = buff.read_int(16);
-				e.right = buff.read_int(16);
-				this.bzrmv.Add(e);
-			}
+			this.bzadd = ReadZones(buff);
+			this.bzrmv = ReadZones(buff);
 			return this;
+		}
+
+		/// <summary>A list of block zones: its count, then each zone's id and edges.</summary>
+		void WriteZones(List<MapManager.BlockZone> zones)
+		{
+			ms.write_uint(zones == null ? 0u : (uint)zones.Count, 16);
+			for (int i = 0; zones != null && i < zones.Count; i++)
+			{
+				ms.write_int(zones[i].id, 16);
+				ms.write_int(zones[i].top, 16);
+				ms.write_int(zones[i].bottom, 16);
+				ms.write_int(zones[i].left, 16);
+				ms.write_int(zones[i].right, 16);
+			}
+		}
+
+		static List<MapManager.BlockZone> ReadZones(BitsArray buff)
+		{
+			List<MapManager.BlockZone> zones = new List<MapManager.BlockZone>();
+			for (uint i = buff.read_uint(16); i > 0; i--)
+			{
+				MapManager.BlockZone e = new MapManager.BlockZone();
+				e.id = buff.read_int(16);
+				e.top = buff.read_int(16);
+				e.bottom = buff.read_int(16);
+				e.left = buff.read_int(16);
+				e.right = buff.read_int(16);
+				zones.Add(e);
+			}
+			return zones;
 		}
 	}
 }
