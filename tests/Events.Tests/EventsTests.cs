@@ -37,6 +37,22 @@ public class EventsTests
 		return req;
 	}
 
+	/// <summary>
+	/// The arena tab open with the player second on the ladder, below the peer "bob" (whose
+	/// first look at the ladder put him first).
+	/// </summary>
+	static ActivityHall ArenaBelowBob(Online on, List<Iclient_requst> bob, out uint bobCid)
+	{
+		Configs();
+		bobCid = on.Peer("bob", 30, bob);
+		on.PeerSend(0, Arena(1, 0, 0));
+		Assert.True(Online.Pump(() => { lock (bob) return bob.Exists(m => m is s2c_olarena_ladder); }));
+		ActivityHall hall = GUIManager.ActivityHallPanel;
+		hall.ShowPad(true, 5);
+		Assert.True(Online.Pump(() => hall.pvpRank.text == "2"));
+		return hall;
+	}
+
 	// The arena tab: below another player on the ladder, the player sees their rank (shown from 1),
 	// the day's challenges, that player's card among the monsters'; the other's fight shows in the
 	// log; the daily award of the rank is claimed (the button greys).
@@ -45,15 +61,9 @@ public class EventsTests
 	{
 		using (Online on = new Online("ann", 30))
 		{
-			Configs();
 			List<Iclient_requst> bob = new List<Iclient_requst>();
-			uint bobCid = on.Peer("bob", 30, bob);
-			on.PeerSend(0, Arena(1, 0, 0));
-			Assert.True(Online.Pump(() => { lock (bob) return bob.Exists(m => m is s2c_olarena_ladder); }));
-
-			ActivityHall hall = GUIManager.ActivityHallPanel;
-			hall.ShowPad(true, 5);
-			Assert.True(Online.Pump(() => hall.pvpRank.text == "2"));
+			uint bobCid;
+			ActivityHall hall = ArenaBelowBob(on, bob, out bobCid);
 			Assert.Equal("[00ff00]5/5", hall.pvpCount.text);
 			Assert.True(Online.Pump(() => hall.modelPvp[2].lableName.text == "bob"));
 			Assert.Equal("Wolf", hall.modelPvp[0].lableName.text);
@@ -75,15 +85,10 @@ public class EventsTests
 	{
 		using (Online on = new Online("gus", 30))
 		{
-			Configs();
 			List<Iclient_requst> bob = new List<Iclient_requst>();
-			on.Peer("bob", 30, bob);
-			on.PeerSend(0, Arena(1, 0, 0));
-			Assert.True(Online.Pump(() => { lock (bob) return bob.Exists(m => m is s2c_olarena_ladder); }));
-
-			ActivityHall hall = GUIManager.ActivityHallPanel;
-			hall.ShowPad(true, 5);
-			Assert.True(Online.Pump(() => hall.pvpRank.text == "2" && hall.modelPvp[2].lableName.text == "bob"));
+			uint bobCid;
+			ActivityHall hall = ArenaBelowBob(on, bob, out bobCid);
+			Assert.True(Online.Pump(() => hall.modelPvp[2].lableName.text == "bob"));
 			UICamera.Tap(hall.modelPvp[2].modeplayer.gameObject);
 			UICamera.Tap(hall.modelPvp[2].btnAtk.gameObject);
 			CopyEndPanel end = GUIManager.CopyEndPanel;
@@ -147,14 +152,9 @@ public class EventsTests
 	{
 		using (Online on = new Online("jon", 30))
 		{
-			Configs();
 			List<Iclient_requst> bob = new List<Iclient_requst>();
-			uint bobCid = on.Peer("bob", 30, bob);
-			on.PeerSend(0, Arena(1, 0, 0));
-			Assert.True(Online.Pump(() => { lock (bob) return bob.Exists(m => m is s2c_olarena_ladder); }));
-			ActivityHall hall = GUIManager.ActivityHallPanel;
-			hall.ShowPad(true, 5);
-			Assert.True(Online.Pump(() => hall.pvpRank.text == "2"));
+			uint bobCid;
+			ActivityHall hall = ArenaBelowBob(on, bob, out bobCid);
 
 			GameDataManager.activityData.sendGetchallengePlayerMsg(0, 0, bobCid);
 			Assert.True(Online.Pump(() => hall.cd_lock && hall.pvpTime.text.StartsWith("대기시간:[ff0000]0")));
