@@ -24,8 +24,8 @@ public class RemotePlayerTests
 			Assert.NotNull(rc.CoreModel);
 			Assert.Same(rc, PlayerManager.Instance.Recipients[rc.IID]);
 			Assert.EndsWith("bob[-]", GUIManager.headsDisplay.mHeadInfos[rc.mHeadInfoIndex].mLabelName.text);
-			lock (got)
-				Assert.Contains(got, r => r is s2c_player_enter_zone e && e.players[0].cid == o.cid && e.players[0].name == "alpha");
+			// The peer's news comes on its own connection: waited for, not assumed to be there.
+			Assert.True(Online.Pump(() => { lock (got) return got.Exists(r => r is s2c_player_enter_zone e && e.players[0].cid == o.cid && e.players[0].name == "alpha"); }));
 
 			c2s_move mv = new c2s_move();
 			mv.frm_x = mv.frm_y = 5000;
