@@ -59,16 +59,7 @@ namespace ServerStandIn
 						}
 						if (!Pay(req, 0, rmis.tp == 14 ? U(pool, "reflush_cost_yb") : U(game, "reflush_rmisarry_total")))
 							return true;
-						s2c_rmis_res res = new s2c_rmis_res();
-						res.tp = rmis.tp;
-						res.rmisarryid = rmis.rmisarryid;
-						res.misids = new List<uint>();
-						foreach (XmlElement m in side.Confs("mis", "/mis/mis"))
-						{
-							if (res.misids.Count < U(pool, "cnt"))
-								res.misids.Add(U(m, "id"));
-						}
-						Send(res);
+						SendRmis(rmis.tp, rmis.rmisarryid, pool);
 						return true;
 					case c2s_answer ans:
 						XmlElement q = side.Conf("general", "//ques[@id='" + ans.qid + "']");
@@ -142,6 +133,24 @@ namespace ServerStandIn
 					msg.done = GoalsMet(misid);
 				}
 				Send(msg);
+			}
+
+			/// <summary>
+			/// The clan task pool rmisarryid: the first cnt missions of the config (tp 14 after a
+			/// refresh, 15 after a reset, 0 when only asked).
+			/// </summary>
+			void SendRmis(uint tp, uint rmisarryid, XmlElement pool)
+			{
+				s2c_rmis_res res = new s2c_rmis_res();
+				res.tp = tp;
+				res.rmisarryid = rmisarryid;
+				res.misids = new List<uint>();
+				foreach (XmlElement m in side.Confs("mis", "/mis/mis"))
+				{
+					if (res.misids.Count < U(pool, "cnt"))
+						res.misids.Add(U(m, "id"));
+				}
+				Send(res);
 			}
 
 			/// <summary>

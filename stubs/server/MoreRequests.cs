@@ -268,15 +268,7 @@ namespace ServerStandIn
 							Refuse(req, ERR_MISSION);
 							return true;
 						}
-						s2c_rmis_res res = new s2c_rmis_res();
-						res.rmisarryid = r.rmisarryid;
-						res.misids = new List<uint>();
-						foreach (XmlElement m in side.Confs("mis", "/mis/mis"))
-						{
-							if (res.misids.Count < U(pool, "cnt"))
-								res.misids.Add(U(m, "id"));
-						}
-						Send(res);
+						SendRmis(0, r.rmisarryid, pool);
 						return true;
 					case c2s_accept_rmis ar:
 						c2s_accept_mis acc = new c2s_accept_mis();
