@@ -33,13 +33,23 @@ public class MailData
 		}
 	}
 
-	/// <summary>The attachments of a mail were taken: the mail keeps no items.</summary>
+	/// <summary>
+	/// The attachments of a mail were taken: the items-received popup lists them ("tpid,cnt,...",
+	/// shown when the claim asked for it), and the mail keeps no items.
+	/// </summary>
 	public void on_get_mail_item(uint id)
 	{
 		for (int i = 0; i < _mail_list.Count; i++)
 		{
 			if (_mail_list[i].id == id)
 			{
+				if (GUIManager.GetItmSuccessPanel != null && _mail_list[i].itm != null && _mail_list[i].itm.itm != null)
+				{
+					string items = string.Empty;
+					foreach (msg_itm it in _mail_list[i].itm.itm)
+						items += (items.Length > 0 ? "," : "") + it.id + "," + it.cnt;
+					GUIManager.GetItmSuccessPanel._setItems(items);
+				}
 				_mail_list[i].itm = null;
 				_mail_list[i].itms_cnt = 0;
 			}
@@ -72,8 +82,11 @@ public class MailData
 		NetworkManager.ClientHandle.Send(req);
 	}
 
+	/// <summary>Claims a mail's attachments; the items that come show in the items-received popup.</summary>
 	public void get_mail_item(uint id)
 	{
+		if (GUIManager.GetItmSuccessPanel != null)
+			GUIManager.GetItmSuccessPanel.needshow = true;
 		c2s_get_mail_item req = new c2s_get_mail_item();
 		req.id = id;
 		NetworkManager.ClientHandle.Send(req);

@@ -428,12 +428,33 @@ public class MsgManager
 	void OnBagChange(s2c_bag_change msg)
 	{
 		if (msg.add != null && msg.add.Count > 0)
+		{
 			PlayerManager.bagPacks.AddItems(msg.add);
+			ShowItemNotices(msg.add);
+		}
 		if (msg.mod != null)
 		{
 			for (int i = 0; i < msg.mod.Count; i++)
 				PlayerManager.bagPacks.ModItemCnt(msg.mod[i].id, msg.mod[i].cnt);
 		}
+	}
+
+	/// <summary>
+	/// New items whose item config names a corner notice (sister: "item" uses one, "batchuse" a
+	/// chosen count) are offered in the corner tip, one at a time.
+	/// </summary>
+	void ShowItemNotices(List<ItemInfo> items)
+	{
+		List<SisterNoticeData> notices = new List<SisterNoticeData>();
+		for (int i = 0; i < items.Count; i++)
+		{
+			BagItem item = PlayerManager.bagPacks.BagItemPackIndexs[items[i].id];
+			string type = item.GetBaseItemTempValue("sister")._str;
+			if (!string.IsNullOrEmpty(type))
+				notices.Add(new SisterNoticeData { data = item, type = type, label = "use" });
+		}
+		if (notices.Count > 0 && UIToolTipManager.Instance != null)
+			UIToolTipManager.Instance.ShowRightBottonTip(notices, true);
 	}
 
 	/// <summary>

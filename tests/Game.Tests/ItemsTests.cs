@@ -85,15 +85,21 @@ public class ItemsTests
 		GUIManager.BagPanel.ShowPad(false);
 	}
 
-	// The items-received popup shows each item's slot, name and count once it is asked for
-	// (needshow); a second list without asking again shows nothing.
+	// Claiming the mails' attachments asks for the items-received popup: the first answer shows
+	// each item's slot, name and count; the next answer, not asked for again, shows nothing.
 	[Fact]
 	public void TheItemsReceivedPopupShowsItsItemsOnce()
 	{
 		Build();
+		PlayScene.Connect();
+		List<mails> box = new List<mails>();
+		box.Add(new mails { id = 1, itms_cnt = 2, itm = new mails_itm { itm = new List<msg_itm> { new msg_itm { id = 10001, cnt = 2 }, new msg_itm { id = 10005, cnt = 1 } } } });
+		box.Add(new mails { id = 2, itms_cnt = 1, itm = new mails_itm { itm = new List<msg_itm> { new msg_itm { id = 10001, cnt = 1 } } } });
+		PlayScene.Receive(new s2c_mail_list { mails = box });
+		GUIManager.MailPanel.OnClickOneKey();
+		Assert.NotNull(PlayScene.Last<c2s_get_mail_item>());
 		GetItmSuccess popup = GUIManager.GetItmSuccessPanel;
-		popup.needshow = true;
-		popup._setItems("10001,2,10005,1");
+		PlayScene.Receive(new s2c_mail_change { tp = 2, id = 1 });
 		Assert.True(popup.gameObject.activeSelf);
 		Transform slots = popup.ItemContent;
 		Assert.Equal("Small HP potion", slots.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
@@ -103,35 +109,33 @@ public class ItemsTests
 		PlayScene.Click(popup.transform.Find("btn_close").gameObject);
 		Assert.False(popup.gameObject.activeSelf);
 
-		popup._setItems("10001,1");
+		PlayScene.Receive(new s2c_mail_change { tp = 2, id = 2 });
 		Assert.False(popup.gameObject.activeSelf);
 	}
 
-	// The corner notices show one at a time (name, button text, a 7 s countdown); the button uses
-	// the item and the next notice shows; closing it uses nothing.
+	// Items the item config offers in the corner (sister) show there one at a time as they come into
+	// the bag (name, button text, a 7 s countdown); the button uses the item and the next notice shows
+	// with its whole stack to use; closing it uses nothing. Other items bring no notice.
 	[Fact]
 	public void CornerNoticesActOneAtATime()
 	{
 		Build();
 		LoadItems();
 		PlayScene.Connect();
-		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { Item(7, 10001, 2), Item(8, 10005, 1) } });
+		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { Item(6, 10001, 2), Item(7, 10006, 1), Item(8, 10007, 3) } });
 		PlayScene.Sent();
 		UIToolRightBottonTip tip = UIToolTipManager.Instance.ToolRightBottonTip;
-		List<SisterNoticeData> notices = new List<SisterNoticeData>();
-		notices.Add(new SisterNoticeData { data = PlayerManager.bagPacks.GetItemDataBytpid(10001), type = "item", label = "use" });
-		notices.Add(new SisterNoticeData { data = PlayerManager.bagPacks.GetItemDataBytpid(10005), type = "item", label = "use" });
-		UIToolTipManager.Instance.ShowRightBottonTip(notices, true);
 		PlayerLoop.Step(2);
-		Assert.EndsWith("Small HP potion", tip.Name.text);
+		Assert.EndsWith("Gift bag", tip.Name.text);
 		Assert.Equal("사용", tip.BtnName.text);
 		Assert.Equal("7s", tip.Timer.text);
 
 		PlayScene.Click(tip.BtnName.gameObject);
 		c2s_use_item use = Assert.IsType<c2s_use_item>(PlayScene.Last<c2s_use_item>());
-		Assert.Equal(10001u, use.tpid);
+		Assert.Equal(10006u, use.tpid);
 		PlayerLoop.Step(2);
-		Assert.EndsWith("Revive stone", tip.Name.text);
+		Assert.EndsWith("Exp scroll", tip.Name.text);
+		Assert.Equal("3", tip.Num.value);
 		PlayScene.Click(tip.transform.Find("btn_close").gameObject);
 		Assert.False(tip.gameObject.activeSelf);
 		Assert.DoesNotContain(PlayScene.Sent(), r => r is c2s_use_item);

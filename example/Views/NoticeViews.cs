@@ -1,0 +1,17 @@
+// The inspector values of the item notices' prefabs (the host's part, as the scenes are): the corner
+// notice's count buttons for a batch use.
+using UnityEngine;
+
+static class NoticeViews
+{
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Register()
+	{
+		PrefabRegistry.Register<UIToolTipManager>(t =>
+		{
+			UIToolRightBottonTip tip = t.ToolRightBottonTip;
+			Program.Button(Program.Child(tip.chouseNum, "btn_plus"), new EventDelegate(tip, "OnClickPlus"));
+			Program.Button(Program.Child(tip.chouseNum, "btn_minus"), new EventDelegate(tip, "OnClickMinus"));
+		});
+	}
+}
