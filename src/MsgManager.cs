@@ -241,10 +241,14 @@ public class MsgManager
 		}
 		else
 		{
+			bool accepted = missions.get_mis_state(msg.misid) == 0;
 			Cross.Variant info = new Cross.Variant();
 			info["cnt"] = msg.cnt;
 			info["done"] = msg.done;
 			missions.on_accept(msg.misid, info);
+			// A mission just accepted may open its trial (ExpernenceGuild rows: the ride or panda page).
+			if (accepted && GUIManager.ExperiencePanel != null)
+				GUIManager.ExperiencePanel.CheckEXGuildDataByID((int)msg.misid);
 		}
 		if (PlayerManager.Instance != null)
 			PlayerManager.Instance.mission.RefreshMisTrack(string.Empty);

@@ -1,5 +1,5 @@
 // The inspector values of the item notices' prefabs (the host's part, as the scenes are): the corner
-// notice's count buttons for a batch use.
+// notice's count buttons for a batch use; the trial pages start hidden (the code shows each).
 using UnityEngine;
 
 static class NoticeViews
@@ -7,6 +7,11 @@ static class NoticeViews
 	[System.Runtime.CompilerServices.ModuleInitializer]
 	internal static void Register()
 	{
+		PrefabRegistry.Register<UIExperienceTip>(p =>
+		{
+			foreach (GameObject page in new GameObject[] { p.ExperiencetigerPage, p.BuffOverPage, p.BuyTigerPage, p.ExperienceCloakPage, p.ExperiencePandaPage })
+				page.SetActive(false);
+		});
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{
 			UIToolRightBottonTip tip = t.ToolRightBottonTip;

@@ -1,6 +1,6 @@
 // Server stand-in, the temporary warehouse: a new character finds general.xml's <tempware> items in
 // it (as rewards that did not fit the bag); the list is sent on asking, an item taken goes into the
-// bag, and a sort orders the list by item template.
+// bag, and a sort orders the list by item template. Trial items: a mission's accept lends them for a time.
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -61,6 +61,16 @@ namespace ServerStandIn
 					}
 				}
 				return me.temp;
+			}
+
+			/// <summary>
+			/// A mission's accept lends its trial items (mis.xml accept/itm: tpid, cnt, tm seconds): they
+			/// come into the bag expiring tm seconds from now.
+			/// </summary>
+			void LendTrialItems(uint misid)
+			{
+				foreach (XmlElement e in side.Confs("mis", "//mis[@id='" + misid + "']/accept/itm"))
+					AddItem(U(e, "tpid"), U(e, "cnt", 1), Now() + U(e, "tm"));
 			}
 
 			void SendTemp()

@@ -27,6 +27,7 @@ namespace ServerStandIn
 							return true;
 						}
 						me.missions[acc.misid] = 0;
+						LendTrialItems(acc.misid);
 						SendMission(acc.misid, false);
 						return true;
 					case c2s_comit_mis com:

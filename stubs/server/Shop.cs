@@ -268,9 +268,10 @@ namespace ServerStandIn
 			}
 
 			/// <summary>
-			/// Puts cnt of tpid in the bag (on the stack of that item when there is one) and sends the change.
+			/// Puts cnt of tpid in the bag (on the stack of that item when there is one) and sends the change;
+			/// a new stack keeps its expire (server seconds, 0: never).
 			/// </summary>
-			void AddItem(uint tpid, uint cnt)
+			void AddItem(uint tpid, uint cnt, uint expire = 0)
 			{
 				s2c_bag_change change = new s2c_bag_change();
 				change.add = new List<ItemInfo>();
@@ -293,6 +294,7 @@ namespace ServerStandIn
 				item.tpid = tpid;
 				item.cnt = cnt;
 				item.qual = U(side.Conf("items", "//item[@id='" + tpid + "']/conf"), "qual");
+				item.expire = expire;
 				item.index = me.bag.Count;
 				me.bag[item.id] = item;
 				change.add.Add(item);

@@ -167,8 +167,10 @@ public class ItemsTests
 		pad.ShowPad(false);
 	}
 
-	// The ride trial takes the worn ride off, starts the trial's countdown and shows the ride page
-	// with the rides to buy; its button puts the trial ride on.
+	// Accepting the mission that opens the ride trial (ExpernenceGuild row) takes the worn ride off,
+	// starts the trial's countdown and shows the ride page with the rides to buy; its button puts
+	// the lent trial ride on. The take-off's answer deletes the trial rides (deleteRideID) whose time
+	// is up, not those still running.
 	[Fact]
 	public void TheRideTrialShowsItsRidesAndPutsTheRideOn()
 	{
@@ -179,13 +181,19 @@ public class ItemsTests
 		me.cid = 5;
 		me.level_ = 10;
 		PlayScene.Receive(new s2c_eqp_list { eqps = new List<EquipInfo> { new EquipInfo { id = 9, tpid = 44523, cnt = 1 } } });
-		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { Item(7, 44522, 1) } });
+		uint now = (uint)(NetSocket.Connection.cur_server_tm / 1000);
+		ItemInfo over = new ItemInfo { id = 8, tpid = 44524, cnt = 1, expire = now - 5 };
+		ItemInfo running = new ItemInfo { id = 10, tpid = 44524, cnt = 1, expire = now + 3000 };
+		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { Item(7, 44522, 1), over, running } });
 		PlayScene.Sent();
 		UIExperienceTip page = GUIManager.ExperiencePanel;
-		page.ShowExGuideData(1);
+		PlayScene.Receive(new s2c_mis_change { misid = 1 });
 		c2s_change_eqp off = Assert.IsType<c2s_change_eqp>(PlayScene.Last<c2s_change_eqp>());
 		Assert.Equal(9u, off.id);
 		Assert.False(off.add);
+		PlayScene.Receive(new s2c_eqp_list { eqps = new List<EquipInfo>() });
+		Assert.False(PlayerManager.bagPacks.BagItemPackIndexs.ContainsKey(8));
+		Assert.True(PlayerManager.bagPacks.BagItemPackIndexs.ContainsKey(10));
 		Assert.Equal(3000, PlayerPrefs.GetInt("5_320"));
 		Assert.True(page.gameObject.activeSelf);
 		Assert.Equal("44522", page.Buybtn1.name);
