@@ -125,6 +125,8 @@ public class GUIManager : MonoBehaviour
 		{
 			tips.GetChild(i).gameObject.SetActive(false);
 		}
+		// The skill-use tips' row stays: each of its tips shows and hides itself.
+		tips.GetComponent<UIToolTipManager>().ToolSkillUseTip.gameObject.SetActive(true);
 
 		MainGUIPanel = Create<Pad_MainGUI>("MainGUIPanel", true);
 	}

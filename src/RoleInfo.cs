@@ -392,16 +392,30 @@ public class RoleInfo
 		return Vector3.Distance(pos, target) <= range;
 	}
 
-	/// <summary>The anger skill is used once the anger bar is full (1000).</summary>
+	/// <summary>The anger skill is used once the anger bar is full (1000); its tutorial shows then.</summary>
 	public void AngrySkillChange(bool on)
 	{
 		isUsingAngrySkill = on && agry >= 1000;
+		if (isUsingAngrySkill)
+			ShowAngrySkillTutorial();
 	}
 
 	/// <summary>The tutorial shows the anger skill before the bar is full.</summary>
 	public void SimulateAngrySkillChange(bool on)
 	{
 		isUsingAngrySkill = on;
+		if (on)
+			ShowAngrySkillTutorial();
+	}
+
+	/// <summary>
+	/// The rage skill's tutorial: the cutscene pad's skill step 4, its tip button for the class's rage
+	/// skill, pointed at with the guide's words.
+	/// </summary>
+	void ShowAngrySkillTutorial()
+	{
+		if (GUIManager.CutscenePad != null)
+			GUIManager.CutscenePad.ShowSkillTutorial(4, 4, SystemManager.database.GetLanguagePark("guide_tips", "angry"));
 	}
 
 	public string GetCarrName(uint carr)

@@ -1,5 +1,6 @@
 // The inspector values of the item notices' prefabs (the host's part, as the scenes are): the corner
-// notice's count buttons for a batch use; the trial pages start hidden (the code shows each).
+// notice's count buttons for a batch use; the trial pages and the first skill-use tip start hidden
+// (the code shows each).
 using UnityEngine;
 
 static class NoticeViews
@@ -14,6 +15,8 @@ static class NoticeViews
 		});
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{
+			// The skill-use tips' first pooled tip starts hidden.
+			t.ToolSkillUseTip.skillusetipGameobjectPrefab.SetActive(false);
 			UIToolRightBottonTip tip = t.ToolRightBottonTip;
 			Program.Button(Program.Child(tip.chouseNum, "btn_plus"), new EventDelegate(tip, "OnClickPlus"));
 			Program.Button(Program.Child(tip.chouseNum, "btn_minus"), new EventDelegate(tip, "OnClickMinus"));

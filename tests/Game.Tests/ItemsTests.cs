@@ -208,4 +208,29 @@ public class ItemsTests
 		Assert.False(page.gameObject.activeSelf);
 		PlayerPrefs.DeleteKey("5_320");
 	}
+
+	// The rage skill's tutorial (SkillMgr's first cast beside the bandit chief simulates a full rage
+	// bar): the guide's words and a skill-use tip with the class's rage skill (name, icon); a tap
+	// runs its action once (the skill buttons come back) and the tip goes.
+	[Fact]
+	public void TheRageTutorialShowsTheRageSkillsTip()
+	{
+		Build();
+		// The skill bar, as the start puts it on the main scene's control panel.
+		if (PlayerSkillUseController.Instance == null)
+			GUIManager.Instance.controlmanager.gameObject.AddComponent<PlayerSkillUseController>();
+		PlayerManager.characterInfo.carr = 1;
+		PlayerManager.characterInfo.SimulateAngrySkillChange(true);
+		Assert.Equal("Rage is ready: tap its button", GUIManager.CutscenePad.showwords.text);
+		UISkillUseSingleTip tip = UIToolTipManager.Instance.ToolSkillUseTip.GetComponentInChildren<UISkillUseSingleTip>();
+		Assert.True(tip.gameObject.activeInHierarchy);
+		Assert.Equal("Rage", tip.label.text);
+		Assert.Equal("skill_rage", tip.sprite.spriteName);
+		Assert.False(PlayerSkillUseController.Instance.skillbutton1.skillGo.activeSelf);
+
+		PlayScene.Click(tip.listener.gameObject);
+		Assert.True(PlayerSkillUseController.Instance.skillbutton1.skillGo.activeSelf);
+		Assert.False(tip.gameObject.activeSelf);
+		Assert.Null(tip.listener.onClick);
+	}
 }
