@@ -20,6 +20,7 @@ public class BagPacks
 	/// <summary>Runs once after the next purchase the shop tip made goes through.</summary>
 	public Action _buy_callback;
 	private Action _eqpChangeBack;
+	private uint _expireTimer;
 
 	// ---- filled from the server's item messages ----
 
@@ -30,6 +31,46 @@ public class BagPacks
 			BagItem item = BagItem.Create(BagItemType.Generic);
 			item.Init(items[i]);
 			BagItemPackIndexs[items[i].id] = item;
+			if (items[i].expire > 0 && _expireTimer == 0)
+				_expireTimer = Mogo.Util.TimerHeap.AddTimer(1000, 1000, CheckExpired);
+		}
+	}
+
+	/// <summary>
+	/// Each second while the bag holds timed (trial) items: those whose time is up (server seconds)
+	/// go (UIExperienceTip._selectDeleteItem); a trial wing (client config notifywing) leaves its
+	/// reminder first, the wing's bottom tip, whose tap opens the page that offers one to keep.
+	/// </summary>
+	void CheckExpired()
+	{
+		if (GUIManager.ExperiencePanel == null)
+			return;
+		long now = NetSocket.Connection.cur_server_tm / 1000;
+		List<BaseItemInfo> over = new List<BaseItemInfo>();
+		bool timed = false;
+		foreach (BagItem item in BagItemPackIndexs.Values)
+		{
+			if (item.info.expire > 0 && now >= item.info.expire)
+				over.Add(item.info);
+			else if (item.info.expire > 0)
+				timed = true;
+		}
+		for (int i = 0; i < over.Count; i++)
+		{
+			if (LoadConfigManager.clientGeneralConfig.GetNotifyWingInfoByTpid((int)over[i].tpid) != null)
+			{
+				del_education wing = new del_education();
+				wing.id = over[i].tpid;
+				wing.expire = over[i].expire;
+				GUIManager.ExperiencePanel.notifyCloaktimeReminder(wing);
+				GUIManager.MainGUIPanel.ShowBottomTip(5, true);
+			}
+			GUIManager.ExperiencePanel._selectDeleteItem(over[i].tpid);
+		}
+		if (!timed)
+		{
+			Mogo.Util.TimerHeap.DelTimer(_expireTimer);
+			_expireTimer = 0;
 		}
 	}
 

@@ -209,6 +209,29 @@ public class ItemsTests
 		PlayerPrefs.DeleteKey("5_320");
 	}
 
+	// A trial wing whose time is up (server seconds) leaves the bag and leaves its reminder, the
+	// wing's bottom tip; a tap opens the page its notifywing names (openid 3: the shop's second tab).
+	[Fact]
+	public void AnExpiredTrialWingGoesAndItsTipOpensTheShop()
+	{
+		Build();
+		LoadItems();
+		PlayScene.Connect();
+		uint now = (uint)(NetSocket.Connection.cur_server_tm / 1000);
+		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { new ItemInfo { id = 7, tpid = 82031, cnt = 1, expire = now - 1 } } });
+		GameObject tip = GUIManager.MainGUIPanel.BottomTips[5];
+		Assert.False(tip.activeSelf);
+		PlayerLoop.Step(40);
+		Assert.False(PlayerManager.bagPacks.BagItemPackIndexs.ContainsKey(7));
+		Assert.True(tip.activeSelf);
+		string server = Path.Combine(Application.streamingAssetsPath, "..", "server");
+		LoadConfigManager.svrMarketConfig.LoadMarketConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "market.xml"))));
+		PlayScene.Click(tip);
+		Assert.True(GUIManager.PadShop.gameObject.activeSelf);
+		Assert.False(tip.activeSelf);
+		GUIManager.PadShop.ShowPad(false);
+	}
+
 	// The rage skill's tutorial (SkillMgr's first cast beside the bandit chief simulates a full rage
 	// bar): the guide's words and a skill-use tip with the class's rage skill (name, icon); a tap
 	// runs its action once (the skill buttons come back) and the tip goes.
