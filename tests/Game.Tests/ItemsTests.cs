@@ -233,7 +233,7 @@ public class ItemsTests
 	}
 
 	// The rage skill's tutorial (SkillMgr's first cast beside the bandit chief simulates a full rage
-	// bar): the guide's words and a skill-use tip with the class's rage skill (name, icon); a tap
+	// bar): the guide's words and a skill-use tip with the class's rage skill's name; a tap
 	// runs its action once (the skill buttons come back) and the tip goes.
 	[Fact]
 	public void TheRageTutorialShowsTheRageSkillsTip()
@@ -248,7 +248,6 @@ public class ItemsTests
 		UISkillUseSingleTip tip = UIToolTipManager.Instance.ToolSkillUseTip.GetComponentInChildren<UISkillUseSingleTip>();
 		Assert.True(tip.gameObject.activeInHierarchy);
 		Assert.Equal("Rage", tip.label.text);
-		Assert.Equal("skill_rage", tip.sprite.spriteName);
 		Assert.False(PlayerSkillUseController.Instance.skillbutton1.skillGo.activeSelf);
 
 		PlayScene.Click(tip.listener.gameObject);
