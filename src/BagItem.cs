@@ -49,7 +49,7 @@ public class BagItem
 
 	public string itemName
 	{
-		get { return SystemManager.database.GetLanguagePark("itemname", info.tpid.ToString()); }
+		get { return SystemManager.database.GetLanguagePark(type == BagItemType.Skill ? "skillName" : "itemname", info.tpid.ToString()); }
 	}
 
 	/// <summary>The template's item kind (1, 2, 4: goods; 3: equipment).</summary>

@@ -57,7 +57,7 @@ public class GuiBagItem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows a bag item (null empties the slot).
+	/// Shows a bag item (null empties the slot); a skill (a cloak skill's tip) shows the skill's icon.
 	/// </summary>
 	public void SetValue(BagItem bi)
 	{
@@ -71,7 +71,11 @@ public class GuiBagItem : MonoBehaviour
 			return;
 		}
 		Variant conf = LoadConfigManager.svrItemConfig.get_item_conf(bi.info.tpid);
-		if (conf != null && conf.ContainsKey("conf") && conf["conf"].ContainsKey("icon"))
+		if (bi.type == BagItemType.Skill)
+		{
+			SetIcon(LoadConfigManager.svrSkillConfig.GetSkillIconName((int)bi.info.tpid));
+		}
+		else if (conf != null && conf.ContainsKey("conf") && conf["conf"].ContainsKey("icon"))
 		{
 			SetIcon(conf["conf"]["icon"]._str);
 		}

@@ -98,6 +98,99 @@ public class SkillPanel : PadBase
 			}
 			row.GetComponent<skillprefab>().SetData(GameDataManager.skillData.get_all_skill_list()[ids[i]]);
 		}
+		RefreshSlots();
+	}
+
+	/// <summary>
+	/// The skills tab's active skills: one a skill of the player's class on the skill bar (id / 100
+	/// is the class), grey while not learnt.
+	/// </summary>
+	public actskillprefab actTemplate;
+
+	/// <summary>
+	/// The qigong tab's row of a class tier: the class's skills that tier (carr_lvl) opens.
+	/// </summary>
+	public QiskillPrefab qiTemplate;
+
+	/// <summary>
+	/// The other slots, refreshed with the skill rows: the skills tab's active skills, the qigong
+	/// tab's tiers (first tier 0) and the cloak tab's slots (their skill ids are the prefab's; set
+	/// while the tab is shown, as their Awake has run), in colour once learnt. The skills tab's
+	/// cloak-skill label of a learnt cloak skill (pifeng + id) asks to set it up, until clicked.
+	/// </summary>
+	private void RefreshSlots()
+	{
+		System.Collections.Generic.Dictionary<uint, skillsInfo> skills = GameDataManager.skillData.get_all_skill_list();
+		int carr = PlayerManager.characterInfo.carr;
+		foreach (SkillTemplate sk in SystemManager.database.playerFightSkill.Values)
+		{
+			if (sk.skillID / 100 == carr)
+			{
+				Slot(actTemplate, page1, "act" + sk.skillID).SetData(KnownSkill((uint)sk.skillID));
+			}
+		}
+		System.Collections.Generic.SortedDictionary<int, System.Collections.Generic.List<skillsInfo>> tiers = new System.Collections.Generic.SortedDictionary<int, System.Collections.Generic.List<skillsInfo>>();
+		System.Collections.Generic.List<uint> ids = new System.Collections.Generic.List<uint>(skills.Keys);
+		ids.Sort();
+		for (int i = 0; i < ids.Count; i++)
+		{
+			Variant conf = LoadConfigManager.svrSkillConfig.get_skill_conf((int)ids[i]);
+			if (ids[i] / 100 != carr || conf == null)
+			{
+				continue;
+			}
+			int tier = conf.ContainsKey("carr_lvl") ? conf["carr_lvl"]._int : 0;
+			if (!tiers.ContainsKey(tier))
+			{
+				tiers[tier] = new System.Collections.Generic.List<skillsInfo>();
+			}
+			tiers[tier].Add(skills[ids[i]]);
+		}
+		foreach (System.Collections.Generic.KeyValuePair<int, System.Collections.Generic.List<skillsInfo>> t in tiers)
+		{
+			Slot(qiTemplate, page2, "qi" + t.Key).SetData(t.Value, t.Key);
+		}
+		foreach (skillCloakprefab cloak in page4.GetComponentsInChildren<skillCloakprefab>(true))
+		{
+			bool learnt = KnownSkill(cloak.id).islearn;
+			if (page4.activeInHierarchy)
+			{
+				cloak.SetData(cloak.id);
+				cloak._setMlus(learnt);
+			}
+			Transform lockSlot = page1.transform.Find("pifeng" + cloak.id);
+			if (learnt && lockSlot != null && lockSlot.GetComponent<skillPiFengStr>().lockLab.text != string.Empty)
+			{
+				lockSlot.GetComponent<skillPiFengStr>().LockImgSystem(true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The player's skill, or an unlearnt one where the server has sent none.
+	/// </summary>
+	private skillsInfo KnownSkill(uint skid)
+	{
+		skillsInfo info;
+		if (!GameDataManager.skillData.get_all_skill_list().TryGetValue(skid, out info))
+		{
+			info = new skillsInfo();
+			info.skid = skid;
+		}
+		return info;
+	}
+
+	private T Slot<T>(T template, GameObject page, string name) where T : Component
+	{
+		Transform row = page.transform.Find(name);
+		if (row == null)
+		{
+			row = ((T)Instantiate(template)).transform;
+			row.name = name;
+			row.parent = page.transform;
+			row.gameObject.SetActive(true);
+		}
+		return row.GetComponent<T>();
 	}
 
 	/// <summary>

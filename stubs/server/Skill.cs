@@ -1,5 +1,6 @@
-// Server stand-in, the character's growth: skills (every skill of skils.xml, learnt at level 1; a
-// level up costs the skill's qexp from the skill points), titles, and the pet
+// Server stand-in, the character's growth: skills (every skill of skils.xml, learnt at level 1 once
+// the character's class tier reaches the skill's carr_lvl, else sent unlearnt at level 0; a level up
+// costs the skill's qexp from the skill points), titles, and the pet
 // breeder (an upgrade costs general.xml's pet_breeder exp of the level; each new grade, every 5
 // levels, has a reward to claim).
 using System.Collections.Generic;
@@ -24,7 +25,7 @@ namespace ServerStandIn
 					case c2s_skill_up up:
 						skillsInfo sk = Skills().Find(e => e.skid == up.skid);
 						uint cost = sk == null ? 0 : U(side.Conf("skils", "//skill[@id='" + up.skid + "']"), "qexp");
-						if (sk == null || me.qexp < cost)
+						if (sk == null || !sk.islearn || me.qexp < cost)
 						{
 							Refuse(req, ERR_SKILL);
 							return true;
@@ -90,8 +91,8 @@ namespace ServerStandIn
 					{
 						skillsInfo sk = new skillsInfo();
 						sk.skid = U(e, "id");
-						sk.sklvl = 1;
-						sk.islearn = true;
+						sk.islearn = U(e, "carr_lvl") <= ch.clvl;
+						sk.sklvl = sk.islearn ? 1u : 0u;
 						me.skills.Add(sk);
 					}
 				}
