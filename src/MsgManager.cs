@@ -78,6 +78,7 @@ public class MsgManager
 		On<s2c_clan_info>(OnClan);
 		// The skill bar's slots unlock as the skills are learnt (the bar was set up before the list came).
 		On<s2c_skill_info>(m => { GameDataManager.skillData.set_skills(m.skills); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); if (PlayerSkillUseController.Instance != null) PlayerSkillUseController.Instance.InitialSkillLock(); });
+		On<s2c_book_info>(m => { GameDataManager.skillData.books = m.books; if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshBooks(); });
 		On<s2c_answer_res>(OnAnswer);
 		On<s2c_answer_game_res>(OnAnswerGame);
 		On<s2c_query_cid_by_name_res>(m => RemotePlayerManager.Instance.OnCidByName(m));

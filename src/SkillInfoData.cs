@@ -5,6 +5,9 @@ public class SkillInfoData
 {
 	private Dictionary<uint, skillsInfo> _skills = new Dictionary<uint, skillsInfo>();
 
+	/// <summary>The player's skill books, as the server sent them (s2c_book_info).</summary>
+	public List<skillbooks> books = new List<skillbooks>();
+
 	public Dictionary<uint, skillsInfo> get_all_skill_list()
 	{
 		return _skills;

@@ -116,6 +116,7 @@ public class SkillPanel : PadBase
 	public void showTog3()
 	{
 		ShowTog(3);
+		RefreshBooks();
 	}
 
 	private void ShowTog(int id)
@@ -167,11 +168,102 @@ public class SkillPanel : PadBase
 	}
 
 	/// <summary>
-	/// Books carry no level costs in their config: nothing to show.
+	/// What raising a book from level lvl needs: the next level's entry of the book's bk_lvl list
+	/// (player level up_level, skill exp up_skexp, gold gld_cost, its needItm items); null at the
+	/// book's top level.
 	/// </summary>
 	public PlayerSkills.MultiNeed getBookUpData(Variant conf, uint lvl)
 	{
-		return null;
+		if (conf == null || conf["bk_lvl"] == null || conf["bk_lvl"].Count <= (int)lvl + 1)
+		{
+			return null;
+		}
+		Variant next = conf["bk_lvl"][(int)lvl + 1];
+		PlayerSkills.MultiNeed need = new PlayerSkills.MultiNeed();
+		need.up_level = next["up_level"]._uint;
+		need.up_skexp = next["up_skexp"]._uint;
+		need.gld_cost = next["gld_cost"]._uint;
+		if (next.ContainsKey("needItm"))
+		{
+			need.needItm = new System.Collections.Generic.List<PlayerSkills.NeedItem>();
+			foreach (Variant itm in next["needItm"]._arr)
+			{
+				PlayerSkills.NeedItem n = new PlayerSkills.NeedItem();
+				n.upitm = itm["upitm"]._uint;
+				n.upitmcnt = itm["upitmcnt"]._uint;
+				need.needItm.Add(n);
+			}
+		}
+		return need;
+	}
+
+	/// <summary>
+	/// The books tab: a slot (bookSkill) for each of the player's books and the selected book's
+	/// upgrade tip (PlayerSkillsIntro).
+	/// </summary>
+	public bookSkill bookTemplate;
+	public PlayerSkillsIntro bookIntro;
+	private uint selBook;
+
+	/// <summary>
+	/// The books tab's slots, one a book in the order the server sent them; a tap on one selects
+	/// it. The selected book (the first at first) shows its tip.
+	/// </summary>
+	public void RefreshBooks()
+	{
+		System.Collections.Generic.List<skillbooks> books = GameDataManager.skillData.books;
+		for (int i = 0; i < books.Count; i++)
+		{
+			Transform slot = page3.transform.Find("book" + books[i].bkid);
+			if (slot == null)
+			{
+				slot = ((bookSkill)Instantiate(bookTemplate)).transform;
+				slot.name = "book" + books[i].bkid;
+				slot.parent = page3.transform;
+				slot.gameObject.SetActive(true);
+				uint bkid = books[i].bkid;
+				UIEventListener.Get(slot.gameObject).onClick = go => SelectBook(bkid);
+			}
+			slot.GetComponent<bookSkill>().Setbook(books[i]);
+		}
+		if (selBook == 0 && books.Count > 0)
+		{
+			selBook = books[0].bkid;
+		}
+		SelectBook(selBook);
+	}
+
+	public void SelectBook(uint bkid)
+	{
+		selBook = bkid;
+		System.Collections.Generic.List<skillbooks> books = GameDataManager.skillData.books;
+		for (int i = 0; i < books.Count; i++)
+		{
+			Transform slot = page3.transform.Find("book" + books[i].bkid);
+			if (slot != null)
+			{
+				slot.GetComponent<bookSkill>()._setBookSelectState(books[i].bkid == bkid);
+			}
+			if (books[i].bkid == bkid)
+			{
+				bookIntro.Setdata(books[i]);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The books tab's upgrade button: asks the server to raise the selected book one level (the
+	/// server checks the level, skill exp, gold and item the tip shows).
+	/// </summary>
+	public void OnClickUpBook()
+	{
+		if (selBook == 0)
+		{
+			return;
+		}
+		c2s_book_up msg = new c2s_book_up();
+		msg.bkid = selBook;
+		NetworkManager.ClientHandle.Send(msg);
 	}
 
 	/// <summary>
@@ -193,7 +285,8 @@ public class SkillPanel : PadBase
 
 	public TipDatas getSkillTipsData(skillbooks data, bool needShowNext)
 	{
-		return LevelTips(LoadConfigManager.svrSkillConfig.get_book_conf((int)data.bkid), data.bk_lvl, needShowNext);
+		Variant conf = LoadConfigManager.svrSkillConfig.get_book_conf((int)data.bkid);
+		return LevelTips(conf, data.bk_lvl, needShowNext && getBookUpData(conf, data.bk_lvl) != null);
 	}
 
 	private TipDatas LevelTips(Variant conf, uint lvl, bool showNext)

@@ -297,6 +297,8 @@ namespace ServerStandIn
 					s2c_qexp_change pts = new s2c_qexp_change();
 					pts.add = (int)me.qexp;
 					Send(pts);
+					// The bound gems (the join answer carries gold and gems only).
+					SendMoney();
 					SendMap();
 					SendMails();
 					SendLevelCnts();

@@ -20,6 +20,8 @@ namespace ServerStandIn
 		/// <summary>Things collected in each level template.</summary>
 		public Dictionary<uint, uint> collected = new Dictionary<uint, uint>();
 		public List<skillsInfo> skills;
+		/// <summary>The skill books (made from skils.xml's books when first asked).</summary>
+		public List<skillbooks> books;
 		/// <summary>The cids on each relation list (1 friends, 2 enemies, 3 blocked).</summary>
 		public Dictionary<uint, List<uint>> buddys = new Dictionary<uint, List<uint>>();
 		public uint clanid;

@@ -20,6 +20,10 @@ namespace ServerStandIn
 				{
 					case c2s_get_skill_info _:
 						SendSkills();
+						SendBooks();
+						return true;
+					case c2s_book_up bk:
+						BookUp(bk);
 						return true;
 					case c2s_skill_up up:
 						skillsInfo sk = Skills().Find(e => e.skid == up.skid);
