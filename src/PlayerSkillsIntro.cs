@@ -265,7 +265,7 @@ public class PlayerSkillsIntro : MonoBehaviour
             // e.g. needing 500 with 300 on hand shows "300/500" in that colour.
             if (skexp > PlayerManager.characterInfo.skexp)
             {
-                stringHead = "[00ff0c]";
+                stringHead = "[f90808]";
             }
             this.needSkexp.text = stringHead + PlayerManager.characterInfo.skexp.ToString() + "/" + skexp.ToString();
         }
@@ -278,7 +278,7 @@ public class PlayerSkillsIntro : MonoBehaviour
             string stringHead = string.Empty;
             if (level > PlayerManager.characterInfo.level)
             {
-                stringHead = "[00ff0c]";
+                stringHead = "[f90808]";
             }
             needLevel.text = stringHead + level.ToString();
         }
@@ -289,8 +289,6 @@ public class PlayerSkillsIntro : MonoBehaviour
         if (needgold != null)
         {
             string stringHead = string.Empty;
-            // Gold uses a different colour prefix from experience and level when the player is
-            // short.
             if (gold > PlayerManager.characterInfo.gold)
             {
                 stringHead = "[f90808]";
