@@ -79,26 +79,22 @@ public class SkillPanel : PadBase
 	}
 
 	/// <summary>
-	/// The skills tab: a row for each skill the player has, in skill id order, showing its level
-	/// and whether it can go up.
+	/// The skills tab: a row for each skill the player has (but the cloak tab's), in skill id
+	/// order, showing its level and whether it can go up.
 	/// </summary>
 	public void RefreshSkills()
 	{
 		System.Collections.Generic.List<uint> ids = new System.Collections.Generic.List<uint>(GameDataManager.skillData.get_all_skill_list().Keys);
 		ids.Sort();
+		skillCloakprefab[] cloaks = page4.GetComponentsInChildren<skillCloakprefab>(true);
 		for (int i = 0; i < ids.Count; i++)
 		{
-			Transform row = page1.transform.Find("skill" + ids[i]);
-			if (row == null)
+			if (System.Array.Find(cloaks, c => c.id == ids[i]) == null)
 			{
-				row = ((skillprefab)Instantiate(skillTemplate)).transform;
-				row.name = "skill" + ids[i];
-				row.parent = page1.transform;
-				row.gameObject.SetActive(true);
+				Slot(skillTemplate, page1, "skill" + ids[i]).SetData(GameDataManager.skillData.get_all_skill_list()[ids[i]]);
 			}
-			row.GetComponent<skillprefab>().SetData(GameDataManager.skillData.get_all_skill_list()[ids[i]]);
 		}
-		RefreshSlots();
+		RefreshSlots(cloaks);
 	}
 
 	/// <summary>
@@ -118,7 +114,7 @@ public class SkillPanel : PadBase
 	/// while the tab is shown, as their Awake has run), in colour once learnt. The skills tab's
 	/// cloak-skill label of a learnt cloak skill (pifeng + id) asks to set it up, until clicked.
 	/// </summary>
-	private void RefreshSlots()
+	private void RefreshSlots(skillCloakprefab[] cloaks)
 	{
 		System.Collections.Generic.Dictionary<uint, skillsInfo> skills = GameDataManager.skillData.get_all_skill_list();
 		int carr = PlayerManager.characterInfo.carr;
@@ -150,7 +146,7 @@ public class SkillPanel : PadBase
 		{
 			Slot(qiTemplate, page2, "qi" + t.Key).SetData(t.Value, t.Key);
 		}
-		foreach (skillCloakprefab cloak in page4.GetComponentsInChildren<skillCloakprefab>(true))
+		foreach (skillCloakprefab cloak in cloaks)
 		{
 			bool learnt = KnownSkill(cloak.id).islearn;
 			if (page4.activeInHierarchy)
