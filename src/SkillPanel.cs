@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Cross;
 using NetSocket.Request;
 using UnityEngine;
@@ -94,7 +95,7 @@ public class SkillPanel : PadBase
 				Slot(skillTemplate, page1, "skill" + ids[i]).SetData(GameDataManager.skillData.get_all_skill_list()[ids[i]]);
 			}
 		}
-		RefreshSlots(cloaks);
+		RefreshSlots(ids, cloaks);
 	}
 
 	/// <summary>
@@ -114,9 +115,8 @@ public class SkillPanel : PadBase
 	/// while the tab is shown, as their Awake has run), in colour once learnt. The skills tab's
 	/// cloak-skill label of a learnt cloak skill (pifeng + id) asks to set it up, until clicked.
 	/// </summary>
-	private void RefreshSlots(skillCloakprefab[] cloaks)
+	private void RefreshSlots(List<uint> ids, skillCloakprefab[] cloaks)
 	{
-		System.Collections.Generic.Dictionary<uint, skillsInfo> skills = GameDataManager.skillData.get_all_skill_list();
 		int carr = PlayerManager.characterInfo.carr;
 		foreach (SkillTemplate sk in SystemManager.database.playerFightSkill.Values)
 		{
@@ -125,9 +125,7 @@ public class SkillPanel : PadBase
 				Slot(actTemplate, page1, "act" + sk.skillID).SetData(KnownSkill((uint)sk.skillID));
 			}
 		}
-		System.Collections.Generic.SortedDictionary<int, System.Collections.Generic.List<skillsInfo>> tiers = new System.Collections.Generic.SortedDictionary<int, System.Collections.Generic.List<skillsInfo>>();
-		System.Collections.Generic.List<uint> ids = new System.Collections.Generic.List<uint>(skills.Keys);
-		ids.Sort();
+		SortedDictionary<int, List<skillsInfo>> tiers = new SortedDictionary<int, List<skillsInfo>>();
 		for (int i = 0; i < ids.Count; i++)
 		{
 			Variant conf = LoadConfigManager.svrSkillConfig.get_skill_conf((int)ids[i]);
@@ -138,11 +136,11 @@ public class SkillPanel : PadBase
 			int tier = conf.ContainsKey("carr_lvl") ? conf["carr_lvl"]._int : 0;
 			if (!tiers.ContainsKey(tier))
 			{
-				tiers[tier] = new System.Collections.Generic.List<skillsInfo>();
+				tiers[tier] = new List<skillsInfo>();
 			}
-			tiers[tier].Add(skills[ids[i]]);
+			tiers[tier].Add(KnownSkill(ids[i]));
 		}
-		foreach (System.Collections.Generic.KeyValuePair<int, System.Collections.Generic.List<skillsInfo>> t in tiers)
+		foreach (KeyValuePair<int, List<skillsInfo>> t in tiers)
 		{
 			Slot(qiTemplate, page2, "qi" + t.Key).SetData(t.Value, t.Key);
 		}
@@ -154,10 +152,11 @@ public class SkillPanel : PadBase
 				cloak.SetData(cloak.id);
 				cloak._setMlus(learnt);
 			}
-			Transform lockSlot = page1.transform.Find("pifeng" + cloak.id);
-			if (learnt && lockSlot != null && lockSlot.GetComponent<skillPiFengStr>().lockLab.text != string.Empty)
+			Transform label = page1.transform.Find("pifeng" + cloak.id);
+			skillPiFengStr lockSlot = label == null ? null : label.GetComponent<skillPiFengStr>();
+			if (learnt && lockSlot != null && lockSlot.lockLab.text != string.Empty)
 			{
-				lockSlot.GetComponent<skillPiFengStr>().LockImgSystem(true);
+				lockSlot.LockImgSystem(true);
 			}
 		}
 	}

@@ -29,7 +29,7 @@ namespace ServerStandIn
 					case c2s_skill_up up:
 						skillsInfo sk = Skills().Find(e => e.skid == up.skid);
 						uint cost = sk == null ? 0 : U(side.Conf("skils", "//skill[@id='" + up.skid + "']"), "qexp");
-						if (sk == null || !sk.islearn || me.qexp < cost)
+						if (sk == null || me.qexp < cost)
 						{
 							Refuse(req, ERR_SKILL);
 							return true;
