@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Cross;
 using NetSocket.Request;
 using UnityEngine;
@@ -79,25 +80,112 @@ public class SkillPanel : PadBase
 	}
 
 	/// <summary>
-	/// The skills tab: a row for each skill the player has, in skill id order, showing its level
-	/// and whether it can go up.
+	/// The skills tab: a row for each skill the player has (but the cloak tab's), in skill id
+	/// order, showing its level and whether it can go up.
 	/// </summary>
 	public void RefreshSkills()
 	{
 		System.Collections.Generic.List<uint> ids = new System.Collections.Generic.List<uint>(GameDataManager.skillData.get_all_skill_list().Keys);
 		ids.Sort();
+		skillCloakprefab[] cloaks = page4.GetComponentsInChildren<skillCloakprefab>(true);
 		for (int i = 0; i < ids.Count; i++)
 		{
-			Transform row = page1.transform.Find("skill" + ids[i]);
-			if (row == null)
+			if (System.Array.Find(cloaks, c => c.id == ids[i]) == null)
 			{
-				row = ((skillprefab)Instantiate(skillTemplate)).transform;
-				row.name = "skill" + ids[i];
-				row.parent = page1.transform;
-				row.gameObject.SetActive(true);
+				Slot(skillTemplate, page1, "skill" + ids[i]).SetData(GameDataManager.skillData.get_all_skill_list()[ids[i]]);
 			}
-			row.GetComponent<skillprefab>().SetData(GameDataManager.skillData.get_all_skill_list()[ids[i]]);
 		}
+		RefreshSlots(ids, cloaks);
+	}
+
+	/// <summary>
+	/// The skills tab's active skills: one a skill of the player's class on the skill bar (id / 100
+	/// is the class), grey while not learnt.
+	/// </summary>
+	public actskillprefab actTemplate;
+
+	/// <summary>
+	/// The qigong tab's row of a class tier: the class's skills that tier (carr_lvl) opens.
+	/// </summary>
+	public QiskillPrefab qiTemplate;
+
+	/// <summary>
+	/// The other slots, refreshed with the skill rows: the skills tab's active skills, the qigong
+	/// tab's tiers (first tier 0) and the cloak tab's slots (their skill ids are the prefab's; set
+	/// while the tab is shown, as their Awake has run), in colour once learnt. The skills tab's
+	/// cloak-skill label of a learnt cloak skill (pifeng + id) asks to set it up, until clicked.
+	/// </summary>
+	private void RefreshSlots(List<uint> ids, skillCloakprefab[] cloaks)
+	{
+		int carr = PlayerManager.characterInfo.carr;
+		foreach (SkillTemplate sk in SystemManager.database.playerFightSkill.Values)
+		{
+			if (sk.skillID / 100 == carr)
+			{
+				Slot(actTemplate, page1, "act" + sk.skillID).SetData(KnownSkill((uint)sk.skillID));
+			}
+		}
+		SortedDictionary<int, List<skillsInfo>> tiers = new SortedDictionary<int, List<skillsInfo>>();
+		for (int i = 0; i < ids.Count; i++)
+		{
+			Variant conf = LoadConfigManager.svrSkillConfig.get_skill_conf((int)ids[i]);
+			if (ids[i] / 100 != carr || conf == null)
+			{
+				continue;
+			}
+			int tier = conf.ContainsKey("carr_lvl") ? conf["carr_lvl"]._int : 0;
+			if (!tiers.ContainsKey(tier))
+			{
+				tiers[tier] = new List<skillsInfo>();
+			}
+			tiers[tier].Add(KnownSkill(ids[i]));
+		}
+		foreach (KeyValuePair<int, List<skillsInfo>> t in tiers)
+		{
+			Slot(qiTemplate, page2, "qi" + t.Key).SetData(t.Value, t.Key);
+		}
+		foreach (skillCloakprefab cloak in cloaks)
+		{
+			bool learnt = KnownSkill(cloak.id).islearn;
+			if (page4.activeInHierarchy)
+			{
+				cloak.SetData(cloak.id);
+				cloak._setMlus(learnt);
+			}
+			Transform label = page1.transform.Find("pifeng" + cloak.id);
+			skillPiFengStr lockSlot = label == null ? null : label.GetComponent<skillPiFengStr>();
+			if (learnt && lockSlot != null && lockSlot.lockLab.text != string.Empty)
+			{
+				lockSlot.LockImgSystem(true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The player's skill, or an unlearnt one where the server has sent none.
+	/// </summary>
+	private skillsInfo KnownSkill(uint skid)
+	{
+		skillsInfo info;
+		if (!GameDataManager.skillData.get_all_skill_list().TryGetValue(skid, out info))
+		{
+			info = new skillsInfo();
+			info.skid = skid;
+		}
+		return info;
+	}
+
+	private T Slot<T>(T template, GameObject page, string name) where T : Component
+	{
+		Transform row = page.transform.Find(name);
+		if (row == null)
+		{
+			row = ((T)Instantiate(template)).transform;
+			row.name = name;
+			row.parent = page.transform;
+			row.gameObject.SetActive(true);
+		}
+		return row.GetComponent<T>();
 	}
 
 	/// <summary>
@@ -116,6 +204,7 @@ public class SkillPanel : PadBase
 	public void showTog3()
 	{
 		ShowTog(3);
+		RefreshBooks();
 	}
 
 	private void ShowTog(int id)
@@ -167,11 +256,102 @@ public class SkillPanel : PadBase
 	}
 
 	/// <summary>
-	/// Books carry no level costs in their config: nothing to show.
+	/// What raising a book from level lvl needs: the next level's entry of the book's bk_lvl list
+	/// (player level up_level, skill exp up_skexp, gold gld_cost, its needItm items); null at the
+	/// book's top level.
 	/// </summary>
 	public PlayerSkills.MultiNeed getBookUpData(Variant conf, uint lvl)
 	{
-		return null;
+		if (conf == null || conf["bk_lvl"] == null || conf["bk_lvl"].Count <= (int)lvl + 1)
+		{
+			return null;
+		}
+		Variant next = conf["bk_lvl"][(int)lvl + 1];
+		PlayerSkills.MultiNeed need = new PlayerSkills.MultiNeed();
+		need.up_level = next["up_level"]._uint;
+		need.up_skexp = next["up_skexp"]._uint;
+		need.gld_cost = next["gld_cost"]._uint;
+		if (next.ContainsKey("needItm"))
+		{
+			need.needItm = new System.Collections.Generic.List<PlayerSkills.NeedItem>();
+			foreach (Variant itm in next["needItm"]._arr)
+			{
+				PlayerSkills.NeedItem n = new PlayerSkills.NeedItem();
+				n.upitm = itm["upitm"]._uint;
+				n.upitmcnt = itm["upitmcnt"]._uint;
+				need.needItm.Add(n);
+			}
+		}
+		return need;
+	}
+
+	/// <summary>
+	/// The books tab: a slot (bookSkill) for each of the player's books and the selected book's
+	/// upgrade tip (PlayerSkillsIntro).
+	/// </summary>
+	public bookSkill bookTemplate;
+	public PlayerSkillsIntro bookIntro;
+	private uint selBook;
+
+	/// <summary>
+	/// The books tab's slots, one a book in the order the server sent them; a tap on one selects
+	/// it. The selected book (the first at first) shows its tip.
+	/// </summary>
+	public void RefreshBooks()
+	{
+		System.Collections.Generic.List<skillbooks> books = GameDataManager.skillData.books;
+		for (int i = 0; i < books.Count; i++)
+		{
+			Transform slot = page3.transform.Find("book" + books[i].bkid);
+			if (slot == null)
+			{
+				slot = ((bookSkill)Instantiate(bookTemplate)).transform;
+				slot.name = "book" + books[i].bkid;
+				slot.parent = page3.transform;
+				slot.gameObject.SetActive(true);
+				uint bkid = books[i].bkid;
+				UIEventListener.Get(slot.gameObject).onClick = go => SelectBook(bkid);
+			}
+			slot.GetComponent<bookSkill>().Setbook(books[i]);
+		}
+		if (selBook == 0 && books.Count > 0)
+		{
+			selBook = books[0].bkid;
+		}
+		SelectBook(selBook);
+	}
+
+	public void SelectBook(uint bkid)
+	{
+		selBook = bkid;
+		System.Collections.Generic.List<skillbooks> books = GameDataManager.skillData.books;
+		for (int i = 0; i < books.Count; i++)
+		{
+			Transform slot = page3.transform.Find("book" + books[i].bkid);
+			if (slot != null)
+			{
+				slot.GetComponent<bookSkill>()._setBookSelectState(books[i].bkid == bkid);
+			}
+			if (books[i].bkid == bkid)
+			{
+				bookIntro.Setdata(books[i]);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The books tab's upgrade button: asks the server to raise the selected book one level (the
+	/// server checks the level, skill exp, gold and item the tip shows).
+	/// </summary>
+	public void OnClickUpBook()
+	{
+		if (selBook == 0)
+		{
+			return;
+		}
+		c2s_book_up msg = new c2s_book_up();
+		msg.bkid = selBook;
+		NetworkManager.ClientHandle.Send(msg);
 	}
 
 	/// <summary>
@@ -193,7 +373,8 @@ public class SkillPanel : PadBase
 
 	public TipDatas getSkillTipsData(skillbooks data, bool needShowNext)
 	{
-		return LevelTips(LoadConfigManager.svrSkillConfig.get_book_conf((int)data.bkid), data.bk_lvl, needShowNext);
+		Variant conf = LoadConfigManager.svrSkillConfig.get_book_conf((int)data.bkid);
+		return LevelTips(conf, data.bk_lvl, needShowNext && getBookUpData(conf, data.bk_lvl) != null);
 	}
 
 	private TipDatas LevelTips(Variant conf, uint lvl, bool showNext)

@@ -122,7 +122,7 @@ public class ItemsTests
 		Build();
 		LoadItems();
 		PlayScene.Connect();
-		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { Item(6, 10001, 2), Item(7, 10006, 1), Item(8, 10007, 3) } });
+		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { Item(6, 10001, 2), Item(7, 10008, 1), Item(8, 10009, 3) } });
 		PlayScene.Sent();
 		UIToolRightBottonTip tip = UIToolTipManager.Instance.ToolRightBottonTip;
 		PlayerLoop.Step(2);
@@ -132,7 +132,7 @@ public class ItemsTests
 
 		PlayScene.Click(tip.BtnName.gameObject);
 		c2s_use_item use = Assert.IsType<c2s_use_item>(PlayScene.Last<c2s_use_item>());
-		Assert.Equal(10006u, use.tpid);
+		Assert.Equal(10008u, use.tpid);
 		PlayerLoop.Step(2);
 		Assert.EndsWith("Exp scroll", tip.Name.text);
 		Assert.Equal("3", tip.Num.value);
