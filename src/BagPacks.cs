@@ -39,7 +39,8 @@ public class BagPacks
 	/// <summary>
 	/// Each second while the bag holds timed (trial) items: those whose time is up (server seconds)
 	/// go (UIExperienceTip._selectDeleteItem); a trial wing (client config notifywing) leaves its
-	/// reminder first, the wing's bottom tip, whose tap opens the page that offers one to keep.
+	/// reminder first, the wing's bottom tip, whose tap opens the page that offers one to keep; any
+	/// other its time reminder (UIExperienceTip.notifytimeReminder: a pet's or guard's bottom tip).
 	/// </summary>
 	void CheckExpired()
 	{
@@ -64,6 +65,12 @@ public class BagPacks
 				wing.expire = over[i].expire;
 				GUIManager.ExperiencePanel.notifyCloaktimeReminder(wing);
 				GUIManager.MainGUIPanel.ShowBottomTip(5, true);
+			}
+			else
+			{
+				TmPrompt prompt = new TmPrompt();
+				prompt.item = over[i];
+				GUIManager.ExperiencePanel.notifytimeReminder(prompt);
 			}
 			GUIManager.ExperiencePanel._selectDeleteItem(over[i].tpid);
 		}

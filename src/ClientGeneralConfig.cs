@@ -374,16 +374,18 @@ public class ClientGeneralConfig
 		return find("npclentry", "npcid", npcid);
 	}
 
-	/// <summary>The items of a type (e.g. "ride") that never expire, keyed by item id.</summary>
+	/// <summary>
+	/// The permanent items of a kind of timed item (wing, ride, guard, pet): its itm rows (camp, carr,
+	/// tpid: the items kept for good, comma separated, offered in place of the timed ones); null if none.
+	/// </summary>
 	public Variant get_permanentItems_by_type(string type)
 	{
-		Variant r = new Variant();
 		foreach (Variant e in entries("permanent"))
 		{
 			if (e["type"]._str == type)
-				r[e["tpid"]._int] = e;
+				return e;
 		}
-		return r;
+		return null;
 	}
 
 	/// <summary>The colours of task texts by kind: taskColor["mainBranchColor"]["val"].</summary>

@@ -153,14 +153,17 @@ public static partial class UIUtility
 
 	private static readonly string[] timedTypes = { "wing", "ride", "guard", "pet" };
 
-	/// <summary>The kind of timed item a template is ("wing", "ride", "guard", "pet"), from the permanent-items config; "" if none.</summary>
+	/// <summary>The kind of timed item a template is ("wing", "ride", "guard", "pet"): the kind whose permanent items (any row) name it; "" if none.</summary>
 	public static string get_type_by_tpid(uint tpid)
 	{
 		for (int i = 0; i < timedTypes.Length; i++)
 		{
 			Variant items = LoadConfigManager.clientGeneralConfig.get_permanentItems_by_type(timedTypes[i]);
-			if (items != null && items[(int)tpid] != null)
-				return timedTypes[i];
+			for (int j = 0; items != null && j < items["itm"].Count; j++)
+			{
+				if (System.Array.IndexOf(items["itm"][j]["tpid"]._str.split(","), tpid.ToString()) >= 0)
+					return timedTypes[i];
+			}
 		}
 		return string.Empty;
 	}

@@ -211,19 +211,26 @@ public class ItemsTests
 
 	// A trial wing whose time is up (server seconds) leaves the bag and leaves its reminder, the
 	// wing's bottom tip; a tap opens the page its notifywing names (openid 3: the shop's second tab).
+	// A trial pet's time reminder takes it off and shows the pet's bottom tip.
 	[Fact]
 	public void AnExpiredTrialWingGoesAndItsTipOpensTheShop()
 	{
 		Build();
 		LoadItems();
 		PlayScene.Connect();
+		PlayerManager.characterInfo.carr = 1;
 		uint now = (uint)(NetSocket.Connection.cur_server_tm / 1000);
-		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { new ItemInfo { id = 7, tpid = 82031, cnt = 1, expire = now - 1 } } });
+		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { new ItemInfo { id = 7, tpid = 82031, cnt = 1, expire = now - 1 }, new ItemInfo { id = 8, tpid = 44653, cnt = 1, expire = now - 1 } } });
+		PlayScene.Sent();
 		GameObject tip = GUIManager.MainGUIPanel.BottomTips[5];
 		Assert.False(tip.activeSelf);
 		PlayerLoop.Step(40);
 		Assert.False(PlayerManager.bagPacks.BagItemPackIndexs.ContainsKey(7));
 		Assert.True(tip.activeSelf);
+		Assert.True(GUIManager.MainGUIPanel.BottomTips[2].activeSelf);
+		c2s_change_eqp off = Assert.IsType<c2s_change_eqp>(PlayScene.Last<c2s_change_eqp>());
+		Assert.Equal(8u, off.id);
+		Assert.False(off.add);
 		string server = Path.Combine(Application.streamingAssetsPath, "..", "server");
 		LoadConfigManager.svrMarketConfig.LoadMarketConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "market.xml"))));
 		PlayScene.Click(tip);
