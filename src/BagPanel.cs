@@ -13,10 +13,70 @@ public class BagPanel : PadBase
 	public UILabel titleTips;
 
 	public uint _wareHouseNpcId;
-	public int _curTileIndex;
+	/// <summary>The row chosen on the title page (-1: none).</summary>
+	public int _curTileIndex = -1;
+
+	/// <summary>The title page: a row (TitleItem) a title, laid out by the grid.</summary>
+	public GameObject titlePage;
+	public UIGrid titleGrid;
+	public TitleItem titleItem;
 
 	public List<Achivedata> titles = new List<Achivedata>();
 	private uint currentAchiveId;
+
+	/// <summary>
+	/// The title page: every title of the language table ("achive"), the player's own asked of
+	/// the server once (they are marked when the answer comes).
+	/// </summary>
+	public void ShowTitles()
+	{
+		GameDataManager.achivesData.GetAchives();
+		Dictionary<string, string> names;
+		if (SystemManager.database.LanguagePackValList.TryGetValue("achive", out names))
+		{
+			foreach (string id in names.Keys)
+			{
+				GetTitle(uint.Parse(id));
+			}
+		}
+		titlePage.SetActive(true);
+		RefreshTitles();
+	}
+
+	/// <summary>
+	/// One row a title, named after its index (TitleItem's click reads it), and the chosen
+	/// title's buttons.
+	/// </summary>
+	private void RefreshTitles()
+	{
+		if (!titlePage.activeSelf)
+		{
+			return;
+		}
+		for (int i = 0; i < titles.Count; i++)
+		{
+			GameObject row = i < titleGrid.transform.childCount ? titleGrid.transform.GetChild(i).gameObject : NGUITools.AddChild(titleGrid.gameObject, titleItem.gameObject);
+			row.name = i.ToString();
+			row.SetActive(true);
+			row.GetComponent<TitleItem>().SetData(titles[i]);
+		}
+		titleGrid.Reposition();
+		if (_curTileIndex >= 0)
+		{
+			SetcurAchivedata(titles[_curTileIndex]);
+		}
+	}
+
+	/// <summary>Wears the chosen title (the server answers with the change).</summary>
+	public void OnClickWear()
+	{
+		GameDataManager.achivesData.set_cur_archive(titles[_curTileIndex].id, true);
+	}
+
+	public void OnClickTakeOff()
+	{
+		GameDataManager.achivesData.set_cur_archive(titles[_curTileIndex].id, false);
+	}
 
 	/// <summary>
 	/// Marks the titles of the list as owned (a title not listed yet is added).
@@ -27,6 +87,7 @@ public class BagPanel : PadBase
 		{
 			GetTitle(achives[i].id).isJiHuo = true;
 		}
+		RefreshTitles();
 	}
 
 	/// <summary>
@@ -46,6 +107,7 @@ public class BagPanel : PadBase
 			}
 			titles[i].isJiHuo = owned;
 		}
+		RefreshTitles();
 	}
 
 	private Achivedata GetTitle(uint id)
@@ -66,6 +128,7 @@ public class BagPanel : PadBase
 	public void ActiveAchive(uint id)
 	{
 		currentAchiveId = id;
+		RefreshTitles();
 	}
 
 	public void DeactiveAchive(uint id)
@@ -74,6 +137,7 @@ public class BagPanel : PadBase
 		{
 			currentAchiveId = 0;
 		}
+		RefreshTitles();
 	}
 
 	/// <summary>

@@ -41,6 +41,7 @@ public class MsgManager
 		On<s2c_get_archives_res>(m => GameDataManager.achivesData.OnGetAchiveRes(m));
 		On<s2c_gain_achive>(m => GameDataManager.achivesData.OnAddAchive(m));
 		On<s2c_cur_archive_change>(m => GameDataManager.achivesData.OnActAchiveChange(m));
+		On<s2c_pet_breeder>(m => { PlayerManager.characterInfo.pet_breeder_lvl = m.lvl; PlayerManager.characterInfo.pet_breeder_pt = m.pt; PlayerManager.characterInfo.pet_breeder_awd = m.awds; if (GUIManager.padXunshou != null) GUIManager.padXunshou.UpdatePetInfo(); });
 		On<s2c_get_mail>(OnMail);
 		On<s2c_chat_msg>(OnChat);
 		On<s2c_line_info_res>(OnLines);

@@ -300,6 +300,7 @@ namespace ServerStandIn
 					SendMap();
 					SendMails();
 					SendLevelCnts();
+					SendPet();
 					if (side.ClanOf(me.clanid) != null)
 						SendClan(side.ClanOf(me.clanid));
 				}

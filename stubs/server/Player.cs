@@ -36,7 +36,7 @@ namespace ServerStandIn
 		public uint qexp;
 		/// <summary>The temporary warehouse (made from general.xml's tempware when first asked).</summary>
 		public List<ItemInfo> temp;
-		public uint petLvl = 1;
+		public uint petLvl;
 		public int petPt;
 		public List<msg_pet_breeder_awd> petAwds = new List<msg_pet_breeder_awd>();
 		public List<mails> mails;

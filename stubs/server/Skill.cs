@@ -1,7 +1,8 @@
 // Server stand-in, the character's growth: skills (every skill of skils.xml, learnt at level 1; a
-// level up costs the skill's qexp from the skill points), titles, and the pet
-// breeder (an upgrade costs general.xml's pet_breeder exp of the level; each new grade, every 5
-// levels, has a reward to claim).
+// level up costs the skill's qexp from the skill points), titles (Titles.cs), and the pet
+// breeder (a new character has none (level 0) and general.xml's newchar petpt points; reaching
+// level n needs pet_breeder lvl=n: its attchk level and its pet_breeder_pt points, spent; each new
+// grade (levels 1, 6, 11...) has a reward to claim).
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -37,11 +38,17 @@ namespace ServerStandIn
 						SendSkills();
 						return true;
 					case c2s_get_archives_res _:
+						EarnTitles(false);
 						s2c_get_archives_res ach = new s2c_get_archives_res();
 						ach.achives = me.achives;
 						Send(ach);
 						return true;
 					case c2s_set_cur_archive set:
+						if (set.is_active ? !me.achives.Exists(a => a.id == set.archiveid) : me.curAchive != set.archiveid)
+						{
+							Refuse(req, ERR_TITLE);
+							return true;
+						}
 						s2c_cur_archive_change cur = new s2c_cur_archive_change();
 						cur.iid = iid;
 						cur.oldachid = me.curAchive;
@@ -50,13 +57,13 @@ namespace ServerStandIn
 						Send(cur);
 						return true;
 					case c2s_ply_msg pet when pet.tp == 31 && pet.subtp == 1:
-						XmlElement need = side.Conf("general", "//pet_breeder[@lvl='" + me.petLvl + "']");
-						if (need == null || me.petPt < (int)U(need, "exp"))
+						XmlElement need = side.Conf("general", "//pet_breeder[@lvl='" + (me.petLvl + 1) + "']");
+						if (need == null || me.petPt < (int)U(need, "pet_breeder_pt") || ch.lvl < U((XmlElement)need.SelectSingleNode("attchk"), "min"))
 						{
 							Refuse(req, ERR_PET);
 							return true;
 						}
-						me.petPt -= (int)U(need, "exp");
+						me.petPt -= (int)U(need, "pet_breeder_pt");
 						me.petLvl++;
 						if (me.petLvl % 5 == 1)
 						{
@@ -66,6 +73,7 @@ namespace ServerStandIn
 							me.petAwds.Add(awd);
 						}
 						SendPet();
+						EarnTitles(true);
 						return true;
 					case c2s_ply_msg pet when pet.tp == 31 && pet.subtp == 2:
 						msg_pet_breeder_awd claim = me.petAwds.Find(e => e.level == pet.level && e.awd == 1);

@@ -1,40 +1,78 @@
-using System.Collections.Generic;
-using NetSocket.Request;
+using System.Runtime.CompilerServices;
+using ServerStandIn;
+using UnityEngine;
 using Xunit;
 
 [FreshGame]
 [Collection("play")]
 public class TitleTests
 {
-	static bool Owned(uint id)
+	// The map entry is the start's (not built here): the player manager, and the iid the server
+	// gives its first player.
+	static void Enter()
 	{
-		Achivedata t = GUIManager.BagPanel.titles.Find(e => e.id == id);
-		return t != null && t.isJiHuo;
+		new GameObject("PlayerManager").AddComponent<PlayerManager>();
+		PlayerManager.characterInfo.iid = 1;
 	}
 
-	// The title list marks the owned titles; a title gained is put on at once (the request goes
-	// out), and the server's change swaps the worn title.
-	[Fact]
-	public void AGainedTitleIsPutOn()
+	static void Click(Component parent, string path)
 	{
-		PlayScene.Build();
-		PlayScene.Connect();
-		PlayScene.Sent();
-		RoleInfo me = PlayerManager.characterInfo;
-		me.iid = 77;
-		me.camp = 1;
-		PlayScene.Receive(new s2c_get_archives_res { achives = new List<msg_achives> { new msg_achives { id = 101 } } });
-		Assert.True(Owned(101));
-		Assert.False(Owned(102));
+		PlayerLoop.OnClick(parent.transform.Find(path).gameObject);
+	}
 
-		PlayScene.Receive(new s2c_gain_achive { achive = 102 });
-		c2s_set_cur_archive put = Assert.IsType<c2s_set_cur_archive>(PlayScene.Last<c2s_set_cur_archive>());
-		Assert.Equal(102u, put.archiveid);
-		Assert.True(Owned(102));
+	// The bag's title page lists the language table's titles, the owned one (Novice, granted at
+	// level 1) in colour; chosen, it is worn through the server and then shows its take-off button;
+	// a locked title has no wear button.
+	[Fact]
+	public void TheTitlePageWearsAnOwnedTitle()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online on = new Online("titler", 5))
+		{
+			Enter();
+			BagPanel bag = GUIManager.BagPanel;
+			bag.ShowPad(true);
+			Click(bag, "btn_title");
+			Assert.True(Online.Pump(() => bag.titles[0].isJiHuo));
+			Assert.False(bag.titles[2].isJiHuo);
+			Click(bag, "titlePage/titleGrid/0");
+			Assert.Equal("Novice", bag.titleTips.text);
+			Click(bag, "titlePage/wearBtn");
+			Assert.True(Online.Pump(() => bag.GetCurrentAchiveId() == 101));
+			Assert.True(bag.takeOffBtn.activeSelf);
+			Assert.Contains(101u, PlayerManager.characterInfo.achs);
+			Click(bag, "titlePage/titleGrid/2");
+			Assert.False(bag.wearBtn.activeSelf);
+			Assert.False(bag.takeOffBtn.activeSelf);
+		}
+	}
 
-		PlayScene.Receive(new s2c_cur_archive_change { iid = 77, oldachid = 101, newachid = 102 });
-		Assert.Equal(102u, GUIManager.BagPanel.GetCurrentAchiveId());
-		Assert.Contains(102u, me.achs);
-		Assert.DoesNotContain(101u, me.achs);
+	// The pet breeder: the new character's 100 points buy level 1 (grade 1, whose reward waits, and
+	// the Tamer title, put on at once); the screen refuses to upgrade before the claim; claimed,
+	// the next upgrade is refused by the server for want of points.
+	[Fact]
+	public void ThePetBreederUpgradesClaimsAndIsRefusedWithoutPoints()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online on = new Online("tamer", 5))
+		{
+			Enter();
+			XunshouScript pet = GUIManager.padXunshou;
+			pet.ShowPad(true);
+			Assert.Equal("[00ff00]100/100", pet.needpet_breeder_pt.text);
+			Click(pet, "btn_up");
+			Assert.True(Online.Pump(() => GUIManager.BagPanel.GetCurrentAchiveId() == 102));
+			Assert.Equal("1급", pet.Gradetxt.text);
+			Assert.Equal("[ff0000]0/100", pet.needpet_breeder_pt.text);
+			Assert.True(pet.ReceiveBtn.activeSelf);
+			Click(pet, "btn_up");
+			Assert.Equal("먼저 신수보석을 수령하세요", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+			Click(pet, "ReceiveBtn");
+			Assert.True(Online.Pump(() => pet.ReceiveAWD.activeSelf));
+			Click(pet, "btn_up");
+			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text != "먼저 신수보석을 수령하세요"));
+			Assert.Equal(SystemManager.database.GetLanguagePark("ServerErrorCode", GameSide.ERR_PET.ToString()), UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+			Assert.Equal(1u, PlayerManager.characterInfo.pet_breeder_lvl);
+		}
 	}
 }

@@ -1,0 +1,32 @@
+// The inspector values of the bag's title page, the pet screen's buttons and the outfit screen's
+// opener (issue 20; the host's part, as the scenes are).
+using UnityEngine;
+
+static class TitleViews
+{
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Register()
+	{
+		// The bag's title tab opens its page: the rows' grid and row template (a click chooses the
+		// row), the chosen title's name, wear and take-off buttons.
+		PrefabRegistry.Register<BagPanel>(p =>
+		{
+			Program.Button(Program.Child(p.gameObject, "btn_title"), new EventDelegate(p, "ShowTitles"));
+			foreach (Component c in new Component[] { p.titleGrid, p.titleItem, p.titleTips, p.wearBtn.transform, p.takeOffBtn.transform })
+				c.transform.parent = p.titlePage.transform;
+			Program.Button(p.titleItem.gameObject, new EventDelegate(p.titleItem, "OnClickTitleSprite"));
+			Program.Button(p.wearBtn, new EventDelegate(p, "OnClickWear"));
+			Program.Button(p.takeOffBtn, new EventDelegate(p, "OnClickTakeOff"));
+			p.titleItem.gameObject.SetActive(false);
+			p.wearBtn.SetActive(false);
+			p.takeOffBtn.SetActive(false);
+			p.titlePage.SetActive(false);
+		});
+		// The pet screen's upgrade and claim buttons.
+		PrefabRegistry.Register<XunshouScript>(p =>
+		{
+			Program.Button(Program.Child(p.gameObject, "btn_up"), new EventDelegate(p, "UpPetBreederLevel"));
+			Program.Button(p.ReceiveBtn, new EventDelegate(p, "GetPet"));
+		});
+	}
+}
