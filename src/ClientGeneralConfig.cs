@@ -147,6 +147,18 @@ public class ClientGeneralConfig
 		return find("edu", "id", id, "line", line);
 	}
 
+	/// <summary>The education (outfit) entries of a line.</summary>
+	public List<Variant> GetEduConfsByLine(uint line)
+	{
+		List<Variant> res = new List<Variant>();
+		foreach (Variant e in entries("edu"))
+		{
+			if (e["line"]._uint == line)
+				res.Add(e);
+		}
+		return res;
+	}
+
 	/// <summary>The item template of an education equipment: the class's own if carr is given and configured, else the entry's.</summary>
 	public uint GetEduTpid(uint id, uint line, int carr = 0)
 	{

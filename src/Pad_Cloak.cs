@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Cross;
 using UnityEngine;
 
 /// <summary>
@@ -19,6 +20,11 @@ public class Pad_Cloak : PadBase
 	public List<int> CanActiveCloak = new List<int>();
 
 	public int CurrentItemIndex;
+
+	/// <summary>
+	/// The item of each entry shown.
+	/// </summary>
+	private List<uint> cloakTpids = new List<uint>();
 
 	/// <summary>
 	/// Preview scale of weapon models.
@@ -55,14 +61,63 @@ public class Pad_Cloak : PadBase
 		return weaponScale;
 	}
 
+	public override void ShowPad(bool isShow = true)
+	{
+		base.ShowPad(isShow);
+		if (isShow)
+		{
+			InitCloakItems();
+		}
+	}
+
 	/// <summary>
-	/// Shows the name of the entry chosen (CurrentItemIndex).
+	/// An entry an outfit of the education config (line 1), its item the player's class's own: in
+	/// use when the player wears the item, ready to wear (CanActiveCloak) when it is in the bag,
+	/// else locked. Entries beyond the outfits are hidden.
+	/// </summary>
+	private void InitCloakItems()
+	{
+		List<Variant> edus = LoadConfigManager.clientGeneralConfig.GetEduConfsByLine(1);
+		CanActiveCloak.Clear();
+		cloakTpids.Clear();
+		for (int i = 0; i < CloakItem.Length; i++)
+		{
+			CloakItem[i].gameObject.SetActive(i < edus.Count);
+			if (i >= edus.Count)
+			{
+				continue;
+			}
+			uint tpid = LoadConfigManager.clientGeneralConfig.GetEduTpid(edus[i]["id"]._uint, 1, PlayerManager.characterInfo.carr);
+			if (PlayerManager.bagPacks.GetItemCount((int)tpid) > 0)
+			{
+				CanActiveCloak.Add((int)tpid);
+			}
+			cloakTpids.Add(tpid);
+			CloakItem[i].InitCloakItem((int)tpid, edus[i]["id"]._int, IsWorn(tpid));
+		}
+	}
+
+	private bool IsWorn(uint tpid)
+	{
+		foreach (EquipmentItem eqp in PlayerManager.bagPacks.EquipmentPackIndexs.Values)
+		{
+			if (eqp.info.tpid == tpid)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Shows the item name of the entry chosen (CurrentItemIndex).
 	/// </summary>
 	public void InitCloakContent()
 	{
-		if (CurrentItemIndex >= 0 && CurrentItemIndex < CloakItem.Length)
+		if (CurrentItemIndex >= 0 && CurrentItemIndex < cloakTpids.Count)
 		{
-			cloakName.text = CloakItem[CurrentItemIndex].name;
+			Variant conf = LoadConfigManager.svrItemConfig.get_item_conf(cloakTpids[CurrentItemIndex]);
+			cloakName.text = conf == null ? string.Empty : conf["conf"]["name"]._str;
 		}
 	}
 }

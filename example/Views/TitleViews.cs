@@ -28,5 +28,8 @@ static class TitleViews
 			Program.Button(Program.Child(p.gameObject, "btn_up"), new EventDelegate(p, "UpPetBreederLevel"));
 			Program.Button(p.ReceiveBtn, new EventDelegate(p, "GetPet"));
 		});
+		// The tower page's outfit button opens the outfit screen; its close button.
+		PrefabRegistry.Register<Pad_CopyMap>(p => Program.Button(Program.Child(p._NineContent.gameObject, "btn_cloak"), new EventDelegate(p._NineContent, "OpenCloak")));
+		PrefabRegistry.Register<Pad_Cloak>(p => Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false))));
 	}
 }

@@ -137,19 +137,21 @@ public class ItemsTests
 		Assert.DoesNotContain(PlayScene.Sent(), r => r is c2s_use_item);
 	}
 
-	// An outfit entry shows "in use", "can be worn" (an outfit the player may switch on) or "not
-	// open" with its lock; a click on its item selects it and the screen shows its name.
+	// The tower page's outfit button opens the outfit screen, an entry an outfit of the education
+	// config: "in use" (its item worn), "can be worn" (in the bag) or "not open" with its lock; a
+	// click on an entry's item chooses it and previews it (the horse on the mount stand).
 	[Fact]
 	public void AnOutfitEntryShowsItsStateAndIsChosen()
 	{
 		Build();
+		LoadItems();
+		PlayScene.Receive(new s2c_eqp_list { eqps = new List<EquipInfo> { new EquipInfo { id = 9, tpid = 10020, cnt = 1 } } });
+		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { Item(7, 44522, 1) } });
+		PlayScene.Click(GUIManager.MainGUIPanel.transform.Find("btn_copymap").gameObject);
+		PlayScene.Click(GUIManager.pad_CopyMap._NineContent.transform.Find("btn_cloak").gameObject);
 		Pad_Cloak pad = GUIManager.PadCloak;
-		pad.ShowPad(true);
-		pad.CanActiveCloak.Add(10004);
+		Assert.True(pad.IsShow());
 		CloakItemScript[] entries = pad.CloakItem;
-		entries[0].InitCloakItem(10020, 1, true);
-		entries[1].InitCloakItem(10004, 2, false);
-		entries[2].InitCloakItem(10005, 3, false);
 		Assert.Equal("[fff004]사용", entries[0].itemStatus.text);
 		Assert.False(entries[0].lockObj.activeSelf);
 		Assert.Equal("[00ff00]장착", entries[1].itemStatus.text);
@@ -158,8 +160,9 @@ public class ItemsTests
 
 		PlayScene.Click(entries[1].item.gameObject);
 		Assert.Equal(1, pad.CurrentItemIndex);
-		Assert.Equal("cloak1", pad.cloakName.text);
+		Assert.Equal("Horse", pad.cloakName.text);
 		Assert.True(entries[1].Frame.activeSelf);
+		Assert.True(pad.RideParent.gameObject.activeSelf);
 		pad.ShowPad(false);
 	}
 
