@@ -116,8 +116,7 @@ public class Pad_Cloak : PadBase
 	{
 		if (CurrentItemIndex >= 0 && CurrentItemIndex < cloakTpids.Count)
 		{
-			Variant conf = LoadConfigManager.svrItemConfig.get_item_conf(cloakTpids[CurrentItemIndex]);
-			cloakName.text = conf == null ? string.Empty : conf["conf"]["name"]._str;
+			cloakName.text = SystemManager.database.GetLanguagePark("itemname", cloakTpids[CurrentItemIndex].ToString());
 		}
 	}
 }

@@ -22,14 +22,17 @@ static class TitleViews
 			p.takeOffBtn.SetActive(false);
 			p.titlePage.SetActive(false);
 		});
-		// The pet screen's upgrade and claim buttons.
+		// The pet screen's upgrade, claim and buy (the bound-gem shop's page) buttons.
 		PrefabRegistry.Register<XunshouScript>(p =>
 		{
+			Program.Button(Program.Child(p.gameObject, "btn_buy"), new EventDelegate(p, "BuyItem"));
 			Program.Button(Program.Child(p.gameObject, "btn_up"), new EventDelegate(p, "UpPetBreederLevel"));
 			Program.Button(p.ReceiveBtn, new EventDelegate(p, "GetPet"));
 		});
 		// The tower page's outfit button opens the outfit screen; its close button.
 		PrefabRegistry.Register<Pad_CopyMap>(p => Program.Button(Program.Child(p._NineContent.gameObject, "btn_cloak"), new EventDelegate(p._NineContent, "OpenCloak")));
 		PrefabRegistry.Register<Pad_Cloak>(p => Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false))));
+		// An outfit entry's selection frame starts hidden.
+		PrefabRegistry.Register<CloakItemScript>(c => c.Frame.SetActive(false));
 	}
 }

@@ -251,7 +251,10 @@ namespace ServerStandIn
 						if (!Take(u.tpid, System.Math.Max(1u, u.cnt)))
 							Refuse(req, ERR_UNKNOWN);
 						else
+						{
 							UseVipCard(u.tpid);
+							UsePetTreat(u.tpid, System.Math.Max(1u, u.cnt));
+						}
 						return true;
 					case c2s_mod_pkg_spc sp:
 						Pay(req, 0, U(side.Conf("general", "//game"), sp.tp == 0 ? "pkg_space_yb" : "repo_space_yb") * sp.cnt);

@@ -1,8 +1,9 @@
 // Server stand-in, the character's growth: skills (every skill of skils.xml, learnt at level 1; a
 // level up costs the skill's qexp from the skill points), titles (Titles.cs), and the pet
-// breeder (a new character has none (level 0) and general.xml's newchar petpt points; reaching
-// level n needs pet_breeder lvl=n: its attchk level and its pet_breeder_pt points, spent; each new
-// grade (levels 1, 6, 11...) has a reward to claim).
+// breeder (a new character has none (level 0) and general.xml's newchar petpt points, more from
+// pet treats used (items.xml pet_breeder_pt); reaching level n needs pet_breeder lvl=n: its attchk
+// level and its pet_breeder_pt points, spent; each new grade (levels 1, 6, 11...) has a reward to
+// claim).
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -115,6 +116,19 @@ namespace ServerStandIn
 				s2c_skill_info msg = new s2c_skill_info();
 				msg.skills = Skills();
 				Send(msg);
+			}
+
+			/// <summary>
+			/// An item whose items.xml conf has pet_breeder_pt (a pet treat, sold in the bound-gem
+			/// shop the pet screen's buy button opens) gives that many breeder points a use.
+			/// </summary>
+			void UsePetTreat(uint tpid, uint cnt)
+			{
+				uint pt = U(side.Conf("items", "//item[@id='" + tpid + "']/conf"), "pet_breeder_pt");
+				if (pt == 0)
+					return;
+				me.petPt += (int)(pt * cnt);
+				SendPet();
 			}
 
 			void SendPet()
