@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Cross;
 using NetSocket.Request;
 using UnityEngine;
@@ -79,25 +80,112 @@ public class SkillPanel : PadBase
 	}
 
 	/// <summary>
-	/// The skills tab: a row for each skill the player has, in skill id order, showing its level
-	/// and whether it can go up.
+	/// The skills tab: a row for each skill the player has (but the cloak tab's), in skill id
+	/// order, showing its level and whether it can go up.
 	/// </summary>
 	public void RefreshSkills()
 	{
 		System.Collections.Generic.List<uint> ids = new System.Collections.Generic.List<uint>(GameDataManager.skillData.get_all_skill_list().Keys);
 		ids.Sort();
+		skillCloakprefab[] cloaks = page4.GetComponentsInChildren<skillCloakprefab>(true);
 		for (int i = 0; i < ids.Count; i++)
 		{
-			Transform row = page1.transform.Find("skill" + ids[i]);
-			if (row == null)
+			if (System.Array.Find(cloaks, c => c.id == ids[i]) == null)
 			{
-				row = ((skillprefab)Instantiate(skillTemplate)).transform;
-				row.name = "skill" + ids[i];
-				row.parent = page1.transform;
-				row.gameObject.SetActive(true);
+				Slot(skillTemplate, page1, "skill" + ids[i]).SetData(GameDataManager.skillData.get_all_skill_list()[ids[i]]);
 			}
-			row.GetComponent<skillprefab>().SetData(GameDataManager.skillData.get_all_skill_list()[ids[i]]);
 		}
+		RefreshSlots(ids, cloaks);
+	}
+
+	/// <summary>
+	/// The skills tab's active skills: one a skill of the player's class on the skill bar (id / 100
+	/// is the class), grey while not learnt.
+	/// </summary>
+	public actskillprefab actTemplate;
+
+	/// <summary>
+	/// The qigong tab's row of a class tier: the class's skills that tier (carr_lvl) opens.
+	/// </summary>
+	public QiskillPrefab qiTemplate;
+
+	/// <summary>
+	/// The other slots, refreshed with the skill rows: the skills tab's active skills, the qigong
+	/// tab's tiers (first tier 0) and the cloak tab's slots (their skill ids are the prefab's; set
+	/// while the tab is shown, as their Awake has run), in colour once learnt. The skills tab's
+	/// cloak-skill label of a learnt cloak skill (pifeng + id) asks to set it up, until clicked.
+	/// </summary>
+	private void RefreshSlots(List<uint> ids, skillCloakprefab[] cloaks)
+	{
+		int carr = PlayerManager.characterInfo.carr;
+		foreach (SkillTemplate sk in SystemManager.database.playerFightSkill.Values)
+		{
+			if (sk.skillID / 100 == carr)
+			{
+				Slot(actTemplate, page1, "act" + sk.skillID).SetData(KnownSkill((uint)sk.skillID));
+			}
+		}
+		SortedDictionary<int, List<skillsInfo>> tiers = new SortedDictionary<int, List<skillsInfo>>();
+		for (int i = 0; i < ids.Count; i++)
+		{
+			Variant conf = LoadConfigManager.svrSkillConfig.get_skill_conf((int)ids[i]);
+			if (ids[i] / 100 != carr || conf == null)
+			{
+				continue;
+			}
+			int tier = conf.ContainsKey("carr_lvl") ? conf["carr_lvl"]._int : 0;
+			if (!tiers.ContainsKey(tier))
+			{
+				tiers[tier] = new List<skillsInfo>();
+			}
+			tiers[tier].Add(KnownSkill(ids[i]));
+		}
+		foreach (KeyValuePair<int, List<skillsInfo>> t in tiers)
+		{
+			Slot(qiTemplate, page2, "qi" + t.Key).SetData(t.Value, t.Key);
+		}
+		foreach (skillCloakprefab cloak in cloaks)
+		{
+			bool learnt = KnownSkill(cloak.id).islearn;
+			if (page4.activeInHierarchy)
+			{
+				cloak.SetData(cloak.id);
+				cloak._setMlus(learnt);
+			}
+			Transform label = page1.transform.Find("pifeng" + cloak.id);
+			skillPiFengStr lockSlot = label == null ? null : label.GetComponent<skillPiFengStr>();
+			if (learnt && lockSlot != null && lockSlot.lockLab.text != string.Empty)
+			{
+				lockSlot.LockImgSystem(true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The player's skill, or an unlearnt one where the server has sent none.
+	/// </summary>
+	private skillsInfo KnownSkill(uint skid)
+	{
+		skillsInfo info;
+		if (!GameDataManager.skillData.get_all_skill_list().TryGetValue(skid, out info))
+		{
+			info = new skillsInfo();
+			info.skid = skid;
+		}
+		return info;
+	}
+
+	private T Slot<T>(T template, GameObject page, string name) where T : Component
+	{
+		Transform row = page.transform.Find(name);
+		if (row == null)
+		{
+			row = ((T)Instantiate(template)).transform;
+			row.name = name;
+			row.parent = page.transform;
+			row.gameObject.SetActive(true);
+		}
+		return row.GetComponent<T>();
 	}
 
 	/// <summary>

@@ -1,9 +1,9 @@
-// Server stand-in, the character's growth: skills (every skill of skils.xml, learnt at level 1; a
-// level up costs the skill's qexp from the skill points), titles (Titles.cs), and the pet
-// breeder (a new character has none (level 0) and general.xml's newchar petpt points, more from
-// pet treats used (items.xml pet_breeder_pt); reaching level n needs pet_breeder lvl=n: its attchk
-// level and its pet_breeder_pt points, spent; each new grade (levels 1, 6, 11...) has a reward to
-// claim).
+// Server stand-in, the character's growth: skills (every skill of skils.xml, learnt at level 1 once
+// the character's class tier reaches the skill's carr_lvl, else sent unlearnt at level 0; a level up
+// costs the skill's qexp from the skill points), titles (Titles.cs), and the pet breeder (a new
+// character has none (level 0) and general.xml's newchar petpt points, more from pet treats used
+// (items.xml pet_breeder_pt); reaching level n needs pet_breeder lvl=n: its attchk level and its
+// pet_breeder_pt points, spent; each new grade (levels 1, 6, 11...) has a reward to claim).
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -103,8 +103,8 @@ namespace ServerStandIn
 					{
 						skillsInfo sk = new skillsInfo();
 						sk.skid = U(e, "id");
-						sk.sklvl = 1;
-						sk.islearn = true;
+						sk.islearn = U(e, "carr_lvl") <= ch.clvl;
+						sk.sklvl = sk.islearn ? 1u : 0u;
 						me.skills.Add(sk);
 					}
 				}
