@@ -118,15 +118,24 @@ public class PlayerManager : MonoBehaviour
 		return characterInfo.achs;
 	}
 
+	/// <summary>A title put on: kept, and shown over the player's head (AchivesData's head-only change calls only this).</summary>
 	public void AddAchive(uint id)
 	{
 		if (!characterInfo.achs.Contains(id))
 			characterInfo.achs.Add(id);
+		ShowHeadTitle(id, true);
 	}
 
 	public void RemoveAchive(uint id)
 	{
 		characterInfo.achs.Remove(id);
+		ShowHeadTitle(id, false);
+	}
+
+	void ShowHeadTitle(uint id, bool show)
+	{
+		if (PlayController.Instance != null && GUIManager.headsDisplay != null)
+			GUIManager.headsDisplay.UpdateTitles(PlayController.Instance, show, SystemManager.database.GetLanguagePark("achive", id.ToString()));
 	}
 
 	/// <summary>

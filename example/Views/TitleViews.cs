@@ -1,5 +1,5 @@
-// The inspector values of the bag's title page, the pet screen's buttons and the outfit screen's
-// opener (issue 20; the host's part, as the scenes are).
+// The inspector values of the bag's title page, the head labels' title icons, the pet screen's
+// buttons and the outfit screen's opener (issue 20; the host's part, as the scenes are).
 using UnityEngine;
 
 static class TitleViews
@@ -32,6 +32,12 @@ static class TitleViews
 		// The tower page's outfit button opens the outfit screen; its close button.
 		PrefabRegistry.Register<Pad_CopyMap>(p => Program.Button(Program.Child(p._NineContent.gameObject, "btn_cloak"), new EventDelegate(p._NineContent, "OpenCloak")));
 		PrefabRegistry.Register<Pad_Cloak>(p => Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false))));
+		// The head labels' title icons are animated (a title's atlas plays its frames).
+		PrefabRegistry.Register<HeadsDisplay>(h =>
+		{
+			for (int i = 1; i <= 5; i++)
+				HeadsViews.Widgets<UISpriteAnimation>(h.cloneBody, "title" + i);
+		});
 		// An outfit entry's selection frame starts hidden.
 		PrefabRegistry.Register<CloakItemScript>(c => c.Frame.SetActive(false));
 	}
