@@ -60,6 +60,10 @@ namespace ServerStandIn
 						me.curAchive = set.is_active ? set.archiveid : 0;
 						cur.newachid = me.curAchive;
 						Send(cur);
+						// Those who see the player change its head title.
+						lock (side)
+							foreach (Session s in Seen())
+								s.Send(cur);
 						return true;
 					case c2s_ply_msg pet when pet.tp == 31 && pet.subtp == 1:
 						XmlElement need = side.Conf("general", "//pet_breeder[@lvl='" + (me.petLvl + 1) + "']");

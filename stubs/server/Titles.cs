@@ -1,7 +1,8 @@
 // Server stand-in, titles: general.xml's <achive id lvl|petlvl/> are the titles and the one rule
 // that grants each: the character's level reaching lvl (looked at when the title list is asked
 // for), the pet breeder reaching petlvl (looked at after an upgrade; the gain is sent at once as
-// s2c_gain_achive). A title is worn only if owned, and taken off only if worn (else ERR_TITLE).
+// s2c_gain_achive). A title is worn only if owned, and taken off only if worn (else ERR_TITLE); the
+// change goes to the player and to those who see it (Skill.cs).
 using System;
 using System.Xml;
 using NetSocket.Request;

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using NetSocket.Request;
 using ServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -22,7 +24,7 @@ public class TitleTests
 
 	// The bag's title page lists the language table's titles, the owned one (Novice, granted at
 	// level 1) in colour; chosen, it is worn through the server and then shows its take-off button;
-	// a locked title has no wear button.
+	// a locked title has no wear button. A player in view who puts a title on shows it on its head.
 	[Fact]
 	public void TheTitlePageWearsAnOwnedTitle()
 	{
@@ -30,6 +32,7 @@ public class TitleTests
 		using (Online on = new Online("titler", 5))
 		{
 			Enter();
+			new GameObject("MapManager").AddComponent<MapManager>();
 			BagPanel bag = GUIManager.BagPanel;
 			bag.ShowPad(true);
 			Click(bag, "btn_title");
@@ -44,6 +47,15 @@ public class TitleTests
 			Click(bag, "titlePage/titleGrid/2");
 			Assert.False(bag.wearBtn.activeSelf);
 			Assert.False(bag.takeOffBtn.activeSelf);
+
+			List<Iclient_requst> got = new List<Iclient_requst>();
+			uint bob = on.Peer("bob", 12, got);
+			RemotePlayerManager m = RemotePlayerManager.Instance;
+			Assert.True(Online.Pump(() => m.get_iid_by_cid(bob) != 0 && m.RemotePlayerControllers[m.get_iid_by_cid(bob)].IsValid()));
+			on.PeerSend(0, new c2s_get_archives_res());
+			on.PeerSend(0, new c2s_set_cur_archive { archiveid = 101, is_active = true });
+			RemotePlayerController rc = m.RemotePlayerControllers[m.get_iid_by_cid(bob)];
+			Assert.True(Online.Pump(() => GUIManager.headsDisplay.mHeadInfos[rc.mHeadInfoIndex].ownedtitles.Contains("Novice")));
 		}
 	}
 
