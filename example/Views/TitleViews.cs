@@ -38,7 +38,12 @@ static class TitleViews
 			for (int i = 1; i <= 5; i++)
 				HeadsViews.Widgets<UISpriteAnimation>(h.cloneBody, "title" + i);
 		});
-		// An outfit entry's selection frame starts hidden.
-		PrefabRegistry.Register<CloakItemScript>(c => c.Frame.SetActive(false));
+		// An outfit entry's selection frame starts hidden; its screen is the outfit screen it lies in
+		// (ItemsViews), not a blank one of its own.
+		PrefabRegistry.Register<CloakItemScript>(c =>
+		{
+			c.Frame.SetActive(false);
+			Object.Destroy(c.padCloak.gameObject);
+		});
 	}
 }
