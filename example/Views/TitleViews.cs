@@ -1,0 +1,49 @@
+// The inspector values of the bag's title page, the head labels' title icons, the pet screen's
+// buttons and the outfit screen's opener (issue 20; the host's part, as the scenes are).
+using UnityEngine;
+
+static class TitleViews
+{
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Register()
+	{
+		// The bag's title tab opens its page: the rows' grid and row template (a click chooses the
+		// row), the chosen title's name, wear and take-off buttons.
+		PrefabRegistry.Register<BagPanel>(p =>
+		{
+			Program.Button(Program.Child(p.gameObject, "btn_title"), new EventDelegate(p, "ShowTitles"));
+			foreach (Component c in new Component[] { p.titleGrid, p.titleItem, p.titleTips, p.wearBtn.transform, p.takeOffBtn.transform })
+				c.transform.parent = p.titlePage.transform;
+			Program.Button(p.titleItem.gameObject, new EventDelegate(p.titleItem, "OnClickTitleSprite"));
+			Program.Button(p.wearBtn, new EventDelegate(p, "OnClickWear"));
+			Program.Button(p.takeOffBtn, new EventDelegate(p, "OnClickTakeOff"));
+			p.titleItem.gameObject.SetActive(false);
+			p.wearBtn.SetActive(false);
+			p.takeOffBtn.SetActive(false);
+			p.titlePage.SetActive(false);
+		});
+		// The pet screen's upgrade, claim and buy (the bound-gem shop's page) buttons.
+		PrefabRegistry.Register<XunshouScript>(p =>
+		{
+			Program.Button(Program.Child(p.gameObject, "btn_buy"), new EventDelegate(p, "BuyItem"));
+			Program.Button(Program.Child(p.gameObject, "btn_up"), new EventDelegate(p, "UpPetBreederLevel"));
+			Program.Button(p.ReceiveBtn, new EventDelegate(p, "GetPet"));
+		});
+		// The tower page's outfit button opens the outfit screen; its close button.
+		PrefabRegistry.Register<Pad_CopyMap>(p => Program.Button(Program.Child(p._NineContent.gameObject, "btn_cloak"), new EventDelegate(p._NineContent, "OpenCloak")));
+		PrefabRegistry.Register<Pad_Cloak>(p => Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false))));
+		// The head labels' title icons are animated (a title's atlas plays its frames).
+		PrefabRegistry.Register<HeadsDisplay>(h =>
+		{
+			for (int i = 1; i <= 5; i++)
+				HeadsViews.Widgets<UISpriteAnimation>(h.cloneBody, "title" + i);
+		});
+		// An outfit entry's selection frame starts hidden; its screen is the outfit screen it lies in
+		// (ItemsViews), not a blank one of its own.
+		PrefabRegistry.Register<CloakItemScript>(c =>
+		{
+			c.Frame.SetActive(false);
+			Object.Destroy(c.padCloak.gameObject);
+		});
+	}
+}
