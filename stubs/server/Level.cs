@@ -288,7 +288,8 @@ namespace ServerStandIn
 
 			void CastSkill(uint sid, uint to_iid)
 			{
-				XmlElement sk = side.Conf("skils", "//skill[@id='" + sid + "']");
+				// The rage skills (skils.xml angryskill) are cast as the others, though no character learns them.
+				XmlElement sk = side.Conf("skils", "//skill[@id='" + sid + "'] | //angryskill[@id='" + sid + "']");
 				Console.WriteLine("[server] " + ch.name + " casts skill " + sid + (to_iid != 0 ? " at " + to_iid : ""));
 				s2c_cast_skill_res res = new s2c_cast_skill_res();
 				res.res = sk != null ? 1 : ERR_UNKNOWN;
