@@ -1,6 +1,6 @@
 // The inspector values of the item notices' prefabs (the host's part, as the scenes are): the corner
 // notice's count buttons for a batch use; the trial pages and the first skill-use tip start hidden
-// (the code shows each).
+// (the code shows each); the ride page's buy buttons.
 using UnityEngine;
 
 static class NoticeViews
@@ -12,6 +12,9 @@ static class NoticeViews
 		{
 			foreach (GameObject page in new GameObject[] { p.ExperiencetigerPage, p.BuffOverPage, p.BuyTigerPage, p.ExperienceCloakPage, p.ExperiencePandaPage })
 				page.SetActive(false);
+			// The ride page's buy buttons (each named after its ride when the page is built).
+			Program.Button(p.Buybtn1, new EventDelegate(() => p.buyitem(p.Buybtn1)));
+			Program.Button(p.Buybtn2, new EventDelegate(() => p.buyitem(p.Buybtn2)));
 		});
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{
