@@ -97,7 +97,6 @@ public class AchivesData
             {
                 c2s_set_cur_archive msg = new c2s_set_cur_archive();
                 msg.archiveid = achid;
-                msg.is_active = true;
                 NetworkManager.ClientHandle.Send(msg);
             }
         }

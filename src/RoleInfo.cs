@@ -599,9 +599,12 @@ public class RoleInfo
 		mp = Math.Min(max_mp, Math.Max(0, mp + add));
 	}
 
+	/// <summary>A cast's rage change; below a full bar (1000) the rage skill is no longer in use.</summary>
 	public void on_angery_v_change(int add)
 	{
 		agry = Math.Max(0, agry + add);
+		if (agry < 1000)
+			isUsingAngrySkill = false;
 	}
 
 	public void on_skexp_change(int add)

@@ -1,14 +1,14 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// Shows or hides title archiveid.
+	/// Shows or hides title archiveid; a request that names only the title (AchivesData.ActiveAchive) puts it on.
 	/// </summary>
 	[MessagePortal(10032)]
 	public class c2s_set_cur_archive : Protocol_base
 	{
 		public const ushort t_msg_type = 10032;
 		public uint archiveid;
-		public bool is_active;
+		public bool is_active = true;
 
 		public c2s_set_cur_archive()
 		{
