@@ -175,6 +175,9 @@ public class SkillPanel : PadBase
 		return info;
 	}
 
+	/// <summary>
+	/// The page's slot of that name, made from the template (and shown) the first time.
+	/// </summary>
 	private T Slot<T>(T template, GameObject page, string name) where T : Component
 	{
 		Transform row = page.transform.Find(name);
@@ -302,17 +305,10 @@ public class SkillPanel : PadBase
 		System.Collections.Generic.List<skillbooks> books = GameDataManager.skillData.books;
 		for (int i = 0; i < books.Count; i++)
 		{
-			Transform slot = page3.transform.Find("book" + books[i].bkid);
-			if (slot == null)
-			{
-				slot = ((bookSkill)Instantiate(bookTemplate)).transform;
-				slot.name = "book" + books[i].bkid;
-				slot.parent = page3.transform;
-				slot.gameObject.SetActive(true);
-				uint bkid = books[i].bkid;
-				UIEventListener.Get(slot.gameObject).onClick = go => SelectBook(bkid);
-			}
-			slot.GetComponent<bookSkill>().Setbook(books[i]);
+			bookSkill slot = Slot(bookTemplate, page3, "book" + books[i].bkid);
+			uint bkid = books[i].bkid;
+			UIEventListener.Get(slot.gameObject).onClick = go => SelectBook(bkid);
+			slot.Setbook(books[i]);
 		}
 		if (selBook == 0 && books.Count > 0)
 		{

@@ -56,9 +56,7 @@ namespace ServerStandIn
 				ItemInfo[] take = new ItemInfo[needs.Count];
 				for (int i = 0; i < needs.Count; i++)
 				{
-					foreach (ItemInfo it in me.bag.Values)
-						if (it.tpid == U((XmlElement)needs[i], "upitm") && it.cnt >= U((XmlElement)needs[i], "upitmcnt"))
-							take[i] = it;
+					take[i] = Stack(U((XmlElement)needs[i], "upitm"), U((XmlElement)needs[i], "upitmcnt"));
 					if (take[i] == null)
 					{
 						Refuse(req, ERR_NO_ITEM);

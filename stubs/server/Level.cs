@@ -182,12 +182,7 @@ namespace ServerStandIn
 				uint[] cnt = LevelCnt(U(conf, "tpid"));
 				XmlElement buy = (XmlElement)conf.SelectSingleNode("canbuy_enter_lvl_conf");
 				XmlElement itm = (XmlElement)conf.SelectSingleNode("diff_lvl[@lv='" + Math.Max(1u, diff) + "']/cost/expenditm");
-				ItemInfo have = null;
-				foreach (ItemInfo it in me.bag.Values)
-				{
-					if (itm != null && it.tpid == U(itm, "tpid") && it.cnt >= U(itm, "cnt", 1))
-						have = it;
-				}
+				ItemInfo have = itm == null ? null : Stack(U(itm, "tpid"), U(itm, "cnt", 1));
 				bool free = !conf.HasAttribute("daycnt") || cnt[0] < U(conf, "daycnt");
 				if ((itm != null && have == null) || (!free && (buy == null || cnt[1] >= U(buy, "cnt"))))
 				{

@@ -347,24 +347,23 @@ namespace ServerStandIn
 			/// </summary>
 			bool Take(uint tpid, uint cnt)
 			{
+				ItemInfo it = Stack(tpid, cnt);
+				if (it != null)
+					TakeItem(it, cnt);
+				return it != null;
+			}
+
+			/// <summary>
+			/// A bag stack of tpid holding at least cnt, or null.
+			/// </summary>
+			ItemInfo Stack(uint tpid, uint cnt)
+			{
 				foreach (ItemInfo it in me.bag.Values)
 				{
-					if (it.tpid != tpid || it.cnt < cnt)
-						continue;
-					it.cnt -= cnt;
-					if (it.cnt == 0)
-						me.bag.Remove(it.id);
-					s2c_bag_change change = new s2c_bag_change();
-					change.add = new List<ItemInfo>();
-					change.mod = new List<msg_itm>();
-					msg_itm mod = new msg_itm();
-					mod.id = it.id;
-					mod.cnt = it.cnt;
-					change.mod.Add(mod);
-					Send(change);
-					return true;
+					if (it.tpid == tpid && it.cnt >= cnt)
+						return it;
 				}
-				return false;
+				return null;
 			}
 		}
 	}

@@ -159,4 +159,10 @@ public static class PlayScene
 	{
 		PlayerLoop.OnClick(go);
 	}
+
+	/// <summary>Taps the child at path below parent.</summary>
+	public static void Click(Component parent, string path)
+	{
+		PlayerLoop.OnClick(parent.transform.Find(path).gameObject);
+	}
 }

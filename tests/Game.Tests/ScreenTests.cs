@@ -8,11 +8,6 @@ using Xunit;
 [Collection("online")]
 public class ScreenTests
 {
-	static void Click(Component parent, string child)
-	{
-		PlayerLoop.OnClick(parent.transform.Find(child).gameObject);
-	}
-
 	// Each HUD button opens its screen (the head: the player's own info, asked of the server) and
 	// the screen's close button closes it.
 	[Fact]
@@ -26,12 +21,12 @@ public class ScreenTests
 			PadBase[] screens = { GUIManager.BagPanel, GUIManager.SkillPanel, GUIManager.PadRank, GUIManager.SystemPanel, GUIManager.MarryPanel, GUIManager.ForgePanel, GUIManager.ComposePanel, GUIManager.padXunshou, GUIManager.FirstRechargePanel, GUIManager.QAPanel, GUIManager.Teampanel };
 			for (int i = 0; i < buttons.Length; i++)
 			{
-				Click(hud, buttons[i]);
+				PlayScene.Click(hud, buttons[i]);
 				Assert.True(screens[i].IsShow(), buttons[i]);
-				Click(screens[i], "btn_close");
+				PlayScene.Click(screens[i], "btn_close");
 				Assert.False(screens[i].IsShow(), buttons[i]);
 			}
-			Click(hud, "btn_role");
+			PlayScene.Click(hud, "btn_role");
 			Assert.True(Online.Pump(() => GUIManager.RoleInfoPanel.IsShow()));
 			Assert.Equal("viewer", GUIManager.RoleInfoPanel.RoleName.text);
 		}

@@ -9,11 +9,6 @@ using Xunit;
 [FreshGame]
 public class ShopTests
 {
-	static void Click(Component dialog, string button)
-	{
-		PlayerLoop.OnClick(dialog.transform.Find(button).gameObject);
-	}
-
 	// The server's answers, handled without running frames (frame timers stand still).
 	static void Replies(Func<bool> done)
 	{
@@ -58,20 +53,20 @@ public class ShopTests
 			UIToolTipShop dialog = tips.ToolTipShop;
 			Assert.Equal(100, me.yb);
 			tips.ShowShopSecondPad(true, Gems(10004));
-			Click(dialog, "btn_add");
+			PlayScene.Click(dialog, "btn_add");
 			Assert.Equal("60", dialog.Price.text);
-			Click(dialog, "btn_buy");
+			PlayScene.Click(dialog, "btn_buy");
 			Assert.False(dialog.gameObject.activeSelf);
 			Online.Pump(() => bag.GetItemCount(10004) == 2);
 			Assert.Equal(40, me.yb);
 
 			tips.ShowShopSecondPad(true, Gems(10004));
-			Click(dialog, "btn_add");
+			PlayScene.Click(dialog, "btn_add");
 			Assert.Equal("1", dialog.num.value);
-			Click(dialog, "btn_buy");
+			PlayScene.Click(dialog, "btn_buy");
 			Online.Pump(() => me.yb == 10);
 			tips.ShowShopSecondPad(true, Gems(10004));
-			Click(dialog, "btn_buy");
+			PlayScene.Click(dialog, "btn_buy");
 			Assert.Equal("충전없이는 강해지기 힘들텐데？", tips.ToolPopTip.labMsg.text);
 			Online.Pump(() => false, 300);
 			Assert.Equal(3, bag.GetItemCount(10004));
@@ -168,7 +163,7 @@ public class ShopTests
 			PlayerLoop.OnClick(shop.bottom1);
 			UIToolTipShop dialog = UIToolTipManager.Instance.ToolTipShop;
 			Assert.Equal("30", dialog.Price.text);
-			Click(dialog, "btn_buy");
+			PlayScene.Click(dialog, "btn_buy");
 			Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10004) == 1);
 			GameDataManager.itemData.UseItem(10004);
 			Online.Pump(() => PlayerManager.characterInfo.isVip);
@@ -202,8 +197,8 @@ public class ShopTests
 			PlayerLoop.OnType(tip.num.gameObject, "5");
 			Assert.Equal("3", tip.num.value);
 			Assert.Equal("[ffffff]30[-]", tip.Price.text);
-			Click(tip, "btn_minus");
-			Click(tip, "btn_buy");
+			PlayScene.Click(tip, "btn_minus");
+			PlayScene.Click(tip, "btn_buy");
 			Assert.False(tip.gameObject.activeSelf);
 			string bought = "2회의 도전기회를 구입，20다이아 사용하셨습니다.";
 			Replies(() => tips.ToolPopTip.labMsg.text == bought);
@@ -212,10 +207,10 @@ public class ShopTests
 
 			tip.SetMsg(10, 3, 2);
 			tips.ShowToolPvpBuyCountTip();
-			Click(tip, "btn_add");
+			PlayScene.Click(tip, "btn_add");
 			Assert.Equal("1", tip.num.value);
 			me.yb = 5;
-			Click(tip, "btn_buy");
+			PlayScene.Click(tip, "btn_buy");
 			Assert.Equal("보유GOLD가 부족합니다.", tips.ToolPopTip.labMsg.text);
 			Online.Pump(() => false, 300);
 			Assert.Equal(5, me.yb);
@@ -242,7 +237,7 @@ public class ShopTests
 			PlayerLoop.OnClick(pad.bottom);
 			UIToolTipShop dialog = UIToolTipManager.Instance.ToolTipShop;
 			Assert.Equal("30", dialog.Price.text);
-			Click(dialog, "btn_buy");
+			PlayScene.Click(dialog, "btn_buy");
 			Online.Pump(() => PlayerManager.characterInfo.isVip);
 			Assert.True(PlayerManager.characterInfo.isVip);
 			Assert.Equal(0, PlayerManager.bagPacks.GetItemCount(10004));
@@ -275,13 +270,13 @@ public class ShopTests
 			tips.ShowMarketBuy(true, lot);
 			Assert.Equal("2", dialog.labCnt.text);
 			Assert.Equal("500", dialog.labPrice.text);
-			Click(dialog, "btn_buy");
+			PlayScene.Click(dialog, "btn_buy");
 			Assert.Equal("yb", tips.ToolPopTip.labMsg.text);
 			Assert.False(dialog.gameObject.activeSelf);
 
 			lot.yb = 40;
 			tips.ShowMarketBuy(true, lot);
-			Click(dialog, "btn_buy");
+			PlayScene.Click(dialog, "btn_buy");
 			Online.Pump(() => tips.ToolPopTip.labMsg.text == GameSide.ERR_UNKNOWN.ToString());
 			Assert.Equal(GameSide.ERR_UNKNOWN.ToString(), tips.ToolPopTip.labMsg.text);
 			Assert.Equal(100, PlayerManager.characterInfo.yb);

@@ -17,11 +17,6 @@ public class TitleTests
 		PlayerManager.characterInfo.iid = 1;
 	}
 
-	static void Click(Component parent, string path)
-	{
-		PlayerLoop.OnClick(parent.transform.Find(path).gameObject);
-	}
-
 	// The bag's title page lists the language table's titles, the owned one (Novice, granted at
 	// level 1) in colour; chosen, it is worn through the server and then shows its take-off button;
 	// a locked title has no wear button. A player in view who puts a title on shows it on its head.
@@ -35,16 +30,16 @@ public class TitleTests
 			new GameObject("MapManager").AddComponent<MapManager>();
 			BagPanel bag = GUIManager.BagPanel;
 			bag.ShowPad(true);
-			Click(bag, "btn_title");
+			PlayScene.Click(bag, "btn_title");
 			Assert.True(Online.Pump(() => bag.titles[0].isJiHuo));
 			Assert.False(bag.titles[2].isJiHuo);
-			Click(bag, "titlePage/titleGrid/0");
+			PlayScene.Click(bag, "titlePage/titleGrid/0");
 			Assert.Equal("Novice", bag.titleTips.text);
-			Click(bag, "titlePage/wearBtn");
+			PlayScene.Click(bag, "titlePage/wearBtn");
 			Assert.True(Online.Pump(() => bag.GetCurrentAchiveId() == 101));
 			Assert.True(bag.takeOffBtn.activeSelf);
 			Assert.Contains(101u, PlayerManager.characterInfo.achs);
-			Click(bag, "titlePage/titleGrid/2");
+			PlayScene.Click(bag, "titlePage/titleGrid/2");
 			Assert.False(bag.wearBtn.activeSelf);
 			Assert.False(bag.takeOffBtn.activeSelf);
 
@@ -72,16 +67,16 @@ public class TitleTests
 			XunshouScript pet = GUIManager.padXunshou;
 			pet.ShowPad(true);
 			Assert.Equal("[00ff00]100/100", pet.needpet_breeder_pt.text);
-			Click(pet, "btn_up");
+			PlayScene.Click(pet, "btn_up");
 			Assert.True(Online.Pump(() => GUIManager.BagPanel.GetCurrentAchiveId() == 102));
 			Assert.Equal("1급", pet.Gradetxt.text);
 			Assert.Equal("[ff0000]0/100", pet.needpet_breeder_pt.text);
 			Assert.True(pet.ReceiveBtn.activeSelf);
-			Click(pet, "btn_up");
+			PlayScene.Click(pet, "btn_up");
 			Assert.Equal("먼저 신수보석을 수령하세요", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
-			Click(pet, "ReceiveBtn");
+			PlayScene.Click(pet, "ReceiveBtn");
 			Assert.True(Online.Pump(() => pet.ReceiveAWD.activeSelf));
-			Click(pet, "btn_up");
+			PlayScene.Click(pet, "btn_up");
 			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text != "먼저 신수보석을 수령하세요"));
 			Assert.Equal(SystemManager.database.GetLanguagePark("ServerErrorCode", GameSide.ERR_PET.ToString()), UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 			Assert.Equal(1u, PlayerManager.characterInfo.pet_breeder_lvl);
