@@ -75,13 +75,14 @@ public static class Program
 		UpdateManager um = patcher.AddComponent<UpdateManager>();
 		um.assetIp = web + "/patch";
 		um.resAssetIp = new string[] { web + "/patch", web + "/patch", web + "/patch" };
-		// The board's tabs are buttons named 1..n, each with its title label.
+		// The board's tabs are buttons named 1..n, each with its title label; a tab shows its notice.
 		um.AnounceMent.SetActive(false);
 		um.ButtonLable = new UILabel[3];
 		for (int i = 0; i < um.ButtonLable.Length; i++)
 		{
 			GameObject tab = Child(um.AnounceMent, (i + 1).ToString());
 			um.ButtonLable[i] = Child(tab, "Label").AddComponent<UILabel>();
+			Button(tab, new EventDelegate(() => um.ClickAnounceButton(tab)));
 		}
 		um.AnounceMentContent.transform.parent = Child(um.AnounceMent, "ScrollView").transform;
 		Button(Child(um.AnounceMent, "btn_enter"), new EventDelegate(um, "LoadLoginStep"));
@@ -152,6 +153,9 @@ public static class Program
 		{
 			slots[i].name = "char_c_" + i;
 			slots[i].transform.parent = cb.mCharChoosePanel.transform;
+			// The slot's job, level and head stand under it, so they hide with it.
+			foreach (string part in new string[] { "_job", "_level", "_head" })
+				((Component)typeof(CharacterBuilder).GetField("mChar_c_" + (i + 1) + part).GetValue(cb)).transform.parent = slots[i].transform;
 			Toggle(slots[i], 1, new EventDelegate(cb, "OnClickChar"));
 		}
 		Button(Child(cb.mCharChoosePanel, "btn_enter"), new EventDelegate(() => cb.OnClickEnter(false)));

@@ -240,7 +240,7 @@ public class EventsTests
 	}
 
 	// A character of no camp is offered the picker; confirming with no side chosen shows the alert, a
-	// side chosen and confirmed becomes the character's camp and closes the picker.
+	// side chosen and confirmed becomes the character's camp, named on the main screen, and closes the picker.
 	[Fact]
 	public void CampPickerSetsTheCamp()
 	{
@@ -256,6 +256,7 @@ public class EventsTests
 			UICamera.Tap(pick.transform.Find("good").gameObject);
 			UICamera.Tap(pick.transform.Find("btn_sure").gameObject);
 			Assert.True(Online.Pump(() => PlayerManager.characterInfo.camp == 1));
+			Assert.Equal("1레벨 선의 진영", GUIManager.MainGUIPanel.Lable_Name.text);
 			Assert.False(pick.IsShow());
 		}
 	}

@@ -12,8 +12,9 @@ public class StartCollection
 [Collection("start")]
 public class StartTests
 {
-	// The start path of example/first-run.txt, headless: patch, log in, create a character and
-	// enter the map with it; the main screen then shows that character.
+	// The start path of example/first-run.txt, headless: patch (the board's second tab shows its
+	// notice), log in, create a character (a second one made and deleted leaves no slot text of
+	// it) and enter the map with it; the main screen then shows that character.
 	[Fact]
 	public void FirstRunEndsOnTheMainScreenWithTheCreatedCharacter()
 	{
@@ -24,6 +25,9 @@ public class StartTests
 		Program.Start(null);
 		PlayerLoop.Run(new StringReader(File.ReadAllText(Path.Combine(Application.dataPath, "..", "example", "first-run.txt"))));
 
+		string run = PlayerLoop.Output.ToString();
+		Assert.Contains("AnounceMentContent  text=\"Double experience on the weekend.\"", run);
+		Assert.DoesNotContain("Archer", run.Substring(run.LastIndexOf("> click btn_sure")));
 		Assert.Equal("Hero", PlayerManager.characterInfo.name);
 		Pad_MainGUI main = GUIManager.MainGUIPanel;
 		Assert.True(main.gameObject.activeInHierarchy);
