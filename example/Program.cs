@@ -1,8 +1,9 @@
 // The start: the host's part of the game, what Unity and the scenes do before the game's own code
 // runs. It starts the server stand-in on 127.0.0.1 (free ports) unless given the web address of
 // one (--server HOST:PORT), registers the scenes the game loads by name as the root objects,
-// components and inspector values they hold (no art), loads the first scene (the update scene)
-// and runs the player loop on typed commands: standard input, or the command file given.
+// components and inspector values they hold (no art), loads the first scene (the update scene,
+// or the one --scene names: Tools, the asset tools, with NAME=VALUE settings) and runs the player
+// loop on typed commands: standard input, or the command file given.
 using System;
 using System.IO;
 using System.Reflection;
@@ -14,18 +15,24 @@ public static class Program
 {
 	// The web side of the game's servers, "host:port".
 	static string web;
+	// The asset tools' settings given to the start (NAME=VALUE).
+	public static readonly System.Collections.Generic.List<string> toolSettings = new System.Collections.Generic.List<string>();
 
 	public static int Main(string[] args)
 	{
-		string server = null, commands = null;
+		string server = null, commands = null, scene = "Update";
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--server" && i + 1 < args.Length)
 				server = args[++i];
+			else if (args[i] == "--scene" && i + 1 < args.Length)
+				scene = args[++i];
+			else if (args[i].Contains("="))
+				toolSettings.Add(args[i]);
 			else
 				commands = args[i];
 		}
-		Start(server);
+		Start(server, scene);
 		PlayerLoop.Run(commands == null ? Console.In : File.OpenText(commands));
 		// The stand-in's and the game's socket threads end with the program.
 		Environment.Exit(0);
@@ -35,7 +42,7 @@ public static class Program
 	/// <summary>
 	/// Starts the stand-in (server null), registers the scenes and loads the first one.
 	/// </summary>
-	public static void Start(string server)
+	public static void Start(string server, string scene = "Update")
 	{
 		if (server == null)
 		{
@@ -59,7 +66,8 @@ public static class Program
 		SceneRegistry.Register("CharacterBuilder", CharacterBuilderScene);
 		SceneRegistry.Register("land0", Land0);
 		SceneRegistry.Register("FreedomStar", FreedomStar);
-		UnityEngine.SceneManagement.SceneManager.LoadScene("Update");
+		SceneRegistry.Register("Tools", ToolsScene);
+		UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
 	}
 
 	// ---- the scenes ----
@@ -245,6 +253,31 @@ public static class Program
 		Root("BossGraveManager").AddComponent<BossGraveManager>();
 		Root("DropItemManager").AddComponent<DropItemManager>();
 		Root("LuaBindingPanel").AddComponent<LuaBindingPanel>();
+		Activate();
+	}
+
+	/// <summary>
+	/// The asset tools' scene (the editor's): the menu with the settings given (NAME=VALUE, a
+	/// SourceToolMenu field), MyCopyFile and the tool named by tool=CLASS, which runs from its Start;
+	/// AnalysisAndClassify reads the tables of the scene's DataBase, parsed as its editor hook does.
+	/// </summary>
+	static void ToolsScene()
+	{
+		GameObject tools = Root("SourceToolMenu");
+		SourceToolMenu menu = tools.AddComponent<SourceToolMenu>();
+		tools.AddComponent<MyCopyFile>();
+		DataBase db = Root("DataBase").AddComponent<DataBase>();
+		FillDataBase(db);
+		db.ParserTextAssetHook();
+		foreach (string setting in toolSettings)
+		{
+			string[] kv = setting.Split(new char[] { '=' }, 2);
+			FieldInfo f = typeof(SourceToolMenu).GetField(kv[0]);
+			if (kv[0] == "tool")
+				tools.AddComponent(typeof(SourceToolMenu).Assembly.GetType(kv[1]));
+			else
+				f.SetValue(menu, Convert.ChangeType(kv[1], f.FieldType));
+		}
 		Activate();
 	}
 

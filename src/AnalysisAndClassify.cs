@@ -777,7 +777,7 @@ public class AnalysisAndClassify : MonoBehaviour
     }
 
     /// <summary>
-    /// Walks only the array elements. An element that has the key contributes its id, and its
+    /// Walks the values of a container (array elements, dictionary values). An element that has the key contributes its id, and its
     /// children are not searched. An element without the key is searched recursively. The list for
     /// mapID must already exist in dic.
     /// </summary>
@@ -785,21 +785,21 @@ public class AnalysisAndClassify : MonoBehaviour
     {
         try
         {
-            if (vari != null && vari._arr != null && vari._arr.Count > 0)
+            if (vari != null && vari._dct != null && vari._dct.Count > 0)
             {
-                for (int i = 0; i < vari._arr.Count; i++)
+                for (int i = 0; i < vari._dct.Count; i++)
                 {
-                    if (vari._arr[i].ContainsKey(targetType) == true)
+                    if (vari._dct[i].ContainsKey(targetType) == true)
                     {
                         // Duplicate ids within one map are stored only once.
-                        if (!dic[mapID].Contains(vari._arr[i][targetType]._int))
+                        if (!dic[mapID].Contains(vari._dct[i][targetType]._int))
                         {
-                            dic[mapID].Add(vari._arr[i][targetType]._int);
+                            dic[mapID].Add(vari._dct[i][targetType]._int);
                         }
                     }
                     else
                     {
-                        RecursionSearch(mapID, vari._arr[i], targetType, dic);
+                        RecursionSearch(mapID, vari._dct[i], targetType, dic);
                     }
                 }
             }

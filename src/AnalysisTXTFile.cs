@@ -57,18 +57,18 @@ public class AnalysisTXTFile : MonoBehaviour
                 for (int i = 0; i < arr.Length; i++)
                 {
                     // str is kept across lines and files, so each missing-file line is filed under
-                    // the latest category seen.
+                    // the latest category seen, and skipped after a name of no known kind.
                     if (arr[i].Contains(".txt") && !dataDic.ContainsKey(arr[i]))
                     {
                         str = SwitchStr(arr[i]);
 
-                        if (!dataDic.ContainsKey(str))
+                        if (str != null && !dataDic.ContainsKey(str))
                         {
                             dataDic.Add(str, new List<string>());
                         }
                     }
 
-                    if (arr[i].Contains("找不到文件"))
+                    if (str != null && arr[i].Contains("找不到文件"))
                     {
                         string[] data = arr[i].split("找不到文件");
 

@@ -102,29 +102,29 @@ public class CommonFileFiltrate : MonoBehaviour
                 string floderName = null;
 
 
-                // Paths are split on "\\". Ordinary files keep only their parent folder name.
-                // Shader files keep the path from that word on, e.g. "...\\shader\\a\\b.x" becomes
-                // "shader/a/".
-                if (!files[i].FullName.Contains("\\shader") && !files[i].FullName.Contains("\\uishader"))
+                // Paths are split on the platform's separator. Ordinary files keep only their parent
+                // folder name. Shader files keep the path from that word on, e.g. ".../shader/a/b.x"
+                // becomes "shader/a/".
+                if (!files[i].FullName.Contains(Path.DirectorySeparatorChar + "shader") && !files[i].FullName.Contains(Path.DirectorySeparatorChar + "uishader"))
                 {
-                    floderName = files[i].FullName.Substring(0, files[i].FullName.LastIndexOf("\\"));
+                    floderName = files[i].FullName.Substring(0, files[i].FullName.LastIndexOf(Path.DirectorySeparatorChar));
 
-                    floderName = floderName.Substring(floderName.LastIndexOf("\\") + 1) + "/";
+                    floderName = floderName.Substring(floderName.LastIndexOf(Path.DirectorySeparatorChar) + 1) + "/";
                 }
                 else
                 {
-                    if (files[i].FullName.Contains("\\shader"))
+                    if (files[i].FullName.Contains(Path.DirectorySeparatorChar + "shader"))
                     {
                         floderName = files[i].FullName.Substring(files[i].FullName.IndexOf("shader"));
 
-                        floderName = floderName.Substring(0, floderName.LastIndexOf("\\")) + "/";
+                        floderName = floderName.Substring(0, floderName.LastIndexOf(Path.DirectorySeparatorChar)) + "/";
                     }
 
-                    if (files[i].FullName.Contains("\\uishader"))
+                    if (files[i].FullName.Contains(Path.DirectorySeparatorChar + "uishader"))
                     {
                         floderName = files[i].FullName.Substring(files[i].FullName.IndexOf("uishader"));
 
-                        floderName = floderName.Substring(0, floderName.LastIndexOf("\\")) + "/";
+                        floderName = floderName.Substring(0, floderName.LastIndexOf(Path.DirectorySeparatorChar)) + "/";
                     }
                 }
 

@@ -68,12 +68,13 @@ public class PatcherTests
 	}
 
 	// AnalysisTXTFile, started with the menu's settings, files each missing bundle of the copy
-	// logs under the kind of the last log name seen and writes the numbered list beside them.
+	// logs under the kind of the last log name seen (none under a name of no known kind) and
+	// writes the numbered list beside them.
 	[Fact]
 	public void AnalysisTxtFileSortsMissingBundlesOfTheLogsByKind()
 	{
 		string dir = TempDir();
-		File.WriteAllText(dir + "log1.log", "character.txt\n找不到文件character/hero.unity3d\n找不到文件character/hero.unity3d\naudio.txt\n找不到文件audio/hit.unity3d\n");
+		File.WriteAllText(dir + "log1.log", "character.txt\n找不到文件character/hero.unity3d\n找不到文件character/hero.unity3d\nlua.txt\n找不到文件lua/main.unity3d\naudio.txt\n找不到文件audio/hit.unity3d\n");
 		GameObject tools = new GameObject("tools");
 		SourceToolMenu menu = tools.AddComponent<SourceToolMenu>();
 		menu.analysisTxtPath = dir;
@@ -85,5 +86,55 @@ public class PatcherTests
 		List<string> lines = new List<string>(File.ReadAllLines(dir + "MissFiles.txt")).ConvertAll(l => l.Trim());
 		lines.RemoveAll(l => l.Length == 0);
 		Assert.Equal(new[] { "1.character", "character/hero.unity3d", "2.audio", "audio/hit.unity3d" }, lines.ToArray());
+	}
+
+	// CommonFileFiltrate copies the source's bundles that the target folder holds nowhere into
+	// the target's FiltrateDirectory, each under its folder.
+	[Fact]
+	public void CommonFileFiltrateCopiesTheBundlesTheTargetLacks()
+	{
+		string source = TempDir();
+		string target = TempDir();
+		Directory.CreateDirectory(source + "assetbundles/character");
+		Directory.CreateDirectory(target + "assetbundles/LuaConfig/character");
+		File.WriteAllText(source + "assetbundles/character/hero.unity3d", "hero");
+		File.WriteAllText(source + "assetbundles/character/bear.unity3d", "bear");
+		File.WriteAllText(target + "assetbundles/LuaConfig/character/hero.unity3d", "hero");
+		GameObject tools = new GameObject("tools");
+		SourceToolMenu menu = tools.AddComponent<SourceToolMenu>();
+		menu.fatherSourceFilePath = source;
+		menu.fatherTargetFilePath = target;
+		tools.AddComponent<MyCopyFile>();
+		tools.AddComponent<CommonFileFiltrate>();
+		PlayerLoop.Step(1);
+		Object.Destroy(tools);
+
+		string[] copied = Directory.GetFiles(target + "assetbundles/FiltrateDirectory", "*", SearchOption.AllDirectories);
+		Assert.Equal(new[] { target + "assetbundles/FiltrateDirectory/character/bear.unity3d" }, copied);
+		Assert.Equal("bear", File.ReadAllText(copied[0]));
+	}
+
+	// The asset tools' scene from the start (--scene Tools, tool=AnalysisAndClassify): of the
+	// sample bundles, those the tables name go to LuaConfig, a map's scene and the monsters of
+	// its level config under the map's name; a bundle nothing names stays behind.
+	[Fact]
+	public void ToolsSceneCopiesTheBundlesTheGameNames()
+	{
+		// The level config and a map file as the game keeps them once downloaded.
+		string server = Path.Combine(Application.dataPath, "server");
+		Directory.CreateDirectory(DLManager.LocalAssetsPath + "config");
+		File.WriteAllBytes(DLManager.LocalAssetsPath + "config/level.cxml", ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "level.xml"))));
+		File.WriteAllBytes(DLManager.LocalAssetsPath + "map3.cxml", ConfigBuilder.BuildMap(File.ReadAllBytes(Path.Combine(server, "maps.xml")), 3));
+		string target = Path.Combine(Path.GetTempPath(), "tools-" + Path.GetRandomFileName());
+		Program.toolSettings.AddRange(new string[] { "tool=AnalysisAndClassify", "PCPlatfor=false", "androidPlatfor=true",
+			"fatherSourceFilePath=" + Path.Combine(Application.dataPath, "tools", "bundles"), "fatherTargetFilePath=" + target });
+		Program.Start(null, "Tools");
+		PlayerLoop.Step(2);
+
+		string copied = Path.Combine(target, "assetbundles_android");
+		Assert.True(File.Exists(Path.Combine(copied, "LuaConfig", "character", "player_warrior.prefab.unity3d")));
+		Assert.True(File.Exists(Path.Combine(copied, "backgroundAsset", "map3", "scene", "map3.unity3d")));
+		Assert.True(File.Exists(Path.Combine(copied, "backgroundAsset", "map3", "character", "mon_wolf.prefab.unity3d")));
+		Assert.Empty(Directory.GetFiles(target, "mon_bear*", SearchOption.AllDirectories));
 	}
 }
