@@ -18,6 +18,7 @@ public class HeadTextDisplay : MonoBehaviour
 			public float endTime;
 			public Vector3 startPos;
 			public int curveflag;
+			public UILabel label;
 		}
 
 		public List<Entry> entries = new List<Entry>();
@@ -36,6 +37,11 @@ public class HeadTextDisplay : MonoBehaviour
 			e.endTime = e.showTime + stay;
 			e.startPos = pos;
 			e.curveflag = curveflag;
+			// Each text is a label of its own below the texts' object while it stays.
+			GameObject go = new GameObject("text");
+			go.transform.SetParent(transform);
+			e.label = go.AddComponent<UILabel>();
+			e.label.text = text;
 			entries.Add(e);
 		}
 
@@ -45,6 +51,7 @@ public class HeadTextDisplay : MonoBehaviour
 			{
 				if (entries[i].endTime < Time.time)
 				{
+					Destroy(entries[i].label.gameObject);
 					entries.RemoveAt(i);
 				}
 			}

@@ -3,4 +3,7 @@ public class LevelExperienceData
 {
     [ColumnMapping("Level")]
     public int Level;
+    /// <summary>The exp that passes this level (the main screen's exp bar is full at it).</summary>
+    [ColumnMapping("Exp")]
+    public int Exp;
 }

@@ -86,13 +86,24 @@ public class MonsterController : BaseController
 		Cross.Variant mon = LoadConfigManager.svrMonsterConfig.get_monster_data(info.mid);
 		if (mon != null && mon.ContainsKey("hp"))
 			components.health.maxHp = components.health.currenthp = mon["hp"]._int;
-		PlayerManager.Instance.AddHeadHudText(GUID);
+		PlayerManager.Instance.AddHeadHudText(GUID, CacheTrans);
 		if (GUIManager.headsDisplay)
 		{
 			mHeadInfoIndex = GUIManager.headsDisplay.AddHeadInfo(CoreModel != null ? CoreModel : MainObject, (int)ObType, Name, 0u);
 			GUIManager.headsDisplay.UpdateHeadDisplay(this);
+			// A monster with lines for the player's level (the monster speech table) says one.
+			Cantalk = SystemManager.database.BossTalkTips((int)PlayerManager.characterInfo.level, mid) != null;
+			if (Cantalk)
+				GUIManager.headsDisplay.MonsterSpeak(this, true);
 		}
 		MonsterManager.Instance.AddMonster(this);
+	}
+
+	/// <summary>Its speech bubble follows it, and hides once it is dead or gone.</summary>
+	void LateUpdate()
+	{
+		if (Cantalk && GUIManager.headsDisplay)
+			GUIManager.headsDisplay.Updatemonstertalkpos(this);
 	}
 
 	/// <summary>Killed: it falls, and after delay seconds its body leaves the map.</summary>

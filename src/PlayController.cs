@@ -379,7 +379,7 @@ public class PlayController : MovCharacterController
         ModelReadyInit(false);
         SkillManager.CreateShadow(CoreModel, 1f, go => { shadow = go.transform; });
 
-        PlayerManager.Instance.AddHeadHudText(GUID);
+        PlayerManager.Instance.AddHeadHudText(GUID, CacheTrans);
         PlayerManager.Instance.InitialHudtext(this);
         PlayerManager.Instance.mission.setMissions(0);
 

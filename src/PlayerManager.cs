@@ -211,11 +211,15 @@ public class PlayerManager : MonoBehaviour
 		}
 	}
 
-	/// <summary>The floating texts (damage, healing) over a unit of that GUID.</summary>
-	public void AddHeadHudText(uint guid)
+	/// <summary>The floating texts (damage, healing) over a unit of that GUID, starting from its transform.</summary>
+	public void AddHeadHudText(uint guid, Transform target)
 	{
-		if (HeadTextEffectManager.Instance != null)
-			HeadTextEffectManager.Instance.AddParticipant(guid);
+		if (HeadTextEffectManager.Instance == null)
+			return;
+		HeadTextEffectManager.Instance.AddParticipant(guid);
+		HeadTextDisplay display = HeadTextEffectManager.GetHeadTextDisplayByPlayerId(guid);
+		if (display != null)
+			display.target = target;
 	}
 
 	/// <summary>The player's head bar starts from the record's hp.</summary>

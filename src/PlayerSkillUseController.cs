@@ -49,6 +49,19 @@ public class PlayerSkillUseController : MonoBehaviour
 		}
 	}
 
+	/// <summary>Each slot's label shows the seconds left of its cooldown (SkillCdController), blank when none.</summary>
+	void Update()
+	{
+		for (int pos = 0; pos < _buttons.Length && SkillCdController.Instance != null; pos++)
+		{
+			if (_buttons[pos] != null && _buttons[pos].cdLabel != null)
+			{
+				float left = SkillCdController.Instance.cdEndTime[pos] - Time.realtimeSinceStartup;
+				_buttons[pos].cdLabel.text = left > 0 ? left.ToString("0.0") : "";
+			}
+		}
+	}
+
 	/// <summary>Casts the skill of the slot unless it is locked or empty.</summary>
 	public void Cast(SkillBtnContainer sbc)
 	{

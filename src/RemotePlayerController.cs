@@ -70,7 +70,7 @@ public class RemotePlayerController : BaseController
 		IsInitial = true;
 		ModelReadyInit(false);
 		PlayerManager.Instance.Recipients[IID] = this;
-		PlayerManager.Instance.AddHeadHudText(GUID);
+		PlayerManager.Instance.AddHeadHudText(GUID, CacheTrans);
 		if (GUIManager.headsDisplay)
 		{
 			mHeadInfoIndex = GUIManager.headsDisplay.AddHeadInfo(CoreModel, (int)ObType, p.name, p.camp, false, -1, 0, null, null, null, p.clanid);

@@ -272,7 +272,7 @@ public class RoleInfo
 		carr = (int)msg.carr;
 		sex = msg.sex;
 		camp = msg.camp;
-		level_ = msg.level;
+		SetLevel(msg.level);
 		exp = msg.exp;
 		gold = msg.gold;
 		yb = msg.yb;
@@ -282,7 +282,7 @@ public class RoleInfo
 	{
 		cid = msg.cid;
 		name = msg.name;
-		level_ = msg.level;
+		SetLevel(msg.level);
 		max_hp = msg.max_hp;
 		hp = msg.hp;
 	}
@@ -305,7 +305,7 @@ public class RoleInfo
 	{
 		if (msg.cid == cid && msg.level != level_)
 		{
-			level_ = msg.level;
+			SetLevel(msg.level);
 			LevelChanged = true;
 		}
 	}
@@ -329,8 +329,16 @@ public class RoleInfo
 	{
 		if (msg.level <= level_)
 			return;
-		level_ = msg.level;
+		SetLevel(msg.level);
 		LevelChanged = true;
+	}
+
+	/// <summary>The level, and the exp that passes it (max_exp_, the level table's Exp; 0 past the table).</summary>
+	void SetLevel(uint lvl)
+	{
+		level_ = lvl;
+		LevelExperienceData row;
+		max_exp_ = SystemManager.database != null && SystemManager.database.LevelExperienceDataIndexs.TryGetValue((int)lvl, out row) ? row.Exp : 0;
 	}
 
 	/// <summary>Experience gained (or lost); it never goes below zero.</summary>

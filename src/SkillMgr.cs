@@ -747,6 +747,11 @@ public class SkillMgr {
                 {
                     PlayController.Instance.components.skillmgr.AttackTarget(PlayController.Instance, sk);
                 }
+                // At no unit in view the cast is played (and its cooldown kept) as the caster's own.
+                if (targetid == 0)
+                {
+                    PlayController.Instance.HandleCastSkill(inst.IID, 0, (uint)sk.skillID, 0, null, null, null);
+                }
                 break;
             case 2://地面指向
                 NetSocket.Request.c2s_cast_ground_skill temp_data2 = new NetSocket.Request.c2s_cast_ground_skill();

@@ -257,9 +257,9 @@ public class mapPanel : PadBase
 			{
 				_selectId=MapManager.Instance.currentId;
                 _mapName.text = "현재：" + SystemManager.database.GetLanguagePark("mapName",_selectId+"");
-                _mapPos.text = "(" + PlayController.Instance.GetReadyBc().CacheTrans.position.x.ToString("F1") + ","+PlayController.Instance.GetReadyBc().CacheTrans.position.z.ToString("F1")+")";
 				OnChangeMap(MapManager.Instance.currentId);				
 			}
+			_mapPos.text = "(" + PlayController.Instance.transform.position.x.ToString("F1") + "," + PlayController.Instance.transform.position.z.ToString("F1") + ")";
 			UpdatePlayerPos();
             // Every opening scrolls the drop list back to its start.
             scrollBar.value = 0;

@@ -16,6 +16,9 @@ static class HeadsViews
 			Widgets<UILabel>(h.cloneBodyName, "name");
 			Widgets<UILabel>(h.cloneBodyDelyvery, "name");
 			Widgets<UILabel>(h.cloneEffName, "name");
+			// The monster speech bubble is not in the prefab: its first line clones it from cloneEffName.
+			Object.Destroy(h.monsterSpeak.gameObject);
+			h.monsterSpeak = null;
 		});
 	}
 

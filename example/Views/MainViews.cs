@@ -28,6 +28,8 @@ static class MainViews
 				p.BottomTips[i].SetActive(false);
 				Program.Button(p.BottomTips[i], new EventDelegate(p, tips[i]));
 			}
+			// The collect bar shows only while a collect runs (SetCollectBar).
+			p.collectBar.gameObject.SetActive(false);
 			// The HUD's buttons that open screens.
 			Button(p, "btn_friend", "OnClickFriend");
 			Button(p, "btn_chat", "OnClickOpenChat");

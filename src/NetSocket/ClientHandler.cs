@@ -756,10 +756,7 @@ namespace NetSocket
             }
         }
         /// <summary>
-        /// Reads a general-config string such as "101,102,103" and returns [101, 102, 103]. An
-        /// empty or non-numeric entry makes int.Parse throw. The exception is not caught here, so
-        /// it reaches the try in Send only because AdbrixData is called before that try; the
-        /// request then is not written.
+        /// Reads a general-config string such as "101,102,103" and returns [101, 102, 103].
         /// </summary>
         private List<int> IGAworksAdbrix(string key)
         {

@@ -77,10 +77,18 @@ namespace ServerStandIn
 						if (level.mons.Count == 0)
 							FinishLevel();
 						return true;
-					case c2s_respawn _:
+					case c2s_respawn rsp:
+						// In place (type 2) only for the respawn item, which it takes.
+						if (rsp.type == 2 && !Take(rsp.itmtp, 1))
+						{
+							Refuse(req, ERR_NO_ITEM);
+							return true;
+						}
+						Console.WriteLine("[server] " + ch.name + " respawns" + (rsp.type == 2 ? " in place, taking item " + rsp.itmtp : ""));
 						hurt = 0;
 						s2c_self_attchange att = new s2c_self_attchange();
 						att.hp = att.max_hp = MaxHp(ch);
+						att.mp = att.max_mp = 100;
 						Send(att);
 						// Back on the map where the player stands: the client's same-map entry brings it back to life.
 						SendMap();
@@ -302,9 +310,16 @@ namespace ServerStandIn
 				hit.iid = to_iid;
 				hit.hpchange = new msg_hpchange();
 				hit.hpchange.frm_iid = iid;
-				hit.hpchange.sid = sid;
 				hit.hpchange.hpadd = -dmg;
 				hit.hpchange.die = mon[1] <= 0;
+				// A plain hit carries its damage only (a skill id on a plain hit reads as immune); the
+				// killing blow also the skill, whose die type the fall plays, as a landed hit (3) so
+				// that its damage shows too.
+				if (hit.hpchange.die)
+				{
+					hit.hpchange.sid = sid;
+					hit.hpchange.hited = 3;
+				}
 				Send(hit);
 				if (mon[1] > 0)
 					return;
@@ -334,6 +349,27 @@ namespace ServerStandIn
 			}
 
 			/// <summary>
+			/// Raises the level while the exp passes the level's (general.xml lvl_exp): what passes it
+			/// carries into the next level.
+			/// </summary>
+			void LevelUp()
+			{
+				XmlElement row;
+				while ((row = side.Conf("general", "//lvl_exp[@lvl='" + ch.lvl + "']")) != null && me.exp >= U(row, "exp"))
+				{
+					me.exp -= U(row, "exp");
+					ch.lvl++;
+					s2c_lvl_up up = new s2c_lvl_up();
+					up.iid = iid;
+					up.level = ch.lvl;
+					Send(up);
+					s2c_mod_exp mod = new s2c_mod_exp();
+					mod.exp = -(int)U(row, "exp");
+					Send(mod);
+				}
+			}
+
+			/// <summary>
 			/// The level is won: the exp, gold, gems and items of its difficulty's win_awd or
 			/// score_awd_tm entry, or of a tower floor's fin_awd (as the result screen shows them), or else
 			/// of its awd entry; or lost: its difficulty's lose_awd (a ladder fight); then the result.
@@ -351,6 +387,7 @@ namespace ServerStandIn
 						s2c_mod_exp mod = new s2c_mod_exp();
 						mod.exp = (int)exp;
 						Send(mod);
+						LevelUp();
 					}
 					me.gold += U(awd, "gld");
 					me.yb += U(awd, "yb");

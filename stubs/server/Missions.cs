@@ -45,6 +45,7 @@ namespace ServerStandIn
 							s2c_mod_exp mod = new s2c_mod_exp();
 							mod.exp = (int)U(awd, "exp");
 							Send(mod);
+							LevelUp();
 							me.gold += U(awd, "gld");
 							SendMoney();
 						}
@@ -81,6 +82,7 @@ namespace ServerStandIn
 							s2c_mod_exp qexp = new s2c_mod_exp();
 							qexp.exp = (int)res2.ans.exp;
 							Send(qexp);
+							LevelUp();
 						}
 						me.quiz[ans.type].Add(res2.ans);
 						Send(res2);

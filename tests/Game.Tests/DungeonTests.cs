@@ -238,14 +238,23 @@ public class DungeonTests
 	}
 
 	// A monster the server announces takes its place in the world (its model, its name, its hp from
-	// the server's monster config) among the units skills target; a skill cast at it lowers its hp
-	// by the server's hp change, and the kill fells it and then takes it out of view.
+	// the server's monster config, its line) among the units skills target; a skill cast at it lowers
+	// its hp by the server's hp change, whose damage floats over it, and the kill fells it and then
+	// takes it out of view.
 	[Fact]
 	public void AnnouncedMonstersAreSpawnedHitAndKilled()
 	{
 		using (Online o = SignIn("hunter"))
 		{
 			new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			// The map entry (the start's, not built here) gives the iid the server gives its first
+			// player, whose hits float their damage.
+			PlayerManager.characterInfo.iid = 1;
+			// The head texts' pool, as the start makes it (cloned from the prefab once awake).
+			GameObject texts = new GameObject("HeadTextEffectManager");
+			texts.SetActive(false);
+			texts.AddComponent<HeadTextEffectManager>().HudTextPrefab.AddComponent<HeadTextDisplay>();
+			texts.SetActive(true);
 			// The monster config, as the login loads it (get_mons).
 			LoadConfigManager.svrMonsterConfig.LoadMonsterConfig(ConfigBuilder.BuildCxml(System.IO.File.ReadAllBytes(System.IO.Path.Combine(o.srv.DataDir, "mons.xml"))));
 			List<monstersC> mons = new List<monstersC>();
@@ -259,12 +268,17 @@ public class DungeonTests
 			Assert.Equal("Wolf", wolf.Name);
 			Assert.Equal(100, wolf.components.health.currenthp);
 			Assert.Same(wolf, PlayerManager.Instance.Recipients[wolf.IID]);
+			// The wolf says its line of the monster speech table.
+			Assert.True(wolf.Cantalk);
+			Assert.Equal("Grr!", GUIManager.headsDisplay.monsterSpeak.text);
 
 			c2s_cast_target_skill cast = new c2s_cast_target_skill();
 			cast.sid = 101;
 			cast.to_iid = wolf.IID;
 			NetworkManager.ClientHandle.Send(cast);
 			Assert.True(Online.Pump(() => wolf.components.health.currenthp == 40));
+			// The hit's damage floats up from the wolf.
+			Assert.Equal("-60", HeadTextEffectManager.GetHeadTextDisplayByPlayerId(wolf.GUID).hudText.entries[0].text);
 			NetworkManager.ClientHandle.Send(cast);
 			Assert.True(Online.Pump(() => wolf.isDead()));
 			Assert.True(Online.Pump(() => !inView.ContainsKey(mons[0].iid)));

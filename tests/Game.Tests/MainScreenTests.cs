@@ -332,3 +332,27 @@ public class MainScreenNewsTests
 		Assert.Contains("Bear", log.ToString());
 	}
 }
+
+[FreshGame]
+[Collection("online")]
+public class RespawnTests
+{
+	// An in-place respawn takes a revive stone: without one the server refuses it (the game's
+	// tip); with one bought it respawns, the stone gone and the hp and mp full.
+	[Fact]
+	public void InPlaceRespawnTakesTheReviveStone()
+	{
+		using (Online o = new Online("reviver", 1))
+		{
+			RoleInfo me = PlayerManager.characterInfo;
+			NetworkManager.ClientHandle.Send(new c2s_respawn { itmtp = 10005, type = 2 });
+			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "필요한 아이템이 없습니다"));
+			PlayerManager.bagPacks.BuyItemNormal(0, 10005, 1, 7, -1);
+			Assert.True(Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10005) == 1));
+			me.mp = 0;
+			NetworkManager.ClientHandle.Send(new c2s_respawn { itmtp = 10005, type = 2 });
+			Assert.True(Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10005) == 0 && me.mp == 100));
+			Assert.Equal(100, me.max_mp);
+		}
+	}
+}

@@ -64,3 +64,26 @@ public class RoleInfoTests
 		Assert.Equal(0, r.mp);
 	}
 }
+
+[FreshGame]
+[Collection("online")]
+public class LevelUpTests
+{
+	// A level's exp (the level table: 150 at level 1) is what its exp bar is read against; the
+	// server raises the level once the exp passes it, and what passed it carries into level 2 (500).
+	[Fact]
+	public void ExpPastTheLevelsRaisesIt()
+	{
+		using (Online on = new Online("climber", 1))
+		{
+			RoleInfo me = PlayerManager.characterInfo;
+			// The map entry (the start's, not built here) gives the iid the server gives its first player.
+			me.iid = 1;
+			Assert.Equal(150, me.max_exp_);
+			for (uint q = 1; q <= 16; q++)
+				NetworkManager.ClientHandle.Send(new c2s_answer { type = 1, qid = q, answer = 1 });
+			Assert.True(Online.Pump(() => me.level == 2 && me.exp == 10));
+			Assert.Equal(500, me.max_exp_);
+		}
+	}
+}
