@@ -281,6 +281,7 @@ public class UIExperienceTip : PadBase
                 if (_ride.buyitem != null && _ride.buyitem.Length == 2)
                 {
                     Cross.Variant tempitem = LoadConfigManager.svrItemConfig.get_item_conf(System.Convert.ToUInt32(_ride.buyitem[0]));
+                    setPrice1((int)tempitem["conf"]["yb"]._int32);
                     Buybtn1.name = _ride.buyitem[0];
 
 
@@ -732,6 +733,7 @@ public class UIExperienceTip : PadBase
             BtnEXperience.SetActive(true);
             BtnBuy.SetActive(false);
             Cross.Variant tempitem = LoadConfigManager.svrItemConfig.get_item_conf((uint)RIDEID[0]);
+            setPrice1((int)tempitem["conf"]["yb"]._int32);
 
             Buybtn1.name = RIDEID[0].ToString();
             int modelid = tempitem["conf"]["zqmodelid"]._int32;

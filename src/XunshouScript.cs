@@ -405,8 +405,8 @@ public class XunshouScript : PadBase
 					nobdata.atts = GUIManager.WuxunPanel.getAtt(dictionary);
 					nobdata.Combpt = UIUtility.GetAttToCombpt(dictionary, null);
 					this._petNextAttrData.Add(nobdata);
+					nobdata = new Nobdata();
 				}
-				else
 				{
 					if (variant != null && variant.ContainsKey("att"))
 					{
@@ -440,7 +440,7 @@ public class XunshouScript : PadBase
 	}
 
 	/// <summary>
-	/// Level n reads index n-1 in both caches; at the last level there is no next gain and the
+	/// Level n reads index n in both caches; at the last level there is no next gain and the
 	/// empty Nobdata is passed.
 	/// </summary>
 	private void setPetShowData(uint lvl, int pt)
@@ -453,10 +453,10 @@ public class XunshouScript : PadBase
 		}
 		if (lvl > 0u)
 		{
-			nobdata = this._petAttrData[(int)(lvl - 1u)];
-			if ((ulong)(lvl - 1u) < (ulong)((long)this._petNextAttrData.Count))
+			nobdata = this._petAttrData[(int)lvl];
+			if ((ulong)lvl < (ulong)((long)this._petNextAttrData.Count))
 			{
-				nobdata2 = this._petNextAttrData[(int)(lvl - 1u)];
+				nobdata2 = this._petNextAttrData[(int)lvl];
 			}
 		}
 		else if (lvl == 0u)

@@ -4,7 +4,7 @@
 //
 // The start calls PlayerLoop.Run(input) (commands on a reader, one a line) or PlayerLoop.Step(n)
 // (n frames, for tests). Commands: `click NAME|PATH`, `type NAME|PATH TEXT`, `key KEYCODE`,
-// `wait SECONDS`, `screen`, `quit`; lines starting with '#' are skipped. NAME or PATH finds an
+// `hold NAME|PATH SECONDS` (pressed that long, then let go), `wait SECONDS`, `screen`, `quit`; lines starting with '#' are skipped. NAME or PATH finds an
 // active object by name, or by its path of names from a root ("a/b/c"; a tail of the path will do).
 // NGUI joins its widgets through OnClick/OnType/Describe below.
 using System;
@@ -446,6 +446,18 @@ namespace UnityEngine
 					RunFrames(1);
 					return true;
 				}
+				case "hold":
+				{
+					int cut = rest.LastIndexOf(' ');
+					float t = 0f;
+					GameObject go = cut > 0 && float.TryParse(rest.Substring(cut + 1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out t) ? Lookup(rest.Substring(0, cut)) : null;
+					if (go == null) { Output.WriteLine("hold NAME|PATH SECONDS: no active object " + rest); return true; }
+					go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+					RunFrames(Mathf.Max(1, Mathf.CeilToInt(t * 30f - 1e-3f)));
+					go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+					RunFrames(1);
+					return true;
+				}
 				case "screen":
 					Screen();
 					return true;
@@ -465,7 +477,7 @@ namespace UnityEngine
 					return true;
 				}
 				default:
-					Output.WriteLine("commands: click NAME|PATH, type NAME|PATH TEXT, key KEYCODE, stick X Y [SECONDS], wait SECONDS, screen, quit");
+					Output.WriteLine("commands: click NAME|PATH, type NAME|PATH TEXT, key KEYCODE, stick X Y [SECONDS], hold NAME|PATH SECONDS, wait SECONDS, screen, quit");
 					return true;
 			}
 		}

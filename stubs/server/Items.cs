@@ -1,6 +1,7 @@
 // Server stand-in, the temporary warehouse: a new character finds general.xml's <tempware> items in
 // it (as rewards that did not fit the bag); the list is sent on asking, an item taken goes into the
 // bag, and a sort orders the list by item template. Trial items: a mission's accept lends them for a time.
+// A used item gives what its conf holds.
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -71,6 +72,25 @@ namespace ServerStandIn
 			{
 				foreach (XmlElement e in side.Confs("mis", "//mis[@id='" + misid + "']/accept/itm"))
 					AddItem(U(e, "tpid"), U(e, "cnt", 1), Now() + U(e, "tm"));
+			}
+
+			/// <summary>
+			/// A used item gives, each use, what its items.xml conf holds: its itm rows (tpid, cnt; a gift
+			/// bag) into the bag, its qexp skill points (an exp scroll).
+			/// </summary>
+			void UseContents(uint tpid, uint cnt)
+			{
+				XmlElement conf = side.Conf("items", "//item[@id='" + tpid + "']/conf");
+				if (conf == null)
+					return;
+				foreach (XmlElement itm in conf.SelectNodes("itm"))
+					AddItem(U(itm, "tpid"), U(itm, "cnt", 1) * cnt);
+				if (U(conf, "qexp") == 0)
+					return;
+				me.qexp += U(conf, "qexp") * cnt;
+				s2c_qexp_change pts = new s2c_qexp_change();
+				pts.add = (int)(U(conf, "qexp") * cnt);
+				Send(pts);
 			}
 
 			void SendTemp()

@@ -254,6 +254,7 @@ namespace ServerStandIn
 						{
 							UseVipCard(u.tpid);
 							UsePetTreat(u.tpid, System.Math.Max(1u, u.cnt));
+							UseContents(u.tpid, System.Math.Max(1u, u.cnt));
 						}
 						return true;
 					case c2s_mod_pkg_spc sp:

@@ -255,6 +255,9 @@ namespace ServerStandIn
 				Send(change);
 				s2c_eqp_list list = new s2c_eqp_list();
 				list.eqps = me.eqps;
+				// The worn items' forge levels; the stand-in keeps no gems or souls (their totals 0).
+				foreach (EquipInfo e in me.eqps)
+					list.eqp_flvl_total_lvl += e.flvl;
 				Send(list);
 			}
 

@@ -1,9 +1,10 @@
 // Server stand-in, the character's growth: skills (every skill of skils.xml, learnt at level 1 once
 // the character's class tier reaches the skill's carr_lvl, else sent unlearnt at level 0; a level up
-// costs the skill's qexp from the skill points), titles (Titles.cs), and the pet breeder (a new
+// costs the skill's qexp from the skill points, none past the skill's top lv), titles (Titles.cs), and the pet breeder (a new
 // character has none (level 0) and general.xml's newchar petpt points, more from pet treats used
 // (items.xml pet_breeder_pt); reaching level n needs pet_breeder lvl=n: its attchk level and its
-// pet_breeder_pt points, spent; each new grade (levels 1, 6, 11...) has a reward to claim).
+// pet_breeder_pt points, spent; each new grade (levels 1, 6, 11...) has a reward to claim: its
+// pet_breeder row's lsbztpid item).
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -12,7 +13,7 @@ namespace ServerStandIn
 {
 	public partial class GameSide
 	{
-		public const int ERR_SKILL = -106, ERR_PET = -107;
+		public const int ERR_SKILL = -106, ERR_PET = -107, ERR_SKILL_TOP = -122;
 
 		partial class Session
 		{
@@ -33,6 +34,11 @@ namespace ServerStandIn
 						if (sk == null || me.qexp < cost)
 						{
 							Refuse(req, ERR_SKILL);
+							return true;
+						}
+						if (side.Conf("skils", "//skill[@id='" + up.skid + "']/lv[@lvl='" + (sk.sklvl + 1) + "']") == null)
+						{
+							Refuse(req, ERR_SKILL_TOP);
 							return true;
 						}
 						me.qexp -= cost;
@@ -92,6 +98,9 @@ namespace ServerStandIn
 							return true;
 						}
 						claim.awd = 2;
+						XmlElement grade = side.Conf("general", "//pet_breeder[@lvl='" + claim.level + "']");
+						if (U(grade, "lsbztpid") > 0)
+							AddItem(U(grade, "lsbztpid"), 1);
 						SendPet();
 						return true;
 				}

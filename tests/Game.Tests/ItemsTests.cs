@@ -141,6 +141,33 @@ public class ItemsTests
 		Assert.DoesNotContain(PlayScene.Sent(), r => r is c2s_use_item);
 	}
 
+	// The warehouse's gift bag and exp scrolls, taken into the bag, are used from their corner
+	// notices: the gift bag gives what its item config holds (two MP potions, a book page), each
+	// scroll a skill point.
+	[Fact]
+	public void UsedItemsGiveWhatTheirConfigHolds()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online o = new Online("opener", 1))
+		{
+			LoadItems();
+			UIToolWareHouse ware = GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true);
+			GUIManager.BagPanel.ShowPad(true);
+			PlayScene.Click(GUIManager.BagPanel, "btn_tempware");
+			Assert.True(Online.Pump(() => ware.numLab.text == "4/250"));
+			PlayScene.Click(ware, "btn_all");
+			UIToolRightBottonTip tip = UIToolTipManager.Instance.ToolRightBottonTip;
+			Assert.True(Online.Pump(() => tip.Name.text.EndsWith("Gift bag")));
+			PlayScene.Click(tip.BtnName.gameObject);
+			Assert.True(Online.Pump(() => tip.Name.text.EndsWith("Exp scroll")));
+			PlayScene.Click(tip.BtnName.gameObject);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.qexp == 6));
+			Assert.Equal(2, PlayerManager.bagPacks.GetItemCount(10002));
+			Assert.Equal(1, PlayerManager.bagPacks.GetItemCount(10006));
+			Assert.Equal(0, PlayerManager.bagPacks.GetItemCount(10008));
+		}
+	}
+
 	// The tower page's outfit button opens the outfit screen, an entry an outfit of the education
 	// config: "in use" (its item worn), "can be worn" (in the bag) or "not open" with its lock; a
 	// click on an entry's item chooses it and previews it (the horse on the mount stand).
@@ -201,6 +228,7 @@ public class ItemsTests
 		Assert.True(page.gameObject.activeSelf);
 		Assert.Equal("44522", page.Buybtn1.name);
 		Assert.Equal("44523", page.Buybtn2.name);
+		Assert.Equal("200", page.RidePrice1.text);
 		Assert.Equal("300", page.RidePrice2.text);
 		Assert.Equal("150", page.RidePrice3.text);
 

@@ -7,7 +7,7 @@ using Xunit;
 [Collection("play")]
 public class SkillSlotTests
 {
-	// A warrior who has learnt Attack, Slash, Whirl and cloak skill 801; Quake (class tier 1)
+	// A warrior who has learnt Attack, Slash (level 2), Whirl and cloak skill 801; Quake (class tier 1)
 	// and cloak skill 802 not learnt.
 	static SkillPanel Open(int tab)
 	{
@@ -18,7 +18,7 @@ public class SkillSlotTests
 		PlayerManager.characterInfo.level_ = 10;
 		PlayScene.Receive(new s2c_qexp_change { add = 3 });
 		PlayScene.Receive(new s2c_skill_info { skills = new List<skillsInfo> {
-			new skillsInfo { skid = 100, sklvl = 1, islearn = true }, new skillsInfo { skid = 101, sklvl = 1, islearn = true },
+			new skillsInfo { skid = 100, sklvl = 1, islearn = true }, new skillsInfo { skid = 101, sklvl = 2, islearn = true },
 			new skillsInfo { skid = 102, sklvl = 1, islearn = true }, new skillsInfo { skid = 103 },
 			new skillsInfo { skid = 801, sklvl = 1, islearn = true }, new skillsInfo { skid = 802 } } });
 		GUIManager.SkillPanel.ShowPad(true, tab);

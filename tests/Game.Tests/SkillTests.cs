@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using NetSocket.Request;
 using Xunit;
 
@@ -36,5 +37,23 @@ public class SkillTests
 		PlayScene.Receive(new s2c_err_msg { tp = up.msg_type_, res = -106 });
 		Assert.Equal("스킬 포인트가 부족합니다", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 		panel.ShowPad(false);
+	}
+
+	// The server raises no skill past its top level (skils.xml): Attack, at its only level, is
+	// refused with that reason and stays at 1.
+	[Fact]
+	public void ASkillAtItsTopLevelIsNotRaised()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online o = new Online("topper", 1))
+		{
+			Dictionary<uint, skillsInfo> skills = GameDataManager.skillData.get_all_skill_list();
+			NetworkManager.ClientHandle.Send(new c2s_get_skill_info());
+			Assert.True(Online.Pump(() => skills.ContainsKey(100)));
+			GUIManager.SkillPanel.setIsCanSendSkillUpMsg();
+			GUIManager.SkillPanel.upLvlQiGong(skills[100]);
+			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "스킬이 최고 레벨입니다"));
+			Assert.Equal(1u, skills[100].sklvl);
+		}
 	}
 }

@@ -54,9 +54,10 @@ public class TitleTests
 		}
 	}
 
-	// The pet breeder: the new character's 100 points buy level 1 (grade 1, whose reward waits, and
-	// the Tamer title, put on at once); the screen refuses to upgrade before the claim; claimed,
-	// the next upgrade is refused by the server for want of points.
+	// The pet breeder: the new character's 100 points buy level 1 (grade 1 and the first pet's
+	// attributes, whose reward waits, and the Tamer title, put on at once); the screen refuses to
+	// upgrade before the claim; claimed (the grade's orb item comes into the bag), the next upgrade
+	// is refused by the server for want of points.
 	[Fact]
 	public void ThePetBreederUpgradesClaimsAndIsRefusedWithoutPoints()
 	{
@@ -70,12 +71,13 @@ public class TitleTests
 			PlayScene.Click(pet, "btn_up");
 			Assert.True(Online.Pump(() => GUIManager.BagPanel.GetCurrentAchiveId() == 102));
 			Assert.Equal("1급", pet.Gradetxt.text);
+			Assert.Equal("10", pet.attrlist.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
 			Assert.Equal("[ff0000]0/100", pet.needpet_breeder_pt.text);
 			Assert.True(pet.ReceiveBtn.activeSelf);
 			PlayScene.Click(pet, "btn_up");
 			Assert.Equal("먼저 신수보석을 수령하세요", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 			PlayScene.Click(pet, "ReceiveBtn");
-			Assert.True(Online.Pump(() => pet.ReceiveAWD.activeSelf));
+			Assert.True(Online.Pump(() => pet.ReceiveAWD.activeSelf && PlayerManager.bagPacks.GetItemCount(10001) == 1));
 			PlayScene.Click(pet, "btn_up");
 			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text != "먼저 신수보석을 수령하세요"));
 			Assert.Equal(SystemManager.database.GetLanguagePark("ServerErrorCode", GameSide.ERR_PET.ToString()), UIToolTipManager.Instance.ToolPopTip.labMsg.text);
