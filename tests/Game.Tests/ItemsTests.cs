@@ -25,7 +25,7 @@ public class ItemsTests
 
 	// The bag's forge link bars: a bar's click shows its tip (grade now, the next grade's level and
 	// bonus) and the tip's button opens the forge; a bar above the player's level shows the level it
-	// opens at, and its button refuses with the game's message.
+	// opens at, and its button refuses with the game's message. The totals come with the worn items.
 	[Fact]
 	public void AForgeLinkTipOpensTheForge()
 	{
@@ -51,6 +51,11 @@ public class ItemsTests
 		PlayScene.Click(tip.Btn);
 		Assert.False(GUIManager.ForgePanel.gameObject.activeSelf);
 		Assert.Equal("혼력부여는30레벨에 사용가능합니다.", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+
+		PlayScene.Receive(new s2c_eqp_list { eqps = new List<EquipInfo>(), eqp_flvl_total_lvl = 12 });
+		PlayScene.Click(bars.StrengthenTip);
+		Assert.Equal("12등급", tip.curlevel.text);
+		Assert.Equal("20등급", tip.nextlevel.text);
 	}
 
 	static ItemInfo Item(uint id, uint tpid, uint cnt)
