@@ -42,6 +42,8 @@ public static class SocialPrefabs
 		Program.Button(Program.Child(fp.gameObject, "btn_change"), new EventDelegate(fp, "OnClickChangeALot"));
 		Program.Button(Program.Child(fp.addfriendPanel, "btn_sure"), new EventDelegate(fp, "OnClickSure"));
 		Program.Button(Program.Child(fp.addfriendPanel, "btn_cancel"), new EventDelegate(fp, "OnClickCancle"));
+		foreach (GameObject opts in new GameObject[] { fp.FriendOptPanel, fp.EmemyOptPanel, fp.BlackOptPanel })
+			opts.transform.parent = fp.OptPanel.transform;
 		string[] friendOpts = { "OnClickPrivate", "OnClickDel", "OnClickInvite", "OnClickJoin", "OnClickAddBlack", "OnClickMarry", "OnClickView", "OnClickCopy" };
 		for (int i = 0; i < friendOpts.Length; i++)
 			Program.Button(Program.Child(fp.FriendOptPanel, friendOpts[i]), new EventDelegate(fp, friendOpts[i]));

@@ -14,6 +14,8 @@ public class ChatData
 		c2s_chat_msg req = new c2s_chat_msg();
 		req.tp = tp;
 		req.msg = text;
+		req.to = to;
+		req.name = privateName;
 		NetworkManager.ClientHandle.Send(req);
 	}
 

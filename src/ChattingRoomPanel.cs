@@ -16,9 +16,9 @@ public class ChattingRoomPanel : PadBase
 	public UILabel privateLabel;
 
 	/// <summary>
-	/// Channel radio chosen (index into radios; 5 is private chat).
+	/// Channel radio chosen (index into radios, the channel's tp; 5 is private chat; world at first).
 	/// </summary>
-	public int clickRadio;
+	public int clickRadio = 10;
 	public string privateName = string.Empty;
 
 	private List<ShowChatPrebab> rows = new List<ShowChatPrebab>();
@@ -98,5 +98,12 @@ public class ChattingRoomPanel : PadBase
 	{
 		rowTemplate.gameObject.SetActive(false);
 		UIEventListener.Get(sendBtn).onClick = delegate(GameObject go) { OnClickSend(); };
+		for (int i = 0; i < radios.Length; i++)
+		{
+			UIToggle radio = radios[i];
+			int channel = i;
+			radio.onChange.Add(new EventDelegate(() => { if (radio.value) clickRadio = channel; }));
+		}
+		setClickRadio(clickRadio);
 	}
 }

@@ -6,8 +6,8 @@ using UnityEngine;
 
 /// <summary>
 /// Base of every screen ("pad"). ShowPad shows or hides the screen and keeps the list of open
-/// screens. A screen opened while needCallBack is set hides the screens under it; the last one
-/// hidden is kept in cachePb, and when the opened screen closes cachePb is shown again and
+/// screens. A screen opened while needCallBack is set hides the screens under it; the first one
+/// hidden (the caller) is kept in cachePb, and when the opened screen closes cachePb is shown again and
 /// callback runs. GUIManager moves the controls off screen while a screen is open.
 /// </summary>
 public class PadBase : MonoBehaviour
@@ -77,10 +77,10 @@ public class PadBase : MonoBehaviour
 		{
 			if (needCallBack && isOne)
 			{
-				// Each screen under this one closes while needCallBack is still set, so the last
-				// of them becomes cachePb.
+				// Each screen under this one closes while needCallBack is still set, the top one
+				// first: it becomes cachePb unless the caller closed itself before.
 				List<PadBase> under = new List<PadBase>(activePadBaseList);
-				for (int i = 0; i < under.Count; i++)
+				for (int i = under.Count - 1; i >= 0; i--)
 				{
 					if (under[i] != this)
 					{
@@ -103,9 +103,10 @@ public class PadBase : MonoBehaviour
 		bool wasOpen = activePadBaseList.Remove(this);
 		if (needCallBack && wasOpen)
 		{
-			// Closed by its own screen on the way to another: remembered, to be shown again when
-			// that one closes.
-			cachePb = this;
+			// Closed by its own screen on the way to another: remembered (the first so closed),
+			// to be shown again when that one closes.
+			if (cachePb == null)
+				cachePb = this;
 			return;
 		}
 

@@ -52,7 +52,18 @@ static class MainViews
 		PrefabRegistry.Register<OnlineShop>(p => Close(p, new EventDelegate(p, "closePanel")));
 		PrefabRegistry.Register<TeamScript>(p => Close(p, new EventDelegate(p, "close")));
 		PrefabRegistry.Register<FriendPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
-		PrefabRegistry.Register<ChattingRoomPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<ChattingRoomPanel>(p =>
+		{
+			Close(p, new EventDelegate(() => p.ShowPad(false)));
+			// A radio a channel tp (radio2..radio10), shown for the channels a player sends on.
+			p.radios = new UIToggle[11];
+			for (int i = 0; i < p.radios.Length; i++)
+			{
+				p.radios[i] = Program.Child(p.gameObject, "radio" + i).AddComponent<UIToggle>();
+				p.radios[i].group = 61;
+				p.radios[i].gameObject.SetActive(UIUtility.GetnamebyType(i) != null && i != 6);
+			}
+		});
 		PrefabRegistry.Register<TaskPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<Pad_GetStronger>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 	}

@@ -1,5 +1,6 @@
-// Server stand-in, players among themselves: chat to everyone online, a player's details, another
-// player's profile, a player's cid by name, the relation lists (a player added is on the next list, a removed one is gone),
+// Server stand-in, players among themselves: chat to everyone online (a private line to its sender
+// and the online player it names only), a player's details, another
+// player's profile (no bonus: the multipliers at their base, 1000), a player's cid by name, the relation lists (a player added is on the next list, a removed one is gone),
 // marriage (a proposal goes to the player online it names; agreeing marries both, bond level 1).
 using System.Collections.Generic;
 using NetSocket.Request;
@@ -8,7 +9,7 @@ namespace ServerStandIn
 {
 	public partial class GameSide
 	{
-		public const int ERR_BUDDY = -108, ERR_MARRY = -111;
+		public const int ERR_BUDDY = -108, ERR_MARRY = -111, ERR_CHAT = -130;
 
 		partial class Session
 		{
@@ -20,6 +21,18 @@ namespace ServerStandIn
 						List<Session> all;
 						lock (side)
 							all = new List<Session>(side.online.Values);
+						Session target = null;
+						if (chat.tp == 5)
+						{
+							CharInfo to = chat.to != 0 ? side.server.FindChar(chat.to) : side.server.FindCharByName(chat.name, true);
+							target = to == null ? null : side.Online((uint)to.cid);
+							if (target == null || target == this)
+							{
+								Refuse(req, ERR_CHAT);
+								return true;
+							}
+							all = new List<Session> { this, target };
+						}
 						foreach (Session s in all)
 						{
 							s2c_chat_msg msg = new s2c_chat_msg();
@@ -32,6 +45,8 @@ namespace ServerStandIn
 							msg.camp = ch.camp;
 							msg.vip = me.vip.vip;
 							msg.selfflag = s == this ? 1u : 0u;
+							if (target != null)
+								msg.wispername = target.ch.name;
 							s.Send(msg);
 						}
 						return true;
@@ -57,6 +72,7 @@ namespace ServerStandIn
 						res.camp = other.camp;
 						res.clanid = side.PlayerOf(other).clanid;
 						res.hp = res.max_hp = MaxHp(other);
+						res.atk_mul = res.matk_mul = res.def_mul = res.mdef_mul = res.hp_mul = res.direct_add_all_atk = 1000;
 						Send(res);
 						return true;
 					case c2s_query_cid_by_name byName:

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using NetSocket.Request;
+using ServerStandIn;
 using UnityEngine;
 using Xunit;
 
@@ -20,7 +21,7 @@ public class SocialTests
 		UICamera.Tap(parent.transform.Find(name).gameObject);
 	}
 
-	// The friends window from its buttons: the suggested tab lists the players online, "add all"
+	// The friends window from its buttons: no options before a row is chosen; the suggested tab lists the players online, "add all"
 	// makes them friends (the next suggestions are empty), a row's delete takes one off; an empty name adds
 	// nobody.
 	[Fact]
@@ -32,6 +33,7 @@ public class SocialTests
 			on.Peer("cat", 47, new List<Iclient_requst>());
 			FriendPanel fp = GUIManager.FriendPanel;
 			fp.ShowPad(true);
+			Assert.False(fp.FriendOptPanel.activeInHierarchy);
 			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBecomeBuddyList().Count == 2));
 			fp.transform.Find("Toggle_4").GetComponent<UIToggle>().value = true;
 			Assert.Equal(new[] { "bob", "cat" }, Rows(fp.listParent.transform).ToArray());
@@ -96,8 +98,9 @@ public class SocialTests
 		}
 	}
 
-	// Two lines typed in the chat room reach everyone online, the shielded word starred: the
-	// HUD's feed and the room's list show them in order, the other player gets the same text.
+	// Two lines typed in the chat room reach everyone online, the shielded word starred, the first
+	// on the world channel, the second on the nearby one picked by its radio: the HUD's feed and the
+	// room's list show them in order with the sender's name and channel, the other player gets the same text.
 	[Fact]
 	public void ChatLinesReachEveryoneWithShieldedWordsStarred()
 	{
@@ -106,30 +109,62 @@ public class SocialTests
 			List<Iclient_requst> bob = new List<Iclient_requst>();
 			on.Peer("bob", 10, bob);
 			ChattingRoomPanel room = GUIManager.chattingroomPanel;
-			room.ShowPad(true, 1);
+			room.ShowPad(true);
 			UICamera.Type(room.input.gameObject, "hello fool");
 			UICamera.Tap(room.sendBtn);
+			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 1));
+			UICamera.Tap(room.radios[3].gameObject);
 			UICamera.Type(room.input.gameObject, "see you");
 			UICamera.Tap(room.sendBtn);
 			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 2));
 			ShowChatPrebab[] rows = room.msgTable.GetComponentsInChildren<ShowChatPrebab>();
 			Assert.Contains("hello *", rows[0].selftalktable.text);
 			Assert.Contains("see you", rows[1].selftalktable.text);
+			Assert.Equal("附近", rows[1].selftalktype.spriteName);
 			List<string> feed = new List<string>();
 			foreach (template_main_chat line in GUIManager.MainGUIPanel.GetComponentsInChildren<template_main_chat>())
 				if (line != GUIManager.MainGUIPanel.template_chat)
-					feed.Add(line._text.text);
+					feed.Add(line._type.spriteName + line._text.text);
 			Assert.Equal(2, feed.Count);
-			Assert.Contains(feed, t => t.Contains("hello *"));
+			Assert.Contains("世界          [u]eve[/u]:hello *", feed);
 			Assert.True(Online.Pump(() => { lock (bob) return bob.FindAll(m => m is s2c_chat_msg).Count == 2; }));
 			lock (bob)
 				Assert.Equal("hello *", ((s2c_chat_msg)bob.Find(m => m is s2c_chat_msg)).msg);
 		}
 	}
 
+	// A whisper (the friends window's private chat names its target) reaches the sender, shown as
+	// "to bob", and bob alone; one to a player not online is refused with the server's tip.
+	[Fact]
+	public void WhisperReachesItsTargetAlone()
+	{
+		using (Online on = new Online("eve", 10))
+		{
+			List<Iclient_requst> bob = new List<Iclient_requst>(), cat = new List<Iclient_requst>();
+			on.Peer("bob", 10, bob);
+			on.Peer("cat", 10, cat);
+			ChattingRoomPanel room = GUIManager.chattingroomPanel;
+			room.ShowPad(true, 5);
+			room.AddPrivateChat("bob");
+			UICamera.Type(room.input.gameObject, "psst");
+			UICamera.Tap(room.sendBtn);
+			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 1));
+			Assert.Equal("bob:", room.msgTable.GetComponentInChildren<ShowChatPrebab>().selfname.text);
+			Assert.True(Online.Pump(() => { lock (bob) return bob.Exists(m => m is s2c_chat_msg); }));
+
+			room.AddPrivateChat("dan");
+			UICamera.Type(room.input.gameObject, "anyone?");
+			UICamera.Tap(room.sendBtn);
+			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.gameObject.activeSelf));
+			Assert.Equal(SystemManager.database.GetLanguagePark("ServerErrorCode", GameSide.ERR_CHAT.ToString()), UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+			lock (cat)
+				Assert.DoesNotContain(cat, m => m is s2c_chat_msg);
+		}
+	}
+
 	// A suggested player's row adds them as a friend; a proposal to them below level 46 opens
-	// nothing; their row's "view" closes the friends window
-	// and opens their profile from the server's answer; closing it brings the friends window back.
+	// nothing; their row's "view" closes the friends window (and the chat room under it)
+	// and opens their profile from the server's answer (no bonus: 0%); closing it brings the friends window back.
 	[Fact]
 	public void FriendsProfileOpensFromTheRowAndReturns()
 	{
@@ -150,14 +185,17 @@ public class SocialTests
 			Click(fp.FriendOptPanel, "OnClickMarry");
 			Assert.False(GUIManager.MarryPanel.IsShow());
 			Assert.True(fp.IsShow());
+			GUIManager.chattingroomPanel.ShowPad(true);
 			UICamera.Tap(fp.listParent.GetComponentInChildren<template_firend>().btn_onLien.gameObject);
 			Click(fp.FriendOptPanel, "OnClickView");
 			RoleInfoScript ri = GUIManager.RoleInfoPanel;
 			Assert.True(Online.Pump(() => ri.IsShow()));
 			Assert.False(fp.IsShow());
 			Assert.Equal("gus", ri.RoleName.text);
+			Assert.Equal("[DEF8EFFF]0%[-]", ri.goRoleAtt.transform.GetChild(12).GetChild(1).GetComponent<UILabel>().text);
 			ri.ShowPad(false);
 			Assert.True(fp.IsShow());
+			Assert.False(GUIManager.chattingroomPanel.IsShow());
 		}
 	}
 

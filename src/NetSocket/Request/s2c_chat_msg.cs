@@ -58,6 +58,8 @@ namespace NetSocket.Request
 			this.errStr = buff.read_uint(8);
 			this.wispername = buff.read_str();
 			this.spec = buff.read_str();
+			if (this.spec.Length == 0)
+				this.spec = null;
 			return this;
 		}
 	}
