@@ -18,6 +18,9 @@ public static class SocialPrefabs
 		PrefabRegistry.Register<MarryPanel>(Marriage);
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(HudTeam);
 		PrefabRegistry.Register<Pad_TeamConfirm>(TeamConfirm);
+		// The "find a team" list's hidden row; the HUD's team notice, hidden until news comes.
+		PrefabRegistry.Register<UIToolTeamPanel>(p => p.listItem.gameObject.SetActive(false));
+		PrefabRegistry.Register<UIToolTeamTip>(p => p.gameObject.SetActive(false));
 	}
 
 	/// <summary>
@@ -101,14 +104,22 @@ public static class SocialPrefabs
 	{
 		hud.hasTeamList = new template_main_team[5];
 		for (int i = 0; i < hud.hasTeamList.Length; i++)
-			hud.hasTeamList[i] = Program.Child(hud.gameObject, "team" + i).AddComponent<template_main_team>();
+		{
+			template_main_team row = Program.Child(hud.gameObject, "team" + i).AddComponent<template_main_team>();
+			hud.hasTeamList[i] = row;
+			// The member's head, name, level, leader mark and hp stand under msgGo (hidden on an empty row).
+			foreach (Component part in new Component[] { row.headSpriteName, row.PlayerName, row.PlayerLevel, row.Leader.transform, row.hpProgres })
+				part.transform.parent = row.msgGo.transform;
+		}
 	}
 
 	/// <summary>
-	/// The ready check: five member rows.
+	/// The ready check: five member rows, a member's yes and the leader's no.
 	/// </summary>
 	static void TeamConfirm(Pad_TeamConfirm tc)
 	{
+		Program.Button(tc.YesBtn, new EventDelegate(tc, "_yes"));
+		Program.Button(tc.NoBtn, new EventDelegate(tc, "_no"));
 		tc.playerItems = new playerItem[5];
 		for (int i = 0; i < tc.playerItems.Length; i++)
 			tc.playerItems[i] = Program.Child(tc.gameObject, "ply" + i).AddComponent<playerItem>();

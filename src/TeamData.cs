@@ -52,9 +52,11 @@ public class TeamData
 		}
 	}
 
+	/// <summary>An invitation: kept, and the HUD's team invite tip (bottom tip 3) shows.</summary>
 	public void on_invite(s2c_invite_join_team msg)
 	{
 		_invites.Add(msg);
+		GUIManager.MainGUIPanel.ShowBottomTip(3, true);
 	}
 
 	public void on_join_req(team_join_reqs req)
@@ -208,9 +210,14 @@ public class TeamData
 		NetworkManager.ClientHandle.Send(req);
 	}
 
-	/// <summary>Shows the invitations still waiting (the tip screens are the ui's part).</summary>
+	/// <summary>The latest invitation waiting: the HUD's team notice names its inviter (a tap there joins).</summary>
 	public void ShowInviteTip()
 	{
+		if (_invites.Count == 0)
+			return;
+		s2c_invite_join_team last = _invites[_invites.Count - 1];
+		_invites.Clear();
+		UIToolTipManager.Instance.ShowMainGuiTeamTip(2, null, last);
 	}
 
 	public void Add_join_req()

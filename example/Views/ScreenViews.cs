@@ -67,7 +67,12 @@ static class ScreenViews
 		PrefabRegistry.Register<XunshouScript>(p => Close(p, new EventDelegate(p, "ClosePanel")));
 		PrefabRegistry.Register<FirstRecharge>(p => Close(p, new EventDelegate(p, "Close")));
 		PrefabRegistry.Register<Pad_CbAcitve>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
-		PrefabRegistry.Register<TeamScript>(p => p.teamTeamLis.gameObject.AddComponent<UIGrid>());
+		PrefabRegistry.Register<TeamScript>(p =>
+		{
+			p.teamTeamLis.gameObject.AddComponent<UIGrid>();
+			p.teamTeamItem.AddComponent<teamTeamItem>();
+			p.teamTeamItem.SetActive(false);
+		});
 		PrefabRegistry.Register<pad_system>(p =>
 		{
 			p.ChoselineParent.AddComponent<UITable>();

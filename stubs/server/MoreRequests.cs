@@ -1,5 +1,5 @@
 // Server stand-in, the service requests added beside the others: team lead, kicks, join answers,
-// level checks; friends suggested (the players online); clan lead, dismissal, notice, invitations,
+// level checks (each member out of range named, else the player told all fit: res 0); friends suggested (the players online); clan lead, dismissal, notice, invitations,
 // item gifts; items used, bought from the trade shop, bag and warehouse slots paid for; the clan
 // task pool; the PvP boards; leaving a level; drops (the map has none). Each answer is the message
 // the client reads, built from the request and the state the other parts keep.
@@ -106,6 +106,7 @@ namespace ServerStandIn
 					case c2s_ask_lvl_condition a:
 						XmlElement chk = side.Conf("level", "//lvl[@tpid='" + a.ltpid + "']/diff_lvl[@lv='" + a.diff + "']/attchk");
 						List<uint> who = team != null ? team.members : new List<uint>(new uint[] { (uint)ch.cid });
+						bool fit = true;
 						foreach (uint cid in who)
 						{
 							CharInfo c = side.server.FindChar(cid);
@@ -115,7 +116,14 @@ namespace ServerStandIn
 								err.cid = c.cid;
 								err.res = ERR_LEVEL;
 								Send(err);
+								fit = false;
 							}
+						}
+						if (fit)
+						{
+							s2c_lvl_err_msg ok = new s2c_lvl_err_msg();
+							ok.cid = ch.cid;
+							Send(ok);
 						}
 						return true;
 					case c2s_get_claninfo g:

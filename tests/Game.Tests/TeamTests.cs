@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using NetSocket.Request;
+using UnityEngine;
 using Xunit;
 
 [FreshGame]
@@ -16,7 +17,8 @@ public class TeamTests
 	}
 
 	// A dungeon team has the player as leader; two players join it (one below the dungeon's level
-	// range is refused) and appear on the HUD's team rows, the leader first; one leaves.
+	// range is refused) and appear on the HUD's team rows, the leader first; one leaves, then the
+	// player: the rows show no names.
 	[Fact]
 	public void TeamCreatedJoinedAndLeft()
 	{
@@ -49,11 +51,16 @@ public class TeamTests
 			on.PeerSend(0, new c2s_leave_team());
 			Assert.True(Online.Pump(() => HudRows().Count == 2));
 			Assert.DoesNotContain("leo", HudRows());
+
+			GameDataManager.teamData.leave_team();
+			Assert.True(Online.Pump(() => HudRows().Count == 0));
+			Assert.False(GUIManager.MainGUIPanel.hasTeamList[0].PlayerName.gameObject.activeInHierarchy);
 		}
 	}
 
-	// The leader's ready check opens the confirmation with every member waiting but the leader; a
-	// member's "ready" marks that member's row.
+	// The team screen's enter asks the level's condition and, all fitting, starts the ready check: the
+	// confirmation opens with every member waiting but the leader; a member's "ready" marks that
+	// member's row; the leader's no cancels it (back on the team screen).
 	[Fact]
 	public void ReadyCheckMarksTheMembersReady()
 	{
@@ -72,7 +79,8 @@ public class TeamTests
 			Pad_TeamConfirm tc = GUIManager.TeamConfirm;
 			Assert.True(Online.Pump(() => tc.playerItems[2].data != null));
 
-			GameDataManager.teamData.AskEnterCondition(102, 1, 1);
+			GUIManager.Teampanel.ShowPad(true, 1);
+			UICamera.Tap(GUIManager.Teampanel.enterCopyBtn);
 			Assert.True(Online.Pump(() => tc.IsShow()));
 			Assert.True(tc.NoBtn.activeSelf);
 			Assert.False(tc.playerItems[1].isRead);
@@ -82,6 +90,60 @@ public class TeamTests
 			on.PeerSend(0, ready);
 			Assert.True(Online.Pump(() => System.Array.Find(tc.playerItems, r => r.data != null && r.data.cid == p).isRead));
 			Assert.False(System.Array.Find(tc.playerItems, r => r.data != null && r.data.name == "quin").isRead);
+			UICamera.Tap(tc.NoBtn);
+			Assert.True(Online.Pump(() => !tc.IsShow() && GUIManager.Teampanel.IsShow()));
+		}
+	}
+
+	// Another player's team for the wolf den: the team screen on that dungeon lists it, so does the
+	// "find a team" list, whose row's join button joins it.
+	[Fact]
+	public void OthersTeamListedAndJoinedFromTheList()
+	{
+		using (Online on = new Online("rex", 20))
+		{
+			on.Peer("sam", 20, new List<Iclient_requst>());
+			c2s_create_team create = new c2s_create_team();
+			create.ltpid = 101;
+			create.diff = 1;
+			on.PeerSend(0, create);
+			Online.Pump(() => false, 200);
+			TeamScript ts = GUIManager.Teampanel;
+			ts.ShowPad(true, 1);
+			UICamera.Tap(ts.transform.Find("btn_expfb").gameObject);
+			Assert.True(Online.Pump(() => ts.teamTeamLis.GetComponentsInChildren<teamTeamItem>().Length == 1));
+			Assert.Equal("sam 의 파티", ts.teamTeamLis.GetComponentInChildren<teamTeamItem>().teamName.text);
+
+			UICamera.Tap(ts.transform.Find("btn_findteam").gameObject);
+			UIToolTeamPanel list = UIToolTipManager.Instance.ToolTeamPanelTip;
+			Assert.True(Online.Pump(() => list.listPos.GetComponentsInChildren<teamItem>().Length == 1));
+			UICamera.Tap(list.listPos.GetComponentInChildren<teamItem>().addBtn);
+			Assert.True(Online.Pump(() => HudRows().Count == 2));
+			Assert.Equal("sam", HudRows()[0]);
+		}
+	}
+
+	// A leader's invite shows the HUD's team invite tip; its tap names the inviter on the team
+	// notice, whose tap joins the team.
+	[Fact]
+	public void InviteShownAndAcceptedFromTheHud()
+	{
+		using (Online on = new Online("tom", 20))
+		{
+			on.Peer("uma", 20, new List<Iclient_requst>());
+			on.PeerSend(0, new c2s_create_team());
+			Online.Pump(() => false, 200);
+			c2s_invite_join_team invite = new c2s_invite_join_team();
+			invite.cid = on.cid;
+			on.PeerSend(0, invite);
+			GameObject tip = GUIManager.MainGUIPanel.BottomTips[3];
+			Assert.True(Online.Pump(() => tip.activeSelf));
+			UICamera.Tap(tip);
+			UIToolTeamTip notice = UIToolTipManager.Instance.ToolTeamTip;
+			Assert.True(notice.gameObject.activeSelf);
+			Assert.Equal("uma", notice.labMsg.text);
+			UICamera.Tap(notice.openBtn);
+			Assert.True(Online.Pump(() => HudRows().Count == 2));
 		}
 	}
 
