@@ -27,10 +27,14 @@ public class ClanPanel : PadBase
 	public clanlist clanTemplate;
 	public clanMemberinfo memberTemplate;
 	public applyListprefab applyTemplate;
+	/// <summary>The guild shop's page and its row template (a row an item of the guild shop config).</summary>
+	public GameObject shopPage;
+	public template_clan_shop shopTemplate;
 
 	private List<clanlist> _clanRows = new List<clanlist>();
 	private List<clanMemberinfo> _memberRows = new List<clanMemberinfo>();
 	private List<applyListprefab> _applyRows = new List<applyListprefab>();
+	private List<template_clan_shop> _shopRows = new List<template_clan_shop>();
 
 	/// <summary>
 	/// On each opening: a member asks for the members and (leader) the join requests; anyone else
@@ -94,6 +98,30 @@ public class ClanPanel : PadBase
 			_memberRows[i].SetInfo(plys[i]);
 		}
 		_clanGongXian.UpdateAll();
+		if (shopPage.activeSelf)
+		{
+			RefreshShop();
+		}
+	}
+
+	/// <summary>
+	/// The guild shop: a row an item of the clan shop config, with what is left to buy today
+	/// (left_cnt, once the server has told it; else the config's daycanbuy).
+	/// </summary>
+	public void RefreshShop()
+	{
+		Cross.Variant conf = LoadConfigManager.svrMarketConfig.get_clansell_items();
+		List<Cross.Variant> items = conf == null ? new List<Cross.Variant>() : conf._arr;
+		_shopRows = Rows(shopTemplate, _shopRows, items.Count);
+		for (int i = 0; i < items.Count; i++)
+		{
+			int left = GameDataManager.playerFunData.GetItemLeftCanBuyCnt(items[i]["tpid"], 4);
+			if (left >= 0)
+			{
+				items[i]["left_cnt"] = left;
+			}
+			_shopRows[i].InitData(items[i]);
+		}
 	}
 
 	/// <summary>The guilds a player in none may ask to join.</summary>
@@ -169,7 +197,8 @@ public class ClanPanel : PadBase
 	}
 
 	/// <summary>
-	/// Shows page index alone (-1: none); the task page asks for the clan's tasks.
+	/// Shows page index alone (-1: none); the task page asks for the clan's tasks, the shop page
+	/// shows its rows and asks what is left today.
 	/// </summary>
 	public void ChangeTog(int index)
 	{
@@ -180,6 +209,11 @@ public class ClanPanel : PadBase
 		if (index >= 0 && index < pages.Length && pages[index] == _clanTask.gameObject)
 		{
 			_clanTask.RefreshClanMis();
+		}
+		if (index >= 0 && index < pages.Length && pages[index] == shopPage)
+		{
+			RefreshShop();
+			GameDataManager.playerFunData.GetShopDayItemData();
 		}
 	}
 

@@ -410,13 +410,15 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// What is left to buy today of the limited shop items; an open shop shows the new counts.
+	/// What is left to buy today of the limited shop items; an open shop (the guild's too) shows the new counts.
 	/// </summary>
 	void OnShopDayItems(s2c_shop_day_itm_res msg)
 	{
 		for (int i = 0; i < msg.itms.Count; i++)
 			GameDataManager.playerFunData.set_left_can_buy(msg.itms[i].tpid, (int)msg.itms[i].mktp, msg.itms[i].left);
 		GUIManager.PadShop.RefreshShopData();
+		if (GUIManager.ClanPanel.shopPage.activeInHierarchy)
+			GUIManager.ClanPanel.RefreshShop();
 	}
 
 	void OnMoney(s2c_money_change msg)

@@ -1,6 +1,6 @@
 // The host's part of the guild screen's prefab (GUIManager.ClanPanel): which child calls which
 // method of the screen and of its pages (my guild, members and their actions, join requests, the
-// guild list, donations, the task board), the tabs, and the main screen's guild button. Children
+// guild list, donations, the task board, the shop's rows), the tabs, and the main screen's guild button. Children
 // are named as the code finds them; no art.
 using UnityEngine;
 
@@ -19,10 +19,10 @@ static class GuildViews
 		Program.Button(Program.Child(go.transform.parent.gameObject, "btn_clan"), new EventDelegate(() => GUIManager.ClanPanel.ShowPad(true)));
 		Program.Button(Program.Child(go, "btn_close"), new EventDelegate(() => p.ShowPad(false)));
 
-		// Tabs over the pages: guild info, members (and join requests), donations, tasks.
+		// Tabs over the pages: guild info, members (and join requests), donations, tasks, shop.
 		GameObject memberPage = Program.Child(go, "MemberPage");
-		p.pages = new GameObject[] { p._myClanpage.gameObject, memberPage, p._clanGongXian.gameObject, p._clanTask.gameObject };
-		string[] tabs = { "ClanInfo", "ClanMember", "ClanGongXian", "ClanTask" };
+		p.pages = new GameObject[] { p._myClanpage.gameObject, memberPage, p._clanGongXian.gameObject, p._clanTask.gameObject, p.shopPage };
+		string[] tabs = { "ClanInfo", "ClanMember", "ClanGongXian", "ClanTask", "ClanShop" };
 		for (int i = 0; i < tabs.Length; i++)
 		{
 			int index = i;
@@ -44,6 +44,9 @@ static class GuildViews
 		p.clanTemplate.gameObject.SetActive(false);
 		p.memberTemplate.gameObject.SetActive(false);
 		p.applyTemplate.gameObject.SetActive(false);
+		p.shopTemplate.gameObject.SetActive(false);
+		p.shopTemplate.transform.parent = p.shopPage.transform;
+		Program.Button(p.shopTemplate.btn_up.gameObject, new EventDelegate(p.shopTemplate, "OnClickbtn"));
 		p.clanTemplate.transform.parent = p.listPage.transform;
 		Program.Button(p.clanTemplate.gameObject, new EventDelegate(p.clanTemplate, "Onclick"));
 

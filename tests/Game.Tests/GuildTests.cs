@@ -271,41 +271,47 @@ public class GuildTests : System.IDisposable
 		Assert.False(row.btn_up.enabled);
 	}
 
-	// A guild shop row's buy: paid in the member's guild points (given by donating); with too few
-	// points left it is the game's own tip and nothing is bought.
+	// The guild screen's shop tab: a row an item of the guild shop config; a row's buy is paid in
+	// the member's guild points (given by donating) and the row shows what is left today; with too
+	// few points left it is the game's own tip and nothing is bought.
 	[Fact]
 	public void ShopRowBuysWithTheMembersGuildPoints()
 	{
 		using (Online o = new Online("keeper", 10))
 		{
 			LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "items.xml"))));
+			LoadConfigManager.svrMarketConfig.LoadMarketConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "market.xml"))));
 			ClanData clan = GameDataManager.clanData;
 			clan.JoinClan(1);
 			Online.Pump(() => clan.GetSelfInfo() != null);
 			clan.clan_donate(60, -1);
 			Online.Pump(() => clan.GetSelfInfo().clang == 60);
-			GameObject go = new GameObject("row");
-			go.SetActive(false);
-			made.Add(go);
-			template_clan_shop row = go.AddComponent<template_clan_shop>();
-			row.InitData(APP.createGroup("tpid", 10001, "clang", 50, "clanlvl", 1, "daycanbuy", 3));
+			ClanPanel panel = GUIManager.ClanPanel;
+			panel.ShowPad(true);
+			Online.Pump(() => false, 100);
+			UICamera.Tap(panel.toggleParent.Find("ClanShop").gameObject);
+			Assert.True(Online.Pump(() => Shown<template_clan_shop>(panel.shopPage.transform).Count == 2));
+			template_clan_shop row = Shown<template_clan_shop>(panel.shopPage.transform)[0];
+			Assert.Equal("남은수량：3", row.state.text);
 			// The purchase's answer (s2c_buy_item_res) runs the bag's buy callback.
 			int bought = 0;
 			PlayerManager.bagPacks._buy_callback = () => bought++;
-			row.OnClickbtn();
+			UICamera.Tap(row.btn_up.gameObject);
 			Online.Pump(() => bought == 1);
 			Assert.Equal(1, bought);
 			Assert.Equal(10u, clan.GetSelfInfo().clang);
+			row = Shown<template_clan_shop>(panel.shopPage.transform)[0];
+			Assert.True(Online.Pump(() => row.state.text == "남은수량：2"));
 
 			// The price is red now: the points given (clana 60) are no longer what can be spent.
-			row.InitData(APP.createGroup("tpid", 10001, "clang", 50, "clanlvl", 1, "daycanbuy", 3));
 			Assert.Equal("[ff0000]50", row.cost.text);
 			PlayerManager.bagPacks._buy_callback = () => bought++;
-			row.OnClickbtn();
+			UICamera.Tap(row.btn_up.gameObject);
 			Assert.Equal("notEnoughClang", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 			Online.Pump(() => false, 300);
 			Assert.Equal(1, bought);
 			PlayerManager.bagPacks._buy_callback = null;
+			panel.ShowPad(false);
 		}
 	}
 }
