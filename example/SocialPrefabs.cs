@@ -86,12 +86,27 @@ public static class SocialPrefabs
 	}
 
 	/// <summary>
-	/// The marriage screen's pages: the couple page (ToMarry) and the answer page (AskMarry, with
-	/// its agree and refuse buttons).
+	/// The marriage screen's pages: the couple page (ToMarry), the proposal page (GetMarry: two ring
+	/// slots, the friend chooser's hidden row, propose, advertise, choose and back) and the answer
+	/// page (AskMarry, with its agree and refuse buttons).
 	/// </summary>
 	static void Marriage(MarryPanel mp)
 	{
 		mp.ToMarryPage.AddComponent<ToMarry>();
+		GetMarry gm = mp._getMarryPage;
+		gm.Rings = new MarryRingitem[2];
+		for (int i = 0; i < gm.Rings.Length; i++)
+		{
+			gm.Rings[i] = Program.Child(gm.gameObject, "ring" + i).AddComponent<MarryRingitem>();
+			gm.Rings[i].gameObject.SetActive(false);
+		}
+		gm.popupList.gameObject.AddComponent<UIGrid>();
+		gm.temp_friend_info.AddComponent<temp_friend_info>();
+		gm.temp_friend_info.SetActive(false);
+		gm.getMarryBtn.gameObject.AddComponent<UISprite>();
+		Program.Button(Program.Child(gm.gameObject, "btn_sendmsg"), new EventDelegate(gm, "OnClickSendMsg"));
+		Program.Button(Program.Child(gm.gameObject, "btn_back"), new EventDelegate(gm, "CloseGetMarry"));
+		Program.Button(gm.hiedselect, new EventDelegate(gm, "showPopup"));
 		AskMarry ask = mp.AskPage.AddComponent<AskMarry>();
 		Program.Button(Program.Child(mp.AskPage, "btn_agree"), new EventDelegate(ask, "OnClickAgree"));
 		Program.Button(Program.Child(mp.AskPage, "btn_refuse"), new EventDelegate(ask, "OnClickDisagree"));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using NetSocket.Request;
 using UnityEngine;
 
@@ -31,13 +32,52 @@ public class MarryPanel : PadBase
 	/// </summary>
 	public int page;
 
+	/// <summary>
+	/// The couple's last bond message (the couple page shows it on opening).
+	/// </summary>
+	public s2c_marry_res couple;
+
+	/// <summary>
+	/// Opens on a page; unmarried, the couple page gives way to the proposal page.
+	/// </summary>
 	public override void ShowPad(bool isShow, int index)
 	{
+		if (index == 0 && PlayerManager.characterInfo.marryid == 0)
+		{
+			index = 1;
+		}
 		page = index;
 		ToMarryPage.SetActive(index == 0);
 		_getMarryPage.gameObject.SetActive(index == 1);
 		AskPage.SetActive(index == 2);
 		ShowPad(isShow);
+		if (isShow && index == 0 && couple != null)
+		{
+			ToMarryPage.GetComponent<ToMarry>().ReflshMarryLvl(couple);
+		}
+		else if (isShow && index == 1)
+		{
+			OpenProposal();
+		}
+	}
+
+	/// <summary>
+	/// The proposal page: cleared (or on the friend chosen in the friends window), the rings of
+	/// "MarryRing" (entry 0 skipped), the propose button (after its cooldown), and the friends
+	/// asked for its chooser.
+	/// </summary>
+	private void OpenProposal()
+	{
+		_getMarryPage.OpenMarryPage();
+		string[] rings = LoadConfigManager.clientGeneralConfig.GetCommonConf("MarryRing")._str.split(",");
+		List<Cross.Variant> ringdata = new List<Cross.Variant>();
+		for (int i = 1; i < rings.Length && i <= _getMarryPage.Rings.Length; i++)
+		{
+			ringdata.Add(APP.createGroup("tpid", Convert.ToUInt32(rings[i])));
+		}
+		_getMarryPage.showRingTile(ringdata);
+		_getMarryPage.SetMarryBtn(PlayerPrefs.GetInt(PlayerManager.characterInfo.cid + "sendMarryTm") <= (int)(NetSocket.Connection.cur_server_tm / 1000L));
+		GameDataManager.buddyData.c2sGetBuddy(1);
 	}
 
 	/// <summary>

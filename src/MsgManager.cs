@@ -388,6 +388,7 @@ public class MsgManager
 			return;
 		}
 		PlayerManager.characterInfo.marryid = msg.cid;
+		mp.couple = msg;
 		mp.ToMarryPage.GetComponent<ToMarry>().ReflshMarryLvl(msg);
 	}
 

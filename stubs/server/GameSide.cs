@@ -255,7 +255,8 @@ namespace ServerStandIn
 					return;
 				if (req is c2s_creat_char)
 				{
-					side.server.CreateChar(account, (c2s_creat_char)req);
+					// Its first level: general.xml's newlvl for the account, else 1.
+					side.server.CreateChar(account, (c2s_creat_char)req).lvl = (ushort)U(side.Conf("general", "//newlvl[@account='" + account.name + "']"), "lvl", 1);
 					SendCharList();
 				}
 				else if (req is c2s_delete_char)

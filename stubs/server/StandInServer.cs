@@ -19,7 +19,7 @@ namespace ServerStandIn
 
 		public class Account
 		{
-			public string pwd;
+			public string name, pwd;
 			public uint uid;
 			public List<CharInfo> chars = new List<CharInfo>();
 		}
@@ -78,6 +78,7 @@ namespace ServerStandIn
 				if (!accounts.TryGetValue(unm, out a))
 				{
 					a = new Account();
+					a.name = unm;
 					a.pwd = pwd;
 					a.uid = nextUid++;
 					accounts[unm] = a;

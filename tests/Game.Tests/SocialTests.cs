@@ -230,6 +230,44 @@ public class SocialTests
 		}
 	}
 
+	// The HUD's marriage button for an unmarried player opens the proposal page (its ring); a
+	// friend's row proposes through it; once the friend agrees, the button opens the couple page
+	// at the bond's level.
+	[Fact]
+	public void MarriagePageProposesThenShowsTheCouple()
+	{
+		using (Online on = new Online("lea", 50))
+		{
+			List<Iclient_requst> max = new List<Iclient_requst>();
+			uint m = on.Peer("max", 48, max);
+			MarryPanel mp = GUIManager.MarryPanel;
+			mp.ShowPad(true, 0);
+			Assert.True(mp._getMarryPage.gameObject.activeSelf);
+			Assert.True(mp._getMarryPage.Rings[0].gameObject.activeSelf);
+			mp.ShowPad(false);
+
+			GameDataManager.buddyData.add_buddy(m, 1);
+			FriendPanel fp = GUIManager.FriendPanel;
+			fp.ShowPad(true);
+			Assert.True(Online.Pump(() => Rows(fp.listParent.transform).Count == 1));
+			UICamera.Tap(fp.listParent.GetComponentInChildren<template_firend>().btn_onLien.gameObject);
+			Click(fp.FriendOptPanel, "OnClickMarry");
+			Assert.Equal("max", mp._getMarryPage.SELName.text);
+			UICamera.Tap(mp._getMarryPage.getMarryBtn.gameObject);
+			Assert.True(Online.Pump(() => { lock (max) return max.Exists(x => x is s2c_marry_res); }));
+			c2s_marry_msg yes = new c2s_marry_msg();
+			yes.tp = 2;
+			yes.cid = on.cid;
+			on.PeerSend(0, yes);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.marryid == m));
+			mp.ShowPad(false);
+			mp.ShowPad(true, 0);
+			Assert.True(mp.ToMarryPage.activeSelf);
+			Assert.Equal("level1", mp.ToMarryPage.GetComponent<ToMarry>().CurLevelSp.spriteName);
+			mp.ShowPad(false);
+		}
+	}
+
 	// A proposal refused and made again opens the answer page again (the first query's answer is
 	// taken off the pending ones).
 	[Fact]
