@@ -210,9 +210,11 @@ public class LevelData
 
 	// ---- triggers of the level's map ----
 
+	/// <summary>The level's time triggers: kept, and handed to the level guide (its stages).</summary>
 	public void SetTmtrigArr(List<tmtrigs> trigs)
 	{
 		_tmtrigs = trigs;
+		GUIManager.CopyGuidePanel._battleGuide.OnAddTrigger(trigs);
 	}
 
 	public void SetKillMonTrigs(List<uint> mids)

@@ -4,7 +4,8 @@
 // entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a monster,
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
 // with the rewards of its difficulty's win_awd, score_awd_tm, its fin_awd or awd (tm: minutes);
-// leaving puts the player back where they stood before; a collect level tells its count first.
+// leaving puts the player back where they stood before; a collect level tells its count first, a
+// level with tmtrig entries its time triggers (s2c_add_npcs) last.
 // Also respawning and the level queries of c2s_ply_msg.
 using System;
 using System.Collections.Generic;
@@ -170,6 +171,21 @@ namespace ServerStandIn
 				}
 				SendLevel();
 				Send(zone);
+				// The level's time triggers (tmtrig showid, tm: seconds from its start), its guide's stages.
+				XmlNodeList trigs = conf.SelectNodes("tmtrig");
+				if (trigs.Count > 0)
+				{
+					s2c_add_npcs stages = new s2c_add_npcs();
+					stages.tmtrigs = new List<tmtrigs>();
+					foreach (XmlElement t in trigs)
+					{
+						tmtrigs trig = new tmtrigs();
+						trig.showid = U(t, "showid");
+						trig.tm = Now() + U(t, "tm");
+						stages.tmtrigs.Add(trig);
+					}
+					Send(stages);
+				}
 			}
 
 			/// <summary>

@@ -73,8 +73,8 @@ public class DungeonTests
 		}
 	}
 
-	// Inside a battle level its guide shows the time left, the players the server counts and the
-	// level's drops; its exit shows the settlement popup, whose exit leaves the level.
+	// Inside a battle level its guide shows the time left, the players the server counts, the
+	// level's drops and its first stage (the level's time triggers); its exit shows the settlement popup, whose exit leaves the level.
 	[Fact]
 	public void TheBattleGuideShowsInsideAndItsExitLeavesThroughTheSettlement()
 	{
@@ -86,6 +86,8 @@ public class DungeonTests
 			Assert.True(g.IsShow() && g.Battle.activeInHierarchy);
 			Assert.Matches("^00:(10:00|09:..)$", g._battleGuide.timeLabel.text);
 			Assert.Equal("qual_0", g._battleGuide.ItemParent.GetChild(0).GetComponent<GuiBagItem>().frame.spriteName);
+			Assert.True(Online.Pump(() => g._battleGuide.topTip.spriteName == "battle_1"));
+			Assert.Equal(SystemManager.database.GetLanguagePark("kmtrig_info", "stage_1"), g._battleGuide.stuas.text);
 
 			Click(g._battleGuide.gameObject, "btn_exit");
 			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
