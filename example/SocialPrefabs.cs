@@ -18,6 +18,9 @@ public static class SocialPrefabs
 		PrefabRegistry.Register<MarryPanel>(Marriage);
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(HudTeam);
 		PrefabRegistry.Register<Pad_TeamConfirm>(TeamConfirm);
+		// The "find a team" list's hidden row; the HUD's team notice, hidden until news comes.
+		PrefabRegistry.Register<UIToolTeamPanel>(p => p.listItem.gameObject.SetActive(false));
+		PrefabRegistry.Register<UIToolTeamTip>(p => p.gameObject.SetActive(false));
 	}
 
 	/// <summary>
@@ -42,6 +45,8 @@ public static class SocialPrefabs
 		Program.Button(Program.Child(fp.gameObject, "btn_change"), new EventDelegate(fp, "OnClickChangeALot"));
 		Program.Button(Program.Child(fp.addfriendPanel, "btn_sure"), new EventDelegate(fp, "OnClickSure"));
 		Program.Button(Program.Child(fp.addfriendPanel, "btn_cancel"), new EventDelegate(fp, "OnClickCancle"));
+		foreach (GameObject opts in new GameObject[] { fp.FriendOptPanel, fp.EmemyOptPanel, fp.BlackOptPanel })
+			opts.transform.parent = fp.OptPanel.transform;
 		string[] friendOpts = { "OnClickPrivate", "OnClickDel", "OnClickInvite", "OnClickJoin", "OnClickAddBlack", "OnClickMarry", "OnClickView", "OnClickCopy" };
 		for (int i = 0; i < friendOpts.Length; i++)
 			Program.Button(Program.Child(fp.FriendOptPanel, friendOpts[i]), new EventDelegate(fp, friendOpts[i]));
@@ -81,12 +86,27 @@ public static class SocialPrefabs
 	}
 
 	/// <summary>
-	/// The marriage screen's pages: the couple page (ToMarry) and the answer page (AskMarry, with
-	/// its agree and refuse buttons).
+	/// The marriage screen's pages: the couple page (ToMarry), the proposal page (GetMarry: two ring
+	/// slots, the friend chooser's hidden row, propose, advertise, choose and back) and the answer
+	/// page (AskMarry, with its agree and refuse buttons).
 	/// </summary>
 	static void Marriage(MarryPanel mp)
 	{
 		mp.ToMarryPage.AddComponent<ToMarry>();
+		GetMarry gm = mp._getMarryPage;
+		gm.Rings = new MarryRingitem[2];
+		for (int i = 0; i < gm.Rings.Length; i++)
+		{
+			gm.Rings[i] = Program.Child(gm.gameObject, "ring" + i).AddComponent<MarryRingitem>();
+			gm.Rings[i].gameObject.SetActive(false);
+		}
+		gm.popupList.gameObject.AddComponent<UIGrid>();
+		gm.temp_friend_info.AddComponent<temp_friend_info>();
+		gm.temp_friend_info.SetActive(false);
+		gm.getMarryBtn.gameObject.AddComponent<UISprite>();
+		Program.Button(Program.Child(gm.gameObject, "btn_sendmsg"), new EventDelegate(gm, "OnClickSendMsg"));
+		Program.Button(Program.Child(gm.gameObject, "btn_back"), new EventDelegate(gm, "CloseGetMarry"));
+		Program.Button(gm.hiedselect, new EventDelegate(gm, "showPopup"));
 		AskMarry ask = mp.AskPage.AddComponent<AskMarry>();
 		Program.Button(Program.Child(mp.AskPage, "btn_agree"), new EventDelegate(ask, "OnClickAgree"));
 		Program.Button(Program.Child(mp.AskPage, "btn_refuse"), new EventDelegate(ask, "OnClickDisagree"));
@@ -99,14 +119,22 @@ public static class SocialPrefabs
 	{
 		hud.hasTeamList = new template_main_team[5];
 		for (int i = 0; i < hud.hasTeamList.Length; i++)
-			hud.hasTeamList[i] = Program.Child(hud.gameObject, "team" + i).AddComponent<template_main_team>();
+		{
+			template_main_team row = Program.Child(hud.gameObject, "team" + i).AddComponent<template_main_team>();
+			hud.hasTeamList[i] = row;
+			// The member's head, name, level, leader mark and hp stand under msgGo (hidden on an empty row).
+			foreach (Component part in new Component[] { row.headSpriteName, row.PlayerName, row.PlayerLevel, row.Leader.transform, row.hpProgres })
+				part.transform.parent = row.msgGo.transform;
+		}
 	}
 
 	/// <summary>
-	/// The ready check: five member rows.
+	/// The ready check: five member rows, a member's yes and the leader's no.
 	/// </summary>
 	static void TeamConfirm(Pad_TeamConfirm tc)
 	{
+		Program.Button(tc.YesBtn, new EventDelegate(tc, "_yes"));
+		Program.Button(tc.NoBtn, new EventDelegate(tc, "_no"));
 		tc.playerItems = new playerItem[5];
 		for (int i = 0; i < tc.playerItems.Length; i++)
 			tc.playerItems[i] = Program.Child(tc.gameObject, "ply" + i).AddComponent<playerItem>();

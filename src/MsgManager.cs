@@ -60,9 +60,9 @@ public class MsgManager
 		On<s2c_shop_day_itm_res>(OnShopDayItems);
 		On<s2c_bag_change>(OnBagChange);
 		On<s2c_err_msg>(m => UIToolTipManager.Instance.ShowPopTipMessage(SystemManager.database.GetLanguagePark("ServerErrorCode", m.res.ToString())));
-		On<s2c_get_pubed_team_res>(m => GUIManager.Teampanel.get_publish_team(m));
+		On<s2c_get_pubed_team_res>(m => { GUIManager.Teampanel.get_publish_team(m); if (UIToolTipManager.Instance.ToolTeamPanelTip.gameObject.activeSelf) UIToolTipManager.Instance.ToolTeamPanelTip.SetTeams(m.teaminfo); });
 		On<s2c_member_att_change>(m => GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m));
-		On<s2c_lvl_err_msg>(m => GUIManager.TeamConfirm.SetErrLvl(m));
+		On<s2c_lvl_err_msg>(m => { if (m.res == 0) GUIManager.Teampanel.SetAskTeamCondition(); else GUIManager.TeamConfirm.SetErrLvl(m); });
 		On<s2c_olarena_ladder>(m => { GUIManager.ActivityHallPanel.FreshData(m); GUIManager.ActivityHallPanel.SetSelfInfo(m); UIToolTipManager.Instance.ToolPvpBuyCountTip.refreshMaxChallengeTimes(m); });
 		On<s2c_olarena_logs>(m => GUIManager.ActivityHallPanel.setlogInfo(m.logs));
 		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
@@ -388,6 +388,7 @@ public class MsgManager
 			return;
 		}
 		PlayerManager.characterInfo.marryid = msg.cid;
+		mp.couple = msg;
 		mp.ToMarryPage.GetComponent<ToMarry>().ReflshMarryLvl(msg);
 	}
 
@@ -410,13 +411,15 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// What is left to buy today of the limited shop items; an open shop shows the new counts.
+	/// What is left to buy today of the limited shop items; an open shop (the guild's too) shows the new counts.
 	/// </summary>
 	void OnShopDayItems(s2c_shop_day_itm_res msg)
 	{
 		for (int i = 0; i < msg.itms.Count; i++)
 			GameDataManager.playerFunData.set_left_can_buy(msg.itms[i].tpid, (int)msg.itms[i].mktp, msg.itms[i].left);
 		GUIManager.PadShop.RefreshShopData();
+		if (GUIManager.ClanPanel.shopPage.activeInHierarchy)
+			GUIManager.ClanPanel.RefreshShop();
 	}
 
 	void OnMoney(s2c_money_change msg)
