@@ -53,6 +53,7 @@ public class VipInfoData
 		if (msg.vip_data == null)
 			return;
 		_vipInfo = msg.vip_data;
+		set_expire(_vipInfo.expire_tm, null);
 		PlayerManager.characterInfo.vip = _vipInfo.vip;
 		if (_vipCb != null)
 		{

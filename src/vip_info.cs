@@ -1,13 +1,14 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// VIP level, free respawns used and award states. Written and read inside the messages that carry it.
+/// VIP level, free respawns used, award states and when the membership ends (server seconds). Written and read inside the messages that carry it.
 /// </summary>
 public class vip_info
 {
 	public uint vip;
 	public uint respawn;
 	public List<fbvip_awd> fbvip_awd;
+	public uint expire_tm;
 
 	public void writebyte(BitsArray ms)
 	{
@@ -16,6 +17,7 @@ public class vip_info
 		ms.write_uint(fbvip_awd == null ? 0u : (uint)fbvip_awd.Count, 16);
 		for (int i = 0; fbvip_awd != null && i < fbvip_awd.Count; i++)
 			fbvip_awd[i].writebyte(ms);
+		ms.write_uint(expire_tm, 32);
 	}
 
 	public void readbyte(BitsArray buff)
@@ -29,5 +31,6 @@ public class vip_info
 			e.readbyte(buff);
 			fbvip_awd.Add(e);
 		}
+		expire_tm = buff.read_uint(32);
 	}
 }

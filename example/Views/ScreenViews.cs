@@ -65,7 +65,12 @@ static class ScreenViews
 		PrefabRegistry.Register<ForgePanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<ComposePanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<XunshouScript>(p => Close(p, new EventDelegate(p, "ClosePanel")));
-		PrefabRegistry.Register<FirstRecharge>(p => Close(p, new EventDelegate(p, "Close")));
+		PrefabRegistry.Register<FirstRecharge>(p =>
+		{
+			Close(p, new EventDelegate(p, "Close"));
+			// The top-up button, its picture BtnText (claim, or the shop's recharge tab).
+			Program.Button(p.BtnText.gameObject, new EventDelegate(p, "OnClickReceive"));
+		});
 		PrefabRegistry.Register<Pad_CbAcitve>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<TeamScript>(p => p.teamTeamLis.gameObject.AddComponent<UIGrid>());
 		PrefabRegistry.Register<pad_system>(p =>

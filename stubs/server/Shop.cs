@@ -117,12 +117,15 @@ namespace ServerStandIn
 			}
 
 			/// <summary>
-			/// An item whose items.xml conf has vip (the VIP card) makes the player a member (level 1).
+			/// An item whose items.xml conf has vip (the VIP card) makes the player a member (level 1)
+			/// for that many more days.
 			/// </summary>
 			void UseVipCard(uint tpid)
 			{
-				if (U(side.Conf("items", "//item[@id='" + tpid + "']/conf"), "vip") == 0)
+				uint days = U(side.Conf("items", "//item[@id='" + tpid + "']/conf"), "vip");
+				if (days == 0)
 					return;
+				me.vip.expire_tm = Math.Max(me.vip.expire_tm, (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds()) + days * 86400;
 				if (me.vip.vip == 0)
 				{
 					// A new member's reward (the VIP tab's level 2 entry) waits to be claimed.

@@ -77,8 +77,8 @@ public class ShopTests
 			Assert.Equal(0, GameDataManager.playerFunData.GetItemLeftCanBuyCnt(10001, 1));
 			Assert.Equal(3, bag.GetItemCount(10001));
 			bag.BuyItemNormal(0, 10001, 1, 1, -1);
-			Online.Pump(() => tips.ToolPopTip.labMsg.text == GameSide.ERR_DAY_LIMIT.ToString());
-			Assert.Equal(GameSide.ERR_DAY_LIMIT.ToString(), tips.ToolPopTip.labMsg.text);
+			Online.Pump(() => tips.ToolPopTip.labMsg.text != "충전없이는 강해지기 힘들텐데？");
+			Assert.Equal("오늘 구매 한도를 넘었습니다", tips.ToolPopTip.labMsg.text);
 			Assert.Equal(3, bag.GetItemCount(10001));
 			Assert.Equal(7, me.yb);
 
@@ -140,7 +140,7 @@ public class ShopTests
 			Assert.True(first.IsShow());
 			Assert.Equal(4, first.ShowItems.childCount);
 			Assert.Equal("scan", first.BtnText.spriteName);
-			first.OnClickReceive();
+			PlayerLoop.OnClick(first.BtnText.gameObject);
 			Online.Pump(() => GUIManager.PadShop.IsShow(), 1000);
 			Assert.True(GUIManager.PadShop.RecToggle.value);
 		}
@@ -219,7 +219,7 @@ public class ShopTests
 
 	// The VIP pad (Pad_Vip; the main screen's Lua part opens it through LuaPanelManager, a Lua
 	// screen the scene preloads, none of GUIManager's screens): a non-member buys the card, which
-	// is used at once on arrival; the member then claims the reward once.
+	// is used at once on arrival (its 30 days show); the member then claims the reward once.
 	[Fact]
 	public void TheVipPadBuysTheCardUsesItAndClaimsOnce()
 	{
@@ -245,6 +245,7 @@ public class ShopTests
 			pad.UpdateAll();
 			Online.Pump(() => pad.btn_get_text.text == "수락");
 			Assert.False(pad.state.activeSelf);
+			Assert.Equal("[fff004]잔여 CROWN ：[-]30", pad.day.text);
 			PlayerLoop.OnClick(pad.bottom);
 			pad.UpdateAll();
 			Online.Pump(() => pad.bottom1.activeSelf);
