@@ -1,7 +1,7 @@
 // Server stand-in, the arena ladder (ranks sent 0-based, 0 the best, as the client shows rank + 1):
 // players take the last rank at their first look; the opponents are the (up to three) players
 // ranked nearest above, else below, filled up with monsters of mons.xml (again and again when it
-// has fewer); a challenge uses one of the day's olarena_day_plunder_cnt (plus those bought at
+// has fewer; ranked past the ladder's players, a monster's fight is won and moves no one); a challenge uses one of the day's olarena_day_plunder_cnt (plus those bought at
 // olarena_buy_cnt_cost_yb), the challenger wins when their combat power is not below the other's
 // and then takes the better rank; the items of the rank's rank_awd are given once a day; both sides
 // log the fight. A challenge naming no opponent (id 0) only asks for the ladder.
@@ -42,17 +42,22 @@ namespace ServerStandIn
 						if (msg.id == 0)
 							break;
 						int at = (int)msg.rank;
-						bool fight;
+						bool fight, mon;
 						lock (side)
-							fight = at >= 0 && at < side.ladder.Count && side.ladder[at] == msg.id && msg.id != (uint)ch.cid;
-						CharInfo enemy = side.server.FindChar(msg.id);
-						if (!fight || enemy == null || left <= 0 || me.arenaCd > Now())
+						{
+							mon = at >= side.ladder.Count;
+							fight = mon || at >= 0 && side.ladder[at] == msg.id && msg.id != (uint)ch.cid;
+						}
+						CharInfo enemy = mon ? null : side.server.FindChar(msg.id);
+						if (!fight || !mon && enemy == null || left <= 0 || me.arenaCd > Now())
 						{
 							Refuse(req, ERR_ARENA);
 							return true;
 						}
 						me.arenaUsed++;
 						me.arenaCd = Now() + U(game, "olarena_cd_tm");
+						if (mon)
+							break;
 						Player other = side.PlayerOf(enemy);
 						bool win = me.combpt >= other.combpt;
 						if (win && at < rank - 1)
@@ -119,21 +124,23 @@ namespace ServerStandIn
 
 			/// <summary>
 			/// The ladder level's fight with whoever holds 0-based rank at (the arena's challenge,
-			/// op 3): won when another player's challenge counted and was won, or against a
-			/// monster's card (a rank no other player holds); lost when it was refused.
+			/// op 3): won when the challenge counted and was won, a monster's card's (a rank past
+			/// the ladder's players) always; lost when it was refused.
 			/// </summary>
 			bool LadderFight(int at)
 			{
 				c2s_olarena_msg fight = new c2s_olarena_msg();
 				fight.op = 3;
 				fight.rank = (uint)at;
+				List<XmlElement> mons = side.Confs("mons", "//mon");
 				lock (side)
-					fight.id = at < side.ladder.Count ? side.ladder[at] : 0;
-				if (fight.id == 0 || fight.id == (uint)ch.cid)
+					fight.id = at < side.ladder.Count ? side.ladder[at] : U(mons[(at - side.ladder.Count) % mons.Count], "id");
+				if (fight.id == (uint)ch.cid)
 					return true;
+				uint used = me.arenaUsed;
 				int logs = me.arenaLogs.Count;
 				Arena(fight);
-				return me.arenaLogs.Count > logs && me.arenaLogs[logs].is_win;
+				return me.arenaUsed > used && (me.arenaLogs.Count == logs || me.arenaLogs[logs].is_win);
 			}
 
 			static void Log(Player p, uint enemy, bool attack, bool win, uint rank)
@@ -163,8 +170,10 @@ namespace ServerStandIn
 				res.self.rank = (uint)rank - 1;
 				res.self.combpt = (int)me.combpt;
 				res.challenge = new List<msg_olarena_challenge>();
+				int players;
 				lock (side)
 				{
+					players = side.ladder.Count;
 					int from = Math.Max(0, rank - 1 - OPPONENTS);
 					for (int i = from; i < side.ladder.Count && res.challenge.Count < OPPONENTS; i++)
 					{
@@ -181,6 +190,7 @@ namespace ServerStandIn
 				{
 					msg_olarena_challenge c = new msg_olarena_challenge();
 					c.id = U(mons[i % mons.Count], "id");
+					c.rank = (uint)(players + i);
 					c.ismon = true;
 					res.challenge.Add(c);
 				}

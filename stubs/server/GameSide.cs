@@ -308,7 +308,7 @@ namespace ServerStandIn
 				}
 				else if (ch != null)
 				{
-					_ = World(req) || Social(req) || Shop(req) || Level(req) || Missions(req) || Team(req) || Clan(req) || Skills(req) || Mail(req) || Arena(req) || More(req) || Items(req);
+					_ = World(req) || Social(req) || Shop(req) || Level(req) || Missions(req) || Team(req) || Clan(req) || Skills(req) || Mail(req) || Arena(req) || More(req) || Items(req) || Activities(req);
 				}
 			}
 

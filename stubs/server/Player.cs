@@ -58,5 +58,7 @@ namespace ServerStandIn
 		public List<msg_answer_list>[] quiz = { null, new List<msg_answer_list>(), new List<msg_answer_list>() };
 		public uint quizEnd;
 		public uint quizAwd;
+		/// <summary>The days (since 1970) of the last worship and of the last office reward taken.</summary>
+		public uint worshipDay, officeAwdDay;
 	}
 }

@@ -101,6 +101,69 @@ public class EventsTests
 		}
 	}
 
+	// A monster's card, shown ranked past the ladder's players: its fight is won and uses a
+	// challenge (the top player's too), and the player keeps their rank.
+	[Fact]
+	public void ArenaMonsterFightUsesAChallenge()
+	{
+		using (Online on = new Online("kim", 30))
+		{
+			Configs();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 5);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "1" && hall.modelPvp[0].lableName.text == "Wolf"));
+			Assert.Equal(4, hall.modelPvp[0].getRank());
+			UICamera.Tap(hall.modelPvp[0].modeplayer.gameObject);
+			UICamera.Tap(hall.modelPvp[0].btnAtk.gameObject);
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			Assert.True(Online.Pump(() => end.IsShow() && end.WinOrLose.spriteName == "胜利"));
+			Assert.True(Online.Pump(() => hall.pvpCount.text == "[00ff00]4/5"));
+			Assert.Equal("1", hall.pvpRank.text);
+		}
+	}
+
+	// The world battle tab worships its first player (the stand-in's: the ladder's first), whose
+	// name shows; a second worship the same day is refused with a tip.
+	[Fact]
+	public void WorldBattleTabWorshipsItsFirstPlayerOnceADay()
+	{
+		using (Online on = new Online("lou", 30))
+		{
+			Configs();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 5);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "1"));
+			hall.ShowPad(true, 4);
+			Assert.True(Online.Pump(() => hall.NameLabel.text == "lou"));
+			hall.ShowPad(true, 3);
+			hall.ShowPad(true, 4);
+			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "오늘 이미 경배하였습니다"));
+		}
+	}
+
+	// The territory tab's office reward: taken by a clan's leader (the "not taken" mark hides),
+	// refused with a tip the second time the same day.
+	[Fact]
+	public void OfficeRewardIsTakenOnceADay()
+	{
+		using (Online on = new Online("max", 30))
+		{
+			Configs();
+			c2s_join_clan join = new c2s_join_clan();
+			join.clanid = 1;
+			NetworkManager.ClientHandle.Send(join);
+			Assert.True(Online.Pump(() => GameDataManager.clanData.selfIsClanLeader()));
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 2);
+			Assert.True(hall.notGetClanAwd.activeSelf);
+			GameObject award = hall._School.transform.Find("btn_award").gameObject;
+			UICamera.Tap(award);
+			Assert.True(Online.Pump(() => !hall.notGetClanAwd.activeSelf));
+			UICamera.Tap(award);
+			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "오늘 관직 보상을 이미 받았습니다"));
+		}
+	}
+
 	// In a level, the faction battle's info button opens the side panel: the level's score board
 	// (the player on it, their side) and the player's own rank.
 	[Fact]
