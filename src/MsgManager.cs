@@ -67,6 +67,7 @@ public class MsgManager
 		On<s2c_olarena_logs>(m => GUIManager.ActivityHallPanel.setlogInfo(m.logs));
 		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
+		On<msg_fes_open>(m => { GameDataManager.playerFunData.set_app_acts(m.data); GUIManager.CbPanel.SetFesOpenStatusValue(m.data); });
 		On<s2c_worship_res>(m => GUIManager.ActivityHallPanel.UpDataWLFirst(m.cid));
 		On<s2c_clter_office_awd_res>(m => { GameDataManager.levelData.set_office_awd(m.side, m.awd); GUIManager.ActivityHallPanel.GetAwdRes(); });
 		On<s2c_add_npcs>(m => MapManager.Instance.AddMapsTempObj(m));

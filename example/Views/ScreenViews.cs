@@ -24,7 +24,7 @@ static class ScreenViews
 				part.SetActive(false);
 		});
 		// The festival window: its title bar (LeftUp/Title: the close button and, third, the header
-		// label) is its third child; the eight tab buttons and the award, exchange and wish buttons.
+		// label) is its third child; the eight tab buttons with their red dots, the content panels and the award, exchange and wish buttons.
 		PrefabRegistry.Register<Pad_CbAcitve>(p =>
 		{
 			Transform t = p.transform;
@@ -41,9 +41,12 @@ static class ScreenViews
 			foreach (Transform c in rest)
 				c.parent = t;
 			p.LeftButton = Row<UISprite>(p.leftBtnGrid.gameObject, "tab", 8);
+			p.LeftButtonRed = System.Array.ConvertAll(p.LeftButton, b => Program.Child(b.gameObject, "red"));
 			p.Content1_GetBtn = Row<UIButton>(p.gameObject, "content1_get", 10);
 			p.Content5_GetBtn = Row<UIButton>(p.gameObject, "content5_get", 7);
 			p.Content7_GetBtn = System.Array.ConvertAll(Row<UIButton>(p.gameObject, "content7_get", 8), b => b.gameObject);
+			// The seven content panels the tabs show (tabs 2 and 3 share the second).
+			p.Contents = System.Array.ConvertAll(Row<UIWidget>(p.gameObject, "content", 7), c => c.gameObject);
 		});
 		// The pet screen: six attribute rows (name, value, next step's value), a background a pair
 		// of rows, five stars.

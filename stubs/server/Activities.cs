@@ -1,7 +1,10 @@
 // Server stand-in, the activity hall's daily acts: worshipping the world battle's first player
 // (the stand-in holds no world battle: the arena ladder's first stands in), counted once a day;
 // the office reward of a clan territory side, taken once a day by a clan's office holder (the
-// leader or an office the leader gave).
+// leader or an office the leader gave); the festivals of general.xml (festival: id 1..8, from its
+// day counted from today, for days), sent after the map entry.
+using System.Collections.Generic;
+using System.Xml;
 using NetSocket.Request;
 
 namespace ServerStandIn
@@ -51,6 +54,21 @@ namespace ServerStandIn
 						return true;
 				}
 				return false;
+			}
+
+			void SendFestivals()
+			{
+				msg_fes_open fes = new msg_fes_open();
+				fes.data = new List<msg_app_act>();
+				foreach (XmlElement e in side.Confs("general", "//festival"))
+				{
+					msg_app_act act = new msg_app_act();
+					act.id = U(e, "id");
+					act.starttm = Now() / 86400 * 86400 + U(e, "day") * 86400;
+					act.endtm = act.starttm + U(e, "days") * 86400;
+					fes.data.Add(act);
+				}
+				Send(fes);
 			}
 		}
 	}

@@ -303,6 +303,7 @@ namespace ServerStandIn
 					SendMails();
 					SendLevelCnts();
 					SendPet();
+					SendFestivals();
 					if (side.ClanOf(me.clanid) != null)
 						SendClan(side.ClanOf(me.clanid));
 				}

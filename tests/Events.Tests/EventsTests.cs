@@ -28,6 +28,15 @@ public class EventsTests
 		Mogo.Util.TimerHeap.AddTimer(0, 0, delegate { });
 	}
 
+	// The game reckons the events' daily windows in Korean time (TimerManager.createByYMDHMS), as
+	// the devices it ships to keep their clocks: the tests run in that time zone.
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void KoreanTime()
+	{
+		System.Environment.SetEnvironmentVariable("TZ", "Asia/Seoul");
+		System.TimeZoneInfo.ClearCachedData();
+	}
+
 	static c2s_olarena_msg Arena(uint op, uint rank, uint id)
 	{
 		c2s_olarena_msg req = new c2s_olarena_msg();
@@ -161,6 +170,25 @@ public class EventsTests
 			Assert.True(Online.Pump(() => !hall.notGetClanAwd.activeSelf));
 			UICamera.Tap(award);
 			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "오늘 관직 보상을 이미 받았습니다"));
+		}
+	}
+
+	// The server's festivals show the main screen's festival icon; it opens the festival window
+	// with the tabs of today's festivals (the first chosen); tomorrow's tab stays hidden.
+	[Fact]
+	public void FestivalIconOpensTheWindowWithTodaysTabs()
+	{
+		using (Online on = new Online("ned", 30))
+		{
+			Configs();
+			GameObject icon = GUIManager.MainGUIPanel.FirstIcons[0];
+			Assert.True(Online.Pump(() => icon.activeSelf));
+			UICamera.Tap(icon);
+			Pad_CbAcitve fes = GUIManager.CbPanel;
+			Assert.True(fes.IsShow());
+			Assert.True(fes.LeftButton[0].gameObject.activeSelf && fes.LeftButton[3].gameObject.activeSelf);
+			Assert.False(fes.LeftButton[1].gameObject.activeSelf);
+			Assert.True(fes.Contents[0].activeSelf);
 		}
 	}
 
