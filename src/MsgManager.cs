@@ -65,7 +65,7 @@ public class MsgManager
 		On<s2c_lvl_err_msg>(m => GUIManager.TeamConfirm.SetErrLvl(m));
 		On<s2c_olarena_ladder>(m => { GUIManager.ActivityHallPanel.FreshData(m); GUIManager.ActivityHallPanel.SetSelfInfo(m); UIToolTipManager.Instance.ToolPvpBuyCountTip.refreshMaxChallengeTimes(m); });
 		On<s2c_olarena_logs>(m => GUIManager.ActivityHallPanel.setlogInfo(m.logs));
-		On<s2c_award_res>(m => GUIManager.ActivityHallPanel.UpdatePvpRank(m));
+		On<s2c_award_res>(m => { if (GUIManager.PadRank.IsShow() && GUIManager.PadRank.GetCurToggle() == "Pvp") GUIManager.PadRank.SetPvpRank(m); else GUIManager.ActivityHallPanel.UpdatePvpRank(m); });
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
 		On<msg_fes_open>(m => { GameDataManager.playerFunData.set_app_acts(m.data); GUIManager.CbPanel.SetFesOpenStatusValue(m.data); });
 		On<s2c_worship_res>(m => GUIManager.ActivityHallPanel.UpDataWLFirst(m.cid));

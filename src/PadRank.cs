@@ -1,3 +1,5 @@
+using Cross;
+using NetSocket.Request;
 using UnityEngine;
 
 /// <summary>
@@ -14,6 +16,54 @@ public class PadRank : PadBase
 	public uint _uintCurSelectedRankTypeIndex;
 
 	private string curToggle = string.Empty;
+
+	/// <summary>The row each rank entry is copied from, in the list under the scroll view.</summary>
+	public RankChildCtr template;
+
+	/// <summary>
+	/// Opened on the "Pvp" toggle, asks for the arena's rank (the ladder level's).
+	/// </summary>
+	public override void ShowPad(bool isShow = true)
+	{
+		base.ShowPad(isShow);
+		if (isShow && curToggle == "Pvp")
+			GameDataManager.awardData.GetPvpRankInfo(LoadConfigManager.svrLevelConfig.GetChallengelvl(LoadConfigManager.clientGeneralConfig.GetChallengelvl()["ltpid"]));
+	}
+
+	/// <summary>
+	/// The arena's rank, best first: a row each (place, name with cid, camp, class, combat power),
+	/// filled as each player's info comes.
+	/// </summary>
+	public void SetPvpRank(s2c_award_res data)
+	{
+		Transform list = template.transform.parent;
+		for (int i = list.childCount - 1; i >= 0; i--)
+		{
+			if (list.GetChild(i) != template.transform)
+				Destroy(list.GetChild(i).gameObject);
+		}
+		for (int i = 0; i < data.pt_plys_ary.Count; i++)
+		{
+			int place = i + 1;
+			RankChildCtr row = NGUITools.AddChild(list.gameObject, template.gameObject).GetComponent<RankChildCtr>();
+			// Shown at once: its Start (the action button) runs before the info comes.
+			row.gameObject.SetActive(true);
+			RemotePlayerManager.Instance.GetPlayerInfoByCid(data.pt_plys_ary[i].cid, (cid, info) =>
+			{
+				Variant msg = new Variant();
+				string[] cols = { place.ToString(), info.name, info.camp.ToString(), SystemManager.database.GetLanguagePark("carr", "carr_" + info.carr), info.combpt.ToString() };
+				for (int c = 0; c < cols.Length; c++)
+				{
+					Variant col = new Variant();
+					col["text"] = cols[c];
+					if (c == 1)
+						col["cid"] = cid;
+					msg.pushBack(col);
+				}
+				row.InitChildMessage(msg, true, true);
+			});
+		}
+	}
 
 	public void SetCurToggle(string name)
 	{

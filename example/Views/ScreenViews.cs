@@ -61,7 +61,17 @@ static class ScreenViews
 		foreach (string map in new string[] { "map1", "map2", "map3", "map4" })
 			PrefabRegistry.Register(map, go => go.AddComponent<UITexture>());
 		// The close buttons of the screens the HUD opens: their own close method, else ShowPad(false).
-		PrefabRegistry.Register<PadRank>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<PadRank>(p =>
+		{
+			Close(p, new EventDelegate(() => p.ShowPad(false)));
+			// The rank toggles ("Pvp": the arena's) and the row template in the scroll view's list,
+			// its three rank digits and its action button, hidden.
+			Program.Child(p.toggleParent.gameObject, "Pvp").AddComponent<UIToggle>();
+			p.template.transform.parent = Program.Child(p.scrollView.gameObject, "list").transform;
+			p.template.rank = Row<UISprite>(p.template.gameObject, "digit", 3);
+			p.template.operate.AddComponent<UIButton>();
+			p.template.gameObject.SetActive(false);
+		});
 		PrefabRegistry.Register<mapPanel>(p => Close(p, new EventDelegate(p, "OnClickClose")));
 		PrefabRegistry.Register<RoleInfoScript>(p => Close(p, new EventDelegate(p, "Close")));
 		PrefabRegistry.Register<MarryPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));

@@ -281,10 +281,22 @@ namespace ServerStandIn
 						c2s_get_clan_rmis_info again = new c2s_get_clan_rmis_info();
 						again.rmisarryid = U(side.Conf("mis", "//rmisarr"), "id");
 						return More(again);
-					case c2s_get_pvp_rank _:
+					case c2s_get_pvp_rank pr:
 						s2c_award_res rank = new s2c_award_res();
 						rank.pt_plys_ary = new List<pt_plys_aryC>();
 						rank.side_pt = new List<msg_level_sidept>();
+						// The ladder level's rank: the arena ladder's players, best first.
+						if (side.Conf("level", "//lvl[@tpid='" + pr.ltpid + "' and @ladder]") != null)
+						{
+							lock (side)
+							{
+								foreach (uint cid in side.ladder)
+								{
+									CharInfo c = side.server.FindChar(cid);
+									rank.pt_plys_ary.Add(new pt_plys_aryC { cid = cid, camp = c == null ? 0 : c.camp });
+								}
+							}
+						}
 						Send(rank);
 						return true;
 					case c2s_get_lvl_pvpinfo _:

@@ -131,6 +131,26 @@ public class EventsTests
 		}
 	}
 
+	// The arena tab's rank button opens the rank screen on the arena's rank: a row each of the
+	// ladder's players, best first, with their name and class.
+	[Fact]
+	public void ArenaRankScreenListsTheLadder()
+	{
+		using (Online on = new Online("oli", 30))
+		{
+			List<Iclient_requst> bob = new List<Iclient_requst>();
+			uint bobCid;
+			ActivityHall hall = ArenaBelowBob(on, bob, out bobCid);
+			UICamera.Tap(hall._Pvp.transform.Find("btn_rank").gameObject);
+			PadRank rank = GUIManager.PadRank;
+			Assert.True(rank.IsShow());
+			Transform list = rank.template.transform.parent;
+			Assert.True(Online.Pump(() => list.childCount == 3 && list.GetChild(2).GetComponent<RankChildCtr>().name.text == "oli"));
+			Assert.Equal("bob", list.GetChild(1).GetComponent<RankChildCtr>().name.text);
+			Assert.Equal("[f2da00]Warrior[-]", list.GetChild(1).GetComponent<RankChildCtr>().job.text);
+		}
+	}
+
 	// The world battle tab worships its first player (the stand-in's: the ladder's first), whose
 	// name shows; a second worship the same day is refused with a tip.
 	[Fact]
