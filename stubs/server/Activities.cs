@@ -2,7 +2,11 @@
 // (the stand-in holds no world battle: the arena ladder's first stands in), counted once a day;
 // the office reward of a clan territory side, taken once a day by a clan's office holder (the
 // leader or an office the leader gave); the festivals of general.xml (festival: id 1..8, from its
-// day counted from today, for days), sent after the map entry.
+// day counted from today, for days), sent after the map entry; the server's open time (the day
+// the stand-in started), sent then too; the level investment of general.xml (uplvl_invest: the
+// amounts it takes, the return steps' levels and their bound gems as a share of the amount in
+// percent), bought once and each step's return taken once its level is reached.
+using System;
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -11,7 +15,10 @@ namespace ServerStandIn
 {
 	public partial class GameSide
 	{
-		public const int ERR_WORSHIPPED = -2901, ERR_OFFICE_TAKEN = -2902;
+		public const int ERR_WORSHIPPED = -2901, ERR_OFFICE_TAKEN = -2902, ERR_INVEST = -2903;
+
+		/// <summary>When the stand-in started: the server's open time (Unix seconds).</summary>
+		readonly uint opened = (uint)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
 		partial class Session
 		{
@@ -52,8 +59,51 @@ namespace ServerStandIn
 						res.awd.clanc = office;
 						Send(res);
 						return true;
+					case c2s_invest inv:
+						XmlElement plan = side.Conf("general", "//uplvl_invest");
+						List<XmlElement> rets = side.Confs("general", "//uplvl_invest/ret");
+						if (inv.tp == c2s_invest.TP_UPLVL && me.invest == 0 && plan != null && Array.IndexOf(plan.GetAttribute("yb").Split(','), inv.lvl.ToString()) >= 0)
+						{
+							if (!Pay(req, 0, inv.lvl))
+								return true;
+							me.invest = inv.lvl;
+						}
+						else if (inv.tp == c2s_invest.TP_UPLVL_AWARD && me.invest > 0 && inv.lvl < rets.Count && (me.investTaken & 1u << (int)inv.lvl) == 0 && ch.lvl >= U(rets[(int)inv.lvl], "level"))
+						{
+							me.investTaken |= 1u << (int)inv.lvl;
+							me.bndyb += me.invest * U(rets[(int)inv.lvl], "pct") / 100;
+							SendMoney();
+						}
+						else
+						{
+							Refuse(req, ERR_INVEST);
+							return true;
+						}
+						SendInvest();
+						return true;
 				}
 				return false;
+			}
+
+			void SendInvest()
+			{
+				XmlElement plan = side.Conf("general", "//uplvl_invest");
+				if (plan == null)
+					return;
+				s2c_invest_res res = new s2c_invest_res();
+				res.invest = me.invest;
+				res.caninvest = me.invest == 0 ? 1u : 0u;
+				res.numarr = new List<int>(Array.ConvertAll(plan.GetAttribute("yb").Split(','), int.Parse));
+				res.infos = new List<msg_noretbndyb>();
+				List<XmlElement> rets = side.Confs("general", "//uplvl_invest/ret");
+				for (int i = 0; i < rets.Count; i++)
+				{
+					msg_noretbndyb step = new msg_noretbndyb();
+					step.level = U(rets[i], "level");
+					step.bndyb = (me.investTaken & 1u << i) != 0 ? 0 : me.invest * U(rets[i], "pct") / 100;
+					res.infos.Add(step);
+				}
+				Send(res);
 			}
 
 			void SendFestivals()
@@ -69,6 +119,10 @@ namespace ServerStandIn
 					fes.data.Add(act);
 				}
 				Send(fes);
+				s2c_svr_act_tm tm = new s2c_svr_act_tm();
+				tm.firstracttm = side.opened;
+				Send(tm);
+				SendInvest();
 			}
 		}
 	}

@@ -60,5 +60,7 @@ namespace ServerStandIn
 		public uint quizAwd;
 		/// <summary>The days (since 1970) of the last worship and of the last office reward taken.</summary>
 		public uint worshipDay, officeAwdDay;
+		/// <summary>The level investment: the gems invested (0: none), the return steps taken (a bit each).</summary>
+		public uint invest, investTaken;
 	}
 }

@@ -212,6 +212,28 @@ public class EventsTests
 		}
 	}
 
+	// The level investment: bought with gems, its first return step (reached) marks the
+	// new-server hub's red dot, and taking it gives the bound gems and clears the dot. (The
+	// server's open time, which the new-server activities count their days from, came with it.)
+	[Fact]
+	public void LevelInvestmentReturnsBoundGems()
+	{
+		using (Online on = new Online("pia", 5))
+		{
+			Configs();
+			LGUINewKfActivityData act = GameDataManager.lguiNewKfActivityData;
+			RoleInfo me = PlayerManager.characterInfo;
+			Assert.True(Online.Pump(() => GameDataManager.activityData.firstracttmt > 0));
+			act.evtCallBack("investYb", 100);
+			Assert.True(Online.Pump(() => act.ChargeBackRedTips[3] == 1));
+			Assert.Equal(0, me.yb);
+			long bndyb = me.bndyb;
+			act.evtCallBack("getUplvlYb", 0);
+			Assert.True(Online.Pump(() => act.ChargeBackRedTips[3] == 0));
+			Assert.Equal(bndyb + 50, me.bndyb);
+		}
+	}
+
 	// In a level, the faction battle's info button opens the side panel: the level's score board
 	// (the player on it, their side) and the player's own rank.
 	[Fact]
