@@ -68,6 +68,7 @@ public class MsgManager
 		On<s2c_award_res>(m => { if (GUIManager.PadRank.IsShow() && GUIManager.PadRank.GetCurToggle() == "Pvp") GUIManager.PadRank.SetPvpRank(m); else GUIManager.ActivityHallPanel.UpdatePvpRank(m); });
 		On<s2c_clanter_res>(m => GUIManager.ActivityHallPanel.UpdateCltWarInfo(m));
 		On<msg_fes_open>(m => { GameDataManager.playerFunData.set_app_acts(m.data); GUIManager.CbPanel.SetFesOpenStatusValue(m.data); });
+		On<s2c_pkg_spc_res>(m => { if (m.tp == 0) PlayerManager.bagPacks.bagOpenCount = m.cnt; else if (m.tp == 1) GameDataManager.itemData.set_spaces(m.cnt, GameDataManager.itemData.pshop_get_grid()); else GameDataManager.itemData.set_spaces(GameDataManager.itemData._repo_maxi, m.cnt); });
 		On<s2c_svr_act_tm>(m => { GameDataManager.activityData.firstracttmt = m.firstracttm; GameDataManager.activityData.combracttm = m.combracttm; });
 		On<s2c_invest_res>(m => { LGUINewKfActivityData act = GameDataManager.lguiNewKfActivityData; act.SetInvestNumber(m.numarr); act.SetInvestInfo((int)m.invest, (int)m.caninvest); act.setUpLvlAwdList(m.infos, m.invest); });
 		On<s2c_worship_res>(m => GUIManager.ActivityHallPanel.UpDataWLFirst(m.cid));

@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Collections.Generic;
 using Cross;
 using NetSocket.Request;
 using UnityEngine;
@@ -31,8 +33,7 @@ public class PadRank : PadBase
 	}
 
 	/// <summary>
-	/// The arena's rank, best first: a row each (place, name with cid, camp, class, combat power),
-	/// filled as each player's info comes.
+	/// The arena's rank, best first: a row each (place, name with cid, camp, class, combat power).
 	/// </summary>
 	public void SetPvpRank(s2c_award_res data)
 	{
@@ -42,12 +43,26 @@ public class PadRank : PadBase
 			if (list.GetChild(i) != template.transform)
 				Destroy(list.GetChild(i).gameObject);
 		}
+		StartCoroutine(FillPvpRank(data, list));
+	}
+
+	/// <summary>
+	/// The rows shown at once and, from the next frame (their Start has readied the action
+	/// button), filled as each player's info comes.
+	/// </summary>
+	IEnumerator FillPvpRank(s2c_award_res data, Transform list)
+	{
+		List<RankChildCtr> rows = new List<RankChildCtr>();
 		for (int i = 0; i < data.pt_plys_ary.Count; i++)
 		{
+			rows.Add(NGUITools.AddChild(list.gameObject, template.gameObject).GetComponent<RankChildCtr>());
+			rows[i].gameObject.SetActive(true);
+		}
+		yield return null;
+		for (int i = 0; i < rows.Count; i++)
+		{
 			int place = i + 1;
-			RankChildCtr row = NGUITools.AddChild(list.gameObject, template.gameObject).GetComponent<RankChildCtr>();
-			// Shown at once: its Start (the action button) runs before the info comes.
-			row.gameObject.SetActive(true);
+			RankChildCtr row = rows[i];
 			RemotePlayerManager.Instance.GetPlayerInfoByCid(data.pt_plys_ary[i].cid, (cid, info) =>
 			{
 				Variant msg = new Variant();

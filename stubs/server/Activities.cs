@@ -3,7 +3,7 @@
 // the office reward of a clan territory side, taken once a day by a clan's office holder (the
 // leader or an office the leader gave); the festivals of general.xml (festival: id 1..8, from its
 // day counted from today, for days), sent after the map entry; the server's open time (the day
-// the stand-in started), sent then too; the level investment of general.xml (uplvl_invest: the
+// the stand-in started), sent then too with the bag's open slots (MoreRequests'); the level investment of general.xml (uplvl_invest: the
 // amounts it takes, the return steps' levels and their bound gems as a share of the amount in
 // percent), bought once and each step's return taken once its level is reached.
 using System;
@@ -123,6 +123,8 @@ namespace ServerStandIn
 				tm.firstracttm = side.opened;
 				Send(tm);
 				SendInvest();
+				for (int tp = 0; tp < 3; tp++)
+					SendSpace(tp);
 			}
 		}
 	}

@@ -1,6 +1,6 @@
 // Server stand-in, the service requests added beside the others: team lead, kicks, join answers,
 // level checks; friends suggested (the players online); clan lead, dismissal, notice, invitations,
-// item gifts; items used, bought from the trade shop, bag and warehouse slots paid for; the clan
+// item gifts; items used, bought from the trade shop, bag and warehouse slots paid for (and opened); the clan
 // task pool; the PvP boards; leaving a level; drops (the map has none). Each answer is the message
 // the client reads, built from the request and the state the other parts keep.
 using System.Collections.Generic;
@@ -16,6 +16,25 @@ namespace ServerStandIn
 
 		partial class Session
 		{
+			/// <summary>
+			/// The open slots of the bag, warehouse and personal shop, from general.xml's spaces at first.
+			/// </summary>
+			uint[] Spaces()
+			{
+				XmlElement e = side.Conf("general", "//spaces");
+				if (me.spaces == null)
+					me.spaces = new uint[] { U(e, "pkg"), U(e, "repo"), U(e, "pshop") };
+				return me.spaces;
+			}
+
+			void SendSpace(int tp)
+			{
+				s2c_pkg_spc_res res = new s2c_pkg_spc_res();
+				res.tp = tp;
+				res.cnt = Spaces()[tp];
+				Send(res);
+			}
+
 			bool More(Iclient_requst req)
 			{
 				TeamState team;
@@ -257,7 +276,11 @@ namespace ServerStandIn
 						}
 						return true;
 					case c2s_mod_pkg_spc sp:
-						Pay(req, 0, U(side.Conf("general", "//game"), sp.tp == 0 ? "pkg_space_yb" : "repo_space_yb") * sp.cnt);
+						if (sp.tp >= 0 && sp.tp < 3 && Pay(req, 0, U(side.Conf("general", "//game"), sp.tp == 0 ? "pkg_space_yb" : "repo_space_yb") * sp.cnt))
+						{
+							Spaces()[sp.tp] += sp.cnt;
+							SendSpace(sp.tp);
+						}
 						return true;
 					case c2s_business_buy_item bb:
 						c2s_buy_item buy = new c2s_buy_item();

@@ -62,5 +62,7 @@ namespace ServerStandIn
 		public uint worshipDay, officeAwdDay;
 		/// <summary>The level investment: the gems invested (0: none), the return steps taken (a bit each).</summary>
 		public uint invest, investTaken;
+		/// <summary>The open slots of the bag, the warehouse and the personal shop (null: general.xml's at first).</summary>
+		public uint[] spaces;
 	}
 }

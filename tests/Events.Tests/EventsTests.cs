@@ -145,8 +145,7 @@ public class EventsTests
 			PadRank rank = GUIManager.PadRank;
 			Assert.True(rank.IsShow());
 			Transform list = rank.template.transform.parent;
-			Assert.True(Online.Pump(() => list.childCount == 3 && list.GetChild(2).GetComponent<RankChildCtr>().name.text == "oli"));
-			Assert.Equal("bob", list.GetChild(1).GetComponent<RankChildCtr>().name.text);
+			Assert.True(Online.Pump(() => list.childCount == 3 && list.GetChild(2).GetComponent<RankChildCtr>().name.text == "oli" && list.GetChild(1).GetComponent<RankChildCtr>().name.text == "bob"));
 			Assert.Equal("[f2da00]Warrior[-]", list.GetChild(1).GetComponent<RankChildCtr>().job.text);
 		}
 	}

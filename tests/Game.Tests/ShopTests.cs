@@ -89,6 +89,21 @@ public class ShopTests
 		}
 	}
 
+	// Bag slots (the buy dialog's request for them): bought, the gems go and the server's answer
+	// opens the slots.
+	[Fact]
+	public void BoughtBagSlotsOpen()
+	{
+		using (Online o = new Online("packer", 1))
+		{
+			BagPacks bag = PlayerManager.bagPacks;
+			Assert.True(Online.Pump(() => bag.bagOpenCount == 60));
+			bag.mod_pkg_spc(2, 0);
+			Assert.True(Online.Pump(() => bag.bagOpenCount == 62));
+			Assert.Equal(80, PlayerManager.characterInfo.yb);
+		}
+	}
+
 	// Recharge and bundles: the chosen offer, and the bundle the tab selects once the server's
 	// list of bought bundles has come, go to the payment SDK, which answers unpaid; the game then
 	// grants nothing and shows nothing (the gems, the bag and the tip layer stay as they were).
