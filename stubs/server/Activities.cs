@@ -2,10 +2,11 @@
 // (the stand-in holds no world battle: the arena ladder's first stands in), counted once a day;
 // the office reward of a clan territory side, taken once a day by a clan's office holder (the
 // leader or an office the leader gave); the festivals of general.xml (festival: id 1..8, from its
-// day counted from today, for days), sent after the map entry; the server's open time (the day
-// the stand-in started), sent then too with the bag's open slots (MoreRequests'); the level investment of general.xml (uplvl_invest: the
-// amounts it takes, the return steps' levels and their bound gems as a share of the amount in
-// percent), bought once and each step's return taken once its level is reached.
+// day counted from today, for days), sent after the map entry; the server's open time (when the
+// stand-in started), sent then too with the bag's open slots (MoreRequests'); the level
+// investment of general.xml (uplvl_invest: the amounts it takes, the return steps' levels and
+// their bound gems as a share of the amount in percent), bought once and each step's return taken
+// once its level is reached.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -18,7 +19,7 @@ namespace ServerStandIn
 		public const int ERR_WORSHIPPED = -2901, ERR_OFFICE_TAKEN = -2902, ERR_INVEST = -2903;
 
 		/// <summary>When the stand-in started: the server's open time (Unix seconds).</summary>
-		readonly uint opened = (uint)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		readonly uint opened = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
 		partial class Session
 		{

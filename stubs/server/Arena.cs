@@ -1,7 +1,8 @@
 // Server stand-in, the arena ladder (ranks sent 0-based, 0 the best, as the client shows rank + 1):
 // players take the last rank at their first look; the opponents are the (up to three) players
 // ranked nearest above, else below, filled up with monsters of mons.xml (again and again when it
-// has fewer; ranked past the ladder's players, a monster's fight is won and moves no one); a challenge uses one of the day's olarena_day_plunder_cnt (plus those bought at
+// has fewer; ranked past the ladder's players, a monster's fight is won and moves no one); a
+// challenge uses one of the day's olarena_day_plunder_cnt (plus those bought at
 // olarena_buy_cnt_cost_yb), the challenger wins when their combat power is not below the other's
 // and then takes the better rank; the items of the rank's rank_awd are given once a day; both sides
 // log the fight. A challenge naming no opponent (id 0) only asks for the ladder.
