@@ -24,7 +24,7 @@ static class ScreenViews
 				part.SetActive(false);
 		});
 		// The festival window: its title bar (LeftUp/Title: the close button and, third, the header
-		// label) is its third child; the eight tab buttons and the award, exchange and wish buttons.
+		// label) is its third child; the eight tab buttons with their red dots, the content panels and the award, exchange and wish buttons.
 		PrefabRegistry.Register<Pad_CbAcitve>(p =>
 		{
 			Transform t = p.transform;
@@ -41,9 +41,12 @@ static class ScreenViews
 			foreach (Transform c in rest)
 				c.parent = t;
 			p.LeftButton = Row<UISprite>(p.leftBtnGrid.gameObject, "tab", 8);
+			p.LeftButtonRed = System.Array.ConvertAll(p.LeftButton, b => Program.Child(b.gameObject, "red"));
 			p.Content1_GetBtn = Row<UIButton>(p.gameObject, "content1_get", 10);
 			p.Content5_GetBtn = Row<UIButton>(p.gameObject, "content5_get", 7);
 			p.Content7_GetBtn = System.Array.ConvertAll(Row<UIButton>(p.gameObject, "content7_get", 8), b => b.gameObject);
+			// The seven content panels the tabs show (tabs 2 and 3 share the second).
+			p.Contents = System.Array.ConvertAll(Row<UIWidget>(p.gameObject, "content", 7), c => c.gameObject);
 		});
 		// The pet screen: six attribute rows (name, value, next step's value), a background a pair
 		// of rows, five stars.
@@ -58,14 +61,29 @@ static class ScreenViews
 		foreach (string map in new string[] { "map1", "map2", "map3", "map4" })
 			PrefabRegistry.Register(map, go => go.AddComponent<UITexture>());
 		// The close buttons of the screens the HUD opens: their own close method, else ShowPad(false).
-		PrefabRegistry.Register<PadRank>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
+		PrefabRegistry.Register<PadRank>(p =>
+		{
+			Close(p, new EventDelegate(() => p.ShowPad(false)));
+			// The rank toggles ("Pvp": the arena's) and the row template in the scroll view's list,
+			// its three rank digits and its action button, hidden.
+			Program.Child(p.toggleParent.gameObject, "Pvp").AddComponent<UIToggle>();
+			p.template.transform.parent = Program.Child(p.scrollView.gameObject, "list").transform;
+			p.template.rank = Row<UISprite>(p.template.gameObject, "digit", 3);
+			p.template.operate.AddComponent<UIButton>();
+			p.template.gameObject.SetActive(false);
+		});
 		PrefabRegistry.Register<mapPanel>(p => Close(p, new EventDelegate(p, "OnClickClose")));
 		PrefabRegistry.Register<RoleInfoScript>(p => Close(p, new EventDelegate(p, "Close")));
 		PrefabRegistry.Register<MarryPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<ForgePanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<ComposePanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<XunshouScript>(p => Close(p, new EventDelegate(p, "ClosePanel")));
-		PrefabRegistry.Register<FirstRecharge>(p => Close(p, new EventDelegate(p, "Close")));
+		PrefabRegistry.Register<FirstRecharge>(p =>
+		{
+			Close(p, new EventDelegate(p, "Close"));
+			// The top-up button, its picture BtnText (claim, or the shop's recharge tab).
+			Program.Button(p.BtnText.gameObject, new EventDelegate(p, "OnClickReceive"));
+		});
 		PrefabRegistry.Register<Pad_CbAcitve>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<TeamScript>(p =>
 		{

@@ -304,12 +304,13 @@ namespace ServerStandIn
 					SendMails();
 					SendLevelCnts();
 					SendPet();
+					SendFestivals();
 					if (side.ClanOf(me.clanid) != null)
 						SendClan(side.ClanOf(me.clanid));
 				}
 				else if (ch != null)
 				{
-					_ = World(req) || Social(req) || Shop(req) || Level(req) || Missions(req) || Team(req) || Clan(req) || Skills(req) || Mail(req) || Arena(req) || More(req) || Items(req);
+					_ = World(req) || Social(req) || Shop(req) || Level(req) || Missions(req) || Team(req) || Clan(req) || Skills(req) || Mail(req) || Arena(req) || More(req) || Items(req) || Activities(req);
 				}
 			}
 

@@ -1,6 +1,6 @@
 // Server stand-in, the service requests added beside the others: team lead, kicks, join answers,
 // level checks (each member out of range named, else the player told all fit: res 0); friends suggested (the players online); clan lead, dismissal, notice, invitations,
-// item gifts; items used, bought from the trade shop, bag and warehouse slots paid for; the clan
+// item gifts; items used, bought from the trade shop, bag and warehouse slots paid for (and opened); the clan
 // task pool; the PvP boards; leaving a level; drops (the map has none). Each answer is the message
 // the client reads, built from the request and the state the other parts keep.
 using System.Collections.Generic;
@@ -16,6 +16,25 @@ namespace ServerStandIn
 
 		partial class Session
 		{
+			/// <summary>
+			/// The open slots of the bag, warehouse and personal shop, from general.xml's spaces at first.
+			/// </summary>
+			uint[] Spaces()
+			{
+				XmlElement e = side.Conf("general", "//spaces");
+				if (me.spaces == null)
+					me.spaces = new uint[] { U(e, "pkg"), U(e, "repo"), U(e, "pshop") };
+				return me.spaces;
+			}
+
+			void SendSpace(int tp)
+			{
+				s2c_pkg_spc_res res = new s2c_pkg_spc_res();
+				res.tp = tp;
+				res.cnt = Spaces()[tp];
+				Send(res);
+			}
+
 			bool More(Iclient_requst req)
 			{
 				TeamState team;
@@ -266,7 +285,11 @@ namespace ServerStandIn
 						}
 						return true;
 					case c2s_mod_pkg_spc sp:
-						Pay(req, 0, U(side.Conf("general", "//game"), sp.tp == 0 ? "pkg_space_yb" : "repo_space_yb") * sp.cnt);
+						if (sp.tp >= 0 && sp.tp < 3 && Pay(req, 0, U(side.Conf("general", "//game"), sp.tp == 0 ? "pkg_space_yb" : "repo_space_yb") * sp.cnt))
+						{
+							Spaces()[sp.tp] += sp.cnt;
+							SendSpace(sp.tp);
+						}
 						return true;
 					case c2s_business_buy_item bb:
 						c2s_buy_item buy = new c2s_buy_item();
@@ -290,10 +313,22 @@ namespace ServerStandIn
 						c2s_get_clan_rmis_info again = new c2s_get_clan_rmis_info();
 						again.rmisarryid = U(side.Conf("mis", "//rmisarr"), "id");
 						return More(again);
-					case c2s_get_pvp_rank _:
+					case c2s_get_pvp_rank pr:
 						s2c_award_res rank = new s2c_award_res();
 						rank.pt_plys_ary = new List<pt_plys_aryC>();
 						rank.side_pt = new List<msg_level_sidept>();
+						// The ladder level's rank: the arena ladder's players, best first.
+						if (side.Conf("level", "//lvl[@tpid='" + pr.ltpid + "' and @ladder]") != null)
+						{
+							lock (side)
+							{
+								foreach (uint cid in side.ladder)
+								{
+									CharInfo c = side.server.FindChar(cid);
+									rank.pt_plys_ary.Add(new pt_plys_aryC { cid = cid, camp = c == null ? 0 : c.camp });
+								}
+							}
+						}
 						Send(rank);
 						return true;
 					case c2s_get_lvl_pvpinfo _:

@@ -58,5 +58,11 @@ namespace ServerStandIn
 		public List<msg_answer_list>[] quiz = { null, new List<msg_answer_list>(), new List<msg_answer_list>() };
 		public uint quizEnd;
 		public uint quizAwd;
+		/// <summary>The days (since 1970) of the last worship and of the last office reward taken.</summary>
+		public uint worshipDay, officeAwdDay;
+		/// <summary>The level investment: the gems invested (0: none), the return steps taken (a bit each).</summary>
+		public uint invest, investTaken;
+		/// <summary>The open slots of the bag, the warehouse and the personal shop (null: general.xml's at first).</summary>
+		public uint[] spaces;
 	}
 }

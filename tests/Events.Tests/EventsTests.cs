@@ -101,6 +101,129 @@ public class EventsTests
 		}
 	}
 
+	// A monster's card, shown ranked past the ladder's players: its fight is won and uses a
+	// challenge (the top player's too), and the player keeps their rank.
+	[Fact]
+	public void ArenaMonsterFightUsesAChallenge()
+	{
+		using (Online on = new Online("kim", 30))
+		{
+			Configs();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 5);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "1" && hall.modelPvp[0].lableName.text == "Wolf"));
+			Assert.Equal(4, hall.modelPvp[0].getRank());
+			UICamera.Tap(hall.modelPvp[0].modeplayer.gameObject);
+			UICamera.Tap(hall.modelPvp[0].btnAtk.gameObject);
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			Assert.True(Online.Pump(() => end.IsShow() && end.WinOrLose.spriteName == "胜利"));
+			Assert.True(Online.Pump(() => hall.pvpCount.text == "[00ff00]4/5"));
+			Assert.Equal("1", hall.pvpRank.text);
+		}
+	}
+
+	// The arena tab's rank button opens the rank screen on the arena's rank: a row each of the
+	// ladder's players, best first, with their name and class.
+	[Fact]
+	public void ArenaRankScreenListsTheLadder()
+	{
+		using (Online on = new Online("oli", 30))
+		{
+			List<Iclient_requst> bob = new List<Iclient_requst>();
+			uint bobCid;
+			ActivityHall hall = ArenaBelowBob(on, bob, out bobCid);
+			UICamera.Tap(hall._Pvp.transform.Find("btn_rank").gameObject);
+			PadRank rank = GUIManager.PadRank;
+			Assert.True(rank.IsShow());
+			Transform list = rank.template.transform.parent;
+			Assert.True(Online.Pump(() => list.childCount == 3 && list.GetChild(2).GetComponent<RankChildCtr>().name.text == "oli" && list.GetChild(1).GetComponent<RankChildCtr>().name.text == "bob"));
+			Assert.Equal("[f2da00]Warrior[-]", list.GetChild(1).GetComponent<RankChildCtr>().job.text);
+		}
+	}
+
+	// The world battle tab worships its first player (the stand-in's: the ladder's first), whose
+	// name shows; a second worship the same day is refused with a tip.
+	[Fact]
+	public void WorldBattleTabWorshipsItsFirstPlayerOnceADay()
+	{
+		using (Online on = new Online("lou", 30))
+		{
+			Configs();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 5);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "1"));
+			hall.ShowPad(true, 4);
+			Assert.True(Online.Pump(() => hall.NameLabel.text == "lou"));
+			hall.ShowPad(true, 3);
+			hall.ShowPad(true, 4);
+			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "오늘 이미 경배하였습니다"));
+		}
+	}
+
+	// The territory tab's office reward: taken by a clan's leader (the "not taken" mark hides),
+	// refused with a tip the second time the same day.
+	[Fact]
+	public void OfficeRewardIsTakenOnceADay()
+	{
+		using (Online on = new Online("max", 30))
+		{
+			Configs();
+			c2s_join_clan join = new c2s_join_clan();
+			join.clanid = 1;
+			NetworkManager.ClientHandle.Send(join);
+			Assert.True(Online.Pump(() => GameDataManager.clanData.selfIsClanLeader()));
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 2);
+			Assert.True(hall.notGetClanAwd.activeSelf);
+			GameObject award = hall._School.transform.Find("btn_award").gameObject;
+			UICamera.Tap(award);
+			Assert.True(Online.Pump(() => !hall.notGetClanAwd.activeSelf));
+			UICamera.Tap(award);
+			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "오늘 관직 보상을 이미 받았습니다"));
+		}
+	}
+
+	// The server's festivals show the main screen's festival icon; it opens the festival window
+	// with the tabs of today's festivals (the first chosen); tomorrow's tab stays hidden.
+	[Fact]
+	public void FestivalIconOpensTheWindowWithTodaysTabs()
+	{
+		using (Online on = new Online("ned", 30))
+		{
+			Configs();
+			GameObject icon = GUIManager.MainGUIPanel.FirstIcons[0];
+			Assert.True(Online.Pump(() => icon.activeSelf));
+			UICamera.Tap(icon);
+			Pad_CbAcitve fes = GUIManager.CbPanel;
+			Assert.True(fes.IsShow());
+			Assert.True(fes.LeftButton[0].gameObject.activeSelf && fes.LeftButton[3].gameObject.activeSelf);
+			Assert.False(fes.LeftButton[1].gameObject.activeSelf);
+			Assert.True(fes.Contents[0].activeSelf);
+		}
+	}
+
+	// The level investment: bought with gems, its first return step (reached) marks the
+	// new-server hub's red dot, and taking it gives the bound gems and clears the dot. (The
+	// server's open time, which the new-server activities count their days from, came with it.)
+	[Fact]
+	public void LevelInvestmentReturnsBoundGems()
+	{
+		using (Online on = new Online("pia", 5))
+		{
+			Configs();
+			LGUINewKfActivityData act = GameDataManager.lguiNewKfActivityData;
+			RoleInfo me = PlayerManager.characterInfo;
+			Assert.True(Online.Pump(() => GameDataManager.activityData.firstracttmt > 0));
+			act.evtCallBack("investYb", 100);
+			Assert.True(Online.Pump(() => act.ChargeBackRedTips[3] == 1));
+			Assert.Equal(0, me.yb);
+			long bndyb = me.bndyb;
+			act.evtCallBack("getUplvlYb", 0);
+			Assert.True(Online.Pump(() => act.ChargeBackRedTips[3] == 0));
+			Assert.Equal(bndyb + 50, me.bndyb);
+		}
+	}
+
 	// In a level, the faction battle's info button opens the side panel: the level's score board
 	// (the player on it, their side) and the player's own rank.
 	[Fact]
