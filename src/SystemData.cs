@@ -18,16 +18,16 @@ public class SystemData
 			"autoReauto", "autoRespawn" };
 		for (int i = 0; i < autoKeys.Length; i++)
 			_autoData[autoKeys[i]] = PlayerPrefs.GetString(autoKeys[i], "false") == "true";
-		_autoData["autoMap"] = 0;
-		_defaultData["autoHp"] = true;
-		_defaultData["autoMp"] = true;
+		_autoData["autoMap"] = (int)_prefFloat("autoMap", 0);
+		_defaultData["autoHp"] = PlayerPrefs.GetString("autoHp", "true") == "true";
+		_defaultData["autoMp"] = PlayerPrefs.GetString("autoMp", "true") == "true";
 		_defaultData["autoBuyAll"] = false;
 		_defaultData["autoHpValue"] = _prefFloat("autoHpValue", 0.5f);
 		_defaultData["autoMpValue"] = _prefFloat("autoMpValue", 0.5f);
-		_systemData["music"] = true;
-		_systemData["sound"] = true;
-		_systemData["musicValue"] = 1f;
-		_systemData["soundValue"] = 1f;
+		_systemData["music"] = PlayerPrefs.GetString("music", "true") == "true";
+		_systemData["sound"] = PlayerPrefs.GetString("sound", "true") == "true";
+		_systemData["musicValue"] = _prefFloat("musicValue", 1f);
+		_systemData["soundValue"] = _prefFloat("soundValue", 1f);
 	}
 
 	private static float _prefFloat(string key, float def)

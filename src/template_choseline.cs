@@ -19,11 +19,9 @@ public class template_choseline : MonoBehaviour {
                 GUIManager.MapPanel.choseIndex = (uint)index;
             }
 
-            // From the system panel the choice is also written into the map panel, which sends the
-            // change request.
             if (GUIManager.SystemPanel.IsShow())
             {
-                GUIManager.MapPanel.choseIndex = (uint)index;
+                GUIManager.SystemPanel.choseIndex = index;
             }
         }
         

@@ -71,9 +71,14 @@ static class ScreenViews
 		PrefabRegistry.Register<pad_system>(p =>
 		{
 			p.ChoselineParent.AddComponent<UITable>();
-			p.template_chose.gameObject.AddComponent<UIToggle>();
-			// The auto-hunt line chooser opens from its own button.
+			UIToggle line = p.template_chose.gameObject.AddComponent<UIToggle>();
+			line.group = 34;
+			line.onChange.Add(new EventDelegate(p.template_chose, "OnClickLine"));
+			p.template_chose.gameObject.SetActive(false);
+			// The auto-hunt line chooser opens from its line label; its sure keeps the line picked.
 			p.PanelChose.SetActive(false);
+			Program.Button(p.lineText.gameObject, new EventDelegate(p, "OnClickOpenLine"));
+			Program.Button(Program.Child(p.PanelChose, "btn_sure"), new EventDelegate(p, "OnClickChose"));
 		});
 	}
 

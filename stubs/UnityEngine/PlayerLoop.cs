@@ -478,17 +478,19 @@ namespace UnityEngine
 			return sb.ToString();
 		}
 
-		// An active object by name, or by path (a tail of its path of names will do).
+		// An active object by name, or by path (a tail of its path of names will do); "#N" after it
+		// picks the N-th of the objects so named (rows cloned from one template).
 		public static GameObject Lookup(string nameOrPath)
 		{
+			int cut = nameOrPath.LastIndexOf('#'), nth;
+			if (cut <= 0 || !int.TryParse(nameOrPath.Substring(cut + 1), out nth)) { nth = 1; cut = nameOrPath.Length; }
 			bool path = nameOrPath.Contains("/");
-			string q = nameOrPath.Trim('/');
+			string q = nameOrPath.Substring(0, cut).Trim('/');
 			foreach (GameObject go in AllObjects())
 			{
 				if (!go.activeInHierarchy) continue;
-				if (!path) { if (go.name == q) return go; continue; }
-				string p = PathOf(go);
-				if (p == q || p.EndsWith("/" + q)) return go;
+				string p = path ? PathOf(go) : null;
+				if ((path ? p == q || p.EndsWith("/" + q) : go.name == q) && --nth == 0) return go;
 			}
 			return null;
 		}

@@ -24,6 +24,33 @@ public class SettingsTests
 		settings.ShowPad(false);
 	}
 
+	// The next start reads back music off, its volume and the auto-hunt line picked in the chooser.
+	[Fact]
+	public void SettingsAreKeptForTheNextStart()
+	{
+		PlayScene.Build();
+		pad_system settings = GUIManager.SystemPanel;
+		settings.ShowPad(true);
+		PlayerLoop.Step(1);
+		settings.music.value = false;
+		settings.musicValue.value = 0.3f;
+		GameDataManager.systemData._autoData["autoMap"] = 0;
+		PlayScene.Click(settings.lineText.gameObject);
+		NetSocket.Request.s2c_line_info_res lines = new NetSocket.Request.s2c_line_info_res();
+		lines.nor_line = 2;
+		lines.line_busy = new System.Collections.Generic.List<uint> { 0, 0 };
+		PlayScene.Receive(lines);
+		PlayerLoop.Step(1);
+		PlayScene.Click(settings.ChoselineParent.transform.GetChild(1).gameObject);
+		PlayScene.Click(settings.PanelChose.transform, "btn_sure");
+		settings.ShowPad(false);
+
+		SystemData next = new SystemData();
+		Assert.False(next._systemData["music"]._bool);
+		Assert.Equal(0.3f, next._systemData["musicValue"]._float);
+		Assert.Equal(1, next._autoData["autoMap"]._int);
+	}
+
 	// The support tab: send opens nothing before a category is chosen, then a mail to the help desk
 	// of that category with the character's number; a legal link opens its configured URL.
 	[Fact]
