@@ -34,7 +34,7 @@ public class MsgManager
 		On<s2c_eqp_list>(m => PlayerManager.bagPacks.SetEquips(m.eqps));
 		On<s2c_qexp_change>(m => { PlayerManager.characterInfo.on_qexp_change(m.add); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); });
 		On<s2c_bstate_change>(m => PlayerManager.characterInfo.BlessChange(m));
-		On<s2c_ret_map_change>(m => SystemManager.instance.DoEnterGame(m));
+		On<s2c_ret_map_change>(m => { if (GUIManager.MapPanel != null) GUIManager.MapPanel.SetLine(m.gpid); SystemManager.instance.DoEnterGame(m); });
 		On<s2c_query_ply_info_res>(OnPlayerInfo);
 		On<s2c_invite_join_team>(m => GameDataManager.teamData.on_invite(m));
 		On<s2c_get_vip_res>(m => { GameDataManager.vipInfoData.OnGetVipRes(m); if (UIToolTipManager.Instance != null && UIToolTipManager.Instance.ToolDeathTip.gameObject.activeSelf) UIToolTipManager.Instance.ToolDeathTip.ShowMsg(m); });

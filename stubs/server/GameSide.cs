@@ -338,6 +338,7 @@ namespace ServerStandIn
 				map.x = x;
 				map.y = y;
 				map.iid = iid;
+				map.gpid = line;
 				Send(map);
 				EnterView();
 			}

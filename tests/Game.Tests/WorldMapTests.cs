@@ -7,7 +7,7 @@ using Xunit;
 public class WorldMapTests
 {
 	// The world map lists the camp's regions; the line button asks for the lines, the answer
-	// lists them, and the chosen line is asked for.
+	// lists them, the chosen line is asked for and shown once the server moves the player to it.
 	[Fact]
 	public void TheChosenLineIsAskedFor()
 	{
@@ -31,6 +31,10 @@ public class WorldMapTests
 		PlayScene.Click(map.nChoseLine.transform.Find("btn_sureline").gameObject);
 		c2s_change_line change = Assert.IsType<c2s_change_line>(PlayScene.Last<c2s_change_line>());
 		Assert.Equal(2u, change.idx);
+		// The server moves the player onto that line (the map load after it needs the whole start):
+		// the label shows it.
+		Record.Exception(() => PlayScene.Receive(new s2c_ret_map_change { mapid = 1, gpid = 2 }));
+		Assert.Equal("현재:3선", map.line.text);
 		map.ShowPad(false);
 	}
 
