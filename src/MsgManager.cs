@@ -231,8 +231,8 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// A mission was accepted, moved on or finished: the mission list keeps it and the task
-	/// track is rebuilt.
+	/// A mission was accepted, moved on or finished: the mission list keeps it, the task track is
+	/// rebuilt and the NPC dialog closes.
 	/// </summary>
 	void OnMisChange(s2c_mis_change msg)
 	{
@@ -254,6 +254,9 @@ public class MsgManager
 		}
 		if (PlayerManager.Instance != null)
 			PlayerManager.Instance.mission.RefreshMisTrack(string.Empty);
+		// The NPC dialog that accepted or handed in the mission closes.
+		if (GUIManager.NpcPanel != null && GUIManager.NpcPanel.IsShow())
+			GUIManager.NpcPanel.ShowPad(false, 0);
 	}
 
 	/// <summary>

@@ -10,6 +10,17 @@ namespace UnityEngine
 	public class Object
 	{
 		static int nextId;
+
+		// The device's clock zone: the game's own, KST (UTC+9), that TimerManager.createByYMDHMS
+		// counts the day's windows in, unless TZ names another.
+		static Object()
+		{
+			if (Environment.GetEnvironmentVariable("TZ") == null)
+			{
+				Environment.SetEnvironmentVariable("TZ", "Asia/Seoul");
+				TimeZoneInfo.ClearCachedData();
+			}
+		}
 		int id = ++nextId;
 		internal bool destroyed;
 		string objName = "";

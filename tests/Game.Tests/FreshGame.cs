@@ -32,6 +32,7 @@ public class FreshGameAttribute : BeforeAfterTestAttribute
 		PlayerManager.characterInfo = new RoleInfo();
 		PlayerManager.bagPacks = new BagPacks();
 		PlayerManager.Instance = null;
+		SystemManager.IsChangingMap = false;
 		typeof(SystemManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(UIToolTipManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(GuiBagItemTools).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

@@ -6,8 +6,8 @@ using Xunit;
 [Collection("play")]
 public class NpcMissionTests
 {
-	// At the NPC (its first story mission) the dialog's button sends the accept; the server's answer puts the mission on
-	// the task tracker with its goal count, and its progress moves the count.
+	// At the NPC (its first story mission, its text) the dialog's button sends the accept; the server's answer closes the
+	// dialog and puts the mission on the task tracker with its goal count, and its progress moves the count.
 	[Fact]
 	public void AcceptingAMissionPutsItOnTheTaskTracker()
 	{
@@ -18,16 +18,31 @@ public class NpcMissionTests
 		npcs.OpenDialog(1001);
 		Assert.True(GUIManager.NpcPanel.gameObject.activeSelf);
 		Assert.Equal("Elder", GUIManager.NpcPanel.npcName.text);
+		Assert.Equal("마을 동쪽 숲의 늑대 세 마리를 처치해 주게.", GUIManager.NpcPanel.desc.text);
 		for (int i = 0; i < 3; i++)
 			PlayScene.Click(GUIManager.NpcPanel.btn_next);
 		c2s_accept_mis acc = Assert.IsType<c2s_accept_mis>(PlayScene.Last<c2s_accept_mis>());
 		Assert.Equal(1u, acc.misid);
 
 		PlayScene.Receive(new s2c_mis_change { misid = 1, cnt = 0 });
+		Assert.False(GUIManager.NpcPanel.gameObject.activeSelf);
 		missionTemplate main = GUIManager.MainGUIPanel._taskList.transform.GetChild(0).GetComponent<missionTemplate>();
 		Assert.Equal("First steps", main.desc.text);
 		Assert.Equal("0/3", main.missiondesc.text);
 		PlayScene.Receive(new s2c_mis_change { misid = 1, cnt = 2 });
 		Assert.Equal("2/3", main.missiondesc.text);
+	}
+
+	// With no mission left to give, the Elder's dialog lists his dungeon (its entries left) and its button turns to the entry.
+	[Fact]
+	public void TheElderWithNoMissionLeftListsHisDungeon()
+	{
+		PlayScene.Build();
+		GameDataManager.missionData.on_finish(1);
+		GameDataManager.missionData.on_finish(2);
+		PlayScene.Receive(new s2c_lvl_cnt { ltpid = 101, residue = 2, canbuy = 1 });
+		new UnityEngine.GameObject("npcs").AddComponent<NpcManager>().OpenDialog(1001);
+		Assert.Equal("던전: 늑대 굴 (오늘 남은 횟수 2회)", GUIManager.NpcPanel.desc.text);
+		Assert.Equal("던전진입", GUIManager.NpcPanel.btn_ok_text.text);
 	}
 }

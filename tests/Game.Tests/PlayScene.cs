@@ -48,6 +48,7 @@ public static class PlayScene
 			LoadConfigManager.svrMissionConfig.LoadMissionConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "mis.xml"))));
 			LoadConfigManager.svrNpcConfig.LoadNPCConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "npcs.xml"))));
 			LoadConfigManager.svrSkillConfig.LoadSkillConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "skils.xml"))));
+			LoadConfigManager.svrLevelConfig.LoadLevelConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "level.xml"))));
 			new GameObject("PlayerManager").AddComponent<PlayerManager>();
 			new GameObject("MapManager").AddComponent<MapManager>();
 			// The spawned player's parts that the screens use (PlayController._Spawn adds them).
