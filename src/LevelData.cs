@@ -20,11 +20,12 @@ public class LevelData
 		public List<msg_level_sidept> sidept = new List<msg_level_sidept>();
 	}
 
-	/// <summary>The reset counts of the level missions.</summary>
+	/// <summary>The reset counts of the level missions (the tower) and its floor to play next.</summary>
 	public class LvlMisData
 	{
 		public uint reset_cnt;
 		public uint can_buy_reset_cnt;
+		public uint floor;
 	}
 
 	public CurLevel _cur_level;
@@ -32,6 +33,7 @@ public class LevelData
 	private Dictionary<uint, msg_lvls> _lvls = new Dictionary<uint, msg_lvls>();
 	private Dictionary<uint, int> _residueCnt = new Dictionary<uint, int>();
 	private Dictionary<uint, int> _canBuyCnt = new Dictionary<uint, int>();
+	private Dictionary<uint, uint> _score = new Dictionary<uint, uint>();
 	private Dictionary<uint, Variant> _collectCnt = new Dictionary<uint, Variant>();
 	private LvlMisData _lvlMis;
 	private List<msg_pvipinfo_board> _board = new List<msg_pvipinfo_board>();
@@ -97,6 +99,13 @@ public class LevelData
 	{
 		int cnt;
 		return _canBuyCnt.TryGetValue(tpid, out cnt) ? cnt : 0;
+	}
+
+	/// <summary>The player's best score (stars) in a level, 0 before it was cleared.</summary>
+	public uint get_lvl_score(uint tpid)
+	{
+		uint score;
+		return _score.TryGetValue(tpid, out score) ? score : 0;
 	}
 
 	public Variant GetLvlCollectCnt(uint ltpid)
@@ -233,10 +242,11 @@ public class LevelData
 			_lvls[tpids[i]] = lvls[i];
 	}
 
-	public void set_lvl_cnt(uint tpid, int residue, int canBuy)
+	public void set_lvl_cnt(uint tpid, int residue, int canBuy, uint score)
 	{
 		_residueCnt[tpid] = residue;
 		_canBuyCnt[tpid] = canBuy;
+		_score[tpid] = score;
 	}
 
 	public void set_lvlmis_data(LvlMisData data)

@@ -52,6 +52,8 @@ public class MsgManager
 		On<s2c_enter_lvl_res>(OnLevel);
 		On<s2c_lvl_cnt>(OnLevelCnt);
 		On<s2c_lvl_info_res>(m => GUIManager.CopyGuidePanel.OnLvlInfo(m));
+		On<s2c_lvlmis_info>(m => { GameDataManager.levelData.set_lvlmis_data(new LevelData.LvlMisData { reset_cnt = m.reset_cnt, can_buy_reset_cnt = m.can_buy_reset_cnt, floor = m.floor }); GUIManager.pad_CopyMap.OnTowerInfo(); });
+		On<s2c_tower_sweep_res>(m => GUIManager.pad_CopyMap.OnSweepAwd(m.itms));
 		On<s2c_monster_enter_zone>(m => { foreach (monstersC mon in m.monsters) MonsterController.Create(mon); GUIManager.CopyGuidePanel.OnAddMon(m); });
 		On<s2c_cast_skill_res>(m => { if (PlayController.Instance != null && PlayController.Instance.components.skillmgr != null) PlayController.Instance.components.skillmgr.HandleSkillRes(m); });
 		On<s2c_collect_res>(OnCollect);
@@ -540,12 +542,12 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// A level's entries left today: the level data keeps them, and the entry gate reads them per
-	/// difficulty (free_cnt free, cnt bought ones left).
+	/// A level's entries left today and best score: the level data keeps them, and the entry gate
+	/// reads the entries per difficulty (free_cnt free, cnt bought ones left).
 	/// </summary>
 	void OnLevelCnt(s2c_lvl_cnt msg)
 	{
-		GameDataManager.levelData.set_lvl_cnt(msg.ltpid, msg.residue, msg.canbuy);
+		GameDataManager.levelData.set_lvl_cnt(msg.ltpid, msg.residue, msg.canbuy, msg.score);
 		Cross.Variant conf = LoadConfigManager.svrLevelConfig.get_level_data(msg.ltpid);
 		if (conf == null || conf["diff_lvl"] == null)
 			return;

@@ -15,6 +15,10 @@ public class Pad_CopyMap : PadBase
 	public NineContent _NineContent;
 	public SweepPanel nineSweepPanel;
 	public UIScrollView cardScrollView;
+	/// <summary>
+	/// The sweep's reward popup; closed, it claims the reward.
+	/// </summary>
+	public TowerReceiveAwd towerReceiveAwd;
 
 	/// <summary>
 	/// Whether the tower's player model was shown before the sweep panel hid it.
@@ -54,10 +58,32 @@ public class Pad_CopyMap : PadBase
 	}
 
 	/// <summary>
-	/// The tower's floor the player plays next (1 the first); the floors passed are known from the
-	/// tower results of this session.
+	/// The tower's floor the player plays next (1 the first), as the server keeps it.
 	/// </summary>
 	public int towerFloor = 1;
+
+	/// <summary>
+	/// The server's tower state (floor to play, resets): the tower and an open sweep list show it.
+	/// </summary>
+	public void OnTowerInfo()
+	{
+		towerFloor = (int)GameDataManager.levelData.get_lvlmis_data().floor;
+		if (!gameObject.activeInHierarchy)
+			return;
+		RefreshTower();
+		if (nineSweepPanel.gameObject.activeSelf)
+			OnClickSweepList();
+	}
+
+	/// <summary>
+	/// A chapter swept: its reward shows; closing the popup claims it.
+	/// </summary>
+	public void OnSweepAwd(List<msg_itm> itms)
+	{
+		towerReceiveAwd.gameObject.SetActive(true);
+		towerReceiveAwd.SetItem(itms);
+		towerReceiveAwd.Setdesc(SystemManager.database.GetLanguagePark("multiLvlInfo", "sweepAwd"));
+	}
 
 	/// <summary>
 	/// The tower (NineContent): its floors are the levels with a lvlmis row (chapter, floor), in
@@ -79,6 +105,9 @@ public class Pad_CopyMap : PadBase
 			floors.Insert(i, row);
 		}
 		_NineContent.SetTowerTileInfo(floors);
+		LevelData.LvlMisData cnt = GameDataManager.levelData.get_lvlmis_data();
+		_NineContent.SetResetCnt(DebugTrace.Printf(SystemManager.database.GetLanguagePark("multiLvlInfo", "freecnt"), cnt == null ? "0" : cnt.reset_cnt.ToString()));
+		_NineContent.SetRestBuyCnt(DebugTrace.Printf(SystemManager.database.GetLanguagePark("multiLvlInfo", "canbuycnt"), cnt == null ? "0" : cnt.can_buy_reset_cnt.ToString()));
 		if (towerLvlData == null)
 			return;
 		_NineContent.SetCurFloor(towerLvlData["index"]._str, floors.Count.ToString());
@@ -148,8 +177,9 @@ public class Pad_CopyMap : PadBase
 
 	/// <summary>
 	/// A card for each single-player level (lmtp 1) that is no tower floor: open from its first
-	/// difficulty's minimum level, else locked, with that difficulty's reward (win_awd, the best
-	/// score_awd_tm, else the level's awd); the first open card is selected.
+	/// difficulty's minimum level (passed, with its stars, once cleared), else locked, with that
+	/// difficulty's reward (win_awd, the best score_awd_tm, else the level's awd); the first open
+	/// card is selected.
 	/// </summary>
 	public void RefreshCards()
 	{
@@ -167,7 +197,8 @@ public class Pad_CopyMap : PadBase
 				awd = diff["score_awd_tm"];
 			uint needlvl = diff != null && diff.ContainsKey("attchk") ? diff["attchk"][0]["min"]._uint : 0;
 			bool open = PlayerManager.characterInfo.level >= needlvl;
-			Variant data = APP.createGroup("needlvl", needlvl, "state", open ? "open" : "lock", "select", open && !selected);
+			uint score = GameDataManager.levelData.get_lvl_score(lvl["tpid"]._uint);
+			Variant data = APP.createGroup("needlvl", needlvl, "state", !open ? "lock" : score > 0 ? "pass" : "open", "select", open && !selected, "score", score);
 			selected = selected || open;
 			if (awd != null && awd[0].ContainsKey("exp"))
 				data["exp"] = awd[0]["exp"];
@@ -241,20 +272,29 @@ public class Pad_CopyMap : PadBase
 	}
 
 	/// <summary>
-	/// Opens the sweep panel for a tower chapter; the panel hides the player model while open.
+	/// Sweeps a tower chapter (the server takes a reset, or buys one); the sweep panel stays open
+	/// and hides the player model meanwhile.
 	/// </summary>
 	public void buycntAndSweep(int chapter)
 	{
 		sweepChapter = chapter;
 		flag = _NineContent != null && _NineContent.ModelTrans != null && _NineContent.ModelTrans.gameObject.activeSelf;
 		nineSweepPanel.gameObject.SetActive(true);
+		NetSocket.Request.c2s_tower_sweep req = new NetSocket.Request.c2s_tower_sweep();
+		req.op = 1;
+		req.chapter = (uint)chapter;
+		NetworkManager.ClientHandle.Send(req);
 	}
 
 	/// <summary>
-	/// Closes the sweep reward window.
+	/// Claims the sweep's reward and closes the sweep panel.
 	/// </summary>
 	public void getTowerSweepAwd()
 	{
+		NetSocket.Request.c2s_tower_sweep req = new NetSocket.Request.c2s_tower_sweep();
+		req.op = 2;
+		req.chapter = (uint)sweepChapter;
+		NetworkManager.ClientHandle.Send(req);
 		nineSweepPanel.gameObject.SetActive(false);
 	}
 

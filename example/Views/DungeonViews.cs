@@ -2,8 +2,8 @@
 // side guides' exit and slide buttons, the treasure guide's chest rows, the settlement popup's
 // exit, the result's exit and next floor buttons and three tower reward slots; the copy map's
 // level cards (a hidden template card: three stars, a click that chooses it), its three
-// chosen-level stars and enter button, the tower's floor slots, drop slots and enter button, and
-// the main screen's button that opens it.
+// chosen-level stars and enter button, the tower's floor slots, drop slots and enter button, the
+// sweep list and its reward popup, and the main screen's button that opens it.
 using UnityEngine;
 
 static class DungeonViews
@@ -93,6 +93,9 @@ static class DungeonViews
 			Program.Button(Program.Child(sw.gameObject, "btn_close"), new EventDelegate(sw, "Close"));
 			sw.gameObject.SetActive(false);
 			Program.Button(Program.Child(p.gameObject, "btn_sweep"), new EventDelegate(p, "OnClickSweepList"));
+			// The sweep's reward popup (its three slots made when it first shows); its close claims.
+			Program.Button(Program.Child(p.towerReceiveAwd.gameObject, "btn_close"), new EventDelegate(p.towerReceiveAwd, "Close"));
+			p.towerReceiveAwd.gameObject.SetActive(false);
 		});
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m => Program.Button(Program.Child(m.gameObject, "btn_copymap"), new EventDelegate(() => GUIManager.pad_CopyMap.ShowPad(true))));
 	}

@@ -302,6 +302,7 @@ namespace ServerStandIn
 					SendMap();
 					SendMails();
 					SendLevelCnts();
+					SendTower();
 					SendPet();
 					if (side.ClanOf(me.clanid) != null)
 						SendClan(side.ClanOf(me.clanid));

@@ -5,6 +5,9 @@
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
 // with the rewards of its difficulty's win_awd, score_awd_tm, its fin_awd or awd (tm: minutes);
 // leaving puts the player back where they stood before; a collect level tells its count first.
+// A win keeps the level's best score (the score_awd_tm times met, 3 without them) and a tower
+// floor's next floor; the tower's sweep takes one of the day's resets (general.xml tower), else a
+// bought one, and keeps the chapter's reward until it is claimed.
 // Also respawning and the level queries of c2s_ply_msg.
 using System;
 using System.Collections.Generic;
@@ -76,6 +79,9 @@ namespace ServerStandIn
 						SendLevelInfo();
 						if (level.mons.Count == 0)
 							FinishLevel();
+						return true;
+					case c2s_tower_sweep sweep:
+						TowerSweep(req, sweep);
 						return true;
 					case c2s_respawn _:
 						hurt = 0;
@@ -225,7 +231,59 @@ namespace ServerStandIn
 				msg.ltpid = U(conf, "tpid");
 				msg.residue = conf.HasAttribute("daycnt") ? (int)U(conf, "daycnt") - (int)cnt[0] : short.MaxValue;
 				msg.canbuy = (int)U((XmlElement)conf.SelectSingleNode("canbuy_enter_lvl_conf"), "cnt") - (int)cnt[1];
+				me.lvlScore.TryGetValue(msg.ltpid, out msg.score);
 				Send(msg);
+			}
+
+			/// <summary>
+			/// The tower's resets left today and to buy, and its floor played next.
+			/// </summary>
+			void SendTower()
+			{
+				XmlElement tower = side.Conf("general", "//tower");
+				uint[] cnt = LevelCnt(0);
+				s2c_lvlmis_info info = new s2c_lvlmis_info();
+				info.reset_cnt = U(tower, "resetcnt") - Math.Min(cnt[0], U(tower, "resetcnt"));
+				info.can_buy_reset_cnt = U(tower, "buycnt") - Math.Min(cnt[1], U(tower, "buycnt"));
+				info.floor = me.towerFloor;
+				Send(info);
+			}
+
+			/// <summary>
+			/// Op 1 sweeps a chapter that has a floor passed: one of the day's resets, else a bought one
+			/// (costyb), for the chapter's reward (its lvlmis awdID_b / awdID_g by sex), which op 2
+			/// puts in the bag.
+			/// </summary>
+			void TowerSweep(Iclient_requst req, c2s_tower_sweep sweep)
+			{
+				if (sweep.op == 2)
+				{
+					foreach (msg_itm got in me.towerAwd ?? new List<msg_itm>())
+						AddItem(got.id, got.cnt);
+					me.towerAwd = null;
+					return;
+				}
+				XmlElement tower = side.Conf("general", "//tower");
+				XmlElement passed = side.Conf("level", "//lvlmis[@chapter='" + sweep.chapter + "' and @floor < " + me.towerFloor + "]");
+				XmlElement awd = side.Conf("level", "//lvlmis[@chapter='" + sweep.chapter + "' and @awdID_b]");
+				uint[] cnt = LevelCnt(0);
+				bool free = cnt[0] < U(tower, "resetcnt");
+				if (passed == null || awd == null || (!free && cnt[1] >= U(tower, "buycnt")))
+				{
+					Refuse(req, ERR_LEVEL);
+					return;
+				}
+				if (!free && !Pay(req, 0, U(tower, "costyb")))
+					return;
+				cnt[free ? 0 : 1]++;
+				msg_itm itm = new msg_itm();
+				itm.id = U(awd, ch.sex == 0 ? "awdID_b" : "awdID_g");
+				itm.cnt = 1;
+				me.towerAwd = new List<msg_itm> { itm };
+				s2c_tower_sweep_res res = new s2c_tower_sweep_res();
+				res.itms = me.towerAwd;
+				Send(res);
+				SendTower();
 			}
 
 			void SendLevel()
@@ -321,7 +379,7 @@ namespace ServerStandIn
 			XmlElement ScoreAward(XmlElement diff)
 			{
 				XmlElement best = null;
-				long took = Now() - (level.endTm - U(level.conf, "tm", 10) * 60);
+				long took = Took();
 				if (diff != null)
 				{
 					foreach (XmlElement e in diff.SelectNodes("score_awd_tm"))
@@ -331,6 +389,12 @@ namespace ServerStandIn
 					}
 				}
 				return best;
+			}
+
+			/// <summary>Seconds since the level's start.</summary>
+			long Took()
+			{
+				return Now() - (level.endTm - U(level.conf, "tm", 10) * 60);
 			}
 
 			/// <summary>
@@ -357,6 +421,25 @@ namespace ServerStandIn
 					SendMoney();
 					foreach (XmlElement itm in awd.SelectNodes("itm"))
 						AddItem(U(itm, itm.HasAttribute("id") ? "id" : "tpid"), U(itm, "cnt", 1));
+				}
+				// The best score: the score_awd_tm times met (3 for a level without them).
+				uint stars = diff == null || diff.SelectSingleNode("score_awd_tm") == null ? 3u : 0u, best;
+				if (diff != null)
+				{
+					foreach (XmlElement e in diff.SelectNodes("score_awd_tm"))
+						stars += Took() <= U(e, "tm") ? 1u : 0u;
+				}
+				me.lvlScore.TryGetValue(level.ltpid, out best);
+				if (win && stars > best)
+				{
+					me.lvlScore[level.ltpid] = stars;
+					SendLevelCnt(level.conf);
+				}
+				XmlElement mis = side.Conf("level", "//lvlmis[@tpid='" + level.ltpid + "']");
+				if (win && mis != null && U(mis, "floor") >= me.towerFloor)
+				{
+					me.towerFloor = U(mis, "floor") + 1;
+					SendTower();
 				}
 				s2c_lvl_fin fin = new s2c_lvl_fin();
 				fin.ltpid = level.ltpid;

@@ -15,8 +15,14 @@ namespace ServerStandIn
 		/// <summary>Accepted missions and their goal counts.</summary>
 		public Dictionary<uint, uint> missions = new Dictionary<uint, uint>();
 		public List<uint> finished = new List<uint>();
-		/// <summary>Each level template's free entries used and entries bought on a day: { used, bought, day }.</summary>
+		/// <summary>Each level template's free entries used and entries bought on a day: { used, bought, day }
+		/// (template 0: the tower's resets).</summary>
 		public Dictionary<uint, uint[]> lvlCnt = new Dictionary<uint, uint[]>();
+		/// <summary>The best score (stars) in each level template.</summary>
+		public Dictionary<uint, uint> lvlScore = new Dictionary<uint, uint>();
+		/// <summary>The tower's floor played next, and the reward of its last sweep until it is claimed.</summary>
+		public uint towerFloor = 1;
+		public List<msg_itm> towerAwd;
 		/// <summary>Things collected in each level template.</summary>
 		public Dictionary<uint, uint> collected = new Dictionary<uint, uint>();
 		public List<skillsInfo> skills;

@@ -114,7 +114,8 @@ public class DungeonTests
 	}
 
 	// Clearing a level quickly: the result's simple page lights every star and shows the
-	// quickest time's reward (exp, gold and an item); its exit leaves the level, back to the main screen.
+	// quickest time's reward (exp, gold and an item); its exit leaves the level, back to the main screen,
+	// where the copy map's card of the level shows its three stars.
 	[Fact]
 	public void ClearingALevelQuicklyShowsThreeStarsAndItsReward()
 	{
@@ -132,6 +133,12 @@ public class DungeonTests
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 			Assert.True(Online.Pump(() => GUIManager.MainGUIPanel.IsShow()));
 			Assert.False(end.IsShow());
+
+			// The copy map's card of the level shows it passed, with its three stars.
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_score(103) == 3));
+			GUIManager.pad_CopyMap.ShowPad(true);
+			TemCardCtr card = GUIManager.pad_CopyMap.cardList.Find("103").GetComponent<TemCardCtr>();
+			Assert.All(card.Stars, s => Assert.Equal("星星2", s.spriteName));
 		}
 	}
 
@@ -161,8 +168,9 @@ public class DungeonTests
 
 	// The tower: its floors from the first, the next to play selected (its name, "1/2층", its
 	// drops); a floor won shows the tower result with the floor's reward, and its next floor
-	// button leaves and enters the next floor, which the tower then selects; the sweep list's
-	// chapter row offers the floor passed.
+	// button leaves and enters the next floor, which the tower then selects (the server keeps it);
+	// the sweep list's chapter row offers the floor passed: its sweep takes the day's free reset and
+	// shows the chapter's reward, which the popup's close claims into the bag.
 	[Fact]
 	public void TheTowerGoesUpAFloorFromItsResult()
 	{
@@ -175,6 +183,7 @@ public class DungeonTests
 			Assert.False(nine.FatherPos.GetChild(2).gameObject.activeSelf);
 			Assert.Equal("1/2층", nine.CarAnnMax.text);
 			Assert.Equal("1", nine.IndexLevel.spriteName);
+			Assert.Equal("무료 1회", nine.ResetCnt.text);
 
 			EnterAndClear(104);
 			CopyEndPanel end = GUIManager.CopyEndPanel;
@@ -182,6 +191,7 @@ public class DungeonTests
 			Assert.True(end.TowerPage.activeSelf && end.TowerToNextBtn.activeSelf);
 			Assert.Equal(10001u, end.TowerItemsParent.GetChild(0).GetComponent<GuiBagItem>().bagItem.info.tpid);
 			Assert.Equal("2/2층", nine.CarAnnMax.text);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvlmis_data().floor == 2));
 			EventDelegate.Execute(end.TowerToNextBtn.GetComponent<UIButton>().onClick);
 			Assert.True(Online.Pump(() => GameDataManager.levelData.current_lvl == 105));
 
@@ -190,6 +200,11 @@ public class DungeonTests
 			SweepPrefab row = map.nineSweepPanel.ChilidList.GetChild(0).GetComponent<SweepPrefab>();
 			Assert.Equal(DebugTrace.Printf(SystemManager.database.GetLanguagePark("multiLvlInfo", "canSweep"), "1"), row.desc.text);
 			Assert.True(row.sweepBtn.activeSelf);
+			uint awd = PlayerManager.characterInfo.sex == 0 ? 10001u : 10003u, had = PlayerManager.bagPacks.pkg_get_item_count_bytpid(awd);
+			EventDelegate.Execute(row.sweepBtn.GetComponent<UIButton>().onClick);
+			Assert.True(Online.Pump(() => map.towerReceiveAwd.gameObject.activeSelf && map.nineSweepPanel.Freecnt.text == "무료 0회"));
+			Click(map.towerReceiveAwd.gameObject, "btn_close");
+			Assert.True(Online.Pump(() => PlayerManager.bagPacks.pkg_get_item_count_bytpid(awd) == had + 1));
 		}
 	}
 

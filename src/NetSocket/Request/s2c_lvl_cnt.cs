@@ -1,7 +1,8 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// The entries of level ltpid the player has left today, and how many more may be bought.
+	/// The entries of level ltpid the player has left today, how many more may be bought, and the
+	/// player's best score (stars) in it.
 	/// </summary>
 	[MessagePortal(50063)]
 	public class s2c_lvl_cnt : Protocol_base
@@ -10,6 +11,7 @@ namespace NetSocket.Request
 		public uint ltpid;
 		public int residue;
 		public int canbuy;
+		public uint score;
 
 		public s2c_lvl_cnt()
 		{
@@ -22,6 +24,7 @@ namespace NetSocket.Request
 			ms.write_uint(this.ltpid, 32);
 			ms.write_int(this.residue, 16);
 			ms.write_int(this.canbuy, 16);
+			ms.write_uint(this.score, 8);
 			return ms.OutByte();
 		}
 
@@ -31,6 +34,7 @@ namespace NetSocket.Request
 			this.ltpid = buff.read_uint(32);
 			this.residue = buff.read_int(16);
 			this.canbuy = buff.read_int(16);
+			this.score = buff.read_uint(8);
 			return this;
 		}
 	}
