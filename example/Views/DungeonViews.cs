@@ -1,5 +1,5 @@
 // The inspector values of the dungeon screens' prefabs (the host's part, as the scenes are): the
-// side guides' exit and slide buttons, the treasure guide's chest rows, the settlement popup's
+// side guides' exit and slide buttons, the treasure guide's chest rows (a tap on a name), the settlement popup's
 // exit, the result's exit and next floor buttons and three tower reward slots; the copy map's
 // level cards (a hidden template card: three stars, a click that chooses it), its three
 // chosen-level stars and enter button, the tower's floor slots, drop slots and enter button, the
@@ -26,6 +26,8 @@ static class DungeonViews
 				t.Items[i].name = Program.Child(row, "name").AddComponent<UILabel>();
 				t.Items[i].status = Program.Child(row, "status").AddComponent<UILabel>();
 				t.Items[i].sprite = Program.Child(row, "sprite").AddComponent<UISprite>();
+				// A chest row's name (renamed after its chest) walks the player to the chest's area.
+				UIEventListener.Get(t.Items[i].name.gameObject).onClick = go => t.OnClickCollect(go);
 			}
 			Program.Button(t.btn_arrow, new EventDelegate(t, "OnClickLeftFade"));
 		});

@@ -167,7 +167,8 @@ public class DungeonTests
 	}
 
 	// The tower: its floors from the first, the next to play selected (its name, "1/2층", its
-	// drops); a floor won shows the tower result with the floor's reward, and its next floor
+	// drops); the first floor's guide is the treasure hunt's, the second's the point guide; a floor
+	// won shows the tower result with the floor's reward, and its next floor
 	// button leaves and enters the next floor, which the tower then selects (the server keeps it);
 	// the sweep list's chapter row offers the floor passed: its sweep takes the day's free reset and
 	// shows the chapter's reward, which the popup's close claims into the bag.
@@ -189,11 +190,13 @@ public class DungeonTests
 			CopyEndPanel end = GUIManager.CopyEndPanel;
 			Assert.True(Online.Pump(() => end.IsShow()));
 			Assert.True(end.TowerPage.activeSelf && end.TowerToNextBtn.activeSelf);
+			Assert.True(GUIManager.CopyGuidePanel._getTreasureGuide.gameObject.activeSelf);
 			Assert.Equal(10001u, end.TowerItemsParent.GetChild(0).GetComponent<GuiBagItem>().bagItem.info.tpid);
 			Assert.Equal("2/2층", nine.CarAnnMax.text);
 			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvlmis_data().floor == 2));
 			EventDelegate.Execute(end.TowerToNextBtn.GetComponent<UIButton>().onClick);
 			Assert.True(Online.Pump(() => GameDataManager.levelData.current_lvl == 105));
+			Assert.True(Online.Pump(() => GUIManager.CopyGuidePanel._pointGuide.gameObject.activeInHierarchy));
 
 			// The sweep list: the first chapter's row, swept up to the floor passed.
 			Click(map.gameObject, "btn_sweep");
@@ -209,7 +212,8 @@ public class DungeonTests
 	}
 
 	// Inside a treasure level its guide counts the chests collected of the level's collect_cnt
-	// and lists the chests ready to open; each one collected counts up.
+	// and lists the chests ready to open; each one collected counts up; a row tapped in the chest
+	// area tells to touch the chest.
 	[Fact]
 	public void TheTreasureGuideCountsTheChestsCollected()
 	{
@@ -230,6 +234,15 @@ public class DungeonTests
 			col.to_iid = mons[0].iid;
 			NetworkManager.ClientHandle.Send(col);
 			Assert.True(Online.Pump(() => t.countLabel.text == "1/2"));
+
+			// A chest row tapped by the player standing in the map's chest area (colarea) tells to
+			// touch the chest.
+			PlayController player = new GameObject("Player").AddComponent<PlayController>();
+			player.CacheTrans = player.transform;
+			player.IsInitial = player.isModelSpawnedOver = true;
+			player.transform.position = new Vector3(50f, 0f, 50f);
+			UIEventListener.Get(t.Items[0].name.gameObject).onClick(t.Items[0].name.gameObject);
+			Assert.Equal("상자를 터치하여 보상을 획득하세요", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 		}
 	}
 
