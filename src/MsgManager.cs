@@ -34,7 +34,7 @@ public class MsgManager
 		On<s2c_eqp_list>(m => { PlayerManager.bagPacks.SetEquips(m.eqps); PlayerManager.characterInfo.eqp_flvl_total_lvl = m.eqp_flvl_total_lvl; PlayerManager.characterInfo.eqp_stone_total_lvl = m.eqp_stone_total_lvl; PlayerManager.characterInfo.eqp_fh_total_lvl = m.eqp_fh_total_lvl; });
 		On<s2c_qexp_change>(m => { PlayerManager.characterInfo.on_qexp_change(m.add); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); });
 		On<s2c_bstate_change>(m => PlayerManager.characterInfo.BlessChange(m));
-		On<s2c_ret_map_change>(m => SystemManager.instance.DoEnterGame(m));
+		On<s2c_ret_map_change>(m => { if (GUIManager.MapPanel != null) GUIManager.MapPanel.SetLine(m.gpid); SystemManager.instance.DoEnterGame(m); });
 		On<s2c_query_ply_info_res>(OnPlayerInfo);
 		On<s2c_invite_join_team>(m => GameDataManager.teamData.on_invite(m));
 		On<s2c_get_vip_res>(m => { GameDataManager.vipInfoData.OnGetVipRes(m); if (UIToolTipManager.Instance != null && UIToolTipManager.Instance.ToolDeathTip.gameObject.activeSelf) UIToolTipManager.Instance.ToolDeathTip.ShowMsg(m); });
@@ -52,6 +52,8 @@ public class MsgManager
 		On<s2c_enter_lvl_res>(OnLevel);
 		On<s2c_lvl_cnt>(OnLevelCnt);
 		On<s2c_lvl_info_res>(m => GUIManager.CopyGuidePanel.OnLvlInfo(m));
+		On<s2c_lvlmis_info>(m => { GameDataManager.levelData.set_lvlmis_data(new LevelData.LvlMisData { reset_cnt = m.reset_cnt, can_buy_reset_cnt = m.can_buy_reset_cnt, floor = m.floor }); GUIManager.pad_CopyMap.OnTowerInfo(); });
+		On<s2c_tower_sweep_res>(m => GUIManager.pad_CopyMap.OnSweepAwd(m.itms));
 		On<s2c_monster_enter_zone>(m => { foreach (monstersC mon in m.monsters) MonsterController.Create(mon); GUIManager.CopyGuidePanel.OnAddMon(m); });
 		On<s2c_cast_skill_res>(m => { if (PlayController.Instance != null && PlayController.Instance.components.skillmgr != null) PlayController.Instance.components.skillmgr.HandleSkillRes(m); });
 		On<s2c_collect_res>(OnCollect);
@@ -237,8 +239,8 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// A mission was accepted, moved on or finished: the mission list keeps it and the task
-	/// track is rebuilt.
+	/// A mission was accepted, moved on or finished: the mission list keeps it, the task track is
+	/// rebuilt and the NPC dialog closes.
 	/// </summary>
 	void OnMisChange(s2c_mis_change msg)
 	{
@@ -260,6 +262,9 @@ public class MsgManager
 		}
 		if (PlayerManager.Instance != null)
 			PlayerManager.Instance.mission.RefreshMisTrack(string.Empty);
+		// The NPC dialog that accepted or handed in the mission closes.
+		if (GUIManager.NpcPanel != null && GUIManager.NpcPanel.IsShow())
+			GUIManager.NpcPanel.ShowPad(false, 0);
 	}
 
 	/// <summary>
@@ -546,12 +551,12 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// A level's entries left today: the level data keeps them, and the entry gate reads them per
-	/// difficulty (free_cnt free, cnt bought ones left).
+	/// A level's entries left today and best score: the level data keeps them, and the entry gate
+	/// reads the entries per difficulty (free_cnt free, cnt bought ones left).
 	/// </summary>
 	void OnLevelCnt(s2c_lvl_cnt msg)
 	{
-		GameDataManager.levelData.set_lvl_cnt(msg.ltpid, msg.residue, msg.canbuy);
+		GameDataManager.levelData.set_lvl_cnt(msg.ltpid, msg.residue, msg.canbuy, msg.score);
 		Cross.Variant conf = LoadConfigManager.svrLevelConfig.get_level_data(msg.ltpid);
 		if (conf == null || conf["diff_lvl"] == null)
 			return;

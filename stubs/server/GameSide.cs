@@ -303,6 +303,7 @@ namespace ServerStandIn
 					SendMap();
 					SendMails();
 					SendLevelCnts();
+					SendTower();
 					SendPet();
 					SendFestivals();
 					if (side.ClanOf(me.clanid) != null)
@@ -340,6 +341,7 @@ namespace ServerStandIn
 				map.x = x;
 				map.y = y;
 				map.iid = iid;
+				map.gpid = line;
 				Send(map);
 				EnterView();
 			}

@@ -116,7 +116,8 @@ public class DungeonTests
 	}
 
 	// Clearing a level quickly: the result's simple page lights every star and shows the
-	// quickest time's reward (exp, gold and an item); its exit leaves the level, back to the main screen.
+	// quickest time's reward (exp, gold and an item); its exit leaves the level, back to the main screen,
+	// where the copy map's card of the level shows its three stars.
 	[Fact]
 	public void ClearingALevelQuicklyShowsThreeStarsAndItsReward()
 	{
@@ -134,6 +135,12 @@ public class DungeonTests
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 			Assert.True(Online.Pump(() => GUIManager.MainGUIPanel.IsShow()));
 			Assert.False(end.IsShow());
+
+			// The copy map's card of the level shows it passed, with its three stars.
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_score(103) == 3));
+			GUIManager.pad_CopyMap.ShowPad(true);
+			TemCardCtr card = GUIManager.pad_CopyMap.cardList.Find("103").GetComponent<TemCardCtr>();
+			Assert.All(card.Stars, s => Assert.Equal("星星2", s.spriteName));
 		}
 	}
 
@@ -162,9 +169,11 @@ public class DungeonTests
 	}
 
 	// The tower: its floors from the first, the next to play selected (its name, "1/2층", its
-	// drops); a floor won shows the tower result with the floor's reward, and its next floor
-	// button leaves and enters the next floor, which the tower then selects; the sweep list's
-	// chapter row offers the floor passed.
+	// drops); the first floor's guide is the treasure hunt's, the second's the point guide; a floor
+	// won shows the tower result with the floor's reward, and its next floor
+	// button leaves and enters the next floor, which the tower then selects (the server keeps it);
+	// the sweep list's chapter row offers the floor passed: its sweep takes the day's free reset and
+	// shows the chapter's reward, which the popup's close claims into the bag.
 	[Fact]
 	public void TheTowerGoesUpAFloorFromItsResult()
 	{
@@ -177,26 +186,36 @@ public class DungeonTests
 			Assert.False(nine.FatherPos.GetChild(2).gameObject.activeSelf);
 			Assert.Equal("1/2층", nine.CarAnnMax.text);
 			Assert.Equal("1", nine.IndexLevel.spriteName);
+			Assert.Equal("무료 1회", nine.ResetCnt.text);
 
 			EnterAndClear(104);
 			CopyEndPanel end = GUIManager.CopyEndPanel;
 			Assert.True(Online.Pump(() => end.IsShow()));
 			Assert.True(end.TowerPage.activeSelf && end.TowerToNextBtn.activeSelf);
+			Assert.True(GUIManager.CopyGuidePanel._getTreasureGuide.gameObject.activeSelf);
 			Assert.Equal(10001u, end.TowerItemsParent.GetChild(0).GetComponent<GuiBagItem>().bagItem.info.tpid);
 			Assert.Equal("2/2층", nine.CarAnnMax.text);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvlmis_data().floor == 2));
 			EventDelegate.Execute(end.TowerToNextBtn.GetComponent<UIButton>().onClick);
 			Assert.True(Online.Pump(() => GameDataManager.levelData.current_lvl == 105));
+			Assert.True(Online.Pump(() => GUIManager.CopyGuidePanel._pointGuide.gameObject.activeInHierarchy));
 
 			// The sweep list: the first chapter's row, swept up to the floor passed.
 			Click(map.gameObject, "btn_sweep");
 			SweepPrefab row = map.nineSweepPanel.ChilidList.GetChild(0).GetComponent<SweepPrefab>();
 			Assert.Equal(DebugTrace.Printf(SystemManager.database.GetLanguagePark("multiLvlInfo", "canSweep"), "1"), row.desc.text);
 			Assert.True(row.sweepBtn.activeSelf);
+			uint awd = PlayerManager.characterInfo.sex == 0 ? 10001u : 10003u, had = PlayerManager.bagPacks.pkg_get_item_count_bytpid(awd);
+			EventDelegate.Execute(row.sweepBtn.GetComponent<UIButton>().onClick);
+			Assert.True(Online.Pump(() => map.towerReceiveAwd.gameObject.activeSelf && map.nineSweepPanel.Freecnt.text == "무료 0회"));
+			Click(map.towerReceiveAwd.gameObject, "btn_close");
+			Assert.True(Online.Pump(() => PlayerManager.bagPacks.pkg_get_item_count_bytpid(awd) == had + 1));
 		}
 	}
 
 	// Inside a treasure level its guide counts the chests collected of the level's collect_cnt
-	// and lists the chests ready to open; each one collected counts up.
+	// and lists the chests ready to open; each one collected counts up; a row tapped in the chest
+	// area tells to touch the chest.
 	[Fact]
 	public void TheTreasureGuideCountsTheChestsCollected()
 	{
@@ -217,6 +236,15 @@ public class DungeonTests
 			col.to_iid = mons[0].iid;
 			NetworkManager.ClientHandle.Send(col);
 			Assert.True(Online.Pump(() => t.countLabel.text == "1/2"));
+
+			// A chest row tapped by the player standing in the map's chest area (colarea) tells to
+			// touch the chest.
+			PlayController player = new GameObject("Player").AddComponent<PlayController>();
+			player.CacheTrans = player.transform;
+			player.IsInitial = player.isModelSpawnedOver = true;
+			player.transform.position = new Vector3(50f, 0f, 50f);
+			UIEventListener.Get(t.Items[0].name.gameObject).onClick(t.Items[0].name.gameObject);
+			Assert.Equal("상자를 터치하여 보상을 획득하세요", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 		}
 	}
 
