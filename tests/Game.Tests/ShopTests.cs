@@ -161,6 +161,42 @@ public class ShopTests
 		}
 	}
 
+	// First top-up of a warrior who picked the evil side (camp 2): the window shows the four rewards
+	// of its camp's row.
+	[Fact]
+	public void FirstTopUpShowsTheRewardsOfAnEvilWarrior()
+	{
+		using (Online o = new Online("brute", 1))
+		{
+			Configs(o);
+			Pad_ChoseCamp pick = GUIManager.ChoseCampPanel;
+			pick.ShowPad(true);
+			PlayerLoop.OnClick(pick.transform.Find("evil").gameObject);
+			PlayerLoop.OnClick(pick.transform.Find("btn_sure").gameObject);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.camp == 2));
+			FirstRecharge first = GUIManager.FirstRechargePanel;
+			first.ShowPad(true);
+			Assert.Equal(4, first.ShowItems.childCount);
+		}
+	}
+
+	// The recharge tab's offers and the bundle tab's bundle read their prices in won.
+	[Fact]
+	public void RechargeOffersShowTheirPricesInWon()
+	{
+		using (Online o = new Online("pricer", 1))
+		{
+			Configs(o);
+			OnlineShop shop = GUIManager.PadShop;
+			shop.SetCurrentToggle(2);
+			shop.ShowPad(true);
+			Online.Pump(() => shop.BagPrefabList.childCount > 0);
+			Assert.Equal("₩1,100", shop.PrefabList.Find("0").GetComponent<Ybprefab>().Pirce.text);
+			Assert.Equal("₩5,500", shop.PrefabList.Find("1").GetComponent<Ybprefab>().Pirce.text);
+			Assert.Equal("₩3,300", shop.BagPrefabList.Find("0").GetComponent<Ybprefab>().Pirce.text);
+		}
+	}
+
 	// VIP: a non-member's tab offers the membership item (the buy dialog at its gem price) and no
 	// claim; using the item makes a member, whose tab claims the reward once.
 	[Fact]
