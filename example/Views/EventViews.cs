@@ -1,7 +1,7 @@
 // The inspector values of the activity screens' prefabs (the host's part, as the scenes are): the
 // activity hall's tab toggles, buttons, arena opponent cards, log and reward rows and daily list
 // row; the camp picker's buttons; the faction-battle side panel's ranking rows; the activity
-// countdown icon's click and the main screen's activity button.
+// countdown icon's click and time label and the main screen's activity button.
 using UnityEngine;
 
 static class EventViews
@@ -27,7 +27,12 @@ static class EventViews
 			Program.Button(f.btn_arrow, new EventDelegate(f, "OnClickLeftFade"));
 			Program.Button(Program.Child(f.gameObject, "btn_exit"), new EventDelegate(f, "OnClickExit"));
 		});
-		PrefabRegistry.Register<UIToolTipManager>(t => Program.Button(t.TipSprite.gameObject, new EventDelegate(t, "OpenActivity")));
+		// The countdown icon: its time label is its child (the tip layer's own children start hidden).
+		PrefabRegistry.Register<UIToolTipManager>(t =>
+		{
+			Program.Button(t.TipSprite.gameObject, new EventDelegate(t, "OpenActivity"));
+			t.TipLabel.transform.parent = t.TipSprite.transform;
+		});
 		// The main screen's activity button belongs to its Lua part (not written): it opens the hall
 		// on its first tab (the daily events).
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(m =>

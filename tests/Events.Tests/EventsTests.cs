@@ -202,6 +202,26 @@ public class EventsTests
 		}
 	}
 
+	// Festival tab 4's boss button sets off for the boss's place (FestivalActiveAsset's type-13 row):
+	// the loading screen keeps the fight there for when the map has loaded.
+	[Fact]
+	public void FestivalBossButtonSetsOffForTheBoss()
+	{
+		using (Online on = new Online("bea", 30))
+		{
+			Configs();
+			Loading loading = new GameObject("Loading").AddComponent<Loading>();
+			SystemManager.instance._loading = loading;
+			GameObject icon = GUIManager.MainGUIPanel.FirstIcons[0];
+			Assert.True(Online.Pump(() => icon.activeSelf));
+			UICamera.Tap(icon);
+			Pad_CbAcitve fes = GUIManager.CbPanel;
+			UICamera.Tap(fes.LeftButton[3].gameObject);
+			UICamera.Tap(fes.Content4_Button);
+			Assert.NotNull(loading.LoadOverAct);
+		}
+	}
+
 	// The level investment: bought with gems, its first return step (reached) marks the
 	// new-server hub's red dot, and taking it gives the bound gems and clears the dot. (The
 	// server's open time, which the new-server activities count their days from, came with it.)
@@ -344,8 +364,8 @@ public class EventsTests
 		}
 	}
 
-	// From level 39, outside levels, the countdown icon shows the time left of a running event;
-	// its click opens the hall on the events tab.
+	// From level 39, outside levels, the countdown icon shows the time left of a running event (its
+	// label shown with it); its click opens the hall on the events tab.
 	[Fact]
 	public void CountdownIconOpensTheActivityHall()
 	{
@@ -355,6 +375,7 @@ public class EventsTests
 			UIToolTipManager tips = UIToolTipManager.Instance;
 			Assert.True(Online.Pump(() => tips.TipSprite.gameObject.activeInHierarchy));
 			Assert.NotEqual("", tips.TipLabel.text);
+			Assert.True(tips.TipLabel.gameObject.activeInHierarchy);
 
 			UICamera.Tap(tips.TipSprite.gameObject);
 			Assert.True(GUIManager.ActivityHallPanel.IsShow());
