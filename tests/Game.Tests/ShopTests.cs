@@ -104,9 +104,10 @@ public class ShopTests
 		}
 	}
 
-	// Recharge and bundles: the chosen offer, and the bundle the tab selects once the server's
-	// list of bought bundles has come, go to the payment SDK, which answers unpaid; the game then
-	// grants nothing and shows nothing (the gems, the bag and the tip layer stay as they were).
+	// Recharge and bundles: the offers read their prices in won; the chosen offer, and the bundle the
+	// tab selects once the server's list of bought bundles has come, go to the payment SDK, which
+	// answers unpaid; the game then grants nothing and shows nothing (the gems, the bag and the tip
+	// layer stay as they were).
 	[Fact]
 	public void AnUnpaidRechargeGrantsNothing()
 	{
@@ -118,6 +119,9 @@ public class ShopTests
 			shop.SetCurrentToggle(2);
 			shop.ShowPad(true);
 			Online.Pump(() => shop.BagPrefabList.childCount > 0);
+			Assert.Equal("₩1,100", shop.PrefabList.Find("0").GetComponent<Ybprefab>().Pirce.text);
+			Assert.Equal("₩5,500", shop.PrefabList.Find("1").GetComponent<Ybprefab>().Pirce.text);
+			Assert.Equal("₩3,300", shop.BagPrefabList.Find("0").GetComponent<Ybprefab>().Pirce.text);
 			StringWriter sdk = new StringWriter();
 			TextWriter console = System.Console.Out;
 			System.Console.SetOut(sdk);
@@ -142,31 +146,13 @@ public class ShopTests
 		}
 	}
 
-	// First top-up: before any top-up the window shows the first four rewards of the config and
-	// the top-up button; it leads to the shop's recharge tab.
+	// First top-up: before any top-up the window shows the first four rewards of the character's
+	// row (a warrior who picked the evil side, camp 2) and the top-up button; it leads to the shop's
+	// recharge tab.
 	[Fact]
 	public void FirstTopUpShowsItsRewardsAndLeadsToTheRechargeTab()
 	{
 		using (Online o = new Online("newcomer", 1))
-		{
-			Configs(o);
-			FirstRecharge first = GUIManager.FirstRechargePanel;
-			first.ShowPad(true);
-			Assert.True(first.IsShow());
-			Assert.Equal(4, first.ShowItems.childCount);
-			Assert.Equal("scan", first.BtnText.spriteName);
-			PlayerLoop.OnClick(first.BtnText.gameObject);
-			Online.Pump(() => GUIManager.PadShop.IsShow(), 1000);
-			Assert.True(GUIManager.PadShop.RecToggle.value);
-		}
-	}
-
-	// First top-up of a warrior who picked the evil side (camp 2): the window shows the four rewards
-	// of its camp's row.
-	[Fact]
-	public void FirstTopUpShowsTheRewardsOfAnEvilWarrior()
-	{
-		using (Online o = new Online("brute", 1))
 		{
 			Configs(o);
 			Pad_ChoseCamp pick = GUIManager.ChoseCampPanel;
@@ -176,24 +162,12 @@ public class ShopTests
 			Assert.True(Online.Pump(() => PlayerManager.characterInfo.camp == 2));
 			FirstRecharge first = GUIManager.FirstRechargePanel;
 			first.ShowPad(true);
+			Assert.True(first.IsShow());
 			Assert.Equal(4, first.ShowItems.childCount);
-		}
-	}
-
-	// The recharge tab's offers and the bundle tab's bundle read their prices in won.
-	[Fact]
-	public void RechargeOffersShowTheirPricesInWon()
-	{
-		using (Online o = new Online("pricer", 1))
-		{
-			Configs(o);
-			OnlineShop shop = GUIManager.PadShop;
-			shop.SetCurrentToggle(2);
-			shop.ShowPad(true);
-			Online.Pump(() => shop.BagPrefabList.childCount > 0);
-			Assert.Equal("₩1,100", shop.PrefabList.Find("0").GetComponent<Ybprefab>().Pirce.text);
-			Assert.Equal("₩5,500", shop.PrefabList.Find("1").GetComponent<Ybprefab>().Pirce.text);
-			Assert.Equal("₩3,300", shop.BagPrefabList.Find("0").GetComponent<Ybprefab>().Pirce.text);
+			Assert.Equal("scan", first.BtnText.spriteName);
+			PlayerLoop.OnClick(first.BtnText.gameObject);
+			Online.Pump(() => GUIManager.PadShop.IsShow(), 1000);
+			Assert.True(GUIManager.PadShop.RecToggle.value);
 		}
 	}
 
