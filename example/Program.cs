@@ -259,7 +259,8 @@ public static class Program
 	/// <summary>
 	/// The asset tools' scene (the editor's): the menu with the settings given (NAME=VALUE, a
 	/// SourceToolMenu field), MyCopyFile and the tool named by tool=CLASS, which runs from its Start;
-	/// AnalysisAndClassify reads the tables of the scene's DataBase, parsed as its editor hook does.
+	/// AnalysisAndClassify reads the tables of the scene's DataBase, parsed as its editor hook does,
+	/// and the manifests (blank, PC and Android) of the tools' own StreamingAssets, data/tools/manifests.
 	/// </summary>
 	static void ToolsScene()
 	{
@@ -269,6 +270,7 @@ public static class Program
 		DataBase db = Root("DataBase").AddComponent<DataBase>();
 		FillDataBase(db);
 		db.ParserTextAssetHook();
+		Application.streamingAssetsPath = Path.Combine(Application.dataPath, "tools", "manifests");
 		foreach (string setting in toolSettings)
 		{
 			string[] kv = setting.Split(new char[] { '=' }, 2);

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		static string repo, persistent;
+		static string repo, persistent, streaming;
 		public static readonly List<string> OpenedURLs = new List<string>();
 
 		// The repo root: env GAME_REPO_DIR, else the folder holding Game.sln above the current
@@ -28,7 +28,8 @@ namespace UnityEngine
 			}
 		}
 		public static string dataPath { get { return Path.Combine(RepoRoot, "data"); } }
-		public static string streamingAssetsPath { get { return Path.Combine(RepoRoot, "data", "StreamingAssets"); } }
+		// data/StreamingAssets, unless the host sets the project's own (the asset tools' scene does).
+		public static string streamingAssetsPath { get { return streaming ?? Path.Combine(RepoRoot, "data", "StreamingAssets"); } set { streaming = value; } }
 		// env GAME_DATA_DIR, else a folder under the system temp.
 		public static string persistentDataPath
 		{

@@ -114,9 +114,10 @@ public class PatcherTests
 		Assert.Equal("bear", File.ReadAllText(copied[0]));
 	}
 
-	// The asset tools' scene from the start (--scene Tools, tool=AnalysisAndClassify): of the
-	// sample bundles, those the tables name go to LuaConfig, a map's scene and the monsters of
-	// its level config under the map's name; a bundle nothing names stays behind.
+	// The asset tools' scene from the start (--scene Tools, tool=AnalysisAndClassify), both passes
+	// (PC and Android, the manifests of its own folder): of the sample bundles, those the tables name
+	// go to LuaConfig, a map's scene and the monsters of its level config under the map's name; a
+	// bundle nothing names stays behind.
 	[Fact]
 	public void ToolsSceneCopiesTheBundlesTheGameNames()
 	{
@@ -126,15 +127,20 @@ public class PatcherTests
 		File.WriteAllBytes(DLManager.LocalAssetsPath + "config/level.cxml", ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "level.xml"))));
 		File.WriteAllBytes(DLManager.LocalAssetsPath + "map3.cxml", ConfigBuilder.BuildMap(File.ReadAllBytes(Path.Combine(server, "maps.xml")), 3));
 		string target = Path.Combine(Path.GetTempPath(), "tools-" + Path.GetRandomFileName());
-		Program.toolSettings.AddRange(new string[] { "tool=AnalysisAndClassify", "PCPlatfor=false", "androidPlatfor=true",
+		string streaming = Application.streamingAssetsPath;
+		Program.toolSettings.AddRange(new string[] { "tool=AnalysisAndClassify", "androidPlatfor=true",
 			"fatherSourceFilePath=" + Path.Combine(Application.dataPath, "tools", "bundles"), "fatherTargetFilePath=" + target });
 		Program.Start(null, "Tools");
 		PlayerLoop.Step(2);
+		Application.streamingAssetsPath = streaming;
 
-		string copied = Path.Combine(target, "assetbundles_android");
-		Assert.True(File.Exists(Path.Combine(copied, "LuaConfig", "character", "player_warrior.prefab.unity3d")));
-		Assert.True(File.Exists(Path.Combine(copied, "backgroundAsset", "map3", "scene", "map3.unity3d")));
-		Assert.True(File.Exists(Path.Combine(copied, "backgroundAsset", "map3", "character", "mon_wolf.prefab.unity3d")));
+		foreach (string platform in new string[] { "assetbundles", "assetbundles_android" })
+		{
+			string copied = Path.Combine(target, platform);
+			Assert.True(File.Exists(Path.Combine(copied, "LuaConfig", "character", "player_warrior.prefab.unity3d")));
+			Assert.True(File.Exists(Path.Combine(copied, "backgroundAsset", "map3", "scene", "map3.unity3d")));
+			Assert.True(File.Exists(Path.Combine(copied, "backgroundAsset", "map3", "character", "mon_wolf.prefab.unity3d")));
+		}
 		Assert.Empty(Directory.GetFiles(target, "mon_bear*", SearchOption.AllDirectories));
 	}
 }
