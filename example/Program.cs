@@ -166,6 +166,8 @@ public static class Program
 				((Component)typeof(CharacterBuilder).GetField("mChar_c_" + (i + 1) + part).GetValue(cb)).transform.parent = slots[i].transform;
 			Toggle(slots[i], 1, new EventDelegate(cb, "OnClickChar"));
 		}
+		// The chosen character's name stands in the chooser, so it hides with it.
+		cb.mCharName.transform.parent = cb.mCharChoosePanel.transform;
 		Button(Child(cb.mCharChoosePanel, "btn_enter"), new EventDelegate(() => cb.OnClickEnter(false)));
 		Button(Child(cb.mCharChoosePanel, "btn_new"), new EventDelegate(cb, "OnClickCreatChar"));
 		Button(Child(cb.mCharChoosePanel, "btn_del"), new EventDelegate(cb, "OnClickDel"));

@@ -58,10 +58,11 @@ public class LoginPanel : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The account is accepted: the enter panel replaces the form.
+	/// The account is accepted: the enter panel replaces the form, and a refusal's tip goes.
 	/// </summary>
 	public void ShowWait()
 	{
+		tips.text = string.Empty;
 		login.SetActive(false);
 		WaitPanel.SetActive(true);
 	}

@@ -13,8 +13,9 @@ public class StartCollection
 public class StartTests
 {
 	// The start path of example/first-run.txt, headless: patch (the board's second tab shows its
-	// notice), log in, create a character (a second one made and deleted leaves no slot text of
-	// it) and enter the map with it; the main screen then shows that character.
+	// notice), log in (a refusal's tip gone once the right password is taken), create a character (one
+	// made and deleted: the creator that opens shows no name of it; a second one made and deleted
+	// leaves no slot text of it) and enter the map with it; the main screen then shows that character.
 	[Fact]
 	public void FirstRunEndsOnTheMainScreenWithTheCreatedCharacter()
 	{
@@ -27,6 +28,11 @@ public class StartTests
 
 		string run = PlayerLoop.Output.ToString();
 		Assert.Contains("AnounceMentContent  text=\"Double experience on the weekend.\"", run);
+		string relogin = run.Substring(run.IndexOf("> type _password wrong"));
+		relogin = relogin.Substring(relogin.IndexOf("> type _password secret"));
+		Assert.Contains("LoginPanel/tips  text=\"\"", relogin.Substring(0, relogin.IndexOf("> click enterBtn")));
+		string creator = run.Substring(run.IndexOf("> click btn_sure"));
+		Assert.DoesNotContain("Hana", creator.Substring(0, creator.IndexOf("> click btn_job1")));
 		Assert.DoesNotContain("Archer", run.Substring(run.LastIndexOf("> click btn_sure")));
 		Assert.Equal("Hero", PlayerManager.characterInfo.name);
 		Pad_MainGUI main = GUIManager.MainGUIPanel;
