@@ -1,7 +1,8 @@
 // Stands in for NGUI's UICamera: the UI's touch processor. The player's touches come as typed
 // commands through the Unity stand-in's player loop, joined here when the assembly loads:
 // `click` sends the object what a tap sends it (OnPress true/false, then OnClick, reaching
-// UIEventListener, UIButton, UIToggle and the object's own OnClick), `type` sets a UIInput's
+// UIEventListener, UIButton, UIToggle and the object's own OnClick), `dclick` two taps, the second
+// followed by OnDoubleClick, `type` sets a UIInput's
 // value and submits it (picks a UIPopupList item, drags a slider to a 0..1 value), `screen`
 // shows each widget's state.
 using System.Globalization;
@@ -32,12 +33,25 @@ public class UICamera : MonoBehaviour
 	internal static void JoinPlayerLoop()
 	{
 		PlayerLoop.OnClick = Tap;
+		PlayerLoop.OnDoubleClick = DoubleTap;
 		PlayerLoop.OnType = Type;
 		PlayerLoop.Describe = Describe;
 	}
 
 	// A tap on the object; an object whose collider is off is not hit.
 	public static void Tap(GameObject go)
+	{
+		Tap(go, false);
+	}
+
+	// Two taps in quick succession: the second one is also a double click.
+	public static void DoubleTap(GameObject go)
+	{
+		Tap(go, false);
+		Tap(go, true);
+	}
+
+	static void Tap(GameObject go, bool second)
 	{
 		Collider col = go.GetComponent<Collider>();
 		if (col != null && !col.enabled) return;
@@ -55,6 +69,7 @@ public class UICamera : MonoBehaviour
 		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		if (go.activeInHierarchy) go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		if (second && go.activeInHierarchy) go.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
 		current = null;
 		currentTouch = null;
 		currentTouchID = -100;

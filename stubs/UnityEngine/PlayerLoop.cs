@@ -3,7 +3,7 @@
 // Destroy and scene loads, and reads the typed commands that stand for the player's touches.
 //
 // The start calls PlayerLoop.Run(input) (commands on a reader, one a line) or PlayerLoop.Step(n)
-// (n frames, for tests). Commands: `click NAME|PATH`, `type NAME|PATH TEXT`, `key KEYCODE`,
+// (n frames, for tests). Commands: `click NAME|PATH`, `dclick NAME|PATH` (a double tap), `type NAME|PATH TEXT`, `key KEYCODE`,
 // `hold NAME|PATH SECONDS` (pressed that long, then let go), `wait SECONDS`, `screen`, `quit`; lines starting with '#' are skipped. NAME or PATH finds an
 // active object by name, or by its path of names from a root ("a/b/c"; a tail of the path will do).
 // NGUI joins its widgets through OnClick/OnType/Describe below.
@@ -21,6 +21,8 @@ namespace UnityEngine
 	{
 		// click: default sends the "OnClick" message to the object.
 		public static Action<GameObject> OnClick = go => go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		// dclick: default sends the "OnDoubleClick" message to the object.
+		public static Action<GameObject> OnDoubleClick = go => go.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
 		// type: default sends the "OnType" message with the text.
 		public static Action<GameObject, string> OnType = (go, text) => go.SendMessage("OnType", text, SendMessageOptions.DontRequireReceiver);
 		// screen: text shown after each active object's path (label text, sprite, value...); null or "" for none.
@@ -462,6 +464,7 @@ namespace UnityEngine
 					Screen();
 					return true;
 				case "click":
+				case "dclick":
 				case "type":
 				{
 					string target = rest, text = "";
@@ -472,12 +475,12 @@ namespace UnityEngine
 					}
 					GameObject go = Lookup(target);
 					if (go == null) { Output.WriteLine("no active object " + target); return true; }
-					if (verb == "click") OnClick(go); else OnType(go, text);
+					if (verb == "click") OnClick(go); else if (verb == "dclick") OnDoubleClick(go); else OnType(go, text);
 					RunFrames(1);
 					return true;
 				}
 				default:
-					Output.WriteLine("commands: click NAME|PATH, type NAME|PATH TEXT, key KEYCODE, stick X Y [SECONDS], hold NAME|PATH SECONDS, wait SECONDS, screen, quit");
+					Output.WriteLine("commands: click NAME|PATH, dclick NAME|PATH, type NAME|PATH TEXT, key KEYCODE, stick X Y [SECONDS], hold NAME|PATH SECONDS, wait SECONDS, screen, quit");
 					return true;
 			}
 		}

@@ -64,7 +64,7 @@ public class ItemsTests
 	}
 
 	// The temporary warehouse asks for its list on opening and shows the server's items and count;
-	// a double click on an item asks to take it into the bag, and the server's new list shows it gone.
+	// a double tap on an item asks to take it into the bag, and the server's new list shows it gone.
 	[Fact]
 	public void TheTemporaryWarehouseShowsAndGivesItsItems()
 	{
@@ -81,7 +81,7 @@ public class ItemsTests
 
 		PlayScene.Receive(new s2c_item_change { temprepoitmidx = new List<itmidx> { new itmidx { itemid = 10005, itemidx = 0 }, new itmidx { itemid = 10001, itemidx = 1 } } });
 		Assert.Equal(10005u, ware.Items[0].bagItem.info.tpid);
-		ware.Items[0].OnDoubleClick();
+		PlayerLoop.OnDoubleClick(ware.Items[0].gameObject);
 		c2s_trans_repo_itm take = Assert.IsType<c2s_trans_repo_itm>(PlayScene.Last<c2s_trans_repo_itm>());
 		Assert.Equal(8u, take.id);
 		PlayScene.Receive(new s2c_temp_items { info = new itemInfo { maxi = 10, itm = new List<ItemInfo> { Item(7, 10001, 2) } } });
