@@ -440,13 +440,13 @@ public class XunshouScript : PadBase
 	}
 
 	/// <summary>
-	/// Level n reads index n in both caches; at the last level there is no next gain and the
-	/// empty Nobdata is passed.
+	/// Level n reads index n in both caches; at the last level there is no next gain and none
+	/// is passed.
 	/// </summary>
 	private void setPetShowData(uint lvl, int pt)
 	{
 		Nobdata nobdata = new Nobdata();
-		Nobdata nobdata2 = new Nobdata();
+		Nobdata nobdata2 = null;
 		if (this._petAttrData == null)
 		{
 			this.petAttrShow();

@@ -20,7 +20,7 @@ public class ShopTests
 	}
 
 	// The item and market configs as the game loads them from the server, and the client's own.
-	static void Configs(Online o)
+	internal static void Configs(Online o)
 	{
 		LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "items.xml"))));
 		LoadConfigManager.svrMarketConfig.LoadMarketConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "market.xml"))));

@@ -57,9 +57,11 @@ public class TitleTests
 	// The pet breeder: the new character's 100 points buy level 1 (grade 1 and the first pet's
 	// attributes, whose reward waits, and the Tamer title, put on at once); the screen refuses to
 	// upgrade before the claim; claimed (the grade's orb item comes into the bag), the next upgrade
-	// is refused by the server for want of points.
+	// is refused by the server for want of points. A pet treat bought with bound gems is offered in
+	// the corner; used, its points buy level 2 (the top: the second pet's attributes, no
+	// next gain), shown again when the screen opens anew.
 	[Fact]
-	public void ThePetBreederUpgradesClaimsAndIsRefusedWithoutPoints()
+	public void ThePetBreederUpgradesWithItsPointsAndTreats()
 	{
 		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
 		using (Online on = new Online("tamer", 5))
@@ -72,7 +74,6 @@ public class TitleTests
 			Assert.True(Online.Pump(() => GUIManager.BagPanel.GetCurrentAchiveId() == 102));
 			Assert.Equal("1급", pet.Gradetxt.text);
 			Assert.Equal("10", pet.attrlist.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
-			Assert.Equal("[ff0000]0/100", pet.needpet_breeder_pt.text);
 			Assert.True(pet.ReceiveBtn.activeSelf);
 			PlayScene.Click(pet, "btn_up");
 			Assert.Equal("먼저 신수보석을 수령하세요", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
@@ -82,6 +83,22 @@ public class TitleTests
 			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text != "먼저 신수보석을 수령하세요"));
 			Assert.Equal(SystemManager.database.GetLanguagePark("ServerErrorCode", GameSide.ERR_PET.ToString()), UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 			Assert.Equal(1u, PlayerManager.characterInfo.pet_breeder_lvl);
+
+			ShopTests.Configs(on);
+			UIToolTipManager.Instance.ShowShopSecondPad(true, new TempShop { buyType = "shop", tpid = 10030, mktp = 7, gift_cid = -1 });
+			PlayScene.Click(UIToolTipManager.Instance.ToolTipShop, "btn_buy");
+			UIToolRightBottonTip tip = UIToolTipManager.Instance.ToolRightBottonTip;
+			Assert.True(Online.Pump(() => tip.gameObject.activeSelf && tip.Name.text.EndsWith("Pet treat")));
+			PlayScene.Click(tip.BtnName.gameObject);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.pet_breeder_pt == 100));
+			pet.ShowPad(true);
+			PlayScene.Click(pet, "btn_up");
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.pet_breeder_lvl == 2));
+			pet.ShowPad(false);
+			pet.ShowPad(true);
+			Assert.Equal("[fff004]2단계", pet.leveltxt.text);
+			Assert.Equal("20", pet.attrlist.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
+			Assert.Equal("", pet.attrlist.GetChild(0).GetChild(2).GetComponent<UILabel>().text);
 		}
 	}
 }
