@@ -58,8 +58,8 @@ public class TitleTests
 	// attributes, whose reward waits, and the Tamer title, put on at once); the screen refuses to
 	// upgrade before the claim; claimed (the grade's orb item comes into the bag), the next upgrade
 	// is refused by the server for want of points. A pet treat bought with bound gems is offered in
-	// the corner; used, its points buy level 2 (the top: the second pet's attributes, no
-	// next gain), shown again when the screen opens anew.
+	// the corner; used, its points buy level 2 (grade 1's second step), shown again when the screen
+	// opens anew with grade 2 ahead: level 3's 100 points, wanting, in red.
 	[Fact]
 	public void ThePetBreederUpgradesWithItsPointsAndTreats()
 	{
@@ -98,7 +98,8 @@ public class TitleTests
 			pet.ShowPad(true);
 			Assert.Equal("[fff004]2단계", pet.leveltxt.text);
 			Assert.Equal("20", pet.attrlist.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
-			Assert.Equal("", pet.attrlist.GetChild(0).GetChild(2).GetComponent<UILabel>().text);
+			Assert.Equal("[fff004]2급 신수", pet.NextPetName.text);
+			Assert.Equal("[ff0000]0/100", pet.needpet_breeder_pt.text);
 		}
 	}
 }
