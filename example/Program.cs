@@ -166,6 +166,8 @@ public static class Program
 				((Component)typeof(CharacterBuilder).GetField("mChar_c_" + (i + 1) + part).GetValue(cb)).transform.parent = slots[i].transform;
 			Toggle(slots[i], 1, new EventDelegate(cb, "OnClickChar"));
 		}
+		// The chosen character's name stands in the chooser, so it hides with it.
+		cb.mCharName.transform.parent = cb.mCharChoosePanel.transform;
 		Button(Child(cb.mCharChoosePanel, "btn_enter"), new EventDelegate(() => cb.OnClickEnter(false)));
 		Button(Child(cb.mCharChoosePanel, "btn_new"), new EventDelegate(cb, "OnClickCreatChar"));
 		Button(Child(cb.mCharChoosePanel, "btn_del"), new EventDelegate(cb, "OnClickDel"));
@@ -259,7 +261,8 @@ public static class Program
 	/// <summary>
 	/// The asset tools' scene (the editor's): the menu with the settings given (NAME=VALUE, a
 	/// SourceToolMenu field), MyCopyFile and the tool named by tool=CLASS, which runs from its Start;
-	/// AnalysisAndClassify reads the tables of the scene's DataBase, parsed as its editor hook does.
+	/// AnalysisAndClassify reads the tables of the scene's DataBase, parsed as its editor hook does,
+	/// and the manifests (blank, PC and Android) of the tools' own StreamingAssets, data/tools/manifests.
 	/// </summary>
 	static void ToolsScene()
 	{
@@ -269,6 +272,7 @@ public static class Program
 		DataBase db = Root("DataBase").AddComponent<DataBase>();
 		FillDataBase(db);
 		db.ParserTextAssetHook();
+		Application.streamingAssetsPath = Path.Combine(Application.dataPath, "tools", "manifests");
 		foreach (string setting in toolSettings)
 		{
 			string[] kv = setting.Split(new char[] { '=' }, 2);
