@@ -63,15 +63,14 @@ public class Pad_CopyMap : PadBase
 	public int towerFloor = 1;
 
 	/// <summary>
-	/// The server's tower state (floor to play, resets): the tower and an open sweep list show it.
+	/// The server's tower state (floor to play, resets): the tower (hidden too: the result's next
+	/// floor button reads its selected floor) and an open sweep list show it.
 	/// </summary>
 	public void OnTowerInfo()
 	{
 		towerFloor = (int)GameDataManager.levelData.get_lvlmis_data().floor;
-		if (!gameObject.activeInHierarchy)
-			return;
 		RefreshTower();
-		if (nineSweepPanel.gameObject.activeSelf)
+		if (gameObject.activeInHierarchy && nineSweepPanel.gameObject.activeSelf)
 			OnClickSweepList();
 	}
 
@@ -214,11 +213,12 @@ public class Pad_CopyMap : PadBase
 	}
 
 	/// <summary>
-	/// Enters the level of the chosen card (RefreshSingleLvlInfo numbers them from 1).
+	/// Enters the level of the chosen card (RefreshSingleLvlInfo numbers them from 1), unless it
+	/// shows locked.
 	/// </summary>
 	public void OnClickEnter()
 	{
-		if (selectLvl > 0 && selectLvl <= cardLvls.Count)
+		if (selectLvl > 0 && selectLvl <= cardLvls.Count && !downLock.activeSelf)
 		{
 			GUIManager.ScriptEnter.EnterScript(cardLvls[(int)selectLvl - 1], 0);
 		}

@@ -382,9 +382,9 @@ public class TreasureGuide : MonoBehaviour {
             Point pos = MapManager.Instance.getGPosByPPos((int)(_areaData["x"]._int+ mgap),(int)(_areaData["y"]._int+ mgap));
 			
 			System.Random xR = new System.Random();
-          	float rX = xR.Next (0, 10000) / 1000;
+          	float rX = xR.Next (0, 10000) / 10000f;
 			System.Random yR = new System.Random ();
-			float rY = xR.Next (0, 10000) / 1000;
+			float rY = xR.Next (0, 10000) / 10000f;
 			pos.x += (int)((rX * (_areaData["width"]._int - mgap+1  )) /  mgap);
 			pos.y += (int)((rY * (_areaData["height"]._int - mgap+1  )) / mgap);
 			Variant data = APP.createGroup ("mpid", GUIManager.CopyGuidePanel._getCurMap (), "x", pos.x, "y", pos.y);

@@ -4,8 +4,9 @@
 // entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a monster,
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
 // with the rewards of its difficulty's win_awd, score_awd_tm, its fin_awd or awd (tm: minutes);
-// leaving puts the player back where they stood before; a collect level tells its count first, a
-// level with tmtrig entries its time triggers (s2c_add_npcs) last.
+// the player enters at its map's x/y when given; leaving puts the player back where they stood
+// before; a collect level tells its count first, a level with tmtrig entries its time triggers
+// (s2c_add_npcs) last.
 // A win keeps the level's best score (the score_awd_tm times met, 3 without them) and a tower
 // floor's next floor; the tower's sweep takes one of the day's resets (general.xml tower), else a
 // bought one, and keeps the chapter's reward until it is claimed.
@@ -150,6 +151,9 @@ namespace ServerStandIn
 				lvl.endTm = Now() + U(conf, "tm", 10) * 60;
 				lvl.backX = level != null ? level.backX : x;
 				lvl.backY = level != null ? level.backY : y;
+				// The level's entrance (its map's x/y, hundredths), else where the player stood.
+				x = U(conf["map"], "x", x);
+				y = U(conf["map"], "y", y);
 				s2c_monster_enter_zone zone = new s2c_monster_enter_zone();
 				zone.monsters = new List<monstersC>();
 				lock (side)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.CompilerServices;
 using NetSocket;
 using NetSocket.Request;
@@ -52,14 +53,18 @@ public class DungeonTests
 	}
 
 	/// <summary>
-	/// Enters level ltpid and kills its monsters (as they entered the zone) with the first skill.
+	/// Enters level ltpid (or the way enter goes) and kills its monsters (as they entered the zone)
+	/// with the first skill.
 	/// </summary>
-	static void EnterAndClear(uint ltpid)
+	static void EnterAndClear(uint ltpid, System.Action enter = null)
 	{
 		List<monstersC> mons = new List<monstersC>();
 		System.Action<Iclient_requst> zone = MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_];
 		MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_] = m => { mons.AddRange(((s2c_monster_enter_zone)m).monsters); zone(m); };
-		GameDataManager.levelData.enter_scritp(ltpid, 0, 1, false, 0, false, 0);
+		if (enter != null)
+			enter();
+		else
+			GameDataManager.levelData.enter_scritp(ltpid, 0, 1, false, 0, false, 0);
 		Online.Pump(() => mons.Count > 0);
 		foreach (monstersC m in mons)
 		{
@@ -145,7 +150,8 @@ public class DungeonTests
 	}
 
 	// The copy map: a card a single-player level, locked below its level; the first open one is
-	// chosen (the chosen level's title, unlocked); choosing another card and entering enters it.
+	// chosen (the chosen level's title, unlocked); a locked one chosen is not entered; choosing
+	// another card and entering enters it.
 	[Fact]
 	public void TheCopyMapCardsChooseAndEnterALevel()
 	{
@@ -161,6 +167,11 @@ public class DungeonTests
 			Assert.False(map.downLock.activeSelf);
 			Assert.Equal("300", cards[2]._award1.text);
 
+			// A locked card chosen: its enter stops at the lock (no entry, no buy tip for its cost).
+			EventDelegate.Execute(cards[1].GetComponent<UIButton>().onClick);
+			Assert.True(map.downLock.activeSelf);
+			Click(map.gameObject, "btn_enter");
+			Assert.False(UIToolTipManager.Instance.ToolTipShop.gameObject.activeSelf);
 			EventDelegate.Execute(cards[2].GetComponent<UIButton>().onClick);
 			Click(map.gameObject, "btn_enter");
 			Assert.True(Online.Pump(() => GameDataManager.levelData.in_level));
@@ -168,12 +179,13 @@ public class DungeonTests
 		}
 	}
 
-	// The tower: its floors from the first, the next to play selected (its name, "1/2층", its
-	// drops); the first floor's guide is the treasure hunt's, the second's the point guide; a floor
-	// won shows the tower result with the floor's reward, and its next floor
-	// button leaves and enters the next floor, which the tower then selects (the server keeps it);
-	// the sweep list's chapter row offers the floor passed: its sweep takes the day's free reset and
-	// shows the chapter's reward, which the popup's close claims into the bag.
+	// The tower: its floors from the first, the next to play selected (its name, "1/3층", its
+	// drops); the first floor's guide is the treasure hunt's, the third's the point guide; a floor
+	// won shows the tower result with the floor's reward, and its next floor button leaves and
+	// enters the next floor, which the tower, hidden while the player is in the level, then
+	// selects (the server keeps it): floor 1, 2, 3; the sweep list's chapter row offers the floors
+	// passed: its sweep takes the day's free reset and shows the chapter's reward, which the
+	// popup's close claims into the bag.
 	[Fact]
 	public void TheTowerGoesUpAFloorFromItsResult()
 	{
@@ -183,27 +195,32 @@ public class DungeonTests
 			NineContent nine = map._NineContent;
 			map.ShowPad(true);
 			Assert.Equal(SystemManager.database.GetLanguagePark("levelName", "104"), nine.FatherPos.GetChild(0).GetChild(3).GetComponent<UILabel>().text);
-			Assert.False(nine.FatherPos.GetChild(2).gameObject.activeSelf);
-			Assert.Equal("1/2층", nine.CarAnnMax.text);
+			Assert.False(nine.FatherPos.GetChild(3).gameObject.activeSelf);
+			Assert.Equal("1/3층", nine.CarAnnMax.text);
 			Assert.Equal("1", nine.IndexLevel.spriteName);
 			Assert.Equal("무료 1회", nine.ResetCnt.text);
 
+			map.ShowPad(false);
 			EnterAndClear(104);
 			CopyEndPanel end = GUIManager.CopyEndPanel;
 			Assert.True(Online.Pump(() => end.IsShow()));
 			Assert.True(end.TowerPage.activeSelf && end.TowerToNextBtn.activeSelf);
 			Assert.True(GUIManager.CopyGuidePanel._getTreasureGuide.gameObject.activeSelf);
 			Assert.Equal(10001u, end.TowerItemsParent.GetChild(0).GetComponent<GuiBagItem>().bagItem.info.tpid);
-			Assert.Equal("2/2층", nine.CarAnnMax.text);
 			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvlmis_data().floor == 2));
-			EventDelegate.Execute(end.TowerToNextBtn.GetComponent<UIButton>().onClick);
+			Assert.Equal("2/3층", nine.CarAnnMax.text);
+			EnterAndClear(105, () => EventDelegate.Execute(end.TowerToNextBtn.GetComponent<UIButton>().onClick));
 			Assert.True(Online.Pump(() => GameDataManager.levelData.current_lvl == 105));
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvlmis_data().floor == 3 && end.IsShow()));
+			EventDelegate.Execute(end.TowerToNextBtn.GetComponent<UIButton>().onClick);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.current_lvl == 108));
 			Assert.True(Online.Pump(() => GUIManager.CopyGuidePanel._pointGuide.gameObject.activeInHierarchy));
 
-			// The sweep list: the first chapter's row, swept up to the floor passed.
+			// The sweep list: the first chapter's row, swept up to the floors passed.
+			map.ShowPad(true);
 			Click(map.gameObject, "btn_sweep");
 			SweepPrefab row = map.nineSweepPanel.ChilidList.GetChild(0).GetComponent<SweepPrefab>();
-			Assert.Equal(DebugTrace.Printf(SystemManager.database.GetLanguagePark("multiLvlInfo", "canSweep"), "1"), row.desc.text);
+			Assert.Equal(DebugTrace.Printf(SystemManager.database.GetLanguagePark("multiLvlInfo", "canSweep"), "2"), row.desc.text);
 			Assert.True(row.sweepBtn.activeSelf);
 			uint awd = PlayerManager.characterInfo.sex == 0 ? 10001u : 10003u, had = PlayerManager.bagPacks.pkg_get_item_count_bytpid(awd);
 			EventDelegate.Execute(row.sweepBtn.GetComponent<UIButton>().onClick);
@@ -245,6 +262,42 @@ public class DungeonTests
 			player.transform.position = new Vector3(50f, 0f, 50f);
 			UIEventListener.Get(t.Items[0].name.gameObject).onClick(t.Items[0].name.gameObject);
 			Assert.Equal("상자를 터치하여 보상을 획득하세요", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+		}
+	}
+
+	// The vault's entrance (where the server puts the player) lies outside its chest area: a chest
+	// row tapped there sets the player walking over the vault's map (as the map change loads it)
+	// to a place inside the area.
+	[Fact]
+	public void AChestTappedAtTheVaultsEntranceWalksThePlayerIntoItsArea()
+	{
+		using (Online o = SignIn("looter"))
+		{
+			s2c_ret_map_change entry = null;
+			MessageHandler.handlers[new s2c_ret_map_change().msg_type_] = m => entry = (s2c_ret_map_change)m;
+			TreasureGuide t = GUIManager.CopyGuidePanel._treasureGuide;
+			GameDataManager.levelData.enter_scritp(106, 0, 1, false, 0, false, 0);
+			Assert.True(Online.Pump(() => entry != null && t.Items[0].status.text != ""));
+			File.WriteAllBytes(DLManager.LocalAssetsPath + "map3.cxml", ConfigBuilder.BuildMap(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "maps.xml")), 3));
+			LoadConfigManager.svrMapConfig.LoadMapConfig(3);
+			MapManager.Instance.OnChangeMap(entry);
+			PlayController player = new GameObject("Player").AddComponent<PlayController>();
+			player.CacheTrans = player.transform;
+			player.MainObject = player.gameObject;
+			player.IsInitial = player.isModelSpawnedOver = true;
+			player.components.aiMgr = player.gameObject.AddComponent<AImgr>();
+			player.components.aiMgr.SetInst(player);
+			player.components.locomotor = player.gameObject.AddComponent<Locomotor>();
+			player.components.locomotor.SetEntityScript(player);
+			player.AnimState = player.gameObject.AddComponent<Nordarix.AnimStateHelper>();
+			player.components.attr = new Nordarix.AttributeInfo(player);
+			player.components.attr.SetPlayerAttribValue(PlayerManager.characterInfo);
+			player.transform.position = APP.GetGamePos(new Vector3(entry.x, 0f, entry.y));
+			UIEventListener.Get(t.Items[0].name.gameObject).onClick(t.Items[0].name.gameObject);
+			Assert.Equal(ObjectState.Run, player.ObState);
+			Assert.True(Online.Pump(() => !player.components.aiMgr.HasRoute(), 20000));
+			Vector3 at = player.transform.position;
+			Assert.True(at.x >= 40 && at.x <= 60 && at.z >= 40 && at.z <= 60, "player at " + at);
 		}
 	}
 
