@@ -61,14 +61,14 @@ public class MissionData
 		return !conf.ContainsKey("attchk") || PlayerManager.chks.attchk(PlayerManager.characterInfo, conf["attchk"]);
 	}
 
-	/// <summary>The mission's award (its awd entry), null when it has none.</summary>
+	/// <summary>The mission's award (its awd entry), an empty one when it has none.</summary>
 	public Variant get_mis_award(uint misid, int carr, Variant extra = null)
 	{
 		Variant conf = _conf(misid);
-		return conf != null && conf.ContainsKey("awd") ? conf["awd"] : null;
+		return conf != null && conf.ContainsKey("awd") ? conf["awd"] : new Variant();
 	}
 
-	/// <summary>The missions an NPC has for the player: those to hand in there first, then those to accept.</summary>
+	/// <summary>The missions an NPC takes in now: the accepted ones of the NPC whose goals are met.</summary>
 	public Variant get_first_mis_npc(int npcid)
 	{
 		Variant res = new Variant();
@@ -76,7 +76,7 @@ public class MissionData
 		foreach (uint misid in _accepted.Keys)
 		{
 			Variant conf = _conf(misid);
-			if (conf != null && conf["npc"]._int == npcid)
+			if (conf != null && conf["npc"]._int == npcid && is_mis_complete(misid))
 				res.pushBack(misid);
 		}
 		return res;

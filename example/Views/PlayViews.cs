@@ -1,8 +1,9 @@
 // The inspector values the play screens' prefabs hold (the host's part, as the scenes are): the
 // dialog's sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts,
 // the main screen's PK switch, buff count (opens the buff window) and task rows, the NPC dialog's
-// next/accept/hand-in button, the world map's region and line rows, the quiz's answers, the skill
-// rows' plus and the settings' toggles and sliders; and the rows and tables those lists are made of.
+// next/accept/hand-in button and reward row, the world map's region and line rows, the quiz's
+// answers and summary page, the skill rows' plus and the settings' toggles and sliders; and the
+// rows and tables those lists are made of.
 using Mogo.Game;
 using UnityEngine;
 
@@ -13,7 +14,12 @@ static class PlayViews
 	{
 		PrefabRegistry.Register<UIToolTipManager>(Tips);
 		PrefabRegistry.Register<Pad_MainGUI>(Main);
-		PrefabRegistry.Register<pad_npc>(p => UIEventListener.Get(p.btn_next).onClick = go => p.OnClickOk());
+		PrefabRegistry.Register<pad_npc>(p =>
+		{
+			UIEventListener.Get(p.btn_next).onClick = go => p.OnClickOk();
+			// The reward slots sit in the reward row, hidden with it.
+			p.itemCont.parent = p.awardItem.transform;
+		});
 		PrefabRegistry.Register<mapPanel>(Map);
 		PrefabRegistry.Register<Pad_QA>(Quiz);
 		PrefabRegistry.Register<SkillPanel>(p =>
@@ -87,6 +93,9 @@ static class PlayViews
 		for (int i = 1; i <= 4; i++)
 			Program.Button(Program.Child(qa.child2_1, "btn_answer" + i), new EventDelegate(qa, "OnClickAnswer"));
 		qa.templateq.gameObject.SetActive(false);
+		// A round's summary page holds its text and buttons (Pad_QA hides the page during a round).
+		foreach (Component c in new Component[] { qa.child2_2_text, qa.child2_2_btnclose, qa.child2_2_btnnext, qa.child2_2_btnget })
+			c.transform.parent = qa.child2_2.transform;
 	}
 
 	// The settings: each toggle and slider is named after its setting and reports its change; the

@@ -226,7 +226,8 @@ public class GuildTests : System.IDisposable
 	}
 
 	// The task board: opening its tab asks for the clan's tasks; the answer gives a row a task,
-	// with its goal, and the count of tasks handed in.
+	// with its goal, and the count of tasks handed in; the second task picked (a mission with no
+	// award) shows no reward slot.
 	[Fact]
 	public void TaskBoardRowsFromTheClanTasks()
 	{
@@ -244,6 +245,10 @@ public class GuildTests : System.IDisposable
 		Assert.StartsWith("First steps [c1472b]", rows[0].desc.text);
 		Assert.EndsWith("/3[-]", rows[0].desc.text);
 		Assert.Equal("0 / 8", p._clanTask.taskNum.text);
+		// The row's tap (its Start joins it) on the shown board.
+		p.gameObject.SetActive(true);
+		typeof(template_clan_task).GetMethod("OnClickTask", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rows[1], new object[] { rows[1].gameObject });
+		Assert.All(p._clanTask.awardItems, slot => Assert.False(slot.gameObject.activeSelf));
 	}
 
 	// A guild shop row: the price green when the player's clan points reach it, the stock; a row

@@ -45,4 +45,40 @@ public class NpcMissionTests
 		Assert.Equal("던전: 늑대 굴 (오늘 남은 횟수 2회)", GUIManager.NpcPanel.desc.text);
 		Assert.Equal("던전진입", GUIManager.NpcPanel.btn_ok_text.text);
 	}
+
+	// An NPC whose mission is under way offers no accept again (the Elder lists his dungeon
+	// instead); once its goals are met his dialog takes it in (its completion text).
+	[Fact]
+	public void AMissionUnderWayIsTakenInOnlyOnceItsGoalsAreMet()
+	{
+		PlayScene.Build();
+		PlayScene.Receive(new s2c_mis_change { misid = 1, cnt = 1 });
+		NpcManager npcs = new UnityEngine.GameObject("npcs").AddComponent<NpcManager>();
+		npcs.OpenDialog(1001);
+		Assert.Equal("던전진입", GUIManager.NpcPanel.btn_ok_text.text);
+		PlayScene.Receive(new s2c_mis_change { misid = 1, cnt = 3, done = true });
+		npcs.OpenDialog(1001);
+		Assert.Equal("늑대를 처치했군. 고맙네!", GUIManager.NpcPanel.desc.text);
+		Assert.Equal("터치하여 계속", GUIManager.NpcPanel.btn_ok_text.text);
+	}
+
+	// Each dialog shows its own mission's reward: after the first mission's exp and gold, the
+	// second's (it has none) shows no reward slot; the Elder's dungeon offer hides the reward row
+	// with its slots.
+	[Fact]
+	public void EachDialogShowsItsOwnMissionsRewardOnly()
+	{
+		PlayScene.Build();
+		pad_npc dialog = GUIManager.NpcPanel;
+		NpcManager npcs = new UnityEngine.GameObject("npcs").AddComponent<NpcManager>();
+		npcs.OpenDialog(1001);
+		Assert.Equal(2, System.Array.FindAll(dialog.awardItems, slot => slot.gameObject.activeSelf).Length);
+		GameDataManager.missionData.on_finish(1);
+		npcs.OpenDialog(1001);
+		Assert.Equal("숲 너머를 살펴보고 오게.", dialog.desc.text);
+		Assert.All(dialog.awardItems, slot => Assert.False(slot.gameObject.activeSelf));
+		GameDataManager.missionData.on_finish(2);
+		npcs.OpenDialog(1001);
+		Assert.False(dialog.itemCont.gameObject.activeInHierarchy);
+	}
 }

@@ -34,7 +34,7 @@ public class QuizTests
 	}
 
 	// Twenty right answers offer round 2 (next, confirmed): it starts on the server's clock, its
-	// first question shows with the time left.
+	// first question shows with the time left, round 1's summary and its next button gone.
 	[Fact]
 	public void RoundTwoAfterARightRoundOne()
 	{
@@ -57,6 +57,7 @@ public class QuizTests
 			Assert.True(qa.child2_1.activeSelf);
 			Assert.True(qa.timeParent.activeSelf);
 			Assert.Equal("1번문제", qa.num.text);
+			Assert.False(qa.child2_2_text.gameObject.activeInHierarchy || qa.child2_2_btnnext.gameObject.activeInHierarchy);
 			qa.ShowPad(false);
 		}
 	}
