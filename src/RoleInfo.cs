@@ -333,10 +333,12 @@ public class RoleInfo
 		LevelChanged = true;
 	}
 
-	/// <summary>The level, and the exp that passes it (max_exp_, the level table's Exp; 0 past the table).</summary>
+	/// <summary>The level, and the exp that passes it (max_exp_, the level table's Exp; 0 past the table); the player's unit takes the level too.</summary>
 	void SetLevel(uint lvl)
 	{
 		level_ = lvl;
+		if (PlayController.Instance != null && PlayController.Instance.components.attr != null && PlayController.Instance.components.attr.characterInfo == this)
+			PlayController.Instance.components.attr.mBaseAttrib.level = (int)lvl;
 		LevelExperienceData row;
 		max_exp_ = SystemManager.database != null && SystemManager.database.LevelExperienceDataIndexs.TryGetValue((int)lvl, out row) ? row.Exp : 0;
 	}

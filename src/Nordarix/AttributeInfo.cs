@@ -39,10 +39,13 @@ namespace Nordarix
 			this.inst = inst;
 		}
 
-		/// <summary>The player's own unit takes its record and its speed and states from info.</summary>
+		/// <summary>The player's own unit takes its record, its levels (map entries check them), its speed and states from info.</summary>
 		public void SetPlayerAttribValue(RoleInfo info)
 		{
 			characterInfo = info;
+			mBaseAttrib.level = (int)info.level;
+			mBaseAttrib.resetlvl = (int)info.resetlvl;
+			mBaseAttrib.carrlvl = info.carrlvl;
 			if (info.speed > 0)
 			{
 				mBaseAttrib.speed = info.speed;

@@ -1,3 +1,4 @@
+using System.IO;
 using NetSocket.Request;
 using UnityEngine;
 using Xunit;
@@ -65,5 +66,49 @@ public class WorldMapTests
 			PlayController.Instance.components.aiMgr.stop();
 			map.ShowPad(false);
 		}
+	}
+
+	// A portal refuses a player below its map's entry level (general.xml entermaplvl); the level
+	// the server raises reaches the player's unit, and the portal then asks for the map change.
+	// The forest's portal back to the town has its entry row too.
+	[Fact]
+	public void APortalRefusesBelowItsLevelAndTakesThePlayerAtIt()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		string server = Path.Combine(Application.streamingAssetsPath, "..", "server");
+		// The config manager checks the map's files before a map change is asked for.
+		new GameObject("LoadConfigManager").AddComponent<LoadConfigManager>();
+		LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "general.xml"))));
+		PlayController player = PlayController.Instance;
+		// The spawned player (PlayController._Spawn, the map entry's).
+		player.CacheTrans = player.transform;
+		player.IsInitial = player.isModelSpawnedOver = true;
+		PlayerManager.characterInfo.iid = 7;
+		PlayScene.Receive(new s2c_lvl_up { iid = 7, level = 1 });
+		player.components.attr = new Nordarix.AttributeInfo(player);
+		player.components.attr.SetPlayerAttribValue(PlayerManager.characterInfo);
+		Locomotor walk = player.gameObject.AddComponent<Locomotor>();
+		player.components.locomotor = walk;
+		walk.SetEntityScript(player);
+		// The town's portal to the forest (level 5), where the player stands.
+		mapInfo town = new mapInfo();
+		town.Link.Add(new LinkInfo { goto_pos = 2, x = 3, y = 3 });
+		MapManager.Instance._mapInfo = town;
+		player.CacheTrans.position = new Vector3(3, 0, 3);
+		walk._onReachPos(true);
+		Assert.DoesNotContain(PlayScene.Sent(), r => r is c2s_begin_change_map);
+
+		PlayScene.Receive(new s2c_lvl_up { iid = 7, level = 5 });
+		walk._onReachPos(true);
+		Assert.Equal(2u, PlayScene.Last<c2s_begin_change_map>().gto);
+
+		mapInfo forest = new mapInfo();
+		forest.Link.Add(new LinkInfo { goto_pos = 1, x = 0, y = 0 });
+		MapManager.Instance._mapInfo = forest;
+		player.CacheTrans.position = Vector3.zero;
+		walk._onReachPos(true);
+		Assert.Equal(1u, PlayScene.Last<c2s_begin_change_map>().gto);
 	}
 }
