@@ -39,6 +39,27 @@ public class WorldMapTests
 		map.ShowPad(false);
 	}
 
+	// A region row shows its level; tapped, the region's minimap shows its hunting points (the
+	// auto-game's random positions).
+	[Fact]
+	public void ATappedRegionRowShowsItsHuntingPoints()
+	{
+		PlayScene.Build();
+		// The main scene's minimap, whose icons the map screen clones.
+		new GameObject("MiniMap").AddComponent<MiniMap>();
+		PlayerManager.characterInfo.camp = 1;
+		mapPanel map = GUIManager.MapPanel;
+		map.ShowPad(true);
+		mapLine forest = map.lineparent.GetComponentsInChildren<mapLine>()[1];
+		Assert.Equal("5레벨", forest.level.text);
+		PlayScene.Click(forest.gameObject);
+		int points = 0;
+		foreach (UISprite icon in map.minimapPanel.GetComponentsInChildren<UISprite>())
+			points += icon.name == "MonsterIcon(Clone)" ? 1 : 0;
+		Assert.Equal(2, points);
+		map.ShowPad(false);
+	}
+
 	// Travel from the region list is refused inside a level (only the tip shows); outside one
 	// the player sets off.
 	[Fact]
