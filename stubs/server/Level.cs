@@ -1,7 +1,7 @@
 // Server stand-in, levels (instanced dungeons): entering (every team member within the
 // difficulty's level range, else s2c_lvl_err_msg names the one outside; paying its cost item, and
 // beyond the day's free entries a bought one) creates the level with the monsters its level.xml
-// entry names (hp from mons.xml), target skills take the skill's dmg (skils.xml) off a monster,
+// entry names (hp from mons.xml), target and ground skills take the skill's dmg (skils.xml) off the monster aimed at,
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
 // with the rewards of its difficulty's win_awd, score_awd_tm, its fin_awd or awd (tm: minutes);
 // leaving puts the player back where they stood before; a collect level tells its count first, a
@@ -61,7 +61,7 @@ namespace ServerStandIn
 						CastSkill(self.sid, 0);
 						return true;
 					case c2s_cast_ground_skill ground:
-						CastSkill(ground.sid, 0);
+						CastSkill(ground.sid, ground.to_iid);
 						return true;
 					case c2s_collect_itm col:
 						uint got;

@@ -1,5 +1,6 @@
-// Server stand-in, the character's growth: skills (every skill of skils.xml, learnt at level 1 once
-// the character's class tier reaches the skill's carr_lvl, else sent unlearnt at level 0; a level up
+// Server stand-in, the character's growth: skills (each skill of skils.xml of the character's class
+// (id / 100) or of no class, learnt at level 1 once the character's class tier reaches the skill's
+// carr_lvl, else sent unlearnt at level 0; a level up
 // costs the skill's qexp from the skill points, none past the skill's top lv), titles (Titles.cs), and the pet breeder (a new
 // character has none (level 0) and general.xml's newchar petpt points, more from pet treats used
 // (items.xml pet_breeder_pt); reaching level n needs pet_breeder lvl=n: its attchk level and its
@@ -114,6 +115,9 @@ namespace ServerStandIn
 					me.skills = new List<skillsInfo>();
 					foreach (XmlElement e in side.Confs("skils", "//skill"))
 					{
+						// A class's skills (id / 100 the class, 1-4) are its own; the others (cloak skills) everyone's.
+						if (U(e, "id") / 100 <= 4 && U(e, "id") / 100 != ch.carr)
+							continue;
 						skillsInfo sk = new skillsInfo();
 						sk.skid = U(e, "id");
 						sk.islearn = U(e, "carr_lvl") <= ch.clvl;

@@ -29,7 +29,7 @@ public class Online : IDisposable
 	GameObject managers;
 	List<Connection> peers = new List<Connection>();
 
-	public Online(string name, ushort lvl)
+	public Online(string name, ushort lvl, uint carr = 1)
 	{
 		MessageHandler.handlers.Clear();
 		PadBase.activePadBaseList.Clear();
@@ -49,7 +49,7 @@ public class Online : IDisposable
 		Configs(srv.DataDir);
 		gui = new GameObject("UI Root").AddComponent<GUIManager>();
 		StandInServer.Account a;
-		cid = NewChar(name, lvl, out a);
+		cid = NewChar(name, lvl, carr, out a);
 		NetworkManager.ClientHandle = new ClientHandler();
 		NetworkManager.ClientHandle.Connect("127.0.0.1", srv.TcpPort, srv.NewToken(a), a.uid);
 		Pump(() => NetworkManager.ClientHandle.IsConnected);
@@ -102,12 +102,12 @@ public class Online : IDisposable
 		LoadConfigManager.svrLevelConfig.LoadLevelConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(dir, "level.xml"))));
 	}
 
-	uint NewChar(string name, ushort lvl, out StandInServer.Account a)
+	uint NewChar(string name, ushort lvl, uint carr, out StandInServer.Account a)
 	{
 		a = srv.Login(name, "pw");
 		c2s_creat_char c = new c2s_creat_char();
 		c.name = name;
-		c.carr = 1;
+		c.carr = carr;
 		CharInfo ch = srv.CreateChar(a, c);
 		ch.lvl = lvl;
 		return (uint)ch.cid;
@@ -119,7 +119,7 @@ public class Online : IDisposable
 	public uint Peer(string name, ushort lvl, List<Iclient_requst> got)
 	{
 		StandInServer.Account a;
-		uint pcid = NewChar(name, lvl, out a);
+		uint pcid = NewChar(name, lvl, 1, out a);
 		Connection conn = new Connection();
 		string token = srv.NewToken(a);
 		conn.OnConnect = () =>

@@ -31,6 +31,21 @@ public class SkillSlotTests
 		return page.transform.Find(path).gameObject;
 	}
 
+	// Each skill keeps its own cooldown (PlayerSkillAsset cdgroup): the normal attack cast holds
+	// the slash back no longer; a slash holds back the next slash.
+	[Fact]
+	public void TheAttackHoldsBackNoSlash()
+	{
+		PlayScene.Build();
+		SkillMgr skills = new SkillMgr(PlayController.Instance);
+		SkillTemplate attack = SystemManager.database.GetSkill(100), slash = SystemManager.database.GetSkill(101);
+		skills.AttackTarget(PlayController.Instance, attack);
+		Assert.False(skills.CheckCD(slash));
+		skills.AttackTarget(PlayController.Instance, slash);
+		Assert.True(skills.CheckCD(slash));
+		Assert.False(skills.CheckCD(attack));
+	}
+
 	// actskillprefab: a class skill of the skill bar; its click shows the skill tip, the current
 	// level's text when learnt, level 1's as the next skill when not (and the slot grey).
 	[Fact]
@@ -40,6 +55,7 @@ public class SkillSlotTests
 		UIToolSkilltip tip = UIToolTipManager.Instance.ToolTipSkill;
 		PlayScene.Click(Find(panel.page1, "act101/SkillSpite"));
 		Assert.Equal("현재스킬:  Slashes the foe for 60", tip.uiexplain.text);
+		Assert.NotNull(panel.page1.transform.Find("act102"));
 		Assert.True(Find(panel.page1, "act103/SkillSpite").GetComponent<UISprite>().isGray);
 		PlayScene.Click(Find(panel.page1, "act103/SkillSpite"));
 		Assert.Equal("다음스킬: Shakes the ground around for 80", tip.uiexplain.text);

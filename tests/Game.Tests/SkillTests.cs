@@ -56,4 +56,30 @@ public class SkillTests
 			Assert.Equal(1u, skills[100].sklvl);
 		}
 	}
+
+	// A mage's and an archer's skill bars (the main scene's control panel) take their class's
+	// skills (id / 100 the class) as the server has them learnt: the attack and two skills, the
+	// class-tier skill (carr_lvl 1) locked; no warrior skill is theirs.
+	[Fact]
+	public void AMagesAndAnArchersSkillBarsHoldTheirClassSkills()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		foreach (uint carr in new uint[] { 2, 3 })
+		{
+			using (Online o = new Online("caster" + carr, 1, carr))
+			{
+				PlayerSkillUseController bar = o.gui.controlmanager.gameObject.AddComponent<PlayerSkillUseController>();
+				Dictionary<uint, skillsInfo> skills = GameDataManager.skillData.get_all_skill_list();
+				NetworkManager.ClientHandle.Send(new c2s_get_skill_info());
+				Assert.True(Online.Pump(() => skills.ContainsKey(carr * 100 + 1)));
+				Assert.False(skills.ContainsKey(101));
+				SkillBtnContainer[] slots = { bar.skillbutton0, bar.skillbutton1, bar.skillbutton2, bar.skillbutton3 };
+				for (int pos = 0; pos < slots.Length; pos++)
+				{
+					Assert.Equal((int)carr * 100 + pos, slots[pos].skillId);
+					Assert.Equal(pos == 3, slots[pos].locked);
+				}
+			}
+		}
+	}
 }
