@@ -1,3 +1,4 @@
+using System.IO;
 using NetSocket.Request;
 using UnityEngine;
 using Xunit;
@@ -38,6 +39,27 @@ public class WorldMapTests
 		map.ShowPad(false);
 	}
 
+	// A region row shows its level; tapped, the region's minimap shows its hunting points (the
+	// auto-game's random positions).
+	[Fact]
+	public void ATappedRegionRowShowsItsHuntingPoints()
+	{
+		PlayScene.Build();
+		// The main scene's minimap, whose icons the map screen clones.
+		new GameObject("MiniMap").AddComponent<MiniMap>();
+		PlayerManager.characterInfo.camp = 1;
+		mapPanel map = GUIManager.MapPanel;
+		map.ShowPad(true);
+		mapLine forest = map.lineparent.GetComponentsInChildren<mapLine>()[1];
+		Assert.Equal("5레벨", forest.level.text);
+		PlayScene.Click(forest.gameObject);
+		int points = 0;
+		foreach (UISprite icon in map.minimapPanel.GetComponentsInChildren<UISprite>())
+			points += icon.name == "MonsterIcon(Clone)" ? 1 : 0;
+		Assert.Equal(2, points);
+		map.ShowPad(false);
+	}
+
 	// Travel from the region list is refused inside a level (only the tip shows); outside one
 	// the player sets off.
 	[Fact]
@@ -65,5 +87,49 @@ public class WorldMapTests
 			PlayController.Instance.components.aiMgr.stop();
 			map.ShowPad(false);
 		}
+	}
+
+	// A portal refuses a player below its map's entry level (general.xml entermaplvl); the level
+	// the server raises reaches the player's unit, and the portal then asks for the map change.
+	// The forest's portal back to the town has its entry row too.
+	[Fact]
+	public void APortalRefusesBelowItsLevelAndTakesThePlayerAtIt()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		string server = Path.Combine(Application.streamingAssetsPath, "..", "server");
+		// The config manager checks the map's files before a map change is asked for.
+		new GameObject("LoadConfigManager").AddComponent<LoadConfigManager>();
+		LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "general.xml"))));
+		PlayController player = PlayController.Instance;
+		// The spawned player (PlayController._Spawn, the map entry's).
+		player.CacheTrans = player.transform;
+		player.IsInitial = player.isModelSpawnedOver = true;
+		PlayerManager.characterInfo.iid = 7;
+		PlayScene.Receive(new s2c_lvl_up { iid = 7, level = 1 });
+		player.components.attr = new Nordarix.AttributeInfo(player);
+		player.components.attr.SetPlayerAttribValue(PlayerManager.characterInfo);
+		Locomotor walk = player.gameObject.AddComponent<Locomotor>();
+		player.components.locomotor = walk;
+		walk.SetEntityScript(player);
+		// The town's portal to the forest (level 5), where the player stands.
+		mapInfo town = new mapInfo();
+		town.Link.Add(new LinkInfo { goto_pos = 2, x = 3, y = 3 });
+		MapManager.Instance._mapInfo = town;
+		player.CacheTrans.position = new Vector3(3, 0, 3);
+		walk._onReachPos(true);
+		Assert.DoesNotContain(PlayScene.Sent(), r => r is c2s_begin_change_map);
+
+		PlayScene.Receive(new s2c_lvl_up { iid = 7, level = 5 });
+		walk._onReachPos(true);
+		Assert.Equal(2u, PlayScene.Last<c2s_begin_change_map>().gto);
+
+		mapInfo forest = new mapInfo();
+		forest.Link.Add(new LinkInfo { goto_pos = 1, x = 0, y = 0 });
+		MapManager.Instance._mapInfo = forest;
+		player.CacheTrans.position = Vector3.zero;
+		walk._onReachPos(true);
+		Assert.Equal(1u, PlayScene.Last<c2s_begin_change_map>().gto);
 	}
 }
