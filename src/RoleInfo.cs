@@ -433,7 +433,7 @@ public class RoleInfo
 
 	public string GetCarrName(uint camp, uint carr, uint carrlvl)
 	{
-		return "carr_" + camp + "_" + carr + "_" + carrlvl;
+		return SystemManager.database.GetLanguagePark("carr", "carr_" + camp + "_" + carr + "_" + carrlvl);
 	}
 
 	public List<EquipInfo> GetEquipArr()

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 public class WuxunPanel : PadBase
 {
 	/// <summary>
-	/// One row an attribute: its key (atk_in_add...) and value.
+	/// One row an attribute: its name (the att_name text of its key: atk_in_add...) and value.
 	/// </summary>
 	public List<ArrDescr> getAtt(Dictionary<string, int> atts)
 	{
@@ -15,7 +15,7 @@ public class WuxunPanel : PadBase
 		foreach (KeyValuePair<string, int> pair in atts)
 		{
 			ArrDescr row = new ArrDescr();
-			row.str = pair.Key;
+			row.str = SystemManager.database.GetLanguagePark("att_name", pair.Key);
 			row.str2 = pair.Value.ToString();
 			row.index = index++;
 			rows.Add(row);

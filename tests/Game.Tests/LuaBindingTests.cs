@@ -32,6 +32,9 @@ public class LuaBindingTests
 				panel:Close()
 				return panel
 			end");
+		// The play scene gives the language table that GetCarrName reads.
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
 		LuaBindingManager lua = new LuaBindingManager();
 		try
 		{

@@ -192,6 +192,7 @@ public class SocialTests
 			Assert.True(Online.Pump(() => ri.IsShow()));
 			Assert.False(fp.IsShow());
 			Assert.Equal("gus", ri.RoleName.text);
+			Assert.Contains(SystemManager.database.GetLanguagePark("carr", "carr_0_1_0"), ri.goRoleAtt.transform.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
 			Assert.Equal("[DEF8EFFF]0%[-]", ri.goRoleAtt.transform.GetChild(12).GetChild(1).GetComponent<UILabel>().text);
 			ri.ShowPad(false);
 			Assert.True(fp.IsShow());
