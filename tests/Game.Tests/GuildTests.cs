@@ -307,7 +307,7 @@ public class GuildTests : System.IDisposable
 			Assert.Equal("[ff0000]50", row.cost.text);
 			PlayerManager.bagPacks._buy_callback = () => bought++;
 			UICamera.Tap(row.btn_up.gameObject);
-			Assert.Equal("notEnoughClang", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+			Assert.Equal("길드 공헌도가 부족합니다", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
 			Online.Pump(() => false, 300);
 			Assert.Equal(1, bought);
 			PlayerManager.bagPacks._buy_callback = null;

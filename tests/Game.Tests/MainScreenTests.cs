@@ -122,7 +122,7 @@ public class TipLayerTests
 		UIToolDeathTip death = UIToolTipManager.Instance.ToolDeathTip;
 		Assert.NotNull(PlayScene.Last<c2s_get_vip>());
 		PlayScene.Receive(new s2c_get_vip_res { vip_data = new vip_info() });
-		Assert.Equal("vipLab 0/5", death.vipLabTex.text);
+		Assert.Equal("VIP 무료 부활: 0/5", death.vipLabTex.text);
 		UnityEngine.PlayerLoop.Step(301);
 		List<Iclient_requst> sent = new List<Iclient_requst>();
 		for (int i = 0; i < 200 && !sent.Exists(r => r is c2s_respawn); i++)

@@ -44,7 +44,7 @@ public class ScreenTests
 			XunshouScript pet = GUIManager.padXunshou;
 			pet.ShowPad(true);
 			Transform row = pet.attrlist.GetChild(0);
-			Assert.Equal("atk_in_add", row.GetChild(0).GetComponent<UILabel>().text);
+			Assert.Equal("공격력", row.GetChild(0).GetComponent<UILabel>().text);
 			Assert.Equal("0", row.GetChild(1).GetComponent<UILabel>().text);
 			Assert.Equal("[00ff00]（다음단계：10)", row.GetChild(2).GetComponent<UILabel>().text);
 

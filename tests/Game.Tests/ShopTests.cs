@@ -287,14 +287,15 @@ public class ShopTests
 			Assert.Equal("2", dialog.labCnt.text);
 			Assert.Equal("500", dialog.labPrice.text);
 			PlayScene.Click(dialog, "btn_buy");
-			Assert.Equal("yb", tips.ToolPopTip.labMsg.text);
+			Assert.Equal("다이아가 부족합니다", tips.ToolPopTip.labMsg.text);
 			Assert.False(dialog.gameObject.activeSelf);
 
 			lot.yb = 40;
 			tips.ShowMarketBuy(true, lot);
 			PlayScene.Click(dialog, "btn_buy");
-			Online.Pump(() => tips.ToolPopTip.labMsg.text == GameSide.ERR_UNKNOWN.ToString());
-			Assert.Equal(GameSide.ERR_UNKNOWN.ToString(), tips.ToolPopTip.labMsg.text);
+			string refused = SystemManager.database.GetLanguagePark("ServerErrorCode", GameSide.ERR_UNKNOWN.ToString());
+			Online.Pump(() => tips.ToolPopTip.labMsg.text == refused);
+			Assert.Equal(refused, tips.ToolPopTip.labMsg.text);
 			Assert.Equal(100, PlayerManager.characterInfo.yb);
 		}
 	}

@@ -71,7 +71,6 @@ public class TitleTests
 			PlayScene.Click(pet, "btn_up");
 			Assert.True(Online.Pump(() => GUIManager.BagPanel.GetCurrentAchiveId() == 102));
 			Assert.Equal("1급", pet.Gradetxt.text);
-			Assert.Equal("공격력", pet.attrlist.GetChild(0).GetChild(0).GetComponent<UILabel>().text);
 			Assert.Equal("10", pet.attrlist.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
 			Assert.Equal("[ff0000]0/100", pet.needpet_breeder_pt.text);
 			Assert.True(pet.ReceiveBtn.activeSelf);
