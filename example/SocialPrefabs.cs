@@ -58,7 +58,8 @@ public static class SocialPrefabs
 
 	/// <summary>
 	/// The mailbox: its rows' table, the row template (a toggle that opens its mail), the five
-	/// reward slots (as the editor's "creatckbag" builds them) and the get/delete buttons (the close button is MainViews').
+	/// reward slots (as the editor's "creatckbag" builds them) and the get/delete buttons under the shown mail's side
+	/// (right; the close button is MainViews').
 	/// </summary>
 	static void Mailbox(mailPanel mp)
 	{
@@ -68,10 +69,13 @@ public static class SocialPrefabs
 		row.onChange.Add(new EventDelegate(mp.tmail, "OnClickMail"));
 		mp.tmail.gameObject.SetActive(false);
 		mp.creatckbag();
-		Program.Button(Program.Child(mp.gameObject, "btn_get"), new EventDelegate(mp, "OnClickGet"));
-		Program.Button(Program.Child(mp.gameObject, "btn_getall"), new EventDelegate(mp, "OnClickOneKey"));
-		Program.Button(Program.Child(mp.gameObject, "btn_del"), new EventDelegate(mp, "OnClickDel"));
-		Program.Button(Program.Child(mp.gameObject, "btn_delall"), new EventDelegate(mp, "OnClickDelAll"));
+		// The shown mail's labels, its reward slots and the mail buttons stand under right (hidden on an empty box).
+		foreach (Component part in new Component[] { mp.mailTitle, mp.mailDesc, mp.mailType, mp.mailDate, mp.itemCont.transform })
+			part.transform.parent = mp.right.transform;
+		Program.Button(Program.Child(mp.right, "btn_get"), new EventDelegate(mp, "OnClickGet"));
+		Program.Button(Program.Child(mp.right, "btn_getall"), new EventDelegate(mp, "OnClickOneKey"));
+		Program.Button(Program.Child(mp.right, "btn_del"), new EventDelegate(mp, "OnClickDel"));
+		Program.Button(Program.Child(mp.right, "btn_delall"), new EventDelegate(mp, "OnClickDelAll"));
 	}
 
 	/// <summary>

@@ -87,6 +87,8 @@ static class ScreenViews
 		PrefabRegistry.Register<Pad_CbAcitve>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<TeamScript>(p =>
 		{
+			// The other teams' list stands under TeamTeamObj (hidden while the player's own team is shown).
+			p.teamTeamLis.parent = p.TeamTeamObj.transform;
 			p.teamTeamLis.gameObject.AddComponent<UIGrid>();
 			p.teamTeamItem.AddComponent<teamTeamItem>();
 			p.teamTeamItem.SetActive(false);

@@ -30,7 +30,15 @@ static class TipViews
 			{
 				t._teamMemberArr = new teamprefab[5];
 				for (int i = 0; i < t._teamMemberArr.Length; i++)
-					t._teamMemberArr[i] = Program.Child(t.TeamPrefabList.gameObject, "member" + i).AddComponent<teamprefab>();
+				{
+					teamprefab row = t._teamMemberArr[i] = Program.Child(t.TeamPrefabList.gameObject, "member" + i).AddComponent<teamprefab>();
+					// The member's head, name, level and leader mark stand under msgGo (hidden on an empty row);
+					// the far and offline marks are hidden until a member's state shows one.
+					foreach (Component part in new Component[] { row.headSpriteName, row.PlayerName, row.PlayerLevel, row.Leader.transform })
+						part.transform.parent = row.msgGo.transform;
+					row.faraway.SetActive(false);
+					row.offline.SetActive(false);
+				}
 			}
 		});
 	}

@@ -1,5 +1,5 @@
 // Server stand-in, players among themselves: chat to everyone online (a private line to its sender
-// and the online player it names only), a player's details, another
+// and the online player it names only, a team or guild line to the sender's team or guild), a player's details, another
 // player's profile (no bonus: the multipliers at their base, 1000), a player's cid by name, the relation lists (a player added is on the next list, a removed one is gone),
 // marriage (a proposal goes to the player online it names; agreeing marries both, bond level 1).
 using System.Collections.Generic;
@@ -9,7 +9,9 @@ namespace ServerStandIn
 {
 	public partial class GameSide
 	{
-		public const int ERR_BUDDY = -108, ERR_MARRY = -111, ERR_CHAT = -130;
+		public const int ERR_BUDDY = -108, ERR_MARRY = -111, ERR_CHAT = -130, ERR_NO_TEAM = -131, ERR_NO_CLAN = -132;
+		/// <summary>The chat channels (tp) of a team and of a guild.</summary>
+		const uint CHAT_TEAM = 7, CHAT_CLAN = 4;
 
 		partial class Session
 		{
@@ -32,6 +34,17 @@ namespace ServerStandIn
 								return true;
 							}
 							all = new List<Session> { this, target };
+						}
+						else if (chat.tp == CHAT_TEAM || chat.tp == CHAT_CLAN)
+						{
+							// A team line goes to the sender's team, a guild line to the guild; refused without one.
+							uint group = chat.tp == CHAT_TEAM ? me.tid : me.clanid;
+							if (group == 0)
+							{
+								Refuse(req, chat.tp == CHAT_TEAM ? ERR_NO_TEAM : ERR_NO_CLAN);
+								return true;
+							}
+							all.RemoveAll(s => (chat.tp == CHAT_TEAM ? s.me.tid : s.me.clanid) != group);
 						}
 						foreach (Session s in all)
 						{

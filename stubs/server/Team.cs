@@ -2,7 +2,8 @@
 // level range of the team's level) is added for every member, a leaving one removed (the next
 // member leads then, and the others get the whole team again); the teams are listed, a player online
 // without a team can be invited; the leader's ready check (every member within the level's range)
-// goes to all, and once all are ready the leader is told to enter; a teammate's position is given.
+// goes to all, each member's Yes is taken once (and told to all), and once all are ready the leader
+// is told to enter; the leader's No ends it for all; a teammate's position is given.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -111,6 +112,10 @@ namespace ServerStandIn
 						to_s.Send(ask);
 						return true;
 					case c2s_team_ready rd:
+						// The leader's client relays each member's Yes it is told of (Pad_TeamConfirm.SendSvreCentPly):
+						// the member's own Yes was taken already, so the relay changes nothing, also after the check ended.
+						if (team != null && rd.tp == 2 && rd.cid != 0 && rd.cid != (uint)ch.cid)
+							return true;
 						if (team == null || (rd.tp == 1 ? team.members[0] != (uint)ch.cid : team.ready == null))
 						{
 							Refuse(req, ERR_TEAM);
@@ -130,10 +135,11 @@ namespace ServerStandIn
 						}
 						else if (rd.tp == 2)
 						{
+							if (team.ready.Contains((uint)ch.cid))
+								return true;
 							check.tp = 2;
-							check.cid = rd.cid != 0 ? rd.cid : (uint)ch.cid;
-							if (!team.ready.Contains(check.cid))
-								team.ready.Add(check.cid);
+							check.cid = (uint)ch.cid;
+							team.ready.Add(check.cid);
 						}
 						else
 						{

@@ -62,7 +62,8 @@ public class SocialTests
 
 	// The mailbox a new character finds: a mail tapped opens with its text, a mail with
 	// attachments left is not deleted, the attachments are claimed (the row's icon goes), then the
-	// mail is deleted through the confirmation and its row is gone; the other mail opens on a tap.
+	// mail is deleted through the confirmation and its row is gone; the other mail opens on a tap,
+	// and once it is deleted too the box shows no mail's text and no delete button.
 	[Fact]
 	public void MailboxReadsClaimsAndDeletes()
 	{
@@ -79,15 +80,15 @@ public class SocialTests
 			Assert.Equal("A small gift for the road.", mp.mailDesc.text);
 			Assert.True(welcome.icon.gameObject.activeSelf);
 
-			UICamera.Tap(mp.transform.Find("btn_del").gameObject);
+			UICamera.Tap(mp.right.transform.Find("btn_del").gameObject);
 			Online.Pump(() => false, 200);
 			Assert.Equal(2, GameDataManager.mailData._mail_list.Count);
 
-			UICamera.Tap(mp.transform.Find("btn_get").gameObject);
+			UICamera.Tap(mp.right.transform.Find("btn_get").gameObject);
 			Assert.True(Online.Pump(() => !welcome.icon.gameObject.activeSelf));
 			Assert.Equal(0u, GameDataManager.mailData._mail_list[0].itms_cnt);
 
-			UICamera.Tap(mp.transform.Find("btn_del").gameObject);
+			UICamera.Tap(mp.right.transform.Find("btn_del").gameObject);
 			UICamera.Tap(UIToolTipManager.Instance.ToolSystemTip.sureBtn);
 			Assert.True(Online.Pump(() => GameDataManager.mailData._mail_list.Count == 1));
 			Assert.False(mp.mailList.ContainsKey(1));
@@ -95,6 +96,12 @@ public class SocialTests
 
 			UICamera.Tap(mp.mailList[2].gameObject);
 			Assert.True(Online.Pump(() => mp.mailTitle.text == "Notice"));
+			UICamera.Tap(mp.right.transform.Find("btn_del").gameObject);
+			UICamera.Tap(UIToolTipManager.Instance.ToolSystemTip.sureBtn);
+			Assert.True(Online.Pump(() => GameDataManager.mailData._mail_list.Count == 0));
+			Assert.True(mp.none.activeInHierarchy);
+			Assert.False(mp.mailTitle.gameObject.activeInHierarchy);
+			Assert.False(mp.right.transform.Find("btn_del").gameObject.activeInHierarchy);
 		}
 	}
 
@@ -133,6 +140,50 @@ public class SocialTests
 		}
 	}
 
+	// The chat room, with the peers bob and cat online.
+	static ChattingRoomPanel RoomWithBobAndCat(Online on, List<Iclient_requst> bob, List<Iclient_requst> cat)
+	{
+		on.Peer("bob", 10, bob);
+		on.Peer("cat", 10, cat);
+		return GUIManager.chattingroomPanel;
+	}
+
+	// A line typed in the chat room on the channel of that radio.
+	static void Say(ChattingRoomPanel room, int radio, string text)
+	{
+		UICamera.Tap(room.radios[radio].gameObject);
+		UICamera.Type(room.input.gameObject, text);
+		UICamera.Tap(room.sendBtn);
+	}
+
+	// A team line from a player in no team, and a guild line from one in no guild, are refused with
+	// the server's tips; once in a team, a team line reaches its members alone (not a player outside).
+	[Fact]
+	public void TeamAndGuildLinesReachTheirMembersAlone()
+	{
+		using (Online on = new Online("eve", 10))
+		{
+			List<Iclient_requst> bob = new List<Iclient_requst>(), cat = new List<Iclient_requst>();
+			ChattingRoomPanel room = RoomWithBobAndCat(on, bob, cat);
+			room.ShowPad(true);
+			// Its radios are ready from the next frame.
+			Online.Pump(() => false, 50);
+			foreach (int code in new[] { GameSide.ERR_NO_TEAM, GameSide.ERR_NO_CLAN })
+			{
+				Say(room, code == GameSide.ERR_NO_TEAM ? 7 : 4, "anyone?");
+				Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == SystemManager.database.GetLanguagePark("ServerErrorCode", code.ToString())));
+			}
+			Assert.Empty(room.msgTable.GetComponentsInChildren<ShowChatPrebab>());
+
+			TeamTests.TeamWithMember(on, 101);
+			Say(room, 7, "go");
+			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 1));
+			Assert.True(Online.Pump(() => { lock (bob) return bob.Exists(m => m is s2c_chat_msg); }));
+			lock (cat)
+				Assert.DoesNotContain(cat, m => m is s2c_chat_msg);
+		}
+	}
+
 	// A whisper (the friends window's private chat names its target) reaches the sender, shown as
 	// "to bob", and bob alone; one to a player not online is refused with the server's tip.
 	[Fact]
@@ -141,9 +192,7 @@ public class SocialTests
 		using (Online on = new Online("eve", 10))
 		{
 			List<Iclient_requst> bob = new List<Iclient_requst>(), cat = new List<Iclient_requst>();
-			on.Peer("bob", 10, bob);
-			on.Peer("cat", 10, cat);
-			ChattingRoomPanel room = GUIManager.chattingroomPanel;
+			ChattingRoomPanel room = RoomWithBobAndCat(on, bob, cat);
 			room.ShowPad(true, 5);
 			room.AddPrivateChat("bob");
 			UICamera.Type(room.input.gameObject, "psst");

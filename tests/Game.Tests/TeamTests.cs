@@ -16,6 +16,21 @@ public class TeamTests
 		return names;
 	}
 
+	/// <summary>
+	/// A team of the player's for level ltpid, which the first peer has joined; the join request
+	/// (for the other peers).
+	/// </summary>
+	internal static c2s_join_team TeamWithMember(Online on, uint ltpid)
+	{
+		GameDataManager.teamData.create_teamToLtpid(ltpid, 1, 1);
+		Assert.True(Online.Pump(() => GameDataManager.teamData.selfHasTeam));
+		c2s_join_team join = new c2s_join_team();
+		join.tid = GameDataManager.teamData.team_id;
+		on.PeerSend(0, join);
+		Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 2));
+		return join;
+	}
+
 	// A dungeon team has the player as leader; two players join it (one below the dungeon's level
 	// range is refused) and appear on the HUD's team rows, the leader first; one leaves, then the
 	// player: the rows show no names.
@@ -69,13 +84,7 @@ public class TeamTests
 			List<Iclient_requst> pam = new List<Iclient_requst>(), quin = new List<Iclient_requst>();
 			uint p = on.Peer("pam", 20, pam);
 			on.Peer("quin", 30, quin);
-			GameDataManager.teamData.create_teamToLtpid(102, 1, 1);
-			Assert.True(Online.Pump(() => GameDataManager.teamData.selfHasTeam));
-			c2s_join_team join = new c2s_join_team();
-			join.tid = GameDataManager.teamData.team_id;
-			on.PeerSend(0, join);
-			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 2));
-			on.PeerSend(1, join);
+			on.PeerSend(1, TeamWithMember(on, 102));
 			Pad_TeamConfirm tc = GUIManager.TeamConfirm;
 			Assert.True(Online.Pump(() => tc.playerItems[2].data != null));
 
@@ -92,6 +101,55 @@ public class TeamTests
 			Assert.False(System.Array.Find(tc.playerItems, r => r.data != null && r.data.name == "quin").isRead);
 			UICamera.Tap(tc.NoBtn);
 			Assert.True(Online.Pump(() => !tc.IsShow() && GUIManager.Teampanel.IsShow()));
+		}
+	}
+
+	// A member's yes is taken once: the leader's client relays it, and the server tells nobody again;
+	// everyone ready, the leader enters the level with no refusal shown.
+	[Fact]
+	public void ReadyCheckTakesEachYesOnceAndTheLeaderEnters()
+	{
+		using (Online on = new Online("ora", 20))
+		{
+			// The wolf den's stages come to the map (the start's MapManager).
+			new GameObject("MapManager").AddComponent<MapManager>();
+			List<Iclient_requst> pat = new List<Iclient_requst>();
+			on.Peer("pat", 20, pat);
+			TeamWithMember(on, 101);
+			GUIManager.Teampanel.ShowPad(true, 1);
+			UICamera.Tap(GUIManager.Teampanel.enterCopyBtn);
+			Assert.True(Online.Pump(() => GUIManager.TeamConfirm.IsShow()));
+
+			c2s_team_ready ready = new c2s_team_ready();
+			ready.tp = 2;
+			on.PeerSend(0, ready);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.in_level));
+			Online.Pump(() => false, 300);
+			lock (pat)
+				Assert.Single(pat, m => m is s2c_create_team_res r && r.tp == 2);
+			Assert.NotEqual(SystemManager.database.GetLanguagePark("ServerErrorCode", ServerStandIn.GameSide.ERR_TEAM.ToString()), UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+		}
+	}
+
+	// In a team, the team screen shows the team's member rows and no list of other teams; a member
+	// who leaves leaves an empty row (no name shown).
+	[Fact]
+	public void TeamScreenShowsTheOwnTeamAndEmptiesALeaversRow()
+	{
+		using (Online on = new Online("vic", 20))
+		{
+			on.Peer("wes", 20, new List<Iclient_requst>());
+			TeamWithMember(on, 101);
+			TeamScript ts = GUIManager.Teampanel;
+			ts.ShowPad(true, 1);
+			Assert.True(Online.Pump(() => ts._teamMemberArr[1].PlayerName.gameObject.activeInHierarchy));
+			Assert.Equal("wes", ts._teamMemberArr[1].PlayerName.text);
+			Assert.False(ts.teamTeamLis.gameObject.activeInHierarchy);
+
+			on.PeerSend(0, new c2s_leave_team());
+			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 1));
+			Assert.False(ts._teamMemberArr[1].PlayerName.gameObject.activeInHierarchy);
+			Assert.True(ts._teamMemberArr[0].PlayerName.gameObject.activeInHierarchy);
 		}
 	}
 
