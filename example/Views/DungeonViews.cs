@@ -13,7 +13,7 @@ static class DungeonViews
 	{
 		PrefabRegistry.Register<CopyGuidePanel>(p =>
 		{
-			foreach (MonoBehaviour g in new MonoBehaviour[] { p._battleGuide, p._treasureGuide, p._pointGuide, p._marryGuide, p._getTreasureGuide })
+			foreach (MonoBehaviour g in new MonoBehaviour[] { p._battleGuide, p._clanWarGuide, p._treasureGuide, p._pointGuide, p._marryGuide, p._getTreasureGuide })
 				Program.Button(Program.Child(g.gameObject, "btn_exit"), new EventDelegate(g, "OnClickExit"));
 			Program.Button(p._battleGuide.btn_arrow, new EventDelegate(p._battleGuide, "OnClickLeftFade"));
 			// The treasure guide's two chest rows (name, respawn state, chest sprite).

@@ -344,6 +344,30 @@ public class EventsTests
 		}
 	}
 
+	// The guild war's herald (NPC 7201, where the territory tab's go takes the player) lists the
+	// guild war; its entry enters the level, whose time trigger opens the guild war guide: the
+	// trigger's time left, the gate's health and the first step's tip.
+	[Fact]
+	public void GuildWarIsEnteredAtItsHeraldAndItsGuideShowsTheTrigger()
+	{
+		using (Online on = new Online("gil", 30))
+		{
+			Configs();
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(502) == 2));
+			// The spawned player's route keeper, which the dialog stops (PlayController._Spawn adds it).
+			PlayController player = new GameObject("Player").AddComponent<PlayController>();
+			player.components.aiMgr = player.gameObject.AddComponent<AImgr>();
+			new GameObject("npcs").AddComponent<NpcManager>().OpenDialog(7201);
+			Assert.Equal("던전: 길드전 (오늘 남은 횟수 2회)", GUIManager.NpcPanel.desc.text);
+			UICamera.Tap(GUIManager.NpcPanel.btn_next);
+			ClanWarGuide guide = GUIManager.CopyGuidePanel._clanWarGuide;
+			Assert.True(Online.Pump(() => guide.gameObject.activeInHierarchy && guide.bloodLabel.text == "100%"));
+			Assert.True(Online.Pump(() => guide.timeLabel.text.StartsWith("00:01:")));
+			Assert.Equal("1/4", guide.processLabel.text);
+			Assert.Equal(SystemManager.database.GetLanguagePark("clanwarStepTips", "0_2"), guide.stepTipLable.text);
+		}
+	}
+
 	// From level 39, outside levels, the countdown icon shows the time left of a running event;
 	// its click opens the hall on the events tab.
 	[Fact]
