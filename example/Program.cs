@@ -313,6 +313,13 @@ public static class Program
 		return go;
 	}
 
+	// Moves a prefab's parts under parent (the part that shows or hides them together).
+	internal static void Under(GameObject parent, params Component[] parts)
+	{
+		foreach (Component part in parts)
+			part.transform.parent = parent.transform;
+	}
+
 	internal static void Button(GameObject go, EventDelegate onClick)
 	{
 		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();

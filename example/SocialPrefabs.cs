@@ -70,8 +70,7 @@ public static class SocialPrefabs
 		mp.tmail.gameObject.SetActive(false);
 		mp.creatckbag();
 		// The shown mail's labels, its reward slots and the mail buttons stand under right (hidden on an empty box).
-		foreach (Component part in new Component[] { mp.mailTitle, mp.mailDesc, mp.mailType, mp.mailDate, mp.itemCont.transform })
-			part.transform.parent = mp.right.transform;
+		Program.Under(mp.right, mp.mailTitle, mp.mailDesc, mp.mailType, mp.mailDate, mp.itemCont.transform);
 		Program.Button(Program.Child(mp.right, "btn_get"), new EventDelegate(mp, "OnClickGet"));
 		Program.Button(Program.Child(mp.right, "btn_getall"), new EventDelegate(mp, "OnClickOneKey"));
 		Program.Button(Program.Child(mp.right, "btn_del"), new EventDelegate(mp, "OnClickDel"));
@@ -127,13 +126,13 @@ public static class SocialPrefabs
 			template_main_team row = Program.Child(hud.gameObject, "team" + i).AddComponent<template_main_team>();
 			hud.hasTeamList[i] = row;
 			// The member's head, name, level, leader mark and hp stand under msgGo (hidden on an empty row).
-			foreach (Component part in new Component[] { row.headSpriteName, row.PlayerName, row.PlayerLevel, row.Leader.transform, row.hpProgres })
-				part.transform.parent = row.msgGo.transform;
+			Program.Under(row.msgGo, row.headSpriteName, row.PlayerName, row.PlayerLevel, row.Leader.transform, row.hpProgres);
 		}
 	}
 
 	/// <summary>
-	/// The ready check: five member rows, a member's yes and the leader's no.
+	/// The ready check: five member rows (the member's head, name, level and marks under ShowMsg,
+	/// hidden on an empty row), a member's yes and the leader's no.
 	/// </summary>
 	static void TeamConfirm(Pad_TeamConfirm tc)
 	{
@@ -141,7 +140,10 @@ public static class SocialPrefabs
 		Program.Button(tc.NoBtn, new EventDelegate(tc, "_no"));
 		tc.playerItems = new playerItem[5];
 		for (int i = 0; i < tc.playerItems.Length; i++)
-			tc.playerItems[i] = Program.Child(tc.gameObject, "ply" + i).AddComponent<playerItem>();
+		{
+			playerItem row = tc.playerItems[i] = Program.Child(tc.gameObject, "ply" + i).AddComponent<playerItem>();
+			Program.Under(row.ShowMsg, row.headSpriteName, row.PlayerName, row.PlayerLv, row.Leader.transform, row.wait.transform, row.ready.transform);
+		}
 	}
 
 	static void LabelRows(GameObject parent, int rows, int cols)

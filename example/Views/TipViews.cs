@@ -34,8 +34,7 @@ static class TipViews
 					teamprefab row = t._teamMemberArr[i] = Program.Child(t.TeamPrefabList.gameObject, "member" + i).AddComponent<teamprefab>();
 					// The member's head, name, level and leader mark stand under msgGo (hidden on an empty row);
 					// the far and offline marks are hidden until a member's state shows one.
-					foreach (Component part in new Component[] { row.headSpriteName, row.PlayerName, row.PlayerLevel, row.Leader.transform })
-						part.transform.parent = row.msgGo.transform;
+					Program.Under(row.msgGo, row.headSpriteName, row.PlayerName, row.PlayerLevel, row.Leader.transform);
 					row.faraway.SetActive(false);
 					row.offline.SetActive(false);
 				}
