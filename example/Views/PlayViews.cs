@@ -2,7 +2,8 @@
 // dialog's sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts,
 // the main screen's PK switch, buff count (opens the buff window) and task rows, the NPC dialog's
 // next/accept/hand-in button, the world map's region and line rows, the quiz's answers, the skill
-// rows' plus and the settings' toggles and sliders; and the rows and tables those lists are made of.
+// rows' plus and icon and the settings' toggles and sliders; and the rows and tables those lists
+// are made of.
 using Mogo.Game;
 using UnityEngine;
 
@@ -18,9 +19,10 @@ static class PlayViews
 		PrefabRegistry.Register<Pad_QA>(Quiz);
 		PrefabRegistry.Register<SkillPanel>(p =>
 		{
-			// A skill row: its plus button raises the skill one level.
+			// A skill row: its plus button raises the skill one level, its icon shows it in the info panel.
 			skillprefab skill = p.skillTemplate;
 			skill.Mlus.AddComponent<UIButton>().onClick.Add(new EventDelegate(skill, "OnClickMlus"));
+			Program.Button(skill.SkillSpite.gameObject, new EventDelegate(skill, "ShowSkillInfo"));
 			skill.gameObject.SetActive(false);
 		});
 		PrefabRegistry.Register<pad_system>(Settings);

@@ -1,7 +1,7 @@
 // The skill screen's prefab values beyond its skill rows (the host's part, as the scenes are): the
 // left tabs (skills, qigong, cloak skills), the skills tab's active skill slot (its click opens the
 // skill tip) and its two cloak-skill labels (first-charge and CROWN rewards), the qigong tab's tier
-// row (three skill cells with their plus), and the cloak tab's two slots (skills 801 and 802) with
+// row (three skill cells with their plus; an icon shows its cell in the info panel), and the cloak tab's two slots (skills 801 and 802) with
 // the tip they open, the first slot's first-charge label and the second's greyed preview.
 using UnityEngine;
 
@@ -20,7 +20,10 @@ static class SkillViews
 			act.gameObject.SetActive(false);
 			skillprefab[] cells = { p.qiTemplate.template1, p.qiTemplate.template2, p.qiTemplate.template3 };
 			foreach (skillprefab cell in cells)
+			{
 				Program.Button(cell.Mlus, new EventDelegate(cell, "OnClickMlus"));
+				Program.Button(cell.SkillSpite.gameObject, new EventDelegate(cell, "ShowSkillInfo"));
+			}
 			p.qiTemplate.gameObject.SetActive(false);
 			CloakLock(p, 801, "첫충전 보상");
 			CloakLock(p, 802, "CROWN 보상");

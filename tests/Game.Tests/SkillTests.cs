@@ -39,6 +39,23 @@ public class SkillTests
 		panel.ShowPad(false);
 	}
 
+	// A skill row's icon shows its skill in the info panel: name, level of its top level, this
+	// level's and the next level's text.
+	[Fact]
+	public void ASkillRowsIconShowsItInTheInfoPanel()
+	{
+		PlayScene.Build();
+		PlayScene.Receive(new s2c_skill_info { skills = new List<skillsInfo> { new skillsInfo { skid = 101, sklvl = 2 } } });
+		SkillPanel panel = GUIManager.SkillPanel;
+		panel.ShowPad(true, 1);
+		PlayScene.Click(panel.page1.transform.Find("skill101/SkillSpite").gameObject);
+		SkillPanel.SkillInfoView info = panel._skillprefabpanel;
+		Assert.Equal("Slash", info.skillName.text);
+		Assert.Equal("2/5", info.skillLevel.text);
+		Assert.Equal("Slash", info.nextDesc.text);
+		panel.ShowPad(false);
+	}
+
 	// The server raises no skill past its top level (skils.xml): Attack, at its only level, is
 	// refused with that reason and stays at 1.
 	[Fact]
