@@ -27,7 +27,7 @@ public class MsgManager
 		On<s2c_lvl_up>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_detail_info_change>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
-		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); ShowCharacterInfo(); if (GUIManager.CopyGuidePanel != null) GUIManager.CopyGuidePanel.OnGetExp(m.exp); });
+		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); ShowCharacterInfo(); if (GUIManager.CopyGuidePanel != null) GUIManager.CopyGuidePanel.OnGetExp(m.exp); ShowExp(m.exp); });
 		On<s2c_skexp_up_res>(m => PlayerManager.characterInfo.OnClanSKillUp(m));
 		On<s2c_temp_items>(m => { UIToolWareHouse ware = GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true); ware.temp_set_items(m.info); ware.SetTileList(); });
 		On<s2c_item_change>(m => GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true).SortItem(m));
@@ -137,6 +137,13 @@ public class MsgManager
 	{
 		if (GUIManager.MainGUIPanel != null)
 			GUIManager.MainGUIPanel.SetCharacterInfo();
+	}
+
+	/// <summary>Exp gained floats over the player, as an hp change does.</summary>
+	void ShowExp(int exp)
+	{
+		if (exp > 0 && PlayController.Instance != null && HeadTextEffectManager.Instance != null)
+			HeadTextEffectManager.Instance.AddHeadTextByTargetID(PlayController.Instance.GUID, ObjectType.MajorCharacter, exp, 0, false, HeadsDisplay.eNumType.experience);
 	}
 
 	void OnCamp(s2c_camp_res msg)

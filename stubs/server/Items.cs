@@ -2,6 +2,7 @@
 // it (as rewards that did not fit the bag); the list is sent on asking, an item taken goes into the
 // bag, and a sort orders the list by item template. Trial items: a mission's accept lends them for a time.
 // A used item gives what its conf holds.
+using System;
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -76,7 +77,8 @@ namespace ServerStandIn
 
 			/// <summary>
 			/// A used item gives, each use, what its items.xml conf holds: its itm rows (tpid, cnt; a gift
-			/// bag) into the bag, its qexp skill points (an exp scroll).
+			/// bag) into the bag, its hp and mp back to a living player (a potion; told as an hp change and
+			/// as the own attributes), its qexp skill points (an exp scroll).
 			/// </summary>
 			void UseContents(uint tpid, uint cnt)
 			{
@@ -85,6 +87,27 @@ namespace ServerStandIn
 					return;
 				foreach (XmlElement itm in conf.SelectNodes("itm"))
 					AddItem(U(itm, "tpid"), U(itm, "cnt", 1) * cnt);
+				int heal = Math.Min(hurt, (int)(U(conf, "hp") * cnt)), mp = Math.Min(spentMp, (int)(U(conf, "mp") * cnt));
+				if (hurt < MaxHp(ch) && heal > 0)
+				{
+					hurt -= heal;
+					Console.WriteLine("[server] " + ch.name + " drinks " + tpid + ": hp " + (MaxHp(ch) - hurt));
+					s2c_hp_change hp = new s2c_hp_change();
+					hp.iid = iid;
+					hp.hpchange = new msg_hpchange();
+					hp.hpchange.hpadd = heal;
+					Send(hp);
+				}
+				if (hurt < MaxHp(ch) && mp > 0)
+				{
+					spentMp -= mp;
+					s2c_self_attchange att = new s2c_self_attchange();
+					att.hp = MaxHp(ch) - hurt;
+					att.max_hp = MaxHp(ch);
+					att.mp = MAX_MP - spentMp;
+					att.max_mp = MAX_MP;
+					Send(att);
+				}
 				if (U(conf, "qexp") == 0)
 					return;
 				me.qexp += U(conf, "qexp") * cnt;

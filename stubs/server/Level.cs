@@ -92,10 +92,10 @@ namespace ServerStandIn
 							return true;
 						}
 						Console.WriteLine("[server] " + ch.name + " respawns" + (rsp.type == 2 ? " in place, taking item " + rsp.itmtp : ""));
-						hurt = 0;
+						hurt = spentMp = 0;
 						s2c_self_attchange att = new s2c_self_attchange();
 						att.hp = att.max_hp = MaxHp(ch);
-						att.mp = att.max_mp = 100;
+						att.mp = att.max_mp = MAX_MP;
 						Send(att);
 						// Back on the map where the player stands: the client's same-map entry brings it back to life.
 						SendMap();
@@ -373,7 +373,10 @@ namespace ServerStandIn
 				res.mp_c = (int)U(sk, "mp");
 				Send(res);
 				if (sk != null)
+				{
+					spentMp = Math.Min(MAX_MP, spentMp + res.mp_c);
 					MapMonsterStrikes();
+				}
 				int[] mon;
 				if (sk == null || level == null || !level.mons.TryGetValue(to_iid, out mon))
 					return;

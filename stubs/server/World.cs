@@ -12,12 +12,14 @@ namespace ServerStandIn
 	public partial class GameSide
 	{
 		const uint LINES = 2;
+		/// <summary>A character's mp (it does not grow with the level).</summary>
+		const int MAX_MP = 100;
 
 		partial class Session
 		{
 			uint line;
-			/// <summary>The hp lost since entering the world or respawning.</summary>
-			int hurt;
+			/// <summary>The hp lost and the mp spent since entering the world or respawning.</summary>
+			int hurt, spentMp;
 
 			/// <summary>
 			/// A cast outside levels on a map with monsters draws the first one's strike: its atk

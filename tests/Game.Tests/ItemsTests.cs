@@ -173,6 +173,27 @@ public class ItemsTests
 		}
 	}
 
+	// Hurt by the town's monster at two casts, the player drinks a bought HP potion as the auto
+	// potion does: the server gives back the hp lost, up to the potion's (items.xml), as an hp change.
+	[Fact]
+	public void AnHpPotionGivesTheHpBack()
+	{
+		using (Online o = new Online("drinker", 1))
+		{
+			RoleInfo me = PlayerManager.characterInfo;
+			// The map entry (the start's, not built here) gives the iid the server gives its first player.
+			me.iid = 1;
+			NetworkManager.ClientHandle.Send(new c2s_cast_self_skill { sid = 100 });
+			NetworkManager.ClientHandle.Send(new c2s_cast_self_skill { sid = 100 });
+			Assert.True(Online.Pump(() => me.hp == 90));
+			PlayerManager.bagPacks.BuyItemNormal(0, 10001, 1, 1, -1);
+			Assert.True(Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10001) == 1));
+			Assert.True(GameDataManager.itemData.UseItem(10001, 0));
+			Assert.True(Online.Pump(() => me.hp == 100));
+			Assert.Equal(0, PlayerManager.bagPacks.GetItemCount(10001));
+		}
+	}
+
 	// The tower page's outfit button opens the outfit screen, an entry an outfit of the education
 	// config: "in use" (its item worn), "can be worn" (in the bag) or "not open" with its lock; a
 	// click on an entry's item chooses it and previews it (the horse on the mount stand).

@@ -24,6 +24,27 @@ public class MainScreenTests
 		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { hpadd = -120, criatk = new List<uint>() } });
 		Assert.Equal("180/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
 	}
+
+	// Exp gained floats over the player (the head texts' pool as the start makes it); the exp a
+	// level-up takes off does not.
+	[Fact]
+	public void GainedExpFloatsOverThePlayer()
+	{
+		PlayScene.Build();
+		UnityEngine.GameObject texts = new UnityEngine.GameObject("HeadTextEffectManager");
+		texts.SetActive(false);
+		texts.AddComponent<HeadTextEffectManager>().HudTextPrefab.AddComponent<HeadTextDisplay>();
+		texts.SetActive(true);
+		HeadTextEffectManager.Instance.AddParticipant(PlayController.Instance.GUID);
+		HeadTextDisplay head = HeadTextEffectManager.GetHeadTextDisplayByPlayerId(PlayController.Instance.GUID);
+		head.target = PlayController.Instance.transform;
+		List<HeadTextDisplay.FloatingTexts.Entry> floats = head.hudText.entries;
+		PlayScene.Receive(new s2c_mod_exp { exp = 40 });
+		Assert.Equal("경험치+40", Assert.Single(floats).text);
+		PlayScene.Receive(new s2c_mod_exp { exp = -40 });
+		Assert.Single(floats);
+		UnityEngine.Object.DestroyImmediate(texts);
+	}
 }
 
 [FreshGame]

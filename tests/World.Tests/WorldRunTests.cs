@@ -46,8 +46,9 @@ public class WorldRunTests
 		// The map reopened after the walk shows where the player stands.
 		Assert.Equal("(" + pos.x.ToString("F1") + "," + pos.z.ToString("F1") + ")", GUIManager.MapPanel._mapPos.text);
 		// Below half hp the auto potion's checks pass the potions' level check and buy them; each
-		// purchase is reported by its kind.
+		// purchase is reported by its kind. The potion drunk gives hp back, which floats too.
 		Assert.Contains("Adbrix retention: item_type2_potion", server.ToString());
+		Assert.Contains("/hudText/text  text=\"생명+30\"", shown);
 		// The player fell; the in-place respawn took the revive stone bought at the prompt and
 		// filled the hp and mp bars.
 		Assert.Contains("[server] Walker respawns in place, taking item 10005", server.ToString());
