@@ -23,7 +23,7 @@ public class MsgManager
 		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
 		On<s2c_camp_res>(OnCamp);
 		On<s2c_player_detail_info>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
-		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); if (m.hp > 0) CloseDeathTip(); });
 		On<s2c_lvl_up>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_detail_info_change>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
@@ -220,7 +220,7 @@ public class MsgManager
 	/// A sprite was hit or healed: its Health shows it. The player's own hp is kept in the
 	/// character record too (the main screen reads it there); when the player dies the respawn
 	/// prompt opens: sure respawns in place with the respawn item (or a free VIP respawn), cancel
-	/// returns to town, as the prompt's own respawn button does.
+	/// returns to town, as the prompt's own respawn button does (and the server, when its time runs out).
 	/// </summary>
 	void OnHpChange(s2c_hp_change msg)
 	{
@@ -243,6 +243,15 @@ public class MsgManager
 				() => PlayController.Instance.SendRespawnMessage(LoadConfigManager.clientGeneralConfig.get_itemId_byFeatures("live"), 2),
 				() => PlayController.Instance.SendRespawnMessage(1, 1));
 		}
+	}
+
+	/// <summary>
+	/// The player is alive again (the server's respawn once the prompt's time ran out): the prompt closes.
+	/// </summary>
+	void CloseDeathTip()
+	{
+		if (UIToolTipManager.Instance != null && UIToolTipManager.Instance.ToolDeathTip.gameObject.activeSelf)
+			UIToolTipManager.Instance.ToolDeathTip.Show(false);
 	}
 
 	/// <summary>

@@ -155,6 +155,8 @@ namespace ServerStandIn
 			uint mapid = START_MAP;
 			uint x = 5000, y = 5000;
 			Player me;
+			/// <summary>Held while a request (or a timer's own turn) is answered.</summary>
+			readonly object turn = new object();
 
 			public void Run()
 			{
@@ -169,7 +171,8 @@ namespace ServerStandIn
 						package.Push(buf, n);
 						DoWorkObject work;
 						while ((work = package.Pop()) != null)
-							Handle(work);
+							lock (turn)
+								Handle(work);
 					}
 				}
 				catch (Exception ex)

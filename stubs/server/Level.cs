@@ -9,7 +9,8 @@
 // A win keeps the level's best score (the score_awd_tm times met, 3 without them) and a tower
 // floor's next floor; the tower's sweep takes one of the day's resets (general.xml tower), else a
 // bought one, and keeps the chapter's reward until it is claimed.
-// Also respawning and the level queries of c2s_ply_msg.
+// Also respawning (in place with a member's free respawn or the revive stone, or in town) and the
+// level queries of c2s_ply_msg.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -85,20 +86,17 @@ namespace ServerStandIn
 						TowerSweep(req, sweep);
 						return true;
 					case c2s_respawn rsp:
-						// In place (type 2) only for the respawn item, which it takes.
-						if (rsp.type == 2 && !Take(rsp.itmtp, 1))
+						// In place (type 2) with one of a member's free respawns, else only for the respawn
+						// item, which it takes; else (type 1) in town.
+						bool free = rsp.type == 2 && me.vip.respawn > 0 && me.vip.expire_tm > Now();
+						if (rsp.type == 2 && !free && !Take(rsp.itmtp, 1))
 						{
 							Refuse(req, ERR_NO_ITEM);
 							return true;
 						}
-						Console.WriteLine("[server] " + ch.name + " respawns" + (rsp.type == 2 ? " in place, taking item " + rsp.itmtp : ""));
-						hurt = spentMp = 0;
-						s2c_self_attchange att = new s2c_self_attchange();
-						att.hp = att.max_hp = MaxHp(ch);
-						att.mp = att.max_mp = MAX_MP;
-						Send(att);
-						// Back on the map where the player stands: the client's same-map entry brings it back to life.
-						SendMap();
+						if (free)
+							me.vip.respawn--;
+						Respawn(rsp.type != 2, rsp.type != 2 ? " in town" : free ? " in place, a free respawn (" + me.vip.respawn + " left)" : " in place, taking item " + rsp.itmtp);
 						return true;
 					case c2s_ply_msg ply when ply.tp == (int)cy_ccmd_tp.cy_ccmd_ply_msg || ply.tp == 28:
 						if (level == null)
@@ -121,6 +119,29 @@ namespace ServerStandIn
 						return true;
 				}
 				return false;
+			}
+
+			/// <summary>
+			/// Full hp and mp, in town or back on the map where the player stands (the client's
+			/// same-map entry brings it back to life).
+			/// </summary>
+			void Respawn(bool town, string how)
+			{
+				Console.WriteLine("[server] " + ch.name + " respawns" + how);
+				if (deathTimer != null)
+					deathTimer.Dispose();
+				deathTimer = null;
+				hurt = spentMp = 0;
+				s2c_self_attchange att = new s2c_self_attchange();
+				att.hp = att.max_hp = MaxHp(ch);
+				att.mp = att.max_mp = MAX_MP;
+				Send(att);
+				if (town)
+				{
+					LeaveLevel();
+					mapid = START_MAP;
+				}
+				SendMap();
 			}
 
 			/// <summary>

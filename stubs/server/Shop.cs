@@ -118,7 +118,7 @@ namespace ServerStandIn
 
 			/// <summary>
 			/// An item whose items.xml conf has vip (the VIP card) makes the player a member (level 1)
-			/// for that many more days.
+			/// for that many more days, with the level's free respawns (general.xml vip).
 			/// </summary>
 			void UseVipCard(uint tpid)
 			{
@@ -135,6 +135,7 @@ namespace ServerStandIn
 					me.vip.fbvip_awd = new List<fbvip_awd> { awd };
 				}
 				me.vip.vip = Math.Max(1u, me.vip.vip);
+				me.vip.respawn = U(side.Conf("general", "//vip[@lvl='" + me.vip.vip + "']"), "respawn");
 				s2c_get_vip_res res = new s2c_get_vip_res();
 				res.vip_data = me.vip;
 				Send(res);

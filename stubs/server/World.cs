@@ -14,16 +14,21 @@ namespace ServerStandIn
 		const uint LINES = 2;
 		/// <summary>A character's mp (it does not grow with the level).</summary>
 		const int MAX_MP = 100;
+		/// <summary>Seconds the death prompt counts down (Health.cs) before the player respawns in town.</summary>
+		const int RESPAWN_WAIT = 30;
 
 		partial class Session
 		{
 			uint line;
 			/// <summary>The hp lost and the mp spent since entering the world or respawning.</summary>
 			int hurt, spentMp;
+			/// <summary>Set at a death: the respawn in town once the prompt's time runs out.</summary>
+			System.Threading.Timer deathTimer;
 
 			/// <summary>
 			/// A cast outside levels on a map with monsters draws the first one's strike: its atk
-			/// (mons.xml) off the caster's hp, told as an hp change (die at 0; the dead are left alone).
+			/// (mons.xml) off the caster's hp, told as an hp change (die at 0; the dead are left alone,
+			/// and respawn in town when the death prompt's time runs out).
 			/// </summary>
 			void MapMonsterStrikes()
 			{
@@ -39,6 +44,17 @@ namespace ServerStandIn
 				hit.hpchange.hpadd = -dmg;
 				hit.hpchange.die = hurt >= MaxHp(ch);
 				Send(hit);
+				if (hit.hpchange.die)
+					deathTimer = new System.Threading.Timer(_ => TimedRespawn(), null, RESPAWN_WAIT * 1000, System.Threading.Timeout.Infinite);
+			}
+
+			void TimedRespawn()
+			{
+				lock (turn)
+				{
+					if (hurt >= MaxHp(ch) && side.Online((uint)ch.cid) == this)
+						Respawn(true, " in town, the prompt's time out");
+				}
 			}
 
 			/// <summary>Where the player was last shown to others (inView: somewhere).</summary>

@@ -376,4 +376,56 @@ public class RespawnTests
 			Assert.Equal(100, me.max_mp);
 		}
 	}
+
+	// Signed in with the start's views and the player (the iid the server gives its first player):
+	// the town's monster strikes at each cast until the player falls and the death prompt opens.
+	static UIToolDeathTip Die()
+	{
+		PlayerManager.characterInfo.iid = 1;
+		if (PlayController.Instance == null)
+			new UnityEngine.GameObject("Player").AddComponent<PlayController>();
+		for (int i = 0; i < 20; i++)
+			NetworkManager.ClientHandle.Send(new c2s_cast_self_skill { sid = 100 });
+		UIToolDeathTip death = UIToolTipManager.Instance.ToolDeathTip;
+		Assert.True(Online.Pump(() => death.gameObject.activeSelf && PlayerManager.characterInfo.hp == 0));
+		return death;
+	}
+
+	// A VIP member (the card used) has the member level's free respawns (general.xml vip): the
+	// prompt shows them, its OK respawns in place without a revive stone and takes one.
+	[Fact]
+	public void AVipMemberRespawnsFreeInPlace()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online o = new Online("member", 1))
+		{
+			PlayerManager.bagPacks.BuyItemNormal(0, 10004, 1, 1, -1);
+			Assert.True(Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10004) == 1));
+			GameDataManager.itemData.UseItem(10004, 1);
+			Assert.True(Online.Pump(() => GameDataManager.vipInfoData.isVip()));
+			UIToolDeathTip death = Die();
+			Assert.True(Online.Pump(() => death.vipLabTex.text.EndsWith(" 5/5")));
+			PlayScene.Click(death, "sureBtn");
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.hp == 100));
+			Assert.False(death.gameObject.activeSelf);
+			Die();
+			Assert.True(Online.Pump(() => death.vipLabTex.text.EndsWith(" 4/5")));
+		}
+	}
+
+	// The death prompt left alone stays for its 30 s; then the server respawns the player in town,
+	// which closes it.
+	[Fact]
+	public void ThePromptLeftAloneEndsInATownRespawn()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online o = new Online("waiter", 1))
+		{
+			UIToolDeathTip death = Die();
+			System.Diagnostics.Stopwatch waited = System.Diagnostics.Stopwatch.StartNew();
+			Assert.True(Online.Pump(() => !death.gameObject.activeSelf, 40000));
+			Assert.True(waited.Elapsed.TotalSeconds > 29, "closed after " + waited.Elapsed);
+			Assert.Equal(100, PlayerManager.characterInfo.hp);
+		}
+	}
 }
