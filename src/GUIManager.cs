@@ -128,7 +128,8 @@ public class GUIManager : MonoBehaviour
 		// The skill-use tips' row stays: each of its tips shows and hides itself.
 		tips.GetComponent<UIToolTipManager>().ToolSkillUseTip.gameObject.SetActive(true);
 
-		MainGUIPanel = Create<Pad_MainGUI>("MainGUIPanel", true);
+		// The HUD shows once the world is joined (MsgManager): its portrait is of the character joined.
+		MainGUIPanel = Create<Pad_MainGUI>("MainGUIPanel", false);
 	}
 
 	/// <summary>

@@ -25,6 +25,17 @@ public class MainScreenTests
 		Assert.Equal("180/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
 	}
 
+	// The HUD shows once the world is joined, with the joined character's portrait (a woman's).
+	[Fact]
+	public void TheHudShowsTheJoinedCharactersPortrait()
+	{
+		PlayScene.Build(false);
+		Assert.False(GUIManager.MainGUIPanel.gameObject.activeSelf);
+		PlayScene.Receive(new s2c_join_world_res { res = 1, cid = 5, name = "Robin", carr = 3, sex = 1, level = 1 });
+		Assert.True(GUIManager.MainGUIPanel.gameObject.activeSelf);
+		Assert.Equal("head_1", GUIManager.MainGUIPanel.Sprite_HeadIcon.spriteName);
+	}
+
 	// Exp gained floats over the player (the head texts' pool as the start makes it); the exp a
 	// level-up takes off does not.
 	[Fact]

@@ -19,7 +19,7 @@ public static class PlayScene
 	static Socket peer;
 	static readonly List<byte> inbox = new List<byte>();
 
-	public static void Build()
+	public static void Build(bool joined = true)
 	{
 		if (SystemManager.instance == null)
 		{
@@ -60,6 +60,8 @@ public static class PlayScene
 			// The screens' prefab values are the start's (example/Views).
 			System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
 			new GameObject("UI Root").AddComponent<GUIManager>();
+			// The HUD, shown as the world's join shows it.
+			GUIManager.MainGUIPanel.gameObject.SetActive(joined);
 			PlayerLoop.Step(2);
 		}
 	}
