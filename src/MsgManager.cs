@@ -20,14 +20,14 @@ public class MsgManager
 	public MsgManager()
 	{
 		On<s2c_char_list>(OnCharList);
-		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
+		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.gameObject.SetActive(true); ShowCharacterInfo(); });
 		On<s2c_camp_res>(OnCamp);
 		On<s2c_player_detail_info>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
-		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); if (m.hp > 0) CloseDeathTip(); });
 		On<s2c_lvl_up>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_detail_info_change>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
-		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); ShowCharacterInfo(); if (GUIManager.CopyGuidePanel != null) GUIManager.CopyGuidePanel.OnGetExp(m.exp); });
+		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); ShowCharacterInfo(); if (GUIManager.CopyGuidePanel != null) GUIManager.CopyGuidePanel.OnGetExp(m.exp); ShowExp(m.exp); });
 		On<s2c_skexp_up_res>(m => PlayerManager.characterInfo.OnClanSKillUp(m));
 		On<s2c_temp_items>(m => { UIToolWareHouse ware = GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true); ware.temp_set_items(m.info); ware.SetTileList(); });
 		On<s2c_item_change>(m => GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true).SortItem(m));
@@ -139,6 +139,13 @@ public class MsgManager
 			GUIManager.MainGUIPanel.SetCharacterInfo();
 	}
 
+	/// <summary>Exp gained floats over the player, as an hp change does.</summary>
+	void ShowExp(int exp)
+	{
+		if (exp > 0 && PlayController.Instance != null && HeadTextEffectManager.Instance != null)
+			HeadTextEffectManager.Instance.AddHeadTextByTargetID(PlayController.Instance.GUID, ObjectType.MajorCharacter, exp, 0, false, HeadsDisplay.eNumType.experience);
+	}
+
 	void OnCamp(s2c_camp_res msg)
 	{
 		PlayerManager.characterInfo.camp = msg.camp;
@@ -213,7 +220,7 @@ public class MsgManager
 	/// A sprite was hit or healed: its Health shows it. The player's own hp is kept in the
 	/// character record too (the main screen reads it there); when the player dies the respawn
 	/// prompt opens: sure respawns in place with the respawn item (or a free VIP respawn), cancel
-	/// returns to town, as the prompt's own respawn button does.
+	/// returns to town, as the prompt's own respawn button does (and the server, when its time runs out).
 	/// </summary>
 	void OnHpChange(s2c_hp_change msg)
 	{
@@ -236,6 +243,15 @@ public class MsgManager
 				() => PlayController.Instance.SendRespawnMessage(LoadConfigManager.clientGeneralConfig.get_itemId_byFeatures("live"), 2),
 				() => PlayController.Instance.SendRespawnMessage(1, 1));
 		}
+	}
+
+	/// <summary>
+	/// The player is alive again (the server's respawn once the prompt's time ran out): the prompt closes.
+	/// </summary>
+	void CloseDeathTip()
+	{
+		if (UIToolTipManager.Instance != null && UIToolTipManager.Instance.ToolDeathTip.gameObject.activeSelf)
+			UIToolTipManager.Instance.ToolDeathTip.Show(false);
 	}
 
 	/// <summary>

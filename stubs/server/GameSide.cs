@@ -155,6 +155,8 @@ namespace ServerStandIn
 			uint mapid = START_MAP;
 			uint x = 5000, y = 5000;
 			Player me;
+			/// <summary>Held while a request (or a timer's own turn) is answered.</summary>
+			readonly object turn = new object();
 
 			public void Run()
 			{
@@ -169,7 +171,8 @@ namespace ServerStandIn
 						package.Push(buf, n);
 						DoWorkObject work;
 						while ((work = package.Pop()) != null)
-							Handle(work);
+							lock (turn)
+								Handle(work);
 					}
 				}
 				catch (Exception ex)
@@ -293,7 +296,7 @@ namespace ServerStandIn
 					// The character's own hp and mp (the main screen shows them).
 					s2c_self_attchange att = new s2c_self_attchange();
 					att.hp = att.max_hp = MaxHp(ch);
-					att.mp = att.max_mp = 100;
+					att.mp = att.max_mp = MAX_MP;
 					Send(att);
 					s2c_qexp_change pts = new s2c_qexp_change();
 					pts.add = (int)me.qexp;

@@ -24,6 +24,38 @@ public class MainScreenTests
 		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { hpadd = -120, criatk = new List<uint>() } });
 		Assert.Equal("180/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
 	}
+
+	// The HUD shows once the world is joined, with the joined character's portrait (a woman's).
+	[Fact]
+	public void TheHudShowsTheJoinedCharactersPortrait()
+	{
+		PlayScene.Build(false);
+		Assert.False(GUIManager.MainGUIPanel.gameObject.activeSelf);
+		PlayScene.Receive(new s2c_join_world_res { res = 1, cid = 5, name = "Robin", carr = 3, sex = 1, level = 1 });
+		Assert.True(GUIManager.MainGUIPanel.gameObject.activeSelf);
+		Assert.Equal("head_1", GUIManager.MainGUIPanel.Sprite_HeadIcon.spriteName);
+	}
+
+	// Exp gained floats over the player (the head texts' pool as the start makes it); the exp a
+	// level-up takes off does not.
+	[Fact]
+	public void GainedExpFloatsOverThePlayer()
+	{
+		PlayScene.Build();
+		UnityEngine.GameObject texts = new UnityEngine.GameObject("HeadTextEffectManager");
+		texts.SetActive(false);
+		texts.AddComponent<HeadTextEffectManager>().HudTextPrefab.AddComponent<HeadTextDisplay>();
+		texts.SetActive(true);
+		HeadTextEffectManager.Instance.AddParticipant(PlayController.Instance.GUID);
+		HeadTextDisplay head = HeadTextEffectManager.GetHeadTextDisplayByPlayerId(PlayController.Instance.GUID);
+		head.target = PlayController.Instance.transform;
+		List<HeadTextDisplay.FloatingTexts.Entry> floats = head.hudText.entries;
+		PlayScene.Receive(new s2c_mod_exp { exp = 40 });
+		Assert.Equal("경험치+40", Assert.Single(floats).text);
+		PlayScene.Receive(new s2c_mod_exp { exp = -40 });
+		Assert.Single(floats);
+		UnityEngine.Object.DestroyImmediate(texts);
+	}
 }
 
 [FreshGame]
@@ -353,6 +385,58 @@ public class RespawnTests
 			NetworkManager.ClientHandle.Send(new c2s_respawn { itmtp = 10005, type = 2 });
 			Assert.True(Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10005) == 0 && me.mp == 100));
 			Assert.Equal(100, me.max_mp);
+		}
+	}
+
+	// Signed in with the start's views and the player (the iid the server gives its first player):
+	// the town's monster strikes at each cast until the player falls and the death prompt opens.
+	static UIToolDeathTip Die()
+	{
+		PlayerManager.characterInfo.iid = 1;
+		if (PlayController.Instance == null)
+			new UnityEngine.GameObject("Player").AddComponent<PlayController>();
+		for (int i = 0; i < 20; i++)
+			NetworkManager.ClientHandle.Send(new c2s_cast_self_skill { sid = 100 });
+		UIToolDeathTip death = UIToolTipManager.Instance.ToolDeathTip;
+		Assert.True(Online.Pump(() => death.gameObject.activeSelf && PlayerManager.characterInfo.hp == 0));
+		return death;
+	}
+
+	// A VIP member (the card used) has the member level's free respawns (general.xml vip): the
+	// prompt shows them, its OK respawns in place without a revive stone and takes one.
+	[Fact]
+	public void AVipMemberRespawnsFreeInPlace()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online o = new Online("member", 1))
+		{
+			PlayerManager.bagPacks.BuyItemNormal(0, 10004, 1, 1, -1);
+			Assert.True(Online.Pump(() => PlayerManager.bagPacks.GetItemCount(10004) == 1));
+			GameDataManager.itemData.UseItem(10004, 1);
+			Assert.True(Online.Pump(() => GameDataManager.vipInfoData.isVip()));
+			UIToolDeathTip death = Die();
+			Assert.True(Online.Pump(() => death.vipLabTex.text.EndsWith(" 5/5")));
+			PlayScene.Click(death, "sureBtn");
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.hp == 100));
+			Assert.False(death.gameObject.activeSelf);
+			Die();
+			Assert.True(Online.Pump(() => death.vipLabTex.text.EndsWith(" 4/5")));
+		}
+	}
+
+	// The death prompt left alone stays for its 30 s; then the server respawns the player in town,
+	// which closes it.
+	[Fact]
+	public void ThePromptLeftAloneEndsInATownRespawn()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online o = new Online("waiter", 1))
+		{
+			UIToolDeathTip death = Die();
+			System.Diagnostics.Stopwatch waited = System.Diagnostics.Stopwatch.StartNew();
+			Assert.True(Online.Pump(() => !death.gameObject.activeSelf, 40000));
+			Assert.True(waited.Elapsed.TotalSeconds > 29, "closed after " + waited.Elapsed);
+			Assert.Equal(100, PlayerManager.characterInfo.hp);
 		}
 	}
 }
