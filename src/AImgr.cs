@@ -171,9 +171,14 @@ public class AImgr : MonoBehaviour
 		return nearest;
 	}
 
-	/// <summary>Locomotor: the walk ended on _curStop (or a stop with nothing left to walk).</summary>
+	/// <summary>Locomotor: the walk ended on _curStop (or a stop with nothing left to walk). Its check
+	/// while the player still runs (PlayController.Update, every half second) is no arrival.</summary>
 	public void onReachPos()
 	{
+		if (inst.ObState == ObjectState.Run)
+		{
+			return;
+		}
 		_curStop = null;
 		_walking = false;
 		if (_act != null)
