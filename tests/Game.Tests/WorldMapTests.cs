@@ -106,6 +106,7 @@ public class WorldMapTests
 		// The spawned player (PlayController._Spawn, the map entry's).
 		player.CacheTrans = player.transform;
 		player.IsInitial = player.isModelSpawnedOver = true;
+		player.components.aiMgr.SetInst(player);
 		PlayerManager.characterInfo.iid = 7;
 		PlayScene.Receive(new s2c_lvl_up { iid = 7, level = 1 });
 		player.components.attr = new Nordarix.AttributeInfo(player);
