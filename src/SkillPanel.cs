@@ -351,12 +351,18 @@ public class SkillPanel : PadBase
 	}
 
 	/// <summary>
-	/// Tip of a qigong skill row: the skill's name at its level and the next ("없음" where the
-	/// config has no such level).
+	/// Tip of a skill row: the skill's text (skillDesc) at its level and at the next ("없음" where
+	/// the config has no such level).
 	/// </summary>
 	public TipDatas getQiSkillTipData(skillsInfo data)
 	{
-		return LevelTips(LoadConfigManager.svrSkillConfig.get_skill_conf((int)data.skid), data.sklvl, true);
+		TipDatas tip = LevelTips(LoadConfigManager.svrSkillConfig.get_skill_conf((int)data.skid), data.sklvl, true);
+		tip.curSkillTips = UIUtility.GetContentSkill(data, (int)data.sklvl);
+		if (tip.nextSkillName != "없음")
+		{
+			tip.nextSkillTips = UIUtility.GetContentSkill(data, (int)data.sklvl + 1);
+		}
+		return tip;
 	}
 
 	/// <summary>
