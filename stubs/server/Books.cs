@@ -1,6 +1,6 @@
-// Server stand-in, the skill books: a character's books (every <book> of skils.xml, at its newlvl)
-// go with the skill list; raising one a level takes what the next <bk_lvl> entry asks (player
-// level, skill exp, gold, items), or is refused when one falls short.
+// Server stand-in, the skill books: a character's books (the <book>s of skils.xml of its class's
+// skills, at their newlvl) go with the skill list; raising one a level takes what the next
+// <bk_lvl> entry asks (player level, skill exp, gold, items), or is refused when one falls short.
 using System.Collections.Generic;
 using System.Xml;
 using NetSocket.Request;
@@ -20,6 +20,8 @@ namespace ServerStandIn
 					me.books = new List<skillbooks>();
 					foreach (XmlElement e in side.Confs("skils", "//book"))
 					{
+						if (U(e, "skid") / 100 != ch.carr)
+							continue;
 						skillbooks bk = new skillbooks();
 						bk.bkid = U(e, "id");
 						bk.bk_lvl = U(e, "newlvl");
