@@ -117,11 +117,15 @@ public class CopyGuidePanel : PadBase
 	}
 
 	/// <summary>
-	/// Walks to (x, y) on the map to fight the monsters there.
+	/// On map mapId, walks to (x, y) and starts the main screen's auto-fight there; on another map
+	/// (a dungeon entered meanwhile) does nothing.
 	/// </summary>
 	public void autokillmon(uint mapId, uint x, uint y)
 	{
-		AImgr.goto_map(mapId, x, y);
+		if (MapManager.Instance != null && MapManager.Instance.currentId == mapId)
+		{
+			AImgr.goto_map(mapId, x, y, false, GUIManager.MainGUIPanel.AutoGame);
+		}
 	}
 
 	/// <summary>

@@ -1,11 +1,12 @@
 // Server stand-in, the arena ladder (ranks sent 0-based, 0 the best, as the client shows rank + 1):
 // players take the last rank at their first look; the opponents are the (up to three) players
 // ranked nearest above, else below, filled up with monsters of mons.xml (again and again when it
-// has fewer; ranked past the ladder's players, a monster's fight is won and moves no one); a
-// challenge uses one of the day's olarena_day_plunder_cnt (plus those bought at
-// olarena_buy_cnt_cost_yb), the challenger wins when their combat power is not below the other's
-// and then takes the better rank; the items of the rank's rank_awd are given once a day; both sides
-// log the fight. A challenge naming no opponent (id 0) only asks for the ladder.
+// has fewer; ranked past the ladder's players, a monster's fight moves no one); a challenge uses
+// one of the day's olarena_day_plunder_cnt (plus those bought at olarena_buy_cnt_cost_yb), the
+// challenger wins when their combat power is not below the other's (a monster's: its combpt) and
+// then takes the better rank; the items of the rank's rank_awd are given once a day; both players
+// log the fight (a monster's, the challenger alone, naming it by its mid). A challenge naming no
+// opponent (id 0) only asks for the ladder.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -58,7 +59,13 @@ namespace ServerStandIn
 						me.arenaUsed++;
 						me.arenaCd = Now() + U(game, "olarena_cd_tm");
 						if (mon)
+						{
+							// Won when the challenger's combat power is not below the monster's; the log
+							// names it by its mid, as the client's monName rows are keyed.
+							XmlElement m = side.Conf("mons", "//mon[@id='" + msg.id + "']");
+							Log(me, U(m, "mid"), true, me.combpt >= U(m, "combpt"), (uint)rank - 1);
 							break;
+						}
 						Player other = side.PlayerOf(enemy);
 						bool win = me.combpt >= other.combpt;
 						if (win && at < rank - 1)
@@ -125,8 +132,8 @@ namespace ServerStandIn
 
 			/// <summary>
 			/// The ladder level's fight with whoever holds 0-based rank at (the arena's challenge,
-			/// op 3): won when the challenge counted and was won, a monster's card's (a rank past
-			/// the ladder's players) always; lost when it was refused.
+			/// op 3, a monster's card's a rank past the ladder's players): won when the challenge
+			/// counted and was won; lost when it was refused.
 			/// </summary>
 			bool LadderFight(int at)
 			{
@@ -141,7 +148,7 @@ namespace ServerStandIn
 				uint used = me.arenaUsed;
 				int logs = me.arenaLogs.Count;
 				Arena(fight);
-				return me.arenaUsed > used && (me.arenaLogs.Count == logs || me.arenaLogs[logs].is_win);
+				return me.arenaUsed > used && me.arenaLogs[logs].is_win;
 			}
 
 			static void Log(Player p, uint enemy, bool attack, bool win, uint rank)
@@ -191,6 +198,7 @@ namespace ServerStandIn
 				{
 					msg_olarena_challenge c = new msg_olarena_challenge();
 					c.id = U(mons[i % mons.Count], "id");
+					c.combpt = (int)U(mons[i % mons.Count], "combpt");
 					c.rank = (uint)(players + i);
 					c.ismon = true;
 					res.challenge.Add(c);
