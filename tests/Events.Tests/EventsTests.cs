@@ -66,7 +66,7 @@ public class EventsTests
 			ActivityHall hall = ArenaBelowBob(on, bob, out bobCid);
 			Assert.Equal("[00ff00]5/5", hall.pvpCount.text);
 			Assert.True(Online.Pump(() => hall.modelPvp[2].lableName.text == "bob"));
-			Assert.Equal("Wolf", hall.modelPvp[0].lableName.text);
+			Assert.Equal("Bandit chief", hall.modelPvp[0].lableName.text);
 
 			on.PeerSend(0, Arena(3, 1, on.cid));
 			Assert.True(Online.Pump(() => { lock (bob) return bob.FindAll(m => m is s2c_olarena_ladder).Count == 2; }));
@@ -119,6 +119,27 @@ public class EventsTests
 			Assert.True(Online.Pump(() => end.IsShow() && end.WinOrLose.spriteName == "胜利"));
 			Assert.True(Online.Pump(() => hall.pvpCount.text == "[00ff00]4/5"));
 			Assert.Equal("1", hall.pvpRank.text);
+		}
+	}
+
+	// A monster's card is fought by combat power: the bandit chief's (5000) is lost, and the log
+	// names it (its monName row).
+	[Fact]
+	public void ArenaLogNamesTheMonsterFought()
+	{
+		using (Online on = new Online("lee", 30))
+		{
+			Configs();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 5);
+			Assert.True(Online.Pump(() => hall.modelPvp[1].lableName.text == "Bandit chief"));
+			UICamera.Tap(hall.modelPvp[1].modeplayer.gameObject);
+			UICamera.Tap(hall.modelPvp[1].btnAtk.gameObject);
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			Assert.True(Online.Pump(() => end.IsShow() && end.WinOrLose.spriteName == "失败"));
+			UICamera.Tap(hall._Pvp.transform.Find("btn_log").gameObject);
+			Assert.True(Online.Pump(() => hall.logPvpParent.transform.childCount == 1));
+			Assert.Equal("Bandit chief에게 도전했지만 패배했습니다", hall.logPvpParent.GetComponentInChildren<LogTemplate>().msg.text);
 		}
 	}
 

@@ -50,6 +50,24 @@ public class BookTests
 		}
 	}
 
+	// A mage has the books of its own skills only (fireball's and frost nova's), named on their slots.
+	[Fact]
+	public void AMageHasItsOwnClassBooks()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online o = new Online("magebooks", 1, 2))
+		{
+			LoadConfigManager.svrSkillConfig.LoadSkillConfig(Conf(o, "skils"));
+			NetworkManager.ClientHandle.Send(new c2s_get_skill_info());
+			Assert.True(Online.Pump(() => GameDataManager.skillData.books.Count > 0));
+			Assert.Equal(new uint[] { 3, 4 }, GameDataManager.skillData.books.ConvertAll(b => b.bkid));
+			SkillPanel panel = GUIManager.SkillPanel;
+			panel.ShowPad(true, 1);
+			PlayerLoop.OnClick(panel.LeftTog3.gameObject);
+			Assert.Equal("화염구의 서", panel.page3.transform.Find("book3").GetComponent<bookSkill>().SkillName.text);
+		}
+	}
+
 	static byte[] Conf(Online o, string name)
 	{
 		return ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, name + ".xml")));

@@ -337,6 +337,35 @@ public class MainScreenNewsTests
 		Assert.False(go.activeSelf);
 	}
 
+	// Festival tab 4's boss (LGUINewKfActivityData.GotoPos) is fought at the next map load: a
+	// dungeon's load leaves the player be; on the boss's map, the player at the spot starts the main
+	// screen's auto-fight.
+	[Fact]
+	public void FestivalBossIsFoughtOnlyOnItsMap()
+	{
+		PlayScene.Build();
+		PlayController player = PlayController.Instance;
+		player.CacheTrans = player.transform;
+		player.IsInitial = player.isModelSpawnedOver = true;
+		player.components.aiMgr.SetInst(player);
+		MapManager.Instance._mapInfo = null;
+		MapManager.Instance.currentId = 1;
+		Loading loading = new UnityEngine.GameObject("LoadingPad").AddComponent<Loading>();
+		SystemManager.instance._loading = loading;
+		GameDataManager.lguiNewKfActivityData.GotoPos(1, 52, 52);
+		MapManager.Instance.currentId = 3;
+		loading.gameObject.SetActive(false);
+		Assert.False(player.components.aiMgr.HasRoute());
+		Assert.False(GUIManager.MainGUIPanel.isAutoFight());
+
+		MapManager.Instance.currentId = 1;
+		loading.gameObject.SetActive(true);
+		GameDataManager.lguiNewKfActivityData.GotoPos(1, 52, 52);
+		loading.gameObject.SetActive(false);
+		Assert.True(GUIManager.MainGUIPanel.isAutoFight());
+		GUIManager.MainGUIPanel.OnClickAutoGame();
+	}
+
 	// A boss's respawn time kept twice is one notice; each boss's notice goes to the phone when
 	// the game goes to the background.
 	[Fact]

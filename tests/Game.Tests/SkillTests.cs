@@ -40,7 +40,7 @@ public class SkillTests
 	}
 
 	// A skill row's icon shows its skill in the info panel: name, level of its top level, this
-	// level's and the next level's text.
+	// level's and the next level's text (the skillDesc rows).
 	[Fact]
 	public void ASkillRowsIconShowsItInTheInfoPanel()
 	{
@@ -52,7 +52,8 @@ public class SkillTests
 		SkillPanel.SkillInfoView info = panel._skillprefabpanel;
 		Assert.Equal("Slash", info.skillName.text);
 		Assert.Equal("2/5", info.skillLevel.text);
-		Assert.Equal("Slash", info.nextDesc.text);
+		Assert.Equal(SystemManager.database.GetLanguagePark("skillDesc", "101_2"), info.curDesc.text);
+		Assert.Equal("Slashes the foe for 60", info.nextDesc.text);
 		panel.ShowPad(false);
 	}
 
