@@ -60,10 +60,11 @@ static class ItemsViews
 			Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(p, "OnclickClose"));
 		});
 		// The corner notice's button (use / batch use) and its close; the ride trial's countdown icon
-		// opens the ride page, whose get button puts the ride on.
+		// opens the ride page, whose get button puts the ride on; its time label is its child.
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{
 			Program.Button(t.TipSprite2.gameObject, new EventDelegate(t, "OpenRidePanel"));
+			t.TipLabel2.transform.parent = t.TipSprite2.transform;
 			Program.Button(t.ToolRightBottonTip.BtnName.gameObject, new EventDelegate(t.ToolRightBottonTip, "OnClickBtn"));
 			Program.Button(Program.Child(t.ToolRightBottonTip.gameObject, "btn_close"), new EventDelegate(t.ToolRightBottonTip, "CLoseThis"));
 		});

@@ -224,7 +224,7 @@ public class ItemsTests
 	}
 
 	// Accepting the mission that opens the ride trial (ExpernenceGuild row) takes the worn ride off,
-	// starts the trial's countdown and shows the ride page with the rides to buy; its button puts
+	// starts the trial's countdown (the HUD icon shows its time) and shows the ride page with the rides to buy; its button puts
 	// the lent trial ride on. The take-off's answer deletes the trial rides (deleteRideID) whose time
 	// is up, not those still running.
 	[Fact]
@@ -257,6 +257,9 @@ public class ItemsTests
 		Assert.Equal("200", page.RidePrice1.text);
 		Assert.Equal("300", page.RidePrice2.text);
 		Assert.Equal("150", page.RidePrice3.text);
+		PlayerLoop.Step(40);
+		Assert.True(UIToolTipManager.Instance.TipLabel2.gameObject.activeInHierarchy);
+		Assert.StartsWith("00:", UIToolTipManager.Instance.TipLabel2.text);
 
 		PlayScene.Click(page.BtnEXperience);
 		c2s_change_eqp on = Assert.IsType<c2s_change_eqp>(PlayScene.Last<c2s_change_eqp>());
