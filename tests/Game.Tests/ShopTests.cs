@@ -244,11 +244,12 @@ public class ShopTests
 
 	// The VIP pad (Pad_Vip; the main screen's Lua part opens it through LuaPanelManager, a Lua
 	// screen the scene preloads, none of GUIManager's screens): a non-member buys the card, which
-	// is used at once on arrival (its 30 days show); the member then claims the reward once.
+	// is used at once on arrival (its 30 days show); the member then claims the reward once. A mage's
+	// reward row (its camp, sex and class's vipawd) is shown.
 	[Fact]
 	public void TheVipPadBuysTheCardUsesItAndClaimsOnce()
 	{
-		using (Online o = new Online("crown2", 1))
+		using (Online o = new Online("crown2", 1, 2))
 		{
 			Configs(o);
 			// The scene's preloaded Lua screens.
@@ -271,6 +272,7 @@ public class ShopTests
 			Online.Pump(() => pad.btn_get_text.text == "수락");
 			Assert.False(pad.state.activeSelf);
 			Assert.Equal("[fff004]잔여 CROWN ：[-]30", pad.day.text);
+			Assert.Equal(10001u, pad.awardItems[0].bagItem.info.tpid);
 			PlayerLoop.OnClick(pad.bottom);
 			pad.UpdateAll();
 			Online.Pump(() => pad.bottom1.activeSelf);
