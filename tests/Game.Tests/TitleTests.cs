@@ -57,9 +57,9 @@ public class TitleTests
 	// The pet breeder: the new character's 100 points buy level 1 (grade 1 and the first pet's
 	// attributes, whose reward waits, and the Tamer title, put on at once); the screen refuses to
 	// upgrade before the claim; claimed (the grade's orb item comes into the bag), the next upgrade
-	// is refused by the server for want of points. A pet treat bought with bound gems is offered in
-	// the corner; used, its points buy level 2 (grade 1's second step), shown again when the screen
-	// opens anew with grade 2 ahead: level 3's 100 points, wanting, in red.
+	// is refused by the server for want of points. Five pet treats bought at once with bound gems are
+	// offered in the corner and all used; their points buy level 2 (grade 1's second step), shown
+	// again when the screen opens anew with grade 2 ahead: level 3's 100 points of the 400 left.
 	[Fact]
 	public void ThePetBreederUpgradesWithItsPointsAndTreats()
 	{
@@ -86,11 +86,14 @@ public class TitleTests
 
 			ShopTests.Configs(on);
 			UIToolTipManager.Instance.ShowShopSecondPad(true, new TempShop { buyType = "shop", tpid = 10030, mktp = 7, gift_cid = -1 });
+			for (int i = 0; i < 4; i++)
+				PlayScene.Click(UIToolTipManager.Instance.ToolTipShop, "btn_add");
 			PlayScene.Click(UIToolTipManager.Instance.ToolTipShop, "btn_buy");
 			UIToolRightBottonTip tip = UIToolTipManager.Instance.ToolRightBottonTip;
 			Assert.True(Online.Pump(() => tip.gameObject.activeSelf && tip.Name.text.EndsWith("Pet treat")));
 			PlayScene.Click(tip.BtnName.gameObject);
-			Assert.True(Online.Pump(() => PlayerManager.characterInfo.pet_breeder_pt == 100));
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.pet_breeder_pt == 500));
+			Assert.Equal(0, PlayerManager.bagPacks.GetItemCount(10030));
 			pet.ShowPad(true);
 			PlayScene.Click(pet, "btn_up");
 			Assert.True(Online.Pump(() => PlayerManager.characterInfo.pet_breeder_lvl == 2));
@@ -99,7 +102,7 @@ public class TitleTests
 			Assert.Equal("[fff004]2단계", pet.leveltxt.text);
 			Assert.Equal("20", pet.attrlist.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
 			Assert.Equal("[fff004]2급 신수", pet.NextPetName.text);
-			Assert.Equal("[ff0000]0/100", pet.needpet_breeder_pt.text);
+			Assert.Equal("[00ff00]400/100", pet.needpet_breeder_pt.text);
 		}
 	}
 }
