@@ -1,6 +1,6 @@
 // The inspector values of the item notices' prefabs (the host's part, as the scenes are): the corner
-// notice's count buttons for a batch use; the trial pages and the first skill-use tip start hidden
-// (the code shows each); the ride page's buy buttons.
+// notice's count buttons for a batch use; the trial pages (each with its widgets) and the first
+// skill-use tip start hidden (the code shows each); the ride page's buy buttons.
 using UnityEngine;
 
 static class NoticeViews
@@ -12,6 +12,17 @@ static class NoticeViews
 		{
 			foreach (GameObject page in new GameObject[] { p.ExperiencetigerPage, p.BuffOverPage, p.BuyTigerPage, p.ExperienceCloakPage, p.ExperiencePandaPage })
 				page.SetActive(false);
+			// Each page's widgets under it: the ride's buy page (prices, buttons, models), the ride
+			// trial's model, the buff-over page's item, the cloak's and the panda's.
+			foreach (Component c in new Component[] { p.RidePrice1, p.RidePrice2, p.RidePrice3, p.Ride1SpName, p.Ride2SpName, p.BuyRideModel, p.BuyRideMode2, p.Ride1score, p.Ride2score })
+				c.transform.parent = p.BuyTigerPage.transform;
+			foreach (GameObject g in new GameObject[] { p.Buybtn1, p.Buybtn2, p.BtnEXperience, p.BtnBuy, p.BtnGetGrey, p.BtnBuyInEX })
+				g.transform.parent = p.BuyTigerPage.transform;
+			p.RideModel.transform.parent = p.ExperiencetigerPage.transform;
+			p._guiBagItem.transform.parent = p.BuffOverPage.transform;
+			foreach (Component c in new Component[] { p.CloakModel, p.CloakSprite, p.CloakDesc })
+				c.transform.parent = p.ExperienceCloakPage.transform;
+			p.PandaModel.transform.parent = p.ExperiencePandaPage.transform;
 			// The ride page's buy buttons (each named after its ride when the page is built).
 			Program.Button(p.Buybtn1, new EventDelegate(() => p.buyitem(p.Buybtn1)));
 			Program.Button(p.Buybtn2, new EventDelegate(() => p.buyitem(p.Buybtn2)));

@@ -269,6 +269,23 @@ public class ItemsTests
 		PlayerPrefs.DeleteKey("5_320");
 	}
 
+	// The panda trial (mission 2's ExpernenceGuild row) shows its page and model, none of the ride
+	// page's prices, buttons or models.
+	[Fact]
+	public void ThePandaTrialShowsItsOwnPageOnly()
+	{
+		Build();
+		PlayScene.Connect();
+		PlayerManager.characterInfo.level_ = 1;
+		PlayScene.Receive(new s2c_mis_change { misid = 2 });
+		PlayerLoop.Step(2);
+		UIExperienceTip page = GUIManager.ExperiencePanel;
+		Assert.True(page.PandaModel.gameObject.activeInHierarchy);
+		Assert.False(page.RidePrice1.gameObject.activeInHierarchy);
+		Assert.False(page.BuyRideModel.gameObject.activeInHierarchy);
+		Assert.False(page.BtnEXperience.activeInHierarchy);
+	}
+
 	// A trial wing whose time is up (server seconds) leaves the bag and leaves its reminder, the
 	// wing's bottom tip; a tap opens the page its notifywing names (openid 3: the shop's second tab).
 	// A trial pet's time reminder takes it off and shows the pet's bottom tip.
