@@ -1,5 +1,6 @@
 // The inspector values of the bag's title page, the head labels' title icons, the pet screen's
-// buttons and the outfit screen's opener (issue 20; the host's part, as the scenes are).
+// buttons and the outfit screen's opener (issue 20; the host's part, as the scenes are); the atlas
+// prefabs the code loads (issue 43).
 using UnityEngine;
 
 static class TitleViews
@@ -45,5 +46,10 @@ static class TitleViews
 			c.Frame.SetActive(false);
 			Object.Destroy(c.padCloak.gameObject);
 		});
+		// The atlas bundles the code loads by name (LuaPanelManager.LoadAtlas: the character
+		// builder's, the preloaded icon and frame-effect atlases, the titles'): each prefab holds
+		// its atlas, whose art is blank.
+		foreach (string atlas in new string[] { "charbuilder_atlas", "allicon_atlas", "itemframeeffect_atlas", "novice_atlas", "tamer_atlas", "veteran_atlas" })
+			PrefabRegistry.Register(atlas, go => go.AddComponent<UIAtlas>());
 	}
 }

@@ -18,7 +18,7 @@ public class TitleTests
 	}
 
 	// The bag's title page lists the language table's titles, the owned one (Novice, granted at
-	// level 1) in colour; chosen, it is worn through the server and then shows its take-off button;
+	// level 1) in colour, each with its atlas (a downloaded bundle); chosen, it is worn through the server and then shows its take-off button;
 	// a locked title has no wear button. A player in view who puts a title on shows it on its head.
 	[Fact]
 	public void TheTitlePageWearsAnOwnedTitle()
@@ -28,11 +28,14 @@ public class TitleTests
 		{
 			Enter();
 			new GameObject("MapManager").AddComponent<MapManager>();
+			new GameObject("LuaPanelManager").AddComponent<LuaPanelManager>();
 			BagPanel bag = GUIManager.BagPanel;
 			bag.ShowPad(true);
 			PlayScene.Click(bag, "btn_title");
 			Assert.True(Online.Pump(() => bag.titles[0].isJiHuo));
 			Assert.False(bag.titles[2].isJiHuo);
+			UISprite novice = bag.titleGrid.transform.Find("0").GetComponent<TitleItem>().uiSprite;
+			Assert.True(Online.Pump(() => novice.atlas != null && novice.spriteName == "00"));
 			PlayScene.Click(bag, "titlePage/titleGrid/0");
 			Assert.Equal("Novice", bag.titleTips.text);
 			PlayScene.Click(bag, "titlePage/wearBtn");
