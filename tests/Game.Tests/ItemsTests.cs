@@ -224,7 +224,7 @@ public class ItemsTests
 	}
 
 	// Accepting the mission that opens the ride trial (ExpernenceGuild row) takes the worn ride off,
-	// starts the trial's countdown and shows the ride page with the rides to buy; its button puts
+	// starts the trial's countdown (the HUD icon shows its time) and shows the ride page with the rides to buy; its button puts
 	// the lent trial ride on. The take-off's answer deletes the trial rides (deleteRideID) whose time
 	// is up, not those still running.
 	[Fact]
@@ -257,6 +257,9 @@ public class ItemsTests
 		Assert.Equal("200", page.RidePrice1.text);
 		Assert.Equal("300", page.RidePrice2.text);
 		Assert.Equal("150", page.RidePrice3.text);
+		PlayerLoop.Step(40);
+		Assert.True(UIToolTipManager.Instance.TipLabel2.gameObject.activeInHierarchy);
+		Assert.StartsWith("00:", UIToolTipManager.Instance.TipLabel2.text);
 
 		PlayScene.Click(page.BtnEXperience);
 		c2s_change_eqp on = Assert.IsType<c2s_change_eqp>(PlayScene.Last<c2s_change_eqp>());
@@ -264,6 +267,23 @@ public class ItemsTests
 		Assert.True(on.add);
 		Assert.False(page.gameObject.activeSelf);
 		PlayerPrefs.DeleteKey("5_320");
+	}
+
+	// The panda trial (mission 2's ExpernenceGuild row) shows its page and model, none of the ride
+	// page's prices, buttons or models.
+	[Fact]
+	public void ThePandaTrialShowsItsOwnPageOnly()
+	{
+		Build();
+		PlayScene.Connect();
+		PlayerManager.characterInfo.level_ = 1;
+		PlayScene.Receive(new s2c_mis_change { misid = 2 });
+		PlayerLoop.Step(2);
+		UIExperienceTip page = GUIManager.ExperiencePanel;
+		Assert.True(page.PandaModel.gameObject.activeInHierarchy);
+		Assert.False(page.RidePrice1.gameObject.activeInHierarchy);
+		Assert.False(page.BuyRideModel.gameObject.activeInHierarchy);
+		Assert.False(page.BtnEXperience.activeInHierarchy);
 	}
 
 	// A trial wing whose time is up (server seconds) leaves the bag and leaves its reminder, the

@@ -18,7 +18,7 @@ public class TitleTests
 	}
 
 	// The bag's title page lists the language table's titles, the owned one (Novice, granted at
-	// level 1) in colour; chosen, it is worn through the server and then shows its take-off button;
+	// level 1) in colour, each with its atlas (a downloaded bundle); chosen, it is worn through the server and then shows its take-off button;
 	// a locked title has no wear button. A player in view who puts a title on shows it on its head.
 	[Fact]
 	public void TheTitlePageWearsAnOwnedTitle()
@@ -28,11 +28,14 @@ public class TitleTests
 		{
 			Enter();
 			new GameObject("MapManager").AddComponent<MapManager>();
+			new GameObject("LuaPanelManager").AddComponent<LuaPanelManager>();
 			BagPanel bag = GUIManager.BagPanel;
 			bag.ShowPad(true);
 			PlayScene.Click(bag, "btn_title");
 			Assert.True(Online.Pump(() => bag.titles[0].isJiHuo));
 			Assert.False(bag.titles[2].isJiHuo);
+			UISprite novice = bag.titleGrid.transform.Find("0").GetComponent<TitleItem>().uiSprite;
+			Assert.True(Online.Pump(() => novice.atlas != null && novice.spriteName == "00"));
 			PlayScene.Click(bag, "titlePage/titleGrid/0");
 			Assert.Equal("Novice", bag.titleTips.text);
 			PlayScene.Click(bag, "titlePage/wearBtn");
@@ -57,9 +60,9 @@ public class TitleTests
 	// The pet breeder: the new character's 100 points buy level 1 (grade 1 and the first pet's
 	// attributes, whose reward waits, and the Tamer title, put on at once); the screen refuses to
 	// upgrade before the claim; claimed (the grade's orb item comes into the bag), the next upgrade
-	// is refused by the server for want of points. A pet treat bought with bound gems is offered in
-	// the corner; used, its points buy level 2 (grade 1's second step), shown again when the screen
-	// opens anew with grade 2 ahead: level 3's 100 points, wanting, in red.
+	// is refused by the server for want of points. Five pet treats bought at once with bound gems are
+	// offered in the corner and all used; their points buy level 2 (grade 1's second step), shown
+	// again when the screen opens anew with grade 2 ahead: level 3's 100 points of the 400 left.
 	[Fact]
 	public void ThePetBreederUpgradesWithItsPointsAndTreats()
 	{
@@ -86,11 +89,14 @@ public class TitleTests
 
 			ShopTests.Configs(on);
 			UIToolTipManager.Instance.ShowShopSecondPad(true, new TempShop { buyType = "shop", tpid = 10030, mktp = 7, gift_cid = -1 });
+			for (int i = 0; i < 4; i++)
+				PlayScene.Click(UIToolTipManager.Instance.ToolTipShop, "btn_add");
 			PlayScene.Click(UIToolTipManager.Instance.ToolTipShop, "btn_buy");
 			UIToolRightBottonTip tip = UIToolTipManager.Instance.ToolRightBottonTip;
 			Assert.True(Online.Pump(() => tip.gameObject.activeSelf && tip.Name.text.EndsWith("Pet treat")));
 			PlayScene.Click(tip.BtnName.gameObject);
-			Assert.True(Online.Pump(() => PlayerManager.characterInfo.pet_breeder_pt == 100));
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.pet_breeder_pt == 500));
+			Assert.Equal(0, PlayerManager.bagPacks.GetItemCount(10030));
 			pet.ShowPad(true);
 			PlayScene.Click(pet, "btn_up");
 			Assert.True(Online.Pump(() => PlayerManager.characterInfo.pet_breeder_lvl == 2));
@@ -99,7 +105,7 @@ public class TitleTests
 			Assert.Equal("[fff004]2단계", pet.leveltxt.text);
 			Assert.Equal("20", pet.attrlist.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
 			Assert.Equal("[fff004]2급 신수", pet.NextPetName.text);
-			Assert.Equal("[ff0000]0/100", pet.needpet_breeder_pt.text);
+			Assert.Equal("[00ff00]400/100", pet.needpet_breeder_pt.text);
 		}
 	}
 }
