@@ -226,6 +226,7 @@ public class pad_system : PadBase
         }
         if (GameDataManager.systemData._autoData != null)
         {
+            autoPickAll.value = GameDataManager.systemData._autoData["autoPickAll"]._bool;
             autoPickAllEqp.value = GameDataManager.systemData._autoData["autoPickAllEqp"]._bool;
             autoPickExt.value = GameDataManager.systemData._autoData["autoPickExt"]._bool;
 			autoPickExtpurple.value = GameDataManager.systemData._autoData["autoPickExtpurple"]._bool;

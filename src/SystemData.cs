@@ -16,8 +16,9 @@ public class SystemData
 		string[] autoKeys = { "autoPickAll", "autoPickAllEqp", "autoPickExt", "autoPickExtpurple", "autoPickStone",
 			"autoPickMater", "autoPickOther", "autoPickDrugs", "autoPickGold", "autoUseAngerySkil", "autoUseCloakSkil",
 			"autoReauto", "autoRespawn" };
+		// The settings screen keeps "true"/"false", its "pick up all" tap "True"/"False".
 		for (int i = 0; i < autoKeys.Length; i++)
-			_autoData[autoKeys[i]] = PlayerPrefs.GetString(autoKeys[i], "false") == "true";
+			_autoData[autoKeys[i]] = PlayerPrefs.GetString(autoKeys[i], "false").ToLower() == "true";
 		_autoData["autoMap"] = (int)_prefFloat("autoMap", 0);
 		_defaultData["autoHp"] = PlayerPrefs.GetString("autoHp", "true") == "true";
 		_defaultData["autoMp"] = PlayerPrefs.GetString("autoMp", "true") == "true";

@@ -51,6 +51,34 @@ public class SettingsTests
 		Assert.Equal(1, next._autoData["autoMap"]._int);
 	}
 
+	// "Pick up all" (issue 41): its tap turns the categories on; the next start's settings screen
+	// shows it on and its start-up keeps it.
+	[Fact]
+	public void PickUpAllIsKeptForTheNextStart()
+	{
+		// Off at the start: a category off turns it off.
+		GameDataManager.systemData._autoData["autoPickAll"] = false;
+		GameDataManager.systemData._autoData["autoPickStone"] = false;
+		PlayScene.Build();
+		pad_system settings = GUIManager.SystemPanel;
+		settings.ShowPad(true);
+		PlayerLoop.Step(1);
+		PlayScene.Click(settings.autoPickAll.gameObject);
+		Assert.True(settings.autoPickAll.value && settings.autoPickStone.value && settings.autoPickDrugs.value);
+		settings.ShowPad(false);
+
+		GameDataManager.systemData = new SystemData();
+		GameObject go = new GameObject("SystemPanel");
+		go.SetActive(false);
+		go.transform.parent = GUIManager.Instance.transform;
+		pad_system next = go.AddComponent<pad_system>();
+		next.ShowPad(true);
+		PlayerLoop.Step(1);
+		Assert.True(next.autoPickAll.value);
+		Assert.True(new SystemData()._autoData["autoPickAll"]._bool);
+		next.ShowPad(false);
+	}
+
 	// The support tab: send opens nothing before a category is chosen, then a mail to the help desk
 	// of that category with the character's number; a legal link opens its configured URL.
 	[Fact]
