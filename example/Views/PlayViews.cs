@@ -94,13 +94,17 @@ static class PlayViews
 		for (int i = 1; i <= 4; i++)
 			Program.Button(Program.Child(qa.child2_1, "btn_answer" + i), new EventDelegate(qa, "OnClickAnswer"));
 		qa.templateq.gameObject.SetActive(false);
-		// A round's summary page holds its text and buttons (Pad_QA hides the page during a round).
-		foreach (Component c in new Component[] { qa.child2_2_text, qa.child2_2_btnclose, qa.child2_2_btnnext, qa.child2_2_btnget })
-			c.transform.parent = qa.child2_2.transform;
+		// A round's summary page holds its text, buttons, award row and congratulations (Pad_QA hides
+		// the page during a round); the question page its question, answers and rate; both are the
+		// quiz page, hidden with it before joining; round 2's time shows with its parent.
+		Program.Under(qa.child2_2, qa.child2_2_text, qa.child2_2_btnclose, qa.child2_2_btnnext, qa.child2_2_btnget, qa.congratulations.transform, qa.ItemParent2.transform);
+		Program.Under(qa.child2_1, qa.num, qa.title, qa.answer1, qa.answer2, qa.answer3, qa.answer4, qa.percent);
+		Program.Under(qa.child2, qa.child2_1.transform, qa.child2_2.transform);
+		Program.Under(qa.timeParent, qa.timelabel);
 	}
 
-	// The settings: each toggle and slider is named after its setting and reports its change; the
-	// display levels are one group.
+	// The settings: each toggle and slider is named after its setting and reports its change ("pick
+	// up all" its tap); the display levels are one group.
 	static void Settings(pad_system settings)
 	{
 		UIToggle[] levels = { settings.showLevel0, settings.showLevel1, settings.showLevel2, settings.showLevel3 };
@@ -111,7 +115,10 @@ static class PlayViews
 		}
 		settings.showPlayerNum.name = "ShowPlayerNum";
 		foreach (UIToggle toggle in settings.GetComponentsInChildren<UIToggle>(true))
-			toggle.onChange.Add(new EventDelegate(settings, "OnClickToggle"));
+			if (toggle != settings.autoPickAll)
+				toggle.onChange.Add(new EventDelegate(settings, "OnClickToggle"));
+		// "Pick up all" flips its stored value and the categories on a tap (its toggle flips first).
+		Program.Button(settings.autoPickAll.gameObject, new EventDelegate(settings, "OnClickAll"));
 		foreach (UISlider slider in settings.GetComponentsInChildren<UISlider>(true))
 			slider.onChange.Add(new EventDelegate(settings, "OnClickSlider"));
 	}

@@ -6,7 +6,8 @@ using Xunit;
 [Collection("online")]
 public class QuizTests
 {
-	// Opening the quiz asks for its state, whose answer draws the first question; join shows it; an answer button
+	// Opening the quiz asks for its state, whose answer draws the first question; join shows it (before,
+	// the join page shows no question, answers nor congratulations: issue 41); an answer button
 	// sends the question and the button's answer; the server's mark shows in the results (a wrong
 	// one as wrong) with the next question, and stays in the state of the quiz opened again.
 	[Fact]
@@ -17,11 +18,13 @@ public class QuizTests
 			Pad_QA qa = GUIManager.QAPanel;
 			qa.ShowPad(true);
 			Assert.True(Online.Pump(() => qa.num.text == "1번문제"));
+			Assert.False(qa.title.gameObject.activeInHierarchy || qa.child2_1.activeInHierarchy || qa.congratulations.activeInHierarchy);
 			UICamera.Tap(qa.child1.transform.Find("btn_join").gameObject);
 			// The questions are "n + n = ?" with id n; the right answer is the first.
 			Assert.EndsWith("= ?", qa.title.text);
 			UICamera.Tap(qa.child2_1.transform.Find("btn_answer2").gameObject);
 			Assert.True(Online.Pump(() => qa.num.text == "2번문제"));
+			Assert.True(qa.title.gameObject.activeInHierarchy && !qa.congratulations.activeInHierarchy);
 			Assert.Equal("[ff3838]-오답", qa.resultParent.transform.Find("0").GetComponent<template_question>().type.text);
 
 			qa.ShowPad(false);
