@@ -263,6 +263,7 @@ public static class Program
 	/// SourceToolMenu field), MyCopyFile and the tool named by tool=CLASS, which runs from its Start;
 	/// AnalysisAndClassify reads the tables of the scene's DataBase, parsed as its editor hook does,
 	/// and the manifests (blank, PC and Android) of the tools' own StreamingAssets, data/tools/manifests.
+	/// An unknown tool class or setting is named and the program ends, no tool run.
 	/// </summary>
 	static void ToolsScene()
 	{
@@ -277,8 +278,15 @@ public static class Program
 		{
 			string[] kv = setting.Split(new char[] { '=' }, 2);
 			FieldInfo f = typeof(SourceToolMenu).GetField(kv[0]);
+			Type tool = kv[0] == "tool" ? typeof(SourceToolMenu).Assembly.GetType(kv[1]) : null;
+			if (kv[0] == "tool" ? tool == null : f == null)
+			{
+				Debug.LogError(kv[0] == "tool" ? "unknown tool class: " + kv[1] : "unknown setting: " + kv[0]);
+				Application.Quit();
+				return;
+			}
 			if (kv[0] == "tool")
-				tools.AddComponent(typeof(SourceToolMenu).Assembly.GetType(kv[1]));
+				tools.AddComponent(tool);
 			else
 				f.SetValue(menu, Convert.ChangeType(kv[1], f.FieldType));
 		}

@@ -143,4 +143,27 @@ public class PatcherTests
 		}
 		Assert.Empty(Directory.GetFiles(target, "mon_bear*", SearchOption.AllDirectories));
 	}
+
+	// A misspelt tool class or setting (issue 41) is named, and the tools' start ends before any tool runs.
+	[Fact]
+	public void ToolsSceneStopsAtAnUnknownName()
+	{
+		string streaming = Application.streamingAssetsPath;
+		TextWriter err = System.Console.Error;
+		StringWriter said = new StringWriter();
+		System.Console.SetError(said);
+		foreach (string wrong in new string[] { "tool=AnalysisTxtFile", "analysisTxtPth=x" })
+		{
+			Program.toolSettings.Clear();
+			Program.toolSettings.Add(wrong);
+			Program.Start(null, "Tools");
+			Assert.True(PlayerLoop.quitRequested);
+			PlayerLoop.quitRequested = false;
+			Application.streamingAssetsPath = streaming;
+		}
+		System.Console.SetError(err);
+		Program.toolSettings.Clear();
+		Assert.Contains("Error: unknown tool class: AnalysisTxtFile", said.ToString());
+		Assert.Contains("Error: unknown setting: analysisTxtPth", said.ToString());
+	}
 }
