@@ -86,8 +86,9 @@ public class Pad_CopyMap : PadBase
 
 	/// <summary>
 	/// The tower (NineContent): its floors are the levels with a lvlmis row (chapter, floor), in
-	/// floor order; the next floor to play is selected (its row, with its tpid, drives the drops,
-	/// the enter button and the result's next floor button), with its chapter and "cur/max" floor.
+	/// floor order; the next floor to play (past the top, the top one) is selected (its row, with
+	/// its tpid, drives the drops, the enter button and the result's next floor button), with its
+	/// chapter and "cur/max" floor.
 	/// </summary>
 	public void RefreshTower()
 	{
@@ -103,6 +104,9 @@ public class Pad_CopyMap : PadBase
 				i++;
 			floors.Insert(i, row);
 		}
+		// A finished tower (its next floor past the top) shows its top floor.
+		if (floors.Count > 0 && towerFloor > floors[floors.Count - 1]["index"]._int)
+			floors[floors.Count - 1]["select"] = true;
 		_NineContent.SetTowerTileInfo(floors);
 		LevelData.LvlMisData cnt = GameDataManager.levelData.get_lvlmis_data();
 		_NineContent.SetResetCnt(DebugTrace.Printf(SystemManager.database.GetLanguagePark("multiLvlInfo", "freecnt"), cnt == null ? "0" : cnt.reset_cnt.ToString()));

@@ -458,7 +458,7 @@ namespace ServerStandIn
 
 			/// <summary>
 			/// Raises the level while the exp passes the level's (general.xml lvl_exp): what passes it
-			/// carries into the next level.
+			/// carries into the next level; each new level tells its hp and max hp.
 			/// </summary>
 			void LevelUp()
 			{
@@ -474,6 +474,13 @@ namespace ServerStandIn
 					s2c_mod_exp mod = new s2c_mod_exp();
 					mod.exp = -(int)U(row, "exp");
 					Send(mod);
+					// The max hp grows with the level (MaxHp): the new hp and max hp.
+					s2c_self_attchange att = new s2c_self_attchange();
+					att.hp = MaxHp(ch) - hurt;
+					att.max_hp = MaxHp(ch);
+					att.mp = MAX_MP - spentMp;
+					att.max_mp = MAX_MP;
+					Send(att);
 				}
 			}
 

@@ -1,4 +1,4 @@
-// Server stand-in, world: map travel, lines (the busy mark of a line is how many players are on it),
+// Server stand-in, world: map travel (a link lands the player at its to_x, to_y), lines (the busy mark of a line is how many players are on it),
 // the PK mode (told to everyone online), the camp (chosen once), movement, and the map's monsters
 // (maps.xml mon) striking back at a player who casts a skill on their map outside levels; the view:
 // players on one map, line and level run see each other enter, move and leave.
@@ -140,8 +140,15 @@ namespace ServerStandIn
 						SendMap();
 						return true;
 					case c2s_begin_change_map change:
+						// The player lands at the link's to_x, to_y (cells, in centimetres as moves carry them).
+						XmlElement link = side.Conf("maps", "//map[@id='" + mapid + "']/link[@goto='" + change.gto + "']");
 						LeaveLevel();
 						mapid = change.gto;
+						if (link != null)
+						{
+							x = U(link, "to_x") * 100;
+							y = U(link, "to_y") * 100;
+						}
 						SendMap();
 						return true;
 					case c2s_get_line_info _:

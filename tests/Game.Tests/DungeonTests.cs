@@ -230,6 +230,27 @@ public class DungeonTests
 		}
 	}
 
+	// The top floor won (the server's next floor lies past the top): the finished tower shows its
+	// top floor (3/3층, its chapter), and its enter enters that floor again.
+	[Fact]
+	public void TheFinishedTowerShowsItsTopFloor()
+	{
+		using (Online o = SignIn("topper"))
+		{
+			Pad_CopyMap map = GUIManager.pad_CopyMap;
+			EnterAndClear(108);
+			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvlmis_data().floor == 4 && tip.gameObject.activeSelf));
+			Click(tip.gameObject, "btn_exit");
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
+			map.ShowPad(true);
+			Assert.Equal("3/3층", map._NineContent.CarAnnMax.text);
+			Assert.Equal("1", map._NineContent.IndexLevel.spriteName);
+			Click(map.gameObject, "btn_tower");
+			Assert.True(Online.Pump(() => GameDataManager.levelData.in_level && GameDataManager.levelData.current_lvl == 108));
+		}
+	}
+
 	// Inside a treasure level its guide counts the chests collected of the level's collect_cnt
 	// and lists the chests ready to open; each one collected counts up; a row tapped in the chest
 	// area tells to touch the chest.

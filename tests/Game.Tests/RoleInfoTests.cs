@@ -86,4 +86,22 @@ public class LevelUpTests
 			Assert.Equal(500, me.max_exp_);
 		}
 	}
+
+	// The level raised, the server's max hp with it (100 a level): the level-up brings the hp and
+	// max hp, and the town monster's strike at a cast shows on the HUD against them.
+	[Fact]
+	public void ALevelUpBringsItsMaxHpToTheHud()
+	{
+		using (Online on = new Online("grower", 1))
+		{
+			RoleInfo me = PlayerManager.characterInfo;
+			me.iid = 1;
+			for (uint q = 1; q <= 16; q++)
+				NetworkManager.ClientHandle.Send(new c2s_answer { type = 1, qid = q, answer = 1 });
+			Assert.True(Online.Pump(() => me.level == 2));
+			NetworkManager.ClientHandle.Send(new c2s_cast_self_skill { sid = 100 });
+			Assert.True(Online.Pump(() => me.hp < me.max_hp));
+			Assert.Equal("195/200", GUIManager.MainGUIPanel.Lable_HpShow.text);
+		}
+	}
 }

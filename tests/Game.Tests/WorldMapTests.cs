@@ -134,3 +134,26 @@ public class WorldMapTests
 		Assert.Equal(1u, PlayScene.Last<c2s_begin_change_map>().gto);
 	}
 }
+
+[FreshGame]
+[Collection("online")]
+public class MapChangeTests
+{
+	// A portal's map change (the link's request) lands the player at the link's to_x, to_y
+	// (maps.xml, in cells): town -> forest at 1,1, forest -> town at 3,3.
+	[Fact]
+	public void AMapChangeLandsAtTheLinksSpot()
+	{
+		using (Online o = new Online("traveller", 46))
+		{
+			s2c_ret_map_change map = null;
+			NetSocket.MessageHandler.handlers[new s2c_ret_map_change().msg_type_] = m => map = (s2c_ret_map_change)m;
+			MsgManager.instance.reqChangeMap(2);
+			Assert.True(Online.Pump(() => map != null && map.mapid == 2));
+			Assert.Equal(new[] { 100u, 100u }, new[] { map.x, map.y });
+			MsgManager.instance.reqChangeMap(1);
+			Assert.True(Online.Pump(() => map.mapid == 1));
+			Assert.Equal(new[] { 300u, 300u }, new[] { map.x, map.y });
+		}
+	}
+}
