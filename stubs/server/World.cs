@@ -149,6 +149,7 @@ namespace ServerStandIn
 							x = U(link, "to_x") * 100;
 							y = U(link, "to_y") * 100;
 						}
+						Console.WriteLine("[server] " + ch.name + " lands on map " + mapid + " at " + x / 100 + "," + y / 100);
 						SendMap();
 						return true;
 					case c2s_get_line_info _:

@@ -140,7 +140,7 @@ public class WorldMapTests
 public class MapChangeTests
 {
 	// A portal's map change (the link's request) lands the player at the link's to_x, to_y
-	// (maps.xml, in cells): town -> forest at 1,1, forest -> town at 3,3.
+	// (maps.xml, in cells): town -> forest at 2,2, forest -> town at 5,5.
 	[Fact]
 	public void AMapChangeLandsAtTheLinksSpot()
 	{
@@ -150,10 +150,10 @@ public class MapChangeTests
 			NetSocket.MessageHandler.handlers[new s2c_ret_map_change().msg_type_] = m => map = (s2c_ret_map_change)m;
 			MsgManager.instance.reqChangeMap(2);
 			Assert.True(Online.Pump(() => map != null && map.mapid == 2));
-			Assert.Equal(new[] { 100u, 100u }, new[] { map.x, map.y });
+			Assert.Equal(new[] { 200u, 200u }, new[] { map.x, map.y });
 			MsgManager.instance.reqChangeMap(1);
 			Assert.True(Online.Pump(() => map.mapid == 1));
-			Assert.Equal(new[] { 300u, 300u }, new[] { map.x, map.y });
+			Assert.Equal(new[] { 500u, 500u }, new[] { map.x, map.y });
 		}
 	}
 }
