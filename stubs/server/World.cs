@@ -1,7 +1,8 @@
-// Server stand-in, world: map travel (a link lands the player at its to_x, to_y), lines (the busy mark of a line is how many players are on it),
+// Server stand-in, world: map travel, lines (the busy mark of a line is how many players are on it),
 // the PK mode (told to everyone online), the camp (chosen once), movement, and the map's monsters
 // (maps.xml mon) striking back at a player who casts a skill on their map outside levels; the view:
-// players on one map, line and level run see each other enter, move and leave.
+// players on one map, line and level run see each other enter, move and leave. A portal's map
+// change lands the player at its link's to_x, to_y.
 using System;
 using System.Collections.Generic;
 using System.Xml;
