@@ -146,8 +146,9 @@ namespace ServerStandIn
 			}
 
 			/// <summary>
-			/// Creates level ltpid for the player (refused when it is unknown or the player's level is
-			/// outside the difficulty's attchk) and moves the player onto its map.
+			/// Creates level ltpid for the player (refused when it is unknown, the player's level is
+			/// outside the difficulty's attchk or a guild war's player has no guild) and moves the player
+			/// onto its map, with the team's members who were ready at the leader's check.
 			/// </summary>
 			void EnterLevel(Iclient_requst req, uint ltpid, uint diff)
 			{
@@ -196,6 +197,30 @@ namespace ServerStandIn
 						}
 					}
 				}
+				// The leader's entry after a passed ready check takes the members who were ready along,
+				// into the same level at the leader's place.
+				List<Session> going = new List<Session> { this };
+				if (team != null && team.going != null && team.members[0] == (uint)ch.cid)
+				{
+					going = OnlineOf(team.going);
+					team.going = null;
+				}
+				foreach (Session s in going)
+				{
+					lock (s.turn)
+						s.Arrive(lvl, x, y, zone);
+				}
+			}
+
+			/// <summary>
+			/// The player onto level lvl's map at x/y: the level, its collect count, monsters and time triggers.
+			/// </summary>
+			void Arrive(Level lvl, uint x, uint y, s2c_monster_enter_zone zone)
+			{
+				XmlElement conf = lvl.conf;
+				uint ltpid = lvl.ltpid;
+				this.x = x;
+				this.y = y;
 				level = lvl;
 				mapid = U(conf["map"], "id", START_MAP);
 				SendMap();

@@ -3,7 +3,7 @@
 // member leads then, and the others get the whole team again); the teams are listed, a player online
 // without a team can be invited; the leader's ready check (every member within the level's range)
 // goes to all, each member's Yes is taken once (and told to all), and once all are ready the leader
-// is told to enter; the leader's No ends it for all; a teammate's position is given.
+// is told to enter (its entry takes the ready members into its level); the leader's No ends it for all; a teammate's position is given.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -22,6 +22,8 @@ namespace ServerStandIn
 			public List<uint> members = new List<uint>();
 			/// <summary>While a ready check runs: the members ready so far (null: none runs).</summary>
 			public List<uint> ready;
+			/// <summary>The members ready when the check passed, whom the leader's entry takes along.</summary>
+			public List<uint> going;
 		}
 
 		Dictionary<uint, TeamState> teams = new Dictionary<uint, TeamState>();
@@ -152,6 +154,7 @@ namespace ServerStandIn
 							s.Send(check);
 						if (team.ready != null && team.ready.Count == team.members.Count)
 						{
+							team.going = team.ready;
 							team.ready = null;
 							s2c_create_team_res go = new s2c_create_team_res();
 							go.tp = 3;

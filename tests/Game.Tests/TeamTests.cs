@@ -131,6 +131,49 @@ public class TeamTests
 		}
 	}
 
+	// A team of three led by another player: the player and the other member say yes to the ready
+	// check, and the leader's entry takes both into the leader's level.
+	[Fact]
+	public void ReadyMembersEnterTheLeadersLevel()
+	{
+		using (Online on = new Online("ivy", 20))
+		{
+			new GameObject("MapManager").AddComponent<MapManager>();
+			List<Iclient_requst> lea = new List<Iclient_requst>(), mo = new List<Iclient_requst>();
+			on.Peer("lea", 20, lea);
+			on.Peer("mo", 20, mo);
+			c2s_create_team create = new c2s_create_team();
+			create.ltpid = 101;
+			create.diff = 1;
+			on.PeerSend(0, create);
+			s2c_team_mates team = null;
+			Assert.True(Online.Pump(() => { lock (lea) return (team = (s2c_team_mates)lea.Find(m => m is s2c_team_mates)) != null; }));
+			GameDataManager.teamData.join_team_req(team.tid, 101, 0, 1);
+			c2s_join_team join = new c2s_join_team();
+			join.tid = team.tid;
+			on.PeerSend(1, join);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 3));
+			c2s_team_ready check = new c2s_team_ready();
+			check.tp = 1;
+			check.ltpid = 101;
+			check.diff = 1;
+			on.PeerSend(0, check);
+			Assert.True(Online.Pump(() => GUIManager.TeamConfirm.IsShow()));
+			UICamera.Tap(GUIManager.TeamConfirm.YesBtn);
+			c2s_team_ready yes = new c2s_team_ready();
+			yes.tp = 2;
+			on.PeerSend(1, yes);
+			Assert.True(Online.Pump(() => { lock (lea) return lea.Exists(m => m is s2c_create_team_res r && r.tp == 3 && r.res); }));
+			c2s_create_lvl enter = new c2s_create_lvl();
+			enter.ltpid = 101;
+			enter.diff_lvl = 1;
+			on.PeerSend(0, enter);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.in_level));
+			uint llid = GameDataManager.levelData.get_curr_lvl_info().llid;
+			Assert.True(Online.Pump(() => { lock (mo) return mo.Exists(m => m is s2c_enter_lvl_res r && r.llid == llid); }));
+		}
+	}
+
 	// In a team, the team screen shows the team's member rows and no list of other teams; a member
 	// who leaves leaves an empty row (no name shown).
 	[Fact]
