@@ -159,6 +159,12 @@ namespace ServerStandIn
 					Refuse(req, ERR_LEVEL);
 					return;
 				}
+				// The guild wars (levels 502, 512) take guild members only.
+				if ((ltpid == 502 || ltpid == 512) && me.clanid == 0)
+				{
+					Refuse(req, ERR_NO_CLAN);
+					return;
+				}
 				TeamState team;
 				lock (side)
 					side.teams.TryGetValue(me.tid, out team);

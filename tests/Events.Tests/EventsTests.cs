@@ -373,6 +373,10 @@ public class EventsTests
 		using (Online on = new Online("gil", 30))
 		{
 			Configs();
+			c2s_join_clan join = new c2s_join_clan();
+			join.clanid = 1;
+			NetworkManager.ClientHandle.Send(join);
+			Assert.True(Online.Pump(() => GameDataManager.clanData.selfIsClanLeader()));
 			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(502) == 2));
 			// The spawned player's route keeper, which the dialog stops (PlayController._Spawn adds it).
 			PlayController player = new GameObject("Player").AddComponent<PlayController>();
@@ -385,6 +389,25 @@ public class EventsTests
 			Assert.True(Online.Pump(() => guide.timeLabel.text.StartsWith("00:01:")));
 			Assert.Equal("1/4", guide.processLabel.text);
 			Assert.Equal(SystemManager.database.GetLanguagePark("clanwarStepTips", "0_2"), guide.stepTipLable.text);
+		}
+	}
+
+	// The guild war takes guild members only: without a guild, the herald's entry is refused with the
+	// reason's tip and the player stays out.
+	[Fact]
+	public void GuildWarRefusedWithoutAGuild()
+	{
+		using (Online on = new Online("ida", 30))
+		{
+			Configs();
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(502) == 2));
+			PlayController player = new GameObject("Player").AddComponent<PlayController>();
+			player.components.aiMgr = player.gameObject.AddComponent<AImgr>();
+			new GameObject("npcs").AddComponent<NpcManager>().OpenDialog(7201);
+			UICamera.Tap(GUIManager.NpcPanel.btn_next);
+			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "길드에 가입되어 있지 않습니다"));
+			Online.Pump(() => false, 300);
+			Assert.False(GameDataManager.levelData.in_level);
 		}
 	}
 
