@@ -320,3 +320,32 @@ public class GuildTests : System.IDisposable
 		}
 	}
 }
+
+// The guild jobs that need the server stand-in's answers, the game's client signed in.
+[FreshGame]
+[Collection("online")]
+public class GuildOnlineTests
+{
+	// A guild raised to level 2 pays that level's day salary to the member who takes it.
+	[Fact]
+	public void SalaryPaidAfterTheGuildsUpgrade()
+	{
+		using (Online on = new Online("sal", 20))
+		{
+			c2s_join_clan join = new c2s_join_clan();
+			join.clanid = 1;
+			NetworkManager.ClientHandle.Send(join);
+			Assert.True(Online.Pump(() => GameDataManager.clanData.selfIsClanLeader()));
+			c2s_clan_donate don = new c2s_clan_donate();
+			don.gold = 1000;
+			NetworkManager.ClientHandle.Send(don);
+			c2s_spend_clan_money up = new c2s_spend_clan_money();
+			up.tartp = (uint)SpendClandMoneyType.TYPE_UPGRADE;
+			NetworkManager.ClientHandle.Send(up);
+			Assert.True(Online.Pump(() => GameDataManager.clanData.getBaseInfo().lvl == 2 && PlayerManager.characterInfo.gold == 0));
+			GUIManager.ClanPanel._clanGongXian.OnClickGet();
+			Assert.True(Online.Pump(() => GameDataManager.clanData.IsGetClanDaySalary));
+			Assert.Equal(2000, PlayerManager.characterInfo.gold);
+		}
+	}
+}
