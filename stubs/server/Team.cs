@@ -3,7 +3,8 @@
 // member leads then, and the others get the whole team again); the teams are listed, a player online
 // without a team can be invited; the leader's ready check (every member within the level's range)
 // goes to all, each member's Yes is taken once (and told to all), and once all are ready the leader
-// is told to enter (its entry takes the ready members into its level); the leader's No ends it for all; a teammate's position is given.
+// is told to enter (its entry takes the ready members into its level); the leader's No ends it for
+// all; a teammate's position is given.
 using System;
 using System.Collections.Generic;
 using System.Xml;
