@@ -401,9 +401,14 @@ namespace ServerStandIn
 				if (level == null || !level.asked)
 					return;
 				s2c_lvl_info_res info = new s2c_lvl_info_res();
-				info.plynum = 1;
+				// The players in the level: the session's and its team members' who entered with it.
+				lock (side)
+				{
+					foreach (Session s in side.online.Values)
+						info.plynum += s.level == level ? 1u : 0u;
+				}
 				info.mons = new List<monC>();
-				string key = "1";
+				string key = info.plynum.ToString();
 				foreach (KeyValuePair<uint, int[]> m in level.mons)
 				{
 					monC mon = new monC();
