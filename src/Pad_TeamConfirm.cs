@@ -251,7 +251,7 @@ public class Pad_TeamConfirm : PadBase
             // ShowPad(false) sets leastTime to -1, so every later tick of the same loop returns at
             // the guard above.
             ShowPad(false);
-            GUIManager.Teampanel.ShowPad(true);
+            GUIManager.Teampanel.ShowPad(true, 1);
             // This runs after the pad is hidden and reads the playerItems state that was left in
             // place, so members who never confirmed are still named.
             SetTeamNoReadyTips();

@@ -314,7 +314,7 @@ public class TeamScript : PadBase
         if (!res)
         {
             GUIManager.TeamConfirm.ShowPad(false);
-            ShowPad(true);
+            ShowPad(true, 1);
         }
     }
     void enterLevel()

@@ -135,14 +135,14 @@ public static partial class UIUtility
 
 	/// <summary>
 	/// Takes the player to an NPC: to cell (x, y) of the NPC's map (info["map"]; 0 the current map),
-	/// at once with fast, else walking through the portals.
+	/// at once with fast, else walking through the portals; there the NPC's dialog opens as at a tap.
 	/// </summary>
 	public static void TrantoNPC(uint npcid, uint x, uint y, bool fast, Variant info)
 	{
 		uint map = info != null && info.ContainsKey("map") ? info["map"]._uint : 0;
 		if (map == 0)
 			map = MapManager.Instance.currentId;
-		AImgr.goto_map(map, x, y, fast);
+		AImgr.goto_map(map, x, y, fast, () => NpcManager.Instance.OpenDialog(npcid));
 	}
 
 	/// <summary>An item's description text (the language pack's itemdesc by template id); \n marks line breaks.</summary>

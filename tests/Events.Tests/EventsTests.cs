@@ -364,9 +364,9 @@ public class EventsTests
 		}
 	}
 
-	// The guild war's herald (NPC 7201, where the territory tab's go takes the player) lists the
-	// guild war; its entry enters the level, whose time trigger opens the guild war guide: the
-	// trigger's time left, the gate's health and the first step's tip.
+	// The territory tab's go takes the player to the guild war's herald (NPC 7201), whose dialog
+	// opens on arrival and lists the guild war; its entry enters the level, whose time trigger opens
+	// the guild war guide: the trigger's time left, the gate's health and the first step's tip.
 	[Fact]
 	public void GuildWarIsEnteredAtItsHeraldAndItsGuideShowsTheTrigger()
 	{
@@ -374,10 +374,20 @@ public class EventsTests
 		{
 			Configs();
 			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(502) == 2));
-			// The spawned player's route keeper, which the dialog stops (PlayController._Spawn adds it).
+			// The maps' overview, whose NPC positions the go reads (its map files' queue is not started).
+			new GameObject("DLManager").AddComponent<DLManager>();
+			LoadConfigManager.svrMapConfig.LoadMapsConfig(ConfigBuilder.BuildMaps(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "..", "server", "maps.xml"))));
+			// The spawned player in town, already at the herald (no map to walk), and its route
+			// keeper (PlayController._Spawn adds it).
+			MapManager.Instance.currentId = 1;
 			PlayController player = new GameObject("Player").AddComponent<PlayController>();
+			player.CacheTrans = player.transform;
+			player.IsInitial = player.isModelSpawnedOver = true;
 			player.components.aiMgr = player.gameObject.AddComponent<AImgr>();
-			new GameObject("npcs").AddComponent<NpcManager>().OpenDialog(7201);
+			player.components.aiMgr.SetInst(player);
+			new GameObject("npcs").AddComponent<NpcManager>();
+			GUIManager.ActivityHallPanel.ShowPad(true, 2);
+			UICamera.Tap(GUIManager.ActivityHallPanel._School.transform.Find("btn_goto").gameObject);
 			Assert.Equal("던전: 길드전 (오늘 남은 횟수 2회)", GUIManager.NpcPanel.desc.text);
 			UICamera.Tap(GUIManager.NpcPanel.btn_next);
 			ClanWarGuide guide = GUIManager.CopyGuidePanel._clanWarGuide;
