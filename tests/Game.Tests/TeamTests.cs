@@ -104,6 +104,31 @@ public class TeamTests
 		}
 	}
 
+	// On a member who never opened the team screen, the leader's no to the ready check opens it on
+	// the team's member rows.
+	[Fact]
+	public void LeadersNoOpensTheTeamScreenOnAMembersRows()
+	{
+		using (Online on = new Online("una", 20))
+		{
+			List<Iclient_requst> lea = new List<Iclient_requst>();
+			on.Peer("lea", 20, lea);
+			on.PeerSend(0, new c2s_create_team { ltpid = 101, diff = 1 });
+			Assert.True(Online.Pump(() => { lock (lea) return lea.Exists(m => m is s2c_team_mates); }));
+			lock (lea)
+				GameDataManager.teamData.join_team_req(((s2c_team_mates)lea.Find(m => m is s2c_team_mates)).tid, 101, 1, 1);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 2));
+			on.PeerSend(0, new c2s_team_ready { tp = 1, ltpid = 101, diff = 1 });
+			Assert.True(Online.Pump(() => GUIManager.TeamConfirm.IsShow()));
+
+			on.PeerSend(0, new c2s_team_ready { tp = 3 });
+			TeamScript ts = GUIManager.Teampanel;
+			Assert.True(Online.Pump(() => ts.IsShow()));
+			Assert.Equal("lea", ts._teamMemberArr[0].PlayerName.text);
+			Assert.Equal("una", ts._teamMemberArr[1].PlayerName.text);
+		}
+	}
+
 	// A member's yes is taken once: the leader's client relays it, and the server tells nobody again;
 	// everyone ready, the leader enters the level with no refusal shown.
 	[Fact]
