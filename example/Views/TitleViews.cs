@@ -47,9 +47,11 @@ static class TitleViews
 			Object.Destroy(c.padCloak.gameObject);
 		});
 		// The atlas bundles the code loads by name (LuaPanelManager.LoadAtlas: the character
-		// builder's, the preloaded icon and frame-effect atlases, the titles'): each prefab holds
-		// its atlas, whose art is blank.
-		foreach (string atlas in new string[] { "charbuilder_atlas", "allicon_atlas", "itemframeeffect_atlas", "novice_atlas", "tamer_atlas", "veteran_atlas" })
+		// builder's, the preloaded icon and frame-effect atlases, the titles', the activity hall's
+		// rank titles): each prefab holds its atlas, whose art is blank.
+		foreach (string atlas in new string[] { "charbuilder_atlas", "allicon_atlas", "itemframeeffect_atlas", "novice_atlas", "tamer_atlas", "veteran_atlas",
+			"txdy_atlas", "zpmz_atlas", "zpfmz_atlas", "zphf_atlas", "zpzl_atlas", "xpmz_atlas", "xpfmz_atlas", "xphf_atlas", "xpzl_atlas",
+			"zlhd_atlas", "zgys_atlas", "hwjj_atlas", "wwxw_atlas" })
 			PrefabRegistry.Register(atlas, go => go.AddComponent<UIAtlas>());
 	}
 }

@@ -294,10 +294,7 @@ namespace ServerStandIn
 					join.yb = me.yb;
 					Send(join);
 					// The character's own hp and mp (the main screen shows them).
-					s2c_self_attchange att = new s2c_self_attchange();
-					att.hp = att.max_hp = MaxHp(ch);
-					att.mp = att.max_mp = MAX_MP;
-					Send(att);
+					SendAtt();
 					s2c_qexp_change pts = new s2c_qexp_change();
 					pts.add = (int)me.qexp;
 					Send(pts);

@@ -101,12 +101,7 @@ namespace ServerStandIn
 				if (hurt < MaxHp(ch) && mp > 0)
 				{
 					spentMp -= mp;
-					s2c_self_attchange att = new s2c_self_attchange();
-					att.hp = MaxHp(ch) - hurt;
-					att.max_hp = MaxHp(ch);
-					att.mp = MAX_MP - spentMp;
-					att.max_mp = MAX_MP;
-					Send(att);
+					SendAtt();
 				}
 				if (U(conf, "qexp") == 0)
 					return;

@@ -133,10 +133,7 @@ namespace ServerStandIn
 					deathTimer.Dispose();
 				deathTimer = null;
 				hurt = spentMp = 0;
-				s2c_self_attchange att = new s2c_self_attchange();
-				att.hp = att.max_hp = MaxHp(ch);
-				att.mp = att.max_mp = MAX_MP;
-				Send(att);
+				SendAtt();
 				if (town)
 				{
 					LeaveLevel();
@@ -511,12 +508,7 @@ namespace ServerStandIn
 					mod.exp = -(int)U(row, "exp");
 					Send(mod);
 					// The max hp grows with the level (MaxHp): the new hp and max hp.
-					s2c_self_attchange att = new s2c_self_attchange();
-					att.hp = MaxHp(ch) - hurt;
-					att.max_hp = MaxHp(ch);
-					att.mp = MAX_MP - spentMp;
-					att.max_mp = MAX_MP;
-					Send(att);
+					SendAtt();
 				}
 			}
 

@@ -156,6 +156,19 @@ namespace ServerStandIn
 				return 100 * c.lvl;
 			}
 
+			/// <summary>
+			/// The character's hp and mp, and their maxima.
+			/// </summary>
+			void SendAtt()
+			{
+				s2c_self_attchange att = new s2c_self_attchange();
+				att.hp = MaxHp(ch) - hurt;
+				att.max_hp = MaxHp(ch);
+				att.mp = MAX_MP - spentMp;
+				att.max_mp = MAX_MP;
+				Send(att);
+			}
+
 			List<uint> Buddys(uint type)
 			{
 				List<uint> cids;
