@@ -67,12 +67,17 @@ namespace ServerStandIn
 							Refuse(req, team == null && to != null ? ERR_LEVEL : ERR_TEAM);
 							return true;
 						}
+						// The notice and the join in one step: of two joins at once, the later tells the earlier.
 						s2c_add_teammate add = new s2c_add_teammate();
-						add.mate = Mate(ch, to.members.Count);
-						foreach (Session s in OnlineOf(to.members))
-							s.Send(add);
+						List<Session> told;
 						lock (side)
+						{
+							add.mate = Mate(ch, to.members.Count);
+							told = OnlineOf(to.members);
 							to.members.Add((uint)ch.cid);
+						}
+						foreach (Session s in told)
+							s.Send(add);
 						me.tid = to.tid;
 						SendTeam(to);
 						return true;
