@@ -129,46 +129,50 @@ namespace ServerStandIn
 							Refuse(req, ERR_TEAM);
 							return true;
 						}
-						s2c_create_team_res check = new s2c_create_team_res();
-						check.res = true;
-						if (rd.tp == 1)
+						// One member's answer at a time: two Yes at once each count, and the check passes once.
+						lock (team)
 						{
-							if (!InRange(team, rd.ltpid, rd.diff))
-								return true;
-							team.ltpid = rd.ltpid;
-							team.diff = rd.diff;
-							team.ready = new List<uint> { (uint)ch.cid };
-							check.tp = 1;
-							check.cid = (uint)ch.cid;
-						}
-						else if (rd.tp == 2)
-						{
-							if (team.ready.Contains((uint)ch.cid))
-								return true;
-							check.tp = 2;
-							check.cid = (uint)ch.cid;
-							team.ready.Add(check.cid);
-						}
-						else
-						{
-							check.tp = 3;
-							check.res = false;
-							check.cid = (uint)ch.cid;
-							team.ready = null;
-						}
-						foreach (Session s in OnlineOf(team.members))
-							s.Send(check);
-						if (team.ready != null && team.ready.Count == team.members.Count)
-						{
-							team.going = team.ready;
-							team.ready = null;
-							s2c_create_team_res go = new s2c_create_team_res();
-							go.tp = 3;
-							go.res = true;
-							go.cid = team.members[0];
-							Session leader = side.Online(go.cid);
-							if (leader != null)
-								leader.Send(go);
+							s2c_create_team_res check = new s2c_create_team_res();
+							check.res = true;
+							if (rd.tp == 1)
+							{
+								if (!InRange(team, rd.ltpid, rd.diff))
+									return true;
+								team.ltpid = rd.ltpid;
+								team.diff = rd.diff;
+								team.ready = new List<uint> { (uint)ch.cid };
+								check.tp = 1;
+								check.cid = (uint)ch.cid;
+							}
+							else if (rd.tp == 2)
+							{
+								if (team.ready == null || team.ready.Contains((uint)ch.cid))
+									return true;
+								check.tp = 2;
+								check.cid = (uint)ch.cid;
+								team.ready.Add(check.cid);
+							}
+							else
+							{
+								check.tp = 3;
+								check.res = false;
+								check.cid = (uint)ch.cid;
+								team.ready = null;
+							}
+							foreach (Session s in OnlineOf(team.members))
+								s.Send(check);
+							if (team.ready != null && team.ready.Count == team.members.Count)
+							{
+								team.going = team.ready;
+								team.ready = null;
+								s2c_create_team_res go = new s2c_create_team_res();
+								go.tp = 3;
+								go.res = true;
+								go.cid = team.members[0];
+								Session leader = side.Online(go.cid);
+								if (leader != null)
+									leader.Send(go);
+							}
 						}
 						return true;
 					case c2s_teammate_pos pos:
