@@ -64,7 +64,7 @@ static class ItemsViews
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{
 			Program.Button(t.TipSprite2.gameObject, new EventDelegate(t, "OpenRidePanel"));
-			t.TipLabel2.transform.parent = t.TipSprite2.transform;
+			Program.Under(t.TipSprite2.gameObject, t.TipLabel2);
 			Program.Button(t.ToolRightBottonTip.BtnName.gameObject, new EventDelegate(t.ToolRightBottonTip, "OnClickBtn"));
 			Program.Button(Program.Child(t.ToolRightBottonTip.gameObject, "btn_close"), new EventDelegate(t.ToolRightBottonTip, "CLoseThis"));
 		});

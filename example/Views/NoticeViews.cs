@@ -14,15 +14,12 @@ static class NoticeViews
 				page.SetActive(false);
 			// Each page's widgets under it: the ride's buy page (prices, buttons, models), the ride
 			// trial's model, the buff-over page's item, the cloak's and the panda's.
-			foreach (Component c in new Component[] { p.RidePrice1, p.RidePrice2, p.RidePrice3, p.Ride1SpName, p.Ride2SpName, p.BuyRideModel, p.BuyRideMode2, p.Ride1score, p.Ride2score })
-				c.transform.parent = p.BuyTigerPage.transform;
-			foreach (GameObject g in new GameObject[] { p.Buybtn1, p.Buybtn2, p.BtnEXperience, p.BtnBuy, p.BtnGetGrey, p.BtnBuyInEX })
-				g.transform.parent = p.BuyTigerPage.transform;
-			p.RideModel.transform.parent = p.ExperiencetigerPage.transform;
-			p._guiBagItem.transform.parent = p.BuffOverPage.transform;
-			foreach (Component c in new Component[] { p.CloakModel, p.CloakSprite, p.CloakDesc })
-				c.transform.parent = p.ExperienceCloakPage.transform;
-			p.PandaModel.transform.parent = p.ExperiencePandaPage.transform;
+			Program.Under(p.BuyTigerPage, p.RidePrice1, p.RidePrice2, p.RidePrice3, p.Ride1SpName, p.Ride2SpName, p.BuyRideModel, p.BuyRideMode2, p.Ride1score, p.Ride2score,
+				p.Buybtn1.transform, p.Buybtn2.transform, p.BtnEXperience.transform, p.BtnBuy.transform, p.BtnGetGrey.transform, p.BtnBuyInEX.transform);
+			Program.Under(p.ExperiencetigerPage, p.RideModel);
+			Program.Under(p.BuffOverPage, p._guiBagItem);
+			Program.Under(p.ExperienceCloakPage, p.CloakModel, p.CloakSprite, p.CloakDesc);
+			Program.Under(p.ExperiencePandaPage, p.PandaModel);
 			// The ride page's buy buttons (each named after its ride when the page is built).
 			Program.Button(p.Buybtn1, new EventDelegate(() => p.buyitem(p.Buybtn1)));
 			Program.Button(p.Buybtn2, new EventDelegate(() => p.buyitem(p.Buybtn2)));
