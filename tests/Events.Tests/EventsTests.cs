@@ -28,6 +28,15 @@ public class EventsTests
 		Mogo.Util.TimerHeap.AddTimer(0, 0, delegate { });
 	}
 
+	/// <summary>The player joins guild 1 and leads it.</summary>
+	static void LeadFirstClan()
+	{
+		c2s_join_clan join = new c2s_join_clan();
+		join.clanid = 1;
+		NetworkManager.ClientHandle.Send(join);
+		Assert.True(Online.Pump(() => GameDataManager.clanData.selfIsClanLeader()));
+	}
+
 	static c2s_olarena_msg Arena(uint op, uint rank, uint id)
 	{
 		c2s_olarena_msg req = new c2s_olarena_msg();
@@ -189,10 +198,7 @@ public class EventsTests
 		using (Online on = new Online("max", 30))
 		{
 			Configs();
-			c2s_join_clan join = new c2s_join_clan();
-			join.clanid = 1;
-			NetworkManager.ClientHandle.Send(join);
-			Assert.True(Online.Pump(() => GameDataManager.clanData.selfIsClanLeader()));
+			LeadFirstClan();
 			ActivityHall hall = GUIManager.ActivityHallPanel;
 			hall.ShowPad(true, 2);
 			Assert.True(hall.notGetClanAwd.activeSelf);
@@ -394,10 +400,7 @@ public class EventsTests
 		using (Online on = new Online("gil", 30))
 		{
 			Configs();
-			c2s_join_clan join = new c2s_join_clan();
-			join.clanid = 1;
-			NetworkManager.ClientHandle.Send(join);
-			Assert.True(Online.Pump(() => GameDataManager.clanData.selfIsClanLeader()));
+			LeadFirstClan();
 			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(502) == 2));
 			// The maps' overview, whose NPC positions the go reads (its map files' queue is not started).
 			new GameObject("DLManager").AddComponent<DLManager>();
