@@ -299,6 +299,7 @@ public class DungeonTests
 			TreasureGuide t = GUIManager.CopyGuidePanel._treasureGuide;
 			GameDataManager.levelData.enter_scritp(106, 0, 1, false, 0, false, 0);
 			Assert.True(Online.Pump(() => entry != null && t.Items[0].status.text != ""));
+			Directory.CreateDirectory(DLManager.LocalAssetsPath);
 			File.WriteAllBytes(DLManager.LocalAssetsPath + "map3.cxml", ConfigBuilder.BuildMap(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "maps.xml")), 3));
 			LoadConfigManager.svrMapConfig.LoadMapConfig(3);
 			MapManager.Instance.OnChangeMap(entry);

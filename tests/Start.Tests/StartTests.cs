@@ -19,8 +19,8 @@ public class StartTests
 	[Fact]
 	public void FirstRunEndsOnTheMainScreenWithTheCreatedCharacter()
 	{
-		// Its own folder for the saved data: the test projects run side by side.
-		System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-data-start"));
+		// Its own folder for the saved data (under the run's GAME_DATA_DIR where one is given).
+		System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(System.Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.GetTempPath(), "game-data-start"));
 		PlayerLoop.Output = new StringWriter();
 		PlayerLoop.FrameSleepMs = 10;
 		Program.Start(null);

@@ -14,8 +14,8 @@ public class WorldRunTests
 	[Fact]
 	public void JoystickWalksThePlayerSkillsCastAndHpChangesShow()
 	{
-		// Its own folder for the saved data: the test projects run side by side.
-		System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-data-world"));
+		// Its own folder for the saved data (under the run's GAME_DATA_DIR where one is given).
+		System.Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(System.Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.GetTempPath(), "game-data-world"));
 		TextWriter console = Console.Out;
 		StringWriter server = new StringWriter();
 		Console.SetOut(TextWriter.Synchronized(server));
