@@ -394,11 +394,13 @@ public class CharacterBuilder : MonoBehaviour
 
 
             mChar_c_1.SetActive(true);
-            // If the first toggle is already on, Set(true) would not fire OnClickChar, so the
-            // animation is started here directly. Otherwise Set(true) fires it.
+            // If the first toggle is already on, Set(true) would not fire OnClickChar, so it is
+            // called here directly (as OnClickBack does). Otherwise Set(true) fires it.
             if (mChar_c_1.GetComponent<UIToggle>().value == true)
             {
-                StartCoroutine(PlayCharacterAni((int)SystemManager.instance.mCharList[0].carr, (int)SystemManager.instance.mCharList[0].sex));
+                UIToggle.current = mChar_c_1.GetComponent<UIToggle>();
+                OnClickChar();
+                UIToggle.current = null;
                 mCharName.text = SystemManager.instance.mCharList[0].name;
             }
             else
@@ -432,7 +434,9 @@ public class CharacterBuilder : MonoBehaviour
             mChar_c_1.SetActive(true);
             if (mChar_c_1.GetComponent<UIToggle>().value == true)
             {
-                StartCoroutine(PlayCharacterAni((int)SystemManager.instance.mCharList[0].carr, (int)SystemManager.instance.mCharList[0].sex));
+                UIToggle.current = mChar_c_1.GetComponent<UIToggle>();
+                OnClickChar();
+                UIToggle.current = null;
                 mCharName.text = SystemManager.instance.mCharList[0].name;
             }
             else
@@ -475,7 +479,9 @@ public class CharacterBuilder : MonoBehaviour
 
             if (mChar_c_1.GetComponent<UIToggle>().value == true)
             {
-                StartCoroutine(PlayCharacterAni((int)SystemManager.instance.mCharList[0].carr, (int)SystemManager.instance.mCharList[0].sex));
+                UIToggle.current = mChar_c_1.GetComponent<UIToggle>();
+                OnClickChar();
+                UIToggle.current = null;
                 mCharName.text = SystemManager.instance.mCharList[0].name;
             }
             else
@@ -536,7 +542,9 @@ public class CharacterBuilder : MonoBehaviour
 
             if (mChar_c_1.GetComponent<UIToggle>().value == true)
             {
-                StartCoroutine(PlayCharacterAni((int)SystemManager.instance.mCharList[0].carr, (int)SystemManager.instance.mCharList[0].sex));
+                UIToggle.current = mChar_c_1.GetComponent<UIToggle>();
+                OnClickChar();
+                UIToggle.current = null;
                 mCharName.text = SystemManager.instance.mCharList[0].name;
             }
             else

@@ -14,8 +14,8 @@ public class StartTests
 {
 	// The start path of example/first-run.txt, headless: patch (the board's second tab shows its
 	// notice), log in (a refusal's tip gone once the right password is taken), create a character (one
-	// made and deleted: the creator that opens shows no name of it; a second one made and deleted
-	// leaves no slot text of it) and enter the map with it; the main screen then shows that character.
+	// made and deleted: the creator that opens shows no name of it; of two more, the selected first one
+	// deleted leaves no slot text of it) and enter the map with the one left; the main screen then shows it.
 	[Fact]
 	public void FirstRunEndsOnTheMainScreenWithTheCreatedCharacter()
 	{
@@ -32,7 +32,7 @@ public class StartTests
 		relogin = relogin.Substring(relogin.IndexOf("> type _password secret"));
 		Assert.Contains("LoginPanel/tips  text=\"\"", relogin.Substring(0, relogin.IndexOf("> click enterBtn")));
 		string creator = run.Substring(run.IndexOf("> click btn_sure"));
-		Assert.DoesNotContain("Hana", creator.Substring(0, creator.IndexOf("> click btn_job1")));
+		Assert.DoesNotContain("Hana", creator.Substring(0, creator.IndexOf("> click btn_job3")));
 		Assert.DoesNotContain("Archer", run.Substring(run.LastIndexOf("> click btn_sure")));
 		Assert.Equal("Hero", PlayerManager.characterInfo.name);
 		Pad_MainGUI main = GUIManager.MainGUIPanel;
