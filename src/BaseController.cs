@@ -499,10 +499,11 @@ public class BaseController : MonoBehaviour
 	}
 
 	/// <summary>Takes the unit off the map: out of the recipients, its head label freed, its object
-	/// destroyed.</summary>
+	/// deactivated at once (none of its behaviours runs again) and destroyed.</summary>
 	public virtual void RemoveFromScene()
 	{
 		IsRemoved = true;
+		gameObject.SetActive(false);
 		BaseController listed;
 		if (PlayerManager.Instance != null && PlayerManager.Instance.Recipients.TryGetValue(IID, out listed) && listed == this)
 		{

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using NetSocket.Request;
 using UnityEngine;
 using Xunit;
@@ -7,12 +9,14 @@ using Xunit;
 public class RemotePlayerTests
 {
 	// Another player entering the map stands in the world (its model, its head label) and the
-	// newcomer is told of the player; its walk moves it; its leaving the map takes it out of view.
+	// newcomer is told of the player; its walk moves it; its leaving the map, while walking, takes it
+	// out of view.
 	[Fact]
 	public void PlayersOnTheMapSeeEachOtherEnterMoveAndLeave()
 	{
 		using (Online o = new Online("alpha", 10))
 		{
+			new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
 			new GameObject("PlayerManager").AddComponent<PlayerManager>();
 			new GameObject("MapManager").AddComponent<MapManager>();
 			List<Iclient_requst> got = new List<Iclient_requst>();
@@ -27,17 +31,39 @@ public class RemotePlayerTests
 			// The peer's news comes on its own connection: waited for, not assumed to be there.
 			Assert.True(Online.Pump(() => { lock (got) return got.Exists(r => r is s2c_player_enter_zone e && e.players[0].cid == o.cid && e.players[0].name == "alpha"); }));
 
+			// The town's map, as the map change loads it: moves walk over its cells.
+			Directory.CreateDirectory(DLManager.LocalAssetsPath);
+			File.WriteAllBytes(DLManager.LocalAssetsPath + "map1.cxml", ConfigBuilder.BuildMap(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "maps.xml")), 1));
+			LoadConfigManager.svrMapConfig.LoadMapConfig(1);
+			MapManager.Instance.OnChangeMap(new s2c_ret_map_change { mapid = 1 });
 			c2s_move mv = new c2s_move();
-			mv.frm_x = mv.frm_y = 5000;
-			mv.to_x = 5600;
-			mv.to_y = 5200;
+			mv.frm_x = mv.frm_y = 500;
+			mv.to_x = 600;
+			mv.to_y = 500;
 			o.PeerSend(0, mv);
-			Assert.True(Online.Pump(() => rc.CacheTrans.position.x == 56f && rc.CacheTrans.position.z == 52f));
+			Assert.True(Online.Pump(() => rc.CacheTrans.position.x == 6f && rc.CacheTrans.position.z == 5f));
 
+			// It leaves while walking on: nothing of it runs after the leave.
+			mv.frm_x = 600;
+			mv.to_x = 1800;
+			o.PeerSend(0, mv);
+			Assert.True(Online.Pump(() => rc.CacheTrans.position.x > 6f));
 			c2s_goto_map go = new c2s_goto_map();
 			go.map_id = 2;
-			o.PeerSend(0, go);
-			Assert.True(Online.Pump(() => m.get_iid_by_cid(bob) == 0));
+			StringWriter errors = new StringWriter();
+			TextWriter stderr = Console.Error;
+			Console.SetError(errors);
+			try
+			{
+				o.PeerSend(0, go);
+				Assert.True(Online.Pump(() => m.get_iid_by_cid(bob) == 0));
+				PlayerLoop.Step(2);
+			}
+			finally
+			{
+				Console.SetError(stderr);
+			}
+			Assert.True(!errors.ToString().Contains("Exception"), errors.ToString());
 			Assert.True(rc.IsRemoved);
 			Assert.False(PlayerManager.Instance.Recipients.ContainsKey(rc.IID));
 		}
