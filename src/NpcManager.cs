@@ -102,10 +102,9 @@ public class NpcManager : MonoBehaviour
 		if (!_npcs.TryGetValue(iid, out npc))
 			return;
 		_npcs.Remove(iid);
-		if (PlayerManager.Instance != null)
-			PlayerManager.Instance.Recipients.Remove(iid);
+		// Out of the recipients, its head label freed and its object gone.
 		if (npc != null)
-			Destroy(npc.gameObject);
+			npc.RemoveFromScene();
 	}
 
 	/// <summary>Leaving the map: every NPC goes.</summary>

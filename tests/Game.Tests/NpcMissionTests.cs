@@ -33,6 +33,26 @@ public class NpcMissionTests
 		Assert.Equal("2/3", main.missiondesc.text);
 	}
 
+	// Leaving the map (the map change's clear) takes its NPCs' head labels with them.
+	[Fact]
+	public void LeavingTheMapFreesItsNpcsHeadLabels()
+	{
+		PlayScene.Build();
+		NpcManager npcs = new UnityEngine.GameObject("npcs").AddComponent<NpcManager>();
+		npcs.AddNPC(new Map_npcInfo { nid = 1001, x = 2, y = 2 });
+		npcs.CheckSapwnNpc();
+		BaseController elder = null;
+		for (int i = 0; i < 100 && (elder == null || elder.mHeadInfoIndex < 0); i++)
+		{
+			UnityEngine.PlayerLoop.Step(1);
+			elder = npcs.GetNpc(1001);
+		}
+		UILabel label = GUIManager.headsDisplay.mHeadInfos[elder.mHeadInfoIndex].mLabelName;
+		Assert.Contains("Elder", label.text);
+		MapManager.Instance.DestroyAllControllers();
+		Assert.Equal("", label.text);
+	}
+
 	// With no mission left to give, the Elder's dialog lists his dungeon (its entries left) and its button turns to the entry.
 	[Fact]
 	public void TheElderWithNoMissionLeftListsHisDungeon()
