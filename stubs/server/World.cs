@@ -2,7 +2,8 @@
 // the PK mode (told to everyone online), the camp (chosen once), movement, and the map's monsters
 // (maps.xml mon) striking back at a player who casts a skill on their map outside levels; the view:
 // players on one map, line and level run see each other enter, move and leave. A portal's map
-// change lands the player at its link's to_x, to_y.
+// change lands the player at its link's to_x, to_y; the moves sent on the old map after it are not
+// taken, and a change to the map the player is on changes nothing.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -25,6 +26,8 @@ namespace ServerStandIn
 			int hurt, spentMp;
 			/// <summary>Set at a death: the respawn in town once the prompt's time runs out.</summary>
 			System.Threading.Timer deathTimer;
+			/// <summary>Set at a portal's landing until a move from the landing spot shows the client on the new map.</summary>
+			bool landing;
 
 			/// <summary>
 			/// A cast outside levels on a map with monsters draws the first one's strike: its atk
@@ -141,6 +144,10 @@ namespace ServerStandIn
 						SendMap();
 						return true;
 					case c2s_begin_change_map change:
+						// A request for the map the player is on (the client asks again while it stands on
+						// the old map's portal) changes nothing.
+						if (change.gto == mapid)
+							return true;
 						// The player lands at the link's to_x, to_y (cells, in centimetres as moves carry them).
 						XmlElement link = side.Conf("maps", "//map[@id='" + mapid + "']/link[@goto='" + change.gto + "']");
 						LeaveLevel();
@@ -150,6 +157,7 @@ namespace ServerStandIn
 							x = U(link, "to_x") * 100;
 							y = U(link, "to_y") * 100;
 						}
+						landing = true;
 						Console.WriteLine("[server] " + ch.name + " lands on map " + mapid + " at " + x / 100 + "," + y / 100);
 						SendMap();
 						return true;
@@ -197,6 +205,14 @@ namespace ServerStandIn
 						Send(res);
 						return true;
 					case c2s_move mv:
+						// After a portal's landing, moves the client sent on the old map (before it had the
+						// change) are not taken: its first move on the new map starts at the landing spot.
+						if (landing && (Math.Abs((long)mv.frm_x - x) > 10 || Math.Abs((long)mv.frm_y - y) > 10))
+						{
+							Console.WriteLine("[server] " + ch.name + "'s move to " + mv.to_x / 100 + "," + mv.to_y / 100 + " from the old map not taken");
+							return true;
+						}
+						landing = false;
 						x = mv.to_x;
 						y = mv.to_y;
 						s2c_move seen = new s2c_move();

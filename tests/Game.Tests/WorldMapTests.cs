@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using NetSocket.Request;
 using UnityEngine;
@@ -154,6 +155,30 @@ public class MapChangeTests
 			MsgManager.instance.reqChangeMap(1);
 			Assert.True(Online.Pump(() => map.mapid == 1));
 			Assert.Equal(new[] { 500u, 500u }, new[] { map.x, map.y });
+		}
+	}
+
+	// Standing on the town's portal the client asks for the forest again and walks on before the
+	// change reaches it: neither is taken (a line change then puts the player where it landed, with
+	// no other map change before it); the first move from the landing spot is.
+	[Fact]
+	public void TheOldMapsRequestsAfterALandingAreNotTaken()
+	{
+		using (Online o = new Online("wanderer", 46))
+		{
+			List<s2c_ret_map_change> maps = new List<s2c_ret_map_change>();
+			NetSocket.MessageHandler.handlers[new s2c_ret_map_change().msg_type_] = m => maps.Add((s2c_ret_map_change)m);
+			MsgManager.instance.reqChangeMap(2);
+			Assert.True(Online.Pump(() => maps.Count == 1));
+			MsgManager.instance.reqChangeMap(2);
+			NetworkManager.ClientHandle.Send(new c2s_move { frm_x = 300, frm_y = 300, to_x = 400, to_y = 400 });
+			NetworkManager.ClientHandle.Send(new c2s_change_line { idx = 1 });
+			Assert.True(Online.Pump(() => maps.Count >= 2));
+			Assert.Equal(new[] { 2u, 1u, 200u, 200u }, new[] { maps[1].mapid, maps[1].gpid, maps[1].x, maps[1].y });
+			NetworkManager.ClientHandle.Send(new c2s_move { frm_x = 200, frm_y = 200, to_x = 300, to_y = 200 });
+			NetworkManager.ClientHandle.Send(new c2s_change_line { idx = 0 });
+			Assert.True(Online.Pump(() => maps.Count == 3));
+			Assert.Equal(new[] { 300u, 200u }, new[] { maps[2].x, maps[2].y });
 		}
 	}
 }
