@@ -4,6 +4,7 @@
 // entry names (hp from mons.xml), target and ground skills take the skill's dmg (skils.xml) off the monster aimed at,
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
 // with the rewards of its difficulty's win_awd, score_awd_tm, its fin_awd or awd (tm: minutes);
+// a strike's hit and death, and a win's rewards and result, go to every player in the level;
 // the player enters at its map's x/y when given; leaving puts the player back where they stood
 // before; a collect level tells its count first, a level with tmtrig entries its time triggers
 // (s2c_add_npcs) last.
@@ -29,14 +30,14 @@ namespace ServerStandIn
 			public XmlElement conf;
 			/// <summary>The living monsters: iid -> (mid, hp, max hp).</summary>
 			public Dictionary<uint, int[]> mons = new Dictionary<uint, int[]>();
-			/// <summary>A guide's query waits for a change; the last answer sent.</summary>
-			public bool asked;
-			public string lastInfo;
 		}
 
 		partial class Session
 		{
 			Level level;
+			/// <summary>The player's guide query waits for a change; the last answer sent to it.</summary>
+			bool levelAsked;
+			string levelInfo;
 
 			static uint Now()
 			{
@@ -79,7 +80,7 @@ namespace ServerStandIn
 						cres.ltpid = level.ltpid;
 						cres.collect_cnt = got;
 						Send(cres);
-						SendLevelInfo();
+						LevelInfoToAll(level);
 						if (level.mons.Count == 0)
 							FinishLevel();
 						return true;
@@ -102,7 +103,8 @@ namespace ServerStandIn
 					case c2s_ply_msg ply when ply.tp == (int)cy_ccmd_tp.cy_ccmd_ply_msg || ply.tp == 28:
 						if (level == null)
 							return true;
-						level.asked = true;
+						lock (this)
+							levelAsked = true;
 						SendLevelInfo();
 						return true;
 					case c2s_ply_msg ply when ply.tp == XyClientEvtTp.MESSAGETP_CHANGE_LVLOT:
@@ -225,6 +227,7 @@ namespace ServerStandIn
 				this.x = x;
 				this.y = y;
 				level = lvl;
+				levelInfo = null;
 				mapid = U(conf["map"], "id", START_MAP);
 				SendMap();
 				if (conf.HasAttribute("collect_cnt"))
@@ -253,6 +256,7 @@ namespace ServerStandIn
 					}
 					Send(stages);
 				}
+				LevelInfoToAll(lvl);
 			}
 
 			/// <summary>
@@ -383,42 +387,73 @@ namespace ServerStandIn
 			{
 				if (level == null)
 					return;
+				Level left = level;
 				x = level.backX;
 				y = level.backY;
 				level = null;
 				SendLevel();
+				LevelInfoToAll(left);
 			}
 
 			/// <summary>
-			/// Answers the guide's held query (it asks again after each answer) once the level's
-			/// players or monsters' hp differ from the last answer.
+			/// The players in level lvl: the one who entered it and the team members who entered with them.
 			/// </summary>
-			void SendLevelInfo()
+			List<Session> InLevel(Level lvl)
 			{
-				if (level == null || !level.asked)
-					return;
-				s2c_lvl_info_res info = new s2c_lvl_info_res();
-				// The players in the level: the session's and its team members' who entered with it.
+				List<Session> res = new List<Session>();
 				lock (side)
 				{
 					foreach (Session s in side.online.Values)
-						info.plynum += s.level == level ? 1u : 0u;
+					{
+						if (lvl != null && s.level == lvl)
+							res.Add(s);
+					}
 				}
+				return res;
+			}
+
+			/// <summary>
+			/// Answers each held guide query in level lvl (after a change of its players or monsters).
+			/// </summary>
+			void LevelInfoToAll(Level lvl)
+			{
+				foreach (Session s in InLevel(lvl))
+					s.SendLevelInfo();
+			}
+
+			/// <summary>
+			/// Answers the player's held guide query (it asks again after each answer) once the level's
+			/// players or monsters' hp differ from the last answer the player got.
+			/// </summary>
+			void SendLevelInfo()
+			{
+				Level lvl = level;
+				if (lvl == null || !levelAsked)
+					return;
+				s2c_lvl_info_res info = new s2c_lvl_info_res();
+				// The players in the level: the session's and its team members' who entered with it.
+				info.plynum = (uint)InLevel(lvl).Count;
 				info.mons = new List<monC>();
 				string key = info.plynum.ToString();
-				foreach (KeyValuePair<uint, int[]> m in level.mons)
+				lock (lvl)
 				{
-					monC mon = new monC();
-					mon.mon_id = (uint)m.Value[0];
-					mon.hp_per = (uint)(m.Value[1] * 100 / Math.Max(1, m.Value[2]));
-					info.mons.Add(mon);
-					key += "," + m.Key + ":" + mon.hp_per;
+					foreach (KeyValuePair<uint, int[]> m in lvl.mons)
+					{
+						monC mon = new monC();
+						mon.mon_id = (uint)m.Value[0];
+						mon.hp_per = (uint)(m.Value[1] * 100 / Math.Max(1, m.Value[2]));
+						info.mons.Add(mon);
+						key += "," + m.Key + ":" + mon.hp_per;
+					}
 				}
-				if (key == level.lastInfo)
-					return;
-				level.asked = false;
-				level.lastInfo = key;
-				Send(info);
+				lock (this)
+				{
+					if (!levelAsked || key == levelInfo)
+						return;
+					levelAsked = false;
+					levelInfo = key;
+					Send(info);
+				}
 			}
 
 			void CastSkill(uint sid, uint to_iid)
@@ -436,11 +471,18 @@ namespace ServerStandIn
 					MapMonsterStrikes();
 				}
 				int[] mon;
-				if (sk == null || level == null || !level.mons.TryGetValue(to_iid, out mon))
+				int dmg;
+				if (sk == null || level == null)
 					return;
-				int dmg = Math.Min(mon[1], (int)U(sk, "dmg"));
-				mon[1] -= dmg;
-				SendLevelInfo();
+				// The players in a level strike its monsters each from their own session: one at a time.
+				lock (level)
+				{
+					if (!level.mons.TryGetValue(to_iid, out mon) || mon[1] <= 0)
+						return;
+					dmg = Math.Min(mon[1], (int)U(sk, "dmg"));
+					mon[1] -= dmg;
+				}
+				LevelInfoToAll(level);
 				s2c_hp_change hit = new s2c_hp_change();
 				hit.iid = to_iid;
 				hit.hpchange = new msg_hpchange();
@@ -455,13 +497,26 @@ namespace ServerStandIn
 					hit.hpchange.sid = sid;
 					hit.hpchange.hited = 3;
 				}
-				Send(hit);
+				// Every player in the level sees the hit and the death, and each gets the win's rewards and result.
+				List<Session> all = InLevel(level);
+				foreach (Session s in all)
+					s.Send(hit);
 				if (mon[1] > 0)
 					return;
-				level.mons.Remove(to_iid);
+				bool won;
+				lock (level)
+				{
+					level.mons.Remove(to_iid);
+					won = level.mons.Count == 0;
+				}
 				OnKill((uint)mon[0]);
-				if (level.mons.Count == 0)
-					FinishLevel();
+				if (!won)
+					return;
+				foreach (Session s in all)
+				{
+					lock (s.turn)
+						s.FinishLevel();
+				}
 			}
 
 			/// <summary>

@@ -156,6 +156,45 @@ public class TeamTests
 		}
 	}
 
+	/// <summary>
+	/// A team of three led by the first peer: the player and the other peer say yes to the ready
+	/// check, and the leader enters the wolf den; the level's id.
+	/// </summary>
+	static uint EnterWithTheLeader(Online on, List<Iclient_requst> lea, List<Iclient_requst> mo)
+	{
+		new GameObject("MapManager").AddComponent<MapManager>();
+		on.Peer("lea", 20, lea);
+		on.Peer("mo", 20, mo);
+		c2s_create_team create = new c2s_create_team();
+		create.ltpid = 101;
+		create.diff = 1;
+		on.PeerSend(0, create);
+		s2c_team_mates team = null;
+		Assert.True(Online.Pump(() => { lock (lea) return (team = (s2c_team_mates)lea.Find(m => m is s2c_team_mates)) != null; }));
+		GameDataManager.teamData.join_team_req(team.tid, 101, 0, 1);
+		c2s_join_team join = new c2s_join_team();
+		join.tid = team.tid;
+		on.PeerSend(1, join);
+		Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 3));
+		c2s_team_ready check = new c2s_team_ready();
+		check.tp = 1;
+		check.ltpid = 101;
+		check.diff = 1;
+		on.PeerSend(0, check);
+		Assert.True(Online.Pump(() => GUIManager.TeamConfirm.IsShow()));
+		UICamera.Tap(GUIManager.TeamConfirm.YesBtn);
+		c2s_team_ready yes = new c2s_team_ready();
+		yes.tp = 2;
+		on.PeerSend(1, yes);
+		Assert.True(Online.Pump(() => { lock (lea) return lea.Exists(m => m is s2c_create_team_res r && r.tp == 3 && r.res); }));
+		c2s_create_lvl enter = new c2s_create_lvl();
+		enter.ltpid = 101;
+		enter.diff_lvl = 1;
+		on.PeerSend(0, enter);
+		Assert.True(Online.Pump(() => GameDataManager.levelData.in_level));
+		return GameDataManager.levelData.get_curr_lvl_info().llid;
+	}
+
 	// A team of three led by another player: the player and the other member say yes to the ready
 	// check, and the leader's entry takes both into the leader's level.
 	[Fact]
@@ -163,39 +202,51 @@ public class TeamTests
 	{
 		using (Online on = new Online("ivy", 20))
 		{
-			new GameObject("MapManager").AddComponent<MapManager>();
 			List<Iclient_requst> lea = new List<Iclient_requst>(), mo = new List<Iclient_requst>();
-			on.Peer("lea", 20, lea);
-			on.Peer("mo", 20, mo);
-			c2s_create_team create = new c2s_create_team();
-			create.ltpid = 101;
-			create.diff = 1;
-			on.PeerSend(0, create);
-			s2c_team_mates team = null;
-			Assert.True(Online.Pump(() => { lock (lea) return (team = (s2c_team_mates)lea.Find(m => m is s2c_team_mates)) != null; }));
-			GameDataManager.teamData.join_team_req(team.tid, 101, 0, 1);
-			c2s_join_team join = new c2s_join_team();
-			join.tid = team.tid;
-			on.PeerSend(1, join);
-			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 3));
-			c2s_team_ready check = new c2s_team_ready();
-			check.tp = 1;
-			check.ltpid = 101;
-			check.diff = 1;
-			on.PeerSend(0, check);
-			Assert.True(Online.Pump(() => GUIManager.TeamConfirm.IsShow()));
-			UICamera.Tap(GUIManager.TeamConfirm.YesBtn);
-			c2s_team_ready yes = new c2s_team_ready();
-			yes.tp = 2;
-			on.PeerSend(1, yes);
-			Assert.True(Online.Pump(() => { lock (lea) return lea.Exists(m => m is s2c_create_team_res r && r.tp == 3 && r.res); }));
-			c2s_create_lvl enter = new c2s_create_lvl();
-			enter.ltpid = 101;
-			enter.diff_lvl = 1;
-			on.PeerSend(0, enter);
-			Assert.True(Online.Pump(() => GameDataManager.levelData.in_level));
-			uint llid = GameDataManager.levelData.get_curr_lvl_info().llid;
+			uint llid = EnterWithTheLeader(on, lea, mo);
 			Assert.True(Online.Pump(() => { lock (mo) return mo.Exists(m => m is s2c_enter_lvl_res r && r.llid == llid); }));
+		}
+	}
+
+	// In the level the leader kills both wolves: the player, a member, sees them fall and gets the
+	// result with the level's exp, as the other member gets it; the leader's guide asks for the
+	// player count first, and the player's guide counts the three too (issue 47).
+	[Fact]
+	public void MembersSeeTheLeadersKillsAndGetTheResult()
+	{
+		using (Online on = new Online("una", 20))
+		{
+			List<Iclient_requst> lea = new List<Iclient_requst>(), mo = new List<Iclient_requst>();
+			new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			// The monster config, as the login loads it (get_mons).
+			LoadConfigManager.svrMonsterConfig.LoadMonsterConfig(ConfigBuilder.BuildCxml(System.IO.File.ReadAllBytes(System.IO.Path.Combine(on.srv.DataDir, "mons.xml"))));
+			EnterWithTheLeader(on, lea, mo);
+			c2s_ply_msg ask = new c2s_ply_msg();
+			ask.tp = (int)cy_ccmd_tp.cy_ccmd_ply_msg;
+			ask.subtp = (uint)cy_cg_tp.cg_tp_extra_info_query;
+			on.PeerSend(0, ask);
+			Assert.True(Online.Pump(() => { lock (lea) return lea.Exists(m => m is s2c_lvl_info_res r && r.plynum == 3); }));
+			Assert.True(Online.Pump(() => GUIManager.CopyGuidePanel._battleGuide.personNum.text == "3"));
+			List<monstersC> wolves;
+			lock (lea)
+				wolves = ((s2c_monster_enter_zone)lea.FindLast(m => m is s2c_monster_enter_zone)).monsters;
+			Dictionary<uint, MonsterController> inView = MonsterManager.Instance.MonsterControllers;
+			Assert.True(Online.Pump(() => inView.ContainsKey(wolves[0].iid) && inView.ContainsKey(wolves[1].iid)));
+			foreach (monstersC wolf in wolves)
+			{
+				for (int i = 0; i < 2; i++)
+				{
+					c2s_cast_target_skill cast = new c2s_cast_target_skill();
+					cast.sid = 101;
+					cast.to_iid = wolf.iid;
+					on.PeerSend(0, cast);
+				}
+			}
+			Assert.True(Online.Pump(() => !inView.ContainsKey(wolves[0].iid) && !inView.ContainsKey(wolves[1].iid)));
+			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
+			Assert.True(Online.Pump(() => tip.gameObject.activeSelf));
+			Assert.StartsWith("경험치：200\n", tip.contentLabel.text);
+			Assert.True(Online.Pump(() => { lock (mo) return mo.Exists(m => m is s2c_lvl_fin); }));
 		}
 	}
 
