@@ -112,6 +112,10 @@ public class GuiBagItem : MonoBehaviour
 			info = new ItemInfo();
 			info.tpid = (uint)tpid;
 			info.cnt = 1;
+			// The frame and the tip's name colour read the item's quality from its config.
+			Variant conf = LoadConfigManager.svrItemConfig.get_item_conf((uint)tpid);
+			if (conf != null && conf.ContainsKey("conf") && conf["conf"].ContainsKey("qual"))
+				info.qual = conf["conf"]["qual"]._uint;
 		}
 		BagItem bi = BagItem.Create(type);
 		bi.Init(info);

@@ -206,6 +206,25 @@ public class ShopTests
 		}
 	}
 
+	// An item shown by its kind has its quality's frame: the shop's hot slot of the VIP card
+	// (quality 3 in items.xml), and so its buy dialog's (issue 47).
+	[Fact]
+	public void AShopSlotsFrameShowsTheItemsQuality()
+	{
+		using (Online o = new Online("framer", 1))
+		{
+			Configs(o);
+			OnlineShop shop = GUIManager.PadShop;
+			shop.ShowPad(true);
+			Assert.True(Online.Pump(() => shop.Hot_panel.GetComponentInChildren<shopItem>() != null));
+			shopItem card = shop.Hot_panel.GetComponentInChildren<shopItem>();
+			Assert.Equal(10004u, card.item.bagItem.info.tpid);
+			Assert.Equal("qual_3", card.item.frame.spriteName);
+			PlayerLoop.OnClick(card.gameObject);
+			Assert.Equal("qual_3", UIToolTipManager.Instance.ToolTipShop.item.frame.spriteName);
+		}
+	}
+
 	// Arena attempts: the dialog's count stops at what is left to buy today (typed or added);
 	// buying takes the gems and the answer tells what was bought; a count the gems cannot pay is
 	// refused before anything is sent.
