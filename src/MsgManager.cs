@@ -333,7 +333,12 @@ public class MsgManager
 	{
 		GameDataManager.buddyData.set_buddys(msg.type, msg.buddys);
 		if (GUIManager.FriendPanel != null && GUIManager.FriendPanel.IsShow())
+		{
+			// The redraw hides the options panel: the window's online poll (every 3 s) leaves it as it was.
+			bool opt = GUIManager.FriendPanel.OptPanel.activeSelf;
 			GUIManager.FriendPanel.UpdatePanel();
+			NGUITools.SetActive(GUIManager.FriendPanel.OptPanel, opt);
+		}
 		if (msg.type == 1 && GUIManager.MarryPanel != null && GUIManager.MarryPanel._getMarryPage.gameObject.activeInHierarchy)
 			GUIManager.MarryPanel._getMarryPage.reflushFriendComBox(msg.buddys);
 	}

@@ -60,6 +60,29 @@ public class SocialTests
 		}
 	}
 
+	// A friend's row opens its options; the window's online poll (every 3 s) redraws the list and
+	// leaves them open: 5 s later their private chat opens the chat room (issue 47).
+	[Fact]
+	public void FriendsOptionsStayOpenThroughTheOnlinePoll()
+	{
+		using (Online on = new Online("kim", 30))
+		{
+			on.Peer("lou", 30, new List<Iclient_requst>());
+			FriendPanel fp = GUIManager.FriendPanel;
+			fp.ShowPad(true);
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBecomeBuddyList().Count == 1));
+			fp.transform.Find("Toggle_4").GetComponent<UIToggle>().value = true;
+			UICamera.Tap(fp.addAll);
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 1));
+			fp.transform.Find("Toggle_1").GetComponent<UIToggle>().value = true;
+			UICamera.Tap(fp.listParent.GetComponentInChildren<template_firend>().btn_onLien.gameObject);
+			Online.Pump(() => false, 5000);
+			Assert.True(fp.FriendOptPanel.activeInHierarchy);
+			Click(fp.FriendOptPanel, "OnClickPrivate");
+			Assert.True(GUIManager.chattingroomPanel.IsShow());
+		}
+	}
+
 	// The mailbox a new character finds: a mail tapped opens with its text, a mail with
 	// attachments left is not deleted, the attachments are claimed (the row's icon goes), then the
 	// mail is deleted through the confirmation and its row is gone; the other mail opens on a tap,
