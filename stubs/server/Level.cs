@@ -11,6 +11,7 @@
 // A win keeps the level's best score (the score_awd_tm times met, 3 without them) and a tower
 // floor's next floor; the tower's sweep takes one of the day's resets (general.xml tower), else a
 // bought one, and keeps the chapter's reward until it is claimed.
+// A level with a time check (tmchk) is refused outside its window.
 // Also respawning (in place with a member's free respawn or the revive stone, or in town) and the
 // level queries of c2s_ply_msg.
 using System;
@@ -22,7 +23,7 @@ namespace ServerStandIn
 {
 	public partial class GameSide
 	{
-		public const int ERR_LEVEL = -102;
+		public const int ERR_LEVEL = -102, ERR_LEVEL_TIME = -133;
 
 		class Level
 		{
@@ -146,7 +147,8 @@ namespace ServerStandIn
 
 			/// <summary>
 			/// Creates level ltpid for the player (refused when it is unknown, the player's level is
-			/// outside the difficulty's attchk or a guild war's player has no guild) and moves the player
+			/// outside the difficulty's attchk, the level is outside its time window or a guild war's player has
+			/// no guild) and moves the player
 			/// onto its map, with the team's members who were ready at the leader's check.
 			/// </summary>
 			void EnterLevel(Iclient_requst req, uint ltpid, uint diff)
@@ -156,6 +158,12 @@ namespace ServerStandIn
 				if (conf == null || (chk != null && (ch.lvl < U(chk, "min") || ch.lvl > U(chk, "max", uint.MaxValue))))
 				{
 					Refuse(req, ERR_LEVEL);
+					return;
+				}
+				// A level with a time check (tmchk: the camp war, the world battle) opens within its window only.
+				if (conf.SelectSingleNode("tmchk") != null && !InWindow(conf))
+				{
+					Refuse(req, ERR_LEVEL_TIME);
 					return;
 				}
 				// The guild wars (levels 502, 512) take guild members only.
@@ -215,6 +223,26 @@ namespace ServerStandIn
 					lock (s.turn)
 						s.Arrive(lvl, x, y, zone);
 				}
+			}
+
+			/// <summary>
+			/// Whether one of a level's time windows (tmchk: dtb to dte, in the server's time of day, as the
+			/// client's NPC dialog reads them) is open now.
+			/// </summary>
+			static bool InWindow(XmlElement conf)
+			{
+				uint now = Now() % 86400;
+				foreach (XmlElement chk in conf.SelectNodes("tmchk"))
+				{
+					if (now >= DaySecs(chk["dtb"]) && now < DaySecs(chk["dte"]))
+						return true;
+				}
+				return false;
+			}
+
+			static uint DaySecs(XmlElement t)
+			{
+				return U(t, "h") * 3600 + U(t, "min") * 60 + U(t, "s");
 			}
 
 			/// <summary>

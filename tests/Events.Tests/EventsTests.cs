@@ -37,6 +37,24 @@ public class EventsTests
 		Assert.True(Online.Pump(() => GameDataManager.clanData.selfIsClanLeader()));
 	}
 
+	/// <summary>
+	/// The maps' overview, whose NPC positions a hall's go reads (its map files' queue is not
+	/// started); the spawned player in town, already at the NPC (no map to walk), and its route
+	/// keeper (PlayController._Spawn adds it); the NPCs' manager.
+	/// </summary>
+	static void InTownForAGo()
+	{
+		new GameObject("DLManager").AddComponent<DLManager>();
+		LoadConfigManager.svrMapConfig.LoadMapsConfig(ConfigBuilder.BuildMaps(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "..", "server", "maps.xml"))));
+		MapManager.Instance.currentId = 1;
+		PlayController player = new GameObject("Player").AddComponent<PlayController>();
+		player.CacheTrans = player.transform;
+		player.IsInitial = player.isModelSpawnedOver = true;
+		player.components.aiMgr = player.gameObject.AddComponent<AImgr>();
+		player.components.aiMgr.SetInst(player);
+		new GameObject("npcs").AddComponent<NpcManager>();
+	}
+
 	static c2s_olarena_msg Arena(uint op, uint rank, uint id)
 	{
 		c2s_olarena_msg req = new c2s_olarena_msg();
@@ -402,18 +420,7 @@ public class EventsTests
 			Configs();
 			LeadFirstClan();
 			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(502) == 2));
-			// The maps' overview, whose NPC positions the go reads (its map files' queue is not started).
-			new GameObject("DLManager").AddComponent<DLManager>();
-			LoadConfigManager.svrMapConfig.LoadMapsConfig(ConfigBuilder.BuildMaps(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "..", "server", "maps.xml"))));
-			// The spawned player in town, already at the herald (no map to walk), and its route
-			// keeper (PlayController._Spawn adds it).
-			MapManager.Instance.currentId = 1;
-			PlayController player = new GameObject("Player").AddComponent<PlayController>();
-			player.CacheTrans = player.transform;
-			player.IsInitial = player.isModelSpawnedOver = true;
-			player.components.aiMgr = player.gameObject.AddComponent<AImgr>();
-			player.components.aiMgr.SetInst(player);
-			new GameObject("npcs").AddComponent<NpcManager>();
+			InTownForAGo();
 			GUIManager.ActivityHallPanel.ShowPad(true, 2);
 			UICamera.Tap(GUIManager.ActivityHallPanel._School.transform.Find("btn_goto").gameObject);
 			Assert.Equal("던전: 길드전 (오늘 남은 횟수 2회)", GUIManager.NpcPanel.desc.text);
@@ -423,6 +430,44 @@ public class EventsTests
 			Assert.True(Online.Pump(() => guide.timeLabel.text.StartsWith("00:01:")));
 			Assert.Equal("1/4", guide.processLabel.text);
 			Assert.Equal(SystemManager.database.GetLanguagePark("clanwarStepTips", "0_2"), guide.stepTipLable.text);
+		}
+	}
+
+	// The camp war's and the world battle's go (issue 47) take the player to their NPCs (7202, 7203),
+	// whose dialogs open on arrival: within the war's time window (level.xml tmchk, the server's time
+	// of day) the dialog offers it and its entry enters it; outside, nothing is offered and the entry
+	// is refused with the time's tip.
+	[Fact]
+	public void CampWarAndWorldBattleAreEnteredAtTheirNpcsInTheirWindows()
+	{
+		using (Online on = new Online("wes", 40))
+		{
+			Configs();
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(541) == 2));
+			InTownForAGo();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			foreach (uint ltpid in new uint[] { 501, 541 })
+			{
+				hall.ShowPad(true, ltpid == 501 ? 3 : 4);
+				UICamera.Tap((ltpid == 501 ? hall._Influence : hall._Single).transform.Find("btn_goto").gameObject);
+				Assert.True(GUIManager.NpcPanel.IsShow());
+				bool open = !UIUtility.IsLvlClosed(LoadConfigManager.svrLevelConfig.get_level_data(ltpid)["tmchk"]._arr);
+				Assert.Equal(open ? "던전: " + SystemManager.database.GetLanguagePark("levelName", ltpid.ToString()) + " (오늘 남은 횟수 2회)" : "", GUIManager.NpcPanel.desc.text);
+				UICamera.Tap(GUIManager.NpcPanel.btn_next);
+				if (open)
+				{
+					Assert.True(Online.Pump(() => GameDataManager.levelData.in_level && GameDataManager.levelData.get_curr_lvl_info().ltpid == ltpid));
+					GameDataManager.levelData.OutLevel();
+					Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
+				}
+				else
+				{
+					Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "지금은 입장 시간이 아닙니다"));
+					UIToolTipManager.Instance.ToolPopTip.labMsg.text = "";
+				}
+				GUIManager.NpcPanel.ShowPad(false, 0);
+			}
+			Assert.False(GameDataManager.levelData.in_level);
 		}
 	}
 
