@@ -147,8 +147,8 @@ namespace ServerStandIn
 
 			/// <summary>
 			/// Creates level ltpid for the player (refused when it is unknown, the player's level is
-			/// outside the difficulty's attchk, the level is outside its time window or a guild war's player has
-			/// no guild) and moves the player
+			/// outside the difficulty's attchk, the time outside the level's window or a guild war's
+			/// player has no guild) and moves the player
 			/// onto its map, with the team's members who were ready at the leader's check.
 			/// </summary>
 			void EnterLevel(Iclient_requst req, uint ltpid, uint diff)
@@ -542,8 +542,12 @@ namespace ServerStandIn
 					return;
 				foreach (Session s in all)
 				{
+					// A player who has left the level since gets none.
 					lock (s.turn)
-						s.FinishLevel();
+					{
+						if (s.level == level)
+							s.FinishLevel();
+					}
 				}
 			}
 
