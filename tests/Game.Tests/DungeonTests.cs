@@ -79,18 +79,20 @@ public class DungeonTests
 	}
 
 	// Inside a battle level its guide shows the time left, the players the server counts, the
-	// level's drops and its first stage (the level's time triggers); its exit shows the settlement popup, whose exit leaves the level.
+	// level's drops (in their quality's frame) and its first stage (the level's time triggers); its exit shows the settlement popup, whose exit leaves the level.
 	[Fact]
 	public void TheBattleGuideShowsInsideAndItsExitLeavesThroughTheSettlement()
 	{
 		using (Online o = SignIn("guided"))
 		{
+			ShopTests.Configs(o);
 			CopyGuidePanel g = GUIManager.CopyGuidePanel;
 			GameDataManager.levelData.enter_scritp(101, 0, 1, false, 0, false, 0);
 			Assert.True(Online.Pump(() => g._battleGuide.personNum.text == "1"));
 			Assert.True(g.IsShow() && g.Battle.activeInHierarchy);
 			Assert.Matches("^00:(10:00|09:..)$", g._battleGuide.timeLabel.text);
-			Assert.Equal("qual_0", g._battleGuide.ItemParent.GetChild(0).GetComponent<GuiBagItem>().frame.spriteName);
+			// The drop (10001) in its quality's frame (items.xml qual 1).
+			Assert.Equal("qual_1", g._battleGuide.ItemParent.GetChild(0).GetComponent<GuiBagItem>().frame.spriteName);
 			Assert.True(Online.Pump(() => g._battleGuide.topTip.spriteName == "battle_1"));
 			Assert.Equal(SystemManager.database.GetLanguagePark("kmtrig_info", "stage_1"), g._battleGuide.stuas.text);
 
