@@ -4,12 +4,14 @@
 // entry names (hp from mons.xml), target and ground skills take the skill's dmg (skils.xml) off the monster aimed at,
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
 // with the rewards of its difficulty's win_awd, score_awd_tm, its fin_awd or awd (tm: minutes);
+// a strike's hit and death, and a win's rewards and result, go to every player in the level;
 // the player enters at its map's x/y when given; leaving puts the player back where they stood
 // before; a collect level tells its count first, a level with tmtrig entries its time triggers
 // (s2c_add_npcs) last.
 // A win keeps the level's best score (the score_awd_tm times met, 3 without them) and a tower
 // floor's next floor; the tower's sweep takes one of the day's resets (general.xml tower), else a
 // bought one, and keeps the chapter's reward until it is claimed.
+// A level with a time check (tmchk) is refused outside its window.
 // Also respawning (in place with a member's free respawn or the revive stone, or in town) and the
 // level queries of c2s_ply_msg.
 using System;
@@ -21,7 +23,7 @@ namespace ServerStandIn
 {
 	public partial class GameSide
 	{
-		public const int ERR_LEVEL = -102;
+		public const int ERR_LEVEL = -102, ERR_LEVEL_TIME = -133;
 
 		class Level
 		{
@@ -29,14 +31,14 @@ namespace ServerStandIn
 			public XmlElement conf;
 			/// <summary>The living monsters: iid -> (mid, hp, max hp).</summary>
 			public Dictionary<uint, int[]> mons = new Dictionary<uint, int[]>();
-			/// <summary>A guide's query waits for a change; the last answer sent.</summary>
-			public bool asked;
-			public string lastInfo;
 		}
 
 		partial class Session
 		{
 			Level level;
+			/// <summary>The player's guide query waits for a change; the last answer sent to it.</summary>
+			bool levelAsked;
+			string levelInfo;
 
 			static uint Now()
 			{
@@ -79,7 +81,7 @@ namespace ServerStandIn
 						cres.ltpid = level.ltpid;
 						cres.collect_cnt = got;
 						Send(cres);
-						SendLevelInfo();
+						LevelInfoToAll(level);
 						if (level.mons.Count == 0)
 							FinishLevel();
 						return true;
@@ -102,7 +104,8 @@ namespace ServerStandIn
 					case c2s_ply_msg ply when ply.tp == (int)cy_ccmd_tp.cy_ccmd_ply_msg || ply.tp == 28:
 						if (level == null)
 							return true;
-						level.asked = true;
+						lock (this)
+							levelAsked = true;
 						SendLevelInfo();
 						return true;
 					case c2s_ply_msg ply when ply.tp == XyClientEvtTp.MESSAGETP_CHANGE_LVLOT:
@@ -144,7 +147,8 @@ namespace ServerStandIn
 
 			/// <summary>
 			/// Creates level ltpid for the player (refused when it is unknown, the player's level is
-			/// outside the difficulty's attchk or a guild war's player has no guild) and moves the player
+			/// outside the difficulty's attchk, the time outside the level's window or a guild war's
+			/// player has no guild) and moves the player
 			/// onto its map, with the team's members who were ready at the leader's check.
 			/// </summary>
 			void EnterLevel(Iclient_requst req, uint ltpid, uint diff)
@@ -154,6 +158,12 @@ namespace ServerStandIn
 				if (conf == null || (chk != null && (ch.lvl < U(chk, "min") || ch.lvl > U(chk, "max", uint.MaxValue))))
 				{
 					Refuse(req, ERR_LEVEL);
+					return;
+				}
+				// A level with a time check (tmchk: the camp war, the world battle) opens within its window only.
+				if (conf.SelectSingleNode("tmchk") != null && !InWindow(conf))
+				{
+					Refuse(req, ERR_LEVEL_TIME);
 					return;
 				}
 				// The guild wars (levels 502, 512) take guild members only.
@@ -216,6 +226,26 @@ namespace ServerStandIn
 			}
 
 			/// <summary>
+			/// Whether one of a level's time windows (tmchk: dtb to dte, in the server's time of day, as the
+			/// client's NPC dialog reads them) is open now.
+			/// </summary>
+			static bool InWindow(XmlElement conf)
+			{
+				uint now = Now() % 86400;
+				foreach (XmlElement chk in conf.SelectNodes("tmchk"))
+				{
+					if (now >= DaySecs(chk["dtb"]) && now < DaySecs(chk["dte"]))
+						return true;
+				}
+				return false;
+			}
+
+			static uint DaySecs(XmlElement t)
+			{
+				return U(t, "h") * 3600 + U(t, "min") * 60 + U(t, "s");
+			}
+
+			/// <summary>
 			/// The player onto level lvl's map at x/y: the level, its collect count, monsters and time triggers.
 			/// </summary>
 			void Arrive(Level lvl, uint x, uint y, s2c_monster_enter_zone zone)
@@ -225,6 +255,7 @@ namespace ServerStandIn
 				this.x = x;
 				this.y = y;
 				level = lvl;
+				levelInfo = null;
 				mapid = U(conf["map"], "id", START_MAP);
 				SendMap();
 				if (conf.HasAttribute("collect_cnt"))
@@ -253,6 +284,7 @@ namespace ServerStandIn
 					}
 					Send(stages);
 				}
+				LevelInfoToAll(lvl);
 			}
 
 			/// <summary>
@@ -383,42 +415,73 @@ namespace ServerStandIn
 			{
 				if (level == null)
 					return;
+				Level left = level;
 				x = level.backX;
 				y = level.backY;
 				level = null;
 				SendLevel();
+				LevelInfoToAll(left);
 			}
 
 			/// <summary>
-			/// Answers the guide's held query (it asks again after each answer) once the level's
-			/// players or monsters' hp differ from the last answer.
+			/// The players in level lvl: the one who entered it and the team members who entered with them.
 			/// </summary>
-			void SendLevelInfo()
+			List<Session> InLevel(Level lvl)
 			{
-				if (level == null || !level.asked)
-					return;
-				s2c_lvl_info_res info = new s2c_lvl_info_res();
-				// The players in the level: the session's and its team members' who entered with it.
+				List<Session> res = new List<Session>();
 				lock (side)
 				{
 					foreach (Session s in side.online.Values)
-						info.plynum += s.level == level ? 1u : 0u;
+					{
+						if (lvl != null && s.level == lvl)
+							res.Add(s);
+					}
 				}
+				return res;
+			}
+
+			/// <summary>
+			/// Answers each held guide query in level lvl (after a change of its players or monsters).
+			/// </summary>
+			void LevelInfoToAll(Level lvl)
+			{
+				foreach (Session s in InLevel(lvl))
+					s.SendLevelInfo();
+			}
+
+			/// <summary>
+			/// Answers the player's held guide query (it asks again after each answer) once the level's
+			/// players or monsters' hp differ from the last answer the player got.
+			/// </summary>
+			void SendLevelInfo()
+			{
+				Level lvl = level;
+				if (lvl == null || !levelAsked)
+					return;
+				s2c_lvl_info_res info = new s2c_lvl_info_res();
+				// The players in the level: the session's and its team members' who entered with it.
+				info.plynum = (uint)InLevel(lvl).Count;
 				info.mons = new List<monC>();
 				string key = info.plynum.ToString();
-				foreach (KeyValuePair<uint, int[]> m in level.mons)
+				lock (lvl)
 				{
-					monC mon = new monC();
-					mon.mon_id = (uint)m.Value[0];
-					mon.hp_per = (uint)(m.Value[1] * 100 / Math.Max(1, m.Value[2]));
-					info.mons.Add(mon);
-					key += "," + m.Key + ":" + mon.hp_per;
+					foreach (KeyValuePair<uint, int[]> m in lvl.mons)
+					{
+						monC mon = new monC();
+						mon.mon_id = (uint)m.Value[0];
+						mon.hp_per = (uint)(m.Value[1] * 100 / Math.Max(1, m.Value[2]));
+						info.mons.Add(mon);
+						key += "," + m.Key + ":" + mon.hp_per;
+					}
 				}
-				if (key == level.lastInfo)
-					return;
-				level.asked = false;
-				level.lastInfo = key;
-				Send(info);
+				lock (this)
+				{
+					if (!levelAsked || key == levelInfo)
+						return;
+					levelAsked = false;
+					levelInfo = key;
+					Send(info);
+				}
 			}
 
 			void CastSkill(uint sid, uint to_iid)
@@ -436,11 +499,18 @@ namespace ServerStandIn
 					MapMonsterStrikes();
 				}
 				int[] mon;
-				if (sk == null || level == null || !level.mons.TryGetValue(to_iid, out mon))
+				int dmg;
+				if (sk == null || level == null)
 					return;
-				int dmg = Math.Min(mon[1], (int)U(sk, "dmg"));
-				mon[1] -= dmg;
-				SendLevelInfo();
+				// The players in a level strike its monsters each from their own session: one at a time.
+				lock (level)
+				{
+					if (!level.mons.TryGetValue(to_iid, out mon) || mon[1] <= 0)
+						return;
+					dmg = Math.Min(mon[1], (int)U(sk, "dmg"));
+					mon[1] -= dmg;
+				}
+				LevelInfoToAll(level);
 				s2c_hp_change hit = new s2c_hp_change();
 				hit.iid = to_iid;
 				hit.hpchange = new msg_hpchange();
@@ -455,13 +525,30 @@ namespace ServerStandIn
 					hit.hpchange.sid = sid;
 					hit.hpchange.hited = 3;
 				}
-				Send(hit);
+				// Every player in the level sees the hit and the death, and each gets the win's rewards and result.
+				List<Session> all = InLevel(level);
+				foreach (Session s in all)
+					s.Send(hit);
 				if (mon[1] > 0)
 					return;
-				level.mons.Remove(to_iid);
+				bool won;
+				lock (level)
+				{
+					level.mons.Remove(to_iid);
+					won = level.mons.Count == 0;
+				}
 				OnKill((uint)mon[0]);
-				if (level.mons.Count == 0)
-					FinishLevel();
+				if (!won)
+					return;
+				foreach (Session s in all)
+				{
+					// A player who has left the level since gets none.
+					lock (s.turn)
+					{
+						if (s.level == level)
+							s.FinishLevel();
+					}
+				}
 			}
 
 			/// <summary>
