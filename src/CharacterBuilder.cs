@@ -333,6 +333,7 @@ public class CharacterBuilder : MonoBehaviour
     {
         // Unity's int Random.Range excludes its maximum, so this yields class 1, 2 or 3.
         carr = (uint)Random.Range(1, 4);
+        lastJobName = "btn_job" + carr;
 
         SetSexByCarr(carr);
 

@@ -275,6 +275,8 @@ namespace ServerStandIn
 					ch = account.chars.Find(c => (uint)c.cid == cid);
 					if (ch == null)
 						return;
+					// The time it entered: the client's list puts the one entered last first.
+					ch.last = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 					lock (side)
 					{
 						iid = side.nextIid++;
