@@ -121,6 +121,7 @@ public class BattleGuide : MonoBehaviour
         GUIManager.CopyEndPanel.isbattle = true;//通关
         GUIManager.CopyGuidePanel.Battle.SetActive(true);
         //--------------------获取物品----------
+        NGUITools.DestroyChildren(ItemParent.transform);
         bagitems = GuiBagItemTools.instance.CreateGuiBagItems(ItemParent.transform, 2, 76);
         if (_triggerArr != null)
         {

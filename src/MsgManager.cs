@@ -63,7 +63,8 @@ public class MsgManager
 		On<s2c_bag_change>(OnBagChange);
 		On<s2c_err_msg>(m => UIToolTipManager.Instance.ShowPopTipMessage(SystemManager.database.GetLanguagePark("ServerErrorCode", m.res.ToString())));
 		On<s2c_get_pubed_team_res>(m => { GUIManager.Teampanel.get_publish_team(m); if (UIToolTipManager.Instance.ToolTeamPanelTip.gameObject.activeSelf) UIToolTipManager.Instance.ToolTeamPanelTip.SetTeams(m.teaminfo); });
-		On<s2c_member_att_change>(m => GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m));
+		// A member's new level stays in the team's data too, which later redraws of the rows read.
+		On<s2c_member_att_change>(m => { team_teammate mate = GameDataManager.teamData.teamdata.Find(t => t.cid == m.cid); if (mate != null) mate.level = m.level; GUIManager.MainGUIPanel.refresh_teamRemotePlayerData(m); });
 		On<s2c_lvl_err_msg>(m => { if (m.res == 0) GUIManager.Teampanel.SetAskTeamCondition(); else GUIManager.TeamConfirm.SetErrLvl(m); });
 		On<s2c_olarena_ladder>(m => { GUIManager.ActivityHallPanel.FreshData(m); GUIManager.ActivityHallPanel.SetSelfInfo(m); UIToolTipManager.Instance.ToolPvpBuyCountTip.refreshMaxChallengeTimes(m); });
 		On<s2c_olarena_logs>(m => GUIManager.ActivityHallPanel.setlogInfo(m.logs));

@@ -578,7 +578,8 @@ namespace ServerStandIn
 
 			/// <summary>
 			/// Raises the level while the exp passes the level's (general.xml lvl_exp): what passes it
-			/// carries into the next level; each new level tells its hp and max hp.
+			/// carries into the next level; each new level tells its hp and max hp, and the team's
+			/// members the new level.
 			/// </summary>
 			void LevelUp()
 			{
@@ -596,6 +597,19 @@ namespace ServerStandIn
 					Send(mod);
 					// The max hp grows with the level (MaxHp): the new hp and max hp.
 					SendAtt();
+					// The team's members (the player too) see the new level on their rows.
+					TeamState team;
+					lock (side)
+						side.teams.TryGetValue(me.tid, out team);
+					if (team == null)
+						continue;
+					s2c_member_att_change mate = new s2c_member_att_change();
+					mate.cid = (uint)ch.cid;
+					mate.hp = MaxHp(ch) - hurt;
+					mate.maxhp = MaxHp(ch);
+					mate.level = ch.lvl;
+					foreach (Session s in OnlineOf(team.members))
+						s.Send(mate);
 				}
 			}
 

@@ -1,6 +1,6 @@
 // Server stand-in, teams: a created team has the player as leader, a joining player (within the
-// level range of the team's level) is added for every member, a leaving one removed (the next
-// member leads then, and the others get the whole team again); the teams are listed, a player online
+// level range of the team's level) is added for every member, a leaving one removed (told so, with
+// an empty team; the next member leads then, and the others get the whole team again); the teams are listed, a player online
 // without a team can be invited; the leader's ready check (every member within the level's range)
 // goes to all, each member's Yes is taken once (and told to all), and once all are ready the leader
 // is told to enter (its entry takes the ready members into its level); the leader's No ends it for
@@ -214,6 +214,8 @@ namespace ServerStandIn
 						s2c_team_mates none = new s2c_team_mates();
 						none.mates = new List<team_teammate>();
 						Send(none);
+						// The leaver learns of its own removal too (its team screen is reset).
+						Send(rmv);
 						return true;
 				}
 				return false;

@@ -79,7 +79,8 @@ public class DungeonTests
 	}
 
 	// Inside a battle level its guide shows the time left, the players the server counts, the
-	// level's drops (in their quality's frame) and its first stage (the level's time triggers); its exit shows the settlement popup, whose exit leaves the level.
+	// level's drops (in their quality's frame) and its first stage (the level's time triggers); its exit shows the settlement popup, whose exit leaves the level;
+	// entered again, its drop slots are made anew.
 	[Fact]
 	public void TheBattleGuideShowsInsideAndItsExitLeavesThroughTheSettlement()
 	{
@@ -103,6 +104,11 @@ public class DungeonTests
 			Click(tip.gameObject, "btn_exit");
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 			Assert.False(g.IsShow());
+
+			// Entered again, the guide shows its two drop slots alone, not beside the first entry's.
+			GameDataManager.levelData.enter_scritp(101, 0, 1, false, 0, false, 0);
+			Assert.True(Online.Pump(() => g.IsShow()));
+			Assert.Equal(2, g._battleGuide.ItemParent.childCount);
 		}
 	}
 

@@ -157,14 +157,14 @@ public class TeamTests
 	}
 
 	/// <summary>
-	/// A team of three led by the first peer: the player and the other peer say yes to the ready
-	/// check, and the leader enters the wolf den; the level's id.
+	/// A team of three led by the first peer: the player and the other peer (level 1) say yes to the
+	/// ready check, and the leader enters the wolf den; the level's id.
 	/// </summary>
 	static uint EnterWithTheLeader(Online on, List<Iclient_requst> lea, List<Iclient_requst> mo)
 	{
 		new GameObject("MapManager").AddComponent<MapManager>();
 		on.Peer("lea", 20, lea);
-		on.Peer("mo", 20, mo);
+		on.Peer("mo", 1, mo);
 		c2s_create_team create = new c2s_create_team();
 		create.ltpid = 101;
 		create.diff = 1;
@@ -247,11 +247,39 @@ public class TeamTests
 			Assert.True(Online.Pump(() => tip.gameObject.activeSelf));
 			Assert.StartsWith("경험치：200\n", tip.contentLabel.text);
 			Assert.True(Online.Pump(() => { lock (mo) return mo.Exists(m => m is s2c_lvl_fin); }));
+			// The other member's level-up (1 to 2) shows on the player's HUD row of that member, and
+			// on its row of the team screen.
+			template_main_team moRow = System.Array.Find(GUIManager.MainGUIPanel.hasTeamList, r => r.data != null && r.data.name == "mo");
+			Assert.True(Online.Pump(() => moRow.PlayerLevel.text == "Lv.2"));
+			GUIManager.Teampanel.ShowPad(true, 1);
+			Assert.Contains(GUIManager.Teampanel._teamMemberArr, r => r.PlayerName.text == "mo" && r.PlayerLevel.text == "Lv.2");
+		}
+	}
+
+	// A team made without a goal (on a tab above the player's level): the wolf den's tab offers to
+	// add it, and the add, once confirmed, makes it the team's goal (its enter button shows).
+	[Fact]
+	public void AGoalAddedToATeamWithoutOne()
+	{
+		using (Online on = new Online("zed", 1))
+		{
+			TeamScript ts = GUIManager.Teampanel;
+			ts.ShowPad(true, 1);
+			UICamera.Tap(ts.transform.Find("btn_baoshifb").gameObject);
+			UICamera.Tap(ts.CreatTeamBtn);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.selfHasTeam));
+			UICamera.Tap(ts.transform.Find("btn_expfb").gameObject);
+			Assert.True(ts.AddGoalBtn.activeSelf);
+			UICamera.Tap(ts.AddGoalBtn);
+			UICamera.Tap(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(Online.Pump(() => ts.enterCopyBtn.activeSelf));
+			Assert.False(ts.AddGoalBtn.activeSelf);
 		}
 	}
 
 	// In a team, the team screen shows the team's member rows and no list of other teams; a member
-	// who leaves leaves an empty row (no name shown).
+	// who leaves leaves an empty row (no name shown); the player's own leave resets the open screen
+	// (create again, no leave or recruit button).
 	[Fact]
 	public void TeamScreenShowsTheOwnTeamAndEmptiesALeaversRow()
 	{
@@ -269,6 +297,12 @@ public class TeamTests
 			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 1));
 			Assert.False(ts._teamMemberArr[1].PlayerName.gameObject.activeInHierarchy);
 			Assert.True(ts._teamMemberArr[0].PlayerName.gameObject.activeInHierarchy);
+
+			// The player leaves too, told of the own removal: the open screen offers create again.
+			UICamera.Tap(ts.QuitTeamBtn);
+			UICamera.Tap(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(Online.Pump(() => ts.CreatTeamBtn.activeSelf));
+			Assert.False(ts.QuitTeamBtn.activeSelf || ts.recruitBtn.activeSelf);
 		}
 	}
 
