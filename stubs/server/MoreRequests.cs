@@ -87,15 +87,17 @@ namespace ServerStandIn
 						lock (side)
 							team.members.Remove(k.cid);
 						side.PlayerOf(side.server.FindChar(k.cid)).tid = 0;
+						s2c_rmv_teammate rmv = new s2c_rmv_teammate();
+						rmv.cid = k.cid;
 						Session out_s = side.Online(k.cid);
 						if (out_s != null)
 						{
 							s2c_team_mates none = new s2c_team_mates();
 							none.mates = new List<team_teammate>();
 							out_s.Send(none);
+							// The kicked player learns of its own removal (its team screen is reset).
+							out_s.Send(rmv);
 						}
-						s2c_rmv_teammate rmv = new s2c_rmv_teammate();
-						rmv.cid = k.cid;
 						foreach (Session s in OnlineOf(team.members))
 						{
 							s.Send(rmv);

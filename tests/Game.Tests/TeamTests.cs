@@ -307,7 +307,7 @@ public class TeamTests
 	}
 
 	// Another player's team for the wolf den: the team screen on that dungeon lists it, so does the
-	// "find a team" list, whose row's join button joins it.
+	// "find a team" list, whose row's join button joins it; the leader's kick resets the player's screen.
 	[Fact]
 	public void OthersTeamListedAndJoinedFromTheList()
 	{
@@ -331,6 +331,13 @@ public class TeamTests
 			UICamera.Tap(list.listPos.GetComponentInChildren<teamItem>().addBtn);
 			Assert.True(Online.Pump(() => HudRows().Count == 2));
 			Assert.Equal("sam", HudRows()[0]);
+
+			// The leader kicks the player: its open team screen offers create again.
+			c2s_kick_team_member kick = new c2s_kick_team_member();
+			kick.cid = PlayerManager.characterInfo.cid;
+			on.PeerSend(0, kick);
+			Assert.True(Online.Pump(() => ts.CreatTeamBtn.activeSelf));
+			Assert.False(ts.QuitTeamBtn.activeSelf);
 		}
 	}
 
