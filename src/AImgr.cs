@@ -25,10 +25,11 @@ public class AImgr : MonoBehaviour
 
 	private AIAct _act;
 	private bool _autoGame;
-	// The walk in progress: its goal cell, and when a stalled walk is taken up again.
+	// The walk in progress: its goal cell, the map it started on, and when a stalled walk is taken up again.
 	private bool _walking;
 	private int _walkX;
 	private int _walkY;
+	private uint _walkMap;
 	private float _nextWalk;
 	private float _nextCast;
 	private AIStateDefault _defaultState;
@@ -43,6 +44,8 @@ public class AImgr : MonoBehaviour
 	private int _routeY;
 	private bool _routeFast;
 	private Action _routeArrive;
+	// Set by a map change: the route goes on at the next Update, once the player stands at the landing.
+	private bool _routeResume;
 
 	public void SetInst(BaseController bc)
 	{
@@ -172,7 +175,8 @@ public class AImgr : MonoBehaviour
 	}
 
 	/// <summary>Locomotor: the walk ended on _curStop (or a stop with nothing left to walk). Its check
-	/// while the player still runs (PlayController.Update, every half second) is no arrival.</summary>
+	/// while the player still runs (PlayController.Update, every half second) is no arrival, nor for the
+	/// route the end of a walk started on another map (its portal taken on the way).</summary>
 	public void onReachPos()
 	{
 		if (inst.ObState == ObjectState.Run)
@@ -185,21 +189,19 @@ public class AImgr : MonoBehaviour
 		{
 			_act.OnReachPos(this);
 		}
-		if (_hasRoute && MapManager.Instance != null && MapManager.Instance.currentId == _routeMap)
+		if (_hasRoute && _walkMap == _routeMap && MapManager.Instance != null && MapManager.Instance.currentId == _routeMap)
 		{
 			ArriveRoute();
 		}
 	}
 
-	/// <summary>A map change finished: the travel goes on from the new map.</summary>
+	/// <summary>A map change finished: the travel goes on from the new map, from the landing where
+	/// SystemManager places the player after this call.</summary>
 	public void onMapChangeFin()
 	{
 		_crossPoints.Clear();
 		_isCrossing = false;
-		if (_hasRoute && !_routeFast)
-		{
-			ContinueRoute();
-		}
+		_routeResume = _hasRoute && !_routeFast;
 	}
 
 	/// <summary>The map of a fast travel has loaded: the rest is walked.</summary>
@@ -311,6 +313,7 @@ public class AImgr : MonoBehaviour
 		_walking = true;
 		_walkX = x;
 		_walkY = y;
+		_walkMap = MapManager.Instance.currentId;
 		StartWalk();
 	}
 
@@ -364,6 +367,14 @@ public class AImgr : MonoBehaviour
 			return;
 		}
 		idle();
+		if (_routeResume)
+		{
+			_routeResume = false;
+			if (_hasRoute)
+			{
+				ContinueRoute();
+			}
+		}
 		if (_walking && inst.ObState == ObjectState.Idel && Time.time >= _nextWalk)
 		{
 			StartWalk();

@@ -103,18 +103,10 @@ public class WorldMapTests
 		// The config manager checks the map's files before a map change is asked for.
 		new GameObject("LoadConfigManager").AddComponent<LoadConfigManager>();
 		LoadConfigManager.svrGeneralConfig.LoadGeneralConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(server, "general.xml"))));
-		PlayController player = PlayController.Instance;
-		// The spawned player (PlayController._Spawn, the map entry's).
-		player.CacheTrans = player.transform;
-		player.IsInitial = player.isModelSpawnedOver = true;
-		player.components.aiMgr.SetInst(player);
 		PlayerManager.characterInfo.iid = 7;
 		PlayScene.Receive(new s2c_lvl_up { iid = 7, level = 1 });
-		player.components.attr = new Nordarix.AttributeInfo(player);
-		player.components.attr.SetPlayerAttribValue(PlayerManager.characterInfo);
-		Locomotor walk = player.gameObject.AddComponent<Locomotor>();
-		player.components.locomotor = walk;
-		walk.SetEntityScript(player);
+		PlayController player = SpawnedPlayer();
+		Locomotor walk = player.components.locomotor;
 		// The town's portal to the forest (level 5), where the player stands.
 		mapInfo town = new mapInfo();
 		town.Link.Add(new LinkInfo { goto_pos = 2, x = 3, y = 3 });
@@ -133,6 +125,52 @@ public class WorldMapTests
 		player.CacheTrans.position = Vector3.zero;
 		walk._onReachPos(true);
 		Assert.Equal(1u, PlayScene.Last<c2s_begin_change_map>().gto);
+	}
+
+	// A route to the forest whose portal is taken on the way: the walk to the portal goes on once
+	// the forest is in, and its end there is no arrival; the route goes on from the landing, where
+	// the map change puts the player after telling the route, to its point.
+	[Fact]
+	public void ARouteGoesOnFromTheLandingWhenItsPortalIsTakenOnTheWay()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		// The maps' overview the route's way is found in (its map files' queue is not started).
+		new GameObject("DLManager").AddComponent<DLManager>();
+		LoadConfigManager.svrMapConfig.LoadMapsConfig(ConfigBuilder.BuildMaps(File.ReadAllBytes(Path.Combine(Application.streamingAssetsPath, "..", "server", "maps.xml"))));
+		PlayController player = SpawnedPlayer();
+		MapManager map = MapManagerPathTests.NewMap(8, 8);
+		map.currentId = 1;
+		map._mapInfo.Link.Add(new LinkInfo { goto_pos = 2, x = 3, y = 3 });
+		player.CacheTrans.position = new Vector3(6, 0, 6);
+		AImgr ai = player.components.aiMgr;
+		ai.SetRoute(2, 3, 3, false, null);
+		// The forest's map change is in (no portal at hand there) while the walk goes on to 3,3.
+		map.currentId = 2;
+		map._mapInfo.Link.Clear();
+		Assert.True(Online.Pump(() => player.ObState == ObjectState.Idel && player.CacheTrans.position == new Vector3(3, 0, 3)));
+		Assert.True(ai.HasRoute());
+		// The map change's end (SystemManager): the route told, then the player put at the landing.
+		ai.onMapChangeFin();
+		player.CacheTrans.position = new Vector3(1, 0, 1);
+		Assert.True(Online.Pump(() => !ai.HasRoute()));
+		Assert.Equal(new Vector2(3, 3), new Vector2(player.CacheTrans.position.x, player.CacheTrans.position.z));
+	}
+
+	// The spawned player (PlayController._Spawn, the map entry's): its unit, attributes and walk.
+	static PlayController SpawnedPlayer()
+	{
+		PlayController player = PlayController.Instance;
+		player.CacheTrans = player.transform;
+		player.MainObject = player.gameObject;
+		player.IsInitial = player.isModelSpawnedOver = true;
+		player.components.aiMgr.SetInst(player);
+		player.components.attr = new Nordarix.AttributeInfo(player);
+		player.components.attr.SetPlayerAttribValue(PlayerManager.characterInfo);
+		player.components.locomotor = player.gameObject.AddComponent<Locomotor>();
+		player.components.locomotor.SetEntityScript(player);
+		player.AnimState = player.gameObject.AddComponent<Nordarix.AnimStateHelper>();
+		return player;
 	}
 }
 

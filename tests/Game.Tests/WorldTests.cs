@@ -8,7 +8,7 @@ using Xunit;
 public class MapManagerPathTests
 {
 	// A w x h map whose listed cells (x, y pairs) carry the terrain block bit (bit 12).
-	static MapManager NewMap(int w, int h, params int[] blocked)
+	internal static MapManager NewMap(int w, int h, params int[] blocked)
 	{
 		MapManager mm = new GameObject("map").AddComponent<MapManager>();
 		mapInfo info = new mapInfo();
