@@ -106,6 +106,14 @@ public class MonsterController : BaseController
 			GUIManager.headsDisplay.Updatemonstertalkpos(this);
 	}
 
+	/// <summary>Taken off the map, it takes its speech bubble with it (its LateUpdate runs no more).</summary>
+	public override void RemoveFromScene()
+	{
+		base.RemoveFromScene();
+		if (Cantalk && GUIManager.headsDisplay)
+			GUIManager.headsDisplay.Updatemonstertalkpos(this);
+	}
+
 	/// <summary>Killed: it falls, and after delay seconds its body leaves the map.</summary>
 	public override void OnDeath(int dieType, float delay, BaseController src)
 	{

@@ -159,6 +159,31 @@ public class HealthTests
 
 [FreshGame]
 [Collection("play")]
+public class MonsterSpeechTests
+{
+	// A speaking monster taken off the map at a map change (MonsterManager's clear) takes its
+	// speech bubble with it.
+	[Fact]
+	public void LeavingTheMapTakesAMonstersSpeechBubble()
+	{
+		PlayScene.Build();
+		PlayerManager.characterInfo.level_ = 1;
+		MonsterController wolf = new GameObject("monster_1").AddComponent<MonsterController>();
+		wolf.IID = 1;
+		wolf.mid = 2001;
+		wolf.Cantalk = true;
+		wolf.CacheTrans = wolf.transform;
+		MonsterManager.Instance.AddMonster(wolf);
+		GUIManager.headsDisplay.MonsterSpeak(wolf, true);
+		GameObject bubble = GUIManager.headsDisplay.monsterSpeak.transform.parent.gameObject;
+		Assert.True(bubble.activeInHierarchy);
+		MonsterManager.Instance.Dispose();
+		Assert.False(bubble.activeInHierarchy);
+	}
+}
+
+[FreshGame]
+[Collection("play")]
 public class EffectOverlayTests
 {
 	// The camp choice's effect runs its timeline to the end: the camp's sprite, the burst at 1.7 s,
