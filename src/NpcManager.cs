@@ -30,7 +30,7 @@ public class NpcManager : MonoBehaviour
 		_mapNpcs.Add(npc);
 	}
 
-	/// <summary>Spawns the listed NPCs not spawned yet.</summary>
+	/// <summary>Spawns the listed NPCs not spawned yet, each on its map cell (a cell is a unit of the world).</summary>
 	public void CheckSapwnNpc()
 	{
 		for (int i = 0; i < _mapNpcs.Count; i++)
@@ -40,7 +40,7 @@ public class NpcManager : MonoBehaviour
 				continue;
 			NPCInfo info = new NPCInfo();
 			info.nid = m.nid;
-			info.pos = APP.GetGamePos(new Vector3(m.x, 0f, m.y));
+			info.pos = new Vector3(m.x, 0f, m.y);
 			info.nr = m.nr;
 			info.ctm = m.ctm;
 			info.dis_tm = m.dis_tm;

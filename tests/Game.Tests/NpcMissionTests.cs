@@ -38,19 +38,39 @@ public class NpcMissionTests
 	public void LeavingTheMapFreesItsNpcsHeadLabels()
 	{
 		PlayScene.Build();
-		NpcManager npcs = new UnityEngine.GameObject("npcs").AddComponent<NpcManager>();
-		npcs.AddNPC(new Map_npcInfo { nid = 1001, x = 2, y = 2 });
-		npcs.CheckSapwnNpc();
-		BaseController elder = null;
-		for (int i = 0; i < 100 && (elder == null || elder.mHeadInfoIndex < 0); i++)
-		{
-			UnityEngine.PlayerLoop.Step(1);
-			elder = npcs.GetNpc(1001);
-		}
+		BaseController elder = Spawned(new Map_npcInfo { nid = 1001, x = 2, y = 2 });
 		UILabel label = GUIManager.headsDisplay.mHeadInfos[elder.mHeadInfoIndex].mLabelName;
 		Assert.Contains("Elder", label.text);
 		MapManager.Instance.DestroyAllControllers();
 		Assert.Equal("", label.text);
+	}
+
+	// A map's NPC stands on its cell: for a player beside it, far from the map's corner, its model
+	// stays shown (and its head label with it).
+	[Fact]
+	public void AMapsNpcStandsOnItsCell()
+	{
+		PlayScene.Build();
+		PlayController.Instance.CoreModel = new UnityEngine.GameObject("model");
+		PlayController.Instance.CoreModel.transform.position = new UnityEngine.Vector3(11, 0, 3);
+		BaseController marshal = Spawned(new Map_npcInfo { nid = 7202, x = 10, y = 2 });
+		UnityEngine.PlayerLoop.Step(30);
+		Assert.True(marshal.CoreModel.activeSelf);
+	}
+
+	// The map's NPC npc, spawned with its head label.
+	static BaseController Spawned(Map_npcInfo npc)
+	{
+		NpcManager npcs = new UnityEngine.GameObject("npcs").AddComponent<NpcManager>();
+		npcs.AddNPC(npc);
+		npcs.CheckSapwnNpc();
+		BaseController spawned = null;
+		for (int i = 0; i < 100 && (spawned == null || spawned.mHeadInfoIndex < 0); i++)
+		{
+			UnityEngine.PlayerLoop.Step(1);
+			spawned = npcs.GetNpc(npc.nid);
+		}
+		return spawned;
 	}
 
 	// With no mission left to give, the Elder's dialog lists his dungeon (its entries left) and its button turns to the entry.
