@@ -2,8 +2,8 @@
 // the PK mode (told to everyone online), the camp (chosen once), movement, and the map's monsters
 // (maps.xml mon) striking back at a player who casts a skill on their map outside levels; the view:
 // players on one map, line and level run see each other enter, move and leave. A portal's map
-// change lands the player at its link's to_x, to_y; the moves sent on the old map after it are not
-// taken, and a change to the map the player is on changes nothing.
+// change lands the player at its link's to_x, to_y; the moves the client stamped before the change was
+// sent (on the old map) are not taken, and a change to the map the player is on changes nothing.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -26,8 +26,10 @@ namespace ServerStandIn
 			int hurt, spentMp;
 			/// <summary>Set at a death: the respawn in town once the prompt's time runs out.</summary>
 			System.Threading.Timer deathTimer;
-			/// <summary>Set at a portal's landing until a move from the landing spot shows the client on the new map.</summary>
+			/// <summary>Set at a portal's landing (landingTm: when it was sent, the server's clock in ms as moves
+			/// stamp it) until a move stamped after it shows the client on the new map.</summary>
 			bool landing;
+			uint landingTm;
 
 			/// <summary>
 			/// A cast outside levels on a map with monsters draws the first one's strike: its atk
@@ -158,6 +160,7 @@ namespace ServerStandIn
 							y = U(link, "to_y") * 100;
 						}
 						landing = true;
+						landingTm = (uint)DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 						Console.WriteLine("[server] " + ch.name + " lands on map " + mapid + " at " + x / 100 + "," + y / 100);
 						SendMap();
 						return true;
@@ -205,9 +208,10 @@ namespace ServerStandIn
 						Send(res);
 						return true;
 					case c2s_move mv:
-						// After a portal's landing, moves the client sent on the old map (before it had the
-						// change) are not taken: its first move on the new map starts at the landing spot.
-						if (landing && (Math.Abs((long)mv.frm_x - x) > 10 || Math.Abs((long)mv.frm_y - y) > 10))
+						// After a portal's landing, moves the client stamped before the change was sent (on the
+						// old map) are not taken; those stamped after it are the new map's, wherever they start
+						// (the client tells nothing once it has loaded the new map).
+						if (landing && (int)(mv.start_tm - landingTm) <= 0)
 						{
 							Console.WriteLine("[server] " + ch.name + "'s move to " + mv.to_x / 100 + "," + mv.to_y / 100 + " from the old map not taken");
 							return true;

@@ -197,8 +197,9 @@ public class MapChangeTests
 	}
 
 	// Standing on the town's portal the client asks for the forest again and walks on before the
-	// change reaches it: neither is taken (a line change then puts the player where it landed, with
-	// no other map change before it); the first move from the landing spot is.
+	// change reaches it (the move stamped before it): neither is taken (a line change then puts the
+	// player where it landed, with no other map change before it); a move made on the forest is,
+	// wherever the client has walked since the landing.
 	[Fact]
 	public void TheOldMapsRequestsAfterALandingAreNotTaken()
 	{
@@ -206,14 +207,15 @@ public class MapChangeTests
 		{
 			List<s2c_ret_map_change> maps = new List<s2c_ret_map_change>();
 			NetSocket.MessageHandler.handlers[new s2c_ret_map_change().msg_type_] = m => maps.Add((s2c_ret_map_change)m);
+			uint onTheTown = (uint)NetSocket.Connection.cur_server_ms_tm - 1000;
 			MsgManager.instance.reqChangeMap(2);
 			Assert.True(Online.Pump(() => maps.Count == 1));
 			MsgManager.instance.reqChangeMap(2);
-			NetworkManager.ClientHandle.Send(new c2s_move { frm_x = 300, frm_y = 300, to_x = 400, to_y = 400 });
+			NetworkManager.ClientHandle.Send(new c2s_move { frm_x = 300, frm_y = 300, to_x = 400, to_y = 400, start_tm = onTheTown });
 			NetworkManager.ClientHandle.Send(new c2s_change_line { idx = 1 });
 			Assert.True(Online.Pump(() => maps.Count >= 2));
 			Assert.Equal(new[] { 2u, 1u, 200u, 200u }, new[] { maps[1].mapid, maps[1].gpid, maps[1].x, maps[1].y });
-			NetworkManager.ClientHandle.Send(new c2s_move { frm_x = 200, frm_y = 200, to_x = 300, to_y = 200 });
+			NetworkManager.ClientHandle.Send(new c2s_move { frm_x = 250, frm_y = 200, to_x = 300, to_y = 200, start_tm = (uint)NetSocket.Connection.cur_server_ms_tm });
 			NetworkManager.ClientHandle.Send(new c2s_change_line { idx = 0 });
 			Assert.True(Online.Pump(() => maps.Count == 3));
 			Assert.Equal(new[] { 300u, 200u }, new[] { maps[2].x, maps[2].y });
