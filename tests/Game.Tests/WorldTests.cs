@@ -8,7 +8,7 @@ using Xunit;
 public class MapManagerPathTests
 {
 	// A w x h map whose listed cells (x, y pairs) carry the terrain block bit (bit 12).
-	static MapManager NewMap(int w, int h, params int[] blocked)
+	internal static MapManager NewMap(int w, int h, params int[] blocked)
 	{
 		MapManager mm = new GameObject("map").AddComponent<MapManager>();
 		mapInfo info = new mapInfo();
@@ -154,6 +154,31 @@ public class HealthTests
 
 		Assert.Equal(50, bar.hp);
 		Assert.Equal(0.25f, bar.hpSlider.value);
+	}
+}
+
+[FreshGame]
+[Collection("play")]
+public class MonsterSpeechTests
+{
+	// A speaking monster taken off the map at a map change (MonsterManager's clear) takes its
+	// speech bubble with it.
+	[Fact]
+	public void LeavingTheMapTakesAMonstersSpeechBubble()
+	{
+		PlayScene.Build();
+		PlayerManager.characterInfo.level_ = 1;
+		MonsterController wolf = new GameObject("monster_1").AddComponent<MonsterController>();
+		wolf.IID = 1;
+		wolf.mid = 2001;
+		wolf.Cantalk = true;
+		wolf.CacheTrans = wolf.transform;
+		MonsterManager.Instance.AddMonster(wolf);
+		GUIManager.headsDisplay.MonsterSpeak(wolf, true);
+		GameObject bubble = GUIManager.headsDisplay.monsterSpeak.transform.parent.gameObject;
+		Assert.True(bubble.activeInHierarchy);
+		MonsterManager.Instance.Dispose();
+		Assert.False(bubble.activeInHierarchy);
 	}
 }
 
