@@ -68,4 +68,28 @@ public class RemotePlayerTests
 			Assert.False(PlayerManager.Instance.Recipients.ContainsKey(rc.IID));
 		}
 	}
+
+	// Another player's name takes its relation's colour (name colour rows 1-3): another player's, a
+	// teammate's (not an enemy's red), an enemy's under the PK mode that marks everyone.
+	[Fact]
+	public void NamesTakeTheColourOfTheirRelation()
+	{
+		using (Online o = new Online("gil", 10))
+		{
+			new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			uint bob = o.Peer("bob", 12, new List<Iclient_requst>());
+			RemotePlayerManager m = RemotePlayerManager.Instance;
+			RemotePlayerController rc = null;
+			Assert.True(Online.Pump(() => m.get_iid_by_cid(bob) != 0 && (rc = m.RemotePlayerControllers[m.get_iid_by_cid(bob)]).IsValid()));
+			UILabel name = GUIManager.headsDisplay.mHeadInfos[rc.mHeadInfoIndex].mLabelName;
+			Assert.Equal("[00ff00]bob[-]", name.text);
+			GameDataManager.teamData.set_team(1, o.cid, new List<team_teammate> { new team_teammate { cid = o.cid }, new team_teammate { cid = bob } });
+			GUIManager.headsDisplay.OnAllianceChanged(rc);
+			Assert.Equal("[00ccff]bob[-]", name.text);
+			GameDataManager.teamData.set_team(0, 0, null);
+			PlayerManager.characterInfo.SetPKState(1);
+			GUIManager.headsDisplay.OnAllianceChanged(rc);
+			Assert.Equal("[ff0000]bob[-]", name.text);
+		}
+	}
 }
