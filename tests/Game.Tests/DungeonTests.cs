@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using NetSocket;
 using NetSocket.Request;
@@ -391,6 +392,28 @@ public class DungeonTests
 			Assert.True(Online.Pump(() => !inView.ContainsKey(mons[0].iid)));
 			Assert.False(PlayerManager.Instance.Recipients.ContainsKey(mons[0].iid));
 			Assert.True(inView[mons[1].iid].IsValid());
+		}
+	}
+
+	// The camp war (its time window widened on the stand-in for the test) shows the battle guide
+	// inside: the players the server counts and the time left; its exit leaves through the settlement.
+	[Fact]
+	public void TheCampWarShowsTheBattleGuideAndItsExitLeaves()
+	{
+		using (Online o = SignIn("marshal", 30))
+		{
+			GameSide game = (GameSide)typeof(StandInServer).GetField("game", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o.srv);
+			game.Conf("level", "//lvl[@tpid='501']/tmchk/dtb").SetAttribute("h", "0");
+			game.Conf("level", "//lvl[@tpid='501']/tmchk/dtb").SetAttribute("min", "0");
+			game.Conf("level", "//lvl[@tpid='501']/tmchk/dte").SetAttribute("h", "24");
+			CopyGuidePanel g = GUIManager.CopyGuidePanel;
+			GameDataManager.levelData.enter_scritp(501, 0, 1, false, 0, false, 0);
+			Assert.True(Online.Pump(() => g._battleGuide.personNum.text == "1"));
+			Assert.True(g.IsShow() && g.Battle.activeInHierarchy);
+			Assert.Matches("^00:(10:00|09:..)$", g._battleGuide.timeLabel.text);
+			Click(g._battleGuide.gameObject, "btn_exit");
+			Click(UIToolTipManager.Instance.Toolsettlementtip.gameObject, "btn_exit");
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 		}
 	}
 }
