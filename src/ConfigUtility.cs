@@ -5,11 +5,13 @@ using Cross;
 /// The time checks (tmchk) of the server configs: an entry opens on days optm..cltm counted from
 /// the server's opening day (cb_optm..cb_cltm from the merge day, if any), both included, and
 /// within each such day from dtb to dte ({h, min, s}); a check of several entries passes when
-/// one of them does. Times are server seconds.
+/// one of them does. Times are server seconds; days and hours are the game's (KST, as
+/// TimerManager.createByYMDHMS counts them).
 /// </summary>
 public static class ConfigUtility
 {
     const long Day = 86400;
+    const long Kst = 9 * 3600;
 
     public static bool check_tm(long curTm, Variant tmchk, long firstTm, long combTm)
     {
@@ -41,7 +43,7 @@ public static class ConfigUtility
             long begin = tmchks[i].ContainsKey("dtb") ? day_secs(tmchks[i]["dtb"]) : 0;
             for (int d = 0; d <= 7; d++)
             {
-                long start = curTm - curTm % Day + d * Day + begin;
+                long start = curTm - (curTm + Kst) % Day + d * Day + begin;
                 if (start > curTm && in_tm(start, tmchks[i], firstTm, combTm))
                 {
                     if (next == 0 || start < next)
@@ -57,6 +59,7 @@ public static class ConfigUtility
 
     static bool in_tm(long tm, Variant chk, long firstTm, long combTm)
     {
+        tm += Kst;
         bool cb = chk.ContainsKey("cb_optm");
         if (cb || chk.ContainsKey("optm"))
         {
@@ -65,6 +68,7 @@ public static class ConfigUtility
             {
                 return false;
             }
+            baseTm += Kst;
             long day = (tm - tm % Day - (baseTm - baseTm % Day)) / Day;
             if (day < chk[cb ? "cb_optm" : "optm"]._long)
             {

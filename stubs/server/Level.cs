@@ -226,12 +226,12 @@ namespace ServerStandIn
 			}
 
 			/// <summary>
-			/// Whether one of a level's time windows (tmchk: dtb to dte, in the server's time of day, as the
-			/// client's NPC dialog reads them) is open now.
+			/// Whether one of a level's time windows (tmchk: dtb to dte, in the game's time of day, KST, as
+			/// the client's NPC dialog reads them) is open now.
 			/// </summary>
 			static bool InWindow(XmlElement conf)
 			{
-				uint now = Now() % 86400;
+				uint now = (Now() + 9 * 3600) % 86400;
 				foreach (XmlElement chk in conf.SelectNodes("tmchk"))
 				{
 					if (now >= DaySecs(chk["dtb"]) && now < DaySecs(chk["dte"]))

@@ -333,6 +333,25 @@ public class EventsTests
 		}
 	}
 
+	// A war's hours (level.xml tmchk) are the game's time, KST: on a morning the camp war tab
+	// announces the war at 20:30 as written, and at 20:45 its level is open.
+	[Fact]
+	public void WarHoursAreReadInTheGamesTime()
+	{
+		using (Online on = new Online("kai", 30))
+		{
+			Configs();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			long midnight = ((NetSocket.Connection.local_tm / 1000 + 9 * 3600) / 86400 * 86400 - 9 * 3600) * 1000;
+			NetSocket.Connection.server_tm_diff_s = midnight + 10 * 3600000 - NetSocket.Connection.local_tm;
+			hall.ShowPad(true, 3);
+			Assert.EndsWith(" 20:30", hall.WarTime.text);
+			NetSocket.Connection.server_tm_diff_s = midnight + (20 * 60 + 45) * 60000 - NetSocket.Connection.local_tm;
+			Assert.False(UIUtility.IsLvlClosed(LoadConfigManager.svrLevelConfig.get_level_data(501)["tmchk"]._arr));
+			NetSocket.Connection.server_tm_diff_s = 0;
+		}
+	}
+
 	// A fight starts the arena's cooldown: the hall counts it down locked (red) and an attack is
 	// refused; clearing it costs a gem a minute left and unlocks the attacks.
 	[Fact]
@@ -434,8 +453,8 @@ public class EventsTests
 	}
 
 	// The camp war's and the world battle's go (issue 47) take the player to their NPCs (7202, 7203),
-	// whose dialogs open on arrival: within the war's time window (level.xml tmchk, the server's time
-	// of day) the dialog offers it and its entry enters it; outside, nothing is offered and the entry
+	// whose dialogs open on arrival: within the war's time window (level.xml tmchk, the game's time
+	// of day, KST) the dialog offers it and its entry enters it; outside, nothing is offered and the entry
 	// is refused with the time's tip.
 	[Fact]
 	public void CampWarAndWorldBattleAreEnteredAtTheirNpcsInTheirWindows()
