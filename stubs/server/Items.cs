@@ -1,6 +1,7 @@
 // Server stand-in, the temporary warehouse: a new character finds general.xml's <tempware> items in
-// it (as rewards that did not fit the bag); the list is sent on asking, an item taken goes into the
-// bag, and a sort orders the list by item template. Trial items: a mission's accept lends them for a time.
+// it (as rewards that did not fit the bag), each with its items.xml quality; the list is sent on
+// asking, an item taken goes into the bag, and a sort orders the list by item template. Trial
+// items: a mission's accept lends them for a time.
 // A used item gives what its conf holds.
 using System;
 using System.Collections.Generic;
@@ -59,6 +60,7 @@ namespace ServerStandIn
 						it.id = me.nextItemId++;
 						it.tpid = U(e, "tpid");
 						it.cnt = U(e, "cnt");
+						it.qual = U(side.Conf("items", "//item[@id='" + it.tpid + "']/conf"), "qual");
 						me.temp.Add(it);
 					}
 				}

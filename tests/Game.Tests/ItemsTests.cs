@@ -146,9 +146,9 @@ public class ItemsTests
 		Assert.DoesNotContain(PlayScene.Sent(), r => r is c2s_use_item);
 	}
 
-	// The warehouse's gift bag and exp scrolls, taken into the bag, are used from their corner
-	// notices: the gift bag gives what its item config holds (two MP potions, a book page), each
-	// scroll a skill point.
+	// The warehouse's items in their quality's frames; its gift bag and exp scrolls, taken into the
+	// bag, are used from their corner notices: the gift bag gives what its item config holds (two MP
+	// potions, a book page), each scroll a skill point.
 	[Fact]
 	public void UsedItemsGiveWhatTheirConfigHolds()
 	{
@@ -160,6 +160,9 @@ public class ItemsTests
 			GUIManager.BagPanel.ShowPad(true);
 			PlayScene.Click(GUIManager.BagPanel, "btn_tempware");
 			Assert.True(Online.Pump(() => ware.numLab.text == "4/250"));
+			// Each in its quality's frame (items.xml: the potion 1, the others 2).
+			Assert.Equal("qual_1", ware.Items[0].frame.spriteName);
+			Assert.Equal("qual_2", ware.Items[3].frame.spriteName);
 			PlayScene.Click(ware, "btn_all");
 			UIToolRightBottonTip tip = UIToolTipManager.Instance.ToolRightBottonTip;
 			Assert.True(Online.Pump(() => tip.Name.text.EndsWith("Gift bag")));
