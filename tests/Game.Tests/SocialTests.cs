@@ -303,9 +303,9 @@ public class SocialTests
 		}
 	}
 
-	// The HUD's marriage button for an unmarried player opens the proposal page (its ring); a
-	// friend's row proposes through it; once the friend agrees, the button opens the couple page
-	// at the bond's level.
+	// The HUD's marriage button for an unmarried player opens the proposal page (its ring's name, icon
+	// and quality's frame); a friend's row proposes through it; once the friend agrees, the button
+	// opens the couple page at the bond's level.
 	[Fact]
 	public void MarriagePageProposesThenShowsTheCouple()
 	{
@@ -314,9 +314,14 @@ public class SocialTests
 			List<Iclient_requst> max = new List<Iclient_requst>();
 			uint m = on.Peer("max", 48, max);
 			MarryPanel mp = GUIManager.MarryPanel;
+			LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(System.IO.File.ReadAllBytes(System.IO.Path.Combine(on.srv.DataDir, "items.xml"))));
 			mp.ShowPad(true, 0);
 			Assert.True(mp._getMarryPage.gameObject.activeSelf);
-			Assert.True(mp._getMarryPage.Rings[0].gameObject.activeSelf);
+			MarryRingitem ring = mp._getMarryPage.Rings[0];
+			Assert.True(ring.gameObject.activeSelf);
+			Assert.Equal("금 반지", ring.ringName.text);
+			Assert.Equal("icon_ring_gold", ring.ringItem.icon.spriteName);
+			Assert.Equal("qual_3", ring.ringItem.frame.spriteName);
 			mp.ShowPad(false);
 
 			GameDataManager.buddyData.add_buddy(m, 1);
