@@ -81,6 +81,11 @@ static class GuildViews
 		Object.DestroyImmediate(member.funpage.gameObject);
 		clanmemberfun fun = Program.Child(memberPage, "memberFun").AddComponent<clanmemberfun>();
 		member.funpage = fun;
+		// Each page's name label goes in its page, hidden with it.
+		fun.leaderPageNameLabel.transform.parent = fun.LeaderPage.transform;
+		fun.appointNameLabel.transform.parent = fun.appointPage.transform;
+		fun.memberNameLabel.transform.parent = fun.MemberPage.transform;
+		fun.secNameLabel.transform.parent = fun.secondLeaderpage.transform;
 		Program.Button(member.FUNbtn, new EventDelegate(member, "OpenFnnctionBtn"));
 		Program.Button(fun.background, new EventDelegate(fun, "close"));
 		Program.Button(Program.Child(fun.LeaderPage, "btn_kick"), new EventDelegate(fun, "kickMember"));

@@ -100,8 +100,9 @@ public class GuildTests : System.IDisposable
 	}
 
 	// The guild list: a row a guild, joinable ones green; after joining, the my-guild page (name,
-	// leader, members against the level's cap, offices) and a member row each; a member put out
-	// leaves the rows.
+	// leader, members against the level's cap, offices) and a member row each; a member's actions
+	// (the leader's page, its offices' page) name him, and their names close with them; a member put
+	// out leaves the rows.
 	[Fact]
 	public void GuildListThenMyGuildAndMemberRows()
 	{
@@ -127,6 +128,14 @@ public class GuildTests : System.IDisposable
 		List<clanMemberinfo> members = Shown<clanMemberinfo>(p);
 		Assert.Equal(2, members.Count);
 		Assert.Equal("[585858]Bob", members[1].menmbername.text);
+		clanmemberfun fun = members[1].funpage;
+		p.ChangeTog(1);
+		UICamera.Tap(members[1].FUNbtn);
+		Assert.Equal("Bob", fun.leaderPageNameLabel.text);
+		UICamera.Tap(fun.LeaderPage.transform.Find("btn_job").gameObject);
+		Assert.True(fun.appointNameLabel.gameObject.activeInHierarchy);
+		UICamera.Tap(fun.background);
+		Assert.False(fun.leaderPageNameLabel.gameObject.activeInHierarchy || fun.appointNameLabel.gameObject.activeInHierarchy);
 
 		Reply(Clan(0, Ply(1, "Hero", ClanData.LEADER, 0)));
 		Assert.Equal("[ff2728]1[-]/20", p._myClanpage.Member.text);

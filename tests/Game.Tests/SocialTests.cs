@@ -22,8 +22,8 @@ public class SocialTests
 	}
 
 	// The friends window from its buttons: no options before a row is chosen; the suggested tab lists the players online, "add all"
-	// makes them friends (the next suggestions are empty), a row's delete takes one off; an empty name adds
-	// nobody.
+	// makes them friends (the next suggestions are empty), a row's delete takes one off (the chosen
+	// name closes with the options); an empty name adds nobody.
 	[Fact]
 	public void FriendsWindowSuggestsAddsAllAndDeletes()
 	{
@@ -48,8 +48,10 @@ public class SocialTests
 
 			UICamera.Tap(fp.listParent.GetComponentsInChildren<template_firend>()[0].btn_onLien.gameObject);
 			Assert.Equal("bob", fp.OptNameLabel.text);
+			Assert.True(fp.OptNameLabel.gameObject.activeInHierarchy);
 			Click(fp.FriendOptPanel, "OnClickDel");
 			Assert.True(Online.Pump(() => Rows(fp.listParent.transform).Count == 1));
+			Assert.False(fp.OptNameLabel.gameObject.activeInHierarchy);
 			Assert.Equal("cat", Rows(fp.listParent.transform)[0]);
 			Assert.Equal("친구：[ff0000]1/1", fp.firend_num.text);
 
