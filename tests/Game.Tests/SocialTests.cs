@@ -22,8 +22,8 @@ public class SocialTests
 	}
 
 	// The friends window from its buttons: no options before a row is chosen; the suggested tab lists the players online, "add all"
-	// makes them friends (the next suggestions are empty), a row's delete takes one off; an empty name adds
-	// nobody.
+	// makes them friends (the next suggestions are empty), a row's delete takes one off (the chosen
+	// name closes with the options); an empty name adds nobody.
 	[Fact]
 	public void FriendsWindowSuggestsAddsAllAndDeletes()
 	{
@@ -48,8 +48,10 @@ public class SocialTests
 
 			UICamera.Tap(fp.listParent.GetComponentsInChildren<template_firend>()[0].btn_onLien.gameObject);
 			Assert.Equal("bob", fp.OptNameLabel.text);
+			Assert.True(fp.OptNameLabel.gameObject.activeInHierarchy);
 			Click(fp.FriendOptPanel, "OnClickDel");
 			Assert.True(Online.Pump(() => Rows(fp.listParent.transform).Count == 1));
+			Assert.False(fp.OptNameLabel.gameObject.activeInHierarchy);
 			Assert.Equal("cat", Rows(fp.listParent.transform)[0]);
 			Assert.Equal("친구：[ff0000]1/1", fp.firend_num.text);
 
@@ -303,9 +305,9 @@ public class SocialTests
 		}
 	}
 
-	// The HUD's marriage button for an unmarried player opens the proposal page (its ring); a
-	// friend's row proposes through it; once the friend agrees, the button opens the couple page
-	// at the bond's level.
+	// The HUD's marriage button for an unmarried player opens the proposal page (its ring's name, icon
+	// and quality's frame); a friend's row proposes through it; once the friend agrees, the button
+	// opens the couple page at the bond's level.
 	[Fact]
 	public void MarriagePageProposesThenShowsTheCouple()
 	{
@@ -314,9 +316,14 @@ public class SocialTests
 			List<Iclient_requst> max = new List<Iclient_requst>();
 			uint m = on.Peer("max", 48, max);
 			MarryPanel mp = GUIManager.MarryPanel;
+			LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(System.IO.File.ReadAllBytes(System.IO.Path.Combine(on.srv.DataDir, "items.xml"))));
 			mp.ShowPad(true, 0);
 			Assert.True(mp._getMarryPage.gameObject.activeSelf);
-			Assert.True(mp._getMarryPage.Rings[0].gameObject.activeSelf);
+			MarryRingitem ring = mp._getMarryPage.Rings[0];
+			Assert.True(ring.gameObject.activeSelf);
+			Assert.Equal("금 반지", ring.ringName.text);
+			Assert.Equal("icon_ring_gold", ring.ringItem.icon.spriteName);
+			Assert.Equal("qual_3", ring.ringItem.frame.spriteName);
 			mp.ShowPad(false);
 
 			GameDataManager.buddyData.add_buddy(m, 1);
