@@ -92,7 +92,7 @@ public class MsgManager
 		On<s2c_answer_res>(OnAnswer);
 		On<s2c_answer_game_res>(OnAnswerGame);
 		On<s2c_query_cid_by_name_res>(m => RemotePlayerManager.Instance.OnCidByName(m));
-		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } });
+		On<s2c_pk_state>(m => { if (m.iid == PlayerManager.characterInfo.iid) { PlayerManager.characterInfo.SetPKState(m.pk_state); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); AllianceChanged(); } });
 		On<s2c_lvl_pvpinfo_board_res>(m => { GameDataManager.levelData.set_pvpinfo_board(m.infos); GUIManager.CopyGuidePanel._fightGuide.UpdateWarPtRank(m); });
 		On<s2c_claninfo_res>(m => GameDataManager.clanData.on_claninfo(m.clanid, m.info));
 		On<s2c_hp_change>(OnHpChange);
@@ -368,6 +368,16 @@ public class MsgManager
 	{
 		GUIManager.MainGUIPanel.set_Team_reqs(GameDataManager.teamData.teamdata);
 		GUIManager.TeamConfirm.Set_Team_Confirm(GameDataManager.teamData.teamdata);
+		AllianceChanged();
+	}
+
+	/// <summary>
+	/// The team or the PK mode changed: the players in view take their relation's name colour at once.
+	/// </summary>
+	static void AllianceChanged()
+	{
+		if (GUIManager.headsDisplay != null && RemotePlayerManager.Instance != null)
+			GUIManager.headsDisplay.OnAllianceChanged(null);
 	}
 
 	/// <summary>

@@ -70,7 +70,8 @@ public class RemotePlayerTests
 	}
 
 	// Another player's name takes its relation's colour (name colour rows 1-3): another player's, a
-	// teammate's (not an enemy's red), an enemy's under the PK mode that marks everyone.
+	// teammate's (not an enemy's red), an enemy's under the PK mode that marks everyone, each as the
+	// team or the PK mode changes.
 	[Fact]
 	public void NamesTakeTheColourOfTheirRelation()
 	{
@@ -83,12 +84,11 @@ public class RemotePlayerTests
 			Assert.True(Online.Pump(() => m.get_iid_by_cid(bob) != 0 && (rc = m.RemotePlayerControllers[m.get_iid_by_cid(bob)]).IsValid()));
 			UILabel name = GUIManager.headsDisplay.mHeadInfos[rc.mHeadInfoIndex].mLabelName;
 			Assert.Equal("[00ff00]bob[-]", name.text);
-			GameDataManager.teamData.set_team(1, o.cid, new List<team_teammate> { new team_teammate { cid = o.cid }, new team_teammate { cid = bob } });
-			GUIManager.headsDisplay.OnAllianceChanged(rc);
-			Assert.Equal("[00ccff]bob[-]", name.text);
-			GameDataManager.teamData.set_team(0, 0, null);
-			PlayerManager.characterInfo.SetPKState(1);
-			GUIManager.headsDisplay.OnAllianceChanged(rc);
+			TeamTests.TeamWithMember(o, 101);
+			Assert.True(Online.Pump(() => name.text == "[00ccff]bob[-]"));
+			GameDataManager.teamData.leave_team();
+			Assert.True(Online.Pump(() => name.text == "[00ff00]bob[-]"));
+			PlayScene.Receive(new s2c_pk_state { iid = PlayerManager.characterInfo.iid, pk_state = 1 });
 			Assert.Equal("[ff0000]bob[-]", name.text);
 		}
 	}
