@@ -373,7 +373,7 @@ public class SocialTests
 	}
 
 	// Add by name asks the server: a name nobody has adds nobody, a player neither online nor in
-	// view is found and added (the form closes).
+	// view is found and added (the form closes, its name input with it).
 	[Fact]
 	public void AddByNameFindsAPlayerOutOfView()
 	{
@@ -391,6 +391,7 @@ public class SocialTests
 			UICamera.Type(fp.friendName.gameObject, "gus");
 			Click(fp.addfriendPanel, "btn_sure");
 			Assert.True(Online.Pump(() => !fp.addfriendPanel.activeSelf));
+			Assert.False(fp.friendName.gameObject.activeInHierarchy);
 			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 1));
 			fp.transform.Find("Toggle_1").GetComponent<UIToggle>().value = true;
 			Assert.Equal(new[] { "gus" }, Rows(fp.listParent.transform).ToArray());
