@@ -1,9 +1,9 @@
 // The inspector values the play screens' prefabs hold (the host's part, as the scenes are): the
 // dialog's sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts,
-// the main screen's PK switch, buff count (opens the buff window) and task rows, the NPC dialog's
-// next/accept/hand-in button and reward row, the world map's region and line rows, the quiz's
-// answers and summary page, the skill rows' plus and icon and the settings' toggles and sliders; and
-// the rows and tables those lists are made of.
+// the PK mode chooser's list, the main screen's PK switch, buff count (opens the buff window) and
+// task rows, the NPC dialog's next/accept/hand-in button and reward row, the world map's region and
+// line rows, the quiz's answers and summary page, the skill rows' plus and icon and the settings'
+// toggles and sliders; and the rows and tables those lists are made of.
 using Mogo.Game;
 using UnityEngine;
 
@@ -45,6 +45,14 @@ static class PlayViews
 		UIEventListener.Get(death.dzBtn.gameObject).onClick = go => death.OnClickDzPanel();
 		UIEventListener.Get(death.hcBtn.gameObject).onClick = go => death.OnClickHcPanel();
 		UIEventListener.Get(death.vipBtn.gameObject).onClick = go => death.OnClickVipPanel();
+		// The PK modes 0-4 in Pad_MainGUI.ChangePk's names, peace shown; a choice sends its index
+		// and closes the chooser.
+		UIToolChangePK pk = tips.ToolChangePk;
+		UIPopupList modes = Program.Child(pk.gameObject, "modes").AddComponent<UIPopupList>();
+		modes.items.AddRange(new string[] { "평화", "전체", "파티", "길드", "연맹" });
+		modes.value = "평화";
+		modes.onChange.Add(new EventDelegate(() => GUIManager.MainGUIPanel.OnChangePkState()));
+		modes.onChange.Add(new EventDelegate(() => pk.showPad(false)));
 	}
 
 	static void Main(Pad_MainGUI m)
