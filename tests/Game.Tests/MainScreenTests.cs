@@ -227,7 +227,7 @@ public class TipLayerTests
 	}
 
 	// The PK switch below the configured minimum level (30) only tells the level; at it, the mode
-	// chooser opens, and the server's new mode shows on the HUD.
+	// chooser opens.
 	[Fact]
 	public void PkSwitchBelowTheMinimumLevelOnlyShowsTheLevel()
 	{
@@ -244,9 +244,31 @@ public class TipLayerTests
 		me.level_ = 30;
 		PlayScene.Click(GUIManager.MainGUIPanel.pkstate.gameObject);
 		Assert.True(tips.ToolChangePk.gameObject.activeSelf);
-		PlayScene.Receive(new s2c_pk_state { iid = 77, pk_state = 1 });
-		Assert.Equal(1u, me.pk_state);
-		Assert.Equal("전체", GUIManager.MainGUIPanel.pkstate.text);
+	}
+
+	// A mode chosen in the chooser's list goes out as its index and closes the chooser; the server's
+	// answer names it on the HUD. Peace goes out as 0.
+	[Fact]
+	public void PkModeChosenGoesOutAndTheHudFollowsTheAnswer()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		RoleInfo me = PlayerManager.characterInfo;
+		me.iid = 77;
+		me.level_ = 30;
+		UIToolChangePK pk = UIToolTipManager.Instance.ToolChangePk;
+		PlayScene.Click(GUIManager.MainGUIPanel.pkstate.gameObject);
+		UICamera.Type(pk.transform.Find("modes").gameObject, "길드");
+		Assert.Equal(3u, PlayScene.Last<c2s_set_pk>().pk_state);
+		Assert.False(pk.gameObject.activeSelf);
+		PlayScene.Receive(new s2c_pk_state { iid = 77, pk_state = 3 });
+		Assert.Equal(3u, me.pk_state);
+		Assert.Equal("길드", GUIManager.MainGUIPanel.pkstate.text);
+
+		PlayScene.Click(GUIManager.MainGUIPanel.pkstate.gameObject);
+		UICamera.Type(pk.transform.Find("modes").gameObject, "평화");
+		Assert.Equal(0u, PlayScene.Last<c2s_set_pk>().pk_state);
 	}
 }
 
