@@ -83,7 +83,12 @@ public class RoleInfo
 	public int clan_pt;
 	public int clana;
 	public int clang;
-	public uint clanid;
+	// The guild's id is _clanid's, which the activity hall and the main screen read.
+	public uint clanid
+	{
+		get { return _clanid; }
+		set { _clanid = value; }
+	}
 	public string clanname = string.Empty;
 	public int clothing;
 	public uint cltechcnt;
