@@ -509,6 +509,49 @@ public class EventsTests
 		}
 	}
 
+	// The daily list's war rows keep their levels' windows and NPCs (issue 55), in the game's time
+	// (KST): on a Saturday at 20:35 the guild war's and the camp war's rows, on a Sunday at 21:05 the
+	// world battle's; the countdown icon counts down the war's time left, and each row's join takes
+	// the player to the war's NPC, whose dialog offers it.
+	[Fact]
+	public void WarRowsOfTheDailyListGoToTheirNpcsInTheirWindows()
+	{
+		using (Online on = new Online("sam", 40))
+		{
+			Configs();
+			LeadFirstClan();
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(541) == 2));
+			InTownForAGo();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			UIToolTipManager tips = UIToolTipManager.Instance;
+			// 2026-12-11 is a Friday: the icon's day changes to the Saturday after it.
+			string[] rows = { "11 12:00", "12 20:35 길드전 20:00-21:00 502", "12 20:35 세력전 20:30-21:00 501", "13 21:05 최강자 21:00-21:30 541" };
+			foreach (string row in rows)
+			{
+				string[] r = row.Split(' ');
+				string[] hm = r[1].Split(':');
+				long at = new System.DateTimeOffset(2026, 12, int.Parse(r[0]), int.Parse(hm[0]), int.Parse(hm[1]), 0, System.TimeSpan.FromHours(9)).ToUnixTimeMilliseconds();
+				System.Func<bool, bool> clock = done => { NetSocket.Connection.server_tm_diff_s = at - NetSocket.Connection.local_tm; return done; };
+				clock(true);
+				tips.GetTodayActivityData();
+				if (r.Length == 2)
+					continue;
+				Assert.True(Online.Pump(() => clock(tips.TipSprite.gameObject.activeInHierarchy && tips.TipLabel.text.StartsWith("00:2"))));
+				hall.ShowPad(true, 1);
+				System.Func<ActivityPrefab> find = () => System.Array.Find(hall.OnlineList.GetComponentsInChildren<ActivityPrefab>(), a => a.actName.text == r[2]);
+				Assert.True(Online.Pump(() => clock(find() != null)));
+				ActivityPrefab war = find();
+				Assert.Equal(r[3], war.actTime.text);
+				UICamera.Tap(war.gameObject);
+				UICamera.Tap(hall._Online.transform.Find("btn_join").gameObject);
+				Assert.True(GUIManager.NpcPanel.IsShow());
+				Assert.Equal("던전: " + SystemManager.database.GetLanguagePark("levelName", r[4]) + " (오늘 남은 횟수 2회)", GUIManager.NpcPanel.desc.text);
+				GUIManager.NpcPanel.ShowPad(false, 0);
+			}
+			NetSocket.Connection.server_tm_diff_s = 0;
+		}
+	}
+
 	// From level 39, outside levels, the countdown icon shows the time left of a running event (its
 	// label shown with it); its click opens the hall on the events tab.
 	[Fact]
