@@ -113,7 +113,8 @@ public class MsgManager
 	/// <summary>
 	/// The account's characters, after the login and after each create and delete. The first
 	/// list opens the creator (no character yet) or the chooser; later ones refresh the open
-	/// screen (fewer than before: one was deleted).
+	/// screen (fewer than before: one was deleted). The login's list after a reconnect from the
+	/// open screen (as many characters) leaves it as tapped, so the row tapped is the one entered.
 	/// </summary>
 	void OnCharList(s2c_char_list msg)
 	{
@@ -123,6 +124,8 @@ public class MsgManager
 			return;
 		}
 		int before = SystemManager.instance.mCharList.Count;
+		if (CharacterBuilder.instance != null && msg.chars.Count == before)
+			return;
 		SystemManager.instance.mCharList = msg.chars;
 		if (CharacterBuilder.instance != null)
 			CharacterBuilder.instance.ShowCharList(msg.chars.Count < before);

@@ -51,5 +51,10 @@ public class StartTests
 			"click char_c_1", "click btn_enter", "wait 15", "click btn_system", "click BtnSystem", "click btn_logout", "wait 6",
 			"type _password secret", "click loginBtn", "wait 2", "click enterBtn", "wait 5")));
 		Assert.Equal("Ayla", CharacterBuilder.instance.mCharName.text);
+
+		// After a change role, the row tapped (Hero's) is the one entered.
+		PlayerLoop.Run(new StringReader(string.Join("\n", "click btn_enter", "wait 15", "click btn_system", "click BtnSystem",
+			"click btn_changerole", "wait 8", "click char_c_1", "click btn_enter", "wait 15")));
+		Assert.Equal("Hero", PlayerManager.characterInfo.name);
 	}
 }
