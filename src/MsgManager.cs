@@ -111,9 +111,9 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// The account's characters, after the login and after each create and delete. The first
-	/// list opens the creator (no character yet) or the chooser; later ones refresh the open
-	/// screen (fewer than before: one was deleted). The login's list after a reconnect from the
+	/// The account's characters, after the login and after each create and delete. The login's
+	/// list and a create's open the creator (no character yet) or the chooser as its Start lays
+	/// them out; a delete's refreshes the open screen. The login's list after a reconnect from the
 	/// open screen (as many characters) leaves it as tapped, so the row tapped is the one entered.
 	/// </summary>
 	void OnCharList(s2c_char_list msg)
@@ -127,8 +127,8 @@ public class MsgManager
 		if (CharacterBuilder.instance != null && msg.chars.Count == before)
 			return;
 		SystemManager.instance.mCharList = msg.chars;
-		if (CharacterBuilder.instance != null)
-			CharacterBuilder.instance.ShowCharList(msg.chars.Count < before);
+		if (CharacterBuilder.instance != null && msg.chars.Count < before)
+			CharacterBuilder.instance.ShowCharList(true);
 		else
 			SceneManager.LoadScene(msg.chars.Count == 0 ? SystemManager.charCreateLevel : SystemManager.charChoseLevel);
 	}

@@ -47,12 +47,18 @@ public class StartTests
 		Assert.StartsWith("1레벨", main.Lable_Name.text);
 
 		PlayerLoop.Run(new StringReader(string.Join("\n", "click btn_system", "click BtnSystem", "click btn_changerole", "wait 8",
-			"click btn_new", "wait 1", "type playerName Ayla", "click btn_create", "wait 3", "click btn_back", "wait 1",
+			"click btn_new", "wait 1", "type playerName Ayla", "click btn_create", "wait 3",
 			"click char_c_1", "click btn_enter", "wait 15", "click btn_system", "click BtnSystem", "click btn_logout", "wait 6",
 			"type _password secret", "click loginBtn", "wait 2", "click enterBtn", "wait 5")));
 		Assert.Equal("Ayla", CharacterBuilder.instance.mCharName.text);
 
-		// After a change role, the row tapped (Hero's) is the one entered.
+		// A create opens the chooser as the start lays it out, the new mage in the list; after a change
+		// role, the row tapped (Hero's) is the one entered.
+		PlayerLoop.Run(new StringReader(string.Join("\n", "click btn_new", "wait 1", "click btn_job2", "type playerName Lia",
+			"click btn_create", "wait 3")));
+		CharacterBuilder cb = CharacterBuilder.instance;
+		Assert.True(cb.mCharChoosePanel.activeSelf && !cb.mCharBuilderPanel.activeSelf && !cb.createBox.gameObject.activeSelf);
+		Assert.Equal("Mage", cb.mChar_c_3_job.text);
 		PlayerLoop.Run(new StringReader(string.Join("\n", "click btn_enter", "wait 15", "click btn_system", "click BtnSystem",
 			"click btn_changerole", "wait 8", "click char_c_1", "click btn_enter", "wait 15")));
 		Assert.Equal("Hero", PlayerManager.characterInfo.name);
