@@ -26,8 +26,8 @@ public static class SocialPrefabs
 	/// <summary>
 	/// The friends window: its rows' table, the row template (its button opens the options), the
 	/// tabs Toggle_1..4, the add-by-name form and the option panels' buttons, each named after the
-	/// method it calls; the name's input goes with the add-by-name form, the chosen name's label
-	/// with the option panels.
+	/// method it calls; the name's input goes with the add-by-name form (closed until the add button
+	/// opens it), the chosen name's label with the option panels.
 	/// </summary>
 	static void Friends(FriendPanel fp)
 	{
@@ -47,6 +47,7 @@ public static class SocialPrefabs
 		Program.Button(Program.Child(fp.addfriendPanel, "btn_sure"), new EventDelegate(fp, "OnClickSure"));
 		Program.Button(Program.Child(fp.addfriendPanel, "btn_cancel"), new EventDelegate(fp, "OnClickCancle"));
 		fp.friendName.transform.parent = fp.addfriendPanel.transform;
+		fp.addfriendPanel.SetActive(false);
 		foreach (GameObject opts in new GameObject[] { fp.FriendOptPanel, fp.EmemyOptPanel, fp.BlackOptPanel, fp.OptNameLabel.gameObject })
 			opts.transform.parent = fp.OptPanel.transform;
 		string[] friendOpts = { "OnClickPrivate", "OnClickDel", "OnClickInvite", "OnClickJoin", "OnClickAddBlack", "OnClickMarry", "OnClickView", "OnClickCopy" };

@@ -372,8 +372,8 @@ public class SocialTests
 		}
 	}
 
-	// Add by name asks the server: a name nobody has adds nobody, a player neither online nor in
-	// view is found and added (the form closes, its name input with it).
+	// Add by name asks the server (the form opens closed, on the add button): a name nobody has adds
+	// nobody, a player neither online nor in view is found and added (the form closes, its name input with it).
 	[Fact]
 	public void AddByNameFindsAPlayerOutOfView()
 	{
@@ -385,6 +385,7 @@ public class SocialTests
 			on.srv.CreateChar(on.srv.Login("gus", "pw"), c);
 			FriendPanel fp = GUIManager.FriendPanel;
 			fp.ShowPad(true);
+			Assert.False(fp.addfriendPanel.activeInHierarchy);
 			UICamera.Tap(fp.btn_add.gameObject);
 			UICamera.Type(fp.friendName.gameObject, "nobody");
 			Click(fp.addfriendPanel, "btn_sure");
