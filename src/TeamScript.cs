@@ -403,6 +403,7 @@ public class TeamScript : PadBase
         }
         else
         {
+            SetIsAddTeam(true);
             // Non-leaders see no management buttons, only the dungeon name and the required member
             // count.
             if (GameDataManager.teamData.team_leader != PlayerManager.characterInfo.cid)

@@ -1,5 +1,8 @@
 // The inspector values of the team screen's prefab (issue 15): the two team dungeons' buttons
 // (experience, gems), change and add goal, enter and find a team (create, recruit, leave and the member rows are TipViews').
+// The buttons only a team's branches of setTitleMsg show (leave the goal, add and change goal, enter and its grey
+// twin, applications and their receive toggle) stand under youdui, the part hidden with no team; the grey twin is
+// hidden until the leader's countdown shows it.
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -15,6 +18,11 @@ static class TeamViews
 			Program.Button(t.ChangeGoalBtn, new EventDelegate(t, "OnClickChangeTeamType"));
 			Program.Button(t.AddGoalBtn, new EventDelegate(t, "OnClickChangeTeamType"));
 			Program.Button(t.enterCopyBtn, new EventDelegate(t, "OnClickEnterLevel"));
+			foreach (GameObject part in new GameObject[] { t.ExitNoBtn, t.AddGoalBtn, t.ChangeGoalBtn, t.enterCopyBtn, t.enterCopyBtnGray, t.applyBtn, t.receiveApply })
+				part.transform.parent = t.youdui.transform;
+			t._receiveApply.transform.parent = t.receiveApply.transform;
+			t.applyRed.transform.parent = t.applyBtn.transform;
+			t.enterCopyBtnGray.SetActive(false);
 			Program.Button(Program.Child(t.gameObject, "btn_findteam"), new EventDelegate(t, "OnClickFindTeam"));
 		});
 	}

@@ -365,9 +365,9 @@ public class TeamTests
 		}
 	}
 
-	// The team screen shows each team dungeon's entry level (green: the player may enter); the gem
-	// cave's button chooses it and create makes a team for it with the player as leader, whose
-	// dungeon the screen opens on.
+	// The team screen shows each team dungeon's entry level (green: the player may enter), with no
+	// team none of a team's buttons; the gem cave's button chooses it and create makes a team for it
+	// with the player as leader, whose dungeon the screen opens on, its enter button in view.
 	[Fact]
 	public void TeamForTheChosenDungeon()
 	{
@@ -377,6 +377,8 @@ public class TeamTests
 			ts.ShowPad(true, 1);
 			Assert.Equal("[00ff00](1레벨)[-]", ts.lableName1.text);
 			Assert.Equal("[00ff00](10레벨)[-]", ts.lableName2.text);
+			foreach (GameObject b in new GameObject[] { ts.ExitNoBtn, ts.AddGoalBtn, ts.ChangeGoalBtn, ts.enterCopyBtn, ts.enterCopyBtnGray, ts.applyBtn })
+				Assert.False(b.activeInHierarchy, b.name);
 			UICamera.Tap(ts.transform.Find("btn_baoshifb").gameObject);
 			Assert.True(ts.select2.activeSelf);
 			UICamera.Tap(ts.CreatTeamBtn);
@@ -386,6 +388,7 @@ public class TeamTests
 			ts.ShowPad(false);
 			ts.ShowPad(true, 1);
 			Assert.True(ts.select2.activeSelf);
+			Assert.True(ts.enterCopyBtn.activeInHierarchy);
 			ts.ShowPad(false);
 		}
 	}
