@@ -305,9 +305,9 @@ public class SocialTests
 		}
 	}
 
-	// The HUD's marriage button for an unmarried player opens the proposal page (its ring's name, icon
-	// and quality's frame); a friend's row proposes through it; once the friend agrees, the button
-	// opens the couple page at the bond's level.
+	// The HUD's marriage button for an unmarried player opens the proposal page (its two rings' names,
+	// icons and qualities' frames); a friend's row proposes through it; once the friend agrees, the
+	// button opens the couple page at the bond's level.
 	[Fact]
 	public void MarriagePageProposesThenShowsTheCouple()
 	{
@@ -319,11 +319,11 @@ public class SocialTests
 			LoadConfigManager.svrItemConfig.LoadItemConfig(ConfigBuilder.BuildCxml(System.IO.File.ReadAllBytes(System.IO.Path.Combine(on.srv.DataDir, "items.xml"))));
 			mp.ShowPad(true, 0);
 			Assert.True(mp._getMarryPage.gameObject.activeSelf);
-			MarryRingitem ring = mp._getMarryPage.Rings[0];
-			Assert.True(ring.gameObject.activeSelf);
-			Assert.Equal("금 반지", ring.ringName.text);
-			Assert.Equal("icon_ring_gold", ring.ringItem.icon.spriteName);
-			Assert.Equal("qual_3", ring.ringItem.frame.spriteName);
+			MarryRingitem[] rings = mp._getMarryPage.Rings;
+			Assert.True(rings[0].gameObject.activeSelf && rings[1].gameObject.activeSelf);
+			Assert.Equal(new[] { "은 반지", "금 반지" }, new[] { rings[0].ringName.text, rings[1].ringName.text });
+			Assert.Equal("icon_ring_silver", rings[0].ringItem.icon.spriteName);
+			Assert.Equal("qual_3", rings[1].ringItem.frame.spriteName);
 			mp.ShowPad(false);
 
 			GameDataManager.buddyData.add_buddy(m, 1);
