@@ -130,7 +130,12 @@ public class MsgManager
 		if (CharacterBuilder.instance != null && msg.chars.Count < before)
 			CharacterBuilder.instance.ShowCharList(true);
 		else
+		{
+			// A create reloads the open screen: its cached atlases go with the old scene, as at a change role.
+			if (CharacterBuilder.instance != null)
+				LuaPanelManager.Instance.UnloadResources();
 			SceneManager.LoadScene(msg.chars.Count == 0 ? SystemManager.charCreateLevel : SystemManager.charChoseLevel);
+		}
 	}
 
 	/// <summary>

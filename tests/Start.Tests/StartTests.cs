@@ -59,6 +59,7 @@ public class StartTests
 		CharacterBuilder cb = CharacterBuilder.instance;
 		Assert.True(cb.mCharChoosePanel.activeSelf && !cb.mCharBuilderPanel.activeSelf && !cb.createBox.gameObject.activeSelf);
 		Assert.Equal("Mage", cb.mChar_c_3_job.text);
+		Assert.NotNull(cb.mJobTop.atlas.replacement);
 		PlayerLoop.Run(new StringReader(string.Join("\n", "click btn_enter", "wait 15", "click btn_system", "click BtnSystem",
 			"click btn_changerole", "wait 8", "click char_c_1", "click btn_enter", "wait 15")));
 		Assert.Equal("Hero", PlayerManager.characterInfo.name);
