@@ -20,7 +20,7 @@ public class MsgManager
 	public MsgManager()
 	{
 		On<s2c_char_list>(OnCharList);
-		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.gameObject.SetActive(true); ShowCharacterInfo(); });
+		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); if (GUIManager.MainGUIPanel != null) { GUIManager.MainGUIPanel.gameObject.SetActive(true); GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } ShowCharacterInfo(); AllianceChanged(); });
 		On<s2c_camp_res>(OnCamp);
 		On<s2c_player_detail_info>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
 		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); if (m.hp > 0) CloseDeathTip(); });

@@ -281,6 +281,7 @@ public class RoleInfo
 		exp = msg.exp;
 		gold = msg.gold;
 		yb = msg.yb;
+		pk_state = msg.pk_state;
 	}
 
 	public void SetVaules(s2c_player_detail_info msg)

@@ -57,7 +57,7 @@ static class PlayViews
 
 	static void Main(Pad_MainGUI m)
 	{
-		// The PK label's prefab text: every entry starts at peace, as the chooser's list does.
+		// The PK label's prefab text, peace, as the chooser's list's; the entry shows the character's mode.
 		m.pkstate.text = "평화";
 		UIEventListener.Get(m.pkstate.gameObject).onClick = go => m.OnClickPK();
 		UIEventListener.Get(m.buffCount.gameObject).onClick = go => m.OnClickBuff();

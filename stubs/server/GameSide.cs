@@ -294,6 +294,7 @@ namespace ServerStandIn
 					join.exp = me.exp;
 					join.gold = me.gold;
 					join.yb = me.yb;
+					join.pk_state = me.pk;
 					Send(join);
 					// The character's own hp and mp (the main screen shows them).
 					SendAtt();

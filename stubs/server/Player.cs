@@ -39,6 +39,8 @@ namespace ServerStandIn
 		/// <summary>When the character last left the game (Unix seconds).</summary>
 		public uint logoff;
 		public uint tid;
+		/// <summary>The PK mode chosen last (0 peace).</summary>
+		public uint pk;
 		public uint skexp;
 		/// <summary>Skill points: a skill level up costs the skill's qexp.</summary>
 		public uint qexp;

@@ -190,6 +190,8 @@ namespace ServerStandIn
 						List<Session> all;
 						lock (side)
 							all = new List<Session>(side.online.Values);
+						// The character keeps its mode: the next entry gives it (s2c_join_world_res).
+						me.pk = pk.pk_state;
 						s2c_pk_state st = new s2c_pk_state();
 						st.iid = iid;
 						st.pk_state = pk.pk_state;

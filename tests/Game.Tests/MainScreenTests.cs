@@ -36,6 +36,20 @@ public class MainScreenTests
 		Assert.Equal("head_1", GUIManager.MainGUIPanel.Sprite_HeadIcon.spriteName);
 	}
 
+	// Each entry takes the character's PK mode as the server holds it: the client's mode and the
+	// HUD's label (after a character in another mode, a change role's).
+	[Fact]
+	public void TheJoinedCharactersPkModeIsTheServers()
+	{
+		PlayScene.Build();
+		PlayScene.Receive(new s2c_join_world_res { res = 1, cid = 5, name = "Robin", carr = 3, sex = 1, level = 30, pk_state = 1 });
+		Assert.Equal(1u, PlayerManager.characterInfo.pk_state);
+		Assert.Equal("전체", GUIManager.MainGUIPanel.pkstate.text);
+		PlayScene.Receive(new s2c_join_world_res { res = 1, cid = 6, name = "Lia", carr = 1, sex = 1, level = 30 });
+		Assert.Equal(0u, PlayerManager.characterInfo.pk_state);
+		Assert.Equal("평화", GUIManager.MainGUIPanel.pkstate.text);
+	}
+
 	// Exp gained floats over the player (the head texts' pool as the start makes it); the exp a
 	// level-up takes off does not.
 	[Fact]

@@ -17,6 +17,8 @@ namespace NetSocket.Request
 		public uint exp;
 		public uint gold;
 		public uint yb;
+		/// <summary>The character's PK mode (0 peace .. 4), as the server holds it.</summary>
+		public uint pk_state;
 
 		public s2c_join_world_res()
 		{
@@ -36,6 +38,7 @@ namespace NetSocket.Request
 			ms.write_uint(this.exp, 32);
 			ms.write_uint(this.gold, 32);
 			ms.write_uint(this.yb, 32);
+			ms.write_uint(this.pk_state, 8);
 			return ms.OutByte();
 		}
 
@@ -52,6 +55,7 @@ namespace NetSocket.Request
 			this.exp = buff.read_uint(32);
 			this.gold = buff.read_uint(32);
 			this.yb = buff.read_uint(32);
+			this.pk_state = buff.read_uint(8);
 			return this;
 		}
 	}
