@@ -116,6 +116,17 @@ public class BagPacks
 		}
 	}
 
+	/// <summary>The mount model of the worn ride (the item in position 10 with a zqmodelid), 0 for none.</summary>
+	public int GetRideModelId()
+	{
+		foreach (EquipmentItem item in EquipmentPackIndexs.Values)
+		{
+			if (item.GetBaseItemTempValue("pos")._int == (int)EquipmentPosType.pos_pet && item.GetBaseItemTempValue("zqmodelid")._int > 0)
+				return item.GetBaseItemTempValue("zqmodelid")._int;
+		}
+		return 0;
+	}
+
 	// ---- counts ----
 
 	public int GetItemCount(int tpid)

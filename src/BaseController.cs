@@ -155,7 +155,8 @@ public class BaseController : MonoBehaviour
 		bc.CacheTrans.LookAt(new Vector3(pos.x, p.y, pos.y));
 	}
 
-	/// <summary>Gets off the mount, keeping it to ride again (HideMount state).</summary>
+	/// <summary>Gets off the mount, keeping it to ride again (HideMount state): the rider stands
+	/// where the mount stood.</summary>
 	public virtual void HideMount()
 	{
 		if (readyState != eReadyState.Mount)
@@ -165,11 +166,13 @@ public class BaseController : MonoBehaviour
 		readyState = eReadyState.HideMount;
 		if (mountController != null && mountController.MainObject != null)
 		{
+			CacheTrans.SetParent(null);
 			mountController.MainObject.SetActive(false);
 		}
 	}
 
-	/// <summary>Gets back on the mount hidden by HideMount.</summary>
+	/// <summary>Gets back on the mount hidden by HideMount: the mount stands where the rider
+	/// stands, the rider on its bind point.</summary>
 	public virtual void ShowMount()
 	{
 		if (readyState != eReadyState.HideMount)
@@ -180,6 +183,80 @@ public class BaseController : MonoBehaviour
 		if (mountController != null && mountController.MainObject != null)
 		{
 			mountController.MainObject.SetActive(true);
+			mountController.CacheTrans.position = CacheTrans.position;
+			mountController.CacheTrans.rotation = CacheTrans.rotation;
+			Transform seat = mountController.cacheModelInfo.equipBindTransform.GetBindParent(mountBindPoint) ?? mountController.CacheTrans;
+			CacheTrans.SetParent(seat);
+			CacheTrans.localPosition = Vector3.zero;
+			CacheTrans.localRotation = Quaternion.identity;
+		}
+	}
+
+	/// <summary>The model of the mount the unit has (0: none) and the bind point of its model the rider sits on.</summary>
+	int mountModelId;
+	string mountBindPoint;
+
+	/// <summary>
+	/// The unit's mount is of model modelId (mountModelAsset; 0: none): a unit of its own
+	/// (ObjectType.Mount) that carries the rider and moves for it (GetReadyBc). The unit gets on a
+	/// new mount, unless it had got off the old one (HideMount); a mount taken away sets it down.
+	/// A unit not yet set up gets it with its model (ModelReadyInit).
+	/// </summary>
+	public void SetMount(int modelId)
+	{
+		if (modelId == mountModelId || !IsCompInitialed_get)
+		{
+			return;
+		}
+		bool off = readyState == eReadyState.HideMount;
+		if (mountController != null)
+		{
+			HideMount();
+			Destroy(mountController.MainObject);
+			mountController = null;
+			readyState = eReadyState.Normal;
+		}
+		mountModelId = modelId;
+		if (modelId > 0)
+		{
+			StartCoroutine(_SpawnMount(modelId, off));
+		}
+	}
+
+	System.Collections.IEnumerator _SpawnMount(int modelId, bool off)
+	{
+		AssetBundles.ABLoadInfo ab = GameManager.assetBundleNew.CreateModelAB(modelId, false, true, true, false);
+		while (!ab.IsDone)
+		{
+			yield return null;
+		}
+		if (modelId != mountModelId || mountController != null || IsRemoved)
+		{
+			Destroy(ab.objInst);
+			yield break;
+		}
+		BaseController mount = new GameObject("mount_" + modelId).AddComponent<BaseController>();
+		mount.ObType = ObjectType.Mount;
+		mount.MainObject = mount.gameObject;
+		mount.CacheTrans = mount.transform;
+		mount.CoreModel = ab.objInst as GameObject;
+		if (mount.CoreModel != null)
+		{
+			mount.CoreModel.transform.SetParent(mount.CacheTrans);
+			mount.CoreModel.transform.localPosition = Vector3.zero;
+		}
+		mount.components.attr = components.attr;
+		mount.IsInitial = true;
+		mount.isModelSpawnedOver = true;
+		mount.ModelReadyInit(false);
+		BaseModelTemplate model = SystemManager.database.GetModle(modelId);
+		mountBindPoint = model != null ? model.bindPoint : null;
+		mountController = mount;
+		mount.MainObject.SetActive(false);
+		readyState = eReadyState.HideMount;
+		if (!off)
+		{
+			ShowMount();
 		}
 	}
 
@@ -330,6 +407,11 @@ public class BaseController : MonoBehaviour
 		if (components.skillmgr == null)
 		{
 			components.skillmgr = new SkillMgr(this);
+		}
+		// The player's worn ride (BagPacks) is his mount.
+		if (ObType == ObjectType.MajorCharacter)
+		{
+			SetMount(PlayerManager.bagPacks.GetRideModelId());
 		}
 		if (components.equipModelMgr == null && characterGene != null &&
 			(ObType == ObjectType.MajorCharacter || ObType == ObjectType.RemoteCharacter))

@@ -31,7 +31,7 @@ public class MsgManager
 		On<s2c_skexp_up_res>(m => PlayerManager.characterInfo.OnClanSKillUp(m));
 		On<s2c_temp_items>(m => { UIToolWareHouse ware = GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true); ware.temp_set_items(m.info); ware.SetTileList(); });
 		On<s2c_item_change>(m => GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true).SortItem(m));
-		On<s2c_eqp_list>(m => { PlayerManager.bagPacks.SetEquips(m.eqps); PlayerManager.characterInfo.eqp_flvl_total_lvl = m.eqp_flvl_total_lvl; PlayerManager.characterInfo.eqp_stone_total_lvl = m.eqp_stone_total_lvl; PlayerManager.characterInfo.eqp_fh_total_lvl = m.eqp_fh_total_lvl; });
+		On<s2c_eqp_list>(m => { PlayerManager.bagPacks.SetEquips(m.eqps); PlayerManager.characterInfo.eqp_flvl_total_lvl = m.eqp_flvl_total_lvl; PlayerManager.characterInfo.eqp_stone_total_lvl = m.eqp_stone_total_lvl; PlayerManager.characterInfo.eqp_fh_total_lvl = m.eqp_fh_total_lvl; if (PlayController.Instance != null) PlayController.Instance.SetMount(PlayerManager.bagPacks.GetRideModelId()); });
 		On<s2c_qexp_change>(m => { PlayerManager.characterInfo.on_qexp_change(m.add); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); });
 		On<s2c_bstate_change>(m => PlayerManager.characterInfo.BlessChange(m));
 		On<s2c_ret_map_change>(m => { if (GUIManager.MapPanel != null) GUIManager.MapPanel.SetLine(m.gpid); SystemManager.instance.DoEnterGame(m); });

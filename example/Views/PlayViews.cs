@@ -61,6 +61,8 @@ static class PlayViews
 		m.pkstate.text = "평화";
 		UIEventListener.Get(m.pkstate.gameObject).onClick = go => m.OnClickPK();
 		UIEventListener.Get(m.buffCount.gameObject).onClick = go => m.OnClickBuff();
+		// The ride button: off the mount and on again.
+		Program.Button(Program.Child(m.gameObject, "btn_ride"), new EventDelegate(m, "OnClickRideUPorDown"));
 		m.buffParent.gameObject.AddComponent<UITable>();
 		// The task tracker: the main task's row (first child of the task list), the branch rows'
 		// template (a row with its clickable desc) and their scrolled grid.

@@ -303,6 +303,7 @@ namespace ServerStandIn
 					Send(pts);
 					// The bound gems (the join answer carries gold and gems only).
 					SendMoney();
+					SendEqps();
 					SendMap();
 					SendMails();
 					SendLevelCnts();

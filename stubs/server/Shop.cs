@@ -257,6 +257,12 @@ namespace ServerStandIn
 					return;
 				}
 				Send(change);
+				SendEqps();
+			}
+
+			/// <summary>The worn items (at the entry, and after each change).</summary>
+			void SendEqps()
+			{
 				s2c_eqp_list list = new s2c_eqp_list();
 				list.eqps = me.eqps;
 				// The worn items' forge levels; the stand-in keeps no gems or souls (their totals 0).

@@ -272,6 +272,44 @@ public class ItemsTests
 		PlayerPrefs.DeleteKey("5_320");
 	}
 
+	// The worn ride (the horse, mountModelAsset's 3201) puts the spawned player on its mount, which
+	// moves for him; the HUD's ride button takes him off where the mount stood (below level 29 with
+	// its tip) and puts him on again; the ride taken off leaves no mount.
+	[Fact]
+	public void TheWornRideIsRiddenAndTheRideButtonTakesItOffAndOn()
+	{
+		Build();
+		LoadItems();
+		PlayController player = PlayController.Instance;
+		player.CacheTrans = player.transform;
+		player.MainObject = player.gameObject;
+		player.IsInitial = player.isModelSpawnedOver = true;
+		PlayerManager.characterInfo.level_ = 10;
+		PlayScene.Receive(new s2c_eqp_list { eqps = new List<EquipInfo> { new EquipInfo { id = 7, tpid = 44522, cnt = 1 } } });
+		PlayerLoop.Step(5);
+		Assert.Equal(eReadyState.Mount, player.readyState);
+		BaseController mount = player.GetReadyBc();
+		Assert.Equal(ObjectType.Mount, mount.ObType);
+		Assert.Equal("mount_horse", mount.CoreModel.name);
+		mount.CacheTrans.position = new Vector3(4, 0, 6);
+		Assert.Equal(new Vector3(4, 0, 6), player.CacheTrans.position);
+
+		GameObject ride = GUIManager.MainGUIPanel.transform.Find("btn_ride").gameObject;
+		PlayScene.Click(ride);
+		Assert.Equal("탈것기능은  29레벨에 개방됩니다. ", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+		Assert.Equal(eReadyState.HideMount, player.readyState);
+		Assert.False(mount.gameObject.activeSelf);
+		Assert.Same(player, player.GetReadyBc());
+		Assert.Equal(new Vector3(4, 0, 6), player.CacheTrans.position);
+		PlayScene.Click(ride);
+		Assert.Same(mount, player.GetReadyBc());
+		Assert.True(mount.gameObject.activeSelf);
+
+		PlayScene.Receive(new s2c_eqp_list { eqps = new List<EquipInfo>() });
+		Assert.Equal(eReadyState.Normal, player.readyState);
+		Assert.Same(player, player.GetReadyBc());
+	}
+
 	// The panda trial (mission 2's ExpernenceGuild row) shows its page and model, none of the ride
 	// page's prices, buttons or models.
 	[Fact]
