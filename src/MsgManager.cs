@@ -264,8 +264,8 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// A mission was accepted, moved on or finished: the mission list keeps it, the task track is
-	/// rebuilt and the NPC dialog closes.
+	/// A mission was accepted, moved on or finished (its effect plays on the HUD): the mission list
+	/// keeps it, the task track is rebuilt and the NPC dialog closes.
 	/// </summary>
 	void OnMisChange(s2c_mis_change msg)
 	{
@@ -273,6 +273,8 @@ public class MsgManager
 		if (msg.fin)
 		{
 			missions.on_finish(msg.misid);
+			if (GUIManager.MainGUIPanel != null)
+				GUIManager.MainGUIPanel.ShowMissionDoneEffect();
 		}
 		else
 		{

@@ -63,6 +63,9 @@ static class PlayViews
 		UIEventListener.Get(m.buffCount.gameObject).onClick = go => m.OnClickBuff();
 		// The ride button: off the mount and on again.
 		Program.Button(Program.Child(m.gameObject, "btn_ride"), new EventDelegate(m, "OnClickRideUPorDown"));
+		// The finished mission's effect plays only when a mission is handed in.
+		m.MissionDoneEffect.gameObject.SetActive(false);
+		m.MissionDoneEffect1.gameObject.SetActive(false);
 		m.buffParent.gameObject.AddComponent<UITable>();
 		// The task tracker: the main task's row (first child of the task list), the branch rows'
 		// template (a row with its clickable desc) and their scrolled grid.

@@ -87,7 +87,8 @@ public class NpcMissionTests
 	}
 
 	// An NPC whose mission is under way offers no accept again (the Elder lists his dungeon
-	// instead); once its goals are met his dialog takes it in (its completion text).
+	// instead); once its goals are met his dialog takes it in (its completion text); the mission
+	// handed in plays the HUD's finished-mission effect for a second.
 	[Fact]
 	public void AMissionUnderWayIsTakenInOnlyOnceItsGoalsAreMet()
 	{
@@ -100,6 +101,12 @@ public class NpcMissionTests
 		npcs.OpenDialog(1001);
 		Assert.Equal("늑대를 처치했군. 고맙네!", GUIManager.NpcPanel.desc.text);
 		Assert.Equal("터치하여 계속", GUIManager.NpcPanel.btn_ok_text.text);
+		Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+		Assert.False(hud.MissionDoneEffect.gameObject.activeSelf);
+		PlayScene.Receive(new s2c_mis_change { misid = 1, fin = true });
+		Assert.True(hud.MissionDoneEffect.gameObject.activeSelf);
+		UnityEngine.PlayerLoop.Step(35);
+		Assert.False(hud.MissionDoneEffect.gameObject.activeSelf);
 	}
 
 	// Each dialog shows its own mission's reward: after the first mission's exp and gold, the
