@@ -24,7 +24,7 @@ public class MsgManager
 		On<s2c_camp_res>(OnCamp);
 		On<s2c_player_detail_info>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
 		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); if (m.hp > 0) CloseDeathTip(); });
-		On<s2c_lvl_up>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_lvl_up>(m => { uint before = PlayerManager.characterInfo.level; PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); if (PlayerManager.characterInfo.level > before && GUIManager.effectManager != null) GUIManager.effectManager.ShowLevelUp(); });
 		On<s2c_detail_info_change>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); ShowCharacterInfo(); if (GUIManager.CopyGuidePanel != null) GUIManager.CopyGuidePanel.OnGetExp(m.exp); ShowExp(m.exp); });

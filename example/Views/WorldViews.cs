@@ -1,7 +1,7 @@
 // The world's prefab values. The model prefabs of the character bundles (bodies, body cloths and
 // parts of players, NPCs and monsters): an imported model holds its Animator, its skinned mesh and
 // its bones, of which the game finds the head label's anchor ("name", over the head) by name; the
-// art stays blank. The effect overlay's camp-choice burst is a sprite.
+// art stays blank. The effect overlay's camp-choice burst is a sprite; its level-up banner starts hidden.
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -18,6 +18,13 @@ static class WorldViews
 			name.parent = m.transform;
 			name.localPosition = new Vector3(0f, 2f, 0f);
 		});
-		PrefabRegistry.Register<EffectManager>(e => e.BombObj.AddComponent<UISprite>());
+		PrefabRegistry.Register<EffectManager>(e =>
+		{
+			e.BombObj.AddComponent<UISprite>();
+			// The level-up banner and its stars show only while a level-up plays.
+			e.LevelUp.gameObject.SetActive(false);
+			e.LevelUpStar1.gameObject.SetActive(false);
+			e.LevelUpStar2.gameObject.SetActive(false);
+		});
 	}
 }

@@ -6,7 +6,8 @@ using Xunit;
 [Collection("play")]
 public class MainScreenTests
 {
-	// The HUD shows the character the server sent and follows its hp, level and experience changes.
+	// The HUD shows the character the server sent and follows its hp, level and experience changes;
+	// the level-up plays its banner.
 	[Fact]
 	public void HudFollowsTheServersChanges()
 	{
@@ -19,8 +20,10 @@ public class MainScreenTests
 		PlayScene.Receive(new s2c_self_attchange { hp = 300, max_hp = 400, mp = 10, max_mp = 40 });
 		Assert.Equal("300/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
 		Assert.Equal(0.75f, GUIManager.MainGUIPanel.HpSlider.value);
+		Assert.False(GUIManager.effectManager.LevelUp.gameObject.activeInHierarchy);
 		PlayScene.Receive(new s2c_lvl_up { iid = 77, level = 12 });
 		Assert.Equal("12", GUIManager.MainGUIPanel.Lable_FramLevel.text);
+		Assert.True(GUIManager.effectManager.LevelUp.gameObject.activeInHierarchy);
 		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { hpadd = -120, criatk = new List<uint>() } });
 		Assert.Equal("180/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
 	}
