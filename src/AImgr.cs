@@ -100,9 +100,13 @@ public class AImgr : MonoBehaviour
 		act.Start(this);
 	}
 
-	/// <summary>Stops every order, the travel and auto-fight; a walk they started stops too.</summary>
+	/// <summary>Stops every order, the travel and auto-fight (the HUD's effect goes); a walk they started stops too.</summary>
 	public void stop()
 	{
+		if (_autoGame && GUIManager.MainGUIPanel != null && GUIManager.MainGUIPanel.isAutoFight())
+		{
+			GUIManager.MainGUIPanel.SetAutoEffect(false);
+		}
 		bool walking = _walking;
 		_walking = false;
 		_act = null;
@@ -117,9 +121,13 @@ public class AImgr : MonoBehaviour
 		}
 	}
 
-	/// <summary>Fights the monsters around the player until stopped.</summary>
+	/// <summary>Fights the monsters around the player until stopped (the HUD shows its effect).</summary>
 	public void AutoGame()
 	{
+		if (GUIManager.MainGUIPanel != null && !GUIManager.MainGUIPanel.isAutoFight())
+		{
+			GUIManager.MainGUIPanel.SetAutoEffect(true);
+		}
 		_act = null;
 		_autoGame = true;
 		_nextCast = 0f;

@@ -1,6 +1,6 @@
 // The inspector values the play screens' prefabs hold (the host's part, as the scenes are): the
 // dialog's sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts,
-// the PK mode chooser's list, the main screen's PK switch, buff count (opens the buff window) and
+// the PK mode chooser's list, the main screen's PK switch, auto-fight, ride button, buff count (opens the buff window) and
 // task rows, the NPC dialog's next/accept/hand-in button and reward row, the world map's region and
 // line rows, the quiz's answers and summary page, the skill rows' plus and icon and the settings'
 // toggles and sliders; and the rows and tables those lists are made of.
@@ -61,6 +61,9 @@ static class PlayViews
 		m.pkstate.text = "평화";
 		UIEventListener.Get(m.pkstate.gameObject).onClick = go => m.OnClickPK();
 		UIEventListener.Get(m.buffCount.gameObject).onClick = go => m.OnClickBuff();
+		// Auto-fight: a tap starts it, a second stops it; its effect shows only while it runs.
+		Program.Button(m.autoGame.gameObject, new EventDelegate(m, "OnClickAutoGame"));
+		m.autoEffect.SetActive(false);
 		// The ride button: off the mount and on again.
 		Program.Button(Program.Child(m.gameObject, "btn_ride"), new EventDelegate(m, "OnClickRideUPorDown"));
 		// The finished mission's effect plays only when a mission is handed in.

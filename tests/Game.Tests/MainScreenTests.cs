@@ -53,6 +53,29 @@ public class MainScreenTests
 		Assert.Equal("평화", GUIManager.MainGUIPanel.pkstate.text);
 	}
 
+	// The HUD's auto-fight: a tap starts the fight around the player and shows its effect, a second
+	// tap stops it and hides the effect; stopped otherwise (the joystick's stop), the effect goes
+	// too and the next tap starts it again.
+	[Fact]
+	public void AutoFightGoesOnAndOffWithItsEffect()
+	{
+		PlayScene.Build();
+		Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+		AImgr ai = PlayController.Instance.components.aiMgr;
+		Assert.False(hud.autoEffect.activeSelf);
+		PlayScene.Click(hud.autoGame.gameObject);
+		Assert.True(ai.running);
+		Assert.True(hud.autoEffect.activeSelf);
+		PlayScene.Click(hud.autoGame.gameObject);
+		Assert.False(ai.running);
+		Assert.False(hud.autoEffect.activeSelf);
+		PlayScene.Click(hud.autoGame.gameObject);
+		ai.stop();
+		Assert.False(hud.autoEffect.activeSelf);
+		PlayScene.Click(hud.autoGame.gameObject);
+		Assert.True(ai.running);
+	}
+
 	// Exp gained floats over the player (the head texts' pool as the start makes it); the exp a
 	// level-up takes off does not.
 	[Fact]
