@@ -20,18 +20,18 @@ public class MsgManager
 	public MsgManager()
 	{
 		On<s2c_char_list>(OnCharList);
-		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); if (GUIManager.MainGUIPanel != null) GUIManager.MainGUIPanel.gameObject.SetActive(true); ShowCharacterInfo(); });
+		On<s2c_join_world_res>(m => { PlayerManager.characterInfo.SetVaules(m); if (GUIManager.MainGUIPanel != null) { GUIManager.MainGUIPanel.gameObject.SetActive(true); GUIManager.MainGUIPanel.ChangePk((int)m.pk_state); } ShowCharacterInfo(); AllianceChanged(); });
 		On<s2c_camp_res>(OnCamp);
 		On<s2c_player_detail_info>(m => { PlayerManager.characterInfo.SetVaules(m); ShowCharacterInfo(); });
 		On<s2c_self_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); if (m.hp > 0) CloseDeathTip(); });
-		On<s2c_lvl_up>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
+		On<s2c_lvl_up>(m => { uint before = PlayerManager.characterInfo.level; PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); if (PlayerManager.characterInfo.level > before && GUIManager.effectManager != null) GUIManager.effectManager.ShowLevelUp(); });
 		On<s2c_detail_info_change>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_attchange>(m => { PlayerManager.characterInfo.UpdateVaules(m); ShowCharacterInfo(); });
 		On<s2c_mod_exp>(m => { PlayerManager.characterInfo.on_mod_exp(m); ShowCharacterInfo(); if (GUIManager.CopyGuidePanel != null) GUIManager.CopyGuidePanel.OnGetExp(m.exp); ShowExp(m.exp); });
 		On<s2c_skexp_up_res>(m => PlayerManager.characterInfo.OnClanSKillUp(m));
 		On<s2c_temp_items>(m => { UIToolWareHouse ware = GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true); ware.temp_set_items(m.info); ware.SetTileList(); });
 		On<s2c_item_change>(m => GUIManager.BagPanel.GetComponentInChildren<UIToolWareHouse>(true).SortItem(m));
-		On<s2c_eqp_list>(m => { PlayerManager.bagPacks.SetEquips(m.eqps); PlayerManager.characterInfo.eqp_flvl_total_lvl = m.eqp_flvl_total_lvl; PlayerManager.characterInfo.eqp_stone_total_lvl = m.eqp_stone_total_lvl; PlayerManager.characterInfo.eqp_fh_total_lvl = m.eqp_fh_total_lvl; });
+		On<s2c_eqp_list>(m => { PlayerManager.bagPacks.SetEquips(m.eqps); PlayerManager.characterInfo.eqp_flvl_total_lvl = m.eqp_flvl_total_lvl; PlayerManager.characterInfo.eqp_stone_total_lvl = m.eqp_stone_total_lvl; PlayerManager.characterInfo.eqp_fh_total_lvl = m.eqp_fh_total_lvl; if (PlayController.Instance != null) PlayController.Instance.SetMount(PlayerManager.bagPacks.GetRideModelId()); });
 		On<s2c_qexp_change>(m => { PlayerManager.characterInfo.on_qexp_change(m.add); if (GUIManager.SkillPanel != null && GUIManager.SkillPanel.IsShow()) GUIManager.SkillPanel.RefreshSkills(); });
 		On<s2c_bstate_change>(m => PlayerManager.characterInfo.BlessChange(m));
 		On<s2c_ret_map_change>(m => { if (GUIManager.MapPanel != null) GUIManager.MapPanel.SetLine(m.gpid); SystemManager.instance.DoEnterGame(m); });
@@ -264,8 +264,8 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// A mission was accepted, moved on or finished: the mission list keeps it, the task track is
-	/// rebuilt and the NPC dialog closes.
+	/// A mission was accepted, moved on or finished (its effect plays on the HUD): the mission list
+	/// keeps it, the task track is rebuilt and the NPC dialog closes.
 	/// </summary>
 	void OnMisChange(s2c_mis_change msg)
 	{
@@ -273,6 +273,8 @@ public class MsgManager
 		if (msg.fin)
 		{
 			missions.on_finish(msg.misid);
+			if (GUIManager.MainGUIPanel != null)
+				GUIManager.MainGUIPanel.ShowMissionDoneEffect();
 		}
 		else
 		{

@@ -6,7 +6,8 @@ using Xunit;
 [Collection("play")]
 public class MainScreenTests
 {
-	// The HUD shows the character the server sent and follows its hp, level and experience changes.
+	// The HUD shows the character the server sent and follows its hp, level and experience changes;
+	// the level-up plays its banner.
 	[Fact]
 	public void HudFollowsTheServersChanges()
 	{
@@ -19,8 +20,10 @@ public class MainScreenTests
 		PlayScene.Receive(new s2c_self_attchange { hp = 300, max_hp = 400, mp = 10, max_mp = 40 });
 		Assert.Equal("300/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
 		Assert.Equal(0.75f, GUIManager.MainGUIPanel.HpSlider.value);
+		Assert.False(GUIManager.effectManager.LevelUp.gameObject.activeInHierarchy);
 		PlayScene.Receive(new s2c_lvl_up { iid = 77, level = 12 });
 		Assert.Equal("12", GUIManager.MainGUIPanel.Lable_FramLevel.text);
+		Assert.True(GUIManager.effectManager.LevelUp.gameObject.activeInHierarchy);
 		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { hpadd = -120, criatk = new List<uint>() } });
 		Assert.Equal("180/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
 	}
@@ -34,6 +37,43 @@ public class MainScreenTests
 		PlayScene.Receive(new s2c_join_world_res { res = 1, cid = 5, name = "Robin", carr = 3, sex = 1, level = 1 });
 		Assert.True(GUIManager.MainGUIPanel.gameObject.activeSelf);
 		Assert.Equal("head_1", GUIManager.MainGUIPanel.Sprite_HeadIcon.spriteName);
+	}
+
+	// Each entry takes the character's PK mode as the server holds it: the client's mode and the
+	// HUD's label (after a character in another mode, a change role's).
+	[Fact]
+	public void TheJoinedCharactersPkModeIsTheServers()
+	{
+		PlayScene.Build();
+		PlayScene.Receive(new s2c_join_world_res { res = 1, cid = 5, name = "Robin", carr = 3, sex = 1, level = 30, pk_state = 1 });
+		Assert.Equal(1u, PlayerManager.characterInfo.pk_state);
+		Assert.Equal("전체", GUIManager.MainGUIPanel.pkstate.text);
+		PlayScene.Receive(new s2c_join_world_res { res = 1, cid = 6, name = "Lia", carr = 1, sex = 1, level = 30 });
+		Assert.Equal(0u, PlayerManager.characterInfo.pk_state);
+		Assert.Equal("평화", GUIManager.MainGUIPanel.pkstate.text);
+	}
+
+	// The HUD's auto-fight: a tap starts the fight around the player and shows its effect, a second
+	// tap stops it and hides the effect; stopped otherwise (the joystick's stop), the effect goes
+	// too and the next tap starts it again.
+	[Fact]
+	public void AutoFightGoesOnAndOffWithItsEffect()
+	{
+		PlayScene.Build();
+		Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+		AImgr ai = PlayController.Instance.components.aiMgr;
+		Assert.False(hud.autoEffect.activeSelf);
+		PlayScene.Click(hud.autoGame.gameObject);
+		Assert.True(ai.running);
+		Assert.True(hud.autoEffect.activeSelf);
+		PlayScene.Click(hud.autoGame.gameObject);
+		Assert.False(ai.running);
+		Assert.False(hud.autoEffect.activeSelf);
+		PlayScene.Click(hud.autoGame.gameObject);
+		ai.stop();
+		Assert.False(hud.autoEffect.activeSelf);
+		PlayScene.Click(hud.autoGame.gameObject);
+		Assert.True(ai.running);
 	}
 
 	// Exp gained floats over the player (the head texts' pool as the start makes it); the exp a
