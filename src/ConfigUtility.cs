@@ -57,7 +57,20 @@ public static class ConfigUtility
         return next;
     }
 
-    static bool in_tm(long tm, Variant chk, long firstTm, long combTm)
+    /// <summary>Whether one entry's days (optm..cltm, cb_optm..cb_cltm) hold curTm (seconds), whatever its hours.</summary>
+    public static bool check_day(long curTm, List<Variant> tmchks, long firstTm, long combTm)
+    {
+        for (int i = 0; i < tmchks.Count; i++)
+        {
+            if (in_tm(curTm, tmchks[i], firstTm, combTm, false))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    static bool in_tm(long tm, Variant chk, long firstTm, long combTm, bool hours = true)
     {
         tm += Kst;
         bool cb = chk.ContainsKey("cb_optm");
@@ -79,7 +92,7 @@ public static class ConfigUtility
                 return false;
             }
         }
-        if (chk.ContainsKey("dtb") && chk.ContainsKey("dte"))
+        if (hours && chk.ContainsKey("dtb") && chk.ContainsKey("dte"))
         {
             long secs = tm % Day;
             if (secs < day_secs(chk["dtb"]) || secs >= day_secs(chk["dte"]))

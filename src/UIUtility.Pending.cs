@@ -108,11 +108,15 @@ public static partial class UIUtility
 		return null;
 	}
 
-	/// <summary>True when a level's or activity's time check (tmchk) is not open now.</summary>
+	/// <summary>
+	/// True when a level's or activity's time check (tmchk) closes it today: its days (optm..cltm from
+	/// the server's opening) do not hold today. Its hours do not: outside them it stays listed (미개방,
+	/// 종료) and its entry is the server's to refuse.
+	/// </summary>
 	public static bool IsLvlClosed(List<Variant> tmchk)
 	{
 		long curTm = NetSocket.Connection.cur_server_tm / 1000;
-		return !ConfigUtility.check_tm(curTm, tmchk, GameDataManager.activityData.firstracttmt, GameDataManager.activityData.combracttm);
+		return !ConfigUtility.check_day(curTm, tmchk, GameDataManager.activityData.firstracttmt, GameDataManager.activityData.combracttm);
 	}
 
 	/// <summary>True when an NPC serves the player's camp: it has no camp, or the player's.</summary>

@@ -38,6 +38,29 @@ public class EventsTests
 	}
 
 	/// <summary>
+	/// A copy of data/server for the stand-in, whose clock is the real one: the wars' windows
+	/// (level.xml tmchk) last all day (open) or never open, whatever hour the test runs at.
+	/// </summary>
+	static string WarWindows(bool open)
+	{
+		string dir = Path.Combine(Application.persistentDataPath, open ? "wars-open" : "wars-shut");
+		Directory.CreateDirectory(dir);
+		foreach (string f in Directory.GetFiles(Path.Combine(Application.streamingAssetsPath, "..", "server"), "*.xml"))
+			File.Copy(f, Path.Combine(dir, Path.GetFileName(f)), true);
+		System.Xml.XmlDocument level = new System.Xml.XmlDocument();
+		level.Load(Path.Combine(dir, "level.xml"));
+		foreach (System.Xml.XmlElement chk in level.SelectNodes("//lvl/tmchk"))
+		{
+			chk["dtb"].SetAttribute("h", "0");
+			chk["dtb"].SetAttribute("min", "0");
+			chk["dte"].SetAttribute("h", open ? "24" : "0");
+			chk["dte"].SetAttribute("min", "0");
+		}
+		level.Save(Path.Combine(dir, "level.xml"));
+		return dir;
+	}
+
+	/// <summary>
 	/// The maps' overview, whose NPC positions a hall's go reads (its map files' queue is not
 	/// started); the spawned player in town, already at the NPC (no map to walk), and its route
 	/// keeper (PlayController._Spawn adds it); the NPCs' manager.
@@ -334,7 +357,7 @@ public class EventsTests
 	}
 
 	// A war's hours (level.xml tmchk) are the game's time, KST: on a morning the camp war tab
-	// announces the war at 20:30 as written, and at 20:45 its level is open.
+	// announces the war at 20:30 as written, and at 20:45 it is on.
 	[Fact]
 	public void WarHoursAreReadInTheGamesTime()
 	{
@@ -347,7 +370,9 @@ public class EventsTests
 			hall.ShowPad(true, 3);
 			Assert.EndsWith(" 20:30", hall.WarTime.text);
 			NetSocket.Connection.server_tm_diff_s = midnight + (20 * 60 + 45) * 60000 - NetSocket.Connection.local_tm;
-			Assert.False(UIUtility.IsLvlClosed(LoadConfigManager.svrLevelConfig.get_level_data(501)["tmchk"]._arr));
+			hall.ShowPad(true, 4);
+			hall.ShowPad(true, 3);
+			Assert.Equal("진행 중", hall.WarTime.text);
 			NetSocket.Connection.server_tm_diff_s = 0;
 		}
 	}
@@ -453,13 +478,12 @@ public class EventsTests
 	}
 
 	// The camp war's and the world battle's go (issue 47) take the player to their NPCs (7202, 7203),
-	// whose dialogs open on arrival: within the war's time window (level.xml tmchk, the game's time
-	// of day, KST) the dialog offers it and its entry enters it; outside, nothing is offered and the entry
-	// is refused with the time's tip.
+	// whose dialogs open on arrival and offer the war (at any hour, issue 61); within the war's time
+	// window (level.xml tmchk, the game's time of day, KST; all day on this stand-in) its entry enters it.
 	[Fact]
 	public void CampWarAndWorldBattleAreEnteredAtTheirNpcsInTheirWindows()
 	{
-		using (Online on = new Online("wes", 40))
+		using (Online on = new Online("wes", 40, 1, WarWindows(true)))
 		{
 			Configs();
 			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(541) == 2));
@@ -470,20 +494,11 @@ public class EventsTests
 				hall.ShowPad(true, ltpid == 501 ? 3 : 4);
 				UICamera.Tap((ltpid == 501 ? hall._Influence : hall._Single).transform.Find("btn_goto").gameObject);
 				Assert.True(GUIManager.NpcPanel.IsShow());
-				bool open = !UIUtility.IsLvlClosed(LoadConfigManager.svrLevelConfig.get_level_data(ltpid)["tmchk"]._arr);
-				Assert.Equal(open ? "던전: " + SystemManager.database.GetLanguagePark("levelName", ltpid.ToString()) + " (오늘 남은 횟수 2회)" : "", GUIManager.NpcPanel.desc.text);
+				Assert.Equal("던전: " + SystemManager.database.GetLanguagePark("levelName", ltpid.ToString()) + " (오늘 남은 횟수 2회)", GUIManager.NpcPanel.desc.text);
 				UICamera.Tap(GUIManager.NpcPanel.btn_next);
-				if (open)
-				{
-					Assert.True(Online.Pump(() => GameDataManager.levelData.in_level && GameDataManager.levelData.get_curr_lvl_info().ltpid == ltpid));
-					GameDataManager.levelData.OutLevel();
-					Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
-				}
-				else
-				{
-					Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "지금은 입장 시간이 아닙니다"));
-					UIToolTipManager.Instance.ToolPopTip.labMsg.text = "";
-				}
+				Assert.True(Online.Pump(() => GameDataManager.levelData.in_level && GameDataManager.levelData.get_curr_lvl_info().ltpid == ltpid));
+				GameDataManager.levelData.OutLevel();
+				Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 				GUIManager.NpcPanel.ShowPad(false, 0);
 			}
 			Assert.False(GameDataManager.levelData.in_level);
@@ -510,13 +525,14 @@ public class EventsTests
 	}
 
 	// The daily list's war rows keep their levels' windows and NPCs (issue 55), in the game's time
-	// (KST): on a Saturday at 20:35 the guild war's and the camp war's rows, on a Sunday at 21:05 the
-	// world battle's; the countdown icon counts down the war's time left, and each row's join takes
-	// the player to the war's NPC, whose dialog offers it.
+	// (KST), all day on their day (issue 61): before its window a row is 미개방,
+	// within it 진행중 (the countdown icon counts down the war's time left), after it 종료. Each row's
+	// join takes the player to the war's NPC, whose dialog offers it; outside the window its entry is
+	// refused with the time's tip (the stand-in's windows never open here).
 	[Fact]
-	public void WarRowsOfTheDailyListGoToTheirNpcsInTheirWindows()
+	public void WarRowsOfTheDailyListGoToTheirNpcsAllDay()
 	{
-		using (Online on = new Online("sam", 40))
+		using (Online on = new Online("sam", 40, 1, WarWindows(false)))
 		{
 			Configs();
 			LeadFirstClan();
@@ -525,7 +541,8 @@ public class EventsTests
 			ActivityHall hall = GUIManager.ActivityHallPanel;
 			UIToolTipManager tips = UIToolTipManager.Instance;
 			// 2026-12-11 is a Friday: the icon's day changes to the Saturday after it.
-			string[] rows = { "11 12:00", "12 20:35 길드전 20:00-21:00 502", "12 20:35 세력전 20:30-21:00 501", "13 21:05 최강자 21:00-21:30 541" };
+			string[] rows = { "11 12:00", "12 12:00 세력전 20:30-21:00 501 미개방", "12 20:35 길드전 20:00-21:00 502 진행중", "12 20:35 세력전 20:30-21:00 501 진행중",
+				"13 21:05 최강자 21:00-21:30 541 진행중", "13 21:40 최강자 21:00-21:30 541 종료" };
 			foreach (string row in rows)
 			{
 				string[] r = row.Split(' ');
@@ -536,16 +553,24 @@ public class EventsTests
 				tips.GetTodayActivityData();
 				if (r.Length == 2)
 					continue;
-				Assert.True(Online.Pump(() => clock(tips.TipSprite.gameObject.activeInHierarchy && tips.TipLabel.text.StartsWith("00:2"))));
+				if (r[5] == "진행중")
+					Assert.True(Online.Pump(() => clock(tips.TipSprite.gameObject.activeInHierarchy && tips.TipLabel.text.StartsWith("00:2"))));
 				hall.ShowPad(true, 1);
 				System.Func<ActivityPrefab> find = () => System.Array.Find(hall.OnlineList.GetComponentsInChildren<ActivityPrefab>(), a => a.actName.text == r[2]);
 				Assert.True(Online.Pump(() => clock(find() != null)));
 				ActivityPrefab war = find();
 				Assert.Equal(r[3], war.actTime.text);
+				Assert.EndsWith(r[5], war.isAttend.text);
 				UICamera.Tap(war.gameObject);
 				UICamera.Tap(hall._Online.transform.Find("btn_join").gameObject);
 				Assert.True(GUIManager.NpcPanel.IsShow());
 				Assert.Equal("던전: " + SystemManager.database.GetLanguagePark("levelName", r[4]) + " (오늘 남은 횟수 2회)", GUIManager.NpcPanel.desc.text);
+				if (r[5] != "진행중")
+				{
+					UICamera.Tap(GUIManager.NpcPanel.btn_next);
+					Assert.True(Online.Pump(() => clock(tips.ToolPopTip.labMsg.text == "지금은 입장 시간이 아닙니다")));
+					tips.ToolPopTip.labMsg.text = "";
+				}
 				GUIManager.NpcPanel.ShowPad(false, 0);
 			}
 			NetSocket.Connection.server_tm_diff_s = 0;

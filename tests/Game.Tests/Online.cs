@@ -29,7 +29,8 @@ public class Online : IDisposable
 	GameObject managers;
 	List<Connection> peers = new List<Connection>();
 
-	public Online(string name, ushort lvl, uint carr = 1)
+	/// <summary>data: the stand-in's data folder (null: data/server).</summary>
+	public Online(string name, ushort lvl, uint carr = 1, string data = null)
 	{
 		MessageHandler.handlers.Clear();
 		PadBase.activePadBaseList.Clear();
@@ -43,7 +44,7 @@ public class Online : IDisposable
 		// The character list and the map entry belong to the start's scenes, which are not built here.
 		MessageHandler.handlers.Remove(new s2c_char_list().msg_type_);
 		MessageHandler.handlers.Remove(new s2c_ret_map_change().msg_type_);
-		srv = StandInServer.Start("127.0.0.1", 0, 0, null);
+		srv = StandInServer.Start("127.0.0.1", 0, 0, data);
 		managers = Managers();
 		SocialPrefabs.Register();
 		Configs(srv.DataDir);
