@@ -160,7 +160,7 @@ namespace ServerStandIn
 					Refuse(req, ERR_LEVEL);
 					return;
 				}
-				// A level with a time check (tmchk: the camp war, the world battle) opens within its window only.
+				// A level with a time check (tmchk: the camp war, the guild war, the world battle) opens within its window only.
 				if (conf.SelectSingleNode("tmchk") != null && !InWindow(conf))
 				{
 					Refuse(req, ERR_LEVEL_TIME);

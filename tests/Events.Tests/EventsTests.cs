@@ -459,7 +459,7 @@ public class EventsTests
 	[Fact]
 	public void GuildWarIsEnteredAtItsHeraldAndItsGuideShowsTheTrigger()
 	{
-		using (Online on = new Online("gil", 30))
+		using (Online on = new Online("gil", 30, 1, WarWindows(true)))
 		{
 			Configs();
 			LeadFirstClan();
@@ -510,7 +510,7 @@ public class EventsTests
 	[Fact]
 	public void GuildWarRefusedWithoutAGuild()
 	{
-		using (Online on = new Online("ida", 30))
+		using (Online on = new Online("ida", 30, 1, WarWindows(true)))
 		{
 			Configs();
 			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvl_residue_cnt(502) == 2));
@@ -542,7 +542,7 @@ public class EventsTests
 			UIToolTipManager tips = UIToolTipManager.Instance;
 			// 2026-12-11 is a Friday: the icon's day changes to the Saturday after it.
 			string[] rows = { "11 12:00", "12 12:00 세력전 20:30-21:00 501 미개방", "12 20:35 길드전 20:00-21:00 502 진행중", "12 20:35 세력전 20:30-21:00 501 진행중",
-				"13 21:05 최강자 21:00-21:30 541 진행중", "13 21:40 최강자 21:00-21:30 541 종료" };
+				"12 23:00 길드전 20:00-21:00 502 종료", "13 21:05 최강자 21:00-21:30 541 진행중", "13 21:40 최강자 21:00-21:30 541 종료" };
 			foreach (string row in rows)
 			{
 				string[] r = row.Split(' ');
