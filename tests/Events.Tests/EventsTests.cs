@@ -525,7 +525,7 @@ public class EventsTests
 	}
 
 	// The daily list's war rows keep their levels' windows and NPCs (issue 55), in the game's time
-	// (KST), all day on their day (issue 61): before its window a row is 미개방,
+	// (KST), all day and every day as their levels open (issue 61): before its window a row is 미개방,
 	// within it 진행중 (the countdown icon counts down the war's time left), after it 종료. Each row's
 	// join takes the player to the war's NPC, whose dialog offers it; outside the window its entry is
 	// refused with the time's tip (the stand-in's windows never open here).
@@ -540,9 +540,9 @@ public class EventsTests
 			InTownForAGo();
 			ActivityHall hall = GUIManager.ActivityHallPanel;
 			UIToolTipManager tips = UIToolTipManager.Instance;
-			// 2026-12-11 is a Friday: the icon's day changes to the Saturday after it.
-			string[] rows = { "11 12:00", "12 12:00 세력전 20:30-21:00 501 미개방", "12 20:35 길드전 20:00-21:00 502 진행중", "12 20:35 세력전 20:30-21:00 501 진행중",
-				"12 23:00 길드전 20:00-21:00 502 종료", "13 21:05 최강자 21:00-21:30 541 진행중", "13 21:40 최강자 21:00-21:30 541 종료" };
+			// 2026-12-11 is a Friday: the icon's day changes to the Saturday after it; 12-15 is a Tuesday.
+			string[] rows = { "11 12:00", "12 20:35 세력전 20:30-21:00 501 진행중", "13 21:05 최강자 21:00-21:30 541 진행중",
+				"15 20:35 길드전 20:00-21:00 502 진행중", "15 12:00 세력전 20:30-21:00 501 미개방", "15 21:40 최강자 21:00-21:30 541 종료", "15 23:00 길드전 20:00-21:00 502 종료" };
 			foreach (string row in rows)
 			{
 				string[] r = row.Split(' ');
