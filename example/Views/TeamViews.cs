@@ -18,6 +18,17 @@ static class TeamViews
 			Program.Button(t.ChangeGoalBtn, new EventDelegate(t, "OnClickChangeTeamType"));
 			Program.Button(t.AddGoalBtn, new EventDelegate(t, "OnClickChangeTeamType"));
 			Program.Button(t.enterCopyBtn, new EventDelegate(t, "OnClickEnterLevel"));
+			Program.Button(t.ExitNoBtn, new EventDelegate(t, "OnClickExitNo"));
+			Program.Button(t.applyBtn, new EventDelegate(t, "OnClickApplyBtn"));
+			// The receive check (direct join, which a new team has: creatTeam) flips it on each tap.
+			t._receiveApply.startsActive = true;
+			Program.Button(t._receiveApply.gameObject, new EventDelegate(t, "setReceiveApply"));
+			// The tabs of group 110: "Title", no goal (ChangTogNew), and the dungeons' (Title1).
+			t.toggle1.group = t.toggle2.group = 110;
+			t.toggle1.name = "Title";
+			t.toggle2.name = "Title1";
+			t.toggle1.onChange.Add(new EventDelegate(t, "ChangTogNew"));
+			t.toggle2.onChange.Add(new EventDelegate(t, "ChangTogNew"));
 			foreach (GameObject part in new GameObject[] { t.ExitNoBtn, t.AddGoalBtn, t.ChangeGoalBtn, t.enterCopyBtn, t.enterCopyBtnGray, t.applyBtn, t.receiveApply })
 				part.transform.parent = t.youdui.transform;
 			t._receiveApply.transform.parent = t.receiveApply.transform;

@@ -121,8 +121,12 @@ namespace ServerStandIn
 							Refuse(req, ERR_TEAM);
 							return true;
 						}
-						team.ltpid = p.ltpid;
-						team.diff = p.diff;
+						// tp 3 (the leader left the goal) takes the team off level ltpid's list: the goal stays cleared.
+						if (p.tp != 3)
+						{
+							team.ltpid = p.ltpid;
+							team.diff = p.diff;
+						}
 						return Team(new c2s_get_pubed_team());
 					case c2s_ask_lvl_condition a:
 						XmlElement chk = side.Conf("level", "//lvl[@tpid='" + a.ltpid + "']/diff_lvl[@lv='" + a.diff + "']/attchk");

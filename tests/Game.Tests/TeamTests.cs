@@ -365,6 +365,38 @@ public class TeamTests
 		}
 	}
 
+	// The leader's buttons (issue 59): leave the goal clears it (a tip, 없음, the first tab lit; a
+	// newcomer gets the team without it); after a dungeon's tab the first tab unlights it, no goal chosen.
+	[Fact]
+	public void LeaderLeavesTheGoalAndTheFirstTabClearsTheChoice()
+	{
+		using (Online on = new Online("ike", 20))
+		{
+			List<Iclient_requst> jo = new List<Iclient_requst>();
+			on.Peer("jo", 20, jo);
+			TeamScript ts = GUIManager.Teampanel;
+			ts.ShowPad(true, 1);
+			UICamera.Tap(ts.transform.Find("btn_expfb").gameObject);
+			UICamera.Tap(ts.CreatTeamBtn);
+			Assert.True(Online.Pump(() => ts.ExitNoBtn.activeInHierarchy));
+			UICamera.Tap(ts.ExitNoBtn);
+			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "목표가 없는 파티로 전환"));
+			Assert.Equal("없음", ts.copyName.text);
+			Assert.True(ts.toggle1.value);
+			on.PeerSend(0, new c2s_join_team { tid = GameDataManager.teamData.team_id });
+			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 2));
+			s2c_team_mates got = null;
+			Assert.True(Online.Pump(() => { lock (jo) return (got = (s2c_team_mates)jo.FindLast(m => m is s2c_team_mates)) != null; }));
+			Assert.Equal(0u, got.ltpid);
+
+			UICamera.Tap(ts.transform.Find("btn_expfb").gameObject);
+			Assert.True(ts.toggle2.value && ts.select1.activeSelf);
+			UICamera.Tap(ts.toggle1.gameObject);
+			Assert.False(ts.toggle2.value || ts.select1.activeSelf);
+			Assert.Equal("없음", ts.copyName.text);
+		}
+	}
+
 	// The team screen shows each team dungeon's entry level (green: the player may enter), with no
 	// team none of a team's buttons; the gem cave's button chooses it and create makes a team for it
 	// with the player as leader, whose dungeon the screen opens on, its enter button in view.
