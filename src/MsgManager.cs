@@ -37,6 +37,7 @@ public class MsgManager
 		On<s2c_ret_map_change>(m => { if (GUIManager.MapPanel != null) GUIManager.MapPanel.SetLine(m.gpid); SystemManager.instance.DoEnterGame(m); });
 		On<s2c_query_ply_info_res>(OnPlayerInfo);
 		On<s2c_invite_join_team>(m => GameDataManager.teamData.on_invite(m));
+		On<s2c_join_team_req>(m => GameDataManager.teamData.on_join_req(m.req));
 		On<s2c_get_vip_res>(m => { GameDataManager.vipInfoData.OnGetVipRes(m); if (UIToolTipManager.Instance != null && UIToolTipManager.Instance.ToolDeathTip.gameObject.activeSelf) UIToolTipManager.Instance.ToolDeathTip.ShowMsg(m); });
 		On<s2c_get_archives_res>(m => GameDataManager.achivesData.OnGetAchiveRes(m));
 		On<s2c_gain_achive>(m => GameDataManager.achivesData.OnAddAchive(m));

@@ -59,6 +59,7 @@ public class TeamData
 		GUIManager.MainGUIPanel.ShowBottomTip(3, true);
 	}
 
+	/// <summary>A player asks to join the player's team: kept, and the HUD's join request tip (bottom tip 6) shows.</summary>
 	public void on_join_req(team_join_reqs req)
 	{
 		for (int i = 0; i < _joinReqs.Count; i++)
@@ -67,6 +68,19 @@ public class TeamData
 				return;
 		}
 		_joinReqs.Add(req);
+		ShowJoinReqs();
+		GUIManager.MainGUIPanel.ShowBottomTip(6, true);
+	}
+
+	/// <summary>The requests waiting, on the team screen (its red point) and the request page.</summary>
+	void ShowJoinReqs()
+	{
+		GUIManager.Teampanel.set_join_reqs(_joinReqs);
+		GUIManager.Teampanel.setApplyRed(_joinReqs.Count > 0);
+		UIToolApplyPanel page = UIToolTipManager.Instance.ToolApplyPanelTip;
+		page.reqs = _joinReqs;
+		if (page.gameObject.activeSelf)
+			page.SetApplyData();
 	}
 
 	// ---- requests ----
@@ -118,6 +132,7 @@ public class TeamData
 				break;
 			}
 		}
+		ShowJoinReqs();
 		c2s_cofirm_join_team_req req = new c2s_cofirm_join_team_req();
 		req.cid = cid;
 		req.agree = agree;
@@ -220,7 +235,9 @@ public class TeamData
 		UIToolTipManager.Instance.ShowMainGuiTeamTip(2, null, last);
 	}
 
+	/// <summary>The HUD's join request tip: the team notice counts the requests (a tap opens the request page).</summary>
 	public void Add_join_req()
 	{
+		UIToolTipManager.Instance.ShowMainGuiTeamTip(1, _joinReqs);
 	}
 }

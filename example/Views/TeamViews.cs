@@ -2,7 +2,7 @@
 // (experience, gems), change and add goal, enter and find a team (create, recruit, leave and the member rows are TipViews').
 // The buttons only a team's branches of setTitleMsg show (leave the goal, add and change goal, enter and its grey
 // twin, applications and their receive toggle) stand under youdui, the part hidden with no team; the grey twin is
-// hidden until the leader's countdown shows it.
+// hidden until the leader's countdown shows it, the requests' red point until a request comes.
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -33,8 +33,15 @@ static class TeamViews
 				part.transform.parent = t.youdui.transform;
 			t._receiveApply.transform.parent = t.receiveApply.transform;
 			t.applyRed.transform.parent = t.applyBtn.transform;
+			t.applyRed.SetActive(false);
 			t.enterCopyBtnGray.SetActive(false);
 			Program.Button(Program.Child(t.gameObject, "btn_findteam"), new EventDelegate(t, "OnClickFindTeam"));
+		});
+		// The tip layer's join requests page (applyBtn's): its close.
+		PrefabRegistry.Register<UIToolTipManager>(t =>
+		{
+			UIToolApplyPanel page = t.ToolApplyPanelTip;
+			Program.Button(Program.Child(page.gameObject, "btn_close"), new EventDelegate(() => page.Show(false)));
 		});
 	}
 }

@@ -52,7 +52,10 @@ namespace ServerStandIn
 						return Team(join);
 					case c2s_cofirm_join_team_req c:
 						Session asker = side.Online(c.cid);
-						if (!lead || asker == null)
+						bool waiting;
+						lock (side)
+							waiting = lead && team.asking.Remove(c.cid);
+						if (!waiting || asker == null)
 						{
 							Refuse(req, ERR_TEAM);
 							return true;
@@ -61,7 +64,9 @@ namespace ServerStandIn
 						{
 							c2s_join_team to = new c2s_join_team();
 							to.tid = team.tid;
+							team.letIn = c.cid;
 							asker.Team(to);
+							team.letIn = 0;
 						}
 						return true;
 					case c2s_change_team_leader c:

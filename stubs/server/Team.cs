@@ -1,5 +1,5 @@
 // Server stand-in, teams: a created team has the player as leader, a joining player (within the
-// level range of the team's level) is added for every member, a leaving one removed (told so, with
+// level range of the team's level) is added for every member (with direct join off once the leader agrees), a leaving one removed (told so, with
 // an empty team; the next member leads then, and the others get the whole team again); the teams are listed, a player online
 // without a team can be invited; the leader's ready check (every member within the level's range)
 // goes to all, each member's Yes is taken once (and told to all), and once all are ready the leader
@@ -25,6 +25,11 @@ namespace ServerStandIn
 			public List<uint> ready;
 			/// <summary>The members ready when the check passed, whom the leader's entry takes along.</summary>
 			public List<uint> going;
+			/// <summary>Joins go in at once (c2s_set_dir_join; a new team's), else each waits for the leader's answer.</summary>
+			public bool dirJoin = true;
+			/// <summary>The players whose join waits for the leader's answer; the one the leader lets in now.</summary>
+			public List<uint> asking = new List<uint>();
+			public uint letIn;
 		}
 
 		Dictionary<uint, TeamState> teams = new Dictionary<uint, TeamState>();
@@ -67,6 +72,30 @@ namespace ServerStandIn
 							Refuse(req, team == null && to != null ? ERR_LEVEL : ERR_TEAM);
 							return true;
 						}
+						// Direct join off: the leader is asked (once), and its agreement lets the player in.
+						if (!to.dirJoin && to.letIn != (uint)ch.cid)
+						{
+							Session leader;
+							lock (side)
+							{
+								if (to.asking.Contains((uint)ch.cid))
+									return true;
+								to.asking.Add((uint)ch.cid);
+								leader = side.Online(to.members[0]);
+							}
+							s2c_join_team_req asked = new s2c_join_team_req();
+							asked.req = new team_join_reqs();
+							asked.req.cid = (uint)ch.cid;
+							asked.req.name = ch.name;
+							asked.req.level = ch.lvl;
+							asked.req.carr = ch.carr;
+							asked.req.carrlvl = ch.clvl;
+							asked.req.sex = ch.sex;
+							asked.req.camp = ch.camp;
+							if (leader != null)
+								leader.Send(asked);
+							return true;
+						}
 						// The notice and the join in one step: of two joins at once, the later tells the earlier.
 						s2c_add_teammate add = new s2c_add_teammate();
 						List<Session> told;
@@ -80,6 +109,14 @@ namespace ServerStandIn
 							s.Send(add);
 						me.tid = to.tid;
 						SendTeam(to);
+						return true;
+					case c2s_set_dir_join dir:
+						if (team == null || team.members[0] != (uint)ch.cid)
+						{
+							Refuse(req, ERR_TEAM);
+							return true;
+						}
+						team.dirJoin = dir.dir_join;
 						return true;
 					case c2s_get_pubed_team _:
 						s2c_get_pubed_team_res pub = new s2c_get_pubed_team_res();

@@ -397,6 +397,53 @@ public class TeamTests
 		}
 	}
 
+	// Direct join off (the leader's receive check): two joins wait, the leader gets each (the HUD's
+	// bottom tip 6 and the red point; the notice counts them and opens the request page); agree takes
+	// one in, refuse drops the other (the red point goes); direct join on again, a join goes in at once (issue 59).
+	[Fact]
+	public void JoinRequestsWaitForTheLeadersAnswer()
+	{
+		using (Online on = new Online("ada", 20))
+		{
+			on.Peer("ben", 20, new List<Iclient_requst>());
+			on.Peer("cy", 20, new List<Iclient_requst>());
+			TeamScript ts = GUIManager.Teampanel;
+			ts.ShowPad(true, 1);
+			UICamera.Tap(ts.CreatTeamBtn);
+			Assert.True(Online.Pump(() => ts._receiveApply.gameObject.activeInHierarchy));
+			Assert.False(ts.applyRed.activeSelf);
+			UICamera.Tap(ts._receiveApply.gameObject);
+			Online.Pump(() => false, 200);
+			c2s_join_team join = new c2s_join_team { tid = GameDataManager.teamData.team_id };
+			on.PeerSend(0, join);
+			on.PeerSend(1, join);
+			UIToolApplyPanel page = UIToolTipManager.Instance.ToolApplyPanelTip;
+			Assert.True(Online.Pump(() => page.reqs.Count == 2));
+			Assert.True(GUIManager.MainGUIPanel.BottomTips[6].activeSelf && ts.applyRed.activeSelf);
+			Assert.Single(GameDataManager.teamData.teamdata);
+			UICamera.Tap(GUIManager.MainGUIPanel.BottomTips[6]);
+			Assert.Equal("2", UIToolTipManager.Instance.ToolTeamTip.labMsg.text);
+			UICamera.Tap(UIToolTipManager.Instance.ToolTeamTip.openBtn);
+			Online.Pump(() => false, 50);
+			applyItem[] rows = page.grid.GetComponentsInChildren<applyItem>();
+			Assert.Equal(2, rows.Length);
+			applyItem ben = System.Array.Find(rows, r => r.teamName.text == "ben");
+			Assert.Equal("20级", ben.lableLevel.text);
+			UICamera.Tap(ben.yesBtn);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 2));
+			Online.Pump(() => false, 50);
+			UICamera.Tap(page.grid.GetComponentInChildren<applyItem>().noBtn);
+			Online.Pump(() => false, 50);
+			Assert.Empty(page.grid.GetComponentsInChildren<applyItem>());
+			Assert.False(ts.applyRed.activeSelf);
+
+			UICamera.Tap(ts._receiveApply.gameObject);
+			Online.Pump(() => false, 200);
+			on.PeerSend(1, join);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 3));
+		}
+	}
+
 	// The team screen shows each team dungeon's entry level (green: the player may enter), with no
 	// team none of a team's buttons; the gem cave's button chooses it and create makes a team for it
 	// with the player as leader, whose dungeon the screen opens on, its enter button in view.
