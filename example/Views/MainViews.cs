@@ -65,6 +65,9 @@ static class MainViews
 				p.radios[i].group = 61;
 				p.radios[i].gameObject.SetActive(UIUtility.GetnamebyType(i) != null && i != 6);
 			}
+			// Another player's head on a row (in the row's other-player part) opens that player's options.
+			p.rowTemplate.otherheadsprite.transform.parent = p.rowTemplate.other.transform;
+			Program.Button(p.rowTemplate.otherheadsprite.gameObject, new EventDelegate(p.rowTemplate, "OnClickHead"));
 		});
 		PrefabRegistry.Register<TaskPanel>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<Pad_GetStronger>(p => Close(p, new EventDelegate(() => p.ShowPad(false))));

@@ -236,6 +236,35 @@ public class SocialTests
 		}
 	}
 
+	// Another player's line in the chat room: a tap on its head opens that player's options (issue 59),
+	// whose add friend makes them a friend; the player's own row shows no other's head.
+	[Fact]
+	public void ChatRowsHeadOpensThatPlayersOptions()
+	{
+		using (Online on = new Online("eve", 10))
+		{
+			List<Iclient_requst> bob = new List<Iclient_requst>(), cat = new List<Iclient_requst>();
+			ChattingRoomPanel room = RoomWithBobAndCat(on, bob, cat);
+			room.ShowPad(true);
+			Online.Pump(() => false, 50);
+			Say(room, 10, "hi");
+			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 1));
+			c2s_chat_msg line = new c2s_chat_msg();
+			line.tp = 10;
+			line.msg = "hello";
+			on.PeerSend(0, line);
+			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 2));
+			ShowChatPrebab[] rows = room.msgTable.GetComponentsInChildren<ShowChatPrebab>();
+			Assert.False(rows[0].otherheadsprite.gameObject.activeInHierarchy);
+			UICamera.Tap(rows[1].otherheadsprite.gameObject);
+			UIToolCheckInfoTip tip = UIToolTipManager.Instance.ToolCheckInfoTip;
+			Assert.True(tip.gameObject.activeSelf);
+			Assert.Equal("bob", tip.labName.text);
+			UICamera.Tap(tip.btnGrid.transform.Find("addFriend").gameObject);
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 1));
+		}
+	}
+
 	// A suggested player's row adds them as a friend; a proposal to them below level 46 opens
 	// nothing; their row's "view" closes the friends window (and the chat room under it)
 	// and opens their profile from the server's answer (no bonus: 0%); closing it brings the friends window back.
