@@ -65,11 +65,11 @@ static class ScreenViews
 		{
 			Close(p, new EventDelegate(() => p.ShowPad(false)));
 			// The rank toggles ("Pvp": the arena's) and the row template in the scroll view's list,
-			// its three rank digits and its action button, hidden.
+			// its three rank digits and its action button (the row's player's options), hidden.
 			Program.Child(p.toggleParent.gameObject, "Pvp").AddComponent<UIToggle>();
 			p.template.transform.parent = Program.Child(p.scrollView.gameObject, "list").transform;
 			p.template.rank = Row<UISprite>(p.template.gameObject, "digit", 3);
-			p.template.operate.AddComponent<UIButton>();
+			Program.Button(p.template.operate, new EventDelegate(p.template, "OperateFunction"));
 			p.template.gameObject.SetActive(false);
 		});
 		PrefabRegistry.Register<mapPanel>(p => Close(p, new EventDelegate(p, "OnClickClose")));

@@ -171,7 +171,8 @@ public class EventsTests
 	}
 
 	// The arena tab's rank button opens the rank screen on the arena's rank: a row each of the
-	// ladder's players, best first, with their name and class.
+	// ladder's players, best first, with their name and class; a row's button opens that player's
+	// options (issue 59), their close the rank screen again; the player's own row's does nothing.
 	[Fact]
 	public void ArenaRankScreenListsTheLadder()
 	{
@@ -186,6 +187,15 @@ public class EventsTests
 			Transform list = rank.template.transform.parent;
 			Assert.True(Online.Pump(() => list.childCount == 3 && list.GetChild(2).GetComponent<RankChildCtr>().name.text == "oli" && list.GetChild(1).GetComponent<RankChildCtr>().name.text == "bob"));
 			Assert.Equal("[f2da00]Warrior[-]", list.GetChild(1).GetComponent<RankChildCtr>().job.text);
+			UIToolCheckInfoTip tip = UIToolTipManager.Instance.ToolCheckInfoTip;
+			UICamera.Tap(list.GetChild(2).GetComponent<RankChildCtr>().operate);
+			Assert.False(tip.gameObject.activeSelf);
+			UICamera.Tap(list.GetChild(1).GetComponent<RankChildCtr>().operate);
+			Assert.True(tip.gameObject.activeSelf);
+			Assert.Equal("bob", tip.labName.text);
+			UICamera.Tap(tip.btnGrid.transform.Find("privateChat").gameObject);
+			Assert.Equal("bob", GUIManager.chattingroomPanel.privateName);
+			Assert.True(rank.IsShow());
 		}
 	}
 
