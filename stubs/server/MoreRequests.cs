@@ -52,7 +52,10 @@ namespace ServerStandIn
 						return Team(join);
 					case c2s_cofirm_join_team_req c:
 						Session asker = side.Online(c.cid);
-						if (!lead || asker == null)
+						bool waiting;
+						lock (side)
+							waiting = lead && team.asking.Remove(c.cid);
+						if (!waiting || asker == null)
 						{
 							Refuse(req, ERR_TEAM);
 							return true;
@@ -61,7 +64,9 @@ namespace ServerStandIn
 						{
 							c2s_join_team to = new c2s_join_team();
 							to.tid = team.tid;
+							team.letIn = c.cid;
 							asker.Team(to);
+							team.letIn = 0;
 						}
 						return true;
 					case c2s_change_team_leader c:
@@ -121,8 +126,12 @@ namespace ServerStandIn
 							Refuse(req, ERR_TEAM);
 							return true;
 						}
-						team.ltpid = p.ltpid;
-						team.diff = p.diff;
+						// tp 3 (the leader left the goal) takes the team off level ltpid's list: the goal stays cleared.
+						if (p.tp != 3)
+						{
+							team.ltpid = p.ltpid;
+							team.diff = p.diff;
+						}
 						return Team(new c2s_get_pubed_team());
 					case c2s_ask_lvl_condition a:
 						XmlElement chk = side.Conf("level", "//lvl[@tpid='" + a.ltpid + "']/diff_lvl[@lv='" + a.diff + "']/attchk");
