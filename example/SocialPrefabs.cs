@@ -94,11 +94,14 @@ public static class SocialPrefabs
 	/// <summary>
 	/// The marriage screen's pages: the couple page (ToMarry), the proposal page (GetMarry: two ring
 	/// slots, the friend chooser's hidden row, propose, advertise, choose and back) and the answer
-	/// page (AskMarry, with its agree and refuse buttons).
+	/// page (AskMarry, with its agree and refuse buttons); the couple's log (hidden, its label and close).
 	/// </summary>
 	static void Marriage(MarryPanel mp)
 	{
-		mp.ToMarryPage.AddComponent<ToMarry>();
+		CouplePage(mp.ToMarryPage.AddComponent<ToMarry>());
+		Program.Under(mp.lovers_logs, mp.loversLog);
+		Program.Button(Program.Child(mp.lovers_logs, "btn_close"), new EventDelegate(() => mp.lovers_logs.SetActive(false)));
+		mp.lovers_logs.SetActive(false);
 		GetMarry gm = mp._getMarryPage;
 		gm.Rings = new MarryRingitem[2];
 		for (int i = 0; i < gm.Rings.Length; i++)
@@ -116,6 +119,64 @@ public static class SocialPrefabs
 		AskMarry ask = mp.AskPage.AddComponent<AskMarry>();
 		Program.Button(Program.Child(mp.AskPage, "btn_agree"), new EventDelegate(ask, "OnClickAgree"));
 		Program.Button(Program.Child(mp.AskPage, "btn_refuse"), new EventDelegate(ask, "OnClickDisagree"));
+	}
+
+	/// <summary>
+	/// The couple page: the hand, hug and kiss rows (child 0 the tip's button, 1 the label, 2 the
+	/// action, named as ToMarryOnClick's cases), the husband's and the wife's models and names, three
+	/// attribute rows (the level's value, the next level's), the upgrade and the stone's plus; the
+	/// ring's change button (hidden at the top ring: changeBtn) opens the ring page (hidden: two ring
+	/// icons, then their buttons); the partner actions' opener and their panel (hidden), each button
+	/// named after the method it calls, the teleport's timer with them.
+	/// </summary>
+	static void CouplePage(ToMarry tm)
+	{
+		string[] acts = { "hand", "hug", "kiss" };
+		tm.InteractionBtns = new GameObject[acts.Length];
+		for (int i = 0; i < acts.Length; i++)
+		{
+			tm.InteractionBtns[i] = Program.Child(tm.gameObject, "interact" + i);
+			Program.Child(tm.InteractionBtns[i], acts[i] + "Tips").AddComponent<UIButton>();
+			Program.Child(tm.InteractionBtns[i], "desc").AddComponent<UILabel>();
+			Program.Child(tm.InteractionBtns[i], acts[i]).AddComponent<UIButton>();
+		}
+		tm.Models = new GuiModelBag[2];
+		tm.modelNames = new UILabel[2];
+		for (int i = 0; i < 2; i++)
+		{
+			tm.Models[i] = Program.Child(tm.gameObject, "model" + i).AddComponent<GuiModelBag>();
+			tm.modelNames[i] = Program.Child(tm.gameObject, "modelName" + i).AddComponent<UILabel>();
+		}
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject row = Program.Child(tm.MarryAttParent.gameObject, "att" + i);
+			row.AddComponent<UILabel>();
+			Program.Child(row, "value").AddComponent<UILabel>();
+			Program.Child(row, "next").AddComponent<UILabel>();
+		}
+		Program.Button(Program.Child(tm.gameObject, "btn_updata"), new EventDelegate(tm, "OnclickUpdata"));
+		Program.Button(tm.AddNeedItem, new EventDelegate(tm, "OnclickbuyStone"));
+		tm.UpdateEff.SetActive(false);
+		tm.eff.SetActive(false);
+		Object.Destroy(tm.changeBtn);
+		tm.changeBtn = tm.ChangeRingBtn.gameObject;
+		tm.ChangeRingBtn.onClick.Add(new EventDelegate(tm, "OpenRingPage"));
+		Program.Under(tm.ChangeRingPage, tm.ChangeRingList, tm.SwitchBg);
+		for (int i = 0; i < 2; i++)
+			Program.Child(tm.ChangeRingList.gameObject, "ring" + i).AddComponent<GuiBagItem>();
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject btn = Program.Child(tm.ChangeRingList.gameObject, "btn" + i);
+			Program.Child(btn, "label").AddComponent<UILabel>();
+			UIEventListener.Get(btn).onClick = tm.OnClickChangeBtn;
+		}
+		tm.ChangeRingPage.SetActive(false);
+		Program.Button(Program.Child(tm.gameObject, "btn_serect"), new EventDelegate(tm, "OnClickOpenSerectPanel"));
+		Program.Under(tm.SerectPanel, tm.Transbtn, tm.transTimer);
+		Program.Button(tm.Transbtn.gameObject, new EventDelegate(tm, "OnClickTrans"));
+		foreach (string m in new[] { "OnClickWhisper", "OnClickConcentric", "OnClickLog", "OnClickCloseSerect" })
+			Program.Button(Program.Child(tm.SerectPanel, m), new EventDelegate(tm, m));
+		tm.SerectPanel.SetActive(false);
 	}
 
 	/// <summary>

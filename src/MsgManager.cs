@@ -390,7 +390,7 @@ public class MsgManager
 
 	/// <summary>
 	/// The team's ready check by tp: 1 it starts (the confirmation screen opens), 2 a member is
-	/// ready, 3 the leader's answer to the entry, 4 a teammate's position (teleport and follow).
+	/// ready, 3 the leader's answer to the entry, 4 a teammate's or the spouse's position (teleport and follow).
 	/// </summary>
 	void OnTeamCheck(s2c_create_team_res msg)
 	{
@@ -398,7 +398,7 @@ public class MsgManager
 			GUIManager.Teampanel.SetShowCentPly(msg);
 		else if (msg.tp == 2)
 			GUIManager.TeamConfirm.SendSvreCentPly(msg);
-		else if (msg.tp == 4)
+		else if (msg.tp == 4 && !GUIManager.MarryPanel.TransToLover(msg))
 			GUIManager.MainGUIPanel.SetChuanAndGen(msg);
 		else
 			GUIManager.Teampanel.AskTeamBack(msg);
@@ -428,7 +428,7 @@ public class MsgManager
 
 	/// <summary>
 	/// A marriage message: lvl 0 is a proposal from cid (the answer page opens), otherwise the
-	/// couple's bond level (the player is married to cid; the couple page shows the level).
+	/// couple (the player is married to cid, wears the ring eqp; the couple page shows the bond).
 	/// </summary>
 	void OnMarry(s2c_marry_res msg)
 	{
@@ -439,8 +439,9 @@ public class MsgManager
 			return;
 		}
 		PlayerManager.characterInfo.marryid = msg.cid;
+		GameDataManager.marryData.set_marryeqp(msg.eqp);
 		mp.couple = msg;
-		mp.ToMarryPage.GetComponent<ToMarry>().ReflshMarryLvl(msg);
+		mp.ShowCouple();
 	}
 
 	/// <summary>

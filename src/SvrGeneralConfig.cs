@@ -6,7 +6,7 @@ using Cross;
 /// &lt;game&gt;; the tables are the root's child elements of one name: clan levels (clanlvl),
 /// activities by type (awdact, rankact, shopact... each id=".."), ladder rank awards (rank_awd),
 /// pets (pet), pet breeder levels (pet_breeder), auction (auc), education items (education),
-/// marriage interactions (marrydlg), map extras (mapex), map entry levels (entermaplvl), cross
+/// marriage interactions (marrydlg), bond levels (marrylvl), map extras (mapex), map entry levels (entermaplvl), cross
 /// points (cross), clan day salary (clan_salary), new-server activities (newactivity) and the
 /// buy-count price plans (plan_buy).
 /// </summary>
@@ -93,6 +93,12 @@ public class SvrGeneralConfig
 	public Variant GetMarrydlg()
 	{
 		return _conf["marrydlg"];
+	}
+
+	/// <summary>A bond level: its points to the next (pt, none at the top), power (score), stone (tpid, cnt) and attributes (att: desc, tmpNum).</summary>
+	public Variant GetMarryLvl(int lvl)
+	{
+		return find("marrylvl", "lvl", lvl);
 	}
 
 	public Variant getMapex(uint mapid)

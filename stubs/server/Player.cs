@@ -31,8 +31,10 @@ namespace ServerStandIn
 		/// <summary>The cids on each relation list (1 friends, 2 enemies, 3 blocked).</summary>
 		public Dictionary<uint, List<uint>> buddys = new Dictionary<uint, List<uint>>();
 		public uint clanid;
-		/// <summary>Marriage: the player proposed to (and the ring offered), the spouse.</summary>
-		public uint proposal, ring, spouse;
+		/// <summary>Marriage: the player proposed to (and the ring offered), the spouse, the marriage ring worn
+		/// (its tpid), the interactions done on actsDay (days since 1970; a bit each), the bond shared with the spouse.</summary>
+		public uint proposal, ring, spouse, marryRing, acts, actsDay;
+		public Bond bond;
 		/// <summary>All given to the clan; gold and gems given on donateDay; the day of the last salary (days since 1970);
 		/// the clan points to spend (clang: what was given).</summary>
 		public uint clana, clanGold, clanYb, donateDay, salaryDay, clang;
@@ -70,5 +72,13 @@ namespace ServerStandIn
 		public uint invest, investTaken;
 		/// <summary>The open slots of the bag, the warehouse and the personal shop (null: general.xml's at first).</summary>
 		public uint[] spaces;
+	}
+
+	/// <summary>A couple's bond, one record for both partners: its level, its points and its log.</summary>
+	public class Bond
+	{
+		public int lvl = 1;
+		public uint pt;
+		public List<msg_lovers_log> logs = new List<msg_lovers_log>();
 	}
 }

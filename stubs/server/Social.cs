@@ -1,8 +1,12 @@
 // Server stand-in, players among themselves: chat to everyone online (a private line to its sender
 // and the online player it names only, a team or guild line to the sender's team or guild), a player's details, another
 // player's profile (no bonus: the multipliers at their base, 1000), a player's cid by name, the relation lists (a player added is on the next list, a removed one is gone),
-// marriage (a proposal goes to the player online it names; agreeing marries both, bond level 1).
+// marriage (a proposal goes to the player online it names; agreeing marries both, bond level 1, each
+// wearing the ring proposed with), the couple's interactions (general.xml marrydlg: once a day each, their
+// points to the bond, the kiss's gems), the bond raised (marrylvl: its points and stone), a ring put on; each
+// change goes to both partners online with the couple's log.
 using System.Collections.Generic;
+using System.Xml;
 using NetSocket.Request;
 
 namespace ServerStandIn
@@ -10,6 +14,7 @@ namespace ServerStandIn
 	public partial class GameSide
 	{
 		public const int ERR_BUDDY = -108, ERR_MARRY = -111, ERR_CHAT = -130, ERR_NO_TEAM = -131, ERR_NO_CLAN = -132;
+		public const int ERR_BOND_PT = -134, ERR_BOND_TOP = -135, ERR_DONE_TODAY = -136;
 		/// <summary>The chat channels (tp) of a team and of a guild.</summary>
 		const uint CHAT_TEAM = 7, CHAT_CLAN = 4;
 
@@ -115,6 +120,54 @@ namespace ServerStandIn
 						}
 						SendBuddys(rmv.type);
 						return true;
+					case c2s_marry_msg up when up.tp == 4:
+						// The bond raised: the level's points (kept over), and its stones where it asks for them.
+						XmlElement lv = me.bond == null ? null : side.Conf("general", "//marrylvl[@lvl='" + me.bond.lvl + "']");
+						ItemInfo stone = null;
+						foreach (ItemInfo it in me.bag.Values)
+							if (it.tpid == U(lv, "stone") && U(lv, "stone") != 0)
+								stone = it;
+						int err = lv == null ? ERR_MARRY : U(lv, "pt") == 0 ? ERR_BOND_TOP : me.bond.pt < U(lv, "pt") ? ERR_BOND_PT
+							: U(lv, "stone") != 0 && (stone == null || stone.cnt < U(lv, "cnt", 1)) ? ERR_NO_ITEM : 0;
+						if (err != 0)
+						{
+							Refuse(req, err);
+							return true;
+						}
+						if (stone != null)
+							TakeItem(stone, U(lv, "cnt", 1));
+						me.bond.pt -= U(lv, "pt");
+						me.bond.lvl++;
+						SendCouple(2, (uint)me.bond.lvl);
+						return true;
+					case c2s_lovers_interact act:
+						List<XmlElement> dlgs = side.Confs("general", "//marrydlg");
+						int i = dlgs.FindIndex(e => U(e, "id") == act.id);
+						if (me.bond == null || i < 0 || (Acts() & 1u << i) != 0)
+						{
+							Refuse(req, me.bond == null || i < 0 ? ERR_MARRY : ERR_DONE_TODAY);
+							return true;
+						}
+						if (!Pay(req, 0, U(dlgs[i], "yb")))
+							return true;
+						me.acts |= 1u << i;
+						me.bond.pt += U(dlgs[i], "pt");
+						SendCouple(1, act.id);
+						return true;
+					case c2s_change_ring cr:
+						ItemInfo ring;
+						if (me.bond == null || !me.bag.TryGetValue(cr.id, out ring))
+						{
+							Refuse(req, ERR_MARRY);
+							return true;
+						}
+						// The ring worn goes back into the bag.
+						uint old = me.marryRing;
+						me.marryRing = ring.tpid;
+						TakeItem(ring, 1);
+						AddItem(old, 1);
+						SendCouple(3, ring.tpid);
+						return true;
 					case c2s_marry_msg marry:
 						Session other_s = side.Online(marry.cid);
 						bool asked = other_s != null && other_s.me.proposal == (uint)ch.cid;
@@ -138,17 +191,59 @@ namespace ServerStandIn
 							return true;
 						me.spouse = marry.cid;
 						other_s.me.spouse = (uint)ch.cid;
-						m.id = other_s.me.ring;
-						m.lvl = 1;
-						other_s.Send(m);
-						s2c_marry_res mine = new s2c_marry_res();
-						mine.cid = marry.cid;
-						mine.id = m.id;
-						mine.lvl = 1;
-						Send(mine);
+						me.marryRing = other_s.me.marryRing = other_s.me.ring;
+						me.bond = other_s.me.bond = new Bond();
+						SendCouple(0, 0);
 						return true;
 				}
 				return false;
+			}
+
+			/// <summary>
+			/// The interactions done today (a bit each); none on a new day.
+			/// </summary>
+			uint Acts()
+			{
+				if (me.actsDay != Now() / 86400)
+				{
+					me.acts = 0;
+					me.actsDay = Now() / 86400;
+				}
+				return me.acts;
+			}
+
+			/// <summary>
+			/// Logs what the player did (tp 1 an interaction, 2 the bond raised, 3 a ring put on; 0 nothing) and
+			/// sends the couple to both partners online: the spouse, the ring proposed with and worn, the bond.
+			/// </summary>
+			void SendCouple(uint tp, uint id)
+			{
+				if (tp != 0)
+				{
+					msg_lovers_log log = new msg_lovers_log();
+					log.tm = Now();
+					log.cid = (uint)ch.cid;
+					log.tp = tp;
+					log.id = id;
+					me.bond.logs.Add(log);
+				}
+				foreach (Session s in new[] { this, side.Online(me.spouse) })
+				{
+					if (s == null)
+						continue;
+					s2c_marry_res m = new s2c_marry_res();
+					m.cid = s.me.spouse;
+					m.id = s.me.marryRing;
+					m.lvl = s.me.bond.lvl;
+					m.pt = s.me.bond.pt;
+					m.acts = s.Acts();
+					EquipInfo worn = new EquipInfo();
+					worn.tpid = s.me.marryRing;
+					worn.cnt = 1;
+					m.eqp = new List<EquipInfo> { worn };
+					m.logs = s.me.bond.logs;
+					s.Send(m);
+				}
 			}
 
 			static int MaxHp(CharInfo c)

@@ -4,7 +4,7 @@
 // without a team can be invited; the leader's ready check (every member within the level's range)
 // goes to all, each member's Yes is taken once (and told to all), and once all are ready the leader
 // is told to enter (its entry takes the ready members into its level); the leader's No ends it for
-// all; a teammate's position is given.
+// all; a teammate's (or the spouse's) position is given.
 using System;
 using System.Collections.Generic;
 using System.Xml;
@@ -177,7 +177,8 @@ namespace ServerStandIn
 						return true;
 					case c2s_teammate_pos pos:
 						Session mate = side.Online(pos.cid);
-						if (team == null || mate == null || !team.members.Contains(pos.cid))
+						// A teammate's place, or the spouse's (the couple page's teleport).
+						if (mate == null || pos.cid != me.spouse && (team == null || !team.members.Contains(pos.cid)))
 						{
 							Refuse(req, ERR_TEAM);
 							return true;

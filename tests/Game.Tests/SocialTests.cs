@@ -348,6 +348,209 @@ public class SocialTests
 		}
 	}
 
+	// Marries the player to a new player online, who proposes with the silver ring (the player agrees),
+	// and opens the couple page; the spouse's cid.
+	static uint Wed(Online on, string name, List<Iclient_requst> got)
+	{
+		uint spouse = on.Peer(name, 48, got);
+		c2s_marry_msg ask = new c2s_marry_msg();
+		ask.tp = 1;
+		ask.cid = on.cid;
+		ask.id = 10010;
+		on.PeerSend(0, ask);
+		MarryPanel mp = GUIManager.MarryPanel;
+		Assert.True(Online.Pump(() => mp.IsShow() && mp.AskPage.activeSelf));
+		UICamera.Tap(mp.AskPage.transform.Find("btn_agree").gameObject);
+		Assert.True(Online.Pump(() => PlayerManager.characterInfo.marryid == spouse));
+		mp.ShowPad(true, 0);
+		return spouse;
+	}
+
+	static string PopTip()
+	{
+		Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.gameObject.activeSelf);
+		return UIToolTipManager.Instance.ToolPopTip.labMsg.text;
+	}
+
+	// The couple page's interactions (marrydlg): each row's label and tip; hand and hug go out, their
+	// points show and the rows done today turn off; the kiss is refused at gems equal to its price (the
+	// tip leads to the shop's top-up page), asked for above it and taken.
+	[Fact]
+	public void CoupleInteractsAndTheKissCostsGems()
+	{
+		using (Online on = new Online("ron", 50))
+		{
+			ShopTests.Configs(on);
+			Wed(on, "uma", new List<Iclient_requst>());
+			ToMarry tm = GUIManager.MarryPanel.ToMarryPage.GetComponent<ToMarry>();
+			Transform hand = tm.InteractionBtns[0].transform, kiss = tm.InteractionBtns[2].transform;
+			Assert.Equal("손잡기", hand.GetChild(1).GetComponent<UILabel>().text);
+			UICamera.Tap(tm.InteractionBtns[1].transform.GetChild(0).gameObject);
+			Assert.StartsWith("하루에 한 번 포옹", UIToolTipManager.Instance.ToolRichManTip.labTips.text);
+			UICamera.Tap(hand.GetChild(2).gameObject);
+			UICamera.Tap(tm.InteractionBtns[1].transform.GetChild(2).gameObject);
+			Assert.True(Online.Pump(() => tm.MarryProValue.text == "30/50"));
+			Assert.False(hand.GetChild(2).GetComponent<UIButton>().isEnabled);
+			Assert.True(kiss.GetChild(2).GetComponent<UIButton>().isEnabled);
+
+			PlayerManager.characterInfo.yb = 60;
+			UICamera.Tap(kiss.GetChild(2).gameObject);
+			Assert.Equal("다이아가 부족합니다. 충전하시겠습니까?", UIToolTipManager.Instance.ToolDialogTip.labTitle.text);
+			UICamera.Tap(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(GUIManager.PadShop.IsShow());
+			Assert.Equal(2, GUIManager.PadShop.CurrentToggle);
+			GUIManager.PadShop.ShowPad(false);
+			PlayerManager.characterInfo.yb = 100;
+			GUIManager.MarryPanel.ShowPad(true, 0);
+			UICamera.Tap(kiss.GetChild(2).gameObject);
+			Assert.Equal("60 다이아를 소모하여 키스하시겠습니까?", UIToolTipManager.Instance.ToolDialogTip.labTitle.text);
+			UICamera.Tap(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(Online.Pump(() => tm.MarryProValue.text == "80/50" && PlayerManager.characterInfo.yb == 40));
+			Assert.False(kiss.GetChild(2).GetComponent<UIButton>().isEnabled);
+		}
+	}
+
+	// The bond (marrylvl): the page shows the points against the level's need and the level's and the
+	// next level's attributes; the upgrade is refused short of points, taken with them (the next level,
+	// the points over kept), and refused at a level asking for a stone the player does not hold, whose
+	// plus offers it in the shop.
+	[Fact]
+	public void BondRaisedWithItsPointsAndStone()
+	{
+		using (Online on = new Online("sam", 50))
+		{
+			Wed(on, "tia", new List<Iclient_requst>());
+			ToMarry tm = GUIManager.MarryPanel.ToMarryPage.GetComponent<ToMarry>();
+			Assert.Equal("0/50", tm.MarryProValue.text);
+			Assert.Equal("120", tm.MarryPower.text);
+			Transform life = tm.MarryAttParent.GetChild(0);
+			Assert.Equal("생명", life.GetComponent<UILabel>().text);
+			Assert.Equal("100", life.GetChild(0).GetComponent<UILabel>().text);
+			Assert.Equal("다음 단계: 생명 250", life.GetChild(1).GetComponent<UILabel>().text);
+			Assert.Equal("없음", tm.NeedItem.text);
+			UICamera.Tap(tm.transform.Find("btn_updata").gameObject);
+			Assert.Equal("친밀도가 부족합니다", PopTip());
+
+			foreach (uint id in new uint[] { 1, 2, 3 })
+			{
+				c2s_lovers_interact act = new c2s_lovers_interact();
+				act.id = id;
+				on.PeerSend(0, act);
+			}
+			Assert.True(Online.Pump(() => tm.MarryProValue.text == "80/50"));
+			UICamera.Tap(tm.transform.Find("btn_updata").gameObject);
+			Assert.True(Online.Pump(() => tm.CurLevel.text == "인연 2단계"));
+			Assert.Equal("30/100", tm.MarryProValue.text);
+			Assert.Equal("250", life.GetChild(0).GetComponent<UILabel>().text);
+			Assert.Equal("인연석 x1", tm.NeedItem.text);
+
+			UICamera.Tap(tm.InteractionBtns[0].transform.GetChild(2).gameObject);
+			UICamera.Tap(tm.InteractionBtns[1].transform.GetChild(2).gameObject);
+			UICamera.Tap(tm.InteractionBtns[2].transform.GetChild(2).gameObject);
+			UICamera.Tap(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(Online.Pump(() => tm.MarryProValue.text == "110/100"));
+			UIToolTipManager.Instance.ToolPopTip.gameObject.SetActive(false);
+			UICamera.Tap(tm.transform.Find("btn_updata").gameObject);
+			Assert.Equal("필요한 아이템이 없습니다", PopTip());
+			Assert.Equal("인연 2단계", tm.CurLevel.text);
+			UICamera.Tap(tm.AddNeedItem);
+			Assert.True(UIToolTipManager.Instance.ToolTipShop.gameObject.activeSelf);
+			Assert.Equal(325u, UIToolTipManager.Instance.ToolTipShop._buyitemData.tpid);
+		}
+	}
+
+	// The ring page: the couple wears the ring it married with (the silver); the page offers the gold
+	// ring (the silver hidden) to buy, and once bought it is put on: the page shows it, the top ring,
+	// with its effect and without the change button.
+	[Fact]
+	public void RingPageBuysAndPutsOnTheGoldRing()
+	{
+		using (Online on = new Online("vic", 50))
+		{
+			ShopTests.Configs(on);
+			Wed(on, "wyn", new List<Iclient_requst>());
+			ToMarry tm = GUIManager.MarryPanel.ToMarryPage.GetComponent<ToMarry>();
+			Assert.Equal(10010u, GameDataManager.marryData.marryeqp[0].tpid);
+			Assert.Equal("icon_ring_silver", tm.Ringitem.icon.spriteName);
+			Assert.False(tm.eff.activeSelf);
+			UICamera.Tap(tm.ChangeRingBtn.gameObject);
+			Assert.True(tm.ChangeRingPage.activeSelf);
+			Assert.False(tm.ChangeRingList.GetChild(0).gameObject.activeSelf);
+			Assert.Equal("icon_ring_gold", tm.ChangeRingList.GetChild(1).GetComponent<GuiBagItem>().icon.spriteName);
+			Transform gold = tm.ChangeRingList.GetChild(3);
+			Assert.Equal("46003", gold.name);
+			Assert.Equal("구매", gold.GetChild(0).GetComponent<UILabel>().text);
+
+			UICamera.Tap(gold.gameObject);
+			UICamera.Tap(UIToolTipManager.Instance.ToolTipShop.transform.Find("btn_buy").gameObject);
+			Assert.True(Online.Pump(() => GameDataManager.marryData.marryeqp[0].tpid == 46003));
+			Assert.Equal("icon_ring_gold", tm.Ringitem.icon.spriteName);
+			Assert.False(tm.ChangeRingPage.activeSelf);
+			Assert.False(tm.ChangeRingBtn.gameObject.activeSelf);
+			Assert.True(tm.eff.activeSelf);
+			Assert.Equal(70, PlayerManager.characterInfo.yb);
+		}
+	}
+
+	// The partner actions: the teleport asks where the spouse is and goes (the page closes; reopened, the
+	// teleport waits out its cooldown); the team asks the spouse into a team made first; the log lists
+	// what the couple did; the whisper opens the chat room on a line to the spouse.
+	[Fact]
+	public void PartnerActionsReachTheSpouse()
+	{
+		using (Online on = new Online("xan", 50))
+		{
+			List<Iclient_requst> got = new List<Iclient_requst>();
+			Wed(on, "yul", got);
+			MarryPanel mp = GUIManager.MarryPanel;
+			ToMarry tm = mp.ToMarryPage.GetComponent<ToMarry>();
+			Transform serect = tm.SerectPanel.transform;
+			UICamera.Tap(tm.transform.Find("btn_serect").gameObject);
+			Assert.True(tm.Transbtn.GetComponent<UIButton>().isEnabled);
+			UICamera.Tap(tm.Transbtn.gameObject);
+			Assert.True(Online.Pump(() => !mp.IsShow()));
+			int now = (int)(NetSocket.Connection.cur_server_tm / 1000L);
+			Assert.InRange(PlayerPrefs.GetInt(on.cid + "trans") - now, 58, 60);
+			mp.ShowPad(true, 0);
+			UICamera.Tap(tm.transform.Find("btn_serect").gameObject);
+			Assert.False(tm.Transbtn.GetComponent<UIButton>().isEnabled);
+			Assert.True(tm.transTimer.gameObject.activeSelf);
+
+			UICamera.Tap(serect.Find("OnClickConcentric").gameObject);
+			Assert.True(Online.Pump(() => { lock (got) return got.Exists(m => m is s2c_invite_join_team); }));
+			UICamera.Tap(tm.InteractionBtns[0].transform.GetChild(2).gameObject);
+			Assert.True(Online.Pump(() => mp.couple.logs.Count == 1));
+			UICamera.Tap(tm.transform.Find("btn_serect").gameObject);
+			UICamera.Tap(serect.Find("OnClickLog").gameObject);
+			Assert.True(mp.lovers_logs.activeSelf);
+			Assert.EndsWith(" xan · 손잡기", mp.loversLog.text);
+			UICamera.Tap(tm.transform.Find("btn_serect").gameObject);
+			UICamera.Tap(serect.Find("OnClickWhisper").gameObject);
+			Assert.False(mp.IsShow());
+			Assert.True(GUIManager.chattingroomPanel.IsShow());
+			Assert.Equal("yul", GUIManager.chattingroomPanel.privateLabel.text);
+		}
+	}
+
+	// The couple's models and names: the husband's first, the wife's second (a woman player is the wife).
+	[Fact]
+	public void CouplePageShowsHusbandAndWife()
+	{
+		using (Online on = new Online("zed", 50))
+		{
+			Wed(on, "amy", new List<Iclient_requst>());
+			ToMarry tm = GUIManager.MarryPanel.ToMarryPage.GetComponent<ToMarry>();
+			Assert.True(Online.Pump(() => tm.modelNames[1].text == "amy"));
+			Assert.Equal("zed", tm.modelNames[0].text);
+			Assert.True(Online.Pump(() => tm.Models[0].transform.childCount > 0 && tm.Models[1].transform.childCount > 0));
+			GUIManager.MarryPanel.ShowPad(false);
+			PlayerManager.characterInfo.sex = 1;
+			GUIManager.MarryPanel.ShowPad(true, 0);
+			Assert.True(Online.Pump(() => tm.modelNames[0].text == "amy"));
+			Assert.Equal("zed", tm.modelNames[1].text);
+		}
+	}
+
 	// A proposal refused and made again opens the answer page again (the first query's answer is
 	// taken off the pending ones).
 	[Fact]

@@ -1,7 +1,7 @@
 namespace NetSocket.Request
 {
 	/// <summary>
-	/// A marriage request by tp: 1 propose to player cid with ring id, 2 agree to cid's proposal, 3 refuse it.
+	/// A marriage request by tp: 1 propose to player cid with ring id, 2 agree to cid's proposal, 3 refuse it, 4 raise the bond with spouse cid.
 	/// </summary>
 	[MessagePortal(10053)]
 	public class c2s_marry_msg : Protocol_base
