@@ -42,9 +42,18 @@ public class MiniMap : MonoBehaviour
 		unitType.Clear();
 	}
 
+	/// <summary>Where a unit stands; the world map, while open, moves its marker of a monster or
+	/// another player there.</summary>
 	public void UpdatePos(int iid, ObjectType type, Vector3 pos)
 	{
 		unitPos[iid] = pos;
 		unitType[iid] = type;
+		mapPanel map = GUIManager.MapPanel;
+		if (map == null || !map.IsShow())
+			return;
+		if (type == ObjectType.Monster || type == ObjectType.Boss)
+			map.UpdateMonsterPos(iid, pos);
+		else if (type == ObjectType.RemoteCharacter)
+			map.UpdateRemoterPos(iid, pos);
 	}
 }

@@ -471,8 +471,9 @@ public class mapPanel : PadBase
 			_io.transform.localScale = Vector3.one * 0.5f;
 			mList.Add(id,_io);
 		}
-		// World x/z are mapped to minimap x/y, matching the static markers.
-		mList[id].transform.position = new Vector3(pos.x,pos.z,0) *Scale;
+		// World x/z are mapped to minimap x/y, matching the static markers (in the panel's space,
+		// as theirs).
+		mList[id].transform.localPosition = new Vector3(pos.x,pos.z,0) *Scale;
 	}
 
 	public void UpdateRemoterPos(int id,Vector3 pos)
@@ -488,7 +489,7 @@ public class mapPanel : PadBase
 		    _io.transform.localScale = Vector3.one * 0.5f;
 		    mList.Add(id,_io);
 		}
-		mList[id].transform.position = new Vector3(pos.x,pos.z,0) *Scale;
+		mList[id].transform.localPosition = new Vector3(pos.x,pos.z,0) *Scale;
 	}
     /// <summary>
     /// NGUI colour code per camp group; any group other than 0 to 2 gets the default colour.

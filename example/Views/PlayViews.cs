@@ -2,8 +2,8 @@
 // dialog's sure, cancel and close, the death prompt's respawn (sure), close (cancel) and shortcuts,
 // the PK mode chooser's list, the main screen's PK switch, buff count (opens the buff window) and
 // task rows, the NPC dialog's next/accept/hand-in button and reward row, the world map's region and
-// line rows, the quiz's answers and summary page, the skill rows' plus and icon and the settings'
-// toggles and sliders; and the rows and tables those lists are made of.
+// line rows, auto-hunt and scroll arrows, the quiz's answers and summary page, the skill rows' plus
+// and icon and the settings' toggles and sliders; and the rows and tables those lists are made of.
 using Mogo.Game;
 using UnityEngine;
 
@@ -78,9 +78,13 @@ static class PlayViews
 	}
 
 	// The world map: a region row (a toggle; a tap previews it, its go button travels), the line
-	// button, a line row (a toggle in the line table) and the line confirm.
+	// button, a line row (a toggle in the line table) and the line confirm; the auto-hunt (in the
+	// region shown) and the arrows of its scroll bar.
 	static void Map(mapPanel map)
 	{
+		Program.Button(Program.Child(map.gameObject, "btn_autogame"), new EventDelegate(map, "OnClickAutoGame"));
+		Program.Button(Program.Child(map.gameObject, "btn_left"), new EventDelegate(map, "OnClickLeft"));
+		Program.Button(Program.Child(map.gameObject, "btn_right"), new EventDelegate(map, "OnCLickRight"));
 		((UIToggle)Component(map.linetemplate.gameObject, typeof(UIToggle))).group = 31;
 		map.linetemplate.gameObject.SetActive(false);
 		Component(map.lineparent, typeof(UITable));

@@ -61,6 +61,70 @@ public class WorldMapTests
 		map.ShowPad(false);
 	}
 
+	// While the world map is open, a monster's and another player's markers stand where they are
+	// and follow them; its arrows scroll its bar; its auto-hunt hunts in the region shown (the
+	// forest's: the route there).
+	[Fact]
+	public void TheWorldMapFollowsTheUnitsAndHuntsInTheRegionShown()
+	{
+		PlayScene.Build();
+		new GameObject("MiniMap").AddComponent<MiniMap>();
+		PlayerManager.characterInfo.camp = 1;
+		MapManager.Instance.currentId = 1;
+		MapManager.Instance._mapInfo = new mapInfo();
+		MapManager.Instance._mapInfo.Link.Add(new LinkInfo { goto_pos = 2, x = 3, y = 3 });
+		BaseController wolf = Unit(ObjectType.Monster, 901, new Vector3(10, 0, 20));
+		BaseController bob = Unit(ObjectType.RemoteCharacter, 902, new Vector3(30, 0, 40));
+		float scale = 450f / SystemManager.database.GetMapInfo(1).Width;
+		mapPanel map = GUIManager.MapPanel;
+		map.ShowPad(true);
+		try
+		{
+			PlayerLoop.Step(1);
+			Transform wolfIcon = Marker(map, "MonsterIcon(Clone)", new Vector3(10, 20, 0) * scale);
+			Assert.NotNull(Marker(map, "RemoteIcon(Clone)", new Vector3(30, 40, 0) * scale));
+			wolf.CoreModel.transform.position = new Vector3(12, 0, 20);
+			bob.CoreModel.transform.position = new Vector3(31, 0, 42);
+			PlayerLoop.Step(1);
+			Assert.Equal(new Vector3(12, 20, 0) * scale, wolfIcon.localPosition);
+			Assert.NotNull(Marker(map, "RemoteIcon(Clone)", new Vector3(31, 42, 0) * scale));
+
+			PlayScene.Click(map, "btn_right");
+			Assert.Equal(0.2f, map.scrollBar.value, 3);
+			PlayScene.Click(map, "btn_left");
+			Assert.Equal(0f, map.scrollBar.value, 3);
+			PlayScene.Click(map.lineparent.GetComponentsInChildren<mapLine>()[1].gameObject);
+			PlayScene.Click(map, "btn_autogame");
+			Assert.True(PlayController.Instance.components.aiMgr.HasRoute());
+		}
+		finally
+		{
+			PlayController.Instance.components.aiMgr.stop();
+			map.ShowPad(false);
+		}
+	}
+
+	static BaseController Unit(ObjectType type, uint iid, Vector3 at)
+	{
+		BaseController unit = new GameObject("unit" + iid).AddComponent<BaseController>();
+		unit.ObType = type;
+		unit.IID = iid;
+		unit.CoreModel = unit.gameObject;
+		unit.transform.position = at;
+		PlayerManager.Instance.Recipients[iid] = unit;
+		return unit;
+	}
+
+	static Transform Marker(mapPanel map, string name, Vector3 at)
+	{
+		foreach (UISprite icon in map.minimapPanel.GetComponentsInChildren<UISprite>())
+		{
+			if (icon.name == name && icon.transform.localPosition == at)
+				return icon.transform;
+		}
+		return null;
+	}
+
 	// Travel from the region list is refused inside a level (only the tip shows); outside one
 	// the player sets off.
 	[Fact]
