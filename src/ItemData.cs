@@ -40,22 +40,48 @@ public class ItemData
 
 	// ---- drops ----
 
+	/// <summary>A new map's drops: the old map's go, these lie on it.</summary>
 	public void InitDropItems(List<dropItem> drops)
 	{
-		_drops.Clear();
-		for (int i = 0; i < drops.Count; i++)
-			_drops[drops[i].dpid] = drops[i];
+		ClearDropItems();
+		AddDropItems(drops);
 	}
 
 	public void ClearDropItems()
 	{
 		_drops.Clear();
+		if (DropItemManager.Instance != null)
+			DropItemManager.Instance.Dispos();
 	}
 
-	/// <summary>Picks up a drop: it leaves the map here (the server puts it in the bag).</summary>
+	/// <summary>New drops on the map (s2c_add_dpitms): each is shown where it lies.</summary>
+	public void AddDropItems(List<dropItem> drops)
+	{
+		for (int i = 0; i < drops.Count; i++)
+		{
+			_drops[drops[i].dpid] = drops[i];
+			if (DropItemManager.Instance != null)
+				DropItemManager.Instance.Spawn(drops[i]);
+		}
+	}
+
+	/// <summary>A drop picked up by unit iid (s2c_rmv_dpitm) leaves the map; one the player picked up
+	/// in a level is listed in its settlement.</summary>
+	public void RemoveDropItem(uint dpid, uint iid)
+	{
+		DropItemController shown;
+		if (iid == PlayerManager.characterInfo.iid && GameDataManager.levelData.in_level && DropItemManager.Instance != null && DropItemManager.Instance._dropItems.TryGetValue(dpid, out shown))
+			GUIManager.CopyEndPanel._allDropItem.Add(shown.dpitem);
+		_drops.Remove(dpid);
+		if (DropItemManager.Instance != null)
+			DropItemManager.Instance.RemoveDropobj(dpid);
+	}
+
+	/// <summary>Picks up a drop, once (the server puts it in the bag and takes it off the map).</summary>
 	public void pick_drop_item(uint dpid)
 	{
-		_drops.Remove(dpid);
+		if (!_drops.Remove(dpid))
+			return;
 		c2s_pick_drop_item req = new c2s_pick_drop_item();
 		req.dpid = dpid;
 		NetworkManager.ClientHandle.Send(req);

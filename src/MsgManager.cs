@@ -61,6 +61,8 @@ public class MsgManager
 		On<s2c_money_change>(OnMoney);
 		On<s2c_shop_day_itm_res>(OnShopDayItems);
 		On<s2c_bag_change>(OnBagChange);
+		On<s2c_add_dpitms>(m => GameDataManager.itemData.AddDropItems(m.dpitms));
+		On<s2c_rmv_dpitm>(m => GameDataManager.itemData.RemoveDropItem(m.dpid, m.iid));
 		On<s2c_err_msg>(m => UIToolTipManager.Instance.ShowPopTipMessage(SystemManager.database.GetLanguagePark("ServerErrorCode", m.res.ToString())));
 		On<s2c_get_pubed_team_res>(m => { GUIManager.Teampanel.get_publish_team(m); if (UIToolTipManager.Instance.ToolTeamPanelTip.gameObject.activeSelf) UIToolTipManager.Instance.ToolTeamPanelTip.SetTeams(m.teaminfo); });
 		// A member's new level stays in the team's data too, which later redraws of the rows read.
@@ -580,6 +582,8 @@ public class MsgManager
 				GUIManager.pad_CopyMap.OnClickTower();
 			}
 			GameDataManager.levelData.on_leave_level();
+			// The level's drops picked up were listed in its settlement.
+			GUIManager.CopyEndPanel._allDropItem.Clear();
 			GUIManager.CopyGuidePanel.ShowPad(false);
 			GUIManager.CopyEndPanel.ShowPad(false);
 			// The result page hid the main screen; back in the world it shows again.

@@ -344,6 +344,8 @@ namespace ServerStandIn
 				map.y = y;
 				map.iid = iid;
 				map.gpid = line;
+				lock (side)
+					map.dpitms = new List<dropItem>(DropsHere().Values);
 				Send(map);
 				EnterView();
 			}

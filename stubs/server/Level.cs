@@ -4,7 +4,8 @@
 // entry names (hp from mons.xml), target and ground skills take the skill's dmg (skils.xml) off the monster aimed at,
 // the last monster's death (or the last thing collected, up to its collect_cnt) finishes the level
 // with the rewards of its difficulty's win_awd, score_awd_tm, its fin_awd or awd (tm: minutes);
-// a strike's hit and death, and a win's rewards and result, go to every player in the level;
+// a strike's hit and death (and the drops it leaves: Drops.cs), and a win's rewards and result, go to
+// every player in the level;
 // the player enters at its map's x/y when given; leaving puts the player back where they stood
 // before; a collect level tells its count first, a level with tmtrig entries its time triggers
 // (s2c_add_npcs) last.
@@ -29,7 +30,7 @@ namespace ServerStandIn
 		{
 			public uint ltpid, llid, diff, endTm, backX, backY;
 			public XmlElement conf;
-			/// <summary>The living monsters: iid -> (mid, hp, max hp).</summary>
+			/// <summary>The living monsters: iid -> (mid, hp, max hp, x, y).</summary>
 			public Dictionary<uint, int[]> mons = new Dictionary<uint, int[]>();
 		}
 
@@ -205,7 +206,7 @@ namespace ServerStandIn
 							// Its place: the level's mon x/y (hundredths), else in a row beside the player's.
 							mon.x = U(m, "x", x + 100 + 50 * (uint)zone.monsters.Count);
 							mon.y = U(m, "y", y);
-							lvl.mons[mon.iid] = new int[] { (int)mon.mid, hp, hp };
+							lvl.mons[mon.iid] = new int[] { (int)mon.mid, hp, hp, (int)mon.x, (int)mon.y };
 							zone.monsters.Add(mon);
 						}
 					}
@@ -538,6 +539,7 @@ namespace ServerStandIn
 					won = level.mons.Count == 0;
 				}
 				OnKill((uint)mon[0]);
+				Drop((uint)mon[0], (uint)mon[3], (uint)mon[4]);
 				if (!won)
 					return;
 				foreach (Session s in all)

@@ -370,8 +370,8 @@ namespace ServerStandIn
 						}
 						Send(rec);
 						return true;
-					case c2s_pick_drop_item _:
-						Refuse(req, ERR_UNKNOWN);
+					case c2s_pick_drop_item pick:
+						PickDrop(req, pick.dpid);
 						return true;
 					case c2s_leave_lvl _:
 						if (level == null)

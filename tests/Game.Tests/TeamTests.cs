@@ -256,6 +256,65 @@ public class TeamTests
 		}
 	}
 
+	// A wolf the leader kills leaves its drops (mons.xml: its gold, a potion a cell beside it) at its
+	// spot on the members' screens; the player's joystick walk ending on the potion puts it in the bag
+	// and takes it off the screens, the other member's too; the level's settlement lists it.
+	[Fact]
+	public void DropsLieForTheMembersAndAWalkOntoOnePicksItUpForTheSettlement()
+	{
+		using (Online on = new Online("pim", 20))
+		{
+			List<Iclient_requst> lea = new List<Iclient_requst>(), mo = new List<Iclient_requst>();
+			new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			new GameObject("DropItemManager").AddComponent<DropItemManager>();
+			PlayController pc = new GameObject("Player").AddComponent<PlayController>();
+			pc.components.aiMgr = pc.gameObject.AddComponent<AImgr>();
+			EnterWithTheLeader(on, lea, mo);
+			List<monstersC> wolves = null;
+			Assert.True(Online.Pump(() => { lock (lea) return (wolves = ((s2c_monster_enter_zone)lea.FindLast(m => m is s2c_monster_enter_zone))?.monsters) != null; }));
+			Kill(on, wolves[0]);
+			Dictionary<uint, DropItemController> shown = DropItemManager.Instance._dropItems;
+			Assert.True(Online.Pump(() => shown.Count == 2));
+			DropItemController potion = null;
+			foreach (DropItemController d in shown.Values)
+				potion = d.dpitem.itm != null ? d : potion;
+			Assert.Equal(new[] { 10001u, wolves[0].x / 100 + 1, wolves[0].y / 100 }, new[] { potion.dpitem.itm.id, potion.dpitem.x, potion.dpitem.y });
+			Assert.Equal("dp_" + potion.dpitem.dpid, potion.name);
+			Assert.True(Online.Pump(() => { lock (mo) return mo.Exists(m => m is s2c_add_dpitms a && a.dpitms.Count == 2); }));
+
+			// The player's unit, as the map entry sets it (the leader saw it enter).
+			lock (lea)
+				PlayerManager.characterInfo.iid = ((s2c_player_enter_zone)lea.FindLast(m => m is s2c_player_enter_zone e && e.players.Exists(p => p.name == "pim"))).players.Find(p => p.name == "pim").iid;
+			PlayController player = WorldMapTests.SpawnedPlayer();
+			MapManager.Instance._mapInfo = new mapInfo();
+			player.CacheTrans.position = potion.transform.position;
+			PlayController.IsJoyStickMoving = true;
+			player.components.locomotor._onReachPos(false);
+			PlayController.IsJoyStickMoving = false;
+			uint dpid = potion.dpitem.dpid;
+			Assert.True(Online.Pump(() => PlayerManager.bagPacks.GetItemDataBytpid(10001) != null && !shown.ContainsKey(dpid)));
+			Assert.Single(shown);
+			Assert.True(Online.Pump(() => { lock (mo) return mo.Exists(m => m is s2c_rmv_dpitm r && r.dpid == dpid); }));
+
+			Kill(on, wolves[1]);
+			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
+			Assert.True(Online.Pump(() => tip.gameObject.activeSelf));
+			Assert.Equal(10001u, Assert.Single(tip.bagitems).bagItem.info.tpid);
+		}
+	}
+
+	/// <summary>The leader (the first peer) kills a monster of the level, two slashes.</summary>
+	static void Kill(Online on, monstersC mon)
+	{
+		for (int i = 0; i < 2; i++)
+		{
+			c2s_cast_target_skill cast = new c2s_cast_target_skill();
+			cast.sid = 101;
+			cast.to_iid = mon.iid;
+			on.PeerSend(0, cast);
+		}
+	}
+
 	// A team made without a goal (on a tab above the player's level): the wolf den's tab offers to
 	// add it, and the add, once confirmed, makes it the team's goal (its enter button shows).
 	[Fact]

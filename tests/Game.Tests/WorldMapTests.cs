@@ -222,7 +222,7 @@ public class WorldMapTests
 	}
 
 	// The spawned player (PlayController._Spawn, the map entry's): its unit, attributes and walk.
-	static PlayController SpawnedPlayer()
+	internal static PlayController SpawnedPlayer()
 	{
 		PlayController player = PlayController.Instance;
 		player.CacheTrans = player.transform;
