@@ -205,9 +205,11 @@ public class pad_system : PadBase
 		NGUITools.SetActive(PanelChose, true);
 		if(GameDataManager.systemData._autoData != null)
 		{
-			// The chooser is preselected from saved data, so a line picked and then closed without
-			// confirming is discarded.
+			// The chooser (its row too) is preselected from saved data, so a line picked and then
+			// closed without confirming is discarded.
 			choseIndex = GameDataManager.systemData._autoData["autoMap"]._int;
+			foreach (template_choseline row in ChoselineParent.GetComponentsInChildren<template_choseline>(true))
+				if (row.index == choseIndex) row.GetComponent<UIToggle>().value = true;
 			GameManager.audioManager.PlayPeristSoundWithName("jm_ty_1", "jm_ty_1", false, true);
 		}
 	}

@@ -51,5 +51,9 @@ static class MiscViews
 		Program.Button(Program.Child(s.PanelSystem, "btn_changerole"), new EventDelegate(s, "OnClickChangeRole"));
 		Program.Button(Program.Child(s.PanelSystem, "btn_logout"), new EventDelegate(s, "OnClickLoginOut"));
 		Program.Button(Program.Child(s.gameObject, "btn_close"), new EventDelegate(s, "OnClickClose"));
+		// The push notice a push turned on shows: its time and text inside it, its close.
+		Program.Under(s.tuisongObj, s.upTime, s.tuisongDesc);
+		Program.Button(Program.Child(s.tuisongObj, "btn_close"), new EventDelegate(s, "OnClickCloseTuisongObj"));
+		s.tuisongObj.SetActive(false);
 	}
 }

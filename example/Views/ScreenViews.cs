@@ -100,10 +100,13 @@ static class ScreenViews
 			line.group = 34;
 			line.onChange.Add(new EventDelegate(p.template_chose, "OnClickLine"));
 			p.template_chose.gameObject.SetActive(false);
-			// The auto-hunt line chooser opens from its line label; its sure keeps the line picked.
+			// The auto-hunt line chooser (its rows in it) opens from its line label; its sure keeps
+			// the line picked, its close leaves it unpicked.
 			p.PanelChose.SetActive(false);
+			p.ChoselineParent.transform.parent = p.PanelChose.transform;
 			Program.Button(p.lineText.gameObject, new EventDelegate(p, "OnClickOpenLine"));
 			Program.Button(Program.Child(p.PanelChose, "btn_sure"), new EventDelegate(p, "OnClickChose"));
+			Program.Button(Program.Child(p.PanelChose, "btn_close"), new EventDelegate(p, "OnClickCloseLine"));
 		});
 	}
 

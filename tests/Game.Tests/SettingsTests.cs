@@ -51,6 +51,38 @@ public class SettingsTests
 		Assert.Equal(1, next._autoData["autoMap"]._int);
 	}
 
+	// The line chooser closed without a pick (issue 61): the settings' close waits while it is
+	// open; its close keeps the saved line, whose row the next opening shows chosen.
+	[Fact]
+	public void TheLineChooserClosedWithoutAPickKeepsTheLine()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
+		pad_system settings = GUIManager.SystemPanel;
+		settings.ShowPad(true);
+		PlayerLoop.Step(1);
+		GameDataManager.systemData._autoData["autoMap"] = 0;
+		PlayScene.Click(settings.lineText.gameObject);
+		NetSocket.Request.s2c_line_info_res lines = new NetSocket.Request.s2c_line_info_res();
+		lines.nor_line = 2;
+		lines.line_busy = new System.Collections.Generic.List<uint> { 0, 0 };
+		PlayScene.Receive(lines);
+		PlayerLoop.Step(1);
+		PlayScene.Click(settings.ChoselineParent.transform.GetChild(1).gameObject);
+		PlayScene.Click(settings, "btn_close");
+		Assert.True(settings.IsShow() && settings.PanelChose.activeSelf);
+		PlayScene.Click(settings.PanelChose.transform, "btn_close");
+		Assert.False(settings.PanelChose.activeSelf);
+
+		PlayScene.Click(settings.lineText.gameObject);
+		Assert.True(settings.ChoselineParent.transform.GetChild(0).GetComponent<UIToggle>().value);
+		PlayScene.Click(settings.PanelChose.transform, "btn_sure");
+		Assert.Equal(0, GameDataManager.systemData._autoData["autoMap"]._int);
+		Assert.Equal("현재 자동사냥1선", settings.lineText.text);
+		PlayScene.Click(settings, "btn_close");
+		Assert.False(settings.IsShow());
+	}
+
 	// "Pick up all" (issue 41): its tap turns the categories on; the next start's settings screen
 	// shows it on and its start-up keeps it.
 	[Fact]
@@ -104,6 +136,25 @@ public class SettingsTests
 		Assert.Contains("회원번호: 4242", mail);
 		PlayScene.Click(settings.Panlekefu.transform.Find("OnClickOpenTK").gameObject);
 		Assert.Equal("http://127.0.0.1/terms", Application.OpenedURLs[1]);
+		settings.ShowPad(false);
+	}
+
+	// A push turned on (issue 61) shows its consent notice, hidden before; its close hides it.
+	[Fact]
+	public void APushTurnedOnShowsItsNoticeUntilItsClose()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
+		pad_system settings = GUIManager.SystemPanel;
+		settings.ShowPad(true);
+		PlayerLoop.Step(1);
+		settings.transform.Find("Btnkefu").GetComponent<UIToggle>().value = true;
+		Assert.False(settings.tuisongObj.activeInHierarchy || settings.tuisongDesc.gameObject.activeInHierarchy);
+		PlayScene.Click(settings.Panlekefu.transform.Find("OnClickSetNightOnorOff").gameObject);
+		Assert.True(settings.tuisongDesc.gameObject.activeInHierarchy && settings.upTime.gameObject.activeInHierarchy);
+		Assert.Equal("반반:VANVAN 광고성 푸시 수신동의", settings.tuisongDesc.text);
+		PlayScene.Click(settings.tuisongObj.transform, "btn_close");
+		Assert.False(settings.tuisongDesc.gameObject.activeInHierarchy);
 		settings.ShowPad(false);
 	}
 }
