@@ -109,6 +109,11 @@ static class EventViews
 		h.rewardPanle.SetActive(false);
 		h.wuxunInfo.SetActive(false);
 		h.jyinfo.SetActive(false);
+		// The two reward slots show their bubble (the reward's name in it) on a tap.
+		Program.Under(h.wuxunInfo, h.wuxuninfolable);
+		Program.Under(h.jyinfo, h.jingyaninfolable);
+		Program.Button(h.pvpAward1, new EventDelegate(h, "OnClickWuxunIcon"));
+		Program.Button(h.pvpWward2, new EventDelegate(h, "OnClickJingyanIcon"));
 		Program.Button(Program.Child(h._Pvp, "btn_add"), new EventDelegate(h, "OnClickAddCount"));
 		Program.Button(Program.Child(h._Pvp, "btn_clear"), new EventDelegate(h, "OnClickClerTime"));
 		Program.Button(Program.Child(h._Pvp, "btn_log"), new EventDelegate(h, "OnClickOpenLog"));

@@ -170,6 +170,28 @@ public class EventsTests
 		}
 	}
 
+	// The arena's two reward slots (issue 61): a tap shows the slot's bubble with its reward's name,
+	// the other slot's bubble closing.
+	[Fact]
+	public void ArenaRewardSlotsShowTheirNames()
+	{
+		using (Online on = new Online("ria", 30))
+		{
+			Configs();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 5);
+			Assert.True(Online.Pump(() => hall.pvpRank.text == "1"));
+			Assert.False(hall.wuxuninfolable.gameObject.activeInHierarchy);
+			UICamera.Tap(hall.pvpAward1);
+			Assert.True(hall.wuxuninfolable.gameObject.activeInHierarchy);
+			Assert.Equal("Small HP potion", hall.wuxuninfolable.text);
+			UICamera.Tap(hall.pvpWward2);
+			Assert.False(hall.wuxuninfolable.gameObject.activeInHierarchy);
+			Assert.True(hall.jingyaninfolable.gameObject.activeInHierarchy);
+			Assert.Equal("Small MP potion", hall.jingyaninfolable.text);
+		}
+	}
+
 	// The arena tab's rank button opens the rank screen on the arena's rank: a row each of the
 	// ladder's players, best first, with their name and class.
 	[Fact]
