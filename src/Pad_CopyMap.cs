@@ -55,6 +55,8 @@ public class Pad_CopyMap : PadBase
 		base.OnEnable();
 		RefreshCards();
 		RefreshTower();
+		// The player's model, on the stand below the selected floor.
+		_NineContent.SetPlayer3DShow();
 	}
 
 	/// <summary>

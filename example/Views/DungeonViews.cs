@@ -80,6 +80,8 @@ static class DungeonViews
 			}
 			for (int i = 0; i < 3; i++)
 				Program.Child(nine.ItemList.gameObject, "item" + i).AddComponent<GuiBagItem>();
+			// The player's model waits, out of sight, while the first floor is selected.
+			nine.HideTransform.gameObject.SetActive(false);
 			Program.Button(Program.Child(p.gameObject, "btn_tower"), new EventDelegate(p, "OnClickTower"));
 			// The sweep list: its row template (background, chapter sprite, text, reward slot, sweep
 			// button), the laid-out and scrolled row list, the list's button and close.

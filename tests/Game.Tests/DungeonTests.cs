@@ -260,6 +260,27 @@ public class DungeonTests
 		}
 	}
 
+	// The tower page shows the player's model (issue 61): none while the first floor is selected;
+	// once floor 1 is won, on floor 1's stand below the selected floor 2.
+	[Fact]
+	public void TheTowerShowsThePlayersModelBelowTheSelectedFloor()
+	{
+		using (Online o = SignIn("stander"))
+		{
+			Pad_CopyMap map = GUIManager.pad_CopyMap;
+			NineContent nine = map._NineContent;
+			map.ShowPad(true);
+			Assert.False(nine.ModelTrans.gameObject.activeInHierarchy);
+			map.ShowPad(false);
+			EnterAndClear(104);
+			Assert.True(Online.Pump(() => GameDataManager.levelData.get_lvlmis_data().floor == 2));
+			map.ShowPad(true);
+			Assert.True(Online.Pump(() => nine.ModelTrans.transform.childCount == 1));
+			Assert.Same(nine.FatherPos.GetChild(0).GetChild(2), nine.ModelTrans.transform.parent);
+			Assert.True(nine.ModelTrans.transform.GetChild(0).gameObject.activeInHierarchy);
+		}
+	}
+
 	// Inside a treasure level its guide counts the chests collected of the level's collect_cnt
 	// and lists the chests ready to open; each one collected counts up; a row tapped in the chest
 	// area tells to touch the chest.
