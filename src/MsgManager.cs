@@ -102,7 +102,7 @@ public class MsgManager
 		On<s2c_rmis_res>(OnRmis);
 		On<s2c_player_enter_zone>(m => { foreach (playersC p in m.players) RemotePlayerController.Create(p); });
 		On<s2c_player_leave_zone>(m => { RemotePlayerController rc; if (RemotePlayerManager.Instance.RemotePlayerControllers.TryGetValue(m.iid, out rc)) rc.RemoveFromScene(); });
-		On<s2c_move>(m => { RemotePlayerController rc; if (RemotePlayerManager.Instance.RemotePlayerControllers.TryGetValue(m.iid, out rc) && rc.IsValid()) rc.components.locomotor.onMsgMoveTo(m); });
+		On<s2c_move>(m => { RemotePlayerController rc; if (RemotePlayerManager.Instance.RemotePlayerControllers.TryGetValue(m.iid, out rc) && rc.IsValid()) rc.components.locomotor.onMsgMoveTo(m); RemotePlayerManager.Instance.FollowMove(m); });
 	}
 
 	void On<T>(Action<T> handler) where T : Protocol_base, new()

@@ -155,10 +155,21 @@ public class RemotePlayerManager
 		return _followIid;
 	}
 
-	/// <summary>Follows the player of that iid (0 stops following).</summary>
+	/// <summary>Follows the player of that iid (0 stops following): the player walks up to where it
+	/// stands, and after it on each of its moves (FollowMove).</summary>
 	public void SetFollowTarget(uint iid)
 	{
 		_followIid = iid;
+		RemotePlayerController rc;
+		if (iid != 0 && RemotePlayerControllers.TryGetValue(iid, out rc) && rc.IsValid())
+			AImgr.goto_map(MapManager.Instance.currentId, (uint)rc.CacheTrans.position.x, (uint)rc.CacheTrans.position.z);
+	}
+
+	/// <summary>A move of a player in view (hundredths): the followed one is walked after, to its end.</summary>
+	public void FollowMove(s2c_move m)
+	{
+		if (m.iid != 0 && m.iid == _followIid)
+			AImgr.goto_map(MapManager.Instance.currentId, m.to_x / 100, m.to_y / 100);
 	}
 
 	/// <summary>After a map change nobody from the old map is in view: a followed player is let go.</summary>
