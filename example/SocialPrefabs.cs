@@ -1,4 +1,5 @@
-// The start's part for the friends, mail, profile, marriage and team screens: what their prefabs hold beyond
+// The start's part for the friends, mail, profile, marriage and team screens (the HUD's team part too): what
+// their prefabs hold beyond
 // blank objects (row tables, hidden row templates, tabs, labels found by child index, and the
 // buttons the inspector binds), registered per component type before the main scene builds them.
 using UnityEngine;
@@ -119,18 +120,72 @@ public static class SocialPrefabs
 	}
 
 	/// <summary>
-	/// The HUD's team list (five member rows; its buttons are MainViews').
+	/// The HUD's task and team tabs (the task tab on at first, each showing its part) and its team list: five member
+	/// rows in hasTeam (the team tab's part in a team, noTeam out of one; both hidden until the tab shows one) and the
+	/// bar a row's tap shows, its buttons in _setArrButtonState's order: 0 follow, 1 the position line, 2 teleport,
+	/// 3 hand over the lead, 4 清理, 5 leave, 6 stop following (its other buttons are MainViews').
 	/// </summary>
 	static void HudTeam(Mogo.Game.Pad_MainGUI hud)
 	{
-		hud.hasTeamList = new template_main_team[5];
-		for (int i = 0; i < hud.hasTeamList.Length; i++)
+		hud.hasTeamList = TeamRows(hud.hasTeam);
+		hud.ArrButton = TeamBar(hud, hud.arrBtnGo, "OnClickArrbtnGensui", "OnClickArrbtnFasong", "OnClickArrbtnChuansong", "OnClickArrbtnYijiao", "OnClickArrbtnQingli", "OnClickArrbtnLikai", "OnClickArrbtnQuxiao");
+		hud.genzhanzhong.SetActive(false);
+		// The team-bonus sprite out of a team (SetAutoEffect's and ChanegeAutoffSpriteWhenTidChanege's other name).
+		hud.autoffSprite.spriteName = "组队有经验加成";
+		hud.hasTeam.SetActive(false);
+		hud.noTeam.SetActive(false);
+		hud.tasktog.gameObject.AddComponent<BoxCollider>();
+		hud.tasktog.group = 71;
+		hud.tasktog.startsActive = true;
+		hud.tasktog.onChange.Add(new EventDelegate(() =>
 		{
-			template_main_team row = Program.Child(hud.gameObject, "team" + i).AddComponent<template_main_team>();
-			hud.hasTeamList[i] = row;
-			// The member's head, name, level, leader mark and hp stand under msgGo (hidden on an empty row).
-			Program.Under(row.msgGo, row.headSpriteName, row.PlayerName, row.PlayerLevel, row.Leader.transform, row.hpProgres);
+			hud._taskList.SetActive(hud.tasktog.value);
+			hud.BranchStoryList.gameObject.SetActive(hud.tasktog.value);
+			if (hud.tasktog.value)
+				hud.OnClickToggleTask();
+		}));
+		hud.teamtog.group = 71;
+		hud.teamtog.onChange.Add(new EventDelegate(() =>
+		{
+			if (hud.teamtog.value)
+				hud.OnClickTeamBtnWithoutLUA();
+			else
+			{
+				hud.hasTeam.SetActive(false);
+				hud.noTeam.SetActive(false);
+			}
+		}));
+	}
+
+	// Five member rows under parent: the member's head, name, level, leader mark, hp, background (its tap) and marks
+	// stand under msgGo (hidden on an empty row); the follow mark shows while following.
+	static template_main_team[] TeamRows(GameObject parent)
+	{
+		template_main_team[] rows = new template_main_team[5];
+		for (int i = 0; i < rows.Length; i++)
+		{
+			template_main_team row = rows[i] = Program.Child(parent, "team" + i).AddComponent<template_main_team>();
+			Program.Under(row.msgGo, row.headSpriteName, row.PlayerName, row.PlayerLevel, row.Leader.transform, row.hpProgres, row.bg.transform, row.selectbg.transform, row.gensui.transform);
+			row.gensui.SetActive(false);
 		}
+		return rows;
+	}
+
+	// The rows' bar, hidden until a row is tapped: a button a slot, named after the method it calls (null: a slot
+	// the owner never shows).
+	static GameObject[] TeamBar(MonoBehaviour owner, GameObject bar, params string[] methods)
+	{
+		GameObject[] buttons = new GameObject[methods.Length];
+		for (int i = 0; i < methods.Length; i++)
+		{
+			buttons[i] = Program.Child(bar, methods[i] ?? "slot" + i);
+			if (methods[i] == null)
+				buttons[i].SetActive(false);
+			else
+				Program.Button(buttons[i], new EventDelegate(owner, methods[i]));
+		}
+		bar.SetActive(false);
+		return buttons;
 	}
 
 	/// <summary>

@@ -370,11 +370,15 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// The team's members on the HUD's rows and the ready check's rows.
+	/// The team's members on the HUD's rows (its team tab's part and team-bonus sprite following) and the ready
+	/// check's rows.
 	/// </summary>
 	void ShowTeam()
 	{
 		GUIManager.MainGUIPanel.set_Team_reqs(GameDataManager.teamData.teamdata);
+		if (GUIManager.MainGUIPanel.teamtog.value)
+			GUIManager.MainGUIPanel.OnClickTeamBtnWithoutLUA();
+		GUIManager.MainGUIPanel.ChanegeAutoffSpriteWhenTidChanege(GameDataManager.teamData.team_id > 0);
 		GUIManager.TeamConfirm.Set_Team_Confirm(GameDataManager.teamData.teamdata);
 		AllianceChanged();
 	}

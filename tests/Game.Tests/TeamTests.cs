@@ -73,6 +73,76 @@ public class TeamTests
 		}
 	}
 
+	/// <summary>The HUD on its team tab (its rows started): the task tab is on at first.</summary>
+	static Mogo.Game.Pad_MainGUI HudOnTeamTab()
+	{
+		Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+		hud.gameObject.SetActive(true);
+		Online.Pump(() => false, 100);
+		UICamera.Tap(hud.teamtog.gameObject);
+		Online.Pump(() => false, 100);
+		return hud;
+	}
+
+	static bool[] Shown(GameObject[] buttons)
+	{
+		return System.Array.ConvertAll(buttons, b => b.activeSelf);
+	}
+
+	// A row of the HUD's team list shows the bar, hidden until then: on a member's row the leader's
+	// buttons (follow, the position line, teleport, hand over the lead), on the player's own 清理 and
+	// leave; the hand over, confirmed, makes the member the leader, first on the rows, and hides the bar.
+	[Fact]
+	public void HudTeamRowsBarHandsTheLeadOver()
+	{
+		using (Online on = new Online("hal", 20))
+		{
+			uint ina = on.Peer("ina", 20, new List<Iclient_requst>());
+			TeamWithMember(on, 101);
+			Mogo.Game.Pad_MainGUI hud = HudOnTeamTab();
+			Assert.False(hud.arrBtnGo.activeSelf);
+			UICamera.Tap(hud.hasTeamList[1].bg);
+			Assert.True(hud.arrBtnGo.activeSelf);
+			Assert.Equal(new[] { true, true, true, true, false, false, false }, Shown(hud.ArrButton));
+			UICamera.Tap(hud.hasTeamList[0].bg);
+			Assert.Equal(new[] { false, false, false, false, true, true, false }, Shown(hud.ArrButton));
+
+			UICamera.Tap(hud.hasTeamList[1].bg);
+			UICamera.Tap(hud.ArrButton[3]);
+			UICamera.Tap(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.team_leader == ina && HudRows()[0] == "ina"));
+			Assert.False(hud.arrBtnGo.activeSelf);
+		}
+	}
+
+	// The HUD's tabs: at first the task tab, with neither noTeam nor hasTeam; the team tab shows
+	// noTeam out of a team and hasTeam once one is made (the team-bonus sprite follows); the task tab
+	// hides them and the rows' bar.
+	[Fact]
+	public void HudTabsShowTheTeamPartOfTheBranch()
+	{
+		using (Online on = new Online("tab", 20))
+		{
+			Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+			Assert.False(hud.noTeam.activeSelf || hud.hasTeam.activeSelf);
+			Assert.Equal("组队有经验加成", hud.autoffSprite.spriteName);
+			HudOnTeamTab();
+			Assert.True(hud.noTeam.activeSelf);
+			Assert.False(hud.hasTeam.activeSelf);
+			GameDataManager.teamData.create_teamToLtpid(101, 1, 1);
+			Assert.True(Online.Pump(() => hud.hasTeam.activeSelf));
+			Assert.False(hud.noTeam.activeSelf);
+			Assert.Equal("组队经验加成中", hud.autoffSprite.spriteName);
+
+			Online.Pump(() => false, 100);
+			UICamera.Tap(hud.hasTeamList[0].bg);
+			Assert.True(hud.arrBtnGo.activeSelf);
+			UICamera.Tap(hud.tasktog.gameObject);
+			Assert.False(hud.arrBtnGo.activeSelf || hud.hasTeam.activeSelf || hud.noTeam.activeSelf);
+			Assert.True(hud._taskList.activeSelf);
+		}
+	}
+
 	// The team screen's enter asks the level's condition and, all fitting, starts the ready check: the
 	// confirmation opens with every member waiting but the leader; a member's "ready" marks that
 	// member's row; the leader's no cancels it (back on the team screen).
