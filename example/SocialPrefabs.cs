@@ -1,5 +1,5 @@
-// The start's part for the friends, mail, profile, marriage and team screens (the HUD's team part too): what
-// their prefabs hold beyond
+// The start's part for the friends, mail, profile, marriage and team screens (the HUD's and the tower point
+// guide's team parts too): what their prefabs hold beyond
 // blank objects (row tables, hidden row templates, tabs, labels found by child index, and the
 // buttons the inspector binds), registered per component type before the main scene builds them.
 using UnityEngine;
@@ -18,6 +18,7 @@ public static class SocialPrefabs
 		PrefabRegistry.Register<RoleInfoScript>(Profile);
 		PrefabRegistry.Register<MarryPanel>(Marriage);
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(HudTeam);
+		PrefabRegistry.Register<CopyGuidePanel>(p => PointTeam(p._pointGuide));
 		PrefabRegistry.Register<Pad_TeamConfirm>(TeamConfirm);
 		// The "find a team" list's hidden row; the HUD's team notice, hidden until news comes.
 		PrefabRegistry.Register<UIToolTeamPanel>(p => p.listItem.gameObject.SetActive(false));
@@ -155,6 +156,28 @@ public static class SocialPrefabs
 				hud.noTeam.SetActive(false);
 			}
 		}));
+	}
+
+	/// <summary>
+	/// The tower's point guide: its tabs (group 77; the level's part, its boss, kills, exp and drops, at first) and
+	/// the team's part: hasTeam's five member rows or noTeam, and the rows' bar, its buttons at the slots its
+	/// _setArrButtonState shows (0 follow, 2 kick, 3 hand over the lead, 5 leave, 6 stop following; 1 and 4 never).
+	/// </summary>
+	static void PointTeam(PointGuide g)
+	{
+		foreach (string tab in new string[] { "leveltoggle", "teamtoggle" })
+		{
+			UIToggle toggle = Program.Child(g.gameObject, tab).AddComponent<UIToggle>();
+			toggle.group = 77;
+			toggle.startsActive = tab == "leveltoggle";
+			toggle.onChange.Add(new EventDelegate(g, "ToggleChange"));
+		}
+		Program.Under(g.level, g.BossName, g.BossBlood, g.num, g.ExpLabel, g.ItemParent);
+		Program.Under(g.team, g.hasTeam.transform, g.noTeam.transform, g.arrBtnGo.transform);
+		g.team.SetActive(false);
+		g.hasTeamList = TeamRows(g.hasTeam);
+		g.ArrButton = TeamBar(g, g.arrBtnGo, "OnClickArrbtnGensui", null, "OnClickArrbtnQingli", "OnClickArrbtnYijiao", null, "OnClickArrbtnLikai", "OnClickArrbtnQuxiao");
+		g.genzhanzhong.SetActive(false);
 	}
 
 	// Five member rows under parent: the member's head, name, level, leader mark, hp, background (its tap) and marks

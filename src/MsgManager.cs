@@ -370,8 +370,8 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// The team's members on the HUD's rows (its team tab's part and team-bonus sprite following) and the ready
-	/// check's rows.
+	/// The team's members on the HUD's rows (its team tab's part and team-bonus sprite following), the tower point
+	/// guide's and the ready check's rows.
 	/// </summary>
 	void ShowTeam()
 	{
@@ -380,6 +380,7 @@ public class MsgManager
 			GUIManager.MainGUIPanel.OnClickTeamBtnWithoutLUA();
 		GUIManager.MainGUIPanel.ChanegeAutoffSpriteWhenTidChanege(GameDataManager.teamData.team_id > 0);
 		GUIManager.TeamConfirm.Set_Team_Confirm(GameDataManager.teamData.teamdata);
+		GUIManager.CopyGuidePanel._pointGuide.set_Team_reqs(GameDataManager.teamData.teamdata);
 		AllianceChanged();
 	}
 

@@ -260,6 +260,38 @@ public class DungeonTests
 		}
 	}
 
+	// The tower's point guide (floor 3): its level tab on at first (the level's part, not the team's);
+	// its team tab shows noTeam out of a team; in a team its rows get the members, the leader first,
+	// and a member's row its bar (follow, kick, hand over); the kick, confirmed, empties that row.
+	[Fact]
+	public void ThePointGuidesTabsAndTeamRows()
+	{
+		using (Online o = SignIn("pointer"))
+		{
+			PointGuide g = GUIManager.CopyGuidePanel._pointGuide;
+			GameDataManager.levelData.enter_scritp(108, 0, 1, false, 0, false, 0);
+			Assert.True(Online.Pump(() => g.gameObject.activeInHierarchy));
+			Online.Pump(() => false, 100);
+			Assert.True(g.level.activeSelf);
+			Assert.False(g.team.activeSelf);
+			UICamera.Tap(g.transform.Find("teamtoggle").gameObject);
+			Assert.True(g.team.activeSelf && g.noTeam.activeSelf);
+			Assert.False(g.level.activeSelf || g.hasTeam.activeSelf);
+
+			o.Peer("ned", 20, new List<Iclient_requst>());
+			TeamTests.TeamWithMember(o, 101);
+			Assert.True(g.hasTeam.activeSelf && !g.noTeam.activeSelf);
+			Assert.Equal("ned", g.hasTeamList[1].PlayerName.text);
+			Online.Pump(() => false, 100);
+			UICamera.Tap(g.hasTeamList[1].bg);
+			Assert.True(g.arrBtnGo.activeSelf);
+			Assert.Equal(new[] { true, false, true, true, false, false, false }, System.Array.ConvertAll(g.ArrButton, b => b.activeSelf));
+			UICamera.Tap(g.ArrButton[2]);
+			UICamera.Tap(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(Online.Pump(() => g.hasTeamList[1].data == null));
+		}
+	}
+
 	// Inside a treasure level its guide counts the chests collected of the level's collect_cnt
 	// and lists the chests ready to open; each one collected counts up; a row tapped in the chest
 	// area tells to touch the chest.
