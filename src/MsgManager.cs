@@ -105,7 +105,7 @@ public class MsgManager
 		On<s2c_rmis_res>(OnRmis);
 		On<s2c_player_enter_zone>(m => { foreach (playersC p in m.players) RemotePlayerController.Create(p); });
 		On<s2c_player_leave_zone>(m => { RemotePlayerController rc; if (RemotePlayerManager.Instance.RemotePlayerControllers.TryGetValue(m.iid, out rc)) rc.RemoveFromScene(); });
-		On<s2c_move>(m => { RemotePlayerController rc; if (RemotePlayerManager.Instance.RemotePlayerControllers.TryGetValue(m.iid, out rc) && rc.IsValid()) rc.components.locomotor.onMsgMoveTo(m); });
+		On<s2c_move>(m => { RemotePlayerController rc; if (RemotePlayerManager.Instance.RemotePlayerControllers.TryGetValue(m.iid, out rc) && rc.IsValid()) rc.components.locomotor.onMsgMoveTo(m); RemotePlayerManager.Instance.FollowMove(m); });
 	}
 
 	void On<T>(Action<T> handler) where T : Protocol_base, new()
@@ -375,12 +375,17 @@ public class MsgManager
 	}
 
 	/// <summary>
-	/// The team's members on the HUD's rows and the ready check's rows.
+	/// The team's members on the HUD's rows (its team tab's part and team-bonus sprite following), the tower point
+	/// guide's and the ready check's rows.
 	/// </summary>
 	void ShowTeam()
 	{
 		GUIManager.MainGUIPanel.set_Team_reqs(GameDataManager.teamData.teamdata);
+		if (GUIManager.MainGUIPanel.teamtog.value)
+			GUIManager.MainGUIPanel.OnClickTeamBtnWithoutLUA();
+		GUIManager.MainGUIPanel.ChanegeAutoffSpriteWhenTidChanege(GameDataManager.teamData.team_id > 0);
 		GUIManager.TeamConfirm.Set_Team_Confirm(GameDataManager.teamData.teamdata);
+		GUIManager.CopyGuidePanel._pointGuide.set_Team_reqs(GameDataManager.teamData.teamdata);
 		AllianceChanged();
 	}
 
