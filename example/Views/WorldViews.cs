@@ -1,7 +1,8 @@
 // The world's prefab values. The model prefabs of the character bundles (bodies, body cloths and
 // parts of players, NPCs and monsters): an imported model holds its Animator, its skinned mesh and
 // its bones, of which the game finds the head label's anchor ("name", over the head) by name; the
-// art stays blank. The effect overlay's camp-choice burst is a sprite; its level-up banner starts hidden.
+// art stays blank. The effect overlay's camp-choice burst is a sprite; its level-up banner and its other
+// effects' holders start hidden.
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
@@ -25,6 +26,13 @@ static class WorldViews
 			e.LevelUp.gameObject.SetActive(false);
 			e.LevelUpStar1.gameObject.SetActive(false);
 			e.LevelUpStar2.gameObject.SetActive(false);
+			// The other effects' parts, each in its holder, show only while theirs plays.
+			Program.Under(e.parent, e.animationSprite, e.animationSuccss, e.animationSpriteTf.transform, e.star1, e.star2);
+			Program.Under(e.CampParent, e.CampSprite, e.StarEffect);
+			Program.Under(e.BombObj, e.BombStar.transform);
+			Program.Under(e.AnimParent, e.Anim);
+			foreach (GameObject holder in new[] { e.parent, e.CampParent, e.BombObj, e.AnimParent })
+				holder.SetActive(false);
 		});
 	}
 }
