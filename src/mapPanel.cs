@@ -251,12 +251,13 @@ public class mapPanel : PadBase
 		base.ShowPad (isShow);
 		if (isShow)
 		{	
-			// The minimap is rebuilt only when the player's map changed since the last selection,
-			// so reopening keeps markers.
-			if (MapManager.Instance.currentId != _selectId)
+			// The minimap is rebuilt only when the player's map changed since it was last built for
+			// the player's map (its name label), so reopening keeps markers.
+			string current = "현재：" + SystemManager.database.GetLanguagePark("mapName",MapManager.Instance.currentId+"");
+			if (MapManager.Instance.currentId != _selectId || (_selectId != 0 && _mapName.text != current))
 			{
 				_selectId=MapManager.Instance.currentId;
-                _mapName.text = "현재：" + SystemManager.database.GetLanguagePark("mapName",_selectId+"");
+                _mapName.text = current;
 				OnChangeMap(MapManager.Instance.currentId);				
 			}
 			_mapPos.text = "(" + PlayController.Instance.transform.position.x.ToString("F1") + "," + PlayController.Instance.transform.position.z.ToString("F1") + ")";

@@ -96,11 +96,17 @@ public class WorldMapTests
 			PlayScene.Click(map.lineparent.GetComponentsInChildren<mapLine>()[1].gameObject);
 			PlayScene.Click(map, "btn_autogame");
 			Assert.True(PlayController.Instance.components.aiMgr.HasRoute());
+			// Arrived in the region shown, the map reopened is that region's (its preview had been).
+			map.ShowPad(false);
+			MapManager.Instance.currentId = 2;
+			map.ShowPad(true);
+			Assert.Equal("현재：숲", map._mapName.text);
 		}
 		finally
 		{
 			PlayController.Instance.components.aiMgr.stop();
 			map.ShowPad(false);
+			MapManager.Instance.currentId = 1;
 		}
 	}
 
