@@ -100,4 +100,18 @@ public class SkillTests
 			}
 		}
 	}
+
+	// A skill tapped without the mana its server cost asks (frost nova, 10) is not cast and tips why.
+	[Fact]
+	public void ASkillWithoutManaTipsWhy()
+	{
+		PlayScene.Build();
+		PlayController player = PlayController.Instance;
+		player.CacheTrans = player.transform;
+		player.MainObject = player.gameObject;
+		player.IsInitial = player.isModelSpawnedOver = true;
+		PlayerManager.characterInfo.mp = 0;
+		Assert.Equal(2, new SkillMgr(player).UseSkill(202, true));
+		Assert.Equal("마나가 부족합니다", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+	}
 }
