@@ -45,8 +45,8 @@ static class PlayViews
 		UIEventListener.Get(death.dzBtn.gameObject).onClick = go => death.OnClickDzPanel();
 		UIEventListener.Get(death.hcBtn.gameObject).onClick = go => death.OnClickHcPanel();
 		UIEventListener.Get(death.vipBtn.gameObject).onClick = go => death.OnClickVipPanel();
-		// The PK modes 0-4 in Pad_MainGUI.ChangePk's names, peace shown; a choice sends its index
-		// and closes the chooser.
+		// The PK modes 0-4 in Pad_MainGUI.ChangePk's names, peace shown until ChangePk shows the
+		// character's; a choice sends its index and closes the chooser.
 		UIToolChangePK pk = tips.ToolChangePk;
 		UIPopupList modes = Program.Child(pk.gameObject, "modes").AddComponent<UIPopupList>();
 		modes.items.AddRange(new string[] { "평화", "전체", "파티", "길드", "연맹" });

@@ -1,5 +1,5 @@
 // Stands in for NGUI's UIPopupList: a drop-down of items; setting value runs onChange with
-// UIPopupList.current set.
+// UIPopupList.current set (Set(value, false) selects it without them).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -26,5 +26,11 @@ public class UIPopupList : MonoBehaviour
 			EventDelegate.Execute(onChange);
 			current = prev;
 		}
+	}
+
+	/// <summary>Selects value; onChange runs (on a change) only when notify is set.</summary>
+	public void Set(string value, bool notify)
+	{
+		if (notify) this.value = value; else mSelectedItem = value;
 	}
 }

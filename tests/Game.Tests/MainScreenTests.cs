@@ -310,6 +310,25 @@ public class TipLayerTests
 		UICamera.Type(pk.transform.Find("modes").gameObject, "평화");
 		Assert.Equal(0u, PlayScene.Last<c2s_set_pk>().pk_state);
 	}
+
+	// The chooser's list shows each entry's mode: entered in 전체, peace goes out; the list left at
+	// 전체, a change role into peace lets 전체 go out again.
+	[Fact]
+	public void ThePkChooserShowsEachEntrysMode()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayScene.Sent();
+		UnityEngine.GameObject modes = UIToolTipManager.Instance.ToolChangePk.transform.Find("modes").gameObject;
+		PlayScene.Receive(new s2c_join_world_res { res = 1, cid = 5, name = "Ares", carr = 1, level = 30, pk_state = 1 });
+		UICamera.Type(modes, "평화");
+		Assert.Equal(0u, PlayScene.Last<c2s_set_pk>().pk_state);
+		UICamera.Type(modes, "전체");
+		Assert.Equal(1u, PlayScene.Last<c2s_set_pk>().pk_state);
+		PlayScene.Receive(new s2c_join_world_res { res = 1, cid = 6, name = "Bia", carr = 2, level = 30 });
+		UICamera.Type(modes, "전체");
+		Assert.Equal(1u, PlayScene.Last<c2s_set_pk>().pk_state);
+	}
 }
 
 [FreshGame]

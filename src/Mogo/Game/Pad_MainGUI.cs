@@ -1404,6 +1404,8 @@ namespace Mogo.Game
             {
                 pkstate.text = "연맹";
             }
+            // The chooser's list shows the mode too, so that each other mode is a change it sends.
+            UIToolTipManager.Instance.ToolChangePk.GetComponentInChildren<UIPopupList>(true).Set(pkstate.text, false);
         }
 
         private void askWelfareRed()
