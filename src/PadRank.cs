@@ -76,6 +76,7 @@ public class PadRank : PadBase
 					msg.pushBack(col);
 				}
 				row.InitChildMessage(msg, true, true);
+				RemotePlayerManager.Instance.backActlist.Remove(cid);
 			});
 		}
 	}

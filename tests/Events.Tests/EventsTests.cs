@@ -649,4 +649,27 @@ public class EventsTests
 			Assert.False(pick.IsShow());
 		}
 	}
+
+	// A rank row's options, closed, open the rank screen again with its rows filled; lookInfo from a
+	// row shows that player's profile, each time (issue 65).
+	[Fact]
+	public void ArenaRankRowLooksUpItsPlayerEachTime()
+	{
+		using (Online on = new Online("ivy", 30))
+		{
+			uint bobCid;
+			ActivityHall hall = ArenaBelowBob(on, new List<Iclient_requst>(), out bobCid);
+			UICamera.Tap(hall._Pvp.transform.Find("btn_rank").gameObject);
+			Transform list = GUIManager.PadRank.template.transform.parent;
+			RoleInfoScript role = GUIManager.RoleInfoPanel;
+			for (int i = 0; i < 2; i++)
+			{
+				Assert.True(Online.Pump(() => list.childCount == 3 && list.GetChild(1).GetComponent<RankChildCtr>().name.text == "bob"));
+				UICamera.Tap(list.GetChild(1).GetComponent<RankChildCtr>().operate);
+				UICamera.Tap(UIToolTipManager.Instance.ToolCheckInfoTip.btnGrid.transform.Find("lookInfo").gameObject);
+				Assert.True(Online.Pump(() => role.IsShow() && role.RoleName.text == "bob"));
+				role.Close();
+			}
+		}
+	}
 }
