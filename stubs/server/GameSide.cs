@@ -312,6 +312,9 @@ namespace ServerStandIn
 					SendFestivals();
 					if (side.ClanOf(me.clanid) != null)
 						SendClan(side.ClanOf(me.clanid));
+					// A married character's couple, as the marriage sent it.
+					if (me.spouse != 0)
+						SendCouple(0, 0);
 				}
 				else if (ch != null)
 				{

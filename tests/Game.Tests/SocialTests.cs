@@ -630,4 +630,42 @@ public class SocialTests
 			Assert.Equal(new[] { "gus" }, Rows(fp.listParent.transform).ToArray());
 		}
 	}
+
+	// A married character's entry (the client started again, knowing nothing) brings the couple: the
+	// couple page shows the bond's points, the day's hand done and the ring worn; the friends window
+	// refuses a proposal to the spouse (issue 65).
+	[Fact]
+	public void MarriageComesBackWithTheEntry()
+	{
+		using (Online on = new Online("ned", 50))
+		{
+			ShopTests.Configs(on);
+			uint spouse = Wed(on, "ola", new List<Iclient_requst>());
+			ToMarry tm = GUIManager.MarryPanel.ToMarryPage.GetComponent<ToMarry>();
+			UICamera.Tap(tm.InteractionBtns[0].transform.GetChild(2).gameObject);
+			Assert.True(Online.Pump(() => tm.MarryProValue.text == "10/50"));
+			GUIManager.MarryPanel.ShowPad(false);
+			PlayerManager.characterInfo = new RoleInfo();
+			GUIManager.MarryPanel.couple = null;
+			c2s_select_char sel = new c2s_select_char();
+			sel.cid = on.cid;
+			NetworkManager.ClientHandle.Send(sel);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.marryid == spouse));
+			GUIManager.MarryPanel.ShowPad(true, 0);
+			Assert.True(tm.gameObject.activeSelf);
+			Assert.Equal("10/50", tm.MarryProValue.text);
+			Assert.False(tm.InteractionBtns[0].transform.GetChild(2).GetComponent<UIButton>().isEnabled);
+			Assert.Equal("icon_ring_silver", tm.Ringitem.icon.spriteName);
+			GUIManager.MarryPanel.ShowPad(false);
+
+			GameDataManager.buddyData.add_buddy(spouse, 1);
+			FriendPanel fp = GUIManager.FriendPanel;
+			fp.ShowPad(true);
+			Assert.True(Online.Pump(() => Rows(fp.listParent.transform).Count == 1));
+			UICamera.Tap(fp.listParent.GetComponentInChildren<template_firend>().btn_onLien.gameObject);
+			Click(fp.FriendOptPanel, "OnClickMarry");
+			Assert.Equal("이미 결혼했습니다", PopTip());
+			Assert.False(GUIManager.MarryPanel.IsShow());
+		}
+	}
 }
