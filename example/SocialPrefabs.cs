@@ -191,6 +191,8 @@ public static class SocialPrefabs
 	{
 		hud.hasTeamList = TeamRows(hud.hasTeam);
 		hud.ArrButton = TeamBar(hud, hud.arrBtnGo, "OnClickArrbtnGensui", "OnClickArrbtnFasong", "OnClickArrbtnChuansong", "OnClickArrbtnYijiao", "OnClickArrbtnQingli", "OnClickArrbtnLikai", "OnClickArrbtnQuxiao");
+		// The rows' bar is the team's part, hidden with it.
+		Program.Under(hud.hasTeam, hud.arrBtnGo.transform);
 		hud.genzhanzhong.SetActive(false);
 		// The team-bonus sprite out of a team (SetAutoEffect's and ChanegeAutoffSpriteWhenTidChanege's other name).
 		hud.autoffSprite.spriteName = "组队有经验加成";

@@ -43,19 +43,12 @@ static class EventViews
 			Program.Button(Program.Child(m.gameObject, "btn_camp"), new EventDelegate(() => { if (PlayerManager.characterInfo.camp == 0) GUIManager.ChoseCampPanel.ShowPad(true); }));
 			// The faction battle's info button (FightGuide.OnOpenCampWarInfo: the side panel in place of the main screen).
 			Program.Button(Program.Child(m.gameObject, "btn_campwar"), new EventDelegate(() => GUIManager.CopyGuidePanel._fightGuide.OnOpenCampWarInfo()));
-			// The buttons' red dots (RedBack's types 1..13 light 11 of them; 5 is the activity button's).
 			// The first-icons row: the eight-tab event window's icon (shown while a festival runs).
 			if (m.FirstIcons.Length == 0)
 			{
 				m.FirstIcons = new GameObject[] { Program.Child(m.gameObject, "icon_cb") };
 				m.FirstIcons[0].AddComponent<UISprite>();
 				m.FirstIcons[0].SetActive(false);
-			}
-			if (m.MessageRedPoint.Length == 0)
-			{
-				m.MessageRedPoint = new GameObject[11];
-				for (int i = 0; i < m.MessageRedPoint.Length; i++)
-					m.MessageRedPoint[i] = Program.Child(m.gameObject, "red" + i);
 			}
 		});
 	}

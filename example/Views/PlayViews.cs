@@ -31,6 +31,8 @@ static class PlayViews
 			skill.gameObject.SetActive(false);
 		});
 		PrefabRegistry.Register<pad_system>(Settings);
+		// The ground's click mark starts hidden, as a walk leaves it (PlayerManager.HideClickSign).
+		PrefabRegistry.Register<PlayerManager>(p => p.clickSign.SetActive(false));
 	}
 
 	static void Tips(UIToolTipManager tips)
@@ -70,10 +72,28 @@ static class PlayViews
 		m.MissionDoneEffect.gameObject.SetActive(false);
 		m.MissionDoneEffect1.gameObject.SetActive(false);
 		m.buffParent.gameObject.AddComponent<UITable>();
+		// The buff window (buffCount's tap shows it) holds its rows and their template, hidden till then.
+		m.buffParent.parent = m.buffWindow.transform;
+		m.template_buff.transform.parent = m.buffWindow.transform;
+		m.buffWindow.SetActive(false);
+		// The other player's head (ShowOtherPlayerHead shows it) holds its portrait, name, hp and its bar, level and camp.
+		Program.Under(m.otherPlayerHead, m.otherPlayerHeadSp, m.otherPlayerName, m.otherPlayerHp, m.hpSpirt, m.otherLvl, m.otherCamp);
+		// The boss bar (its Lua part, Pad_MainUI.ShowBossHp, fills it): the boss's name, head, hp bar and "hp/maxHp".
+		Program.Child(m.bossHead, "name").AddComponent<UILabel>();
+		Program.Child(m.bossHead, "head").AddComponent<UISprite>();
+		Program.Child(m.bossHead, "hp").AddComponent<UISprite>();
+		Program.Child(m.bossHead, "hpNum").AddComponent<UILabel>();
+		// Shown on their branch only: the other player's head, the boss bar (a boss's fight), the exp bar's
+		// thumb (while it moves) and the templates the rows are cloned from.
+		foreach (GameObject part in new GameObject[] { m.otherPlayerHead, m.bossHead, m.Thumb, m.template_chat.gameObject, m.template_main_team, m.template_buff.gameObject })
+			part.SetActive(false);
 		// The task tracker: the main task's row (first child of the task list), the branch rows'
 		// template (a row with its clickable desc) and their scrolled grid.
 		MissionRow(m._missionTemplate).SetActive(false);
-		MissionRow(new GameObject("mission")).transform.parent = m._taskList.transform;
+		// The main task's row shows only for a main task (SetTaskTrack).
+		GameObject mainRow = MissionRow(new GameObject("mission"));
+		mainRow.transform.parent = m._taskList.transform;
+		mainRow.SetActive(false);
 		Component(m.BranchStoryList.gameObject, typeof(UIScrollView));
 		m.BranchStoryList.gameObject.AddComponent<UIGridAuto>();
 	}

@@ -96,13 +96,67 @@ public class MainScreenTests
 		Assert.Single(floats);
 		UnityEngine.Object.DestroyImmediate(texts);
 	}
+
+	// Issue 66: at entry the main screen shows no part of a branch (the buff window and its rows, the other
+	// player's head and its name, the boss bar, the exp thumb, the templates, the main task's row with no main
+	// task, the team's bar out of a team, no red points beside the icons' own); the buff count's first tap
+	// shows the window with "X0".
+	[Fact]
+	public void TheMainScreenAtEntryShowsNoBranchesParts()
+	{
+		SocialPrefabs.Register();
+		PlayScene.Build();
+		Mogo.Game.Pad_MainGUI m = GUIManager.MainGUIPanel;
+		m.arrBtnGo.SetActive(true);
+		m.OnClickTeamBtnWithoutLUA();
+		foreach (UnityEngine.GameObject part in new UnityEngine.GameObject[] { m.buffWindow, m.buffParent.GetChild(0).gameObject, m.otherPlayerName.gameObject, m.bossHead, m.Thumb, m.template_chat.gameObject, m.template_main_team, m._taskList.transform.GetChild(0).gameObject, m.arrBtnGo })
+			Assert.False(part.activeInHierarchy, part.name);
+		Assert.Null(m.transform.Find("red0"));
+		PlayScene.Click(m.buffCount.gameObject);
+		Assert.True(m.buffWindow.activeSelf);
+		Assert.Equal("X0", m.buffCount.text);
+	}
+
+	// Issue 66: the tower's first floor holds a boss (the bandit chief): a hit shows the main screen's boss
+	// bar with its name, head and hp; its fall hides the bar.
+	[Fact]
+	public void TheBossBarShowsTheBossFoughtTillItFalls()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online o = new Online("slayer", 20))
+		{
+			new UnityEngine.GameObject("MapManager").AddComponent<MapManager>();
+			new UnityEngine.GameObject("PlayerManager").AddComponent<PlayerManager>();
+			// The first player's iid (the map entry's) and the head texts its hits float on, as the start makes them.
+			PlayerManager.characterInfo.iid = 1;
+			UnityEngine.GameObject texts = new UnityEngine.GameObject("HeadTextEffectManager");
+			texts.SetActive(false);
+			texts.AddComponent<HeadTextEffectManager>().HudTextPrefab.AddComponent<HeadTextDisplay>();
+			texts.SetActive(true);
+			LoadConfigManager.svrMonsterConfig.LoadMonsterConfig(ConfigBuilder.BuildCxml(System.IO.File.ReadAllBytes(System.IO.Path.Combine(o.srv.DataDir, "mons.xml"))));
+			SystemManager.instance.loadLuaScriptFromStreamingAsset = true;
+			new LuaBindingManager().Create();
+			UnityEngine.Transform bar = GUIManager.MainGUIPanel.bossHead.transform;
+			GameDataManager.levelData.enter_scritp(104, 0, 1, false, 0, false, 0);
+			MonsterController chief = null;
+			Assert.True(Online.Pump(() => { foreach (MonsterController c in MonsterManager.Instance.MonsterControllers.Values) if (c.mid == 4005) chief = c; return chief != null; }));
+			Assert.False(bar.gameObject.activeSelf);
+			NetworkManager.ClientHandle.Send(new c2s_cast_target_skill { sid = 101, to_iid = chief.IID });
+			Assert.True(Online.Pump(() => bar.gameObject.activeSelf));
+			Assert.Equal("Bandit chief", bar.Find("name").GetComponent<UILabel>().text);
+			Assert.Equal("boss_4005", bar.Find("head").GetComponent<UISprite>().spriteName);
+			Assert.Equal("40/100", bar.Find("hpNum").GetComponent<UILabel>().text);
+			NetworkManager.ClientHandle.Send(new c2s_cast_target_skill { sid = 101, to_iid = chief.IID });
+			Assert.True(Online.Pump(() => !bar.gameObject.activeSelf));
+		}
+	}
 }
 
 [FreshGame]
 [Collection("play")]
 public class BuffWindowTests
 {
-	// A blessing given and taken shows in the buff window's rows and count.
+	// A blessing given and taken shows in the (opened) buff window's rows and count.
 	[Fact]
 	public void BlessingsShowInTheBuffWindow()
 	{
@@ -110,6 +164,7 @@ public class BuffWindowTests
 		RoleInfo me = PlayerManager.characterInfo;
 		me.iid = 77;
 		Mogo.Game.Pad_MainGUI hud = GUIManager.MainGUIPanel;
+		PlayScene.Click(hud.buffCount.gameObject);
 		PlayScene.Receive(new s2c_bstate_change { iid = 77, id = 1, add = true });
 		Assert.Equal("X" + (me._selfStates.Count + 1), hud.buffCount.text);
 		Assert.Equal(me._selfStates.Count + 1, hud.buffParent.GetComponentsInChildren<template_main_buff>().Length);
