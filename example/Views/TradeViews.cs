@@ -2,7 +2,8 @@
 // are): the main screen's VIP button, the shop's tabs (group 51) and pages (group 52) with their
 // scrolled lists, the item and recharge cells (the cells' own clicks), the reward slots, the VIP
 // tab's and pay buttons, the buy dialogs' (items, arena attempts) count and buttons, the
-// auction buy dialog's buttons, and the VIP pad (a Lua-opened bundle screen).
+// auction buy dialog's buttons, and the VIP pad (a Lua-opened bundle screen). Each shop tab's parts
+// sit in its holder; the first page (hot) starts on; templates stay under hidden holders.
 using UnityEngine;
 
 static class TradeViews
@@ -26,6 +27,10 @@ static class TradeViews
 			go.SetActive(false);
 			Pad_Vip p = go.AddComponent<Pad_Vip>();
 			p.luaModelName = "Pad_Vip";
+			// The reward slots' template is a prefab, not shown: kept under a hidden holder.
+			GameObject templates = Program.Child(go, "prefabs");
+			templates.SetActive(false);
+			Program.Under(templates, p.templateBg);
 			Program.Button(p.bottom, new EventDelegate(p, "OnClickBuy"));
 			Program.Button(p.bottom1, new EventDelegate(p, "ContineBuyVip"));
 			Program.Button(Program.Child(go, "btn_charge"), new EventDelegate(p, "OnClickCharge"));
@@ -75,7 +80,19 @@ static class TradeViews
 			page.transform.parent = shop.toggleParent.transform;
 			page.group = 52;
 			page.onChange.Add(new EventDelegate(shop, "ShopValueChanged"));
+			// The first page (hot) starts on, the others hidden until their toggle.
+			page.startsActive = i == 0;
+			pages[i].SetActive(i == 0);
 		}
+		// Each tab's parts sit in its holder (ToggleValueChanged shows one); the bundle tab's reward
+		// slots in its own list; the cells' templates under a hidden holder.
+		Program.Under(shop.BtnOnline, shop.Hot_panel.transform, shop.Grow_panel.transform, shop.consumables_panel.transform, shop.BndSell_panel.transform, shop.goldsell_panel.transform, shop.bg.transform, shop.toggleParent.transform);
+		Program.Under(shop.BtnOnVip, shop.lableName, shop.state.transform, shop.day, shop.btn_get_text, shop.btn_get_buy, shop.downObg.transform, shop.bottom, shop.bottom1.transform, shop.itemParent.transform, shop.buttonBg);
+		Program.Under(shop.Btnschool, shop.PrefabList, shop.ItemsList, shop.PriceOfYB);
+		Program.Under(shop.BtnBag, shop.BagPrefabList);
+		GameObject templates = Program.Child(shop.gameObject, "prefabs");
+		templates.SetActive(false);
+		Program.Under(templates, shop.ItemPrefab.transform, shop.templateBgVip, shop.YBPrefab.transform, shop.templateBgRec);
 		shop.bg.AddComponent<UIDragScrollView>();
 		shop.BagPrefabList.gameObject.AddComponent<UIGrid>();
 		shopItem cell = shop.ItemPrefab.AddComponent<shopItem>();
@@ -93,6 +110,6 @@ static class TradeViews
 		Program.Button(Program.Child(shop.BtnBag, "btn_pay"), new EventDelegate(shop, "BagRecharging"));
 		// The recharge and bundle tabs' five reward slots, as the editor's menu builds them.
 		shop.creatckbagRec();
-		shop.BagItems = shop.CreateGuiBagItems(shop.ItemsList, 5, 85);
+		shop.BagItems = shop.CreateGuiBagItems(Program.Child(shop.BtnBag, "BagItemsList").transform, 5, 85);
 	}
 }

@@ -330,4 +330,32 @@ public class ShopTests
 			Assert.Equal(100, PlayerManager.characterInfo.yb);
 		}
 	}
+
+	// Issue 66: the shop's first open (on the VIP tab, as the main screen's VIP button opens it)
+	// shows that tab's parts only; the shop tab shows the hot page, its toggle on, the other pages
+	// hidden; the recharge tab its own list only.
+	[Fact]
+	public void EachShopTabAndPageShowsItsOwnPartsOnly()
+	{
+		using (Online o = new Online("browser", 1))
+		{
+			Configs(o);
+			OnlineShop shop = GUIManager.PadShop;
+			shop.SetCurrentToggle(3);
+			shop.ShowPad(true);
+			Online.Pump(() => false, 300);
+			Assert.True(shop.bottom1.activeInHierarchy);
+			Assert.False(shop.Hot_panel.activeInHierarchy);
+			Assert.False(shop.PrefabList.gameObject.activeInHierarchy);
+			PlayerLoop.OnClick(shop.ShopToggle.gameObject);
+			Online.Pump(() => false, 100);
+			Assert.True(shop.hometog.value);
+			Assert.True(shop.Hot_panel.activeInHierarchy);
+			Assert.False(shop.Grow_panel.activeInHierarchy || shop.BndSell_panel.activeInHierarchy);
+			Assert.False(shop.ItemsList.gameObject.activeInHierarchy || shop.BagPrefabList.gameObject.activeInHierarchy);
+			PlayerLoop.OnClick(shop.RecToggle.gameObject);
+			Assert.True(shop.PrefabList.gameObject.activeInHierarchy);
+			Assert.False(shop.Hot_panel.activeInHierarchy || shop.bottom1.activeInHierarchy);
+		}
+	}
 }
