@@ -73,6 +73,8 @@ static class EventViews
 			h.AllToggle[i].group = 18;
 			Program.Button(tab, new EventDelegate(h, opens[i]));
 		}
+		// tog is the first tab's toggle: the blank object filled in for it goes.
+		Object.Destroy(h.tog.gameObject);
 		h.tog = h.AllToggle[0];
 		Program.Button(Program.Child(h.gameObject, "btn_close"), new EventDelegate(h, "Btn_close"));
 		// The daily events tab: a row (its ActivityPrefab is the row's first child), the five
@@ -84,7 +86,7 @@ static class EventViews
 		// The row, log, reward and slot templates are prefabs, not shown: kept under a hidden holder.
 		GameObject prefabs = Program.Child(h.gameObject, "prefabs");
 		prefabs.SetActive(false);
-		foreach (GameObject template in new GameObject[] { h.ActPrefab, h.logPvp, h.rewardItem, h.templateBg.gameObject })
+		foreach (GameObject template in new GameObject[] { h.ActPrefab, h.logPvp, h.rewardItem, h.templateBg.gameObject, h.template_rank.gameObject })
 			template.transform.parent = prefabs.transform;
 		h.creatckbag();
 		Program.Button(Program.Child(h._Online, "btn_next"), new EventDelegate(h, "OnClickNextAct"));
@@ -122,5 +124,16 @@ static class EventViews
 		Program.Button(Program.Child(h._Pvp, "btn_reward"), new EventDelegate(h, "OnClickDayReward"));
 		Program.Button(h.rewardButton.gameObject, new EventDelegate(h, "GetDailyAwards"));
 		Program.Button(Program.Child(h.rewardPanle, "btn_close"), new EventDelegate(h, "CloseDayReward"));
+		// Each tab's parts sit in its holder (the tab handlers show one holder): the daily list, its
+		// reward slots and join; the wars' ranks, times, owners and rewards; the world battle's title,
+		// time and first player; the arena's labels, reward slots and bubbles, its log and reward pages.
+		Program.Under(h._Online, h.OnlineList, h.bag, h.Child, h.JoinIn.transform);
+		Program.Under(h._School, h.clanWarParent.transform, h.SchoolTime, h.clanNum, h.clanowner, h.notGetClanAwd.transform);
+		Program.Under(h._Influence, h.campWarParent.transform, h.WarTime, h.campNum, h.campowner, h.campowner1.transform, h.GetRewardBtn.transform);
+		Program.Under(h._Single, h.title, h.WLActsTime, h.modelParent, h.NameLabel);
+		Program.Under(h._Pvp, h.PVPBG, h.pvpTime, h.pvpCount, h.RedPoint.transform, h.pvpRank, h.pvpCom, h.pvpAward1.transform, h.pvpWward2.transform,
+			h.pvpNoAward.transform, h.wuxunInfo.transform, h.jyinfo.transform, h.rewardButton, h.logPanle.transform, h.rewardPanle.transform);
+		Program.Under(h.logPanle, h.logPvpParent.transform, h.logGrid);
+		Program.Under(h.rewardPanle, h.rewardParent, h.rewardRank, h.NOrewardRank);
 	}
 }

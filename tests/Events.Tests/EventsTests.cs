@@ -649,4 +649,26 @@ public class EventsTests
 			Assert.False(pick.IsShow());
 		}
 	}
+
+	// Issue 66: each hall tab shows its own parts only: the daily list on the events tab, the camp
+	// war's ranks and time on its tab (not the daily rows nor the arena's count), the arena's count
+	// and reward slots on the arena tab.
+	[Fact]
+	public void EachHallTabShowsItsOwnPartsOnly()
+	{
+		using (Online on = new Online("tab", 30))
+		{
+			Configs();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 1);
+			Assert.True(hall.OnlineList.gameObject.activeInHierarchy);
+			Assert.False(hall.pvpCount.gameObject.activeInHierarchy || hall.SchoolTime.gameObject.activeInHierarchy);
+			UICamera.Tap(hall.AllToggle[2].gameObject);
+			Assert.True(hall.campWarParent.activeInHierarchy && hall.WarTime.gameObject.activeInHierarchy);
+			Assert.False(hall.OnlineList.gameObject.activeInHierarchy || hall.pvpCount.gameObject.activeInHierarchy);
+			UICamera.Tap(hall.AllToggle[4].gameObject);
+			Assert.True(hall.pvpCount.gameObject.activeInHierarchy && hall.pvpAward1.activeInHierarchy);
+			Assert.False(hall.campWarParent.activeInHierarchy || hall.NameLabel.gameObject.activeInHierarchy);
+		}
+	}
 }
