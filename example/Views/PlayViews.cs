@@ -19,6 +19,8 @@ static class PlayViews
 			UIEventListener.Get(p.btn_next).onClick = go => p.OnClickOk();
 			// The reward slots sit in the reward row, hidden with it.
 			p.itemCont.parent = p.awardItem.transform;
+			// The slot template is a prefab, not shown (Awake makes the slots from the common one).
+			p.templateBg.gameObject.SetActive(false);
 		});
 		PrefabRegistry.Register<mapPanel>(Map);
 		PrefabRegistry.Register<Pad_QA>(Quiz);

@@ -42,11 +42,22 @@ static class ScreenViews
 				c.parent = t;
 			p.LeftButton = Row<UISprite>(p.leftBtnGrid.gameObject, "tab", 8);
 			p.LeftButtonRed = System.Array.ConvertAll(p.LeftButton, b => Program.Child(b.gameObject, "red"));
-			p.Content1_GetBtn = Row<UIButton>(p.gameObject, "content1_get", 10);
-			p.Content5_GetBtn = Row<UIButton>(p.gameObject, "content5_get", 7);
-			p.Content7_GetBtn = System.Array.ConvertAll(Row<UIButton>(p.gameObject, "content7_get", 8), b => b.gameObject);
-			// The seven content panels the tabs show (tabs 2 and 3 share the second).
+			// The seven content panels the tabs show (tabs 2 and 3 share the second), each holding its
+			// tab's parts (FestivalClick shows one); the cost ranking's list and backdrop in its rank panel.
 			p.Contents = System.Array.ConvertAll(Row<UIWidget>(p.gameObject, "content", 7), c => c.gameObject);
+			p.Content1_GetBtn = Row<UIButton>(p.Contents[0], "content1_get", 10);
+			p.Content5_GetBtn = Row<UIButton>(p.Contents[3], "content5_get", 7);
+			p.Content7_GetBtn = System.Array.ConvertAll(Row<UIButton>(p.Contents[5], "content7_get", 8), b => b.gameObject);
+			Program.Under(p.Contents[0], p.Content1_TimeLabel, p.Content1_Texture, p.Content1_ScrollView, p.Content1Parent);
+			Program.Under(p.Contents[1], p.Content2Parent, p.Content2_Texture, p.Content2_MyRank, p.Content2LeftTitle.transform, p.Content2LRightTitle.transform,
+				p.Content2LeftTitleBtnRed.transform, p.Content2RightTitleBtnRed.transform, p.Content2ScrollGrid, p.Content2LeftTitleLable, p.Content2RightTitleLable,
+				p.Content2LeftTitleBtn, p.Content2RightTitleBtn, p.Content2ScrollView, p.Content2TimeLab);
+			Program.Under(p.Contents[2], p.Content4_Button.transform, p.Content4_Texture, p.Content4_TextureBig);
+			Program.Under(p.Contents[3], p.Content5Parent, p.Content5_Texture, p.Content5_TimeLabel);
+			Program.Under(p.Content6RankPanel.gameObject, p.Content6Rankbg, p.Content6RankList);
+			Program.Under(p.Contents[4], p.Content6_Texture, p.Content6_MyRank, p.Content6_TimeLabel, p.Content6_itemList, p.Content6_MyCost, p.Content6RankPanel, p.Content6RankBtn, p.Content6MyRank);
+			Program.Under(p.Contents[5], p.Content7_Texture, p.Content7_TimeLabel, p.Content7Parent, p.Content7SrollView);
+			Program.Under(p.Contents[6], p.Content8_Texture, p.Content8_TimeLabel, p.Content8_TextureBig, p.Content8Parent, p.Content8_btn.transform);
 		});
 		// The pet screen: six attribute rows (name, value, next step's value), a background a pair
 		// of rows, five stars.

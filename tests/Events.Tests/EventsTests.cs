@@ -671,4 +671,24 @@ public class EventsTests
 			Assert.False(hall.campWarParent.activeInHierarchy || hall.NameLabel.gameObject.activeInHierarchy);
 		}
 	}
+
+	// Issue 66: the festival window's tabs show their own panel's parts only: the first tab its
+	// time and claim buttons, not the boss tab's button; the boss tab its button, not the first's.
+	[Fact]
+	public void EachFestivalTabShowsItsOwnPartsOnly()
+	{
+		using (Online on = new Online("fay", 30))
+		{
+			Configs();
+			GameObject icon = GUIManager.MainGUIPanel.FirstIcons[0];
+			Assert.True(Online.Pump(() => icon.activeSelf));
+			UICamera.Tap(icon);
+			Pad_CbAcitve fes = GUIManager.CbPanel;
+			Assert.True(fes.Content1_TimeLabel.gameObject.activeInHierarchy && fes.Content1_GetBtn[0].gameObject.activeInHierarchy);
+			Assert.False(fes.Content4_Button.activeInHierarchy || fes.Content8_btn.activeInHierarchy);
+			UICamera.Tap(fes.LeftButton[3].gameObject);
+			Assert.True(fes.Content4_Button.activeInHierarchy);
+			Assert.False(fes.Content1_TimeLabel.gameObject.activeInHierarchy || fes.Content1_GetBtn[0].gameObject.activeInHierarchy);
+		}
+	}
 }
