@@ -672,4 +672,46 @@ public class EventsTests
 			}
 		}
 	}
+
+	// Issue 66: each hall tab shows its own parts only: the daily list on the events tab, the camp
+	// war's ranks and time on its tab (not the daily rows nor the arena's count), the arena's count
+	// and reward slots on the arena tab.
+	[Fact]
+	public void EachHallTabShowsItsOwnPartsOnly()
+	{
+		using (Online on = new Online("tab", 30))
+		{
+			Configs();
+			ActivityHall hall = GUIManager.ActivityHallPanel;
+			hall.ShowPad(true, 1);
+			Assert.True(hall.OnlineList.gameObject.activeInHierarchy);
+			Assert.False(hall.pvpCount.gameObject.activeInHierarchy || hall.SchoolTime.gameObject.activeInHierarchy);
+			UICamera.Tap(hall.AllToggle[2].gameObject);
+			Assert.True(hall.campWarParent.activeInHierarchy && hall.WarTime.gameObject.activeInHierarchy);
+			Assert.False(hall.OnlineList.gameObject.activeInHierarchy || hall.pvpCount.gameObject.activeInHierarchy);
+			UICamera.Tap(hall.AllToggle[4].gameObject);
+			Assert.True(hall.pvpCount.gameObject.activeInHierarchy && hall.pvpAward1.activeInHierarchy);
+			Assert.False(hall.campWarParent.activeInHierarchy || hall.NameLabel.gameObject.activeInHierarchy);
+		}
+	}
+
+	// Issue 66: the festival window's tabs show their own panel's parts only: the first tab its
+	// time and claim buttons, not the boss tab's button; the boss tab its button, not the first's.
+	[Fact]
+	public void EachFestivalTabShowsItsOwnPartsOnly()
+	{
+		using (Online on = new Online("fay", 30))
+		{
+			Configs();
+			GameObject icon = GUIManager.MainGUIPanel.FirstIcons[0];
+			Assert.True(Online.Pump(() => icon.activeSelf));
+			UICamera.Tap(icon);
+			Pad_CbAcitve fes = GUIManager.CbPanel;
+			Assert.True(fes.Content1_TimeLabel.gameObject.activeInHierarchy && fes.Content1_GetBtn[0].gameObject.activeInHierarchy);
+			Assert.False(fes.Content4_Button.activeInHierarchy || fes.Content8_btn.activeInHierarchy);
+			UICamera.Tap(fes.LeftButton[3].gameObject);
+			Assert.True(fes.Content4_Button.activeInHierarchy);
+			Assert.False(fes.Content1_TimeLabel.gameObject.activeInHierarchy || fes.Content1_GetBtn[0].gameObject.activeInHierarchy);
+		}
+	}
 }
