@@ -71,4 +71,17 @@ public class SkillScreenTests
 		Assert.NotNull(GUIManager.SkillPanel.page1.transform.Find("skill101"));
 		GUIManager.SkillPanel.ShowPad(false);
 	}
+
+	// Once a level-up's banner is over, the effect overlay (left open) shows none of its tweens.
+	[Fact]
+	public void TheEffectOverlaysTweensGoWithTheirSprites()
+	{
+		PlayScene.Build();
+		EffectManager e = GUIManager.effectManager;
+		e.ShowLevelUp();
+		PlayerLoop.Step(90);
+		Assert.True(e.gameObject.activeInHierarchy);
+		foreach (Behaviour tween in new Behaviour[] { e.tsSprite, e.sucSprite, e.tsLevelUp, e.tpLevelUp })
+			Assert.False(tween.gameObject.activeInHierarchy, tween.name);
+	}
 }

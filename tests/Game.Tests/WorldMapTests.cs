@@ -242,6 +242,26 @@ public class WorldMapTests
 		player.AnimState = player.gameObject.AddComponent<Nordarix.AnimStateHelper>();
 		return player;
 	}
+
+	// The map opens on its region rows alone: the line chooser and its rows show once the line
+	// label is tapped and go with its confirm.
+	[Fact]
+	public void TheLineChooserShowsOnlyFromTheLineLabel()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		PlayerManager.characterInfo.camp = 1;
+		mapPanel map = GUIManager.MapPanel;
+		map.ShowPad(true);
+		Assert.False(map.ChoselineParent.activeInHierarchy);
+		Assert.Equal(2, map.GetComponentsInChildren<mapLine>().Length);
+		PlayScene.Click(map.line.gameObject);
+		PlayScene.Receive(new s2c_line_info_res { nor_line = 2, line_busy = new List<uint> { 1, 1 } });
+		Assert.Equal(2, map.ChoselineParent.GetComponentsInChildren<template_choseline>().Length);
+		PlayScene.Click(map.nChoseLine.transform.Find("btn_sureline").gameObject);
+		Assert.False(map.ChoselineParent.activeInHierarchy);
+		map.ShowPad(false);
+	}
 }
 
 [FreshGame]
