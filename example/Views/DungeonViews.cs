@@ -1,6 +1,6 @@
 // The inspector values of the dungeon screens' prefabs (the host's part, as the scenes are): the
 // side guides' exit and slide buttons, the treasure guide's chest rows (a tap on a name), the settlement popup's
-// exit, the result's exit and next floor buttons and three tower reward slots; the copy map's
+// exit, the result's pages (each holding its parts), its exit and next floor buttons and three tower reward slots; the copy map's
 // level cards (a hidden template card: three stars, a click that chooses it), its three
 // chosen-level stars and enter button, the tower's floor slots, drop slots and enter button, the
 // sweep list and its reward popup, and the main screen's button that opens it.
@@ -30,6 +30,9 @@ static class DungeonViews
 				UIEventListener.Get(t.Items[i].name.gameObject).onClick = go => t.OnClickCollect(go);
 			}
 			Program.Button(t.btn_arrow, new EventDelegate(t, "OnClickLeftFade"));
+			// The point guide's wait time and tip stand in its wait part (shown while the level waits).
+			PointGuide point = p._pointGuide;
+			Program.Under(point.wait, point.waitleftTime, point.waitTips);
 		});
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{
@@ -48,6 +51,11 @@ static class DungeonViews
 				star.AddComponent<TweenPosition>();
 			}
 			p.ItemParent.AddComponent<UIGrid>();
+			// Each page holds its parts: the simple page its stars, reward row, result and time; the
+			// tower's its result, buttons, drops and time; the team's its time, exp, level, rewards and stars.
+			Program.Under(p.SimplePage, p.starParent.transform, p.ItemParent.transform, p.WinLoseSp, p.LoseHide.transform, p.loseLabel, p.RemainTime, p.StarsPlayTween);
+			Program.Under(p.TowerPage, p.WinOrLose, p.TowerlevelBtn.transform, p.TowerToNextBtn.transform, p.TowerItemsParent, p.failLabel, p.bgname.transform, p.TowerRemainTime);
+			Program.Under(p.ZuDuiPage, p.utilityTiem, p.addSlider, p.addExpLable, p.plyLv, p.plyExpSlider, p.TeamItemParent.transform, p.TeamStarParent.transform, p.TeamStarsPlayTween);
 			for (int i = 0; i < 3; i++)
 				Program.Child(p.TowerItemsParent.gameObject, "item" + i).AddComponent<GuiBagItem>();
 			Program.Button(Program.Child(p.SimplePage, "btn_exit"), new EventDelegate(p, "OnClickExit"));

@@ -475,4 +475,24 @@ public class DungeonTests
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 		}
 	}
+
+	// A level's result shows its own page's parts only: the simple page its stars, rewards and time,
+	// none of the tower's or the team's; the point guide's wait text stands with its wait (none here).
+	[Fact]
+	public void EachResultPageAndGuideShowsItsOwnParts()
+	{
+		using (Online o = SignIn("pager"))
+		{
+			PointGuide g = GUIManager.CopyGuidePanel._pointGuide;
+			GameDataManager.levelData.enter_scritp(108, 0, 1, false, 0, false, 0);
+			Assert.True(Online.Pump(() => g.gameObject.activeInHierarchy));
+			Assert.False(g.waitleftTime.gameObject.activeInHierarchy || g.waitTips.gameObject.activeInHierarchy);
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			EnterAndClear(103);
+			Assert.True(Online.Pump(() => end.IsShow()));
+			Assert.True(end.starParent.activeInHierarchy && end.RemainTime.gameObject.activeInHierarchy);
+			foreach (Component part in new Component[] { end.WinOrLose, end.TowerlevelBtn.transform, end.TowerItemsParent, end.failLabel, end.utilityTiem, end.plyLv })
+				Assert.False(part.gameObject.activeInHierarchy, part.name);
+		}
+	}
 }
