@@ -29,10 +29,19 @@ static class TitleViews
 			Program.Button(Program.Child(p.gameObject, "btn_buy"), new EventDelegate(p, "BuyItem"));
 			Program.Button(Program.Child(p.gameObject, "btn_up"), new EventDelegate(p, "UpPetBreederLevel"));
 			Program.Button(p.ReceiveBtn, new EventDelegate(p, "GetPet"));
+			// The star effect (its animation in it) shows for a second on the star a step lights.
+			Program.Under(p.StarEffectTrs.gameObject, p.StarEffect);
+			p.StarEffectTrs.gameObject.SetActive(false);
 		});
 		// The tower page's outfit button opens the outfit screen; its close button.
 		PrefabRegistry.Register<Pad_CopyMap>(p => Program.Button(Program.Child(p._NineContent.gameObject, "btn_cloak"), new EventDelegate(p._NineContent, "OpenCloak")));
-		PrefabRegistry.Register<Pad_Cloak>(p => Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false))));
+		// The outfit screen's model, weapon and mount stands show with the entry chosen (its kind's).
+		PrefabRegistry.Register<Pad_Cloak>(p =>
+		{
+			Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false)));
+			foreach (Transform stand in new Transform[] { p.ModelParent, p.WeapenParent, p.RideParent })
+				stand.gameObject.SetActive(false);
+		});
 		// The head labels' title icons are animated (a title's atlas plays its frames).
 		PrefabRegistry.Register<HeadsDisplay>(h =>
 		{
@@ -40,11 +49,12 @@ static class TitleViews
 				HeadsViews.Widgets<UISpriteAnimation>(h.cloneBody, "title" + i);
 		});
 		// An outfit entry's selection frame starts hidden; its screen is the outfit screen it lies in
-		// (ItemsViews), not a blank one of its own.
+		// (ItemsViews), not a blank one of its own; its item is the one its Awake makes.
 		PrefabRegistry.Register<CloakItemScript>(c =>
 		{
 			c.Frame.SetActive(false);
 			Object.Destroy(c.padCloak.gameObject);
+			Object.Destroy(c.item.gameObject);
 		});
 		// The atlas bundles the code loads by name (LuaPanelManager.LoadAtlas: the character
 		// builder's, the preloaded icon and frame-effect atlases, the titles', the activity hall's

@@ -380,4 +380,20 @@ public class ItemsTests
 		Assert.False(tip.gameObject.activeSelf);
 		Assert.Null(tip.listener.onClick);
 	}
+
+	// The outfit screen opens on its entries alone, no stand shown before an entry is chosen, and
+	// an entry holds the one item its Awake makes.
+	[Fact]
+	public void TheOutfitScreenOpensWithNoStandShown()
+	{
+		Build();
+		LoadItems();
+		Pad_Cloak pad = GUIManager.PadCloak;
+		pad.ShowPad(true);
+		foreach (Transform stand in new Transform[] { pad.ModelParent, pad.WeapenParent, pad.RideParent })
+			Assert.False(stand.gameObject.activeSelf, stand.name);
+		Assert.Single(pad.CloakItem[0].GetComponentsInChildren<GuiBagItem>());
+		pad.ShowPad(false);
+	}
+
 }

@@ -108,4 +108,17 @@ public class TitleTests
 			Assert.Equal("[00ff00]400/100", pet.needpet_breeder_pt.text);
 		}
 	}
+
+	// The pet screen opens without its star effect: it shows only when a step lights a star.
+	[Fact]
+	public void ThePetScreensStarEffectWaitsForAStep()
+	{
+		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		using (Online on = new Online("starry", 5))
+		{
+			XunshouScript pet = GUIManager.padXunshou;
+			pet.ShowPad(true);
+			Assert.False(pet.StarEffectTrs.gameObject.activeInHierarchy || pet.StarEffect.gameObject.activeInHierarchy);
+		}
+	}
 }
