@@ -1,5 +1,5 @@
 // The inspector values of the item notices' prefabs (the host's part, as the scenes are): the corner
-// notice's count buttons for a batch use; the trial pages (each with its widgets) and the first
+// notice's count buttons for a batch use and its power value (in its evaluation); the trial pages (each with its widgets) and the first
 // skill-use tip start hidden (the code shows each); the ride page's buy buttons.
 using UnityEngine;
 
@@ -29,6 +29,8 @@ static class NoticeViews
 			// The skill-use tips' first pooled tip starts hidden.
 			t.ToolSkillUseTip.skillusetipGameobjectPrefab.SetActive(false);
 			UIToolRightBottonTip tip = t.ToolRightBottonTip;
+			// A better equipment's power value stands in its evaluation (shown for that notice only).
+			Program.Under(tip.Evaluate, tip.PowerValue);
 			Program.Button(Program.Child(tip.chouseNum, "btn_plus"), new EventDelegate(tip, "OnClickPlus"));
 			Program.Button(Program.Child(tip.chouseNum, "btn_minus"), new EventDelegate(tip, "OnClickMinus"));
 		});

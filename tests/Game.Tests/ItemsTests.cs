@@ -396,4 +396,18 @@ public class ItemsTests
 		pad.ShowPad(false);
 	}
 
+	// A plain item's corner notice shows no power value: that stands in a better equipment's
+	// evaluation only.
+	[Fact]
+	public void APlainNoticeShowsNoPowerValue()
+	{
+		Build();
+		LoadItems();
+		PlayScene.Connect();
+		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { Item(7, 10008, 1) } });
+		PlayerLoop.Step(2);
+		UIToolRightBottonTip tip = UIToolTipManager.Instance.ToolRightBottonTip;
+		Assert.True(tip.gameObject.activeSelf);
+		Assert.False(tip.PowerValue.gameObject.activeInHierarchy);
+	}
 }
