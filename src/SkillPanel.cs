@@ -10,7 +10,7 @@ using UnityEngine;
 public class SkillPanel : PadBase
 {
 	/// <summary>
-	/// Info of the skill row last selected.
+	/// Info of the skill row last selected, shown once one is (a tab's change hides it).
 	/// </summary>
 	public class SkillInfoView : MonoBehaviour
 	{
@@ -25,6 +25,7 @@ public class SkillPanel : PadBase
 			skillLevel.text = info.skillevel + "/" + info.skilllevellimit;
 			curDesc.text = info.curskilldcr;
 			nextDesc.text = info.nextskilldcr;
+			gameObject.SetActive(true);
 		}
 	}
 
@@ -221,6 +222,7 @@ public class SkillPanel : PadBase
 		page2.SetActive(id == 2);
 		page3.SetActive(id == 3);
 		page4.SetActive(id == 4);
+		_skillprefabpanel.gameObject.SetActive(false);
 	}
 
 	public void setIsCanSendSkillUpMsg()

@@ -1,6 +1,6 @@
 // The skill screen's prefab values beyond its skill rows (the host's part, as the scenes are): the
 // left tabs (skills, qigong, cloak skills), the skills tab's active skill slot (its click opens the
-// skill tip) and its two cloak-skill labels (first-charge and CROWN rewards), the qigong tab's tier
+// skill tip) and its two cloak-skill labels (first-charge and CROWN rewards), the skill info panel (hidden until a skill is chosen), the qigong tab's tier
 // row (three skill cells with their plus; an icon shows its cell in the info panel), and the cloak tab's two slots (skills 801 and 802) with
 // the tip they open, the first slot's first-charge label and the second's greyed preview.
 using UnityEngine;
@@ -18,6 +18,7 @@ static class SkillViews
 			actskillprefab act = p.actTemplate;
 			Program.Button(act.SkillSpite.gameObject, new EventDelegate(act, "OnClickSkill"));
 			act.gameObject.SetActive(false);
+			p._skillprefabpanel.gameObject.SetActive(false);
 			skillprefab[] cells = { p.qiTemplate.template1, p.qiTemplate.template2, p.qiTemplate.template3 };
 			foreach (skillprefab cell in cells)
 			{

@@ -100,4 +100,21 @@ public class SkillTests
 			}
 		}
 	}
+
+	// The info panel stands only with a chosen skill: not on the tab's open, shown by a row's icon,
+	// gone on the books tab.
+	[Fact]
+	public void TheInfoPanelShowsOnlyWithAChosenSkill()
+	{
+		PlayScene.Build();
+		PlayScene.Receive(new s2c_skill_info { skills = new List<skillsInfo> { new skillsInfo { skid = 101, sklvl = 2 } } });
+		SkillPanel panel = GUIManager.SkillPanel;
+		panel.ShowPad(true, 1);
+		Assert.False(panel._skillprefabpanel.gameObject.activeInHierarchy);
+		PlayScene.Click(panel.page1.transform.Find("skill101/SkillSpite").gameObject);
+		Assert.True(panel._skillprefabpanel.gameObject.activeInHierarchy);
+		PlayScene.Click(panel.LeftTog3.gameObject);
+		Assert.False(panel._skillprefabpanel.gameObject.activeInHierarchy);
+		panel.ShowPad(false);
+	}
 }
