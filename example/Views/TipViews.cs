@@ -1,5 +1,5 @@
 // The tip layer's prefab (UIToolTipManager): the skill-use tip's first pooled tip, the help tip's
-// close and the text input tip's send and close buttons; the back key's question boxes
+// close and the text input tip's send and close buttons; the guide layer's parts; the back key's question boxes
 // (exit_control), hidden until asked; and the screens' buttons that open those tips: the activity
 // hall's rule button (help tip), the team screen's create, recruit (text input tip) and leave
 // (dialog) buttons.
@@ -17,6 +17,23 @@ static class TipViews
 			Program.Button(Program.Child(t.ToolHelpTip.gameObject, "btn_close"), new EventDelegate(t.ToolHelpTip, "OnCloseTip"));
 			Program.Button(Program.Child(t.ToolWriteTip.gameObject, "btn_send"), new EventDelegate(t.ToolWriteTip, "OnClick"));
 			Program.Button(Program.Child(t.ToolWriteTip.gameObject, "btn_close"), new EventDelegate(t.ToolWriteTip, "close"));
+		});
+		// The guide layer (Pad_cutscene): its words and guide figure stand in its guide part, each kill
+		// tip's sprite or text in its tip, the end picture in its part; the guide, its frame and arrow,
+		// the skill icons, the kill tips, the scene title, the end picture, the joystick icon and the
+		// forced exit start hidden (as ResetCutScenePad and OnDisable leave them), until a step shows its own.
+		PrefabRegistry.Register<Pad_cutscene>(c =>
+		{
+			Program.Under(c.guidgo, c.showwords, c.guiderParent.transform);
+			Program.Under(c.guiderParent, c.guidSprite);
+			Program.Under(c.forcekilltipgo, c.KillTipSrprite);
+			Program.Under(c.pfkilltipgo, c.pfKillTipSrprite);
+			Program.Under(c.mpskilltip, c.mpKillTipSrprite);
+			Program.Under(c.killPfObj, c.killPfname);
+			Program.Under(c.endtexture, c.endt);
+			foreach (GameObject part in new GameObject[] { c.guidgo, c.SelectFrame.gameObject, c.Arrow.gameObject, c.bigskillicon, c.smallskillicon, c.forcekilltipgo,
+				c.pfkilltipgo, c.mpskilltip, c.killPfObj, c.scenenametexture.gameObject, c.endtexture, c.joyStickIcon, c.exitBtn })
+				part.SetActive(false);
 		});
 		PrefabRegistry.Register<exit_control>(e => { e.toolbox.gameObject.SetActive(false); e.ToolBoxTips.gameObject.SetActive(false); });
 		PrefabRegistry.Register<ActivityHall>(h => Program.Button(Program.Child(h.gameObject, "btn_rule"), new EventDelegate(h, "ShowRule")));

@@ -410,4 +410,21 @@ public class ItemsTests
 		Assert.True(tip.gameObject.activeSelf);
 		Assert.False(tip.PowerValue.gameObject.activeInHierarchy);
 	}
+
+	// The rage tutorial's guide shows its words, frame and arrow, none of the other steps' parts
+	// (skill icons, kill tips, scene title, end picture, joystick icon, forced exit).
+	[Fact]
+	public void TheRageTutorialShowsItsGuidesPartsOnly()
+	{
+		Build();
+		if (PlayerSkillUseController.Instance == null)
+			GUIManager.Instance.controlmanager.gameObject.AddComponent<PlayerSkillUseController>();
+		PlayerManager.characterInfo.carr = 1;
+		PlayerManager.characterInfo.SimulateAngrySkillChange(true);
+		Pad_cutscene c = GUIManager.CutscenePad;
+		Assert.True(c.showwords.gameObject.activeInHierarchy && c.Arrow.gameObject.activeInHierarchy);
+		foreach (GameObject part in new GameObject[] { c.bigskillicon, c.smallskillicon, c.KillTipSrprite.gameObject, c.pfKillTipSrprite.gameObject, c.mpKillTipSrprite.gameObject,
+			c.killPfname.gameObject, c.scenenametexture.gameObject, c.endt.gameObject, c.joyStickIcon, c.exitBtn })
+			Assert.False(part.activeInHierarchy, part.name);
+	}
 }
