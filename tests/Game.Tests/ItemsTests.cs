@@ -380,4 +380,51 @@ public class ItemsTests
 		Assert.False(tip.gameObject.activeSelf);
 		Assert.Null(tip.listener.onClick);
 	}
+
+	// The outfit screen opens on its entries alone, no stand shown before an entry is chosen, and
+	// an entry holds the one item its Awake makes.
+	[Fact]
+	public void TheOutfitScreenOpensWithNoStandShown()
+	{
+		Build();
+		LoadItems();
+		Pad_Cloak pad = GUIManager.PadCloak;
+		pad.ShowPad(true);
+		foreach (Transform stand in new Transform[] { pad.ModelParent, pad.WeapenParent, pad.RideParent })
+			Assert.False(stand.gameObject.activeSelf, stand.name);
+		Assert.Single(pad.CloakItem[0].GetComponentsInChildren<GuiBagItem>());
+		pad.ShowPad(false);
+	}
+
+	// A plain item's corner notice shows no power value: that stands in a better equipment's
+	// evaluation only.
+	[Fact]
+	public void APlainNoticeShowsNoPowerValue()
+	{
+		Build();
+		LoadItems();
+		PlayScene.Connect();
+		PlayScene.Receive(new s2c_bag_change { add = new List<ItemInfo> { Item(7, 10008, 1) } });
+		PlayerLoop.Step(2);
+		UIToolRightBottonTip tip = UIToolTipManager.Instance.ToolRightBottonTip;
+		Assert.True(tip.gameObject.activeSelf);
+		Assert.False(tip.PowerValue.gameObject.activeInHierarchy);
+	}
+
+	// The rage tutorial's guide shows its words, frame and arrow, none of the other steps' parts
+	// (skill icons, kill tips, scene title, end picture, joystick icon, forced exit).
+	[Fact]
+	public void TheRageTutorialShowsItsGuidesPartsOnly()
+	{
+		Build();
+		if (PlayerSkillUseController.Instance == null)
+			GUIManager.Instance.controlmanager.gameObject.AddComponent<PlayerSkillUseController>();
+		PlayerManager.characterInfo.carr = 1;
+		PlayerManager.characterInfo.SimulateAngrySkillChange(true);
+		Pad_cutscene c = GUIManager.CutscenePad;
+		Assert.True(c.showwords.gameObject.activeInHierarchy && c.Arrow.gameObject.activeInHierarchy);
+		foreach (GameObject part in new GameObject[] { c.bigskillicon, c.smallskillicon, c.KillTipSrprite.gameObject, c.pfKillTipSrprite.gameObject, c.mpKillTipSrprite.gameObject,
+			c.killPfname.gameObject, c.scenenametexture.gameObject, c.endt.gameObject, c.joyStickIcon, c.exitBtn })
+			Assert.False(part.activeInHierarchy, part.name);
+	}
 }
