@@ -497,16 +497,20 @@ namespace ServerStandIn
 				if (sk != null)
 				{
 					spentMp = Math.Min(MAX_MP, spentMp + res.mp_c);
-					MapMonsterStrikes();
+					MapMonsterStrikes(to_iid);
 				}
 				int[] mon;
 				int dmg;
-				if (sk == null || level == null)
+				if (sk == null)
 					return;
-				// The players in a level strike its monsters each from their own session: one at a time.
-				lock (level)
+				// Outside levels the monsters of the player's map and line.
+				Dictionary<uint, int[]> mons;
+				lock (side)
+					mons = level != null ? level.mons : MapMons();
+				// The players in a level (on a map) strike its monsters each from their own session: one at a time.
+				lock ((object)level ?? side)
 				{
-					if (!level.mons.TryGetValue(to_iid, out mon) || mon[1] <= 0)
+					if (!mons.TryGetValue(to_iid, out mon) || mon[1] <= 0)
 						return;
 					dmg = Math.Min(mon[1], (int)U(sk, "dmg"));
 					mon[1] -= dmg;
@@ -526,20 +530,28 @@ namespace ServerStandIn
 					hit.hpchange.sid = sid;
 					hit.hpchange.hited = 3;
 				}
-				// Every player in the level sees the hit and the death, and each gets the win's rewards and result.
+				// Every player in the level (on the map and line) sees the hit and the death, and each gets the win's rewards and result.
 				List<Session> all = InLevel(level);
+				if (level == null)
+				{
+					lock (side)
+						all = Seen();
+					all.Add(this);
+				}
 				foreach (Session s in all)
 					s.Send(hit);
 				if (mon[1] > 0)
 					return;
 				bool won;
-				lock (level)
+				lock ((object)level ?? side)
 				{
-					level.mons.Remove(to_iid);
-					won = level.mons.Count == 0;
+					mons.Remove(to_iid);
+					won = level != null && mons.Count == 0;
 				}
 				OnKill((uint)mon[0]);
 				Drop((uint)mon[0], (uint)mon[3], (uint)mon[4]);
+				if (level == null)
+					MapMonDied(mons, mon);
 				if (!won)
 					return;
 				foreach (Session s in all)
@@ -576,6 +588,18 @@ namespace ServerStandIn
 			long Took()
 			{
 				return Now() - (level.endTm - U(level.conf, "tm", 10) * 60);
+			}
+
+			/// <summary>Exp gained (it floats over the player), raising the level as it passes the level's.</summary>
+			void GainExp(uint exp)
+			{
+				if (exp == 0)
+					return;
+				me.exp += exp;
+				s2c_mod_exp mod = new s2c_mod_exp();
+				mod.exp = (int)exp;
+				Send(mod);
+				LevelUp();
 			}
 
 			/// <summary>
@@ -626,15 +650,7 @@ namespace ServerStandIn
 				XmlElement awd = !win ? (XmlElement)(diff == null ? null : diff.SelectSingleNode("lose_awd")) : (XmlElement)(diff == null ? null : diff.SelectSingleNode("win_awd")) ?? ScoreAward(diff) ?? (XmlElement)(level.conf.SelectSingleNode("fin_awd") ?? level.conf.SelectSingleNode("awd"));
 				if (awd != null)
 				{
-					uint exp = U(awd, "exp");
-					if (exp > 0)
-					{
-						me.exp += exp;
-						s2c_mod_exp mod = new s2c_mod_exp();
-						mod.exp = (int)exp;
-						Send(mod);
-						LevelUp();
-					}
+					GainExp(U(awd, "exp"));
 					me.gold += U(awd, "gld");
 					me.yb += U(awd, "yb");
 					SendMoney();

@@ -1,7 +1,9 @@
 // Server stand-in, world: map travel, lines (the busy mark of a line is how many players are on it),
 // the PK mode (told to everyone online), the camp (chosen once), movement, and the map's monsters
-// (maps.xml mon) striking back at a player who casts a skill on their map outside levels; the view:
-// players on one map, line and level run see each other enter, move and leave. A portal's map
+// (maps.xml mon, each map and line its own; hit and killed as a level's, with the row's exp to the killer,
+// back after its respawn seconds) striking back at a player who casts a skill on their map outside
+// levels; the view: players on one map, line and level run see each other enter, move and leave, and
+// outside levels the map's monsters. A portal's map
 // change lands the player at its link's to_x, to_y; the moves the client stamped before the change was
 // sent (on the old map) are not taken, and a change to the map the player is on changes nothing.
 using System;
@@ -19,6 +21,23 @@ namespace ServerStandIn
 		/// <summary>Seconds the death prompt counts down (Health.cs) before the player respawns in town.</summary>
 		const int RESPAWN_WAIT = 30;
 
+		/// <summary>The living monsters of each map and line outside levels ("map/line"): iid -> (mid, hp,
+		/// max hp, x, y, the index of its maps.xml mon row).</summary>
+		Dictionary<string, Dictionary<uint, int[]>> mapMons = new Dictionary<string, Dictionary<uint, int[]>>();
+
+		/// <summary>Map mon row i (cells; hp from mons.xml) among a map and line's monsters (call under lock (this)).</summary>
+		monstersC MapMonEnters(Dictionary<uint, int[]> mons, XmlElement row, int i)
+		{
+			monstersC mon = new monstersC();
+			mon.mid = U(row, "mid");
+			mon.iid = nextIid++;
+			mon.x = U(row, "x") * 100;
+			mon.y = U(row, "y") * 100;
+			int hp = (int)U(Conf("mons", "//mon[@id='" + mon.mid + "']"), "hp", 1);
+			mons[mon.iid] = new int[] { (int)mon.mid, hp, hp, (int)mon.x, (int)mon.y, i };
+			return mon;
+		}
+
 		partial class Session
 		{
 			uint line;
@@ -32,18 +51,26 @@ namespace ServerStandIn
 			uint landingTm;
 
 			/// <summary>
-			/// A cast outside levels on a map with monsters draws the first one's strike: its atk
-			/// (mons.xml) off the caster's hp, told as an hp change (die at 0; the dead are left alone,
-			/// and respawn in town when the death prompt's time runs out).
+			/// A cast outside levels on a map with living monsters draws a strike from the one aimed at,
+			/// else the first: its atk (mons.xml) off the caster's hp, told as an hp change (die at 0; the
+			/// dead are left alone, and respawn in town when the death prompt's time runs out).
 			/// </summary>
-			void MapMonsterStrikes()
+			void MapMonsterStrikes(uint to_iid)
 			{
-				XmlElement mon = side.Conf("maps", "//map[@id='" + mapid + "']/mon");
-				if (mon == null || level != null || hurt >= MaxHp(ch))
+				if (level != null || hurt >= MaxHp(ch))
 					return;
-				int dmg = Math.Min(MaxHp(ch) - hurt, (int)U(side.Conf("mons", "//mon[@id='" + mon.GetAttribute("mid") + "']"), "atk"));
+				int[] mon = null;
+				lock (side)
+				{
+					if (!MapMons().TryGetValue(to_iid, out mon))
+						foreach (int[] m in MapMons().Values)
+							mon = mon ?? m;
+				}
+				if (mon == null)
+					return;
+				int dmg = Math.Min(MaxHp(ch) - hurt, (int)U(side.Conf("mons", "//mon[@id='" + mon[0] + "']"), "atk"));
 				hurt += dmg;
-				Console.WriteLine("[server] monster " + mon.GetAttribute("mid") + " strikes " + ch.name + ": hp " + (MaxHp(ch) - hurt));
+				Console.WriteLine("[server] monster " + mon[0] + " strikes " + ch.name + ": hp " + (MaxHp(ch) - hurt));
 				s2c_hp_change hit = new s2c_hp_change();
 				hit.iid = iid;
 				hit.hpchange = new msg_hpchange();
@@ -120,6 +147,58 @@ namespace ServerStandIn
 					}
 					if (them.players.Count > 0)
 						Send(them);
+					// Outside levels the map's living monsters (a level's come with its entry).
+					s2c_monster_enter_zone zone = new s2c_monster_enter_zone();
+					zone.monsters = new List<monstersC>();
+					foreach (KeyValuePair<uint, int[]> m in level == null ? MapMons() : new Dictionary<uint, int[]>())
+						zone.monsters.Add(new monstersC { mid = (uint)m.Value[0], iid = m.Key, x = (uint)m.Value[3], y = (uint)m.Value[4] });
+					if (zone.monsters.Count > 0)
+						Send(zone);
+				}
+			}
+
+			/// <summary>
+			/// The living monsters of the player's map and line outside levels, those of its maps.xml mon
+			/// rows at the first look (call under lock (side)).
+			/// </summary>
+			Dictionary<uint, int[]> MapMons()
+			{
+				Dictionary<uint, int[]> mons;
+				if (!side.mapMons.TryGetValue(mapid + "/" + line, out mons))
+				{
+					side.mapMons[mapid + "/" + line] = mons = new Dictionary<uint, int[]>();
+					List<XmlElement> rows = side.Confs("maps", "//map[@id='" + mapid + "']/mon");
+					for (int i = 0; i < rows.Count; i++)
+						side.MapMonEnters(mons, rows[i], i);
+				}
+				return mons;
+			}
+
+			/// <summary>
+			/// A map monster killed by this player: its exp (maps.xml mon exp) to the killer; it comes back
+			/// after its respawn seconds.
+			/// </summary>
+			void MapMonDied(Dictionary<uint, int[]> mons, int[] mon)
+			{
+				XmlElement row = side.Confs("maps", "//map[@id='" + mapid + "']/mon")[mon[5]];
+				uint map = mapid, ln = line;
+				GainExp(U(row, "exp"));
+				System.Threading.Tasks.Task.Delay((int)U(row, "respawn", 30) * 1000).ContinueWith(_ => MapMonBack(map, ln, mons, row, mon[5]));
+			}
+
+			/// <summary>A killed map monster back where it stood, told to the players of its map and line.</summary>
+			void MapMonBack(uint map, uint ln, Dictionary<uint, int[]> mons, XmlElement row, int i)
+			{
+				s2c_monster_enter_zone zone = new s2c_monster_enter_zone();
+				lock (side)
+				{
+					zone.monsters = new List<monstersC> { side.MapMonEnters(mons, row, i) };
+					Console.WriteLine("[server] monster " + zone.monsters[0].mid + " back on map " + map + " line " + ln);
+					foreach (Session s in side.online.Values)
+					{
+						if (s.inView && s.viewMap == map && s.viewLine == ln && s.viewLevel == null)
+							s.Send(zone);
+					}
 				}
 			}
 

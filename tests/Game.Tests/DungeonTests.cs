@@ -61,7 +61,8 @@ public class DungeonTests
 	{
 		List<monstersC> mons = new List<monstersC>();
 		System.Action<Iclient_requst> zone = MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_];
-		MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_] = m => { mons.AddRange(((s2c_monster_enter_zone)m).monsters); zone(m); };
+		// The level's (not the town's of a leave on the way).
+		MessageHandler.handlers[new s2c_monster_enter_zone().msg_type_] = m => { if (GameDataManager.levelData.in_level) mons.AddRange(((s2c_monster_enter_zone)m).monsters); zone(m); };
 		if (enter != null)
 			enter();
 		else

@@ -341,7 +341,7 @@ public class TeamTests
 			pc.components.aiMgr = pc.gameObject.AddComponent<AImgr>();
 			EnterWithTheLeader(on, lea, mo);
 			List<monstersC> wolves = null;
-			Assert.True(Online.Pump(() => { lock (lea) return (wolves = ((s2c_monster_enter_zone)lea.FindLast(m => m is s2c_monster_enter_zone))?.monsters) != null; }));
+			Assert.True(Online.Pump(() => { lock (lea) return (wolves = ((s2c_monster_enter_zone)lea.FindLast(m => m is s2c_monster_enter_zone z && z.monsters.Count == 2))?.monsters) != null; }));
 			Kill(on, wolves[0]);
 			Dictionary<uint, DropItemController> shown = DropItemManager.Instance._dropItems;
 			Assert.True(Online.Pump(() => shown.Count == 2));

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using NetSocket.Request;
+using ServerStandIn;
 using UnityEngine;
 using Xunit;
 
@@ -289,6 +291,41 @@ public class MapChangeTests
 			NetworkManager.ClientHandle.Send(new c2s_change_line { idx = 0 });
 			Assert.True(Online.Pump(() => maps.Count == 3));
 			Assert.Equal(new[] { 300u, 200u }, new[] { maps[2].x, maps[2].y });
+		}
+	}
+
+	// The forest's wolf (maps.xml) is in view for each player entering the forest; the player's two
+	// slashes hit and fell it on both screens, its exp and drops go to the killer, and after its
+	// respawn time (1 s here) it is back for both.
+	[Fact]
+	public void AMapsMonstersAreInViewFoughtAndBack()
+	{
+		using (Online o = new Online("ranger", 5))
+		{
+			new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			new GameObject("MapManager").AddComponent<MapManager>();
+			new GameObject("DropItemManager").AddComponent<DropItemManager>();
+			LoadConfigManager.svrMonsterConfig.LoadMonsterConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "mons.xml"))));
+			GameSide game = (GameSide)typeof(StandInServer).GetField("game", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o.srv);
+			game.Conf("maps", "//map[@id='2']/mon").SetAttribute("respawn", "1");
+			List<Iclient_requst> got = new List<Iclient_requst>();
+			o.Peer("scout", 5, got);
+			o.PeerSend(0, new c2s_goto_map { map_id = 2 });
+			MsgManager.instance.reqChangeMap(2);
+			Dictionary<uint, MonsterController> inView = MonsterManager.Instance.MonsterControllers;
+			Assert.True(Online.Pump(() => inView.Count == 1));
+			MonsterController wolf = new List<MonsterController>(inView.Values)[0];
+			Assert.Equal(new Vector2(2, 2), new Vector2(wolf.CacheTrans.position.x, wolf.CacheTrans.position.z));
+			Assert.True(Online.Pump(() => { lock (got) return got.Exists(m => m is s2c_monster_enter_zone z && z.monsters[0].iid == wolf.IID); }));
+			c2s_cast_target_skill cast = new c2s_cast_target_skill { sid = 101, to_iid = wolf.IID };
+			NetworkManager.ClientHandle.Send(cast);
+			NetworkManager.ClientHandle.Send(cast);
+			Assert.True(Online.Pump(() => wolf.isDead() && DropItemManager.Instance._dropItems.Count == 2));
+			Assert.Equal(20u, PlayerManager.characterInfo.exp);
+			Assert.True(Online.Pump(() => { lock (got) return got.Exists(m => m is s2c_hp_change h && h.iid == wolf.IID && h.hpchange.die) && got.Exists(m => m is s2c_add_dpitms); }));
+			uint back = 0;
+			Assert.True(Online.Pump(() => (back = new List<uint>(inView.Keys).Find(k => k != wolf.IID)) != 0));
+			Assert.True(Online.Pump(() => { lock (got) return got.Exists(m => m is s2c_monster_enter_zone z && z.monsters[0].iid == back); }));
 		}
 	}
 }
