@@ -44,9 +44,16 @@ public class MonsterController : BaseController
 		components.attr = new Nordarix.AttributeInfo(this);
 		components.attr.monsterInfo = info;
 		components.attr.monsterTemplate = SystemManager.database.GetMonster(mid);
-		// The map change that brought it clears the old map's monsters first.
+		// The map change that brought it clears the old map's monsters first; one begun since takes
+		// it with the map it stood on.
+		int change = SystemManager.mapChanges;
 		while (SystemManager.IsChangingMap)
 			yield return null;
+		if (change != SystemManager.mapChanges)
+		{
+			RemoveFromScene();
+			yield break;
+		}
 		Monster row = components.attr.monsterTemplate;
 		if (row != null)
 		{

@@ -45,9 +45,16 @@ public class RemotePlayerController : BaseController
 
 	IEnumerator _Spawn(playersC p)
 	{
-		// The map change under way clears the old map's players first.
+		// The map change under way clears the old map's players first; one begun since it was
+		// announced takes it with the map it stood on.
+		int change = SystemManager.mapChanges;
 		while (SystemManager.IsChangingMap)
 			yield return null;
+		if (change != SystemManager.mapChanges)
+		{
+			RemoveFromScene();
+			yield break;
+		}
 		forNextMap = false;
 		characterGene = new CharacterGene(ObjectType.RemoteCharacter);
 		characterGene.Create((int)p.carr, (int)p.sex, false);

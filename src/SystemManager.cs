@@ -222,6 +222,8 @@ public class SystemManager : MonoBehaviour
 
     #region Awake and Initialize Data
     public static bool IsChangingMap = false;
+    /// <summary>The map changes begun (each map entry the server sends).</summary>
+    public static int mapChanges;
 
     void Awake()
     {
@@ -289,6 +291,7 @@ public class SystemManager : MonoBehaviour
     /// </summary>
     public void DoEnterGame(NetSocket.Request.s2c_ret_map_change msg)
     {
+        mapChanges++;
         delayMsg = msg;
         if (LoadConfigManager.Instance.CheckLandResIsLoadComplete((int)msg.mapid, DelayDoEnterGame, true))
         {

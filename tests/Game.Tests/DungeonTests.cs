@@ -476,4 +476,29 @@ public class DungeonTests
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 		}
 	}
+
+	// The tower result's next floor leaves to town and goes straight on to the floor (the second map
+	// change begun while the first runs): a player and a monster the town announced are not shown
+	// on the floor, the floor's monster is.
+	[Fact]
+	public void NobodyOfTheTownStandsOnTheNextFloor()
+	{
+		using (Online o = SignIn("nim"))
+		{
+			new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			LoadConfigManager.svrMonsterConfig.LoadMonsterConfig(ConfigBuilder.BuildCxml(File.ReadAllBytes(Path.Combine(o.srv.DataDir, "mons.xml"))));
+			Record.Exception(() => PlayScene.Receive(new s2c_ret_map_change { mapid = 1, x = 5000, y = 5000 }));
+			SystemManager.IsChangingMap = true;
+			PlayScene.Receive(new s2c_player_enter_zone { players = new List<playersC> { new playersC { iid = 801, cid = 9, name = "lux", carr = 1, x = 3700, y = 3700 } } });
+			PlayScene.Receive(new s2c_monster_enter_zone { monsters = new List<monstersC> { new monstersC { mid = 2001, iid = 802, x = 5200, y = 5200 } } });
+			Record.Exception(() => PlayScene.Receive(new s2c_ret_map_change { mapid = 3, x = 500, y = 500 }));
+			SystemManager.IsChangingMap = true;
+			PlayScene.Receive(new s2c_monster_enter_zone { monsters = new List<monstersC> { new monstersC { mid = 2001, iid = 803, x = 600, y = 500 } } });
+			SystemManager.IsChangingMap = false;
+			Assert.True(Online.Pump(() => MonsterManager.Instance.MonsterControllers.ContainsKey(803)));
+			Online.Pump(() => false, 200);
+			Assert.False(RemotePlayerManager.Instance.RemotePlayerControllers.ContainsKey(801));
+			Assert.False(MonsterManager.Instance.MonsterControllers.ContainsKey(802));
+		}
+	}
 }
