@@ -55,5 +55,13 @@ static class MiscViews
 		Program.Under(s.tuisongObj, s.upTime, s.tuisongDesc);
 		Program.Button(Program.Child(s.tuisongObj, "btn_close"), new EventDelegate(s, "OnClickCloseTuisongObj"));
 		s.tuisongObj.SetActive(false);
+		// Each tab's parts in the holder SwitchToggle shows: the system tab's display levels, sound and
+		// character; the auto-hunt tab's toggles, line and revival scrolls; the support tab's version,
+		// number, push switches and notice, and its mail form (opened by OnClickKeFu) with the categories and send.
+		Program.Under(s.PanelSystem, s.showLevel0, s.showLevel1, s.showLevel2, s.showLevel3, s.showPlayerNum, s.showPlayerLabel, s.ShowSceneDrawLabel, s.music, s.sound, s.musicValue, s.soundValue, s.characterName, s.headIcon);
+		Program.Under(s.PanelAfk, s.autoHp, s.autoMp, s.autoBuyAll, s.autoHpValue, s.autoMpValue, s.autoPickAll, s.autoPickAllEqp, s.autoPickExt, s.autoPickExtpurple, s.autoPickStone, s.autoPickMater, s.autoPickDrugs, s.autoPickOther, s.autoUseAngerySkil, s.autoRespawn, s.autoReauto, s.lineText, s.ItemText);
+		Program.Under(s.PanleEamil, clauses);
+		Program.Under(s.PanleEamil, s.EmailSendSpri, s.EmailSendBtn);
+		Program.Under(s.Panlekefu, s.version, s.GameID, s.tuisongDay, s.tuisongNight, s.tuisongObj.transform, s.PanleEamil.transform);
 	}
 }

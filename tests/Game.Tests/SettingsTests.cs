@@ -13,6 +13,7 @@ public class SettingsTests
 		pad_system settings = GUIManager.SystemPanel;
 		settings.ShowPad(true);
 		PlayerLoop.Step(1);
+		settings.transform.Find("BtnAfk").GetComponent<UIToggle>().value = true;
 		bool before = GameDataManager.systemData._autoData["autoRespawn"]._bool;
 		PlayScene.Click(settings.autoRespawn.gameObject);
 		Assert.Equal(!before, GameDataManager.systemData._autoData["autoRespawn"]._bool);
@@ -32,6 +33,7 @@ public class SettingsTests
 		pad_system settings = GUIManager.SystemPanel;
 		settings.ShowPad(true);
 		PlayerLoop.Step(1);
+		settings.transform.Find("BtnAfk").GetComponent<UIToggle>().value = true;
 		settings.music.value = false;
 		settings.musicValue.value = 0.3f;
 		GameDataManager.systemData._autoData["autoMap"] = 0;
@@ -61,6 +63,7 @@ public class SettingsTests
 		pad_system settings = GUIManager.SystemPanel;
 		settings.ShowPad(true);
 		PlayerLoop.Step(1);
+		settings.transform.Find("BtnAfk").GetComponent<UIToggle>().value = true;
 		GameDataManager.systemData._autoData["autoMap"] = 0;
 		PlayScene.Click(settings.lineText.gameObject);
 		NetSocket.Request.s2c_line_info_res lines = new NetSocket.Request.s2c_line_info_res();
@@ -95,6 +98,7 @@ public class SettingsTests
 		pad_system settings = GUIManager.SystemPanel;
 		settings.ShowPad(true);
 		PlayerLoop.Step(1);
+		settings.transform.Find("BtnAfk").GetComponent<UIToggle>().value = true;
 		PlayScene.Click(settings.autoPickAll.gameObject);
 		Assert.True(settings.autoPickAll.value && settings.autoPickStone.value && settings.autoPickDrugs.value);
 		settings.ShowPad(false);
@@ -155,6 +159,30 @@ public class SettingsTests
 		Assert.Equal("반반:VANVAN 광고성 푸시 수신동의", settings.tuisongDesc.text);
 		PlayScene.Click(settings.tuisongObj.transform, "btn_close");
 		Assert.False(settings.tuisongDesc.gameObject.activeInHierarchy);
+		settings.ShowPad(false);
+	}
+
+	// Each tab shows its own parts only (issue 66): the system tab's sound and levels, the auto-hunt
+	// tab's toggles and line, the support tab's number, its mail form's categories after its button.
+	[Fact]
+	public void EachTabShowsItsOwnPartsOnly()
+	{
+		System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
+		PlayScene.Build();
+		pad_system settings = GUIManager.SystemPanel;
+		settings.ShowPad(true);
+		PlayerLoop.Step(1);
+		System.Func<Component, bool> shown = c => c.gameObject.activeInHierarchy;
+		Assert.True(shown(settings.music) && shown(settings.characterName));
+		Assert.False(shown(settings.autoHp) || shown(settings.lineText) || shown(settings.GameID) || settings.PanleEamil.activeInHierarchy);
+		settings.transform.Find("BtnAfk").GetComponent<UIToggle>().value = true;
+		Assert.True(shown(settings.autoHp) && shown(settings.lineText));
+		Assert.False(shown(settings.music) || shown(settings.tuisongDay) || shown(settings.Clause1TF));
+		settings.transform.Find("Btnkefu").GetComponent<UIToggle>().value = true;
+		Assert.True(shown(settings.GameID) && shown(settings.tuisongNight));
+		Assert.False(shown(settings.autoHp) || shown(settings.characterName) || shown(settings.EmailSendBtn));
+		PlayScene.Click(settings.Panlekefu.transform.Find("OnClickKeFu").gameObject);
+		Assert.True(shown(settings.Clause1TF) && shown(settings.EmailSendBtn));
 		settings.ShowPad(false);
 	}
 }
