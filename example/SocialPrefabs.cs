@@ -96,7 +96,8 @@ public static class SocialPrefabs
 	/// <summary>
 	/// The marriage screen's pages: the couple page (ToMarry), the proposal page (GetMarry: two ring
 	/// slots, the friend chooser's hidden row, propose, advertise, choose and back) and the answer
-	/// page (AskMarry, with its agree and refuse buttons); the couple's log (hidden, its label and close).
+	/// page (AskMarry, with its agree and refuse buttons); the couple's log (hidden, its label and close);
+	/// the divorce choice (hidden).
 	/// </summary>
 	static void Marriage(MarryPanel mp)
 	{
@@ -104,6 +105,8 @@ public static class SocialPrefabs
 		Program.Under(mp.lovers_logs, mp.loversLog);
 		Program.Button(Program.Child(mp.lovers_logs, "btn_close"), new EventDelegate(() => mp.lovers_logs.SetActive(false)));
 		mp.lovers_logs.SetActive(false);
+		// The divorce choice shows only when the HUD's marriage tip opens it (OnClickMarryTip).
+		mp._toDivorce.gameObject.SetActive(false);
 		GetMarry gm = mp._getMarryPage;
 		gm.Rings = new MarryRingitem[2];
 		for (int i = 0; i < gm.Rings.Length; i++)
@@ -112,6 +115,10 @@ public static class SocialPrefabs
 			gm.Rings[i].gameObject.SetActive(false);
 		}
 		gm.popupList.gameObject.AddComponent<UIGrid>();
+		// The friend chooser's list and its backing (sized to the list) stand in its popup (showPopup
+		// opens it); the chooser's box with the proposal page.
+		Program.Under(gm.PopPage, gm.popupList, gm.PopBg);
+		mp.friendComBox.transform.parent = gm.transform;
 		gm.temp_friend_info.AddComponent<temp_friend_info>();
 		gm.temp_friend_info.SetActive(false);
 		gm.getMarryBtn.gameObject.AddComponent<UISprite>();

@@ -630,4 +630,23 @@ public class SocialTests
 			Assert.Equal(new[] { "gus" }, Rows(fp.listParent.transform).ToArray());
 		}
 	}
+
+	// Each marriage page shows its own parts (issue 66): the divorce choice only from the HUD's marriage
+	// tip, the friend chooser's list only in its popup, the chooser's box only on the proposal page.
+	[Fact]
+	public void MarriagePagesShowTheirOwnPartsOnly()
+	{
+		using (Online on = new Online("eve", 50))
+		{
+			MarryPanel mp = GUIManager.MarryPanel;
+			mp.ShowPad(true, 1);
+			Assert.False(mp._toDivorce.gameObject.activeInHierarchy || mp._getMarryPage.popupList.gameObject.activeInHierarchy || mp._getMarryPage.PopBg.gameObject.activeInHierarchy);
+			mp.ShowPad(true, 2);
+			Assert.False(mp._toDivorce.gameObject.activeInHierarchy || mp.friendComBox.activeInHierarchy);
+			GUIManager.MainGUIPanel.ShowBottomTip(8, true);
+			UICamera.Tap(GUIManager.MainGUIPanel.BottomTips[8]);
+			Assert.True(mp._toDivorce.gameObject.activeInHierarchy);
+			mp.ShowPad(false);
+		}
+	}
 }
