@@ -20,6 +20,8 @@ static class MiscViews
 		{
 			Program.Button(Program.Child(qa.child1, "btn_join"), new EventDelegate(qa, "OnClickJoin"));
 			qa.ItemParent2.AddComponent<UIGrid>();
+			// The join page's award row (the summary page's is ItemParent2): it shows with its page.
+			qa.ItemParent.transform.parent = qa.child1.transform;
 			Program.Button(qa.child2_2_btnclose.gameObject, new EventDelegate(qa, "OnClickClose"));
 			Program.Button(qa.child2_2_btnnext.gameObject, new EventDelegate(qa, "OnClickNext"));
 			Program.Button(qa.child2_2_btnget.gameObject, new EventDelegate(qa, "OnClickGetAward"));
