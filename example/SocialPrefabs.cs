@@ -15,6 +15,7 @@ public static class SocialPrefabs
 		registered = true;
 		PrefabRegistry.Register<FriendPanel>(Friends);
 		PrefabRegistry.Register<mailPanel>(Mailbox);
+		PrefabRegistry.Register<ChattingRoomPanel>(p => ChatRow(p.rowTemplate));
 		PrefabRegistry.Register<RoleInfoScript>(Profile);
 		PrefabRegistry.Register<MarryPanel>(Marriage);
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(HudTeam);
@@ -36,6 +37,9 @@ public static class SocialPrefabs
 		Program.Button(fp._friend.btn_onLien.gameObject, new EventDelegate(fp._friend, "OnClickOpt"));
 		Program.Button(fp._friend.btn_offLien.gameObject, new EventDelegate(fp._friend, "OnClickOpt"));
 		fp._friend.gameObject.SetActive(false);
+		// Each button's label goes with its button (an online row shows btn_onLien, an offline one btn_offLien).
+		Program.Under(fp._friend.btn_onLien.gameObject, fp._friend.btn_tex);
+		Program.Under(fp._friend.btn_offLien.gameObject, fp._friend.btn_tex_off);
 		for (int i = 1; i <= 4; i++)
 		{
 			UIToggle tab = Program.Child(fp.gameObject, "Toggle_" + i).AddComponent<UIToggle>();
@@ -45,7 +49,8 @@ public static class SocialPrefabs
 		}
 		Program.Button(fp.btn_add.gameObject, new EventDelegate(fp, "OnClickAddFriend"));
 		Program.Button(fp.addAll, new EventDelegate(fp, "OnClickAndAllFriend"));
-		Program.Button(Program.Child(fp.gameObject, "btn_change"), new EventDelegate(fp, "OnClickChangeALot"));
+		// The suggested tab's other suggestions, shown with its "add all" (UpdatePanel shows that on Toggle_4 only).
+		Program.Button(Program.Child(fp.addAll, "btn_change"), new EventDelegate(fp, "OnClickChangeALot"));
 		Program.Button(Program.Child(fp.addfriendPanel, "btn_sure"), new EventDelegate(fp, "OnClickSure"));
 		Program.Button(Program.Child(fp.addfriendPanel, "btn_cancel"), new EventDelegate(fp, "OnClickCancle"));
 		fp.friendName.transform.parent = fp.addfriendPanel.transform;
@@ -74,12 +79,25 @@ public static class SocialPrefabs
 		row.onChange.Add(new EventDelegate(mp.tmail, "OnClickMail"));
 		mp.tmail.gameObject.SetActive(false);
 		mp.creatckbag();
+		// The reward slot's template, cloned into the five slots above, stays hidden.
+		mp.templateBg.gameObject.SetActive(false);
 		// The shown mail's labels, its reward slots and the mail buttons stand under right (hidden on an empty box).
 		Program.Under(mp.right, mp.mailTitle, mp.mailDesc, mp.mailType, mp.mailDate, mp.itemCont.transform);
 		Program.Button(Program.Child(mp.right, "btn_get"), new EventDelegate(mp, "OnClickGet"));
 		Program.Button(Program.Child(mp.right, "btn_getall"), new EventDelegate(mp, "OnClickOneKey"));
 		Program.Button(Program.Child(mp.right, "btn_del"), new EventDelegate(mp, "OnClickDel"));
 		Program.Button(Program.Child(mp.right, "btn_delall"), new EventDelegate(mp, "OnClickDelAll"));
+	}
+
+	/// <summary>
+	/// A chat row's three parts, one shown by SetDate: the player's own line (self), another
+	/// player's (other) and the system's (sys), each part's labels, sprites and voice bits in it.
+	/// </summary>
+	static void ChatRow(ShowChatPrebab r)
+	{
+		Program.Under(r.self, r.selfname, r.selfcampname, r.selftalktable, r.selfheadsprite, r.selftalktype, r.selftaikto, r.s2oname, r.selTalkbg, r.selTalklable, r.selfYYTime, r.selfTTbg, r.selfuiani, r.selfvip.transform, r.selTxt.transform, r.selYy.transform);
+		Program.Under(r.other, r.othername, r.othercampname, r.othertalktable, r.othertalktype, r.otherTalkbg, r.otherTalklable, r.otherYYTime, r.otherTTbg, r.otheruiani, r.othervip.transform, r.otherTxt.transform, r.otherYy.transform);
+		Program.Under(r.sys, r.Systalktable, r.Sysrheadsprite);
 	}
 
 	/// <summary>

@@ -40,7 +40,7 @@ public class SocialTests
 
 			UICamera.Tap(fp.addAll);
 			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 2));
-			UICamera.Tap(fp.transform.Find("btn_change").gameObject);
+			UICamera.Tap(fp.addAll.transform.Find("btn_change").gameObject);
 			Assert.True(Online.Pump(() => Rows(fp.listParent.transform).Count == 0));
 			fp.transform.Find("Toggle_1").GetComponent<UIToggle>().value = true;
 			Assert.Equal(new[] { "bob", "cat" }, Rows(fp.listParent.transform).ToArray());
@@ -647,6 +647,41 @@ public class SocialTests
 			UICamera.Tap(GUIManager.MainGUIPanel.BottomTips[8]);
 			Assert.True(mp._toDivorce.gameObject.activeInHierarchy);
 			mp.ShowPad(false);
+		}
+	}
+
+	// The social screens' parts by branch (issue 66): the player's own chat line shows its own part alone
+	// (no other player's nor system's labels); the mail slots' template stands hidden; the suggestions'
+	// change shows on the suggested tab alone; an online row shows its online button's label alone.
+	[Fact]
+	public void SocialScreensShowTheirBranchPartsOnly()
+	{
+		using (Online on = new Online("ned", 10))
+		{
+			on.Peer("oz", 10, new List<Iclient_requst>());
+			ChattingRoomPanel room = GUIManager.chattingroomPanel;
+			room.ShowPad(true);
+			Say(room, 2, "hi");
+			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 1));
+			ShowChatPrebab row = room.msgTable.GetComponentInChildren<ShowChatPrebab>();
+			Assert.True(row.selftalktable.gameObject.activeInHierarchy);
+			Assert.False(row.othername.gameObject.activeInHierarchy || row.othertalktable.gameObject.activeInHierarchy || row.Systalktable.gameObject.activeInHierarchy);
+			room.ShowPad(false);
+			GUIManager.MailPanel.ShowPad(true);
+			Assert.False(GUIManager.MailPanel.templateBg.gameObject.activeInHierarchy);
+			GUIManager.MailPanel.ShowPad(false);
+			FriendPanel fp = GUIManager.FriendPanel;
+			fp.ShowPad(true);
+			GameObject change = fp.addAll.transform.Find("btn_change").gameObject;
+			Assert.True(Online.Pump(() => fp.firend_num.gameObject.activeSelf));
+			Assert.False(change.activeInHierarchy);
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBecomeBuddyList().Count == 1));
+			fp.transform.Find("Toggle_4").GetComponent<UIToggle>().value = true;
+			Assert.True(change.activeInHierarchy);
+			template_firend friend = fp.listParent.GetComponentInChildren<template_firend>();
+			Assert.True(friend.btn_tex.gameObject.activeInHierarchy);
+			Assert.False(friend.btn_tex_off.gameObject.activeInHierarchy);
+			fp.ShowPad(false);
 		}
 	}
 }
