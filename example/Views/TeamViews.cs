@@ -18,6 +18,10 @@ static class TeamViews
 			Program.Button(t.ChangeGoalBtn, new EventDelegate(t, "OnClickChangeTeamType"));
 			Program.Button(t.AddGoalBtn, new EventDelegate(t, "OnClickChangeTeamType"));
 			Program.Button(t.enterCopyBtn, new EventDelegate(t, "OnClickEnterLevel"));
+			// The leader's countdown after a refused ready check shows while it runs; of the fold's two
+			// marks (SetUpDown), down shows while it is folded, as it starts.
+			t.timer.gameObject.SetActive(false);
+			t.up.SetActive(false);
 			Program.Button(t.ExitNoBtn, new EventDelegate(t, "OnClickExitNo"));
 			Program.Button(t.applyBtn, new EventDelegate(t, "OnClickApplyBtn"));
 			// The receive check (direct join, which a new team has: creatTeam) flips it on each tap.

@@ -684,4 +684,19 @@ public class SocialTests
 			fp.ShowPad(false);
 		}
 	}
+
+	// The team screen opened (issue 66): no countdown before a refused ready check, the fold's down
+	// mark alone.
+	[Fact]
+	public void TeamScreenShowsNoCountdownAndOneFoldMark()
+	{
+		using (Online on = new Online("ola", 10))
+		{
+			TeamScript team = GUIManager.Teampanel;
+			team.ShowPad(true);
+			Assert.True(team.down.activeInHierarchy);
+			Assert.False(team.up.activeInHierarchy || team.timer.gameObject.activeInHierarchy);
+			team.ShowPad(false);
+		}
+	}
 }
