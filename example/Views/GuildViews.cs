@@ -121,7 +121,7 @@ static class GuildViews
 			Program.Button(Program.Child(gx.gameObject, "btn_" + m.Substring(2)), new EventDelegate(gx, m));
 
 		// The task board: a row a task in a table, the button under the awards (its label and art),
-		// refresh one (confirmed unless "don't ask"), reset all.
+		// refresh one (confirmed unless "don't ask": the confirmation's text and check in it), reset all.
 		ClanTask task = p._clanTask;
 		task.taskParent.AddComponent<UITable>();
 		task.template.transform.parent = task.taskParent.transform;
@@ -136,6 +136,7 @@ static class GuildViews
 		Program.Button(Program.Child(task.showtip, "btn_sure"), new EventDelegate(task, "OnSure"));
 		Program.Button(Program.Child(task.showtip, "btn_cancel"), new EventDelegate(task, "OnCanel"));
 		task.direciton.transform.parent = task.showtip.transform;
+		task.tip.transform.parent = task.showtip.transform;
 		Program.Button(task.direciton.gameObject, new EventDelegate(task, "NeverShow"));
 		task.showtip.SetActive(false);
 	}

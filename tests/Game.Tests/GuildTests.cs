@@ -258,6 +258,8 @@ public class GuildTests : System.IDisposable
 		p.gameObject.SetActive(true);
 		typeof(template_clan_task).GetMethod("OnClickTask", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rows[1], new object[] { rows[1].gameObject });
 		Assert.All(p._clanTask.awardItems, slot => Assert.False(slot.gameObject.activeSelf));
+		// The refresh's confirmation text stands in its closed box (issue 66).
+		Assert.False(p._clanTask.tip.gameObject.activeInHierarchy);
 	}
 
 	// A guild shop row: the price green when the player's clan points reach it, the stock; a row
