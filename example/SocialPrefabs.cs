@@ -1,4 +1,4 @@
-// The start's part for the friends, mail, profile, marriage and team screens (the HUD's and the tower point
+// The start's part for the friends, mail, chat rows, profile, marriage and team screens (the HUD's and the tower point
 // guide's team parts too): what their prefabs hold beyond
 // blank objects (row tables, hidden row templates, tabs, labels found by child index, and the
 // buttons the inspector binds), registered per component type before the main scene builds them.
