@@ -1,4 +1,4 @@
-// The start's part for the friends, mail, profile, marriage and team screens (the HUD's and the tower point
+// The start's part for the friends, mail, chat rows, profile, marriage and team screens (the HUD's and the tower point
 // guide's team parts too): what their prefabs hold beyond
 // blank objects (row tables, hidden row templates, tabs, labels found by child index, and the
 // buttons the inspector binds), registered per component type before the main scene builds them.
@@ -15,6 +15,7 @@ public static class SocialPrefabs
 		registered = true;
 		PrefabRegistry.Register<FriendPanel>(Friends);
 		PrefabRegistry.Register<mailPanel>(Mailbox);
+		PrefabRegistry.Register<ChattingRoomPanel>(p => ChatRow(p.rowTemplate));
 		PrefabRegistry.Register<RoleInfoScript>(Profile);
 		PrefabRegistry.Register<MarryPanel>(Marriage);
 		PrefabRegistry.Register<Mogo.Game.Pad_MainGUI>(HudTeam);
@@ -36,6 +37,9 @@ public static class SocialPrefabs
 		Program.Button(fp._friend.btn_onLien.gameObject, new EventDelegate(fp._friend, "OnClickOpt"));
 		Program.Button(fp._friend.btn_offLien.gameObject, new EventDelegate(fp._friend, "OnClickOpt"));
 		fp._friend.gameObject.SetActive(false);
+		// Each button's label goes with its button (an online row shows btn_onLien, an offline one btn_offLien).
+		Program.Under(fp._friend.btn_onLien.gameObject, fp._friend.btn_tex);
+		Program.Under(fp._friend.btn_offLien.gameObject, fp._friend.btn_tex_off);
 		for (int i = 1; i <= 4; i++)
 		{
 			UIToggle tab = Program.Child(fp.gameObject, "Toggle_" + i).AddComponent<UIToggle>();
@@ -45,7 +49,8 @@ public static class SocialPrefabs
 		}
 		Program.Button(fp.btn_add.gameObject, new EventDelegate(fp, "OnClickAddFriend"));
 		Program.Button(fp.addAll, new EventDelegate(fp, "OnClickAndAllFriend"));
-		Program.Button(Program.Child(fp.gameObject, "btn_change"), new EventDelegate(fp, "OnClickChangeALot"));
+		// The suggested tab's other suggestions, shown with its "add all" (UpdatePanel shows that on Toggle_4 only).
+		Program.Button(Program.Child(fp.addAll, "btn_change"), new EventDelegate(fp, "OnClickChangeALot"));
 		Program.Button(Program.Child(fp.addfriendPanel, "btn_sure"), new EventDelegate(fp, "OnClickSure"));
 		Program.Button(Program.Child(fp.addfriendPanel, "btn_cancel"), new EventDelegate(fp, "OnClickCancle"));
 		fp.friendName.transform.parent = fp.addfriendPanel.transform;
@@ -74,12 +79,25 @@ public static class SocialPrefabs
 		row.onChange.Add(new EventDelegate(mp.tmail, "OnClickMail"));
 		mp.tmail.gameObject.SetActive(false);
 		mp.creatckbag();
+		// The reward slot's template, cloned into the five slots above, stays hidden.
+		mp.templateBg.gameObject.SetActive(false);
 		// The shown mail's labels, its reward slots and the mail buttons stand under right (hidden on an empty box).
 		Program.Under(mp.right, mp.mailTitle, mp.mailDesc, mp.mailType, mp.mailDate, mp.itemCont.transform);
 		Program.Button(Program.Child(mp.right, "btn_get"), new EventDelegate(mp, "OnClickGet"));
 		Program.Button(Program.Child(mp.right, "btn_getall"), new EventDelegate(mp, "OnClickOneKey"));
 		Program.Button(Program.Child(mp.right, "btn_del"), new EventDelegate(mp, "OnClickDel"));
 		Program.Button(Program.Child(mp.right, "btn_delall"), new EventDelegate(mp, "OnClickDelAll"));
+	}
+
+	/// <summary>
+	/// A chat row's three parts, one shown by SetDate: the player's own line (self), another
+	/// player's (other) and the system's (sys), each part's labels, sprites and voice bits in it.
+	/// </summary>
+	static void ChatRow(ShowChatPrebab r)
+	{
+		Program.Under(r.self, r.selfname, r.selfcampname, r.selftalktable, r.selfheadsprite, r.selftalktype, r.selftaikto, r.s2oname, r.selTalkbg, r.selTalklable, r.selfYYTime, r.selfTTbg, r.selfuiani, r.selfvip.transform, r.selTxt.transform, r.selYy.transform);
+		Program.Under(r.other, r.othername, r.othercampname, r.othertalktable, r.othertalktype, r.otherTalkbg, r.otherTalklable, r.otherYYTime, r.otherTTbg, r.otheruiani, r.othervip.transform, r.otherTxt.transform, r.otherYy.transform);
+		Program.Under(r.sys, r.Systalktable, r.Sysrheadsprite);
 	}
 
 	/// <summary>
@@ -96,7 +114,8 @@ public static class SocialPrefabs
 	/// <summary>
 	/// The marriage screen's pages: the couple page (ToMarry), the proposal page (GetMarry: two ring
 	/// slots, the friend chooser's hidden row, propose, advertise, choose and back) and the answer
-	/// page (AskMarry, with its agree and refuse buttons); the couple's log (hidden, its label and close).
+	/// page (AskMarry, with its agree and refuse buttons); the couple's log (hidden, its label and close);
+	/// the divorce choice (hidden).
 	/// </summary>
 	static void Marriage(MarryPanel mp)
 	{
@@ -104,6 +123,8 @@ public static class SocialPrefabs
 		Program.Under(mp.lovers_logs, mp.loversLog);
 		Program.Button(Program.Child(mp.lovers_logs, "btn_close"), new EventDelegate(() => mp.lovers_logs.SetActive(false)));
 		mp.lovers_logs.SetActive(false);
+		// The divorce choice shows only when the HUD's marriage tip opens it (OnClickMarryTip).
+		mp._toDivorce.gameObject.SetActive(false);
 		GetMarry gm = mp._getMarryPage;
 		gm.Rings = new MarryRingitem[2];
 		for (int i = 0; i < gm.Rings.Length; i++)
@@ -112,6 +133,10 @@ public static class SocialPrefabs
 			gm.Rings[i].gameObject.SetActive(false);
 		}
 		gm.popupList.gameObject.AddComponent<UIGrid>();
+		// The friend chooser's list and its backing (sized to the list) stand in its popup (showPopup
+		// opens it); the chooser's box with the proposal page.
+		Program.Under(gm.PopPage, gm.popupList, gm.PopBg);
+		mp.friendComBox.transform.parent = gm.transform;
 		gm.temp_friend_info.AddComponent<temp_friend_info>();
 		gm.temp_friend_info.SetActive(false);
 		gm.getMarryBtn.gameObject.AddComponent<UISprite>();

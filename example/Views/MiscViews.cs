@@ -20,6 +20,8 @@ static class MiscViews
 		{
 			Program.Button(Program.Child(qa.child1, "btn_join"), new EventDelegate(qa, "OnClickJoin"));
 			qa.ItemParent2.AddComponent<UIGrid>();
+			// The join page's award row (the summary page's is ItemParent2): it shows with its page.
+			qa.ItemParent.transform.parent = qa.child1.transform;
 			Program.Button(qa.child2_2_btnclose.gameObject, new EventDelegate(qa, "OnClickClose"));
 			Program.Button(qa.child2_2_btnnext.gameObject, new EventDelegate(qa, "OnClickNext"));
 			Program.Button(qa.child2_2_btnget.gameObject, new EventDelegate(qa, "OnClickGetAward"));
@@ -55,5 +57,13 @@ static class MiscViews
 		Program.Under(s.tuisongObj, s.upTime, s.tuisongDesc);
 		Program.Button(Program.Child(s.tuisongObj, "btn_close"), new EventDelegate(s, "OnClickCloseTuisongObj"));
 		s.tuisongObj.SetActive(false);
+		// Each tab's parts in the holder SwitchToggle shows: the system tab's display levels, sound and
+		// character; the auto-hunt tab's toggles, line and revival scrolls; the support tab's version,
+		// number, push switches and notice, and its mail form (opened by OnClickKeFu) with the categories and send.
+		Program.Under(s.PanelSystem, s.showLevel0, s.showLevel1, s.showLevel2, s.showLevel3, s.showPlayerNum, s.showPlayerLabel, s.ShowSceneDrawLabel, s.music, s.sound, s.musicValue, s.soundValue, s.characterName, s.headIcon);
+		Program.Under(s.PanelAfk, s.autoHp, s.autoMp, s.autoBuyAll, s.autoHpValue, s.autoMpValue, s.autoPickAll, s.autoPickAllEqp, s.autoPickExt, s.autoPickExtpurple, s.autoPickStone, s.autoPickMater, s.autoPickDrugs, s.autoPickOther, s.autoUseAngerySkil, s.autoRespawn, s.autoReauto, s.lineText, s.ItemText);
+		Program.Under(s.PanleEamil, clauses);
+		Program.Under(s.PanleEamil, s.EmailSendSpri, s.EmailSendBtn);
+		Program.Under(s.Panlekefu, s.version, s.GameID, s.tuisongDay, s.tuisongNight, s.tuisongObj.transform, s.PanleEamil.transform);
 	}
 }

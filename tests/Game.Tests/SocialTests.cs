@@ -40,7 +40,7 @@ public class SocialTests
 
 			UICamera.Tap(fp.addAll);
 			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 2));
-			UICamera.Tap(fp.transform.Find("btn_change").gameObject);
+			UICamera.Tap(fp.addAll.transform.Find("btn_change").gameObject);
 			Assert.True(Online.Pump(() => Rows(fp.listParent.transform).Count == 0));
 			fp.transform.Find("Toggle_1").GetComponent<UIToggle>().value = true;
 			Assert.Equal(new[] { "bob", "cat" }, Rows(fp.listParent.transform).ToArray());
@@ -666,6 +666,75 @@ public class SocialTests
 			Click(fp.FriendOptPanel, "OnClickMarry");
 			Assert.Equal("이미 결혼했습니다", PopTip());
 			Assert.False(GUIManager.MarryPanel.IsShow());
+		}
+	}
+
+	// Each marriage page shows its own parts (issue 66): the divorce choice only from the HUD's marriage
+	// tip, the friend chooser's list only in its popup, the chooser's box only on the proposal page.
+	[Fact]
+	public void MarriagePagesShowTheirOwnPartsOnly()
+	{
+		using (Online on = new Online("eve", 50))
+		{
+			MarryPanel mp = GUIManager.MarryPanel;
+			mp.ShowPad(true, 1);
+			Assert.False(mp._toDivorce.gameObject.activeInHierarchy || mp._getMarryPage.popupList.gameObject.activeInHierarchy || mp._getMarryPage.PopBg.gameObject.activeInHierarchy);
+			mp.ShowPad(true, 2);
+			Assert.False(mp._toDivorce.gameObject.activeInHierarchy || mp.friendComBox.activeInHierarchy);
+			GUIManager.MainGUIPanel.ShowBottomTip(8, true);
+			UICamera.Tap(GUIManager.MainGUIPanel.BottomTips[8]);
+			Assert.True(mp._toDivorce.gameObject.activeInHierarchy);
+			mp.ShowPad(false);
+		}
+	}
+
+	// The social screens' parts by branch (issue 66): the player's own chat line shows its own part alone
+	// (no other player's nor system's labels); the mail slots' template stands hidden; the suggestions'
+	// change shows on the suggested tab alone; an online row shows its online button's label alone.
+	[Fact]
+	public void SocialScreensShowTheirBranchPartsOnly()
+	{
+		using (Online on = new Online("ned", 10))
+		{
+			on.Peer("oz", 10, new List<Iclient_requst>());
+			ChattingRoomPanel room = GUIManager.chattingroomPanel;
+			room.ShowPad(true);
+			Say(room, 2, "hi");
+			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 1));
+			ShowChatPrebab row = room.msgTable.GetComponentInChildren<ShowChatPrebab>();
+			Assert.True(row.selftalktable.gameObject.activeInHierarchy);
+			Assert.False(row.othername.gameObject.activeInHierarchy || row.othertalktable.gameObject.activeInHierarchy || row.Systalktable.gameObject.activeInHierarchy);
+			room.ShowPad(false);
+			GUIManager.MailPanel.ShowPad(true);
+			Assert.False(GUIManager.MailPanel.templateBg.gameObject.activeInHierarchy);
+			GUIManager.MailPanel.ShowPad(false);
+			FriendPanel fp = GUIManager.FriendPanel;
+			fp.ShowPad(true);
+			GameObject change = fp.addAll.transform.Find("btn_change").gameObject;
+			Assert.True(Online.Pump(() => fp.firend_num.gameObject.activeSelf));
+			Assert.False(change.activeInHierarchy);
+			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBecomeBuddyList().Count == 1));
+			fp.transform.Find("Toggle_4").GetComponent<UIToggle>().value = true;
+			Assert.True(change.activeInHierarchy);
+			template_firend friend = fp.listParent.GetComponentInChildren<template_firend>();
+			Assert.True(friend.btn_tex.gameObject.activeInHierarchy);
+			Assert.False(friend.btn_tex_off.gameObject.activeInHierarchy);
+			fp.ShowPad(false);
+		}
+	}
+
+	// The team screen opened (issue 66): no countdown before a refused ready check, the fold's down
+	// mark alone.
+	[Fact]
+	public void TeamScreenShowsNoCountdownAndOneFoldMark()
+	{
+		using (Online on = new Online("ola", 10))
+		{
+			TeamScript team = GUIManager.Teampanel;
+			team.ShowPad(true);
+			Assert.True(team.down.activeInHierarchy);
+			Assert.False(team.up.activeInHierarchy || team.timer.gameObject.activeInHierarchy);
+			team.ShowPad(false);
 		}
 	}
 }
