@@ -38,9 +38,16 @@ public class TeamData
 
 	// ---- server state ----
 
-	/// <summary>The team as the server sent it; tid 0 means the player has no team.</summary>
+	/// <summary>The team as the server sent it; tid 0 means the player has no team. A team that ends or
+	/// changes leader takes its join requests along (their tip, the red point and the request rows).</summary>
 	public void set_team(uint tid, uint leader, List<team_teammate> mates)
 	{
+		if ((tid != team_id || leader != team_leader) && _joinReqs.Count > 0)
+		{
+			_joinReqs.Clear();
+			ShowJoinReqs();
+			GUIManager.MainGUIPanel.ShowBottomTip(6, false);
+		}
 		team_id = tid;
 		team_leader = leader;
 		teamdata = mates != null ? mates : new List<team_teammate>();

@@ -1,4 +1,4 @@
-// Server stand-in, the service requests added beside the others: team lead, kicks, join answers,
+// Server stand-in, the service requests added beside the others: team lead (the join requests to the old leader dropped), kicks, join answers,
 // level checks (each member out of range named, else the player told all fit: res 0); friends suggested (the players online); clan lead, dismissal, notice, invitations,
 // item gifts; items used, bought from the trade shop, bag and warehouse slots paid for (and opened); the clan
 // task pool; the PvP boards; leaving a level; drops (the map has none). Each answer is the message
@@ -79,6 +79,7 @@ namespace ServerStandIn
 						{
 							team.members.Remove(c.cid);
 							team.members.Insert(0, c.cid);
+							team.asking.Clear();
 						}
 						foreach (Session s in OnlineOf(team.members))
 							s.SendTeam(team);

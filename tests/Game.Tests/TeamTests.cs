@@ -600,4 +600,35 @@ public class TeamTests
 			ts.ShowPad(false);
 		}
 	}
+	// A leader leaves with a join request waiting (issue 65): the request goes with the team (bottom tip 6,
+	// the red point, the request rows); in the next team the asker's new request is agreed and lets her in.
+	[Fact]
+	public void JoinRequestsGoWithTheTeam()
+	{
+		using (Online on = new Online("vex", 20))
+		{
+			on.Peer("uma", 20, new List<Iclient_requst>());
+			TeamScript ts = GUIManager.Teampanel;
+			UIToolApplyPanel page = UIToolTipManager.Instance.ToolApplyPanelTip;
+			ts.ShowPad(true, 1);
+			UICamera.Tap(ts.CreatTeamBtn);
+			Assert.True(Online.Pump(() => ts._receiveApply.gameObject.activeInHierarchy));
+			UICamera.Tap(ts._receiveApply.gameObject);
+			Online.Pump(() => false, 200);
+			on.PeerSend(0, new c2s_join_team { tid = GameDataManager.teamData.team_id });
+			Assert.True(Online.Pump(() => page.reqs.Count == 1));
+			GameDataManager.teamData.leave_team();
+			Assert.True(Online.Pump(() => !GameDataManager.teamData.selfHasTeam));
+			Assert.False(GUIManager.MainGUIPanel.BottomTips[6].activeSelf || ts.applyRed.activeSelf);
+			Assert.Empty(page.reqs);
+
+			GameDataManager.teamData.create_teamToLtpid(101, 1, 1);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.selfHasTeam));
+			GameDataManager.teamData.msg_set_dir_join(false);
+			on.PeerSend(0, new c2s_join_team { tid = GameDataManager.teamData.team_id });
+			Assert.True(Online.Pump(() => page.reqs.Count == 1));
+			GameDataManager.teamData.cofirm_join_team_req(page.reqs[0].cid, true);
+			Assert.True(Online.Pump(() => HudRows().Count == 2));
+		}
+	}
 }
