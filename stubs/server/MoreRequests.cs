@@ -1,4 +1,4 @@
-// Server stand-in, the service requests added beside the others: team lead (the join requests to the old leader dropped), kicks, join answers,
+// Server stand-in, the service requests added beside the others: team lead (the join requests to the old leader dropped), kicks (of oneself: a leave), join answers,
 // level checks (each member out of range named, else the player told all fit: res 0); friends suggested (the players online); clan lead, dismissal, notice, invitations,
 // item gifts; items used, bought from the trade shop, bag and warehouse slots paid for (and opened); the clan
 // task pool; the PvP boards; leaving a level; drops (the map has none). Each answer is the message
@@ -85,7 +85,10 @@ namespace ServerStandIn
 							s.SendTeam(team);
 						return true;
 					case c2s_kick_team_member k:
-						if (!lead || k.cid == (uint)ch.cid || !team.members.Contains(k.cid))
+						// A kick of oneself (清理 on one's own row, leader or member) takes the player out as a leave does.
+						if (team != null && k.cid == (uint)ch.cid)
+							return Team(new c2s_leave_team());
+						if (!lead || !team.members.Contains(k.cid))
 						{
 							Refuse(req, ERR_TEAM);
 							return true;

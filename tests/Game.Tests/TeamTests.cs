@@ -631,4 +631,20 @@ public class TeamTests
 			Assert.True(Online.Pump(() => HudRows().Count == 2));
 		}
 	}
+
+	// 清理 on the player's own HUD row, confirmed, takes the player out of the team as a kick does (issue 65).
+	[Fact]
+	public void CleanOnOnesOwnRowTakesThePlayerOut()
+	{
+		using (Online on = new Online("kai", 20))
+		{
+			on.Peer("lin", 20, new List<Iclient_requst>());
+			TeamWithMember(on, 101);
+			Mogo.Game.Pad_MainGUI hud = HudOnTeamTab();
+			UICamera.Tap(hud.hasTeamList[0].bg);
+			UICamera.Tap(hud.ArrButton[4]);
+			UICamera.Tap(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(Online.Pump(() => !GameDataManager.teamData.selfHasTeam && HudRows().Count == 0));
+		}
+	}
 }
