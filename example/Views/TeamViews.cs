@@ -37,11 +37,12 @@ static class TeamViews
 			t.enterCopyBtnGray.SetActive(false);
 			Program.Button(Program.Child(t.gameObject, "btn_findteam"), new EventDelegate(t, "OnClickFindTeam"));
 		});
-		// The tip layer's join requests page (applyBtn's): its close.
+		// The tip layer's join requests page (applyBtn's): its close; the "find a team" list's close hides the tips.
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{
 			UIToolApplyPanel page = t.ToolApplyPanelTip;
 			Program.Button(Program.Child(page.gameObject, "btn_close"), new EventDelegate(() => page.Show(false)));
+			Program.Button(Program.Child(t.ToolTeamPanelTip.gameObject, "btn_close"), new EventDelegate(t, "SetToolTipsHide"));
 		});
 	}
 }

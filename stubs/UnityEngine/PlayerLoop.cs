@@ -224,6 +224,7 @@ namespace UnityEngine
 						GameObject child = NewChild(host, f.Name);
 						Component c = child.AddComponentRaw(t);
 						FillObject(c, child, depth + 1);
+						PrefabRegistry.Apply(c, true);
 						value = c;
 					}
 				}

@@ -1,7 +1,7 @@
 // Stands in for what a Unity prefab holds beyond its blank art: the inspector values (which child
 // calls which method on a click, toggle groups...). The start registers one build action a
 // component type, PrefabRegistry.Register<FriendPanel>(p => { ... }), which runs on every new
-// component of that type right after its serialized fields are filled, as a prefab's values load.
+// component of that type right after its serialized fields are filled (one made for another's field too), as a prefab's values load.
 // Several registrations for one type all run, in the order they were made; registering the same
 // build again changes nothing. A prefab loaded by name (Resources.Load, an asset bundle's asset)
 // gets what PrefabRegistry.Register("name", go => { ... }) adds to its blank object; RegisterAsset
@@ -48,11 +48,17 @@ namespace UnityEngine
 			list.Add(build);
 		}
 
-		internal static void Apply(Component c)
+		static readonly HashSet<Type> running = new HashSet<Type>();
+
+		// A component made as another's field (field: true) gets its type's builds too, unless they are
+		// running already (a cloak screen's entries each hold a screen of their own).
+		internal static void Apply(Component c, bool field = false)
 		{
 			List<Delegate> list;
-			if (!builds.TryGetValue(c.GetType(), out list)) return;
-			foreach (Delegate d in list.ToArray()) d.DynamicInvoke(c);
+			if (!builds.TryGetValue(c.GetType(), out list) || field && running.Contains(c.GetType())) return;
+			bool first = running.Add(c.GetType());
+			try { foreach (Delegate d in list.ToArray()) d.DynamicInvoke(c); }
+			finally { if (first) running.Remove(c.GetType()); }
 		}
 	}
 }

@@ -647,4 +647,20 @@ public class TeamTests
 			Assert.True(Online.Pump(() => !GameDataManager.teamData.selfHasTeam && HudRows().Count == 0));
 		}
 	}
+
+	// The "find a team" list (issue 65): its template row stays hidden; its close hides it.
+	[Fact]
+	public void FindATeamListClosesAndHidesItsTemplateRow()
+	{
+		using (Online on = new Online("ned", 20))
+		{
+			GUIManager.Teampanel.ShowPad(true, 1);
+			UICamera.Tap(GUIManager.Teampanel.transform.Find("btn_findteam").gameObject);
+			UIToolTeamPanel list = UIToolTipManager.Instance.ToolTeamPanelTip;
+			Assert.True(list.gameObject.activeSelf);
+			Assert.False(list.listItem.gameObject.activeSelf);
+			UICamera.Tap(list.transform.Find("btn_close").gameObject);
+			Assert.False(list.gameObject.activeSelf);
+		}
+	}
 }
