@@ -600,4 +600,67 @@ public class TeamTests
 			ts.ShowPad(false);
 		}
 	}
+	// A leader leaves with a join request waiting (issue 65): the request goes with the team (bottom tip 6,
+	// the red point, the request rows); in the next team the asker's new request is agreed and lets her in.
+	[Fact]
+	public void JoinRequestsGoWithTheTeam()
+	{
+		using (Online on = new Online("vex", 20))
+		{
+			on.Peer("uma", 20, new List<Iclient_requst>());
+			TeamScript ts = GUIManager.Teampanel;
+			UIToolApplyPanel page = UIToolTipManager.Instance.ToolApplyPanelTip;
+			ts.ShowPad(true, 1);
+			UICamera.Tap(ts.CreatTeamBtn);
+			Assert.True(Online.Pump(() => ts._receiveApply.gameObject.activeInHierarchy));
+			UICamera.Tap(ts._receiveApply.gameObject);
+			Online.Pump(() => false, 200);
+			on.PeerSend(0, new c2s_join_team { tid = GameDataManager.teamData.team_id });
+			Assert.True(Online.Pump(() => page.reqs.Count == 1));
+			GameDataManager.teamData.leave_team();
+			Assert.True(Online.Pump(() => !GameDataManager.teamData.selfHasTeam));
+			Assert.False(GUIManager.MainGUIPanel.BottomTips[6].activeSelf || ts.applyRed.activeSelf);
+			Assert.Empty(page.reqs);
+
+			GameDataManager.teamData.create_teamToLtpid(101, 1, 1);
+			Assert.True(Online.Pump(() => GameDataManager.teamData.selfHasTeam));
+			GameDataManager.teamData.msg_set_dir_join(false);
+			on.PeerSend(0, new c2s_join_team { tid = GameDataManager.teamData.team_id });
+			Assert.True(Online.Pump(() => page.reqs.Count == 1));
+			GameDataManager.teamData.cofirm_join_team_req(page.reqs[0].cid, true);
+			Assert.True(Online.Pump(() => HudRows().Count == 2));
+		}
+	}
+
+	// 清理 on the player's own HUD row, confirmed, takes the player out of the team as a kick does (issue 65).
+	[Fact]
+	public void CleanOnOnesOwnRowTakesThePlayerOut()
+	{
+		using (Online on = new Online("kai", 20))
+		{
+			on.Peer("lin", 20, new List<Iclient_requst>());
+			TeamWithMember(on, 101);
+			Mogo.Game.Pad_MainGUI hud = HudOnTeamTab();
+			UICamera.Tap(hud.hasTeamList[0].bg);
+			UICamera.Tap(hud.ArrButton[4]);
+			UICamera.Tap(UIToolTipManager.Instance.ToolDialogTip.queding);
+			Assert.True(Online.Pump(() => !GameDataManager.teamData.selfHasTeam && HudRows().Count == 0));
+		}
+	}
+
+	// The "find a team" list (issue 65): its template row stays hidden; its close hides it.
+	[Fact]
+	public void FindATeamListClosesAndHidesItsTemplateRow()
+	{
+		using (Online on = new Online("ned", 20))
+		{
+			GUIManager.Teampanel.ShowPad(true, 1);
+			UICamera.Tap(GUIManager.Teampanel.transform.Find("btn_findteam").gameObject);
+			UIToolTeamPanel list = UIToolTipManager.Instance.ToolTeamPanelTip;
+			Assert.True(list.gameObject.activeSelf);
+			Assert.False(list.listItem.gameObject.activeSelf);
+			UICamera.Tap(list.transform.Find("btn_close").gameObject);
+			Assert.False(list.gameObject.activeSelf);
+		}
+	}
 }
