@@ -28,8 +28,9 @@ static class WorldViews
 			e.LevelUpStar2.gameObject.SetActive(false);
 			// The other effects' parts, each in its holder, show only while theirs plays.
 			Program.Under(e.parent, e.animationSprite, e.animationSuccss, e.animationSpriteTf.transform, e.star1, e.star2);
-			Program.Under(e.CampParent, e.CampSprite, e.StarEffect);
 			Program.Under(e.BombObj, e.BombStar.transform);
+			// The camp's burst is the camp effect's, closed with it (CloseCampEff).
+			Program.Under(e.CampParent, e.CampSprite, e.StarEffect, e.BombObj.transform);
 			Program.Under(e.AnimParent, e.Anim);
 			// Each tween plays on its sprite: the failure's and the success's, the level-up banner's two.
 			Program.Under(e.animationSprite.gameObject, e.tsSprite);

@@ -187,7 +187,7 @@ public class MonsterSpeechTests
 public class EffectOverlayTests
 {
 	// The camp choice's effect runs its timeline to the end: the camp's sprite, the burst at 1.7 s,
-	// and the camp part closed after 2.2 s.
+	// and the camp part closed after 2.2 s, its burst with it.
 	[Fact]
 	public void TheCampEffectRunsToItsClose()
 	{
@@ -201,5 +201,6 @@ public class EffectOverlayTests
 		Assert.True(fx.CampParent.activeSelf);
 		PlayerLoop.Step(15);
 		Assert.False(fx.CampParent.activeSelf);
+		Assert.False(fx.BombObj.activeInHierarchy);
 	}
 }
