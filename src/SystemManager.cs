@@ -930,6 +930,7 @@ public class SystemManager : MonoBehaviour
         if (PlayController.Instance != null && PlayController.Instance.components != null && PlayController.Instance.components.aiMgr != null)
         {
             PlayController.Instance.components.aiMgr.stop();
+            PlayController.Instance.components.aiMgr.enabled = false;
         }
         if (GUIManager.Instance != null && GUIManager.Instance.controlmanager != null)
         {
@@ -1013,6 +1014,7 @@ public class SystemManager : MonoBehaviour
         if (PlayController.Instance != null && PlayController.Instance.components != null && PlayController.Instance.components.aiMgr != null)
         {
             PlayController.Instance.components.aiMgr.stop();
+            PlayController.Instance.components.aiMgr.enabled = false;
         }
         if (GUIManager.Instance != null && GUIManager.Instance.controlmanager != null)
         {

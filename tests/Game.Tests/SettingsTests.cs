@@ -185,4 +185,56 @@ public class SettingsTests
 		Assert.True(shown(settings.Clause1TF) && shown(settings.EmailSendBtn));
 		settings.ShowPad(false);
 	}
+
+	/// <summary>The spawned player, level 11 of the camp, idle for 300 s with the AFK tab's auto-hunt on.</summary>
+	static AImgr IdleHunter(uint camp)
+	{
+		PlayController player = PlayController.Instance;
+		player.CacheTrans = player.transform;
+		player.MainObject = player.gameObject;
+		player.IsInitial = player.isModelSpawnedOver = true;
+		player.components.aiMgr.SetInst(player);
+		PlayerManager.characterInfo.level_ = 11;
+		PlayerManager.characterInfo.camp = camp;
+		GameDataManager.systemData.autoReauto = true;
+		player.idelTime = Time.realtimeSinceStartup - 301;
+		return player.components.aiMgr;
+	}
+
+	// The AFK tab's auto-hunt: an idle player sets off for the hunting map of its camp, whichever
+	// it has (0 for a new character, 1 or 2 from the camp picker).
+	[Fact]
+	public void AnIdlePlayerOfEachCampSetsOffToHunt()
+	{
+		PlayScene.Build();
+		MapManager.Instance.currentId = 2;
+		foreach (uint camp in new uint[] { 0, 1, 2 })
+		{
+			AImgr ai = IdleHunter(camp);
+			ai.stop();
+			new AIStateDefault(GameDataManager.systemData._defaultData).process();
+			Assert.True(ai.running);
+		}
+		PlayController.Instance.components.aiMgr.stop();
+	}
+
+	// The change role stops the AI before it empties the data and configs: nothing of it runs after
+	// (the idle auto-hunt would set off again).
+	[Fact]
+	public void NothingOfTheAIRunsAfterTheChangeRolesStop()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		AImgr ai = IdleHunter(1);
+		PlayController.Instance.idelTime = Time.realtimeSinceStartup;
+		SystemManager.instance._loading = new GameObject("Loading").AddComponent<Loading>();
+		GUIManager.SystemPanel.ShowPad(true);
+		PlayScene.Click(GUIManager.SystemPanel.PanelSystem.transform, "btn_changerole");
+		PlayerLoop.Step(40);
+		Assert.False(ai.HasRoute());
+		IdleHunter(1);
+		System.Threading.Thread.Sleep(150);
+		PlayerLoop.Step(2);
+		Assert.False(ai.HasRoute());
+	}
 }
