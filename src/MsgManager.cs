@@ -273,15 +273,17 @@ public class MsgManager
 	void OnMisChange(s2c_mis_change msg)
 	{
 		MissionData missions = GameDataManager.missionData;
+		// At the world's entry (the map still changing) the server sends the missions under way and
+		// handed in: none is just accepted or finished.
 		if (msg.fin)
 		{
 			missions.on_finish(msg.misid);
-			if (GUIManager.MainGUIPanel != null)
+			if (GUIManager.MainGUIPanel != null && !SystemManager.IsChangingMap)
 				GUIManager.MainGUIPanel.ShowMissionDoneEffect();
 		}
 		else
 		{
-			bool accepted = missions.get_mis_state(msg.misid) == 0;
+			bool accepted = missions.get_mis_state(msg.misid) == 0 && !SystemManager.IsChangingMap;
 			Cross.Variant info = new Cross.Variant();
 			info["cnt"] = msg.cnt;
 			info["done"] = msg.done;

@@ -310,6 +310,11 @@ namespace ServerStandIn
 					SendTower();
 					SendPet();
 					SendFestivals();
+					// The missions under way and those handed in, as their accept, kills and hand-in sent them.
+					foreach (uint misid in me.missions.Keys)
+						SendMission(misid, false);
+					foreach (uint misid in me.finished)
+						SendMission(misid, true);
 					if (side.ClanOf(me.clanid) != null)
 						SendClan(side.ClanOf(me.clanid));
 					// A married character's couple, as the marriage sent it.

@@ -109,6 +109,22 @@ public class NpcMissionTests
 		Assert.False(hud.MissionDoneEffect.gameObject.activeSelf);
 	}
 
+	// A character's entry (the map still changing) brings its missions from the server: the one handed in
+	// plays no finished-mission effect, the one under way opens no trial and shows on the task tracker.
+	[Fact]
+	public void TheEntrysMissionsPlayNoEffectNorTrialAndShowOnTheTracker()
+	{
+		PlayScene.Build();
+		PlayerManager.characterInfo.level_ = 1;
+		SystemManager.IsChangingMap = true;
+		PlayScene.Receive(new s2c_mis_change { misid = 1, fin = true });
+		PlayScene.Receive(new s2c_mis_change { misid = 2, done = true });
+		UnityEngine.PlayerLoop.Step(2);
+		Assert.False(GUIManager.MainGUIPanel.MissionDoneEffect.gameObject.activeSelf);
+		Assert.False(GUIManager.ExperiencePanel.gameObject.activeSelf);
+		Assert.Equal("Into the forest", GUIManager.MainGUIPanel._taskList.transform.GetChild(0).GetComponent<missionTemplate>().desc.text);
+	}
+
 	// Each dialog shows its own mission's reward: after the first mission's exp and gold, the
 	// second's (it has none) shows no reward slot; the Elder's dungeon offer hides the reward row
 	// with its slots.
