@@ -282,6 +282,7 @@ public class RoleInfo
 		gold = msg.gold;
 		yb = msg.yb;
 		pk_state = msg.pk_state;
+		marryid = 0;
 	}
 
 	public void SetVaules(s2c_player_detail_info msg)

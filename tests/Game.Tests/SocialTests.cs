@@ -669,6 +669,28 @@ public class SocialTests
 		}
 	}
 
+	// An unmarried character of the account entered after a married one (a change role) has no
+	// marriage: the marriage button opens the proposal page (issue 69).
+	[Fact]
+	public void UnmarriedCharacterAfterAMarriedOneGetsTheProposalPage()
+	{
+		using (Online on = new Online("uma", 50))
+		{
+			Wed(on, "vic", new List<Iclient_requst>());
+			GUIManager.MarryPanel.ShowPad(false);
+			c2s_creat_char c = new c2s_creat_char();
+			c.name = "una";
+			c.carr = 1;
+			c2s_select_char sel = new c2s_select_char();
+			sel.cid = (uint)on.srv.CreateChar(on.srv.Login("uma", "pw"), c).cid;
+			NetworkManager.ClientHandle.Send(sel);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.cid == sel.cid));
+			GUIManager.MarryPanel.ShowPad(true, 0);
+			Assert.True(GUIManager.MarryPanel._getMarryPage.gameObject.activeSelf);
+			GUIManager.MarryPanel.ShowPad(false);
+		}
+	}
+
 	// Each marriage page shows its own parts (issue 66): the divorce choice only from the HUD's marriage
 	// tip, the friend chooser's list only in its popup, the chooser's box only on the proposal page.
 	[Fact]
