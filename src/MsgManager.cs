@@ -341,7 +341,7 @@ public class MsgManager
 
 	/// <summary>
 	/// A relation list: the friends window shows it at once, and the friends go to the proposal
-	/// page's chooser too.
+	/// page's chooser too while it has no friend picked (a refill would clear the pick).
 	/// </summary>
 	void OnBuddys(s2c_buddy_list msg)
 	{
@@ -353,7 +353,7 @@ public class MsgManager
 			GUIManager.FriendPanel.UpdatePanel();
 			NGUITools.SetActive(GUIManager.FriendPanel.OptPanel, opt);
 		}
-		if (msg.type == 1 && GUIManager.MarryPanel != null && GUIManager.MarryPanel._getMarryPage.gameObject.activeInHierarchy)
+		if (msg.type == 1 && GUIManager.MarryPanel != null && GUIManager.MarryPanel._getMarryPage.hiedselect.activeInHierarchy)
 			GUIManager.MarryPanel._getMarryPage.reflushFriendComBox(msg.buddys);
 	}
 

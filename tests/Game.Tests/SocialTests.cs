@@ -691,6 +691,28 @@ public class SocialTests
 		}
 	}
 
+	// A friend picked in the proposal page's chooser stays picked (its head and name) and the
+	// proposal goes to it (issue 69).
+	[Fact]
+	public void FriendPickedInTheChooserGetsTheProposal()
+	{
+		using (Online on = new Online("dar", 50))
+		{
+			List<Iclient_requst> elsa = new List<Iclient_requst>();
+			GameDataManager.buddyData.add_buddy(on.Peer("elsa", 48, elsa), 1);
+			GetMarry gm = GUIManager.MarryPanel._getMarryPage;
+			GUIManager.MarryPanel.ShowPad(true, 1);
+			Assert.True(Online.Pump(() => gm.popupList.childCount == 1));
+			UICamera.Tap(gm.hiedselect);
+			UICamera.Tap(gm.popupList.GetComponentInChildren<temp_friend_info>().gameObject);
+			Online.Pump(() => false, 300);
+			Assert.True(gm.SELHeadIcon.gameObject.activeSelf && gm.SELName.text == "elsa");
+			UICamera.Tap(gm.getMarryBtn.gameObject);
+			Assert.True(Online.Pump(() => { lock (elsa) return elsa.Exists(x => x is s2c_marry_res); }));
+			GUIManager.MarryPanel.ShowPad(false);
+		}
+	}
+
 	// Each marriage page shows its own parts (issue 66): the divorce choice only from the HUD's marriage
 	// tip, the friend chooser's list only in its popup, the chooser's box only on the proposal page.
 	[Fact]
