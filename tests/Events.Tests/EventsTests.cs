@@ -618,13 +618,19 @@ public class EventsTests
 		{
 			Configs();
 			UIToolTipManager tips = UIToolTipManager.Instance;
-			Assert.True(Online.Pump(() => tips.TipSprite.gameObject.activeInHierarchy));
+			// At noon (KST) only the daily events run; from 20:00 to 21:30 a war's icon opens its own tab.
+			long noon = new System.DateTimeOffset(2026, 12, 15, 12, 0, 0, System.TimeSpan.FromHours(9)).ToUnixTimeMilliseconds();
+			System.Func<bool, bool> clock = done => { NetSocket.Connection.server_tm_diff_s = noon - NetSocket.Connection.local_tm; return done; };
+			clock(true);
+			tips.GetTodayActivityData();
+			Assert.True(Online.Pump(() => clock(tips.TipSprite.gameObject.activeInHierarchy)));
 			Assert.NotEqual("", tips.TipLabel.text);
 			Assert.True(tips.TipLabel.gameObject.activeInHierarchy);
 
 			UICamera.Tap(tips.TipSprite.gameObject);
 			Assert.True(GUIManager.ActivityHallPanel.IsShow());
 			Assert.Equal(1, GUIManager.ActivityHallPanel.currPanelId);
+			NetSocket.Connection.server_tm_diff_s = 0;
 		}
 	}
 
