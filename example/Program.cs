@@ -237,9 +237,10 @@ public static class Program
 		GUIManager gui = Child(uiCamera, "GUIManager").AddComponent<GUIManager>();
 		gui.controlmanager.gameObject.AddComponent<PlayerSkillUseController>();
 		gui.controlmanager.gameObject.AddComponent<SkillCdController>();
-		// The head texts' pool is cloned from a prefab that holds the head text display.
+		// The head texts' pool is cloned from a prefab (not shown) that holds the head text display.
 		HeadTextEffectManager headTexts = Child(uiCamera, "HeadTextEffectManager").AddComponent<HeadTextEffectManager>();
 		headTexts.HudTextPrefab.AddComponent<HeadTextDisplay>();
+		headTexts.HudTextPrefab.SetActive(false);
 		// The camera wakes before the player manager, which takes Camera.main when it wakes.
 		GameObject camera = Root("Main Camera");
 		camera.tag = "MainCamera";

@@ -78,6 +78,10 @@ static class PlayViews
 		m.buffParent.parent = m.buffWindow.transform;
 		m.template_buff.transform.parent = m.buffWindow.transform;
 		m.buffWindow.SetActive(false);
+		// The chat feed (a line shows it, 30 s hide it) holds its rows' table; the loudspeaker's box (shown while a
+		// line scrolls) its label.
+		Program.Under(m.talkList, m._talkTable);
+		Program.Under(m.hornBox, m.hornLabel);
 		// The other player's head (ShowOtherPlayerHead shows it) holds its portrait, name, hp and its bar, level and camp.
 		Program.Under(m.otherPlayerHead, m.otherPlayerHeadSp, m.otherPlayerName, m.otherPlayerHp, m.hpSpirt, m.otherLvl, m.otherCamp);
 		// The boss bar (its Lua part, Pad_MainUI.ShowBossHp, fills it): the boss's name, head, hp bar and "hp/maxHp".
@@ -127,6 +131,8 @@ static class PlayViews
 		map.template_chose.gameObject.SetActive(false);
 		Component(map.ChoselineParent, typeof(UITable));
 		UIEventListener.Get(Program.Child(map.nChoseLine.gameObject, "btn_sureline")).onClick = go => map.OnClickReqLine();
+		// The reward slot template is a prefab, not shown (only the editor's menu clones it).
+		map.templateBg.gameObject.SetActive(false);
 	}
 
 	// The quiz: its 20 result marks and four answer buttons on its question page (btn_answer1..4,

@@ -321,6 +321,23 @@ public class TipLayerTests
 		Assert.False(roll.gameObject.activeSelf);
 	}
 
+	// Issue 70: a chat line's rows sit in the feed (hidden 30 s after the line) and a loudspeaker line's label in its
+	// box, which the ticker's end hides with the line.
+	[Fact]
+	public void ChatRowsAndTheHornLineGoWithTheirHolders()
+	{
+		PlayScene.Build();
+		Mogo.Game.Pad_MainGUI m = GUIManager.MainGUIPanel;
+		PlayScene.Receive(new s2c_chat_msg { tp = 1, cid = 9, nm = "Wren", msg = "hello from Wren" });
+		PlayScene.Receive(new s2c_chat_msg { tp = 2, cid = 9, nm = "Wren", msg = "sale at noon" });
+		UnityEngine.PlayerLoop.Step(150);
+		Assert.Equal(2, m.talkList.GetComponentsInChildren<template_main_chat>().Length);
+		Assert.True(m.hornLabel.gameObject.activeInHierarchy);
+		Assert.Contains("sale at noon", m.hornLabel.text);
+		UnityEngine.PlayerLoop.Step(35 * 30);
+		Assert.False(m.hornLabel.gameObject.activeInHierarchy);
+	}
+
 	// The PK switch below the configured minimum level (30) only tells the level; at it, the mode
 	// chooser opens.
 	[Fact]
