@@ -61,6 +61,8 @@ static class DungeonViews
 			Program.Button(Program.Child(p.SimplePage, "btn_exit"), new EventDelegate(p, "OnClickExit"));
 			Program.Button(p.TowerlevelBtn, new EventDelegate(p, "OnClickExit"));
 			Program.Button(p.TowerToNextBtn, new EventDelegate(p, "OnClickNextTower"));
+			// The reward slot template is a prefab, not shown (only the editor's menu clones it).
+			p.templateBg.gameObject.SetActive(false);
 		});
 		PrefabRegistry.Register<Pad_CopyMap>(p =>
 		{

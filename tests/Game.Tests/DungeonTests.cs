@@ -131,8 +131,8 @@ public class DungeonTests
 	}
 
 	// Clearing a level quickly: the result's simple page lights every star and shows the
-	// quickest time's reward (exp, gold and an item); its exit leaves the level, back to the main screen,
-	// where the copy map's card of the level shows its three stars.
+	// quickest time's reward (exp, gold and an item), no blank slot template (issue 70); its exit leaves
+	// the level, back to the main screen, where the copy map's card of the level shows its three stars.
 	[Fact]
 	public void ClearingALevelQuicklyShowsThreeStarsAndItsReward()
 	{
@@ -142,6 +142,7 @@ public class DungeonTests
 			EnterAndClear(103);
 			Assert.True(Online.Pump(() => end.IsShow()));
 			Assert.True(end.SimplePage.activeSelf);
+			Assert.False(end.templateBg.gameObject.activeInHierarchy);
 			Assert.Equal("战斗胜利", end.WinLoseSp.spriteName);
 			foreach (UISprite star in end.starParent.GetComponentsInChildren<UISprite>())
 				Assert.Equal("星星", star.spriteName);

@@ -42,8 +42,8 @@ public class WorldMapTests
 		map.ShowPad(false);
 	}
 
-	// A region row shows its level; tapped, the region's minimap shows its hunting points (the
-	// auto-game's random positions).
+	// A region row shows its level (no blank slot template shown, issue 70); tapped, the region's minimap shows its
+	// hunting points (the auto-game's random positions).
 	[Fact]
 	public void ATappedRegionRowShowsItsHuntingPoints()
 	{
@@ -53,6 +53,7 @@ public class WorldMapTests
 		PlayerManager.characterInfo.camp = 1;
 		mapPanel map = GUIManager.MapPanel;
 		map.ShowPad(true);
+		Assert.False(map.templateBg.gameObject.activeInHierarchy);
 		mapLine forest = map.lineparent.GetComponentsInChildren<mapLine>()[1];
 		Assert.Equal("5레벨", forest.level.text);
 		PlayScene.Click(forest.gameObject);
