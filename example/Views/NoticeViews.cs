@@ -1,6 +1,6 @@
 // The inspector values of the item notices' prefabs (the host's part, as the scenes are): the corner
 // notice's count buttons for a batch use and its power value (in its evaluation); the trial pages (each with its widgets) and the first
-// skill-use tip start hidden (the code shows each); the ride page's buy buttons.
+// skill-use tip start hidden (the code shows each), the ride page's grey button too (OpenRidePanel shows it); the ride page's buy buttons.
 using UnityEngine;
 
 static class NoticeViews
@@ -12,6 +12,7 @@ static class NoticeViews
 		{
 			foreach (GameObject page in new GameObject[] { p.ExperiencetigerPage, p.BuffOverPage, p.BuyTigerPage, p.ExperienceCloakPage, p.ExperiencePandaPage })
 				page.SetActive(false);
+			p.BtnGetGrey.SetActive(false);
 			// Each page's widgets under it: the ride's buy page (prices, buttons, models), the ride
 			// trial's model, the buff-over page's item, the cloak's and the panda's.
 			Program.Under(p.BuyTigerPage, p.RidePrice1, p.RidePrice2, p.RidePrice3, p.Ride1SpName, p.Ride2SpName, p.BuyRideModel, p.BuyRideMode2, p.Ride1score, p.Ride2score,

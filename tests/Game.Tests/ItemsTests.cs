@@ -227,7 +227,7 @@ public class ItemsTests
 	}
 
 	// Accepting the mission that opens the ride trial (ExpernenceGuild row) takes the worn ride off,
-	// starts the trial's countdown (the HUD icon shows its time) and shows the ride page with the rides to buy; its button puts
+	// starts the trial's countdown (the HUD icon shows its time) and shows the ride page with the rides to buy (its trial button, not the grey one); its button puts
 	// the lent trial ride on. The take-off's answer deletes the trial rides (deleteRideID) whose time
 	// is up, not those still running.
 	[Fact]
@@ -255,6 +255,7 @@ public class ItemsTests
 		Assert.True(PlayerManager.bagPacks.BagItemPackIndexs.ContainsKey(10));
 		Assert.Equal(3000, PlayerPrefs.GetInt("5_320"));
 		Assert.True(page.gameObject.activeSelf);
+		Assert.True(page.BtnEXperience.activeSelf && !page.BtnGetGrey.activeSelf);
 		Assert.Equal("44522", page.Buybtn1.name);
 		Assert.Equal("44523", page.Buybtn2.name);
 		Assert.Equal("200", page.RidePrice1.text);
