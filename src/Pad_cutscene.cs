@@ -211,7 +211,7 @@ public class Pad_cutscene : PadBase
                 PlayerSkillUseController.Instance.skillbutton1.skillGo.SetActive(false);
                 PlayerSkillUseController.Instance.skillbutton0.skillGo.SetActive(false);
                 // Step 4 points at a temporary skill-use tip instead of a fixed button. The tip
-                // triggers skill 1500 when valid, then brings buttons 0 to 3 back.
+                // triggers skill 1500 when valid, then brings buttons 0 to 3 back and ends the step.
                 int tmp = LoadConfigManager.clientGeneralConfig.GetCurCarrAngerySkill(PlayerManager.characterInfo.carr);
                 string skillName = SystemManager.database.GetLanguagePark("skillName", tmp.ToString());
                 string skillIcon = LoadConfigManager.svrSkillConfig.GetSkillIconName(tmp);
@@ -222,6 +222,7 @@ public class Pad_cutscene : PadBase
                             PlayController.Instance.components.skillmgr.UseSpecificSkill(1500);
                         }
                         skillclicked[4] = true;
+                        SetThisGuildOver(CutsTutType.skill);
                         PlayerSkillUseController.Instance.skillbutton3.skillGo.SetActive(true);
                         PlayerSkillUseController.Instance.skillbutton2.skillGo.SetActive(true);
                         PlayerSkillUseController.Instance.skillbutton1.skillGo.SetActive(true);

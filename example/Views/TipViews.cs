@@ -20,7 +20,7 @@ static class TipViews
 		});
 		// The guide layer (Pad_cutscene): its words and guide figure stand in its guide part, each kill
 		// tip's sprite or text in its tip, the end picture in its part; the guide, its frame and arrow,
-		// the skill icons, the kill tips, the scene title, the end picture, the joystick icon and the
+		// the skill icons, the kill tips, the three books, the scene title, the end picture, the joystick icon and the
 		// forced exit start hidden (as ResetCutScenePad and OnDisable leave them), until a step shows its own.
 		PrefabRegistry.Register<Pad_cutscene>(c =>
 		{
@@ -32,7 +32,7 @@ static class TipViews
 			Program.Under(c.killPfObj, c.killPfname);
 			Program.Under(c.endtexture, c.endt);
 			foreach (GameObject part in new GameObject[] { c.guidgo, c.SelectFrame.gameObject, c.Arrow.gameObject, c.bigskillicon, c.smallskillicon, c.forcekilltipgo,
-				c.pfkilltipgo, c.mpskilltip, c.killPfObj, c.scenenametexture.gameObject, c.endtexture, c.joyStickIcon, c.exitBtn })
+				c.threeBooks, c.pfkilltipgo, c.mpskilltip, c.killPfObj, c.scenenametexture.gameObject, c.endtexture, c.joyStickIcon, c.exitBtn })
 				part.SetActive(false);
 		});
 		PrefabRegistry.Register<exit_control>(e => { e.toolbox.gameObject.SetActive(false); e.ToolBoxTips.gameObject.SetActive(false); });

@@ -360,7 +360,7 @@ public class ItemsTests
 
 	// The rage skill's tutorial (SkillMgr's first cast beside the bandit chief simulates a full rage
 	// bar): the guide's words and a skill-use tip with the class's rage skill's name; a tap
-	// runs its action once (the skill buttons come back) and the tip goes.
+	// runs its action once (the skill buttons come back), the tip goes and the step ends (the guide's words, frame and arrow go).
 	[Fact]
 	public void TheRageTutorialShowsTheRageSkillsTip()
 	{
@@ -378,6 +378,8 @@ public class ItemsTests
 
 		PlayScene.Click(tip.listener.gameObject);
 		Assert.True(PlayerSkillUseController.Instance.skillbutton1.skillGo.activeSelf);
+		Pad_cutscene c = GUIManager.CutscenePad;
+		Assert.False(c.guidgo.activeSelf || c.SelectFrame.gameObject.activeSelf || c.Arrow.gameObject.activeSelf);
 		Assert.False(tip.gameObject.activeSelf);
 		Assert.Null(tip.listener.onClick);
 	}
@@ -413,7 +415,7 @@ public class ItemsTests
 	}
 
 	// The rage tutorial's guide shows its words, frame and arrow, none of the other steps' parts
-	// (skill icons, kill tips, scene title, end picture, joystick icon, forced exit).
+	// (skill icons, three books, kill tips, scene title, end picture, joystick icon, forced exit).
 	[Fact]
 	public void TheRageTutorialShowsItsGuidesPartsOnly()
 	{
@@ -424,7 +426,7 @@ public class ItemsTests
 		PlayerManager.characterInfo.SimulateAngrySkillChange(true);
 		Pad_cutscene c = GUIManager.CutscenePad;
 		Assert.True(c.showwords.gameObject.activeInHierarchy && c.Arrow.gameObject.activeInHierarchy);
-		foreach (GameObject part in new GameObject[] { c.bigskillicon, c.smallskillicon, c.KillTipSrprite.gameObject, c.pfKillTipSrprite.gameObject, c.mpKillTipSrprite.gameObject,
+		foreach (GameObject part in new GameObject[] { c.bigskillicon, c.smallskillicon, c.threeBooks, c.KillTipSrprite.gameObject, c.pfKillTipSrprite.gameObject, c.mpKillTipSrprite.gameObject,
 			c.killPfname.gameObject, c.scenenametexture.gameObject, c.endt.gameObject, c.joyStickIcon, c.exitBtn })
 			Assert.False(part.activeInHierarchy, part.name);
 	}
