@@ -24,7 +24,7 @@ static class ScreenViews
 				part.SetActive(false);
 		});
 		// The festival window: its title bar (LeftUp/Title: the close button and, third, the header
-		// label) is its third child; the eight tab buttons with their red dots, the content panels and the award, exchange and wish buttons.
+		// label) is its third child; the eight tab buttons with their red dots (hidden until SetRedTable shows one), the content panels and the award, exchange and wish buttons.
 		PrefabRegistry.Register<Pad_CbAcitve>(p =>
 		{
 			Transform t = p.transform;
@@ -42,6 +42,8 @@ static class ScreenViews
 				c.parent = t;
 			p.LeftButton = Row<UISprite>(p.leftBtnGrid.gameObject, "tab", 8);
 			p.LeftButtonRed = System.Array.ConvertAll(p.LeftButton, b => Program.Child(b.gameObject, "red"));
+			foreach (GameObject red in p.LeftButtonRed)
+				red.SetActive(false);
 			// The seven content panels the tabs show (tabs 2 and 3 share the second), each holding its
 			// tab's parts (FestivalClick shows one); the cost ranking's list and backdrop in its rank panel.
 			p.Contents = System.Array.ConvertAll(Row<UIWidget>(p.gameObject, "content", 7), c => c.gameObject);

@@ -284,7 +284,7 @@ public class EventsTests
 	}
 
 	// The server's festivals show the main screen's festival icon; it opens the festival window
-	// with the tabs of today's festivals (the first chosen); tomorrow's tab stays hidden.
+	// with the tabs of today's festivals (the first chosen), no red dot set; tomorrow's tab stays hidden.
 	[Fact]
 	public void FestivalIconOpensTheWindowWithTodaysTabs()
 	{
@@ -299,6 +299,7 @@ public class EventsTests
 			Assert.True(fes.LeftButton[0].gameObject.activeSelf && fes.LeftButton[3].gameObject.activeSelf);
 			Assert.False(fes.LeftButton[1].gameObject.activeSelf);
 			Assert.True(fes.Contents[0].activeSelf);
+			Assert.DoesNotContain(fes.LeftButtonRed, red => red.activeSelf);
 		}
 	}
 
