@@ -97,11 +97,14 @@ static class TradeViews
 		shop.BagPrefabList.gameObject.AddComponent<UIGrid>();
 		shopItem cell = shop.ItemPrefab.AddComponent<shopItem>();
 		Program.Button(shop.ItemPrefab, new EventDelegate(cell, "OpenShopitem"));
-		// A recharge cell's first child is its selection toggle.
-		new GameObject("toggle").AddComponent<UIToggle>().transform.parent = shop.YBPrefab.transform;
+		// A recharge cell's first child is its selection toggle (one on in its list); the cell's tap is its toggle's too.
+		UIToggle select = new GameObject("toggle").AddComponent<UIToggle>();
+		select.transform.parent = shop.YBPrefab.transform;
+		select.group = 53;
 		Ybprefab yb = shop.YBPrefab.AddComponent<Ybprefab>();
 		new GameObject("Sprite").transform.parent = yb.RMB.transform.parent;
 		Program.Button(shop.YBPrefab, new EventDelegate(yb, "OnClickThis"));
+		Program.Button(shop.YBPrefab, new EventDelegate(select, "OnClick"));
 		// The VIP tab's claim and buy buttons.
 		shop.bottom.onClick.Add(new EventDelegate(shop, "GetVipProp"));
 		Program.Button(shop.bottom1, new EventDelegate(shop, "OnClickBuy"));

@@ -104,10 +104,10 @@ public class ShopTests
 		}
 	}
 
-	// Recharge and bundles: the offers read their prices in won; the chosen offer, and the bundle the
-	// tab selects once the server's list of bought bundles has come, go to the payment SDK, which
-	// answers unpaid; the game then grants nothing and shows nothing (the gems, the bag and the tip
-	// layer stay as they were).
+	// Recharge and bundles: the offers read their prices in won; the chosen offer (its cell the one
+	// highlighted, issue 70), and the bundle the tab selects once the server's list of bought bundles
+	// has come, go to the payment SDK, which answers unpaid; the game then grants nothing and shows
+	// nothing (the gems, the bag and the tip layer stay as they were).
 	[Fact]
 	public void AnUnpaidRechargeGrantsNothing()
 	{
@@ -136,6 +136,8 @@ public class ShopTests
 			{
 				System.Console.SetOut(console);
 			}
+			Assert.True(shop.PrefabList.Find("0/toggle").GetComponent<UIToggle>().value);
+			Assert.False(shop.PrefabList.Find("1/toggle").GetComponent<UIToggle>().value);
 			Assert.Contains("payment cancelled {\"u8UserId\"", sdk.ToString());
 			Assert.Contains("\"productId\":\"gold_60\"", sdk.ToString());
 			Assert.Contains("\"productId\":\"bag_starter\"", sdk.ToString());
