@@ -333,6 +333,32 @@ public class ShopTests
 		}
 	}
 
+	// Issue 70: the shop tab's consumables and gold-sell pages list their market rows (pages 4 and 5),
+	// priced in gems; a buy from each fills the bag and takes the item's price.
+	[Fact]
+	public void TheConsumablesAndGoldSellPagesSellTheirRows()
+	{
+		using (Online o = new Online("stocker", 1))
+		{
+			Configs(o);
+			OnlineShop shop = GUIManager.PadShop;
+			shop.ShowPad(true);
+			Online.Pump(() => false, 300);
+			string[] pages = { "consumables", "goldsell" };
+			uint[] items = { 10009, 10008 };
+			for (int i = 0; i < 2; i++)
+			{
+				PlayerLoop.OnClick(shop.toggleParent.transform.Find(pages[i]).gameObject);
+				shopItem cell = (i == 0 ? shop.consumables_panel : shop.goldsell_panel).GetComponentInChildren<shopItem>();
+				Assert.Equal(items[i], cell.item.bagItem.info.tpid);
+				PlayerLoop.OnClick(cell.gameObject);
+				PlayScene.Click(UIToolTipManager.Instance.ToolTipShop, "btn_buy");
+				Assert.True(Online.Pump(() => PlayerManager.bagPacks.GetItemCount((int)items[i]) == 1));
+			}
+			Assert.Equal(96, PlayerManager.characterInfo.yb);
+		}
+	}
+
 	// Issue 66: the shop's first open (on the VIP tab, as the main screen's VIP button opens it)
 	// shows that tab's parts only; the shop tab shows the hot page, its toggle on, the other pages
 	// hidden; the recharge tab its own list only.
