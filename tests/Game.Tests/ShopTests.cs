@@ -104,10 +104,10 @@ public class ShopTests
 		}
 	}
 
-	// Recharge and bundles: the offers read their prices in won; the chosen offer, and the bundle the
-	// tab selects once the server's list of bought bundles has come, go to the payment SDK, which
-	// answers unpaid; the game then grants nothing and shows nothing (the gems, the bag and the tip
-	// layer stay as they were).
+	// Recharge and bundles: the offers read their prices in won; the chosen offer (its cell the one
+	// highlighted, issue 70), and the bundle the tab selects once the server's list of bought bundles
+	// has come, go to the payment SDK, which answers unpaid; the game then grants nothing and shows
+	// nothing (the gems, the bag and the tip layer stay as they were).
 	[Fact]
 	public void AnUnpaidRechargeGrantsNothing()
 	{
@@ -136,6 +136,8 @@ public class ShopTests
 			{
 				System.Console.SetOut(console);
 			}
+			Assert.True(shop.PrefabList.Find("0/toggle").GetComponent<UIToggle>().value);
+			Assert.False(shop.PrefabList.Find("1/toggle").GetComponent<UIToggle>().value);
 			Assert.Contains("payment cancelled {\"u8UserId\"", sdk.ToString());
 			Assert.Contains("\"productId\":\"gold_60\"", sdk.ToString());
 			Assert.Contains("\"productId\":\"bag_starter\"", sdk.ToString());
@@ -328,6 +330,32 @@ public class ShopTests
 			Online.Pump(() => tips.ToolPopTip.labMsg.text == refused);
 			Assert.Equal(refused, tips.ToolPopTip.labMsg.text);
 			Assert.Equal(100, PlayerManager.characterInfo.yb);
+		}
+	}
+
+	// Issue 70: the shop tab's consumables and gold-sell pages list their market rows (pages 4 and 5),
+	// priced in gems; a buy from each fills the bag and takes the item's price.
+	[Fact]
+	public void TheConsumablesAndGoldSellPagesSellTheirRows()
+	{
+		using (Online o = new Online("stocker", 1))
+		{
+			Configs(o);
+			OnlineShop shop = GUIManager.PadShop;
+			shop.ShowPad(true);
+			Online.Pump(() => false, 300);
+			string[] pages = { "consumables", "goldsell" };
+			uint[] items = { 10009, 10008 };
+			for (int i = 0; i < 2; i++)
+			{
+				PlayerLoop.OnClick(shop.toggleParent.transform.Find(pages[i]).gameObject);
+				shopItem cell = (i == 0 ? shop.consumables_panel : shop.goldsell_panel).GetComponentInChildren<shopItem>();
+				Assert.Equal(items[i], cell.item.bagItem.info.tpid);
+				PlayerLoop.OnClick(cell.gameObject);
+				PlayScene.Click(UIToolTipManager.Instance.ToolTipShop, "btn_buy");
+				Assert.True(Online.Pump(() => PlayerManager.bagPacks.GetItemCount((int)items[i]) == 1));
+			}
+			Assert.Equal(96, PlayerManager.characterInfo.yb);
 		}
 	}
 
