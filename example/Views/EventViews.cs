@@ -17,6 +17,9 @@ static class EventViews
 			Program.Button(Program.Child(p.gameObject, "btn_sure"), new EventDelegate(p, "OnSure"));
 			Program.Button(Program.Child(p.gameObject, "btn_exit"), new EventDelegate(p, "OnExit"));
 			p.alert.SetActive(false);
+			// The statues and their animations show only by the open animation's events (Playlight, fly).
+			foreach (GameObject statue in new GameObject[] { p.statue1, p.statue2, p.statue1_ani.gameObject, p.statue2_ani.gameObject })
+				statue.SetActive(false);
 		});
 		PrefabRegistry.Register<CopyGuidePanel>(p =>
 		{

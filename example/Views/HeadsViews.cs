@@ -16,6 +16,9 @@ static class HeadsViews
 			Widgets<UILabel>(h.cloneBodyName, "name");
 			Widgets<UILabel>(h.cloneBodyDelyvery, "name");
 			Widgets<UILabel>(h.cloneEffName, "name");
+			// The bodies are templates: each clone is shown or hidden by its own label's code.
+			foreach (GameObject body in new GameObject[] { h.cloneBody, h.cloneBodyName, h.cloneBodyDelyvery, h.cloneEffName })
+				body.SetActive(false);
 			// The monster speech bubble is not in the prefab: its first line clones it from cloneEffName.
 			Object.Destroy(h.monsterSpeak.gameObject);
 			h.monsterSpeak = null;

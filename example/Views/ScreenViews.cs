@@ -45,7 +45,9 @@ static class ScreenViews
 			// The seven content panels the tabs show (tabs 2 and 3 share the second), each holding its
 			// tab's parts (FestivalClick shows one); the cost ranking's list and backdrop in its rank panel.
 			p.Contents = System.Array.ConvertAll(Row<UIWidget>(p.gameObject, "content", 7), c => c.gameObject);
-			p.Content1_GetBtn = Row<UIButton>(p.Contents[0], "content1_get", 10);
+			// Tab 1's rows in its list, hidden, each holding its claim button (child 1): InitContent1 shows a row a login day.
+			p.Content1_Obj = System.Array.ConvertAll(Row<UIWidget>(p.Content1Parent.gameObject, "row", 10), r => r.gameObject);
+			p.Content1_GetBtn = System.Array.ConvertAll(p.Content1_Obj, r => { r.SetActive(false); Program.Child(r, "title").AddComponent<UILabel>(); return Program.Child(r, "GetBtn").AddComponent<UIButton>(); });
 			p.Content5_GetBtn = Row<UIButton>(p.Contents[3], "content5_get", 7);
 			p.Content7_GetBtn = System.Array.ConvertAll(Row<UIButton>(p.Contents[5], "content7_get", 8), b => b.gameObject);
 			Program.Under(p.Contents[0], p.Content1_TimeLabel, p.Content1_Texture, p.Content1_ScrollView, p.Content1Parent);

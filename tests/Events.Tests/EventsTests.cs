@@ -702,7 +702,8 @@ public class EventsTests
 	}
 
 	// Issue 66: the festival window's tabs show their own panel's parts only: the first tab its
-	// time and claim buttons, not the boss tab's button; the boss tab its button, not the first's.
+	// time (its claim buttons in their rows, none with no login day's row), not the boss tab's button;
+	// the boss tab its button, not the first's.
 	[Fact]
 	public void EachFestivalTabShowsItsOwnPartsOnly()
 	{
@@ -713,7 +714,7 @@ public class EventsTests
 			Assert.True(Online.Pump(() => icon.activeSelf));
 			UICamera.Tap(icon);
 			Pad_CbAcitve fes = GUIManager.CbPanel;
-			Assert.True(fes.Content1_TimeLabel.gameObject.activeInHierarchy && fes.Content1_GetBtn[0].gameObject.activeInHierarchy);
+			Assert.True(fes.Content1_TimeLabel.gameObject.activeInHierarchy && !fes.Content1_GetBtn[0].gameObject.activeInHierarchy);
 			Assert.False(fes.Content4_Button.activeInHierarchy || fes.Content8_btn.activeInHierarchy);
 			UICamera.Tap(fes.LeftButton[3].gameObject);
 			Assert.True(fes.Content4_Button.activeInHierarchy);
