@@ -24,6 +24,8 @@ static class TipViews
 		// forced exit start hidden (as ResetCutScenePad and OnDisable leave them), until a step shows its own.
 		PrefabRegistry.Register<Pad_cutscene>(c =>
 		{
+			// The level's countdown (StartClock, EndClock) holds its two times.
+			Program.Under(c.clock, c.timeRemain, c.timeRemain2);
 			Program.Under(c.guidgo, c.showwords, c.guiderParent.transform);
 			Program.Under(c.guiderParent, c.guidSprite);
 			Program.Under(c.forcekilltipgo, c.KillTipSrprite);

@@ -23,7 +23,7 @@ static class TitleViews
 			p.takeOffBtn.SetActive(false);
 			p.titlePage.SetActive(false);
 		});
-		// The pet screen's upgrade, claim and buy (the bound-gem shop's page) buttons.
+		// The pet screen's upgrade, claim and buy (the bound-gem shop's page) buttons, its models' arrows.
 		PrefabRegistry.Register<XunshouScript>(p =>
 		{
 			Program.Button(Program.Child(p.gameObject, "btn_buy"), new EventDelegate(p, "BuyItem"));
@@ -32,6 +32,10 @@ static class TitleViews
 			// The star effect (its animation in it) shows for a second on the star a step lights.
 			Program.Under(p.StarEffectTrs.gameObject, p.StarEffect);
 			p.StarEffectTrs.gameObject.SetActive(false);
+			// The next grade's model stands in place of the current one only after the right arrow, the left one brings it back.
+			p.Modelpos2.gameObject.SetActive(false);
+			Program.Button(Program.Child(p.gameObject, "btn_modelright"), new EventDelegate(p, "OnclickModelRight"));
+			Program.Button(Program.Child(p.gameObject, "btn_modelleft"), new EventDelegate(p, "OnclickModelleft"));
 		});
 		// The tower page's outfit button opens the outfit screen; its close button.
 		PrefabRegistry.Register<Pad_CopyMap>(p => Program.Button(Program.Child(p._NineContent.gameObject, "btn_cloak"), new EventDelegate(p._NineContent, "OpenCloak")));

@@ -634,7 +634,7 @@ public class EventsTests
 		}
 	}
 
-	// A character of no camp is offered the picker; confirming with no side chosen shows the alert, a
+	// A character of no camp is offered the picker (its statues wait for its open animation); confirming with no side chosen shows the alert, a
 	// side chosen and confirmed becomes the character's camp, named on the main screen, and closes the picker.
 	[Fact]
 	public void CampPickerSetsTheCamp()
@@ -645,6 +645,7 @@ public class EventsTests
 			Pad_ChoseCamp pick = GUIManager.ChoseCampPanel;
 			UICamera.Tap(GUIManager.MainGUIPanel.transform.Find("btn_camp").gameObject);
 			Assert.True(pick.IsShow());
+			Assert.False(pick.statue1.activeInHierarchy || pick.statue2_ani.gameObject.activeInHierarchy);
 			UICamera.Tap(pick.transform.Find("btn_sure").gameObject);
 			Assert.True(pick.alert.activeSelf);
 

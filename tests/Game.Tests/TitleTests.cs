@@ -109,7 +109,8 @@ public class TitleTests
 		}
 	}
 
-	// The pet screen opens without its star effect: it shows only when a step lights a star.
+	// The pet screen opens without its star effect (it shows only when a step lights a star) and on
+	// the current grade's model alone: the right arrow shows the next grade's instead, the left one it back.
 	[Fact]
 	public void ThePetScreensStarEffectWaitsForAStep()
 	{
@@ -119,6 +120,11 @@ public class TitleTests
 			XunshouScript pet = GUIManager.padXunshou;
 			pet.ShowPad(true);
 			Assert.False(pet.StarEffectTrs.gameObject.activeInHierarchy || pet.StarEffect.gameObject.activeInHierarchy);
+			Assert.True(pet.Modelpos.gameObject.activeInHierarchy && !pet.Modelpos2.gameObject.activeInHierarchy);
+			UICamera.Tap(pet.transform.Find("btn_modelright").gameObject);
+			Assert.True(pet.Modelpos2.gameObject.activeInHierarchy && !pet.Modelpos.gameObject.activeInHierarchy);
+			UICamera.Tap(pet.transform.Find("btn_modelleft").gameObject);
+			Assert.True(pet.Modelpos.gameObject.activeInHierarchy && !pet.Modelpos2.gameObject.activeInHierarchy);
 		}
 	}
 }
