@@ -635,7 +635,7 @@ public class EventsTests
 		}
 	}
 
-	// A character of no camp is offered the picker; confirming with no side chosen shows the alert, a
+	// A character of no camp is offered the picker (its statues wait for its open animation); confirming with no side chosen shows the alert, a
 	// side chosen and confirmed becomes the character's camp, named on the main screen, and closes the picker.
 	[Fact]
 	public void CampPickerSetsTheCamp()
@@ -646,6 +646,7 @@ public class EventsTests
 			Pad_ChoseCamp pick = GUIManager.ChoseCampPanel;
 			UICamera.Tap(GUIManager.MainGUIPanel.transform.Find("btn_camp").gameObject);
 			Assert.True(pick.IsShow());
+			Assert.False(pick.statue1.activeInHierarchy || pick.statue2_ani.gameObject.activeInHierarchy);
 			UICamera.Tap(pick.transform.Find("btn_sure").gameObject);
 			Assert.True(pick.alert.activeSelf);
 
@@ -703,7 +704,8 @@ public class EventsTests
 	}
 
 	// Issue 66: the festival window's tabs show their own panel's parts only: the first tab its
-	// time and claim buttons, not the boss tab's button; the boss tab its button, not the first's.
+	// time (its claim buttons in their rows, none with no login day's row), not the boss tab's button;
+	// the boss tab its button, not the first's.
 	[Fact]
 	public void EachFestivalTabShowsItsOwnPartsOnly()
 	{
@@ -714,7 +716,7 @@ public class EventsTests
 			Assert.True(Online.Pump(() => icon.activeSelf));
 			UICamera.Tap(icon);
 			Pad_CbAcitve fes = GUIManager.CbPanel;
-			Assert.True(fes.Content1_TimeLabel.gameObject.activeInHierarchy && fes.Content1_GetBtn[0].gameObject.activeInHierarchy);
+			Assert.True(fes.Content1_TimeLabel.gameObject.activeInHierarchy && !fes.Content1_GetBtn[0].gameObject.activeInHierarchy);
 			Assert.False(fes.Content4_Button.activeInHierarchy || fes.Content8_btn.activeInHierarchy);
 			UICamera.Tap(fes.LeftButton[3].gameObject);
 			Assert.True(fes.Content4_Button.activeInHierarchy);
