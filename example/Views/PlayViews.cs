@@ -16,7 +16,12 @@ static class PlayViews
 		PrefabRegistry.Register<Pad_MainGUI>(Main);
 		PrefabRegistry.Register<pad_npc>(p =>
 		{
-			UIEventListener.Get(p.btn_next).onClick = go => p.OnClickOk();
+			// The OK (next/accept/hand-in) holds its label and the auto-press countdown; the skip
+			// button shows only for a cutscene line (ShowCutSceneDialog binds it to OnSkip).
+			UIEventListener.Get(p.btn_getaward).onClick = go => p.OnClickOk();
+			p.btn_ok_text.transform.parent = p.btn_getaward.transform;
+			p.labelTime.transform.parent = p.btn_getaward.transform;
+			p.btn_next.SetActive(false);
 			// The reward slots sit in the reward row, hidden with it.
 			p.itemCont.parent = p.awardItem.transform;
 			// The slot template is a prefab, not shown (Awake makes the slots from the common one).

@@ -501,7 +501,7 @@ public class EventsTests
 			GUIManager.ActivityHallPanel.ShowPad(true, 2);
 			UICamera.Tap(GUIManager.ActivityHallPanel._School.transform.Find("btn_goto").gameObject);
 			Assert.Equal("던전: 길드전 (오늘 남은 횟수 2회)", GUIManager.NpcPanel.desc.text);
-			UICamera.Tap(GUIManager.NpcPanel.btn_next);
+			UICamera.Tap(GUIManager.NpcPanel.btn_getaward);
 			ClanWarGuide guide = GUIManager.CopyGuidePanel._clanWarGuide;
 			Assert.True(Online.Pump(() => guide.gameObject.activeInHierarchy && guide.bloodLabel.text == "100%"));
 			Assert.True(Online.Pump(() => guide.timeLabel.text.StartsWith("00:01:")));
@@ -528,7 +528,7 @@ public class EventsTests
 				UICamera.Tap((ltpid == 501 ? hall._Influence : hall._Single).transform.Find("btn_goto").gameObject);
 				Assert.True(GUIManager.NpcPanel.IsShow());
 				Assert.Equal("던전: " + SystemManager.database.GetLanguagePark("levelName", ltpid.ToString()) + " (오늘 남은 횟수 2회)", GUIManager.NpcPanel.desc.text);
-				UICamera.Tap(GUIManager.NpcPanel.btn_next);
+				UICamera.Tap(GUIManager.NpcPanel.btn_getaward);
 				Assert.True(Online.Pump(() => GameDataManager.levelData.in_level && GameDataManager.levelData.get_curr_lvl_info().ltpid == ltpid));
 				GameDataManager.levelData.OutLevel();
 				Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
@@ -550,7 +550,7 @@ public class EventsTests
 			PlayController player = new GameObject("Player").AddComponent<PlayController>();
 			player.components.aiMgr = player.gameObject.AddComponent<AImgr>();
 			new GameObject("npcs").AddComponent<NpcManager>().OpenDialog(7201);
-			UICamera.Tap(GUIManager.NpcPanel.btn_next);
+			UICamera.Tap(GUIManager.NpcPanel.btn_getaward);
 			Assert.True(Online.Pump(() => UIToolTipManager.Instance.ToolPopTip.labMsg.text == "길드에 가입되어 있지 않습니다"));
 			Online.Pump(() => false, 300);
 			Assert.False(GameDataManager.levelData.in_level);
@@ -600,7 +600,7 @@ public class EventsTests
 				Assert.Equal("던전: " + SystemManager.database.GetLanguagePark("levelName", r[4]) + " (오늘 남은 횟수 2회)", GUIManager.NpcPanel.desc.text);
 				if (r[5] != "진행중")
 				{
-					UICamera.Tap(GUIManager.NpcPanel.btn_next);
+					UICamera.Tap(GUIManager.NpcPanel.btn_getaward);
 					Assert.True(Online.Pump(() => clock(tips.ToolPopTip.labMsg.text == "지금은 입장 시간이 아닙니다")));
 					tips.ToolPopTip.labMsg.text = "";
 				}

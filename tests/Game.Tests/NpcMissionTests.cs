@@ -20,7 +20,7 @@ public class NpcMissionTests
 		Assert.Equal("Elder", GUIManager.NpcPanel.npcName.text);
 		Assert.Equal("마을 동쪽 숲의 늑대 세 마리를 처치해 주게.", GUIManager.NpcPanel.desc.text);
 		for (int i = 0; i < 3; i++)
-			PlayScene.Click(GUIManager.NpcPanel.btn_next);
+			PlayScene.Click(GUIManager.NpcPanel.btn_getaward);
 		c2s_accept_mis acc = Assert.IsType<c2s_accept_mis>(PlayScene.Last<c2s_accept_mis>());
 		Assert.Equal(1u, acc.misid);
 
@@ -31,6 +31,26 @@ public class NpcMissionTests
 		Assert.Equal("0/3", main.missiondesc.text);
 		PlayScene.Receive(new s2c_mis_change { misid = 1, cnt = 2 });
 		Assert.Equal("2/3", main.missiondesc.text);
+	}
+
+	// A cutscene line shows its skip button in the OK's place; the skip ends the line, and the dialog
+	// opened after it accepts with its OK again.
+	[Fact]
+	public void AfterACutsceneLineTheDialogsOkStillAccepts()
+	{
+		PlayScene.Build();
+		PlayScene.Connect();
+		pad_npc dialog = GUIManager.NpcPanel;
+		bool ended = false;
+		dialog.ShowCutSceneDialog("line", "Elder", 5f, () => ended = true, true, 0, true, true);
+		Assert.False(dialog.btn_getaward.activeSelf);
+		PlayScene.Click(dialog.btn_next);
+		Assert.True(ended);
+		Assert.False(dialog.btn_next.activeSelf);
+		new UnityEngine.GameObject("npcs").AddComponent<NpcManager>().OpenDialog(1001);
+		for (int i = 0; i < 3; i++)
+			PlayScene.Click(dialog.btn_getaward);
+		Assert.Equal(1u, PlayScene.Last<c2s_accept_mis>().misid);
 	}
 
 	// Leaving the map (the map change's clear) takes its NPCs' head labels with them.
