@@ -241,6 +241,8 @@ public static class Program
 		HeadTextEffectManager headTexts = Child(uiCamera, "HeadTextEffectManager").AddComponent<HeadTextEffectManager>();
 		headTexts.HudTextPrefab.AddComponent<HeadTextDisplay>();
 		headTexts.HudTextPrefab.SetActive(false);
+		// The combo count shows with a count only (ShowCombo's ComboHudText.ShowAttackCombo).
+		headTexts.comboHud.comboLabel.gameObject.SetActive(false);
 		// The camera wakes before the player manager, which takes Camera.main when it wakes.
 		GameObject camera = Root("Main Camera");
 		camera.tag = "MainCamera";

@@ -90,8 +90,8 @@ static class PlayViews
 		Program.Child(m.bossHead, "hp").AddComponent<UISprite>();
 		Program.Child(m.bossHead, "hpNum").AddComponent<UILabel>();
 		// Shown on their branch only: the other player's head, the boss bar (a boss's fight), the exp bar's
-		// thumb (while it moves) and the templates the rows are cloned from.
-		foreach (GameObject part in new GameObject[] { m.otherPlayerHead, m.bossHead, m.Thumb, m.template_chat.gameObject, m.template_main_team, m.template_buff.gameObject })
+		// thumb (while it moves), the chat feed (a line) and the templates the rows are cloned from.
+		foreach (GameObject part in new GameObject[] { m.otherPlayerHead, m.bossHead, m.Thumb, m.talkList, m.template_chat.gameObject, m.template_main_team, m.template_buff.gameObject })
 			part.SetActive(false);
 		// The task tracker: the main task's row (first child of the task list), the branch rows'
 		// template (a row with its clickable desc) and their scrolled grid.

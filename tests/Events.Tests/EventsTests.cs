@@ -705,7 +705,7 @@ public class EventsTests
 
 	// Issue 66: the festival window's tabs show their own panel's parts only: the first tab its
 	// time (its claim buttons in their rows, none with no login day's row), not the boss tab's button;
-	// the boss tab its button, not the first's.
+	// the boss tab its button, not the first's; tab 5 (festival 5 open) its time, its claim buttons in their rows (none with no card).
 	[Fact]
 	public void EachFestivalTabShowsItsOwnPartsOnly()
 	{
@@ -714,6 +714,7 @@ public class EventsTests
 			Configs();
 			GameObject icon = GUIManager.MainGUIPanel.FirstIcons[0];
 			Assert.True(Online.Pump(() => icon.activeSelf));
+			GUIManager.CbPanel.FesOpenStatus[4] = 1;
 			UICamera.Tap(icon);
 			Pad_CbAcitve fes = GUIManager.CbPanel;
 			Assert.True(fes.Content1_TimeLabel.gameObject.activeInHierarchy && !fes.Content1_GetBtn[0].gameObject.activeInHierarchy);
@@ -721,6 +722,8 @@ public class EventsTests
 			UICamera.Tap(fes.LeftButton[3].gameObject);
 			Assert.True(fes.Content4_Button.activeInHierarchy);
 			Assert.False(fes.Content1_TimeLabel.gameObject.activeInHierarchy || fes.Content1_GetBtn[0].gameObject.activeInHierarchy);
+			UICamera.Tap(fes.LeftButton[4].gameObject);
+			Assert.True(fes.Content5_TimeLabel.gameObject.activeInHierarchy && !fes.Content5_GetBtn[0].gameObject.activeInHierarchy);
 		}
 	}
 }

@@ -16,7 +16,7 @@ public class StartTests
 	// notice), log in (a refusal's tip gone once the right password is taken), create a character (one
 	// made and deleted: the creator that opens shows no name of it; the archer tapped for the next one is
 	// what it is made; of two more, the selected first one deleted leaves no slot text of it) and enter
-	// the map with the one left; the main screen then shows it. Then a character made and entered after
+	// the map with the one left; the main screen then shows it (its chat feed hidden till a line). Then a character made and entered after
 	// that one stands first, selected, in the list of the next login.
 	[Fact]
 	public void FirstRunEndsOnTheMainScreenWithTheCreatedCharacter()
@@ -42,7 +42,7 @@ public class StartTests
 		Assert.DoesNotContain("Archer", run.Substring(run.LastIndexOf("> click btn_sure")));
 		Assert.Equal("Hero", PlayerManager.characterInfo.name);
 		Pad_MainGUI main = GUIManager.MainGUIPanel;
-		Assert.True(main.gameObject.activeInHierarchy);
+		Assert.True(main.gameObject.activeInHierarchy && !main.talkList.activeSelf);
 		Assert.Equal("1", main.Lable_FramLevel.text);
 		Assert.StartsWith("1레벨", main.Lable_Name.text);
 

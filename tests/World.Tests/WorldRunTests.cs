@@ -10,7 +10,7 @@ public class WorldRunTests
 	// example/world-run.txt, headless: after entering the map the joystick walks the player over
 	// the map's walkable cells and each step reaches the server stand-in as a c2s_move; the skill
 	// casts reach it too, its hp changes reach the player's bars, and the player's head label
-	// shows; the player falls and respawns in place. The head texts' template stays hidden (issue 70).
+	// shows; the player falls and respawns in place. The head texts' template and the combo count (no combo) stay hidden (issue 70).
 	[Fact]
 	public void JoystickWalksThePlayerSkillsCastAndHpChangesShow()
 	{
@@ -42,7 +42,7 @@ public class WorldRunTests
 		Assert.Contains("[server] Walker casts skill 100", server.ToString());
 		Assert.Single(Regex.Matches(server.ToString(), "Walker casts skill 101"));
 		Assert.Contains("/hudText/text  text=\"-5\"", shown);
-		Assert.False(HeadTextEffectManager.Instance.HudTextPrefab.activeSelf);
+		Assert.False(HeadTextEffectManager.Instance.HudTextPrefab.activeSelf || HeadTextEffectManager.Instance.comboHud.comboLabel.gameObject.activeSelf);
 		Assert.Matches("skillbutton1/cdLabel  text=\"0\\.[1-9]\"", shown);
 		// The map reopened after the walk shows where the player stands.
 		Assert.Equal("(" + pos.x.ToString("F1") + "," + pos.z.ToString("F1") + ")", GUIManager.MapPanel._mapPos.text);
