@@ -19,8 +19,7 @@ static class PlayViews
 			// The OK (next/accept/hand-in) holds its label and the auto-press countdown; the skip
 			// button shows only for a cutscene line (ShowCutSceneDialog binds it to OnSkip).
 			UIEventListener.Get(p.btn_getaward).onClick = go => p.OnClickOk();
-			p.btn_ok_text.transform.parent = p.btn_getaward.transform;
-			p.labelTime.transform.parent = p.btn_getaward.transform;
+			Program.Under(p.btn_getaward, p.btn_ok_text, p.labelTime);
 			p.btn_next.SetActive(false);
 			// The reward slots sit in the reward row, hidden with it.
 			p.itemCont.parent = p.awardItem.transform;

@@ -49,12 +49,15 @@ static class ScreenViews
 			p.Contents = System.Array.ConvertAll(Row<UIWidget>(p.gameObject, "content", 7), c => c.gameObject);
 			// Tab 1's rows in its list, hidden, each holding its claim button (child 1): InitContent1 shows a row a login day.
 			p.Content1_Obj = System.Array.ConvertAll(Row<UIWidget>(p.Content1Parent.gameObject, "row", 10), r => r.gameObject);
-			p.Content1_GetBtn = System.Array.ConvertAll(p.Content1_Obj, r => { r.SetActive(false); Program.Child(r, "title").AddComponent<UILabel>(); return Program.Child(r, "GetBtn").AddComponent<UIButton>(); });
+			p.Content1_GetBtn = System.Array.ConvertAll(p.Content1_Obj, r => { Program.Child(r, "title").AddComponent<UILabel>(); return Program.Child(r, "GetBtn").AddComponent<UIButton>(); });
 			// Tab 5's rows likewise (InitContent5 shows a row a card): title (its mark under it), claim button (its label) and reward slots.
 			p.Content5_Obj = System.Array.ConvertAll(Row<UIWidget>(p.Content5Parent.gameObject, "row", 7), r => r.gameObject);
-			p.Content5_Title = System.Array.ConvertAll(p.Content5_Obj, r => { r.SetActive(false); UILabel t = Program.Child(r, "title").AddComponent<UILabel>(); Program.Child(t.gameObject, "mark"); return t; });
+			p.Content5_Title = System.Array.ConvertAll(p.Content5_Obj, r => { UILabel t = Program.Child(r, "title").AddComponent<UILabel>(); Program.Child(t.gameObject, "mark"); return t; });
 			p.Content5_GetBtn = System.Array.ConvertAll(p.Content5_Obj, r => { UIButton b = Program.Child(r, "GetBtn").AddComponent<UIButton>(); Program.Child(r, "Item"); return b; });
 			p.Content5_GetBtnLabel = System.Array.ConvertAll(p.Content5_GetBtn, b => Program.Child(b.gameObject, "label").AddComponent<UILabel>());
+			foreach (GameObject[] rows in new[] { p.Content1_Obj, p.Content5_Obj })
+				foreach (GameObject row in rows)
+					row.SetActive(false);
 			p.Content7_GetBtn = System.Array.ConvertAll(Row<UIButton>(p.Contents[5], "content7_get", 8), b => b.gameObject);
 			Program.Under(p.Contents[0], p.Content1_TimeLabel, p.Content1_Texture, p.Content1_ScrollView, p.Content1Parent);
 			Program.Under(p.Contents[1], p.Content2Parent, p.Content2_Texture, p.Content2_MyRank, p.Content2LeftTitle.transform, p.Content2LRightTitle.transform,
