@@ -625,6 +625,7 @@ public class TeamTests
 			GameDataManager.teamData.create_teamToLtpid(101, 1, 1);
 			Assert.True(Online.Pump(() => GameDataManager.teamData.selfHasTeam));
 			GameDataManager.teamData.msg_set_dir_join(false);
+			Online.Pump(() => false, 200);
 			on.PeerSend(0, new c2s_join_team { tid = GameDataManager.teamData.team_id });
 			Assert.True(Online.Pump(() => page.reqs.Count == 1));
 			GameDataManager.teamData.cofirm_join_team_req(page.reqs[0].cid, true);

@@ -308,6 +308,7 @@ public class MapChangeTests
 			NetworkManager.ClientHandle.Send(new c2s_change_line { idx = 1 });
 			Assert.True(Online.Pump(() => maps.Count >= 2));
 			Assert.Equal(new[] { 2u, 1u, 200u, 200u }, new[] { maps[1].mapid, maps[1].gpid, maps[1].x, maps[1].y });
+			Online.Pump(() => false, 200);
 			NetworkManager.ClientHandle.Send(new c2s_move { frm_x = 250, frm_y = 200, to_x = 300, to_y = 200, start_tm = (uint)NetSocket.Connection.cur_server_ms_tm });
 			NetworkManager.ClientHandle.Send(new c2s_change_line { idx = 0 });
 			Assert.True(Online.Pump(() => maps.Count == 3));
