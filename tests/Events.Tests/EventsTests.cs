@@ -620,7 +620,9 @@ public class EventsTests
 			Configs();
 			UIToolTipManager tips = UIToolTipManager.Instance;
 			// At noon (KST) only the daily events run; from 20:00 to 21:30 a war's icon opens its own tab.
-			long noon = new System.DateTimeOffset(2026, 12, 15, 12, 0, 0, System.TimeSpan.FromHours(9)).ToUnixTimeMilliseconds();
+			// Tomorrow's: the entry read the day's events before Configs, and only another day reads them again.
+			System.TimeSpan kst = System.TimeSpan.FromHours(9);
+			long noon = new System.DateTimeOffset(System.DateTimeOffset.UtcNow.ToOffset(kst).Date.AddDays(1).AddHours(12), kst).ToUnixTimeMilliseconds();
 			System.Func<bool, bool> clock = done => { NetSocket.Connection.server_tm_diff_s = noon - NetSocket.Connection.local_tm; return done; };
 			clock(true);
 			tips.GetTodayActivityData();

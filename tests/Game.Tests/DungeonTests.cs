@@ -19,6 +19,8 @@ public class DungeonTests
 	{
 		using (Online o = new Online("delver", 20))
 		{
+			if (MapManager.Instance == null)
+				new GameObject("MapManager").AddComponent<MapManager>();
 			LevelData lvl = GameDataManager.levelData;
 			lvl.enter_scritp(101, 0, 1, false, 0, false, 0);
 			Online.Pump(() => lvl.in_level);

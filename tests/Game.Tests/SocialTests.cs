@@ -448,6 +448,7 @@ public class SocialTests
 	{
 		using (Online on = new Online("sam", 50))
 		{
+			ShopTests.Configs(on);
 			Wed(on, "tia", new List<Iclient_requst>());
 			ToMarry tm = GUIManager.MarryPanel.ToMarryPage.GetComponent<ToMarry>();
 			Assert.Equal("0/50", tm.MarryProValue.text);
