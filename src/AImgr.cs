@@ -47,9 +47,11 @@ public class AImgr : MonoBehaviour
 	// Set by a map change: the route goes on at the next Update, once the player stands at the landing.
 	private bool _routeResume;
 
+	/// <summary>Joins the player's object at its entry, which counts as its last action.</summary>
 	public void SetInst(BaseController bc)
 	{
 		inst = bc;
+		idle();
 	}
 
 	/// <summary>

@@ -82,6 +82,7 @@ public class PlayController : MovCharacterController
         {
             return;
         }
+        idelTime = Time.realtimeSinceStartup;
         //停止AI
         if (components.aiMgr.running)
         {

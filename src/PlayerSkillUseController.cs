@@ -73,6 +73,7 @@ public class PlayerSkillUseController : MonoBehaviour
 		{
 			return;
 		}
+		PlayController.Instance.idelTime = Time.realtimeSinceStartup;
 		PlayController.Instance.components.skillmgr.UseSkill(sbc.skillId);
 	}
 

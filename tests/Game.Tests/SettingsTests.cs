@@ -218,6 +218,31 @@ public class SettingsTests
 		PlayController.Instance.components.aiMgr.stop();
 	}
 
+	// The entry, a push of the joystick and a tap on the skill bar are the player's last action:
+	// the idle auto-hunt does not set off after them (issue 73).
+	[Fact]
+	public void TheEntryAPushOrATapKeepsTheIdleAutoHuntBack()
+	{
+		PlayScene.Build();
+		MapManager.Instance.currentId = 2;
+		PlayController player = WorldMapTests.SpawnedPlayer();
+		player.components.skillmgr = new SkillMgr(player);
+		if (PlayerSkillUseController.Instance == null)
+			GUIManager.Instance.controlmanager.gameObject.AddComponent<PlayerSkillUseController>();
+		SkillBtnContainer attack = PlayerSkillUseController.Instance.skillbutton0;
+		attack.skillId = 100;
+		attack.locked = false;
+		System.Action[] acts = { () => player.components.aiMgr.SetInst(player), () => player.Joystick.onMove.Invoke(Vector2.right),
+			() => PlayScene.Click(attack.skillbtn.gameObject) };
+		foreach (System.Action act in acts)
+		{
+			AImgr ai = IdleHunter(1);
+			act();
+			new AIStateDefault(GameDataManager.systemData._defaultData).process();
+			Assert.False(ai.running);
+		}
+	}
+
 	// The change role stops the AI before it empties the data and configs: nothing of it runs after
 	// (the idle auto-hunt would set off again).
 	[Fact]
