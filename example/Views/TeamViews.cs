@@ -41,11 +41,14 @@ static class TeamViews
 			t.enterCopyBtnGray.SetActive(false);
 			Program.Button(Program.Child(t.gameObject, "btn_findteam"), new EventDelegate(t, "OnClickFindTeam"));
 		});
-		// The tip layer's join requests page (applyBtn's): its close; the "find a team" list's close hides the tips.
+		// The tip layer's join requests page (applyBtn's): its close, its row template's team size and goal hidden (a request's
+		// row shows the asker only: applyItem.SetData); the "find a team" list's close hides the tips.
 		PrefabRegistry.Register<UIToolTipManager>(t =>
 		{
 			UIToolApplyPanel page = t.ToolApplyPanelTip;
 			Program.Button(Program.Child(page.gameObject, "btn_close"), new EventDelegate(() => page.Show(false)));
+			page.rowTemplate.teamNum.gameObject.SetActive(false);
+			page.rowTemplate.teamMuBiao.gameObject.SetActive(false);
 			Program.Button(Program.Child(t.ToolTeamPanelTip.gameObject, "btn_close"), new EventDelegate(t, "SetToolTipsHide"));
 		});
 	}

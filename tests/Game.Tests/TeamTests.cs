@@ -558,6 +558,7 @@ public class TeamTests
 			Assert.Equal(2, rows.Length);
 			applyItem ben = System.Array.Find(rows, r => r.teamName.text == "ben");
 			Assert.Equal("20级", ben.lableLevel.text);
+			Assert.False(ben.teamNum.gameObject.activeSelf || ben.teamMuBiao.gameObject.activeSelf);
 			UICamera.Tap(ben.yesBtn);
 			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 2));
 			Online.Pump(() => false, 50);
