@@ -183,6 +183,9 @@ namespace ServerStandIn
 				lock (side)
 				{
 					LeaveView();
+					// A logout or change role takes the player out of its team, as a leave does (not after a newer session's entry).
+					if (me != null && side.Online((uint)ch.cid) == this && side.teams.TryGetValue(me.tid, out TeamState team))
+						LeaveTeam(team);
 					if (ch != null && side.Online((uint)ch.cid) == this)
 						side.online.Remove((uint)ch.cid);
 					if (me != null)
@@ -283,6 +286,10 @@ namespace ServerStandIn
 						side.online[(uint)ch.cid] = this;
 					}
 					me = side.PlayerOf(ch);
+					// A team kept from the character's last session, whose end is not seen yet, is left: it enters with none.
+					lock (side)
+						if (side.teams.TryGetValue(me.tid, out TeamState kept))
+							LeaveTeam(kept);
 					s2c_join_world_res join = new s2c_join_world_res();
 					join.res = 1;
 					join.cid = (uint)ch.cid;

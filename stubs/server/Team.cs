@@ -1,6 +1,6 @@
 // Server stand-in, teams: a created team has the player as leader, a joining player (within the
 // level range of the team's level) is added for every member (with direct join off once the leader agrees), a leaving one removed (told so, with
-// an empty team; the next member leads then, the join requests to the old leader dropped, and the others get the whole team again); the teams are listed, a player online
+// an empty team; the next member leads then, the join requests to the old leader dropped, and the others get the whole team again), as is one whose session ends or who selects a character; the teams are listed, a player online
 // without a team can be invited; the leader's ready check (every member within the level's range)
 // goes to all, each member's Yes is taken once (and told to all), and once all are ready the leader
 // is told to enter (its entry takes the ready members into its level); the leader's No ends it for
@@ -235,23 +235,7 @@ namespace ServerStandIn
 							Refuse(req, ERR_TEAM);
 							return true;
 						}
-						lock (side)
-						{
-							// The leader's going takes the join requests to it along.
-							if (team.members[0] == (uint)ch.cid)
-								team.asking.Clear();
-							team.members.Remove((uint)ch.cid);
-							if (team.members.Count == 0)
-								side.teams.Remove(team.tid);
-						}
-						me.tid = 0;
-						s2c_rmv_teammate rmv = new s2c_rmv_teammate();
-						rmv.cid = (uint)ch.cid;
-						foreach (Session s in OnlineOf(team.members))
-						{
-							s.Send(rmv);
-							s.SendTeam(team);
-						}
+						s2c_rmv_teammate rmv = LeaveTeam(team);
 						s2c_team_mates none = new s2c_team_mates();
 						none.mates = new List<team_teammate>();
 						Send(none);
@@ -260,6 +244,32 @@ namespace ServerStandIn
 						return true;
 				}
 				return false;
+			}
+
+			/// <summary>
+			/// The player leaves its team (a leave, its session's end, a character select): the others get the removal
+			/// and the whole team again; the removal is returned (the leaver's own message).
+			/// </summary>
+			s2c_rmv_teammate LeaveTeam(TeamState team)
+			{
+				lock (side)
+				{
+					// The leader's going takes the join requests to it along.
+					if (team.members[0] == (uint)ch.cid)
+						team.asking.Clear();
+					team.members.Remove((uint)ch.cid);
+					if (team.members.Count == 0)
+						side.teams.Remove(team.tid);
+				}
+				me.tid = 0;
+				s2c_rmv_teammate rmv = new s2c_rmv_teammate();
+				rmv.cid = (uint)ch.cid;
+				foreach (Session s in OnlineOf(team.members))
+				{
+					s.Send(rmv);
+					s.SendTeam(team);
+				}
+				return rmv;
 			}
 
 			/// <summary>

@@ -164,6 +164,12 @@ public class Online : IDisposable
 		peers[i].Write(req.writebyte());
 	}
 
+	/// <summary>The peer's connection ends (its logout or change role).</summary>
+	public void PeerQuit(int i)
+	{
+		peers[i].Disconnect();
+	}
+
 	/// <summary>
 	/// Runs the client's frames (socket callbacks, timers) until done() or ms have passed.
 	/// </summary>

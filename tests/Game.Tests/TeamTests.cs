@@ -634,6 +634,21 @@ public class TeamTests
 		}
 	}
 
+	// A member whose session ends (a logout, a change role) leaves the team as a leave does (issue 73): the leader's rows
+	// drop her, and his team (which the ready check's rows show) holds only him.
+	[Fact]
+	public void AMemberLoggingOutLeavesTheTeam()
+	{
+		using (Online on = new Online("ada", 20))
+		{
+			on.Peer("bo", 20, new List<Iclient_requst>());
+			TeamWithMember(on, 101);
+			on.PeerQuit(0);
+			Assert.True(Online.Pump(() => HudRows().Count == 1));
+			Assert.Single(GameDataManager.teamData.teamdata);
+		}
+	}
+
 	// 清理 on the player's own HUD row, confirmed, takes the player out of the team as a kick does (issue 65).
 	[Fact]
 	public void CleanOnOnesOwnRowTakesThePlayerOut()
