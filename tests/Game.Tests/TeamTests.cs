@@ -558,6 +558,7 @@ public class TeamTests
 			Assert.Equal(2, rows.Length);
 			applyItem ben = System.Array.Find(rows, r => r.teamName.text == "ben");
 			Assert.Equal("20级", ben.lableLevel.text);
+			Assert.False(ben.teamNum.gameObject.activeSelf || ben.teamMuBiao.gameObject.activeSelf);
 			UICamera.Tap(ben.yesBtn);
 			Assert.True(Online.Pump(() => GameDataManager.teamData.teamdata.Count == 2));
 			Online.Pump(() => false, 50);
@@ -630,6 +631,21 @@ public class TeamTests
 			Assert.True(Online.Pump(() => page.reqs.Count == 1));
 			GameDataManager.teamData.cofirm_join_team_req(page.reqs[0].cid, true);
 			Assert.True(Online.Pump(() => HudRows().Count == 2));
+		}
+	}
+
+	// A member whose session ends (a logout, a change role) leaves the team as a leave does (issue 73): the leader's rows
+	// drop her, and his team (which the ready check's rows show) holds only him.
+	[Fact]
+	public void AMemberLoggingOutLeavesTheTeam()
+	{
+		using (Online on = new Online("ada", 20))
+		{
+			on.Peer("bo", 20, new List<Iclient_requst>());
+			TeamWithMember(on, 101);
+			on.PeerQuit(0);
+			Assert.True(Online.Pump(() => HudRows().Count == 1));
+			Assert.Single(GameDataManager.teamData.teamdata);
 		}
 	}
 
