@@ -1,7 +1,7 @@
 // Server stand-in, clans: the clans of general.xml's clan entries, joined, left, a member put out
 // by the leader (the list every member gets leaves them out), given to (their points
 // grow by what was given, within the daily limits of general.xml), upgraded with their points
-// (clanlvl up_pt), paying their salary (clan_salary), inviting players; the territory news. A clan
+// (clanlvl up_pt), paying their salary (clan_salary's awd), inviting players; the territory news. A clan
 // with members that takes no direct joins keeps requests for its leader to approve; the clan list.
 using System;
 using System.Collections.Generic;
@@ -120,7 +120,7 @@ namespace ServerStandIn
 							return true;
 						}
 						me.salaryDay = today;
-						me.gold += U(salary, "gld");
+						me.bndyb += U((XmlElement)salary.SelectSingleNode("awd"), "bndyb");
 						SendMoney();
 						SendClan(clan);
 						return true;

@@ -337,7 +337,8 @@ public class GuildTests : System.IDisposable
 [Collection("online")]
 public class GuildOnlineTests
 {
-	// A guild raised to level 2 pays that level's day salary to the member who takes it.
+	// The salary's label reads the guild level's day salary (clan_salary's awd, issue 73), and a guild raised to
+	// level 2 pays the member who takes it what its label reads.
 	[Fact]
 	public void SalaryPaidAfterTheGuildsUpgrade()
 	{
@@ -347,6 +348,9 @@ public class GuildOnlineTests
 			join.clanid = 1;
 			NetworkManager.ClientHandle.Send(join);
 			Assert.True(Online.Pump(() => GameDataManager.clanData.selfIsClanLeader()));
+			ClanGongXian gx = GUIManager.ClanPanel._clanGongXian;
+			gx.UpdateText();
+			Assert.Equal("1000", gx.canGetText.text);
 			c2s_clan_donate don = new c2s_clan_donate();
 			don.gold = 1000;
 			NetworkManager.ClientHandle.Send(don);
@@ -354,9 +358,12 @@ public class GuildOnlineTests
 			up.tartp = (uint)SpendClandMoneyType.TYPE_UPGRADE;
 			NetworkManager.ClientHandle.Send(up);
 			Assert.True(Online.Pump(() => GameDataManager.clanData.getBaseInfo().lvl == 2 && PlayerManager.characterInfo.gold == 0));
-			GUIManager.ClanPanel._clanGongXian.OnClickGet();
+			gx.UpdateText();
+			Assert.Equal("2000", gx.canGetText.text);
+			long bound = PlayerManager.characterInfo.bndyb;
+			gx.OnClickGet();
 			Assert.True(Online.Pump(() => GameDataManager.clanData.IsGetClanDaySalary));
-			Assert.Equal(2000, PlayerManager.characterInfo.gold);
+			Assert.Equal(bound + 2000, PlayerManager.characterInfo.bndyb);
 		}
 	}
 }
