@@ -168,6 +168,8 @@ static class PlayViews
 			levels[i].group = 33;
 		}
 		settings.showPlayerNum.name = "ShowPlayerNum";
+		// The scene-draw slider (no field of the pad holds it) stands on the system tab by its label.
+		Program.Child(settings.PanelSystem, "ShowSceneDraw").AddComponent<UISlider>();
 		foreach (UIToggle toggle in settings.GetComponentsInChildren<UIToggle>(true))
 			if (toggle != settings.autoPickAll)
 				toggle.onChange.Add(new EventDelegate(settings, "OnClickToggle"));

@@ -1,5 +1,5 @@
-// Stands in for NGUI's UIProgressBar: a 0..1 value; onChange runs on each change with
-// UIProgressBar.current set.
+// Stands in for NGUI's UIProgressBar: a 0..1 value; onChange runs on each change, and once as the
+// bar starts (with the value it was given before), with UIProgressBar.current set.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -19,11 +19,22 @@ public class UIProgressBar : MonoBehaviour
 			float v = Mathf.Clamp01(value);
 			if (mValue == v) return;
 			mValue = v;
-			if (current != null) return;
-			current = this;
-			try { EventDelegate.Execute(onChange); }
-			finally { current = null; }
+			Notify();
 		}
+	}
+
+	// The listeners show the value the bar starts with (a label beside a slider reads it at the first open).
+	protected void Start()
+	{
+		Notify();
+	}
+
+	void Notify()
+	{
+		if (current != null) return;
+		current = this;
+		try { EventDelegate.Execute(onChange); }
+		finally { current = null; }
 	}
 
 	// Redraws the bar; nothing is drawn here.

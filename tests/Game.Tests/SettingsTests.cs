@@ -186,6 +186,23 @@ public class SettingsTests
 		settings.ShowPad(false);
 	}
 
+	// The system tab (issue 73): its open shows the shown players' count; the scene-draw slider
+	// moved shows its share and sets the camera's draw distance.
+	[Fact]
+	public void TheSystemTabShowsThePlayerCountAndTheSceneDraw()
+	{
+		PlayScene.Build();
+		CameraController camera = new GameObject("Main Camera").AddComponent<CameraController>();
+		pad_system settings = GUIManager.SystemPanel;
+		settings.ShowPad(true);
+		PlayerLoop.Step(1);
+		Assert.Equal("50", settings.showPlayerLabel.text);
+		settings.PanelSystem.transform.Find("ShowSceneDraw").GetComponent<UISlider>().value = 0.4f;
+		Assert.Equal("4", settings.ShowSceneDrawLabel.text);
+		Assert.Equal(0.4f, camera.sceneDraw);
+		settings.ShowPad(false);
+	}
+
 	/// <summary>The spawned player, level 11 of the camp, idle for 300 s with the AFK tab's auto-hunt on.</summary>
 	static AImgr IdleHunter(uint camp)
 	{
