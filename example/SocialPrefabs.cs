@@ -91,12 +91,15 @@ public static class SocialPrefabs
 
 	/// <summary>
 	/// A chat row's three parts, one shown by SetDate: the player's own line (self), another
-	/// player's (other) and the system's (sys), each part's labels, sprites and voice bits in it.
+	/// player's (other) and the system's (sys), each part's labels, sprites and voice object in it (its
+	/// voice bits under that, shown for a voice line).
 	/// </summary>
 	static void ChatRow(ShowChatPrebab r)
 	{
-		Program.Under(r.self, r.selfname, r.selfcampname, r.selftalktable, r.selfheadsprite, r.selftalktype, r.selftaikto, r.s2oname, r.selTalkbg, r.selTalklable, r.selfYYTime, r.selfTTbg, r.selfuiani, r.selfvip.transform, r.selTxt.transform, r.selYy.transform);
-		Program.Under(r.other, r.othername, r.othercampname, r.othertalktable, r.othertalktype, r.otherTalkbg, r.otherTalklable, r.otherYYTime, r.otherTTbg, r.otheruiani, r.othervip.transform, r.otherTxt.transform, r.otherYy.transform);
+		Program.Under(r.self, r.selfname, r.selfcampname, r.selftalktable, r.selfheadsprite, r.selftalktype, r.selftaikto, r.s2oname, r.selTalkbg, r.selTalklable, r.selfvip.transform, r.selTxt.transform, r.selYy.transform);
+		Program.Under(r.selYy, r.selfYYTime, r.selfTTbg, r.selfuiani);
+		Program.Under(r.other, r.othername, r.othercampname, r.othertalktable, r.othertalktype, r.otherTalkbg, r.otherTalklable, r.othervip.transform, r.otherTxt.transform, r.otherYy.transform);
+		Program.Under(r.otherYy, r.otherYYTime, r.otherTTbg, r.otheruiani);
 		Program.Under(r.sys, r.Systalktable, r.Sysrheadsprite);
 	}
 
@@ -137,7 +140,8 @@ public static class SocialPrefabs
 		// opens it); the chooser's box with the proposal page.
 		Program.Under(gm.PopPage, gm.popupList, gm.PopBg);
 		mp.friendComBox.transform.parent = gm.transform;
-		gm.temp_friend_info.AddComponent<temp_friend_info>();
+		// A row's highlight shows on a hover only (OnHoverName).
+		gm.temp_friend_info.AddComponent<temp_friend_info>().Selection.gameObject.SetActive(false);
 		gm.temp_friend_info.SetActive(false);
 		gm.getMarryBtn.gameObject.AddComponent<UISprite>();
 		Program.Button(Program.Child(gm.gameObject, "btn_sendmsg"), new EventDelegate(gm, "OnClickSendMsg"));

@@ -13,6 +13,9 @@ public class ChattingRoomPanel : PadBase
 	public ShowChatPrebab rowTemplate;
 	public UIInput input;
 	public GameObject sendBtn;
+	/// <summary>
+	/// The whisper's target (AddPrivateChat), shown on the private channel (5) only.
+	/// </summary>
 	public UILabel privateLabel;
 
 	/// <summary>
@@ -102,7 +105,7 @@ public class ChattingRoomPanel : PadBase
 		{
 			UIToggle radio = radios[i];
 			int channel = i;
-			radio.onChange.Add(new EventDelegate(() => { if (radio.value) clickRadio = channel; }));
+			radio.onChange.Add(new EventDelegate(() => { if (radio.value) clickRadio = channel; privateLabel.gameObject.SetActive(clickRadio == 5); }));
 		}
 		setClickRadio(clickRadio);
 	}

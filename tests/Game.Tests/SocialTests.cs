@@ -236,6 +236,23 @@ public class SocialTests
 		}
 	}
 
+	// The whisper's target shows on the private channel alone (issue 74): after a whisper, the world
+	// channel's radio hides it.
+	[Fact]
+	public void WhisperNameShowsOnThePrivateChannelOnly()
+	{
+		using (Online on = new Online("orla", 10))
+		{
+			ChattingRoomPanel room = GUIManager.chattingroomPanel;
+			room.ShowPad(true, 5);
+			room.AddPrivateChat("finn");
+			Online.Pump(() => false, 50);
+			Assert.True(room.privateLabel.gameObject.activeInHierarchy);
+			UICamera.Tap(room.radios[10].gameObject);
+			Assert.False(room.privateLabel.gameObject.activeInHierarchy);
+		}
+	}
+
 	// Another player's line in the chat room: a tap on its head opens that player's options (issue 59),
 	// whose add friend makes them a friend; the player's own row shows no other's head.
 	[Fact]
@@ -262,6 +279,28 @@ public class SocialTests
 			Assert.Equal("bob", tip.labName.text);
 			UICamera.Tap(tip.btnGrid.transform.Find("addFriend").gameObject);
 			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 1));
+		}
+	}
+
+	// A text line's row, the player's own and another's, shows no voice parts (issue 74): they stand
+	// in the voice object a voice line shows.
+	[Fact]
+	public void ChatTextRowsShowNoVoiceParts()
+	{
+		using (Online on = new Online("eve", 10))
+		{
+			on.Peer("bob", 10, new List<Iclient_requst>());
+			ChattingRoomPanel room = GUIManager.chattingroomPanel;
+			room.ShowPad(true);
+			Say(room, 10, "hi");
+			c2s_chat_msg line = new c2s_chat_msg();
+			line.tp = 10;
+			line.msg = "hello";
+			on.PeerSend(0, line);
+			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 2));
+			foreach (ShowChatPrebab r in room.msgTable.GetComponentsInChildren<ShowChatPrebab>())
+				Assert.False(r.selfYYTime.gameObject.activeInHierarchy || r.selfTTbg.gameObject.activeInHierarchy || r.selfuiani.gameObject.activeInHierarchy
+					|| r.otherYYTime.gameObject.activeInHierarchy || r.otherTTbg.gameObject.activeInHierarchy || r.otheruiani.gameObject.activeInHierarchy);
 		}
 	}
 
@@ -710,6 +749,25 @@ public class SocialTests
 			Assert.True(gm.SELHeadIcon.gameObject.activeSelf && gm.SELName.text == "elsa");
 			UICamera.Tap(gm.getMarryBtn.gameObject);
 			Assert.True(Online.Pump(() => { lock (elsa) return elsa.Exists(x => x is s2c_marry_res); }));
+			GUIManager.MarryPanel.ShowPad(false);
+		}
+	}
+
+	// The proposal page's chooser opens with no row highlighted (issue 74): a row's Selection shows on
+	// a hover only.
+	[Fact]
+	public void ChooserOpensWithNoRowHighlighted()
+	{
+		using (Online on = new Online("dar", 50))
+		{
+			GameDataManager.buddyData.add_buddy(on.Peer("elsa", 48, new List<Iclient_requst>()), 1);
+			GetMarry gm = GUIManager.MarryPanel._getMarryPage;
+			GUIManager.MarryPanel.ShowPad(true, 1);
+			Assert.True(Online.Pump(() => gm.popupList.childCount == 1));
+			UICamera.Tap(gm.hiedselect);
+			temp_friend_info row = gm.popupList.GetComponentInChildren<temp_friend_info>();
+			Assert.True(row.Name.gameObject.activeInHierarchy);
+			Assert.False(row.Selection.gameObject.activeInHierarchy);
 			GUIManager.MarryPanel.ShowPad(false);
 		}
 	}
