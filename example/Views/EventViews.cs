@@ -1,7 +1,7 @@
 // The inspector values of the activity screens' prefabs (the host's part, as the scenes are): the
 // activity hall's tab toggles, buttons, arena opponent cards, log and reward rows and daily list
-// row; the camp picker's buttons; the faction-battle side panel's ranking rows; the activity
-// countdown icon's click and time label and the main screen's activity button.
+// row; the camp picker's buttons and open animation; the faction-battle side panel's ranking
+// rows; the activity countdown icon's click and time label and the main screen's activity button.
 using UnityEngine;
 
 static class EventViews
@@ -20,6 +20,11 @@ static class EventViews
 			// The statues and their animations show only by the open animation's events (Playlight, fly).
 			foreach (GameObject statue in new GameObject[] { p.statue1, p.statue2, p.statue1_ani.gameObject, p.statue2_ani.gameObject })
 				statue.SetActive(false);
+			// The open animation, played at each open: the statues light up half a second in, then their animations fly.
+			AnimationClip open = new AnimationClip();
+			open.AddEvent(new AnimationEvent { time = 0.5f, functionName = "Playlight" });
+			open.AddEvent(new AnimationEvent { time = 1f, functionName = "fly" });
+			p.gameObject.AddComponent<Animation>().clip = open;
 		});
 		PrefabRegistry.Register<CopyGuidePanel>(p =>
 		{

@@ -1,5 +1,7 @@
-// Stands in for Unity's animation (Animator, its state infos, controllers, clips and events): it
-// keeps its parameters and the state last played; no clip is sampled.
+// Stands in for Unity's animation (Animator, its state infos, controllers, clips and events, and the
+// legacy Animation): the Animator keeps its parameters and the state last played; no clip is sampled.
+// An Animation plays its clip as its object shows and sends the clip's events to its object's scripts
+// as the clip's time reaches theirs.
 using System.Collections.Generic;
 using System.Text;
 
@@ -89,6 +91,30 @@ namespace UnityEngine
 		public float length { get; set; } = 1f;
 		public AnimationEvent[] events { get { return list.ToArray(); } set { list.Clear(); if (value != null) list.AddRange(value); } }
 		public void AddEvent(AnimationEvent evt) { list.Add(evt); }
+	}
+
+	// The legacy Animation (a MonoBehaviour here, for the player loop's OnEnable and Update).
+	public class Animation : MonoBehaviour
+	{
+		bool playing;
+		float start, reached;
+
+		public AnimationClip clip { get; set; }
+		public bool playAutomatically { get; set; } = true;
+
+		void OnEnable() { if (playAutomatically) Play(); }
+
+		public bool Play() { playing = clip != null; start = Time.time; reached = -1f; return playing; }
+
+		void Update()
+		{
+			if (!playing) return;
+			float t = Time.time - start;
+			foreach (AnimationEvent e in clip.events)
+				if (e.time > reached && e.time <= t) gameObject.SendMessage(e.functionName);
+			reached = t;
+			playing = t < clip.length;
+		}
 	}
 
 	public sealed class AnimationEvent

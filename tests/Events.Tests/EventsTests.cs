@@ -660,6 +660,22 @@ public class EventsTests
 		}
 	}
 
+	// Issue 74: the picker's open animation's events light the statues (Playlight) and fly their
+	// animations (fly); its close hides the animations.
+	[Fact]
+	public void CampPickerOpenAnimationShowsTheStatues()
+	{
+		using (Online on = new Online("oriel", 1))
+		{
+			Pad_ChoseCamp pick = GUIManager.ChoseCampPanel;
+			pick.ShowPad(true);
+			Assert.True(Online.Pump(() => pick.statue2_ani.gameObject.activeInHierarchy));
+			Assert.True(pick.statue1.activeInHierarchy && pick.statue2.activeInHierarchy && pick.statue1_ani.gameObject.activeInHierarchy);
+			pick.ShowPad(false);
+			Assert.False(pick.statue1_ani.gameObject.activeSelf || pick.statue2_ani.gameObject.activeSelf);
+		}
+	}
+
 	// A rank row's options, closed, open the rank screen again with its rows filled; lookInfo from a
 	// row shows that player's profile, each time (issue 65).
 	[Fact]
