@@ -223,6 +223,9 @@ public class Pad_cutscene : PadBase
                         }
                         skillclicked[4] = true;
                         SetThisGuildOver(CutsTutType.skill);
+                        // A pad with neither leave button held the step alone (no level's): it goes.
+                        if (!LevaBtn.activeSelf && !exitBtn.activeSelf)
+                            ShowPad(false);
                         PlayerSkillUseController.Instance.skillbutton3.skillGo.SetActive(true);
                         PlayerSkillUseController.Instance.skillbutton2.skillGo.SetActive(true);
                         PlayerSkillUseController.Instance.skillbutton1.skillGo.SetActive(true);

@@ -431,8 +431,19 @@ public class RoleInfo
 	/// </summary>
 	void ShowAngrySkillTutorial()
 	{
-		if (GUIManager.CutscenePad != null)
-			GUIManager.CutscenePad.ShowSkillTutorial(4, 4, SystemManager.database.GetLanguagePark("guide_tips", "angry"));
+		Pad_cutscene pad = GUIManager.CutscenePad;
+		if (pad != null)
+		{
+			// A pad not up (no cutscene level's clock or forced exit holds it) shows the step's own parts
+			// only: the level's clock, which no StartClock fills here, and its leave button stay hidden.
+			bool levelsPad = pad.gameObject.activeSelf;
+			pad.ShowSkillTutorial(4, 4, SystemManager.database.GetLanguagePark("guide_tips", "angry"));
+			if (!levelsPad)
+			{
+				pad.clock.SetActive(false);
+				pad.LevaBtn.SetActive(false);
+			}
+		}
 	}
 
 	public string GetCarrName(uint carr)

@@ -33,6 +33,9 @@ static class TipViews
 			Program.Under(c.mpskilltip, c.mpKillTipSrprite);
 			Program.Under(c.killPfObj, c.killPfname);
 			Program.Under(c.endtexture, c.endt);
+			// The level's leave button and the forced exit offer the leave dialog.
+			Program.Button(c.LevaBtn, new EventDelegate(c, "OnClickExit"));
+			Program.Button(c.exitBtn, new EventDelegate(c, "OnClickExit"));
 			foreach (GameObject part in new GameObject[] { c.guidgo, c.SelectFrame.gameObject, c.Arrow.gameObject, c.bigskillicon, c.smallskillicon, c.forcekilltipgo,
 				c.threeBooks, c.pfkilltipgo, c.mpskilltip, c.killPfObj, c.scenenametexture.gameObject, c.endtexture, c.joyStickIcon, c.exitBtn })
 				part.SetActive(false);

@@ -384,6 +384,29 @@ public class ItemsTests
 		Assert.Null(tip.listener.onClick);
 	}
 
+	// Outside a cutscene level (the pad not up, as the tower enters) the rage step shows no level's clock
+	// nor its leave button, and the tip's tap takes the pad away; a level's leave button offers the leave dialog.
+	[Fact]
+	public void TheRageStepOutsideACutsceneLevelLeavesNothingOfThePad()
+	{
+		Build();
+		if (PlayerSkillUseController.Instance == null)
+			GUIManager.Instance.controlmanager.gameObject.AddComponent<PlayerSkillUseController>();
+		PlayerManager.characterInfo.carr = 1;
+		Pad_cutscene c = GUIManager.CutscenePad;
+		c.ShowPad(false);
+		PlayerManager.characterInfo.SimulateAngrySkillChange(true);
+		Assert.False(c.clock.activeInHierarchy || c.LevaBtn.activeInHierarchy);
+		PlayScene.Click(UIToolTipManager.Instance.ToolSkillUseTip.GetComponentInChildren<UISkillUseSingleTip>().listener.gameObject);
+		Assert.False(c.gameObject.activeSelf);
+
+		c.ShowPad();
+		PlayScene.Click(c.LevaBtn);
+		Assert.Equal("             나가시겠습니까?", UIToolTipManager.Instance.ToolDialogTip.labTitle.text);
+		PlayScene.Click(UIToolTipManager.Instance.ToolDialogTip.guanbi);
+		c.ShowPad(false);
+	}
+
 	// The outfit screen opens on its entries alone, no stand shown before an entry is chosen, and
 	// an entry holds the one item its Awake makes.
 	[Fact]
