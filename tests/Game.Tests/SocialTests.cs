@@ -282,28 +282,6 @@ public class SocialTests
 		}
 	}
 
-	// A text line's row, the player's own and another's, shows no voice parts (issue 74): they stand
-	// in the voice object a voice line shows.
-	[Fact]
-	public void ChatTextRowsShowNoVoiceParts()
-	{
-		using (Online on = new Online("eve", 10))
-		{
-			on.Peer("bob", 10, new List<Iclient_requst>());
-			ChattingRoomPanel room = GUIManager.chattingroomPanel;
-			room.ShowPad(true);
-			Say(room, 10, "hi");
-			c2s_chat_msg line = new c2s_chat_msg();
-			line.tp = 10;
-			line.msg = "hello";
-			on.PeerSend(0, line);
-			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 2));
-			foreach (ShowChatPrebab r in room.msgTable.GetComponentsInChildren<ShowChatPrebab>())
-				Assert.False(r.selfYYTime.gameObject.activeInHierarchy || r.selfTTbg.gameObject.activeInHierarchy || r.selfuiani.gameObject.activeInHierarchy
-					|| r.otherYYTime.gameObject.activeInHierarchy || r.otherTTbg.gameObject.activeInHierarchy || r.otheruiani.gameObject.activeInHierarchy);
-		}
-	}
-
 	// A suggested player's row adds them as a friend; a proposal to them below level 46 opens
 	// nothing; their row's "view" closes the friends window (and the chat room under it)
 	// and opens their profile from the server's answer (no bonus: 0%); closing it brings the friends window back.
@@ -792,7 +770,7 @@ public class SocialTests
 	}
 
 	// The social screens' parts by branch (issue 66): the player's own chat line shows its own part alone
-	// (no other player's nor system's labels); the mail slots' template stands hidden; the suggestions'
+	// (no other player's nor system's labels), and neither its row nor another's shows the voice parts (issue 74); the mail slots' template stands hidden; the suggestions'
 	// change shows on the suggested tab alone; an online row shows its online button's label alone.
 	[Fact]
 	public void SocialScreensShowTheirBranchPartsOnly()
@@ -807,6 +785,14 @@ public class SocialTests
 			ShowChatPrebab row = room.msgTable.GetComponentInChildren<ShowChatPrebab>();
 			Assert.True(row.selftalktable.gameObject.activeInHierarchy);
 			Assert.False(row.othername.gameObject.activeInHierarchy || row.othertalktable.gameObject.activeInHierarchy || row.Systalktable.gameObject.activeInHierarchy);
+			c2s_chat_msg line = new c2s_chat_msg();
+			line.tp = 2;
+			line.msg = "hello";
+			on.PeerSend(0, line);
+			Assert.True(Online.Pump(() => room.msgTable.GetComponentsInChildren<ShowChatPrebab>().Length == 2));
+			foreach (ShowChatPrebab r in room.msgTable.GetComponentsInChildren<ShowChatPrebab>())
+				Assert.False(r.selfYYTime.gameObject.activeInHierarchy || r.selfTTbg.gameObject.activeInHierarchy || r.selfuiani.gameObject.activeInHierarchy
+					|| r.otherYYTime.gameObject.activeInHierarchy || r.otherTTbg.gameObject.activeInHierarchy || r.otheruiani.gameObject.activeInHierarchy);
 			room.ShowPad(false);
 			GUIManager.MailPanel.ShowPad(true);
 			Assert.False(GUIManager.MailPanel.templateBg.gameObject.activeInHierarchy);
