@@ -361,6 +361,8 @@ public class ItemsTests
 	// The rage skill's tutorial (SkillMgr's first cast beside the bandit chief simulates a full rage
 	// bar): the guide's words and a skill-use tip with the class's rage skill's name; a tap
 	// runs its action once (the skill buttons come back), the tip goes and the step ends (the guide's words, frame and arrow go).
+	// Outside a cutscene level (the pad not up, as the tower enters) the step shows no level's clock nor its leave
+	// button, and the tap takes the pad away; a level's leave button offers the leave dialog (issue 74).
 	[Fact]
 	public void TheRageTutorialShowsTheRageSkillsTip()
 	{
@@ -369,8 +371,11 @@ public class ItemsTests
 		if (PlayerSkillUseController.Instance == null)
 			GUIManager.Instance.controlmanager.gameObject.AddComponent<PlayerSkillUseController>();
 		PlayerManager.characterInfo.carr = 1;
+		Pad_cutscene c = GUIManager.CutscenePad;
+		c.ShowPad(false);
 		PlayerManager.characterInfo.SimulateAngrySkillChange(true);
-		Assert.Equal("Rage is ready: tap its button", GUIManager.CutscenePad.showwords.text);
+		Assert.Equal("Rage is ready: tap its button", c.showwords.text);
+		Assert.False(c.clock.activeInHierarchy || c.LevaBtn.activeInHierarchy);
 		UISkillUseSingleTip tip = UIToolTipManager.Instance.ToolSkillUseTip.GetComponentInChildren<UISkillUseSingleTip>();
 		Assert.True(tip.gameObject.activeInHierarchy);
 		Assert.Equal("Rage", tip.label.text);
@@ -378,27 +383,10 @@ public class ItemsTests
 
 		PlayScene.Click(tip.listener.gameObject);
 		Assert.True(PlayerSkillUseController.Instance.skillbutton1.skillGo.activeSelf);
-		Pad_cutscene c = GUIManager.CutscenePad;
 		Assert.False(c.guidgo.activeSelf || c.SelectFrame.gameObject.activeSelf || c.Arrow.gameObject.activeSelf);
+		Assert.False(c.gameObject.activeSelf);
 		Assert.False(tip.gameObject.activeSelf);
 		Assert.Null(tip.listener.onClick);
-	}
-
-	// Outside a cutscene level (the pad not up, as the tower enters) the rage step shows no level's clock
-	// nor its leave button, and the tip's tap takes the pad away; a level's leave button offers the leave dialog.
-	[Fact]
-	public void TheRageStepOutsideACutsceneLevelLeavesNothingOfThePad()
-	{
-		Build();
-		if (PlayerSkillUseController.Instance == null)
-			GUIManager.Instance.controlmanager.gameObject.AddComponent<PlayerSkillUseController>();
-		PlayerManager.characterInfo.carr = 1;
-		Pad_cutscene c = GUIManager.CutscenePad;
-		c.ShowPad(false);
-		PlayerManager.characterInfo.SimulateAngrySkillChange(true);
-		Assert.False(c.clock.activeInHierarchy || c.LevaBtn.activeInHierarchy);
-		PlayScene.Click(UIToolTipManager.Instance.ToolSkillUseTip.GetComponentInChildren<UISkillUseSingleTip>().listener.gameObject);
-		Assert.False(c.gameObject.activeSelf);
 
 		c.ShowPad();
 		PlayScene.Click(c.LevaBtn);

@@ -10,32 +10,20 @@ using Xunit;
 [Collection("play")]
 public class WorldMapTests
 {
-	// The evil side's world map lists its regions, the town and the forest, as the good side's does (issue 73).
-	[Fact]
-	public void TheEvilSidesMapListsItsRegions()
-	{
-		PlayScene.Build();
-		PlayerManager.characterInfo.camp = 2;
-		mapPanel map = GUIManager.MapPanel;
-		map.ShowPad(true);
-		mapLine[] rows = map.lineparent.GetComponentsInChildren<mapLine>();
-		Assert.Equal(2, rows.Length);
-		Assert.Equal(new[] { "마을", "숲" }, new[] { rows[0].name.text, rows[1].name.text });
-		map.ShowPad(false);
-	}
-
-	// The world map lists the camp's regions; the line button asks for the lines, the answer
-	// lists them, the chosen line is asked for and shown once the server moves the player to it.
+	// The world map lists the camp's regions (the evil side's too, the town and the forest, issue 73); the line button
+	// asks for the lines, the answer lists them, the chosen line is asked for and shown once the server moves the player to it.
 	[Fact]
 	public void TheChosenLineIsAskedFor()
 	{
 		PlayScene.Build();
 		PlayScene.Connect();
 		PlayScene.Sent();
-		PlayerManager.characterInfo.camp = 1;
+		PlayerManager.characterInfo.camp = 2;
 		mapPanel map = GUIManager.MapPanel;
 		map.ShowPad(true);
-		Assert.Equal(2, map.lineparent.GetComponentsInChildren<mapLine>().Length);
+		mapLine[] rows = map.lineparent.GetComponentsInChildren<mapLine>();
+		Assert.Equal(2, rows.Length);
+		Assert.Equal(new[] { "마을", "숲" }, new[] { rows[0].name.text, rows[1].name.text });
 		PlayScene.Click(map.line.gameObject);
 		Assert.IsType<c2s_get_line_info>(PlayScene.Last<c2s_get_line_info>());
 
