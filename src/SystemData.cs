@@ -22,7 +22,7 @@ public class SystemData
 		_autoData["autoMap"] = (int)_prefFloat("autoMap", 0);
 		_defaultData["autoHp"] = PlayerPrefs.GetString("autoHp", "true") == "true";
 		_defaultData["autoMp"] = PlayerPrefs.GetString("autoMp", "true") == "true";
-		_defaultData["autoBuyAll"] = false;
+		_defaultData["autoBuyAll"] = PlayerPrefs.GetString("autoBuyAll", "false") == "true";
 		_defaultData["autoHpValue"] = _prefFloat("autoHpValue", 0.5f);
 		_defaultData["autoMpValue"] = _prefFloat("autoMpValue", 0.5f);
 		_systemData["music"] = PlayerPrefs.GetString("music", "true") == "true";

@@ -25,7 +25,7 @@ public class SettingsTests
 		settings.ShowPad(false);
 	}
 
-	// The next start reads back music off, its volume and the auto-hunt line picked in the chooser.
+	// The next start reads back music off, its volume, auto-buy on and the auto-hunt line picked in the chooser.
 	[Fact]
 	public void SettingsAreKeptForTheNextStart()
 	{
@@ -36,6 +36,8 @@ public class SettingsTests
 		settings.transform.Find("BtnAfk").GetComponent<UIToggle>().value = true;
 		settings.music.value = false;
 		settings.musicValue.value = 0.3f;
+		settings.autoBuyAll.value = false;
+		PlayScene.Click(settings.autoBuyAll.gameObject);
 		GameDataManager.systemData._autoData["autoMap"] = 0;
 		PlayScene.Click(settings.lineText.gameObject);
 		NetSocket.Request.s2c_line_info_res lines = new NetSocket.Request.s2c_line_info_res();
@@ -51,6 +53,7 @@ public class SettingsTests
 		Assert.False(next._systemData["music"]._bool);
 		Assert.Equal(0.3f, next._systemData["musicValue"]._float);
 		Assert.Equal(1, next._autoData["autoMap"]._int);
+		Assert.True(next._defaultData["autoBuyAll"]._bool);
 	}
 
 	// The line chooser closed without a pick (issue 61): the settings' close waits while it is
