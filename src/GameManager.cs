@@ -74,9 +74,15 @@ public class GameManager : MonoBehaviour
 		settingLevel = level;
 	}
 
+	/// <summary>At most count other players are shown: the models of those beyond it are hidden
+	/// (their head labels with them), as NPCController hides a far NPC's; they stay in view.</summary>
 	public void OnMaxSettingShowChange(int count)
 	{
 		maxShowPlayers = count;
+		int shown = 0;
+		foreach (RemotePlayerController rc in RemotePlayerManager.Instance.RemotePlayerControllers.Values)
+			if (rc != null && rc.CoreModel != null)
+				rc.CoreModel.SetActive(shown++ < count);
 	}
 
 	/// <summary>

@@ -85,6 +85,7 @@ public class RemotePlayerController : BaseController
 			GUIManager.headsDisplay.UpdateHeadDisplayNew(this);
 		}
 		AnimState.PlayIdelAnim();
+		GameManager.Instance.OnMaxSettingShowChange(GameManager.Instance.maxShowPlayers);
 	}
 
 	/// <summary>It leaves the view: out of the players in view, its object gone.</summary>

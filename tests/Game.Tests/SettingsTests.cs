@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using NetSocket.Request;
 using UnityEngine;
 using Xunit;
 
@@ -200,7 +202,31 @@ public class SettingsTests
 		settings.PanelSystem.transform.Find("ShowSceneDraw").GetComponent<UISlider>().value = 0.4f;
 		Assert.Equal("4", settings.ShowSceneDrawLabel.text);
 		Assert.Equal(0.4f, camera.sceneDraw);
+		// Issue 77: the player count at 0 hides the player in view and one entering after the move
+		// (their models, their head labels with them); at 1 one of them shows, at 50 both.
+		UISlider count = settings.PanelSystem.transform.Find("ShowPlayerNum").GetComponent<UISlider>();
+		PlayScene.Receive(new s2c_player_enter_zone { players = new List<playersC> { new playersC { iid = 801, name = "lux", carr = 1, x = 500, y = 500 } } });
+		RemotePlayerController lux = RemotePlayerManager.Instance.RemotePlayerControllers[801];
+		PlayerManager.Instance.cameraCurrent = camera.gameObject.AddComponent<Camera>();
+		Assert.True(Online.Pump(() => lux.IsValid()) && Shown(lux));
+		count.value = 0f;
+		PlayScene.Receive(new s2c_player_enter_zone { players = new List<playersC> { new playersC { iid = 802, name = "mo", carr = 1, x = 500, y = 500 } } });
+		RemotePlayerController mo = RemotePlayerManager.Instance.RemotePlayerControllers[802];
+		Assert.True(Online.Pump(() => mo.IsValid()));
+		Assert.False(Shown(lux) || Shown(mo));
+		count.value = 0.02f;
+		Assert.True(Shown(lux) != Shown(mo));
+		count.value = 1f;
+		Assert.True(Shown(lux) && Shown(mo));
+		RemotePlayerManager.Instance.Dispose();
 		settings.ShowPad(false);
+	}
+
+	/// <summary>Its model and head label are shown (the labels follow in the frame's LateUpdate).</summary>
+	static bool Shown(BaseController bc)
+	{
+		PlayerLoop.Step(1);
+		return bc.CoreModel.activeInHierarchy && GUIManager.headsDisplay.mHeadInfos[bc.mHeadInfoIndex].IsShow;
 	}
 
 	/// <summary>The spawned player, level 11 of the camp, idle for 300 s with the AFK tab's auto-hunt on.</summary>
