@@ -2,7 +2,7 @@
 // side guides' exit and slide buttons, the treasure guide's chest rows (a tap on a name), the settlement popup's
 // exit, the result's pages (each holding its parts), its exit and next floor buttons and three tower reward slots; the copy map's
 // level cards (a hidden template card: three stars, a click that chooses it), its three
-// chosen-level stars and enter button, the tower's floor slots, drop slots and enter button, the
+// chosen-level stars, enter button and close, the tower's floor slots, drop slots and enter button, the
 // sweep list and its reward popup, and the main screen's button that opens it.
 using UnityEngine;
 
@@ -76,6 +76,8 @@ static class DungeonViews
 			for (int i = 0; i < 3; i++)
 				p.downStars[i] = Program.Child(p.gameObject, "downStar" + i).AddComponent<UISprite>();
 			Program.Button(Program.Child(p.gameObject, "btn_enter"), new EventDelegate(p, "OnClickEnter"));
+			// Its close (it has no close method of its own), as the other screens the HUD opens.
+			Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false)));
 			// The tower: five floor slots (a model stand and the floor's name label), three drop
 			// slots, the enter button.
 			NineContent nine = p._NineContent;

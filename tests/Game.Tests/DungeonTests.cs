@@ -164,13 +164,17 @@ public class DungeonTests
 
 	// The copy map: a card a single-player level, locked below its level; the first open one is
 	// chosen (the chosen level's title, unlocked); a locked one chosen is not entered; choosing
-	// another card and entering enters it.
+	// another card and entering enters it. Its close closes it; opened again it enters.
 	[Fact]
 	public void TheCopyMapCardsChooseAndEnterALevel()
 	{
 		using (Online o = SignIn("mapper", 5))
 		{
 			Pad_CopyMap map = GUIManager.pad_CopyMap;
+			map.ShowPad(true);
+			Click(map.gameObject, "btn_close");
+			Assert.False(map.gameObject.activeSelf);
+			Assert.DoesNotContain(map, PadBase.activePadBaseList);
 			map.ShowPad(true);
 			TemCardCtr[] cards = map.cardList.GetComponentsInChildren<TemCardCtr>();
 			Assert.Equal(5, cards.Length);

@@ -338,6 +338,7 @@ public class SocialTests
 			AskMarry page = mp.AskPage.GetComponent<AskMarry>();
 			Assert.True(Online.Pump(() => mp.IsShow() && mp.AskPage.activeSelf));
 			Assert.Equal(2, mp.page);
+			Assert.False(page.RingItem.lockObj.activeSelf);
 
 			UICamera.Tap(mp.AskPage.transform.Find("btn_agree").gameObject);
 			Assert.True(Online.Pump(() => PlayerManager.characterInfo.marryid == icid));
@@ -370,6 +371,7 @@ public class SocialTests
 			Assert.Equal(new[] { "은 반지", "금 반지" }, new[] { rings[0].ringName.text, rings[1].ringName.text });
 			Assert.Equal("icon_ring_silver", rings[0].ringItem.icon.spriteName);
 			Assert.Equal("qual_3", rings[1].ringItem.frame.spriteName);
+			Assert.False(rings[0].ringItem.lockObj.activeSelf || rings[1].ringItem.lockObj.activeSelf);
 			mp.ShowPad(false);
 
 			GameDataManager.buddyData.add_buddy(m, 1);
@@ -524,6 +526,8 @@ public class SocialTests
 			Assert.True(tm.ChangeRingPage.activeSelf);
 			Assert.False(tm.ChangeRingList.GetChild(0).gameObject.activeSelf);
 			Assert.Equal("icon_ring_gold", tm.ChangeRingList.GetChild(1).GetComponent<GuiBagItem>().icon.spriteName);
+			Assert.False(tm.ChangeRingList.GetChild(1).GetComponent<GuiBagItem>().lockObj.activeSelf);
+			Assert.False(tm.Ringitem.lockObj.activeSelf);
 			Transform gold = tm.ChangeRingList.GetChild(3);
 			Assert.Equal("46003", gold.name);
 			Assert.Equal("구매", gold.GetChild(0).GetComponent<UILabel>().text);
