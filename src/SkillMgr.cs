@@ -762,6 +762,8 @@ public class SkillMgr {
                 temp_data2.y = (uint)(y * 100);
                 temp_data2.angle = angle;
                 NetworkManager.ClientHandle.Send(temp_data2);
+                // The ground cast is played (and its cooldown kept) as the caster's own, facing its point.
+                PlayController.Instance.HandleCastSkill(inst.IID, 0, (uint)sk.skillID, 0, null, null, null, temp_data2.x, temp_data2.y);
                 break;
             default:
                 Debug.LogError("SkillRangeType not extis" + sk.rangeType);

@@ -101,7 +101,9 @@ public class SkillTests
 		}
 	}
 
-	// A skill tapped without the mana its server cost asks (frost nova, 10) is not cast and tips why.
+	// A skill tapped without the mana its server cost asks (frost nova, 10) is not cast and tips why;
+	// with it, the ground cast (skils.xml tag_tp 2) plays on the caster: a second tap is refused
+	// inside its cooldown.
 	[Fact]
 	public void ASkillWithoutManaTipsWhy()
 	{
@@ -111,8 +113,13 @@ public class SkillTests
 		player.MainObject = player.gameObject;
 		player.IsInitial = player.isModelSpawnedOver = true;
 		PlayerManager.characterInfo.mp = 0;
-		Assert.Equal(2, new SkillMgr(player).UseSkill(202, true));
+		player.components.magic = new Nordarix.Magic(player);
+		SkillMgr skills = player.components.skillmgr = new SkillMgr(player);
+		Assert.Equal(2, skills.UseSkill(202, true));
 		Assert.Equal("마나가 부족합니다", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+		PlayerManager.characterInfo.mp = 100;
+		Assert.Equal(0, skills.UseSkill(202, true));
+		Assert.Equal(3, skills.UseSkill(202, true));
 	}
 
 	// The info panel stands only with a chosen skill: not on the tab's open, shown by a row's icon,
