@@ -133,7 +133,6 @@ public static class SocialPrefabs
 		for (int i = 0; i < gm.Rings.Length; i++)
 		{
 			gm.Rings[i] = Program.Child(gm.gameObject, "ring" + i).AddComponent<MarryRingitem>();
-			gm.Rings[i].ringItem.Maincreat();
 			gm.Rings[i].gameObject.SetActive(false);
 		}
 		gm.popupList.gameObject.AddComponent<UIGrid>();
@@ -149,7 +148,6 @@ public static class SocialPrefabs
 		Program.Button(Program.Child(gm.gameObject, "btn_back"), new EventDelegate(gm, "CloseGetMarry"));
 		Program.Button(gm.hiedselect, new EventDelegate(gm, "showPopup"));
 		AskMarry ask = mp.AskPage.AddComponent<AskMarry>();
-		ask.RingItem.Maincreat();
 		Program.Button(Program.Child(mp.AskPage, "btn_agree"), new EventDelegate(ask, "OnClickAgree"));
 		Program.Button(Program.Child(mp.AskPage, "btn_refuse"), new EventDelegate(ask, "OnClickDisagree"));
 	}
@@ -189,7 +187,6 @@ public static class SocialPrefabs
 		}
 		Program.Button(Program.Child(tm.gameObject, "btn_updata"), new EventDelegate(tm, "OnclickUpdata"));
 		Program.Button(tm.AddNeedItem, new EventDelegate(tm, "OnclickbuyStone"));
-		tm.Ringitem.Maincreat();
 		tm.UpdateEff.SetActive(false);
 		tm.eff.SetActive(false);
 		Object.Destroy(tm.changeBtn);
@@ -197,7 +194,7 @@ public static class SocialPrefabs
 		tm.ChangeRingBtn.onClick.Add(new EventDelegate(tm, "OpenRingPage"));
 		Program.Under(tm.ChangeRingPage, tm.ChangeRingList, tm.SwitchBg);
 		for (int i = 0; i < 2; i++)
-			Program.Child(tm.ChangeRingList.gameObject, "ring" + i).AddComponent<GuiBagItem>().Maincreat();
+			Program.Child(tm.ChangeRingList.gameObject, "ring" + i).AddComponent<GuiBagItem>();
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject btn = Program.Child(tm.ChangeRingList.gameObject, "btn" + i);

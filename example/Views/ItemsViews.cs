@@ -1,6 +1,6 @@
 // The inspector values of the skill, bag-item and tip prefabs of issue 20 (the host's part, as the
 // scenes are): the main screen's buttons that belong to its Lua part (not written) and the screens'
-// close buttons.
+// close buttons; a bag slot's lock mark, hidden until a slot is locked.
 using UnityEngine;
 
 static class ItemsViews
@@ -34,6 +34,8 @@ static class ItemsViews
 			Program.Button(Program.Child(page, "btn_close"), new EventDelegate(ware, "close"));
 			Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false)));
 		});
+		// A bag slot's lock mark shows only when a slot is locked (SetLock).
+		PrefabRegistry.Register<GuiBagItem>(g => g.lockObj.SetActive(false));
 		PrefabRegistry.Register<SkillPanel>(p => Program.Button(Program.Child(p.gameObject, "btn_close"), new EventDelegate(() => p.ShowPad(false))));
 		PrefabRegistry.Register<UIExperienceTip>(p => Program.Button(p.BtnEXperience, new EventDelegate(p, "OnClickGet")));
 		// The outfit screen's list: three entries, each knowing its screen.
