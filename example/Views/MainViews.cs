@@ -1,5 +1,5 @@
 // The main screen's prefab (Pad_MainGUI): the icon rows and red points its code reads by index,
-// and the branch-story list's scroll view.
+// and the branch-story list's scroll view; the skill bar's slots.
 using System.Runtime.CompilerServices;
 using Mogo.Game;
 using UnityEngine;
@@ -49,6 +49,8 @@ static class MainViews
 			// The head: the character's own info, asked of the server as for any player.
 			Open(p, "btn_role", () => RemotePlayerManager.Instance.GetPlayerInfoByCid(PlayerManager.characterInfo.cid, GUIManager.RoleInfoPanel.setVlaue, 1));
 		});
+		// A skill bar slot's button stands in its skillGo, which shows or hides them together.
+		PrefabRegistry.Register<SkillBtnContainer>(s => Program.Under(s.skillGo, s.skillbtn));
 		// The close buttons of the screens the HUD opens: their own close method, else ShowPad(false).
 		PrefabRegistry.Register<mailPanel>(p => Close(p, new EventDelegate(p, "OnClickClose")));
 		PrefabRegistry.Register<OnlineShop>(p => Close(p, new EventDelegate(p, "closePanel")));

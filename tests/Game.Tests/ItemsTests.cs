@@ -380,9 +380,12 @@ public class ItemsTests
 		Assert.True(tip.gameObject.activeInHierarchy);
 		Assert.Equal("Rage", tip.label.text);
 		Assert.False(PlayerSkillUseController.Instance.skillbutton1.skillGo.activeSelf);
+		// A hidden slot's button goes with it: no tap reaches it.
+		Assert.False(PlayerSkillUseController.Instance.skillbutton1.skillbtn.gameObject.activeInHierarchy);
 
 		PlayScene.Click(tip.listener.gameObject);
 		Assert.True(PlayerSkillUseController.Instance.skillbutton1.skillGo.activeSelf);
+		Assert.True(PlayerSkillUseController.Instance.skillbutton1.skillbtn.gameObject.activeInHierarchy);
 		Assert.False(c.guidgo.activeSelf || c.SelectFrame.gameObject.activeSelf || c.Arrow.gameObject.activeSelf);
 		Assert.False(c.gameObject.activeSelf);
 		Assert.False(tip.gameObject.activeSelf);
