@@ -625,6 +625,8 @@ public class RoleInfo
 	public void modMp(int add)
 	{
 		mp = Math.Min(max_mp, Math.Max(0, mp + add));
+		if (GUIManager.MainGUIPanel != null)
+			GUIManager.MainGUIPanel.UpdateMp();
 	}
 
 	/// <summary>A cast's rage change; below a full bar (1000) the rage skill is no longer in use.</summary>

@@ -103,7 +103,7 @@ public class SkillTests
 
 	// A skill tapped without the mana its server cost asks (frost nova, 10) is not cast and tips why;
 	// with it, the ground cast (skils.xml tag_tp 2) plays on the caster: a second tap is refused
-	// inside its cooldown.
+	// inside its cooldown; the answer's mana cost moves the HUD's mana bar.
 	[Fact]
 	public void ASkillWithoutManaTipsWhy()
 	{
@@ -117,9 +117,11 @@ public class SkillTests
 		SkillMgr skills = player.components.skillmgr = new SkillMgr(player);
 		Assert.Equal(2, skills.UseSkill(202, true));
 		Assert.Equal("마나가 부족합니다", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
-		PlayerManager.characterInfo.mp = 100;
+		PlayerManager.characterInfo.mp = PlayerManager.characterInfo.max_mp = 100;
 		Assert.Equal(0, skills.UseSkill(202, true));
 		Assert.Equal(3, skills.UseSkill(202, true));
+		PlayScene.Receive(new s2c_cast_skill_res { res = 1, mp_c = 40, agry_c = -9999999 });
+		Assert.Equal(0.6f, GUIManager.MainGUIPanel.MpSlider.value, 3);
 	}
 
 	// The info panel stands only with a chosen skill: not on the tab's open, shown by a row's icon,
