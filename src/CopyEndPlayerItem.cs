@@ -161,6 +161,8 @@ public class CopyEndPlayerItem : MonoBehaviour
                 btnMenPaiGrey.SetActive(false);
             }
         }
+        // Takes the cid out of backActlist, as the other screens' answers do, so the next refresh asks again.
+        RemotePlayerManager.Instance.backActlist.Remove(cid);
     }
 
     private void _addFrd(GameObject go)

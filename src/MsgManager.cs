@@ -102,6 +102,8 @@ public class MsgManager
 		On<s2c_mis_change>(OnMisChange);
 		On<s2c_clan_list>(m => GUIManager.ClanPanel.SetClanList(m.clans));
 		On<s2c_clan_reqs>(OnClanReqs);
+		// A guild's invite (the team result page's guild button, ClanData.invite_add_clan) asks the invited.
+		On<s2c_ply_msg>(m => { if (m.tp == 60) GUIManager.CopyEndPanel.SetInviteAdd(m); });
 		On<s2c_rmis_res>(OnRmis);
 		On<s2c_player_enter_zone>(m => { foreach (playersC p in m.players) RemotePlayerController.Create(p); });
 		On<s2c_player_leave_zone>(m => { RemotePlayerController rc; if (RemotePlayerManager.Instance.RemotePlayerControllers.TryGetValue(m.iid, out rc)) rc.RemoveFromScene(); });

@@ -1,6 +1,6 @@
 // The inspector values of the dungeon screens' prefabs (the host's part, as the scenes are): the
 // side guides' exit and slide buttons, the treasure guide's chest rows (a tap on a name), the settlement popup's
-// exit, the result's pages (each holding its parts), its exit and next floor buttons and three tower reward slots; the copy map's
+// exit, the result's pages (each holding its parts; the team page's member rows), its exits and next floor buttons and three tower reward slots; the copy map's
 // level cards (a hidden template card: three stars, a click that chooses it), its three
 // chosen-level stars, enter button and close, the tower's floor slots, drop slots and enter button, the
 // sweep list and its reward popup, and the main screen's button that opens it.
@@ -41,16 +41,30 @@ static class DungeonViews
 		});
 		PrefabRegistry.Register<CopyEndPanel>(p =>
 		{
-			// The simple page: three stars (star0 lit by every time reached, star2 by the slowest
+			// The simple and team pages: three stars (star0 lit by every time reached, star2 by the slowest
 			// too), the reward row, the exit.
-			for (int i = 0; i < 3; i++)
-			{
-				GameObject star = Program.Child(p.starParent, "star" + i);
-				star.AddComponent<UISprite>();
-				star.AddComponent<TweenScale>();
-				star.AddComponent<TweenPosition>();
-			}
+			foreach (GameObject stars in new[] { p.starParent, p.TeamStarParent })
+				for (int i = 0; i < 3; i++)
+				{
+					GameObject star = Program.Child(stars, "star" + i);
+					star.AddComponent<UISprite>();
+					star.AddComponent<TweenScale>();
+					star.AddComponent<TweenPosition>();
+				}
 			p.ItemParent.AddComponent<UIGrid>();
+			p.TeamItemParent.AddComponent<UIGrid>();
+			// The team page's rows of the other members (the team's five less oneself): head, name, level,
+			// leader mark and the friend and guild buttons under ShowMsg, the guild label on the grey
+			// guild button; the leader mark and grey buttons hidden until a member's state shows them.
+			p.TeamPlayerItems = new CopyEndPlayerItem[4];
+			for (int i = 0; i < p.TeamPlayerItems.Length; i++)
+			{
+				CopyEndPlayerItem row = p.TeamPlayerItems[i] = Program.Child(p.ZuDuiPage, "player" + i).AddComponent<CopyEndPlayerItem>();
+				Program.Under(row.ShowMsg, row.headSpriteName, row.PlayerName, row.PlayerLv, row.Leader.transform, row.btnFriend.transform, row.btnFriendGrey.transform, row.btnMenPai.transform, row.btnMenPaiGrey.transform);
+				Program.Under(row.btnMenPaiGrey, row.menPaiLable);
+				foreach (GameObject part in new[] { row.Leader, row.btnFriendGrey, row.btnMenPaiGrey })
+					part.SetActive(false);
+			}
 			// Each page holds its parts: the simple page its stars, reward row, result and time; the
 			// tower's its result, buttons, drops and time; the team's its time, exp, level, rewards and stars.
 			Program.Under(p.SimplePage, p.starParent.transform, p.ItemParent.transform, p.WinLoseSp, p.LoseHide.transform, p.loseLabel, p.RemainTime, p.StarsPlayTween);
@@ -59,6 +73,7 @@ static class DungeonViews
 			for (int i = 0; i < 3; i++)
 				Program.Child(p.TowerItemsParent.gameObject, "item" + i).AddComponent<GuiBagItem>();
 			Program.Button(Program.Child(p.SimplePage, "btn_exit"), new EventDelegate(p, "OnClickExit"));
+			Program.Button(Program.Child(p.ZuDuiPage, "btn_exit"), new EventDelegate(p, "OnClickExit"));
 			Program.Button(p.TowerlevelBtn, new EventDelegate(p, "OnClickExit"));
 			Program.Button(p.TowerToNextBtn, new EventDelegate(p, "OnClickNextTower"));
 			// The reward slot template is a prefab, not shown (only the editor's menu clones it).

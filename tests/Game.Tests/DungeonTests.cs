@@ -116,19 +116,24 @@ public class DungeonTests
 		}
 	}
 
-	// Clearing a battle level: the result is the settlement popup with the victory banner and the
-	// experience the level gave.
+	// Clearing a team dungeon (the general config's zuduilevel) alone: the result is the team page (issue 81), no
+	// member rows, the three stars of the quickest time and its clear time; its exit leaves the level.
 	[Fact]
-	public void ClearingABattleLevelShowsTheVictorySettlement()
+	public void ClearingATeamDungeonAloneShowsTheTeamPage()
 	{
 		using (Online o = SignIn("victor"))
 		{
+			CopyEndPanel end = GUIManager.CopyEndPanel;
 			EnterAndClear(101);
-			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
-			Assert.True(Online.Pump(() => tip.gameObject.activeSelf));
-			Assert.Equal("战斗胜利", tip.boolWin.spriteName);
-			Assert.StartsWith("경험치：200\n", tip.contentLabel.text);
+			Assert.True(Online.Pump(() => end.IsShow()));
+			Assert.True(end.ZuDuiPage.activeSelf && !end.SimplePage.activeSelf);
+			Assert.DoesNotContain(end.TeamPlayerItems, r => r.ShowMsg.activeSelf);
+			foreach (UISprite star in end.TeamStarParent.GetComponentsInChildren<UISprite>())
+				Assert.Equal("星星", star.spriteName);
+			Assert.Matches("^클리어시간：00:00:0.$", end.utilityTiem.text);
 			Assert.False(GUIManager.CopyGuidePanel.IsShow());
+			Click(end.ZuDuiPage, "btn_exit");
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 		}
 	}
 

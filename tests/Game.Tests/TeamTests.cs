@@ -279,8 +279,9 @@ public class TeamTests
 	}
 
 	// In the level the leader kills both wolves: the player, a member, sees them fall and gets the
-	// result with the level's exp, as the other member gets it; the leader's guide asks for the
-	// player count first, and the player's guide counts the three too (issue 47).
+	// result, the team page (issue 81) with the other two members' rows and the level's exp, as the
+	// other member gets it; the leader's guide asks for the player count first, and the player's
+	// guide counts the three too (issue 47).
 	[Fact]
 	public void MembersSeeTheLeadersKillsAndGetTheResult()
 	{
@@ -313,9 +314,10 @@ public class TeamTests
 				}
 			}
 			Assert.True(Online.Pump(() => !inView.ContainsKey(wolves[0].iid) && !inView.ContainsKey(wolves[1].iid)));
-			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
-			Assert.True(Online.Pump(() => tip.gameObject.activeSelf));
-			Assert.StartsWith("경험치：200\n", tip.contentLabel.text);
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			Assert.True(Online.Pump(() => end.ZuDuiPage.activeInHierarchy));
+			Assert.Equal(new[] { "lea 20레벨 head_0", "mo" }, System.Array.ConvertAll(ShownRows(end), r => r.PlayerName.text == "lea" ? "lea " + r.PlayerLv.text + " " + r.headSpriteName.spriteName : r.PlayerName.text));
+			Assert.Equal(new[] { "exp", "200" }, new[] { end.Teambagitems[0].icon.spriteName, end.Teambagitems[0].num.text });
 			Assert.True(Online.Pump(() => { lock (mo) return mo.Exists(m => m is s2c_lvl_fin); }));
 			// The other member's level-up (1 to 2) shows on the player's HUD row of that member, and
 			// on its row of the team screen.
@@ -367,10 +369,58 @@ public class TeamTests
 			Assert.True(Online.Pump(() => { lock (mo) return mo.Exists(m => m is s2c_rmv_dpitm r && r.dpid == dpid); }));
 
 			Kill(on, wolves[1]);
-			ToolSettlementTip tip = UIToolTipManager.Instance.Toolsettlementtip;
-			Assert.True(Online.Pump(() => tip.gameObject.activeSelf));
-			Assert.Equal(10001u, Assert.Single(tip.bagitems).bagItem.info.tpid);
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			Assert.True(Online.Pump(() => end.ZuDuiPage.activeInHierarchy));
+			// The potion beside the level's two.
+			GuiBagItem potions = System.Array.Find(end.Teambagitems, b => b.bagItem != null && b.bagItem.info.tpid == 10001);
+			Assert.Equal("3", potions.num.text);
 		}
+	}
+
+	// The team page's buttons (issue 81): the player, invited by the leader into the leader's guild, agrees; then
+	// the leader's row reads the same guild, and the guildless member's guild button invites that member, as the
+	// add-friend makes the member a friend (the button then grey).
+	[Fact]
+	public void TheTeamPageAddsAFriendAndInvitesIntoTheGuild()
+	{
+		using (Online on = new Online("ora", 20))
+		{
+			List<Iclient_requst> lea = new List<Iclient_requst>(), mo = new List<Iclient_requst>();
+			new GameObject("PlayerManager").AddComponent<PlayerManager>();
+			uint llid = EnterWithTheLeader(on, lea, mo);
+			c2s_join_clan join = new c2s_join_clan();
+			join.clanid = 1;
+			on.PeerSend(0, join);
+			Assert.True(Online.Pump(() => { lock (lea) return lea.Exists(m => m is s2c_clan_info c && c.clanid == 1); }));
+			List<monstersC> wolves = null;
+			Assert.True(Online.Pump(() => { lock (lea) return (wolves = ((s2c_monster_enter_zone)lea.FindLast(m => m is s2c_monster_enter_zone z && z.monsters.Count == 2))?.monsters) != null; }));
+			Kill(on, wolves[0]);
+			Kill(on, wolves[1]);
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			Assert.True(Online.Pump(() => end.ZuDuiPage.activeInHierarchy));
+			c2s_invite_add_clan invite = new c2s_invite_add_clan();
+			invite.cid = PlayerManager.characterInfo.cid;
+			on.PeerSend(0, invite);
+			UIToolDialogTip dialog = UIToolTipManager.Instance.ToolDialogTip;
+			Assert.True(Online.Pump(() => dialog.gameObject.activeSelf));
+			Assert.StartsWith("lea[00ff00]", dialog.labTitle.text);
+			UICamera.Tap(dialog.queding);
+			Assert.True(Online.Pump(() => PlayerManager.characterInfo.clanid == 1));
+
+			CopyEndPlayerItem leader = System.Array.Find(ShownRows(end), r => r.PlayerName.text == "lea");
+			CopyEndPlayerItem member = System.Array.Find(ShownRows(end), r => r.PlayerName.text == "mo");
+			Assert.True(Online.Pump(() => leader.menPaiLable.text == "동일길드" && member.btnMenPai.activeSelf));
+			UICamera.Tap(member.btnMenPai);
+			Assert.True(Online.Pump(() => { lock (mo) return mo.Exists(m => m is s2c_ply_msg p && p.tp == 60 && p.name == "ora"); }));
+			UICamera.Tap(member.btnFriend);
+			Assert.True(Online.Pump(() => member.btnFriendGrey.activeSelf && !member.btnFriend.activeSelf));
+			Assert.True(GameDataManager.buddyData.isBuddyInList(1, member.data.cid));
+		}
+	}
+
+	static CopyEndPlayerItem[] ShownRows(CopyEndPanel end)
+	{
+		return System.Array.FindAll(end.TeamPlayerItems, r => r.ShowMsg.activeSelf);
 	}
 
 	/// <summary>The leader (the first peer) kills a monster of the level, two slashes.</summary>
