@@ -316,7 +316,9 @@ public class TeamTests
 			Assert.True(Online.Pump(() => !inView.ContainsKey(wolves[0].iid) && !inView.ContainsKey(wolves[1].iid)));
 			CopyEndPanel end = GUIManager.CopyEndPanel;
 			Assert.True(Online.Pump(() => end.ZuDuiPage.activeInHierarchy));
-			Assert.Equal(new[] { "lea 20레벨 head_0", "mo" }, System.Array.ConvertAll(ShownRows(end), r => r.PlayerName.text == "lea" ? "lea " + r.PlayerLv.text + " " + r.headSpriteName.spriteName : r.PlayerName.text));
+			CopyEndPlayerItem[] rows = ShownRows(end);
+			Assert.Equal(new[] { "lea", "mo" }, System.Array.ConvertAll(rows, r => r.PlayerName.text));
+			Assert.Equal(new[] { "20레벨", "head_0" }, new[] { rows[0].PlayerLv.text, rows[0].headSpriteName.spriteName });
 			Assert.Equal(new[] { "exp", "200" }, new[] { end.Teambagitems[0].icon.spriteName, end.Teambagitems[0].num.text });
 			Assert.True(Online.Pump(() => { lock (mo) return mo.Exists(m => m is s2c_lvl_fin); }));
 			// The other member's level-up (1 to 2) shows on the player's HUD row of that member, and
@@ -342,8 +344,7 @@ public class TeamTests
 			PlayController pc = new GameObject("Player").AddComponent<PlayController>();
 			pc.components.aiMgr = pc.gameObject.AddComponent<AImgr>();
 			EnterWithTheLeader(on, lea, mo);
-			List<monstersC> wolves = null;
-			Assert.True(Online.Pump(() => { lock (lea) return (wolves = ((s2c_monster_enter_zone)lea.FindLast(m => m is s2c_monster_enter_zone z && z.monsters.Count == 2))?.monsters) != null; }));
+			List<monstersC> wolves = LevelWolves(lea);
 			Kill(on, wolves[0]);
 			Dictionary<uint, DropItemController> shown = DropItemManager.Instance._dropItems;
 			Assert.True(Online.Pump(() => shown.Count == 2));
@@ -387,13 +388,12 @@ public class TeamTests
 		{
 			List<Iclient_requst> lea = new List<Iclient_requst>(), mo = new List<Iclient_requst>();
 			new GameObject("PlayerManager").AddComponent<PlayerManager>();
-			uint llid = EnterWithTheLeader(on, lea, mo);
+			EnterWithTheLeader(on, lea, mo);
 			c2s_join_clan join = new c2s_join_clan();
 			join.clanid = 1;
 			on.PeerSend(0, join);
 			Assert.True(Online.Pump(() => { lock (lea) return lea.Exists(m => m is s2c_clan_info c && c.clanid == 1); }));
-			List<monstersC> wolves = null;
-			Assert.True(Online.Pump(() => { lock (lea) return (wolves = ((s2c_monster_enter_zone)lea.FindLast(m => m is s2c_monster_enter_zone z && z.monsters.Count == 2))?.monsters) != null; }));
+			List<monstersC> wolves = LevelWolves(lea);
 			Kill(on, wolves[0]);
 			Kill(on, wolves[1]);
 			CopyEndPanel end = GUIManager.CopyEndPanel;
@@ -421,6 +421,14 @@ public class TeamTests
 	static CopyEndPlayerItem[] ShownRows(CopyEndPanel end)
 	{
 		return System.Array.FindAll(end.TeamPlayerItems, r => r.ShowMsg.activeSelf);
+	}
+
+	/// <summary>The level's two wolves, as the leader (the first peer) saw them enter.</summary>
+	static List<monstersC> LevelWolves(List<Iclient_requst> lea)
+	{
+		List<monstersC> wolves = null;
+		Assert.True(Online.Pump(() => { lock (lea) return (wolves = ((s2c_monster_enter_zone)lea.FindLast(m => m is s2c_monster_enter_zone z && z.monsters.Count == 2))?.monsters) != null; }));
+		return wolves;
 	}
 
 	/// <summary>The leader (the first peer) kills a monster of the level, two slashes.</summary>
