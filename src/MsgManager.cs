@@ -412,8 +412,11 @@ public class MsgManager
 			GUIManager.Teampanel.SetShowCentPly(msg);
 		else if (msg.tp == 2)
 			GUIManager.TeamConfirm.SendSvreCentPly(msg);
-		else if (msg.tp == 4 && !GUIManager.MarryPanel.TransToLover(msg))
-			GUIManager.MainGUIPanel.SetChuanAndGen(msg);
+		else if (msg.tp == 4)
+		{
+			if (!GUIManager.MarryPanel.TransToLover(msg))
+				GUIManager.MainGUIPanel.SetChuanAndGen(msg);
+		}
 		else
 			GUIManager.Teampanel.AskTeamBack(msg);
 	}

@@ -45,7 +45,7 @@ public class UIToolCheckInfoTip : MonoBehaviour
 	{
 		Action close = onClose;
 		onClose = null;
-		gameObject.SetActive(false);
+		UIToolTipManager.Instance.SetToolTipsHide();
 		switch (type)
 		{
 			case UIToolTipManager.TipsEnum.lookInfo:

@@ -40,10 +40,10 @@ public class DungeonTests
 		}
 	}
 
-	static Online SignIn(string name, ushort lvl = 20)
+	static Online SignIn(string name, ushort lvl = 20, uint carr = 1)
 	{
 		RuntimeHelpers.RunModuleConstructor(typeof(Program).Module.ModuleHandle);
-		Online o = new Online(name, lvl);
+		Online o = new Online(name, lvl, carr);
 		GameObject managers = new GameObject("MapManager");
 		managers.AddComponent<MapManager>();
 		managers.AddComponent<LuaPanelManager>();
@@ -132,6 +132,35 @@ public class DungeonTests
 				Assert.Equal("星星", star.spriteName);
 			Assert.Matches("^클리어시간：00:00:0.$", end.utilityTiem.text);
 			Assert.False(GUIManager.CopyGuidePanel.IsShow());
+			Click(end.ZuDuiPage, "btn_exit");
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
+		}
+	}
+
+	// The gem cave, the team screen's other team dungeon, takes its cost item (the tower chapter's sweep reward
+	// to a woman): entered with it (the item spent), its monsters cleared, the result is the team page.
+	[Fact]
+	public void TheGemCaveEnteredWithItsCostItemEndsOnTheTeamPage()
+	{
+		using (Online o = SignIn("gemma", 20, 4))
+		{
+			CopyEndPanel end = GUIManager.CopyEndPanel;
+			Pad_CopyMap map = GUIManager.pad_CopyMap;
+			EnterAndClear(104);
+			Assert.True(Online.Pump(() => end.IsShow()));
+			map.ShowPad(true);
+			Click(map.gameObject, "btn_sweep");
+			EventDelegate.Execute(map.nineSweepPanel.ChilidList.GetChild(0).GetComponent<SweepPrefab>().sweepBtn.GetComponent<UIButton>().onClick);
+			Assert.True(Online.Pump(() => map.towerReceiveAwd.gameObject.activeSelf));
+			Click(map.towerReceiveAwd.gameObject, "btn_close");
+			Assert.True(Online.Pump(() => PlayerManager.bagPacks.pkg_get_item_count_bytpid(10003) == 1));
+			map.ShowPad(false);
+			EventDelegate.Execute(end.TowerlevelBtn.GetComponent<UIButton>().onClick);
+			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
+
+			EnterAndClear(102);
+			Assert.True(Online.Pump(() => end.IsShow() && end.ZuDuiPage.activeSelf));
+			Assert.Equal(0u, PlayerManager.bagPacks.pkg_get_item_count_bytpid(10003));
 			Click(end.ZuDuiPage, "btn_exit");
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 		}

@@ -109,6 +109,8 @@ public class Online : IDisposable
 		c2s_creat_char c = new c2s_creat_char();
 		c.name = name;
 		c.carr = carr;
+		// As the create screen: classes 3 and 4 are women.
+		c.sex = carr > 2 ? 1u : 0u;
 		CharInfo ch = srv.CreateChar(a, c);
 		ch.lvl = lvl;
 		return (uint)ch.cid;

@@ -124,6 +124,24 @@ public class SkillTests
 		Assert.Equal(0.6f, GUIManager.MainGUIPanel.MpSlider.value, 3);
 	}
 
+	// Auto-fight picks a bar skill only while the mana pays its cost: out of mana, the class's normal
+	// attack (a mage's frost nova, 10 mana, not picked at 0).
+	[Fact]
+	public void AutoFightOutOfManaKeepsToTheNormalAttack()
+	{
+		PlayScene.Build();
+		PlayerSkillUseController bar = GUIManager.MainGUIPanel.gameObject.AddComponent<PlayerSkillUseController>();
+		PlayerManager.characterInfo.carr = 2;
+		PlayScene.Receive(new s2c_skill_info { skills = new List<skillsInfo> { new skillsInfo { skid = 202, sklvl = 1, islearn = true } } });
+		bar.skillbutton1.skillId = 202;
+		SkillMgr skills = PlayController.Instance.components.skillmgr = new SkillMgr(PlayController.Instance);
+		PlayerManager.characterInfo.mp = 0;
+		Assert.Equal(200, skills.getNextSkillId());
+		PlayerManager.characterInfo.mp = PlayerManager.characterInfo.max_mp = 100;
+		Assert.Equal(202, skills.getNextSkillId());
+		UnityEngine.Object.DestroyImmediate(bar);
+	}
+
 	// The info panel stands only with a chosen skill: not on the tab's open, shown by a row's icon,
 	// gone on the books tab.
 	[Fact]

@@ -254,7 +254,8 @@ public class SocialTests
 	}
 
 	// Another player's line in the chat room: a tap on its head opens that player's options (issue 59),
-	// whose add friend makes them a friend; the player's own row shows no other's head.
+	// whose add friend closes them with the tips' background and makes them a friend; the player's own row
+	// shows no other's head.
 	[Fact]
 	public void ChatRowsHeadOpensThatPlayersOptions()
 	{
@@ -277,7 +278,9 @@ public class SocialTests
 			UIToolCheckInfoTip tip = UIToolTipManager.Instance.ToolCheckInfoTip;
 			Assert.True(tip.gameObject.activeSelf);
 			Assert.Equal("bob", tip.labName.text);
+			Assert.True(UIToolTipManager.Instance.bg.activeSelf);
 			UICamera.Tap(tip.btnGrid.transform.Find("addFriend").gameObject);
+			Assert.False(UIToolTipManager.Instance.bg.activeSelf);
 			Assert.True(Online.Pump(() => GameDataManager.buddyData.getBuddyCnt(1) == 1));
 		}
 	}
@@ -543,8 +546,8 @@ public class SocialTests
 		}
 	}
 
-	// The partner actions: the teleport asks where the spouse is and goes (the page closes; reopened, the
-	// teleport waits out its cooldown); the team asks the spouse into a team made first; the log lists
+	// The partner actions: the teleport asks where the spouse is and goes (the page closes, no team tip; reopened,
+	// the teleport waits out its cooldown); the team asks the spouse into a team made first; the log lists
 	// what the couple did; the whisper opens the chat room on a line to the spouse.
 	[Fact]
 	public void PartnerActionsReachTheSpouse()
@@ -560,6 +563,7 @@ public class SocialTests
 			Assert.True(tm.Transbtn.GetComponent<UIButton>().isEnabled);
 			UICamera.Tap(tm.Transbtn.gameObject);
 			Assert.True(Online.Pump(() => !mp.IsShow()));
+			Assert.False(UIToolTipManager.Instance.ToolPopTip.gameObject.activeSelf);
 			int now = (int)(NetSocket.Connection.cur_server_tm / 1000L);
 			Assert.InRange(PlayerPrefs.GetInt(on.cid + "trans") - now, 58, 60);
 			mp.ShowPad(true, 0);
