@@ -214,10 +214,12 @@ namespace ServerStandIn
 						return true;
 					case c2s_teammate_pos pos:
 						Session mate = side.Online(pos.cid);
-						// A teammate's place, or the spouse's (the couple page's teleport).
-						if (mate == null || pos.cid != me.spouse && (team == null || !team.members.Contains(pos.cid)))
+						// A teammate's place, or the spouse's (the couple page's teleport); one of them offline is
+						// answered as an offline whisper is.
+						bool ours = pos.cid == me.spouse || team != null && team.members.Contains(pos.cid);
+						if (mate == null || !ours)
 						{
-							Refuse(req, ERR_TEAM);
+							Refuse(req, ours ? ERR_CHAT : ERR_TEAM);
 							return true;
 						}
 						s2c_create_team_res where = new s2c_create_team_res();

@@ -138,7 +138,7 @@ public class DungeonTests
 	}
 
 	// The gem cave, the team screen's other team dungeon, takes its cost item (the tower chapter's sweep reward
-	// to a woman): entered with it (the item spent), its monsters cleared, the result is the team page.
+	// to a woman): entered with it (the item spent), its guide shown, its monsters cleared, the result is the team page.
 	[Fact]
 	public void TheGemCaveEnteredWithItsCostItemEndsOnTheTeamPage()
 	{
@@ -158,7 +158,13 @@ public class DungeonTests
 			EventDelegate.Execute(end.TowerlevelBtn.GetComponent<UIButton>().onClick);
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 
-			EnterAndClear(102);
+			// Inside, the battle guide with the level's first stage, as the wolf den's (issue 87).
+			CopyGuidePanel g = GUIManager.CopyGuidePanel;
+			EnterAndClear(102, () =>
+			{
+				GameDataManager.levelData.enter_scritp(102, 0, 1, false, 0, false, 0);
+				Assert.True(Online.Pump(() => g.Battle.activeInHierarchy && g._battleGuide.topTip.spriteName == "battle_1"));
+			});
 			Assert.True(Online.Pump(() => end.IsShow() && end.ZuDuiPage.activeSelf));
 			Assert.Equal(0u, PlayerManager.bagPacks.pkg_get_item_count_bytpid(10003));
 			Click(end.ZuDuiPage, "btn_exit");

@@ -587,6 +587,24 @@ public class SocialTests
 		}
 	}
 
+	// The teleport to a spouse who has quit tips that the player is offline, not a team's refusal.
+	[Fact]
+	public void TeleportToAnOfflineSpouseTipsThePlayerIsOffline()
+	{
+		using (Online on = new Online("vic", 50))
+		{
+			Wed(on, "wes", new List<Iclient_requst>());
+			on.PeerQuit(0);
+			ToMarry tm = GUIManager.MarryPanel.ToMarryPage.GetComponent<ToMarry>();
+			// Another test's teleport (same cid, same prefs) leaves no cooldown here.
+			PlayerPrefs.DeleteKey(on.cid + "trans");
+			Online.Pump(() => false, 300); // the stand-in sees the quit
+			UICamera.Tap(tm.transform.Find("btn_serect").gameObject);
+			UICamera.Tap(tm.Transbtn.gameObject);
+			Assert.Equal("접속하지 않은 플레이어입니다", PopTip());
+		}
+	}
+
 	// The couple's models and names: the husband's first, the wife's second (a woman player is the wife).
 	[Fact]
 	public void CouplePageShowsHusbandAndWife()
