@@ -166,9 +166,9 @@ public class AchivesData
                         current_achive_oldid = 103;
                     }
                     string aid = SystemManager.database.GetLanguagePark("achive", current_achive_oldid.ToString());
-                    // Indexes the controller map directly and throws if the remote player has info
-                    // but no controller yet.
-                    GUIManager.headsDisplay.UpdateTitles(RemotePlayerManager.Instance.RemotePlayerControllers[iid], false, aid, false);
+                    // Skips a remote player that has info but no controller yet.
+                    if (RemotePlayerManager.Instance.RemotePlayerControllers.ContainsKey(iid))
+                        GUIManager.headsDisplay.UpdateTitles(RemotePlayerManager.Instance.RemotePlayerControllers[iid], false, aid, false);
                 }
                 if (data.newachid > 0)
                 {
@@ -178,7 +178,8 @@ public class AchivesData
                         current_achive_id = 103;
                     }
                     string aid = SystemManager.database.GetLanguagePark("achive", current_achive_id.ToString());
-                    GUIManager.headsDisplay.UpdateTitles(RemotePlayerManager.Instance.RemotePlayerControllers[iid], true, aid, false);
+                    if (RemotePlayerManager.Instance.RemotePlayerControllers.ContainsKey(iid))
+                        GUIManager.headsDisplay.UpdateTitles(RemotePlayerManager.Instance.RemotePlayerControllers[iid], true, aid, false);
                 }
             }
         }
@@ -233,7 +234,7 @@ public class AchivesData
                         current_achive_oldid = 103;
                     }
                     string aid = SystemManager.database.GetLanguagePark("achive", current_achive_oldid.ToString());
-                    // Unlike OnActAchiveChange, this checks the controller exists, so a remote
+                    // Like OnActAchiveChange, this checks the controller exists, so a remote
                     // player without a spawned controller is skipped instead of throwing.
                     if (RemotePlayerManager.Instance.RemotePlayerControllers.ContainsKey(iid))
                     {
