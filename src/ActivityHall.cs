@@ -2015,7 +2015,10 @@ public class ActivityHall : PadBase
         if (isClerTime)
         {
             cd = data.cd;
-            cd_lock = (bool)data.cd_lock;
+            if (data.cd_lock != null)
+            {
+                cd_lock = (bool)data.cd_lock;
+            }
             isClerTime = false;
             // CostYbForClear is still the value computed before the clear, since timeProcess has
             // not run since the reply arrived.
