@@ -728,6 +728,7 @@ public class CharacterBuilder : MonoBehaviour
                         {
                             _dragRotate = model.GetComponent<UIDragRotation>();
                         }
+                        UIEventListener.Get(dragobj2).onDrag -= OnDragObject;
                         UIEventListener.Get(dragobj2).onDrag += OnDragObject;
                     }
                 }
@@ -751,6 +752,7 @@ public class CharacterBuilder : MonoBehaviour
                 {
                     _dragRotate = tf2.GetComponent<UIDragRotation>();
                 }
+                UIEventListener.Get(dragobj).onDrag -= OnDragObject;
                 UIEventListener.Get(dragobj).onDrag += OnDragObject;
                 StopSound();
                 GameManager.audioManager.PlayPeristSoundWithName("charcreat", "cj_cj_" + _carr + "_" + _sex, false, false);
