@@ -114,6 +114,11 @@ public class CharacterGene
             //等待可能被打断
             if (destroy)
             {
+                GameObject orphanObj = abinfo.objInst as GameObject;
+                if (orphanObj != null)
+                {
+                    GameObject.Destroy(orphanObj);
+                }
                 yield break;
             }
             baseObj = abinfo.objInst as GameObject;
@@ -255,6 +260,11 @@ public class CharacterGene
         //等待可能被打断
         if (this.destroy)
         {
+            GameObject orphanSkin = abinfo.objInst as GameObject;
+            if (orphanSkin != null)
+            {
+                GameObject.Destroy(orphanSkin);
+            }
             yield break;
         }
 
@@ -277,7 +287,12 @@ public class CharacterGene
 
         if (this.skins == null)
         {
+            this.GetbonesAndBaseSkin();
+        }
+        if (this.skins == null)
+        {
             Debug.LogError("no skin");
+            GameObject.Destroy(newskinobj);
             yield break;
         }
 
