@@ -462,9 +462,9 @@ public class ClanGongXian : MonoBehaviour
     {
         uint maxGold = (uint)(LoadConfigManager.svrGeneralConfig.get_game_general_data(@"clan_day_donate_maxgold"));
         day_recordC data = GameDataManager.clanData.GetClanDayRecord();
-        // No null check on data, unlike OnDonationGold. If data.gold is greater than maxGold, the
+        // With no day record, nothing counts as given yet. If data.gold is greater than maxGold, the
         // uint subtraction wraps around before the cast.
-        _gold = (int)(maxGold - data.gold);
+        _gold = (int)(maxGold - (data != null ? data.gold : 0));
         gold.value = _gold.ToString();
     }
     /// <summary>
@@ -574,7 +574,7 @@ public class ClanGongXian : MonoBehaviour
     {
         uint maxGold = (uint)(LoadConfigManager.svrGeneralConfig.get_game_general_data(@"clan_day_donate_maxyb"));
         day_recordC data = GameDataManager.clanData.GetClanDayRecord();
-        _yb = (int)(maxGold - data.yb);
+        _yb = (int)(maxGold - (data != null ? data.yb : 0));
         yb.value = _yb.ToString();
     }
     public void OnDonationMPL()
