@@ -175,7 +175,10 @@ public class ClanTask : MonoBehaviour
             hasFinishNum = currFinishCount;
             addEffect.SetActive((currFinishCount == 8));
         }
-        UpdateTask();
+        if (_clanMissInfoArray != null)
+        {
+            UpdateTask();
+        }
       
     }
     
@@ -355,13 +358,17 @@ public class ClanTask : MonoBehaviour
             curMisId = playrmissinfo["misid"];
             
         }
+        if (playrmissinfo["appgoal"] == null)
+        {
+            return;
+        }
         int qual = 1;
         if (playrmissinfo["appgoal"].ContainsKey("qual") && playrmissinfo["appgoal"]["qual"] != null)
         {
             qual = playrmissinfo["appgoal"]["qual"];
         }
-        // appgoal is read here without a null check, unlike in RefreshClanMis, where a missing
-        // appgoal defaults the quality to 1.
+        // A missing appgoal leaves the award slots empty above, unlike in RefreshClanMis, where a
+        // missing appgoal defaults the quality to 1.
         int appawd = playrmissinfo["appgoal"]["appawd"];
         //查找品质信息
         Variant appawddata = LoadConfigManager.svrMissionConfig.get_mis_appawd((uint)appawd);
