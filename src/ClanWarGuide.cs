@@ -169,7 +169,7 @@ public class ClanWarGuide : MonoBehaviour
         Variant curmonster = _getCurProInfo();
         // No living gate, or past the fourth, counts as full progress 4/4 and hides the gate
         // health bar.
-        if (curmonster == null || curmonster["idx"]._int > 3)
+        if (curmonster == null || curmonster["idx"]._int > 4)
         {
             curpro = 4;
             if (GUIManager.CopyGuidePanel._curClientConf.ContainsKey("finalmap"))
