@@ -718,7 +718,7 @@ public class CopyEndPanel : PadBase
                 case "eqp":
                     _valData.Add(APP.createGroup(
                         "tpid", _arr[1].ToUint(),
-                        "cnt", _arr[2].ToUint()));
+                        "cnt", item.Value));
                     break;
             }
         }
@@ -1046,7 +1046,10 @@ public class CopyEndPanel : PadBase
                 int star_time = (int)awd_score[i]["tm"];
                 if (end_tm <= star_time)
                 {
-                    SetTeamStar(i);
+                    if (!isWin || !lvlDiffData.ContainsKey("win_awd"))
+                    {
+                        SetTeamStar(i);
+                    }
                     temp_data = awd_score[i];
                     break;
                 }
@@ -1130,7 +1133,7 @@ public class CopyEndPanel : PadBase
                 case "eqp":
                     _valData.Add(APP.createGroup(
                         "tpid", _arr[1].ToUint(),
-                        "cnt", _arr[2].ToUint()));
+                        "cnt", item.Value));
                     break;
             }
         }
