@@ -76,6 +76,7 @@ public class CopyManager : MonoBehaviour
             // A snapshot of the count: files added after this do not raise the total. With an
             // empty list isStart stays false and Update does nothing.
             needNum = CopyList.Count;
+            curCopyNum = 0;
             isStart = true;
         }
     }
@@ -171,7 +172,7 @@ public class CopyManager : MonoBehaviour
                 FileApp.AppendTextToFile(UpManager.LocalAssetsPath + UpManager.LocalFileListName, saveCopy);
             }
         }
-        else if (curCopyNum >= needNum && isStart )
+        else if ((curCopyNum >= needNum || CopyList.Count == 0) && isStart )
         {
            
             Debug.LogError("拷贝完成");
