@@ -196,6 +196,7 @@ public class CutSceneManager : MonoBehaviour
         if (ab.objInst == null)
         {
             // A failed load ends here without calling the start action.
+            _isCheckCutSceneDone = true;
             yield break;
         }
         if (cutscenego != null)
