@@ -46,7 +46,7 @@ public class DragModelMove : MonoBehaviour
 		if (rightflag)
 		{
 			canmove = false;
-			if (transform.localPosition.x < 0)
+			if (transform.localPosition.x <= 0)
 			{
 				transform.Translate(Vector3.right * 0.02f);
 				model2.SetActive(false);
