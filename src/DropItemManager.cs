@@ -11,10 +11,15 @@ public class DropItemManager : MonoBehaviour
     private static DropItemManager _instance;
     [HideInInspector]
     public Dictionary<uint, DropItemController> _dropItems = new Dictionary<uint, DropItemController>();
+    private HashSet<uint> _loadingDropIds = new HashSet<uint>();
     public GameObject dropItemParent;
     void Awake()
     {
         _instance = this.GetComponent<DropItemManager>();
+    }
+    void OnDisable()
+    {
+        _loadingDropIds.Clear();
     }
     void OnDestroy()
     {
@@ -32,10 +37,11 @@ public class DropItemManager : MonoBehaviour
 
     public IEnumerator StartSpawn(dropItem item)
     {
-        // A drop id already shown is ignored, so a repeated spawn message does not duplicate the
-        // object.
-        if (!_dropItems.ContainsKey(item.dpid))
+        // A drop id already shown or still loading is ignored, so a repeated spawn message does not
+        // duplicate the object.
+        if (!_dropItems.ContainsKey(item.dpid) && !_loadingDropIds.Contains(item.dpid))
         {
+            _loadingDropIds.Add(item.dpid);
             string dropitem = string.Empty;
             if (item.gold != null)
             {
@@ -52,6 +58,7 @@ public class DropItemManager : MonoBehaviour
             // The height of 20 is only a starting point; AddDropObj projects the position onto the
             // terrain.
             yield return StartCoroutine(AddDropObj(item, AssetBundleManagerNew.DirCharacter, dropitem, new Vector3(item.x,20, item.y),dropItemParent));
+            _loadingDropIds.Remove(item.dpid);
         }
     }
 
