@@ -239,6 +239,10 @@ public class FightGuide : MonoBehaviour
             // previous board also land in the new rows.
             _infos = info.infos;
             _num = 0;
+            for (int i = 0; i < scoreRank.Length; i++)
+            {
+                scoreRank[i].gameObject.SetActive(false);
+            }
             for (int i = 0; i < _infos.Count; i++)
             {
                 // Rank is the 1-based list position, so the server list is taken as already sorted
