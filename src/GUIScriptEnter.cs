@@ -65,10 +65,10 @@ public class GUIScriptEnter : PadBase
 		if (buy_enter_lvl && buy_to_lvl((int)ltpid, levelconfdata["lmtp"]._int32, diff)) return;
 
 		// For team dungeons (lmtp 2), this branch stops entry with the "teamNeed" create-team
-		// prompt when selfHasTeam is true.
+		// prompt when selfHasTeam is false.
 		if (levelconfdata["lmtp"]._int32 == 2) 
 		{
-			if (GameDataManager.teamData.selfHasTeam)
+			if (!GameDataManager.teamData.selfHasTeam)
 			{
 				string str = SystemManager.database.GetLanguagePark("scriptenter", "teamNeed");
 				UIToolTipManager.Instance.ShowDialogTip(str, GUIManager.Teampanel.creatTeam);
