@@ -393,6 +393,7 @@ public class GetMarry : MonoBehaviour
         gameObject.SetActive(false);
         // Only the proposal countdown is removed here; the chat countdown timer keeps running.
         Mogo.Util.TimerHeap.DelTimer(timeindexl);
+        isdoing = true;
         GUIManager.MarryPanel.ShowPad(false);
     }
 
