@@ -42,6 +42,7 @@ public class GuiModelBag : MonoBehaviour
         if (modelParent != null && modelParent.gameObject.activeSelf && modelParent.childCount != 0)
         {
             SkinnedMeshRenderer[] ms = modelParent.GetComponentsInChildren<SkinnedMeshRenderer>();
+            int smrKey = 0;
             for (int i = 0; i < ms.Length; i++)
             {
                 SkinnedMeshRenderer m = ms[i];
@@ -54,14 +55,16 @@ public class GuiModelBag : MonoBehaviour
                     else
                     {
                         // Materials with no saved colour keep whatever colour they currently have.
-                        if (OldSmrColor.ContainsKey(m.materials.Length * i + j))
+                        int key = smrKey++;
+                        if (OldSmrColor.ContainsKey(key))
                         {
-                            m.materials[j].color = OldSmrColor[m.materials.Length * i + j];
+                            m.materials[j].color = OldSmrColor[key];
                         }
                     }
                 }
             }
             MeshRenderer[] mss = modelParent.GetComponentsInChildren<MeshRenderer>();
+            int mrKey = 0;
             for (int i = 0; i < mss.Length; i++)
             {
                 MeshRenderer m = mss[i];                
@@ -73,9 +76,10 @@ public class GuiModelBag : MonoBehaviour
                     }
                     else
                     {
-                        if (OldMrColor.ContainsKey(m.materials.Length * i + j))
+                        int key = mrKey++;
+                        if (OldMrColor.ContainsKey(key))
                         {
-                            m.materials[j].color = OldMrColor[m.materials.Length * i + j];
+                            m.materials[j].color = OldMrColor[key];
                         }
                     }
                 }
@@ -96,7 +100,7 @@ public class GuiModelBag : MonoBehaviour
                     SkinnedMeshRenderer m = ms[i];
                     for (int j = 0; j < m.materials.Length; j++)
                     {
-                        OldSmrColor[m.materials.Length * i + j] = m.materials[j].color;
+                        OldSmrColor[OldSmrColor.Count] = m.materials[j].color;
                     }
                 }
             }
@@ -111,7 +115,7 @@ public class GuiModelBag : MonoBehaviour
                     MeshRenderer m = ms[i];
                     for (int j = 0; j < m.materials.Length; j++)
                     {
-                        OldMrColor[m.materials.Length * i + j] = m.materials[j].color;
+                        OldMrColor[OldMrColor.Count] = m.materials[j].color;
                     }
                 }
             }
@@ -158,11 +162,18 @@ public class GuiModelBag : MonoBehaviour
 
             if (characterGene == null)
             {
-                characterGene = new CharacterGene(ObjectType.ModelObj);
+                CharacterGene gene = new CharacterGene(ObjectType.ModelObj);
+                characterGene = gene;
                 characterGene.Create(job, sex,true);
-                while (!characterGene.isDone)
+                while (!gene.isDone)
                 {
                     yield return null;
+                }
+                if (characterGene != gene)
+                {
+                    if (gene.characterRoot != null)
+                        UnityEngine.Object.Destroy(gene.characterRoot.gameObject);
+                    yield break;
                 }
             }
             modelObj = characterGene.characterRoot.transform;            
@@ -333,6 +344,8 @@ public class GuiModelBag : MonoBehaviour
 
         modelObj = null;        
         characterGene = null;
+        OldSmrColor.Clear();
+        OldMrColor.Clear();
         cursex = 0;
         curjob = 0;
         wuxunEffect = null;
