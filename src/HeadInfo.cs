@@ -102,7 +102,7 @@ public partial class HeadsDisplay
             }
             else
             {
-                mLabelSchool.transform.localPosition = new Vector3(noForceX, 0, 0);
+                mForceIcon.transform.localPosition = new Vector3(noForceX, 0, 0);
                 HasForce = false;
             }
         }
