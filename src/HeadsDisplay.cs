@@ -1486,9 +1486,10 @@ public partial class HeadsDisplay : MonoBehaviour
             worldPos.z = mRootObj.transform.position.z;
             _petObj.transform.position = worldPos;
         }
-        // This always leaves the bubble inactive. A caller that wants it visible must activate it
-        // after this call, as ElfSpeak does.
-        _petObj.SetActive(false);        
+        // The bubble is hidden when canshow is false. A caller that wants it visible must activate
+        // it, as ElfSpeak does.
+        if (!canshow)
+            _petObj.SetActive(false);        
     }
 
     public void ElfSpeak(BaseController elf, bool CanSpeak)
@@ -1516,7 +1517,7 @@ public partial class HeadsDisplay : MonoBehaviour
                     {
                         EffSpeak.gameObject.SetActive(true);
                     }
-                    // Activated only after UpdateEffPos, which deactivates the bubble.
+                    // Activated after UpdateEffPos has placed the bubble.
                     _petObj.SetActive(true);
                 }
             }
@@ -1619,8 +1620,8 @@ public partial class HeadsDisplay : MonoBehaviour
 
         var headInfo = GUIManager.headsDisplay.mHeadInfos[bc.mHeadInfoIndex];
         headInfo.mLableSpeak.text = config.speakWords;
-        headInfo.mSpriteSpeak.enabled = false;
-        headInfo.mLableSpeak.enabled = false;
+        headInfo.mSpriteSpeak.enabled = true;
+        headInfo.mLableSpeak.enabled = true;
 
         // Cancels an earlier timer so it cannot cut the new speech short.
         if (headInfo.disableTalkTimer != 0)

@@ -65,6 +65,18 @@ public class NpcMissionTests
 		Assert.Equal("", label.text);
 	}
 
+	// The Elder's dialog opened beside him has him greet over his head (his talk line's words).
+	[Fact]
+	public void TheElderGreetsOverHisHeadWhenHisDialogOpens()
+	{
+		PlayScene.Build();
+		BaseController elder = Spawned(new Map_npcInfo { nid = 1001, x = 2, y = 2 });
+		NpcManager.Instance.OpenDialog(1001);
+		HeadsDisplay.HeadInfo head = GUIManager.headsDisplay.mHeadInfos[elder.mHeadInfoIndex];
+		Assert.Equal("Welcome.", head.mLableSpeak.text);
+		Assert.True(head.mLableSpeak.enabled && head.mSpriteSpeak.enabled);
+	}
+
 	// A map's NPC stands on its cell: for a player beside it, far from the map's corner, its model
 	// stays shown (and its head label with it).
 	[Fact]
