@@ -464,7 +464,7 @@ public class HeadTextEffectManager : MonoBehaviour {
 			{
 				// Spacing applies only to the player's own character; bitmap labels on others are
 				// always shown at once.
-				if(PlayController.Instance != null && target_id == PlayController.Instance.GUID)
+				if(HeadTextStr != null && PlayController.Instance != null && target_id == PlayController.Instance.GUID)
 				{
 					if(majorCharacterHeadword.ContainsKey(HeadTextStr))
 					{
