@@ -67,7 +67,7 @@ public class LGUINewKfActivityData
         _activityConfArr = new List<kf_info>();
 
         Variant favConf = GameDataManager.newActivityData.getOpenKFActCliConf();
-        if(favConf == null) { return null;}
+        if(favConf == null) { return _activityConfArr;}
         
         kf_info lact = null;
         Variant conf;
@@ -625,7 +625,7 @@ public class LGUINewKfActivityData
             items.pushBack(conf["item"][keys[i]]);
         }
 
-        foreach (Variant item in items._dct)
+        foreach (Variant item in items._arr)
         {
             itmconf = LoadConfigManager.svrItemConfig.get_item_conf(item["tpid"]._uint);
             if (itmconf == null || !itmconf["conf"].ContainsKey("itempkg")) { continue; }
