@@ -285,9 +285,9 @@ public class LoadConfigManager : MonoBehaviour
                 file.url = "file:///" + Application.persistentDataPath + AssetBundles.AssetBundleManagerNew.AssetBundleDir + name;
                 loadLocal = true;
             }
-            else if (File.Exists(Application.streamingAssetsPath + AssetBundles.AssetBundleManagerNew.AssetBundleDir + name))
+            else if (Application.platform == RuntimePlatform.Android || File.Exists(Application.streamingAssetsPath + AssetBundles.AssetBundleManagerNew.AssetBundleDir + name))
             {
-                file.url = "file:///" + Application.streamingAssetsPath + AssetBundles.AssetBundleManagerNew.AssetBundleDir + name;
+                file.url = (Application.platform == RuntimePlatform.Android ? string.Empty : "file:///") + Application.streamingAssetsPath + AssetBundles.AssetBundleManagerNew.AssetBundleDir + name;
                 loadLocal = true;
             }
             else

@@ -48,6 +48,7 @@ namespace UnityEngine
 		public static string version { get; set; } = "1.0.0";
 		public static bool isEditor { get { return false; } }
 		public static bool isMobilePlatform { get { return false; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = 30;
@@ -60,6 +61,8 @@ namespace UnityEngine
 		public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("OpenURL " + url); }
 		public static void Quit() { PlayerLoop.quitRequested = true; }
 	}
+
+	public enum RuntimePlatform { Android = 11, LinuxPlayer = 13 }
 
 	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 }
