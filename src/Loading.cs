@@ -78,7 +78,10 @@ public class Loading : MonoBehaviour
 
     void OnDestroy()
     {
-        Instance = null;
+        if (Instance == this)
+        {
+            Instance = null;
+        }
     }
 
     public void UpadteStep(float step, float max,bool hideshow = false)
