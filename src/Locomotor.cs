@@ -237,7 +237,7 @@ public class Locomotor : MonoBehaviour
 
 	public void MoveToCharacter(BaseController tar, System.Action on_reach, bool tonear)
 	{
-		MoveTo(PlayController.Instance.GetReadyBc().CacheTrans.position, isAutoFind : true, act : on_reach, isRocker : false);
+		MoveTo(tar.GetReadyBc().CacheTrans.position, isAutoFind : true, act : on_reach, isRocker : false);
 	}
 	protected bool moveToNextPoint()
 	{
@@ -569,6 +569,10 @@ public class Locomotor : MonoBehaviour
 			}
 			
 			inst.components.aiMgr.onReachPos();
+		}
+		else
+		{
+			moveToNextPoint();
 		}
 	}
 }
