@@ -271,10 +271,10 @@ public class LuaBindingManager
                     // enumeration order.
                     luaState.doBuffer(item.Value, item.Key, out ret);
                 }
-                catch
+                catch (Exception e)
                 {
                     UnityEngine.Debug.LogError(item.Key);
-                    break;
+                    UnityEngine.Debug.LogError(e.ToString());
                 }
             }
         }
