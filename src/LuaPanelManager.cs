@@ -351,6 +351,11 @@ public class LuaPanelManager : MonoBehaviour
 					{
 						Action<UIAtlas> newCallBack = (_atlas) =>
 						{
+							if (_atlas == null)
+							{
+								this.SetCompleted(ref allCompleted);
+								return;
+							}
 							for (int k = 0; k < allAtlas.Length; k++)
 							{
 								UIAtlas tempAtlas = allAtlas[k];
@@ -383,10 +388,15 @@ public class LuaPanelManager : MonoBehaviour
 					{
 						Action<UIFont> newCallBack = (_font) =>
 						{
+							if (_font == null)
+							{
+								this.SetCompleted(ref allCompleted);
+								return;
+							}
 							for (int k = 0; k < allFonts.Length; k++)
 							{
 								UIFont tempFont = allFonts[k];
-								if (_font.name == tempFont.name)
+								if (tempFont != null && _font.name == tempFont.name)
 								{
 									tempFont.replacement = _font;
 									this.SetCompleted(ref allCompleted);
@@ -916,11 +926,11 @@ public class LuaPanelManager : MonoBehaviour
 				done = true;
 			}
 
-			// This font is taken from an existing object, but done is not set. IsDone then depends
-			// on abinfo.
+			// This font is taken from an existing object, and the entry is marked done at once.
 			if(atlasName.Equals("headwords"))
             {
 				atlas = HeadTextEffectManager.Instance.comboHud.bitmapFont;
+				done = true;
 			}
 			
 			
