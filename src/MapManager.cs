@@ -548,6 +548,7 @@ public class MapManager : MonoBehaviour
         Open_Grids_map.Clear();
         Grids_hex_mark.Clear();
         _crossPointArr.Clear();
+        index = 0;
         // An unwalkable goal is replaced by the nearest walkable cell on the line toward the
         // start.
         if (!IsWalkAble(end.x, end.y))
@@ -860,23 +861,22 @@ public class MapManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Walks from end toward start and returns the first walkable cell. This method never returns
-    /// null: if no cell is found, it returns (0,0). The start cell itself is never tested.
+    /// Walks from end toward start and returns the first walkable cell, or null if no cell is
+    /// found. The start cell itself is never tested.
     /// </summary>
     public Point _getWalkabelEnd(Point start, Point end)
     {
         int sub_x = start.x - end.x;
         int sub_y = start.y - end.y;
         double step = Math.Max(Math.Abs(sub_x), Math.Abs(sub_y));
-        Point newEnd = new Point(0, 0);
+        Point newEnd = null;
         for (uint i=0; i < step; i++)
         {
             int ex = (int)(end.x + sub_x * (i / step));
             int ey = (int)(end.y + sub_y * (i / step));
             if (IsWalkAble(ex, ey))
             {
-                newEnd.x = ex;
-                newEnd.y = ey;
+                newEnd = new Point(ex, ey);
                 break;
             }
         }
@@ -1041,7 +1041,7 @@ public class MapManager : MonoBehaviour
         {
             return;
         }
-        List<ushort> links_ary = start_map.links;
+        List<ushort> links_ary = new List<ushort>(start_map.links);
 
         // On the current map, temporary portals that lead to the destination add a direct link to
         // it.
