@@ -132,12 +132,12 @@ public class ModePanel : MonoBehaviour {
         SetName(data.name);
         if (judgeCreatMode()) {
 
-            // These locals shadow the fields. The spawn uses the GetEduTpid values, not the ones
-            // UpdateEqp derived.
-            uint weapon_right_ = 0;
-            bool isEduWeapon = false;
-            uint clothing = 0;
-            bool isEduCloth = false;
+            // These locals shadow the fields. The spawn uses the GetEduTpid values for active edu
+            // gear, else the ones UpdateEqp derived.
+            uint weapon_right_ = (uint)this.weapon_right_;
+            bool isEduWeapon = this.isEduWeapon;
+            uint clothing = (uint)this.clothing;
+            bool isEduCloth = this.isEduCloth;
             if(data.edu_equip != null && data.edu_equip.is_active) {
                 clothing = LoadConfigManager.clientGeneralConfig.GetEduTpid(data.edu_equip.id, data.edu_equip.line);
                 isEduCloth = true;
