@@ -274,8 +274,8 @@ public class ItemsTests
 	}
 
 	// The worn ride (the horse, mountModelAsset's 3201) puts the spawned player on its mount, which
-	// moves for him; the HUD's ride button takes him off where the mount stood (below level 29 with
-	// its tip) and puts him on again; the ride taken off leaves no mount.
+	// moves for him; below level 29 the HUD's ride button shows its tip and leaves him on it, from 29
+	// it takes him off where the mount stood and puts him on again; the ride taken off leaves no mount.
 	[Fact]
 	public void TheWornRideIsRiddenAndTheRideButtonTakesItOffAndOn()
 	{
@@ -298,6 +298,9 @@ public class ItemsTests
 		GameObject ride = GUIManager.MainGUIPanel.transform.Find("btn_ride").gameObject;
 		PlayScene.Click(ride);
 		Assert.Equal("탈것기능은  29레벨에 개방됩니다. ", UIToolTipManager.Instance.ToolPopTip.labMsg.text);
+		Assert.Equal(eReadyState.Mount, player.readyState);
+		PlayerManager.characterInfo.level_ = 29;
+		PlayScene.Click(ride);
 		Assert.Equal(eReadyState.HideMount, player.readyState);
 		Assert.False(mount.gameObject.activeSelf);
 		Assert.Same(player, player.GetReadyBc());

@@ -940,7 +940,7 @@ namespace Mogo.Game
             // tempUrl is set only when a main task with "str" has been shown. If it never was,
             // this call gets a null value. The first [url=...] target is cut out and passed to
             // UrlTrigger.
-            if (tempUrl.IndexOf("[url=") > -1)
+            if (tempUrl != null && tempUrl.IndexOf("[url=") > -1)
             {
                 int beginNum = tempUrl.IndexOf("[url=") + 5;
                 int endNum = tempUrl.IndexOf("]", beginNum);
@@ -2050,10 +2050,11 @@ namespace Mogo.Game
         /// </summary>
         public void OnClickRideUPorDown()
         {
-            // Below level 29 a tip is shown, but the mount toggle below still runs.
+            // Below level 29 a tip is shown and the mount toggle below does not run.
             if (PlayerManager.characterInfo.level < 29)
             {
                 UIToolTipManager.Instance.ShowPopTipMessage("탈것기능은  29레벨에 개방됩니다. ", PopTipMsgType.SYSMSG_TYPE_MIDMSG, 0);
+                return;
 
             }
 
