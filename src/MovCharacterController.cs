@@ -652,7 +652,7 @@ public class MovCharacterController : BaseController
                     return;
                 }
                 ObState = ObjectState.Jump;
-                if (currentJumpType != JumpType.Normal)
+                if (currentJumpType == JumpType.Normal)
                 {
                     UpdateFlyState(flydata);
                     // No movement happens until the swing model has loaded and its callback has
