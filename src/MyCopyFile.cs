@@ -411,8 +411,17 @@ public class MyCopyFile : MonoBehaviour
 
         jsonStr = sw.ToString();
 
-        // The output is written under fatherTargetFilePath as <titleName>.txt.
-        WriteFileTitleToTxt(fatherTargetFilePath, jsonStr, false, titleName);
+        // The output is written under fatherTargetFilePath, or the default target folder when that is empty, as <titleName>.txt.
+        string jsonTargetPath = fatherTargetFilePath;
+
+        if (string.IsNullOrEmpty(jsonTargetPath))
+        {
+            jsonTargetPath = Application.dataPath + "/MY_TargetDirectory";
+
+            Directory.CreateDirectory(jsonTargetPath);
+        }
+
+        WriteFileTitleToTxt(jsonTargetPath, jsonStr, false, titleName);
     }
 
     /// <summary>
