@@ -63,6 +63,7 @@ namespace Nordarix
 
         private bool _canAnimatorMove = true;
         public bool CanUpdateJumpMove = true;
+        private Coroutine delayActionCoroutine;
 
         private void OnDestroy()
         {
@@ -1411,8 +1412,11 @@ namespace Nordarix
             {
                 return;
             }
-            StopCoroutine("DoAction");
-            StartCoroutine(DoAction(yieldDelay, action));
+            if (delayActionCoroutine != null)
+            {
+                StopCoroutine(delayActionCoroutine);
+            }
+            delayActionCoroutine = StartCoroutine(DoAction(yieldDelay, action));
         }
 
         IEnumerator DoAction(YieldInstruction yieldDelay, Action action)
