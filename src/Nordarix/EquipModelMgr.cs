@@ -219,6 +219,15 @@ namespace Nordarix
                 }
                 if (inst != null && inst.CoreModel != null)
                 {
+                    if (SystemManager.database.GetModle((int)equpAvatar) == null)
+                    {
+                        string modelstr = equpAvatar.ToString();
+                        if (inst.components != null && inst.components.attr != null && inst.components.attr.monsterInfo != null && inst.components.attr.monsterInfo.showinfo != null)
+                        {
+                            modelstr += inst.components.attr.monsterInfo.showinfo.carr.ToString();
+                            int.TryParse(modelstr, out equpAvatar);
+                        }
+                    }
                     RemoveBodyCloth((int)equpAvatar);
                 }
             }
