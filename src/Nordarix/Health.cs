@@ -354,11 +354,15 @@ namespace Nordarix
                             src = PlayerManager.Instance.Recipients[hpchange.frm_iid];
                         }
                     }
-                    // A monster whose skill id finds no template does not get OnDeath here.
+                    // A monster whose skill id finds no template dies with kind 1.
                     SkillTemplate skillTemp = SystemManager.database.GetSkill((int)hpchange.sid);
                     if (skillTemp != null)
                     {
                         inst.OnDeath(skillTemp.KillDieType, 2f, src);
+                    }
+                    else
+                    {
+                        inst.OnDeath(1, 2f, src);
                     }
                 }
                 else
