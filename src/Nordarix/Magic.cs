@@ -14,6 +14,7 @@ namespace Nordarix{
         }
 
         public Magic(BaseController inst){
+            this.inst = inst;
             this.maxMp = 100;
 			this.minMp = 0;
 			this.currentmp = maxMp;			// cur
