@@ -1205,11 +1205,11 @@ public class OnlineShop : PadBase
                     Variant conf = mConf["conf"];
                     List<Variant> attchk = null;
 
-                    // In the array branch this lookup goes to the container, not to items[i], so
-                    // in practice the item config's attchk decides.
-                    if (items.ContainsKey("attchk") && items["attchk"] != null)
+                    // An attribute check on the entry takes precedence, and the item config's
+                    // check is used only when the entry has none.
+                    if (items[i].ContainsKey("attchk") && items[i]["attchk"] != null)
                     {
-                        attchk = items["attchk"]._arr;
+                        attchk = items[i]["attchk"]._arr;
                     }
                     if (attchk == null && conf.ContainsKey("attchk") && conf["attchk"] != null)
                     {
@@ -1351,11 +1351,11 @@ public class OnlineShop : PadBase
             return 0;
         }
 
-        if (obj1.yb > 0)
+        if (obj1.yb <= 0)
         {
             return 1;
         }
-        if (obj2.yb > 0)
+        if (obj2.yb <= 0)
         {
             return -1;
         }
@@ -1575,7 +1575,7 @@ public class OnlineShop : PadBase
 
                 // The list overload reads only the item config's attchk. ShopItmsInfo carries no
                 // per-entry check that could override it.
-                List<Variant> attchk = conf["attchk"]._arr;
+                List<Variant> attchk = (conf.ContainsKey("attchk") && conf["attchk"] != null) ? conf["attchk"]._arr : null;
 
                 if (attchk != null && !LoadConfigManager.svrItemConfig.CheckItmAttNew(PlayerManager.characterInfo, attchk))
                 {
@@ -1874,7 +1874,7 @@ public class OnlineShop : PadBase
             // SetData still runs on it.
             foreach (var item in shieldBagShop)
             {
-                if (info.gid.Contains(item.Key))
+                if (info != null && info.gid.Contains(item.Key))
                 {
                     Bgprefabs[i].gameObject.SetActive(false);
                 }
