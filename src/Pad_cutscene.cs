@@ -446,6 +446,7 @@ public class Pad_cutscene : PadBase
         tipsting += "제자";
         killPfname.text = tipsting;
         killPfObj.SetActive(true);
+        ShowPad();
         // Invoke finds the method by name, so renaming hideShowkillTip breaks the hide without any
         // compile error. The tip hides after 4 seconds.
         Invoke("hideShowkillTip", 4);
@@ -832,7 +833,7 @@ public class Pad_cutscene : PadBase
         ShowPad();
         // The server time is in milliseconds, and dividing by 1000 gives whole seconds. For
         // example, length 90 ends 90 s from now.
-        _endTm = NetSocket.Connection.cur_server_tm / 1000 + length;
+        _endTm = NetSocket.Connection.cur_server_tm / 1000 + (double)length;
         clockEnable = true;
         long cur_server_tm = NetSocket.Connection.cur_server_tm / 1000;
         if (_endTm > cur_server_tm)
