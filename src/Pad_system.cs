@@ -286,7 +286,7 @@ public class pad_system : PadBase
         }
         if (GameDataManager.systemData.get_cache_data("ShowPlayerNum").IsNullOrEmpty())
         {
-            showPlayerNum.value = 25f;
+            showPlayerNum.value = 0.5f;
         }
         else
         {

@@ -201,7 +201,7 @@ public class SettingsTests
 		pad_system settings = GUIManager.SystemPanel;
 		settings.ShowPad(true);
 		PlayerLoop.Step(1);
-		Assert.Equal("50", settings.showPlayerLabel.text);
+		Assert.Equal("25", settings.showPlayerLabel.text);
 		settings.PanelSystem.transform.Find("ShowSceneDraw").GetComponent<UISlider>().value = 0.4f;
 		Assert.Equal("4", settings.ShowSceneDrawLabel.text);
 		Assert.Equal(0.4f, camera.sceneDraw);
