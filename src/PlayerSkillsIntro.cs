@@ -63,6 +63,10 @@ public class PlayerSkillsIntro : MonoBehaviour
     private uint tmp_tpid;
 	private string ItemColor = string.Empty;
 
+    private Vector3? _curintroColSize;
+
+    private Vector3? _nextintroColSize;
+
     /// <summary>
     /// Pushes every field of the tip into its label; each setter skips its own label when that
     /// label is not assigned.
@@ -231,11 +235,17 @@ public class PlayerSkillsIntro : MonoBehaviour
         if (this.curintro != null)
         {
             this.curintro.text = tro;
-        }
-        // A zero-size collider stops the placeholder text from reacting to taps.
-        if (tro == "없음")
-        {
-            this.curintro.GetComponent<BoxCollider>().size = new Vector3(0f, 0f, 0f);
+            // A zero-size collider stops the placeholder text from reacting to taps.
+            BoxCollider col = this.curintro.GetComponent<BoxCollider>();
+            if (tro == "없음")
+            {
+                if (!_curintroColSize.HasValue) _curintroColSize = col.size;
+                col.size = new Vector3(0f, 0f, 0f);
+            }
+            else if (_curintroColSize.HasValue)
+            {
+                col.size = _curintroColSize.Value;
+            }
         }
     }
 
@@ -249,10 +259,16 @@ public class PlayerSkillsIntro : MonoBehaviour
                 // The effect only shows when there is a next tier to upgrade to.
                 Effect.SetActive(!tro.Equals("없음"));
             }
-        }
-        if (tro.Equals("없음"))
-        {
-            this.nextintro.GetComponent<BoxCollider>().size = new Vector3(0f, 0f, 0f);
+            BoxCollider col = this.nextintro.GetComponent<BoxCollider>();
+            if (tro.Equals("없음"))
+            {
+                if (!_nextintroColSize.HasValue) _nextintroColSize = col.size;
+                col.size = new Vector3(0f, 0f, 0f);
+            }
+            else if (_nextintroColSize.HasValue)
+            {
+                col.size = _nextintroColSize.Value;
+            }
         }
     }
 
