@@ -60,6 +60,8 @@ public class RichText : UILabel
             GameObject.Destroy(childs[i].gameObject);
         }
         m_spriteList.Clear();
+        lastIndex = 0;
+        lastScale = 1;
         this.text = str;
 
         ShowEmotionLabel();
