@@ -201,8 +201,8 @@ public class RoleInfoScript :PadBase
     }
 
     /// <summary>
-    /// A null equip list keeps the previous Tempequip rather than clearing it, so old items can be
-    /// re-added for a player whose data has no equipment. Weapon, clothes and pet template ids
+    /// A null equip list replaces Tempequip with an empty list, so no items are added for a player
+    /// whose data has no equipment. Weapon, clothes and pet template ids
     /// collected here choose the model that gets spawned.
     /// </summary>
     private void OpenRoleEquip(NetSocket.Request.s2c_query_ply_info_res data)
@@ -210,6 +210,10 @@ public class RoleInfoScript :PadBase
         if(data.equip!=null)
         {
             Tempequip = data.equip;
+        }
+        else
+        {
+            Tempequip = new List<EquipInfo>();
         }
         uint weaponTempID=0;
 		bool isEduWeapon = false;
