@@ -23,6 +23,11 @@ public class ShowPowerAndAdd : MonoBehaviour
             string number = "g"+ add[i];
             PowerAddLabel.text = PowerAddLabel.text + number;
         }
+        if (isRunning && GUIManager.MainGUIPanel.IsShow())
+        {
+            StopCoroutine("NumberAnimating");
+            isRunning = false;
+        }
         if (!isRunning)
         {
             if (GUIManager.MainGUIPanel.IsShow())
