@@ -113,9 +113,9 @@ public class SubpackageManager : MonoBehaviour
         {
             config.PackageLevel = packagelevel;
 
-            // Dictionary.Add throws on a repeated path, so two rows with the same type and name
-            // stop the load partway through.
-            packages.Add(config.FilePathName, config);
+            // A repeated path replaces the earlier row, so two rows with the same type and name
+            // keep only the later one.
+            packages[config.FilePathName] = config;
         }
     }
 }
