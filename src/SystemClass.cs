@@ -139,13 +139,13 @@ public class SystemClass : MonoBehaviour
      void OnDestroy()
      {
          Debug.Log("systemclass destroy");
-         // The database setter ignores its value and clears m_database on the current instance.
-         database = null;
-        if (s_instance == null)
+        if (s_instance != this)
          {
              return;
          }
 
+         // The database setter ignores its value and clears m_database on the current instance.
+         database = null;
          s_instance = null;
         // Cached Lua listeners go only when this was still the registered instance.
         LuaHelper.RemoveAllCachedListenMessage();
