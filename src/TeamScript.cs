@@ -807,7 +807,7 @@ public class TeamScript : PadBase
                 Variant dataCfg = LoadConfigManager.clientGeneralConfig.GetSinglelvlInfos(1);
                 Variant baodiCfg = LoadConfigManager.clientGeneralConfig.GetSinglelvlInfos(2);
                 string[] expid = dataCfg[0]["ltpid"]._str.split(",");
-                string[] baidupid = dataCfg[1]["ltpid"]._str.split(",");
+                string[] baidupid = baodiCfg[1]["ltpid"]._str.split(",");
                 // Matching is done on the string form of the id against the split list entries.
                 if (expid.Contains(NowServCopyTpid.ToString()))
                 {
