@@ -153,7 +153,7 @@ public class TimerManager
 
         if (useFrame)
         {
-            t.exeTime = getTimer() + delay * 0.03f;
+            t.exeTime = getTimer() + delay * 0.03f * 1000f;
         }
         else
         {
@@ -183,9 +183,13 @@ public class TimerManager
     {
         if (_handlers != null)
         {
-            foreach (var key in _handlers.Keys)
+            foreach (var key in new List<object>(_handlers.Keys))
             {
-                TimerHandler t = _handlers[key];
+                TimerHandler t;
+                if (!_handlers.TryGetValue(key, out t))
+                {
+                    continue;
+                }
                 if (t.repeat)
                 {
                     if (t.userFrame)
@@ -193,7 +197,7 @@ public class TimerManager
                         if (getTimer() >= t.exeTime)
                         {
                             t.method();
-                            t.exeTime = getTimer() + t.delay * 0.03f;
+                            t.exeTime = getTimer() + t.delay * 0.03f * 1000f;
                         }
                     }
                     else
@@ -207,13 +211,13 @@ public class TimerManager
                 }
                 else
                 {
-                    // A one-shot's exeTime is set to 0 once it fires, so it cannot fire again
-                    // before its deferred removal.
+                    // A one-shot's exeTime is set to 0 and it is removed before it runs, so it
+                    // cannot fire again.
                     if (t.exeTime > 0 && getTimer() >= t.exeTime)
                     {
                         t.exeTime = 0;
+                        _handlers.Remove(key);
                         t.method();
-                        delllst.Add(key);
 
 
                     }
@@ -221,7 +225,7 @@ public class TimerManager
 
             }
 
-            // Finished and cleared keys are removed only after enumeration ends.
+            // Cleared keys are removed only after enumeration ends.
             for (int i = 0; i < delllst.Count; i++)
             {
                 if (_handlers.ContainsKey(delllst[i]))
