@@ -158,7 +158,7 @@ public class TitleItem : MonoBehaviour
     {
         if (CurrentAtlasName != string.Empty)
         {
-            LuaHelper.UnloadObject(CurrentAtlasName);
+            LuaHelper.UnloadObject(CurrentAtlasName.ToLower());
             uiSprite.atlas = null;
             CurrentAtlasName = string.Empty;
         }
