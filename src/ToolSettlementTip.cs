@@ -81,7 +81,7 @@ public class ToolSettlementTip : MonoBehaviour
 			awd.Add(APP.createGroup(new object[]
 			                                              {	
 				"tpid", ExtensionMethods.ToUint(item[1]), 
-				"cnt", ExtensionMethods.ToUint(item[2])
+				"cnt", _iter.Value
 			}));
 			break;
 		}
