@@ -96,6 +96,12 @@ public class UIToolRightBottonTip : MonoBehaviour {
                 GameManager.audioManager.PlayPeristSoundWithName("jm_ty_1", "jm_ty_1", false, true);
 
             }
+            else
+            {
+                lastReturnTrue = true;
+                SetShowData();
+                yield break;
+            }
         }
 
     }
@@ -141,10 +147,12 @@ public class UIToolRightBottonTip : MonoBehaviour {
         if (_type == "batchuse")
         {
              // A typed value larger than the stack is reduced to the stack size. Non-numeric text
-             // makes Convert throw.
-             if (System.Convert.ToInt32(Num.value) <= curMaxNum)
+             // keeps the current amount.
+             int typed;
+             if (!int.TryParse(Num.value, out typed)) typed = curNum;
+             if (typed <= curMaxNum)
             {
-                 curNum = System.Convert.ToInt32(Num.value);
+                 curNum = typed;
             }
             else
             {
