@@ -173,11 +173,12 @@ public class UIToolTipShop : MonoBehaviour
         {
             _buyitemName = SystemManager.database.GetLanguagePark("itemname", _buyitemData.tpid.ToString());
             _buyitemPrice = getItemPrice();
-            if (_buyitemData.mktp == 1)
+            this.percost = (int)_buyitemPrice;
+            if (_buyitemData.mktp == 1 && _buyitemPrice > 0)
             {
                 _buyitemMax =(uint)( PlayerManager.characterInfo.yb / _buyitemPrice);
             }
-            else if (_buyitemData.mktp == 7)
+            else if (_buyitemData.mktp == 7 && _buyitemPrice > 0)
             {
                 _buyitemMax =(uint)( PlayerManager.characterInfo.bndyb / _buyitemPrice);
             }
@@ -203,8 +204,9 @@ public class UIToolTipShop : MonoBehaviour
         }
         else if (_buyitemData.buydata != null && _buyitemData.buydata.ContainsKey("discnt") && _buyitemData.mktp != 7 && _buyitemData.mktp != 8 && _buyitemData.mktp != 9)
         {
-            price = itemConf["conf"]["yb"]._uint * _buyitemData.buydata["discnt"]._uint;
-            if (price > 0 && price < 1)
+            float discntPrice = itemConf["conf"]["yb"]._uint * _buyitemData.buydata["discnt"]._float;
+            price = (uint)discntPrice;
+            if (discntPrice > 0 && discntPrice < 1)
                 price = 1;
             if (_buyitemData.buydata == true)
                 _buyitemData.buydata["tpid"] = _buyitemData.tpid;
@@ -417,7 +419,7 @@ public class UIToolTipShop : MonoBehaviour
         }
         else if (_buyitemData.buyType == "shop")
         {
-            int needmoney = (int)_buyitemPrice * (int)count;
+            int needmoney = this.percost * (int)count;
             if (checkYbEnough(needmoney ,(int)_buyitemData.mktp))
             {
                 PlayerManager.bagPacks.BuyItemNormal(0, _buyitemData.tpid, count, _buyitemData.mktp,_buyitemData.gift_cid);
