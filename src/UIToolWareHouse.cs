@@ -39,6 +39,7 @@ public class UIToolWareHouse : MonoBehaviour
         _showTempWarehouseItems = items.itm;
         _tempWarehouseItemsCountMax = items.maxi;
         setTempWarehouseInfo();
+        SetTileList();
     }
 
     public void OnClickBackground() {
@@ -172,17 +173,19 @@ public class UIToolWareHouse : MonoBehaviour
         for (int i = 0; i < items.Count; i++)
         {
             EquipInfo item = items[i];
+            bool found = false;
             for (int j = 0; j < this._showTempWarehouseItems.Count; j++)
             {
-                // When an id matches, the entry is replaced and the method returns right away.
-                // Later items in the batch are skipped and the grid is not refreshed.
+                // When an id matches, the entry is replaced instead of adding a new one.
                 if (item.id == this._showTempWarehouseItems[j].id)
                 {
                     this._showTempWarehouseItems[j] = item;
-                    return;
+                    found = true;
+                    break;
                 }
             }
-            this._showTempWarehouseItems.Add(item);
+            if (!found)
+                this._showTempWarehouseItems.Add(item);
         }
         SetTileList();
     }
@@ -245,6 +248,7 @@ public class UIToolWareHouse : MonoBehaviour
             if (_showTempWarehouseItems[i].id == item_id)
             {
                 did_item = _showTempWarehouseItems[i];
+                _showTempWarehouseItems[i] = item;
             }
         }
         //装备不存在
@@ -252,11 +256,12 @@ public class UIToolWareHouse : MonoBehaviour
         {
             return;
         }
-        // This only rebinds the local variable; the list entry itself is not replaced.
+        // The list entry was replaced in the loop above.
         did_item = item;
         if (shouldSetTempWarehouseInfo())
         {
             this.setTempWarehouseInfo();
+            this.setTempWarehouseTileList();
         }
     }
     public void temp_mod_item_data(uint id, uint cnt)
