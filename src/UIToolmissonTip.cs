@@ -11,6 +11,7 @@ public class UIToolmissonTip : MonoBehaviour {
     private System.Action action;
     private bool isAction = false;
     public void Show(uint id, bool isshow) {
+        isAction = false;
         if (isshow) {
             curId = id;
             string s = SystemManager.database.GetLanguagePark("tranmission", "transmit");
