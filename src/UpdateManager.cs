@@ -485,7 +485,17 @@ public class UpdateManager : MonoBehaviour
             www1.Dispose();
             www1 = null;
 
-            JsonData urlText = JsonMapper.ToObject(text);
+            JsonData urlText = null;
+            try
+            {
+                urlText = JsonMapper.ToObject(text);
+            }
+            catch (Exception ex)
+            {
+                LoggerHelper.Except(ex);
+                Application.LoadLevelAsync("LoginStep");
+                yield break;
+            }
             if (UtilityTools.JsonDataContainsKey(urlText, "AnouncementUrl"))
             {
                 anounceMentPath = (string)urlText["AnouncementUrl"];
@@ -533,6 +543,7 @@ public class UpdateManager : MonoBehaviour
             catch (Exception ex)
             {
                 LoggerHelper.Except(ex);
+                Application.LoadLevelAsync("LoginStep");
                 yield break;
             }
 
