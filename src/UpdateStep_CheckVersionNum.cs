@@ -71,9 +71,22 @@ public class UpdateStep_CheckVersionNum : UpdateStep_Base
             yield break;
         }
         string strVerNubmer = www.text;
-        // int.Parse throws if the server text is empty or not a whole number, and then neither
+        // If the server text is empty or not a whole number, a retry dialog is shown and neither
         // event is raised.
-        serverVersionNumber = int.Parse(strVerNubmer);
+        if (!int.TryParse(strVerNubmer, out serverVersionNumber))
+        {
+            string str_erLog = "更新错误" + "path:" + path + "==>text:" + strVerNubmer;
+            ShowConfirm(
+                "网络异常",
+                "连接服务器失败，请稍后重试。",
+                "重试",
+                delegate() {
+                     UpdateManager.Instance.ChangeAssetIpAndTryAgain();
+                },
+                str_erLog);
+            www.Dispose();
+            yield break;
+        }
 
         if (Event_SetServerVersionNum != null)
         {
