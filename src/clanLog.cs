@@ -22,7 +22,7 @@ public class clanLog : MonoBehaviour {
 	}
 
 	public void _Destoryself() {
-		// This removes only the component, so the log row's GameObject stays in the scene.
-		Destroy (this);
+		// This removes the log row's GameObject from the scene.
+		Destroy (gameObject);
 	}
 }
