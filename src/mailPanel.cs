@@ -218,18 +218,18 @@ public class mailPanel : PadBase
 			mailDate.text = APP.Instance.timer.ConvertIntDateTime(data.tm).ToString("yyyy/MM/dd");
 			mailType.text = "[f1cf33]시스템 [-]";
 
-			// Rewards fill the slots in order: bound currency, gold, items, then equipment. With
-			// no bounds check, more than five rewards in total would run past the slot array.
+			// Rewards fill the slots in order: bound currency, gold, items, then equipment.
+			// Rewards beyond the available slots are not shown.
 			int count = 0;
 
 			if (data.itm != null)
 			{
-				if (data.itm.bndyb > 0)
+				if (data.itm.bndyb > 0 && count < awardItems.Length)
 				{
 					awardItems[count].ShowAwdInfo(APP.createGroup("bndyb", data.itm.bndyb));
 					count++;
 				}
-				if (data.itm.gld > 0)
+				if (data.itm.gld > 0 && count < awardItems.Length)
 				{
 
 					awardItems[count].ShowAwdInfo(APP.createGroup("gld", data.itm.gld));
@@ -237,7 +237,7 @@ public class mailPanel : PadBase
 				}
 				if (data.itm.itm != null)
 				{
-					for (int i = 0; i < data.itm.itm.Count; i++)
+					for (int i = 0; i < data.itm.itm.Count && count < awardItems.Length; i++)
 					{
 						awardItems[count].ShowAwdInfo(APP.createGroup("tpid", data.itm.itm[i].id, "cnt", data.itm.itm[i].cnt));
 						count++;
@@ -245,7 +245,7 @@ public class mailPanel : PadBase
 				}
 				if (data.itm.eqp != null)
 				{
-					for (int i = 0; i < data.itm.eqp.Count; i++)
+					for (int i = 0; i < data.itm.eqp.Count && count < awardItems.Length; i++)
 					{
 						// For equipment the slot count field carries the equipment's flvl value.
 						awardItems[count].ShowAwdInfo(APP.createGroup("tpid", data.itm.eqp[i].id, "cnt", data.itm.eqp[i].flvl));
@@ -398,7 +398,7 @@ public class mailPanel : PadBase
 						}
 					}
 
-					selectId = id;
+					selectId = tempMali.id;
 					UpdateMail(tempMali);
 				}
 			}

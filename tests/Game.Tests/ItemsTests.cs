@@ -118,6 +118,27 @@ public class ItemsTests
 		Assert.False(popup.gameObject.activeSelf);
 	}
 
+	// A mail with more attachments than the detail's five slots opens with its text, the first five
+	// in the slots.
+	[Fact]
+	public void AMailWithMoreAttachmentsThanSlotsOpens()
+	{
+		SocialPrefabs.Register();
+		Build();
+		PlayScene.Connect();
+		PlayScene.Receive(new s2c_mail_list { mails = new List<mails> { new mails { id = 3, itms_cnt = 6 } } });
+		mailPanel box = GUIManager.MailPanel;
+		box.ShowPad(true);
+		box.SelectMail(3, 0);
+		List<s2c_get_mail.itmCC> items = new List<s2c_get_mail.itmCC>();
+		for (uint i = 0; i < 5; i++)
+			items.Add(new s2c_get_mail.itmCC { id = 10001, cnt = i + 1 });
+		PlayScene.Receive(new s2c_get_mail { id = 3, title = "Gifts", msg = "Six of them.", itm = new s2c_get_mail.itmC { gld = 100, itm = items } });
+		Assert.Equal("Six of them.", box.mailDesc.text);
+		Assert.Equal(10001u, box.awardItems[4].bagItem.info.tpid);
+		box.ShowPad(false);
+	}
+
 	// Items the item config offers in the corner (sister) show there one at a time as they come into
 	// the bag (name, button text, a 7 s countdown); the button uses the item and the next notice shows
 	// with its whole stack to use; closing it uses nothing. Other items bring no notice.
