@@ -484,10 +484,11 @@ public class pad_npc : PadBase
 			this.btn_next.SetActive(false);
 			UIEventListener.Get(this.btn_next).onClick = null;
 		}
-		if(endAction!=null)
-			endAction();
+		Action act = endAction;
 		endAction = null;
 		UIEventListener.Get(this.bg).onClick = this.OnClickBg;
+		if(act!=null)
+			act();
 	}
 
 	/// <summary>
@@ -761,6 +762,8 @@ public class pad_npc : PadBase
 
 		if (hideMissArr.IndexOf(misid) > -1)
 		{
+			desc.text = string.Empty;
+			adjustNextbtnState(0);
 			return;
 		}
 		if (_curMisType == "mission")
@@ -882,7 +885,7 @@ public class pad_npc : PadBase
 	/// <summary>
 	/// A level is listed only if its accept mission is active, its finish mission is not complete,
 	/// its prerequisite (when nonzero) is complete, and it passes the city-war and time checks.
-	/// _funData gets the last level id the loop read.
+	/// _funData gets the last level id that is listed.
 	/// </summary>
 	public void EnterLevel(Variant npc_conf, uint npcid)
 	{
@@ -911,11 +914,12 @@ public class pad_npc : PadBase
 				}
 			}
 		}
-		else if(cfgData == null)
+		else
 		{
 			lvlArr = npc_conf["lentry"]._arr;
 		}
 		uint lvlTpid = 0;
+		uint enterTpid = 0;
 		for (int i = 0; i < lvlArr.Count; ++i)
 		{
 			lvlTpid = (uint)lvlArr[i];
@@ -963,6 +967,7 @@ public class pad_npc : PadBase
 			{
 				continue;
 			}
+			enterTpid = lvlTpid;
 			msg_lvls llinfo = GameDataManager.levelData.get_lvl_llid(lvlTpid);
 			levelDesc = DebugTrace.Printf(tpl, new string[] { SystemManager.database.GetLanguagePark("levelName", (string)inslvl["tpid"])});
 			if ((int)inslvl["lmtp"] == 2)
@@ -1003,9 +1008,9 @@ public class pad_npc : PadBase
 				levelDesc += _notCreat;
 			}
 		}
-		_funData = APP.createGroup(new object[] { "npcid", npcid, "par", lvlTpid});
+		_funData = APP.createGroup(new object[] { "npcid", npcid, "par", enterTpid});
 		desc.text = levelDesc;
-		adjustNextbtnState(4);
+		adjustNextbtnState(enterTpid != 0 ? 4 : 0);
 	
 	}
 
