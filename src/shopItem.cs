@@ -81,8 +81,8 @@ public class shopItem : MonoBehaviour
         }
         _tempShop.itemname = tip + color + SystemManager.database.GetLanguagePark("itemname", tpconf["id"]._str);
         ShopItmsInfo info = GUIManager.PadShop.checkDbmktItem(tpid);
-        // The price is only refreshed when there is no discount record or its count is used up.
-        // Otherwise the previous _costmoney is displayed.
+        // The price is computed from the item config and currency for every entry.
+        _tempShop._costmoney = getMoneyNum(tpconf);
         if (info == null || info.cntleft == 0)
         {
             _tempShop._costmoney = getMoneyNum(tpconf);
