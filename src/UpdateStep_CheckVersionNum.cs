@@ -48,7 +48,9 @@ public class UpdateStep_CheckVersionNum : UpdateStep_Base
         WWW www = new WWW(path);
         yield return www;
 
-        if (www.error != null)
+        // A failed request, or a server text that is empty or not a whole number, shows the retry
+        // dialog, and neither event is raised.
+        if (www.error != null || !int.TryParse(www.text, out serverVersionNumber))
         {
             string str_erLog = "更新错误" + "path:" + path + "==>www.error:" + www.error;
 
@@ -68,23 +70,6 @@ public class UpdateStep_CheckVersionNum : UpdateStep_Base
             }
 
             ShowWWWError(www);
-            yield break;
-        }
-        string strVerNubmer = www.text;
-        // If the server text is empty or not a whole number, a retry dialog is shown and neither
-        // event is raised.
-        if (!int.TryParse(strVerNubmer, out serverVersionNumber))
-        {
-            string str_erLog = "更新错误" + "path:" + path + "==>text:" + strVerNubmer;
-            ShowConfirm(
-                "网络异常",
-                "连接服务器失败，请稍后重试。",
-                "重试",
-                delegate() {
-                     UpdateManager.Instance.ChangeAssetIpAndTryAgain();
-                },
-                str_erLog);
-            www.Dispose();
             yield break;
         }
 
