@@ -1,4 +1,4 @@
-// The inspector values of the skill, bag-item and tip prefabs of issue 20 (the host's part, as the
+// The inspector values of the skill, bag-item and tip prefabs (the host's part, as the
 // scenes are): the main screen's buttons that belong to its Lua part (not written) and the screens'
 // close buttons; a bag slot's lock mark, hidden until a slot is locked.
 using UnityEngine;

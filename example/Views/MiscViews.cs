@@ -1,4 +1,4 @@
-// The inspector values of the quiz's and the settings' prefabs (issue 22): the quiz's page buttons
+// The inspector values of the quiz's and the settings' prefabs: the quiz's page buttons
 // and award grid;
 // the settings' tabs (toggle group 208), its support tab's six categories (each with its yes/no
 // marks), send, links, change role, logout and close; and the main screen's quiz and settings

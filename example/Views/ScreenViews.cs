@@ -1,4 +1,4 @@
-// The screens' prefabs (issue 10's check: each screen GUIManager registers opens and closes):
+// The screens' prefabs (each screen GUIManager registers opens and closes):
 // the tables that lay out their rows and the toggles of their row templates, as their code
 // finds them.
 using System.Collections.Generic;

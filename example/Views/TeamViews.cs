@@ -1,4 +1,4 @@
-// The inspector values of the team screen's prefab (issue 15): the two team dungeons' buttons
+// The inspector values of the team screen's prefab: the two team dungeons' buttons
 // (experience, gems), change and add goal, enter and find a team (create, recruit, leave and the member rows are TipViews').
 // The buttons only a team's branches of setTitleMsg show (leave the goal, add and change goal, enter and its grey
 // twin, applications and their receive toggle) stand under youdui, the part hidden with no team; the grey twin is

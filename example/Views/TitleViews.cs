@@ -1,6 +1,6 @@
 // The inspector values of the bag's title page, the head labels' title icons, the pet screen's
-// buttons and the outfit screen's opener (issue 20; the host's part, as the scenes are); the atlas
-// prefabs the code loads (issue 43).
+// buttons and the outfit screen's opener (the host's part, as the scenes are); the atlas
+// prefabs the code loads.
 using UnityEngine;
 
 static class TitleViews

@@ -193,7 +193,7 @@ public class EventsTests
 		}
 	}
 
-	// The arena's two reward slots (issue 61): a tap shows the slot's bubble with its reward's name,
+	// The arena's two reward slots: a tap shows the slot's bubble with its reward's name,
 	// the other slot's bubble closing.
 	[Fact]
 	public void ArenaRewardSlotsShowTheirNames()
@@ -217,7 +217,7 @@ public class EventsTests
 
 	// The arena tab's rank button opens the rank screen on the arena's rank: a row each of the
 	// ladder's players, best first, with their name and class; a row's button opens that player's
-	// options (issue 59), their close the rank screen again; the player's own row's does nothing.
+	// options, their close the rank screen again; the player's own row's does nothing.
 	[Fact]
 	public void ArenaRankScreenListsTheLadder()
 	{
@@ -510,8 +510,8 @@ public class EventsTests
 		}
 	}
 
-	// The camp war's and the world battle's go (issue 47) take the player to their NPCs (7202, 7203),
-	// whose dialogs open on arrival and offer the war (at any hour, issue 61); within the war's time
+	// The camp war's and the world battle's go take the player to their NPCs (7202, 7203),
+	// whose dialogs open on arrival and offer the war (at any hour); within the war's time
 	// window (level.xml tmchk, the game's time of day, KST; all day on this stand-in) its entry enters it.
 	[Fact]
 	public void CampWarAndWorldBattleAreEnteredAtTheirNpcsInTheirWindows()
@@ -557,8 +557,8 @@ public class EventsTests
 		}
 	}
 
-	// The daily list's war rows keep their levels' windows and NPCs (issue 55), in the game's time
-	// (KST), all day and every day as their levels open (issue 61): before its window a row is 미개방,
+	// The daily list's war rows keep their levels' windows and NPCs, in the game's time
+	// (KST), all day and every day as their levels open: before its window a row is 미개방,
 	// within it 진행중 (the countdown icon counts down the war's time left), after it 종료. Each row's
 	// join takes the player to the war's NPC, whose dialog offers it; outside the window its entry is
 	// refused with the time's tip (the stand-in's windows never open here).
@@ -660,7 +660,7 @@ public class EventsTests
 		}
 	}
 
-	// Issue 74: the picker's open animation's events light the statues (Playlight) and fly their
+	// The picker's open animation's events light the statues (Playlight) and fly their
 	// animations (fly); its close hides the animations.
 	[Fact]
 	public void CampPickerOpenAnimationShowsTheStatues()
@@ -677,7 +677,7 @@ public class EventsTests
 	}
 
 	// A rank row's options, closed, open the rank screen again with its rows filled; lookInfo from a
-	// row shows that player's profile, each time (issue 65).
+	// row shows that player's profile, each time.
 	[Fact]
 	public void ArenaRankRowLooksUpItsPlayerEachTime()
 	{
@@ -699,7 +699,7 @@ public class EventsTests
 		}
 	}
 
-	// Issue 66: each hall tab shows its own parts only: the daily list on the events tab, the camp
+	// Each hall tab shows its own parts only: the daily list on the events tab, the camp
 	// war's ranks and time on its tab (not the daily rows nor the arena's count), the arena's count
 	// and reward slots on the arena tab.
 	[Fact]
@@ -721,7 +721,7 @@ public class EventsTests
 		}
 	}
 
-	// Issue 66: the festival window's tabs show their own panel's parts only: the first tab its
+	// The festival window's tabs show their own panel's parts only: the first tab its
 	// time (its claim buttons in their rows, none with no login day's row), not the boss tab's button;
 	// the boss tab its button, not the first's; tab 5 (festival 5 open) its time, its claim buttons in their rows (none with no card).
 	[Fact]

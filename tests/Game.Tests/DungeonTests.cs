@@ -116,7 +116,7 @@ public class DungeonTests
 		}
 	}
 
-	// Clearing a team dungeon (the general config's zuduilevel) alone: the result is the team page (issue 81), no
+	// Clearing a team dungeon (the general config's zuduilevel) alone: the result is the team page, no
 	// member rows, the three stars of the quickest time and its clear time; its exit leaves the level.
 	[Fact]
 	public void ClearingATeamDungeonAloneShowsTheTeamPage()
@@ -158,7 +158,7 @@ public class DungeonTests
 			EventDelegate.Execute(end.TowerlevelBtn.GetComponent<UIButton>().onClick);
 			Assert.True(Online.Pump(() => !GameDataManager.levelData.in_level));
 
-			// Inside, the battle guide with the level's first stage, as the wolf den's (issue 87).
+			// Inside, the battle guide with the level's first stage, as the wolf den's.
 			CopyGuidePanel g = GUIManager.CopyGuidePanel;
 			EnterAndClear(102, () =>
 			{
@@ -173,7 +173,7 @@ public class DungeonTests
 	}
 
 	// Clearing a level quickly: the result's simple page lights every star and shows the
-	// quickest time's reward (exp, gold and an item), no blank slot template (issue 70); its exit leaves
+	// quickest time's reward (exp, gold and an item), no blank slot template; its exit leaves
 	// the level, back to the main screen, where the copy map's card of the level shows its three stars.
 	[Fact]
 	public void ClearingALevelQuicklyShowsThreeStarsAndItsReward()
@@ -308,7 +308,7 @@ public class DungeonTests
 		}
 	}
 
-	// The tower page shows the player's model (issue 61): none while the first floor is selected;
+	// The tower page shows the player's model: none while the first floor is selected;
 	// once floor 1 is won, on floor 1's stand below the selected floor 2.
 	[Fact]
 	public void TheTowerShowsThePlayersModelBelowTheSelectedFloor()

@@ -258,7 +258,7 @@ public class GuildTests : System.IDisposable
 		p.gameObject.SetActive(true);
 		typeof(template_clan_task).GetMethod("OnClickTask", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rows[1], new object[] { rows[1].gameObject });
 		Assert.All(p._clanTask.awardItems, slot => Assert.False(slot.gameObject.activeSelf));
-		// The refresh's confirmation text stands in its closed box (issue 66).
+		// The refresh's confirmation text stands in its closed box.
 		Assert.False(p._clanTask.tip.gameObject.activeInHierarchy);
 	}
 
@@ -337,7 +337,7 @@ public class GuildTests : System.IDisposable
 [Collection("online")]
 public class GuildOnlineTests
 {
-	// The salary's label reads the guild level's day salary (clan_salary's awd, issue 73), and a guild raised to
+	// The salary's label reads the guild level's day salary (clan_salary's awd), and a guild raised to
 	// level 2 pays the member who takes it what its label reads.
 	[Fact]
 	public void SalaryPaidAfterTheGuildsUpgrade()

@@ -386,7 +386,7 @@ public class ItemsTests
 	// bar): the guide's words and a skill-use tip with the class's rage skill's name; a tap
 	// runs its action once (the skill buttons come back), the tip goes and the step ends (the guide's words, frame and arrow go).
 	// Outside a cutscene level (the pad not up, as the tower enters) the step shows no level's clock nor its leave
-	// button, and the tap takes the pad away; a level's leave button offers the leave dialog (issue 74).
+	// button, and the tap takes the pad away; a level's leave button offers the leave dialog.
 	[Fact]
 	public void TheRageTutorialShowsTheRageSkillsTip()
 	{

@@ -97,7 +97,7 @@ public class MainScreenTests
 		UnityEngine.Object.DestroyImmediate(texts);
 	}
 
-	// Issue 66: at entry the main screen shows no part of a branch (the buff window and its rows, the other
+	// At entry the main screen shows no part of a branch (the buff window and its rows, the other
 	// player's head and its name, the boss bar, the exp thumb, the templates, the main task's row with no main
 	// task, the team's bar out of a team, no red points beside the icons' own); the buff count's first tap
 	// shows the window with "X0".
@@ -117,7 +117,7 @@ public class MainScreenTests
 		Assert.Equal("X0", m.buffCount.text);
 	}
 
-	// Issue 66: the tower's first floor holds a boss (the bandit chief): a hit shows the main screen's boss
+	// The tower's first floor holds a boss (the bandit chief): a hit shows the main screen's boss
 	// bar with its name, head and hp; its fall hides the bar.
 	[Fact]
 	public void TheBossBarShowsTheBossFoughtTillItFalls()
@@ -321,7 +321,7 @@ public class TipLayerTests
 		Assert.False(roll.gameObject.activeSelf);
 	}
 
-	// Issue 70: a chat line's rows sit in the feed (hidden 30 s after the line) and a loudspeaker line's label in its
+	// A chat line's rows sit in the feed (hidden 30 s after the line) and a loudspeaker line's label in its
 	// box, which the ticker's end hides with the line.
 	[Fact]
 	public void ChatRowsAndTheHornLineGoWithTheirHolders()

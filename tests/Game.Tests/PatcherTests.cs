@@ -144,7 +144,7 @@ public class PatcherTests
 		Assert.Empty(Directory.GetFiles(target, "mon_bear*", SearchOption.AllDirectories));
 	}
 
-	// A misspelt tool class or setting (issue 41) is named, and the tools' start ends before any tool runs.
+	// A misspelt tool class or setting is named, and the tools' start ends before any tool runs.
 	[Fact]
 	public void ToolsSceneStopsAtAnUnknownName()
 	{

@@ -7,7 +7,7 @@ using Xunit;
 public class QuizTests
 {
 	// Opening the quiz asks for its state, whose answer draws the first question; join shows it (before,
-	// the join page shows no question, answers nor congratulations: issue 41); an answer button
+	// the join page shows no question, answers nor congratulations); an answer button
 	// sends the question and the button's answer; the server's mark shows in the results (a wrong
 	// one as wrong) with the next question (the join page's awards gone), and stays in the state of
 	// the quiz opened again.
@@ -26,7 +26,7 @@ public class QuizTests
 			UICamera.Tap(qa.child2_1.transform.Find("btn_answer2").gameObject);
 			Assert.True(Online.Pump(() => qa.num.text == "2번문제"));
 			Assert.True(qa.title.gameObject.activeInHierarchy && !qa.congratulations.activeInHierarchy);
-			// The join page's award row goes with its page (issue 66).
+			// The join page's award row goes with its page.
 			Assert.False(qa.ItemParent.activeInHierarchy);
 			Assert.Equal("[ff3838]-오답", qa.resultParent.transform.Find("0").GetComponent<template_question>().type.text);
 

@@ -58,7 +58,7 @@ public class SettingsTests
 		Assert.True(next._defaultData["autoBuyAll"]._bool);
 	}
 
-	// The line chooser closed without a pick (issue 61): the settings' close waits while it is
+	// The line chooser closed without a pick: the settings' close waits while it is
 	// open; its close keeps the saved line, whose row the next opening shows chosen.
 	[Fact]
 	public void TheLineChooserClosedWithoutAPickKeepsTheLine()
@@ -91,7 +91,7 @@ public class SettingsTests
 		Assert.False(settings.IsShow());
 	}
 
-	// "Pick up all" (issue 41): its tap turns the categories on; the next start's settings screen
+	// "Pick up all": its tap turns the categories on; the next start's settings screen
 	// shows it on and its start-up keeps it.
 	[Fact]
 	public void PickUpAllIsKeptForTheNextStart()
@@ -148,7 +148,7 @@ public class SettingsTests
 		settings.ShowPad(false);
 	}
 
-	// A push turned on (issue 61) shows its consent notice, hidden before; its close hides it.
+	// A push turned on shows its consent notice, hidden before; its close hides it.
 	[Fact]
 	public void APushTurnedOnShowsItsNoticeUntilItsClose()
 	{
@@ -167,7 +167,7 @@ public class SettingsTests
 		settings.ShowPad(false);
 	}
 
-	// Each tab shows its own parts only (issue 66): the system tab's sound and levels, the auto-hunt
+	// Each tab shows its own parts only: the system tab's sound and levels, the auto-hunt
 	// tab's toggles and line, the support tab's number, its mail form's categories after its button.
 	[Fact]
 	public void EachTabShowsItsOwnPartsOnly()
@@ -191,7 +191,7 @@ public class SettingsTests
 		settings.ShowPad(false);
 	}
 
-	// The system tab (issue 73): its open shows the shown players' count; the scene-draw slider
+	// The system tab: its open shows the shown players' count; the scene-draw slider
 	// moved shows its share and sets the camera's draw distance.
 	[Fact]
 	public void TheSystemTabShowsThePlayerCountAndTheSceneDraw()
@@ -205,7 +205,7 @@ public class SettingsTests
 		settings.PanelSystem.transform.Find("ShowSceneDraw").GetComponent<UISlider>().value = 0.4f;
 		Assert.Equal("4", settings.ShowSceneDrawLabel.text);
 		Assert.Equal(0.4f, camera.sceneDraw);
-		// Issue 77: the player count at 0 hides the player in view and one entering after the move
+		// The player count at 0 hides the player in view and one entering after the move
 		// (their models, their head labels with them); at 1 one of them shows, at 50 both.
 		UISlider count = settings.PanelSystem.transform.Find("ShowPlayerNum").GetComponent<UISlider>();
 		PlayScene.Receive(new s2c_player_enter_zone { players = new List<playersC> { new playersC { iid = 801, name = "lux", carr = 1, x = 500, y = 500 } } });
@@ -265,7 +265,7 @@ public class SettingsTests
 	}
 
 	// The entry, a push of the joystick and a tap on the skill bar are the player's last action:
-	// the idle auto-hunt does not set off after them (issue 73).
+	// the idle auto-hunt does not set off after them.
 	[Fact]
 	public void TheEntryAPushOrATapKeepsTheIdleAutoHuntBack()
 	{

@@ -105,7 +105,7 @@ public class ShopTests
 	}
 
 	// Recharge and bundles: the offers read their prices in won; the chosen offer (its cell the one
-	// highlighted, issue 70), and the bundle the tab selects once the server's list of bought bundles
+	// highlighted), and the bundle the tab selects once the server's list of bought bundles
 	// has come, go to the payment SDK, which answers unpaid; the game then grants nothing and shows
 	// nothing (the gems, the bag and the tip layer stay as they were).
 	[Fact]
@@ -209,7 +209,7 @@ public class ShopTests
 	}
 
 	// An item shown by its kind has its quality's frame: the shop's hot slot of the VIP card
-	// (quality 3 in items.xml), and so its buy dialog's (issue 47).
+	// (quality 3 in items.xml), and so its buy dialog's.
 	[Fact]
 	public void AShopSlotsFrameShowsTheItemsQuality()
 	{
@@ -333,7 +333,7 @@ public class ShopTests
 		}
 	}
 
-	// Issue 70: the shop tab's consumables and gold-sell pages list their market rows (pages 4 and 5),
+	// The shop tab's consumables and gold-sell pages list their market rows (pages 4 and 5),
 	// priced in gems; a buy from each fills the bag and takes the item's price.
 	[Fact]
 	public void TheConsumablesAndGoldSellPagesSellTheirRows()
@@ -359,7 +359,7 @@ public class ShopTests
 		}
 	}
 
-	// Issue 66: the shop's first open (on the VIP tab, as the main screen's VIP button opens it)
+	// The shop's first open (on the VIP tab, as the main screen's VIP button opens it)
 	// shows that tab's parts only; the shop tab shows the hot page, its toggle on, the other pages
 	// hidden; the recharge tab its own list only.
 	[Fact]

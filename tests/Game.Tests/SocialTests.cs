@@ -63,7 +63,7 @@ public class SocialTests
 	}
 
 	// A friend's row opens its options; the window's online poll (every 3 s) redraws the list and
-	// leaves them open: 5 s later their private chat opens the chat room (issue 47).
+	// leaves them open: 5 s later their private chat opens the chat room.
 	[Fact]
 	public void FriendsOptionsStayOpenThroughTheOnlinePoll()
 	{
@@ -236,7 +236,7 @@ public class SocialTests
 		}
 	}
 
-	// The whisper's target shows on the private channel alone (issue 74): after a whisper, the world
+	// The whisper's target shows on the private channel alone: after a whisper, the world
 	// channel's radio hides it.
 	[Fact]
 	public void WhisperNameShowsOnThePrivateChannelOnly()
@@ -253,7 +253,7 @@ public class SocialTests
 		}
 	}
 
-	// Another player's line in the chat room: a tap on its head opens that player's options (issue 59),
+	// Another player's line in the chat room: a tap on its head opens that player's options,
 	// whose add friend closes them with the tips' background and makes them a friend; the player's own row
 	// shows no other's head.
 	[Fact]
@@ -677,7 +677,7 @@ public class SocialTests
 
 	// A married character's entry (the client started again, knowing nothing) brings the couple: the
 	// couple page shows the bond's points, the day's hand done and the ring worn; the friends window
-	// refuses a proposal to the spouse (issue 65).
+	// refuses a proposal to the spouse.
 	[Fact]
 	public void MarriageComesBackWithTheEntry()
 	{
@@ -714,7 +714,7 @@ public class SocialTests
 	}
 
 	// An unmarried character of the account entered after a married one (a change role) has no
-	// marriage: the marriage button opens the proposal page (issue 69).
+	// marriage: the marriage button opens the proposal page.
 	[Fact]
 	public void UnmarriedCharacterAfterAMarriedOneGetsTheProposalPage()
 	{
@@ -736,7 +736,7 @@ public class SocialTests
 	}
 
 	// A friend picked in the proposal page's chooser stays picked (its head and name) and the
-	// proposal goes to it (issue 69).
+	// proposal goes to it.
 	[Fact]
 	public void FriendPickedInTheChooserGetsTheProposal()
 	{
@@ -757,7 +757,7 @@ public class SocialTests
 		}
 	}
 
-	// The proposal page's chooser opens with no row highlighted (issue 74): a row's Selection shows on
+	// The proposal page's chooser opens with no row highlighted: a row's Selection shows on
 	// a hover only.
 	[Fact]
 	public void ChooserOpensWithNoRowHighlighted()
@@ -776,7 +776,7 @@ public class SocialTests
 		}
 	}
 
-	// Each marriage page shows its own parts (issue 66): the divorce choice only from the HUD's marriage
+	// Each marriage page shows its own parts: the divorce choice only from the HUD's marriage
 	// tip, the friend chooser's list only in its popup, the chooser's box only on the proposal page.
 	[Fact]
 	public void MarriagePagesShowTheirOwnPartsOnly()
@@ -795,8 +795,8 @@ public class SocialTests
 		}
 	}
 
-	// The social screens' parts by branch (issue 66): the player's own chat line shows its own part alone
-	// (no other player's nor system's labels), and neither its row nor another's shows the voice parts (issue 74); the mail slots' template stands hidden; the suggestions'
+	// The social screens' parts by branch: the player's own chat line shows its own part alone
+	// (no other player's nor system's labels), and neither its row nor another's shows the voice parts; the mail slots' template stands hidden; the suggestions'
 	// change shows on the suggested tab alone; an online row shows its online button's label alone.
 	[Fact]
 	public void SocialScreensShowTheirBranchPartsOnly()
@@ -838,7 +838,7 @@ public class SocialTests
 		}
 	}
 
-	// The team screen opened (issue 66): no countdown before a refused ready check, the fold's down
+	// The team screen opened: no countdown before a refused ready check, the fold's down
 	// mark alone.
 	[Fact]
 	public void TeamScreenShowsNoCountdownAndOneFoldMark()

@@ -279,9 +279,9 @@ public class TeamTests
 	}
 
 	// In the level the leader kills both wolves: the player, a member, sees them fall and gets the
-	// result, the team page (issue 81) with the other two members' rows and the level's exp, as the
+	// result, the team page with the other two members' rows and the level's exp, as the
 	// other member gets it; the leader's guide asks for the player count first, and the player's
-	// guide counts the three too (issue 47).
+	// guide counts the three too.
 	[Fact]
 	public void MembersSeeTheLeadersKillsAndGetTheResult()
 	{
@@ -378,7 +378,7 @@ public class TeamTests
 		}
 	}
 
-	// The team page's buttons (issue 81): the player, invited by the leader into the leader's guild, agrees; then
+	// The team page's buttons: the player, invited by the leader into the leader's guild, agrees; then
 	// the leader's row reads the same guild, and the guildless member's guild button invites that member, as the
 	// add-friend makes the member a friend (the button then grey).
 	[Fact]
@@ -552,7 +552,7 @@ public class TeamTests
 		}
 	}
 
-	// The leader's buttons (issue 59): leave the goal clears it (a tip, 없음, the first tab lit; a
+	// The leader's buttons: leave the goal clears it (a tip, 없음, the first tab lit; a
 	// newcomer gets the team without it); after a dungeon's tab the first tab unlights it, no goal chosen.
 	[Fact]
 	public void LeaderLeavesTheGoalAndTheFirstTabClearsTheChoice()
@@ -586,7 +586,7 @@ public class TeamTests
 
 	// Direct join off (the leader's receive check): two joins wait, the leader gets each (the HUD's
 	// bottom tip 6 and the red point; the notice counts them and opens the request page); agree takes
-	// one in, refuse drops the other (the red point goes); direct join on again, a join goes in at once (issue 59).
+	// one in, refuse drops the other (the red point goes); direct join on again, a join goes in at once.
 	[Fact]
 	public void JoinRequestsWaitForTheLeadersAnswer()
 	{
@@ -659,7 +659,7 @@ public class TeamTests
 			ts.ShowPad(false);
 		}
 	}
-	// A leader leaves with a join request waiting (issue 65): the request goes with the team (bottom tip 6,
+	// A leader leaves with a join request waiting: the request goes with the team (bottom tip 6,
 	// the red point, the request rows); in the next team the asker's new request is agreed and lets her in.
 	[Fact]
 	public void JoinRequestsGoWithTheTeam()
@@ -692,7 +692,7 @@ public class TeamTests
 		}
 	}
 
-	// A member whose session ends (a logout, a change role) leaves the team as a leave does (issue 73): the leader's rows
+	// A member whose session ends (a logout, a change role) leaves the team as a leave does: the leader's rows
 	// drop her, and his team (which the ready check's rows show) holds only him.
 	[Fact]
 	public void AMemberLoggingOutLeavesTheTeam()
@@ -707,7 +707,7 @@ public class TeamTests
 		}
 	}
 
-	// 清理 on the player's own HUD row, confirmed, takes the player out of the team as a kick does (issue 65).
+	// 清理 on the player's own HUD row, confirmed, takes the player out of the team as a kick does.
 	[Fact]
 	public void CleanOnOnesOwnRowTakesThePlayerOut()
 	{
@@ -723,7 +723,7 @@ public class TeamTests
 		}
 	}
 
-	// The "find a team" list (issue 65): its template row stays hidden; its close hides it.
+	// The "find a team" list: its template row stays hidden; its close hides it.
 	[Fact]
 	public void FindATeamListClosesAndHidesItsTemplateRow()
 	{

@@ -10,7 +10,7 @@ using Xunit;
 [Collection("play")]
 public class WorldMapTests
 {
-	// The world map lists the camp's regions (the evil side's too, the town and the forest, issue 73); the line button
+	// The world map lists the camp's regions (the evil side's too, the town and the forest); the line button
 	// asks for the lines, the answer lists them, the chosen line is asked for and shown once the server moves the player to it.
 	[Fact]
 	public void TheChosenLineIsAskedFor()
@@ -44,7 +44,7 @@ public class WorldMapTests
 		map.ShowPad(false);
 	}
 
-	// A region row shows its level (no blank slot template shown, issue 70); tapped, the region's minimap shows its
+	// A region row shows its level (no blank slot template shown); tapped, the region's minimap shows its
 	// hunting points (the auto-game's random positions).
 	[Fact]
 	public void ATappedRegionRowShowsItsHuntingPoints()

@@ -10,7 +10,7 @@ public class WorldRunTests
 	// example/world-run.txt, headless: after entering the map the joystick walks the player over
 	// the map's walkable cells and each step reaches the server stand-in as a c2s_move; the skill
 	// casts reach it too, its hp changes reach the player's bars, and the player's head label
-	// shows; the player falls and respawns in place. The head texts' template and the combo count (no combo) stay hidden (issue 70).
+	// shows; the player falls and respawns in place. The head texts' template and the combo count (no combo) stay hidden.
 	[Fact]
 	public void JoystickWalksThePlayerSkillsCastAndHpChangesShow()
 	{
