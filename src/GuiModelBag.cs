@@ -172,7 +172,7 @@ public class GuiModelBag : MonoBehaviour
                 if (characterGene != gene)
                 {
                     if (gene.characterRoot != null)
-                        UnityEngine.Object.Destroy(gene.characterRoot.gameObject);
+                        UnityEngine.Object.Destroy(gene.characterRoot);
                     yield break;
                 }
             }
