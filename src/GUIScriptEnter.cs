@@ -44,9 +44,8 @@ public class GUIScriptEnter : PadBase
 		// 判断难度等级与关卡匹配 
 		foreach (Variant data in levelconfdata["diff_lvl"]._intDct)
 		{
-			// This returns with "not_match" when a diff_lvl entry's lvl equals diff, not when it
-			// is missing.
-			if (data.ContainsKey("lvl") && (int)data["lvl"] == diff)
+			// An entry whose lvl is not the asked difficulty returns with "not_match".
+			if (data.ContainsKey("lvl") && (int)data["lvl"] != diff)
 			{
 				string str = SystemManager.database.GetLanguagePark("scriptenter", "not_match");
 				UIToolTipManager.Instance.ShowPopTipMessage(str, PopTipMsgType.SYSMSG_TYPE_MIDMSG);
