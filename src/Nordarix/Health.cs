@@ -260,7 +260,7 @@ namespace Nordarix
                 {// ASHelper.NetAttackType.IndomitableCounter:
                     HeadTextEffectManager.Instance.AddHeadTextByTargetID(inst.GUID, inst.ObType, 0, 0, false, HeadsDisplay.eNumType.wugongmianyi);
                 }
-                else if (hpchange.hited == 4)
+                else if (hpchange.hited == 5)
                 {// ASHelper.NetAttackType.NoticeInvincible:
                     HeadTextEffectManager.Instance.AddHeadTextByTargetID(inst.GUID, inst.ObType, 0, 0, false, HeadsDisplay.eNumType.wudimianyi);
                 }

@@ -154,6 +154,10 @@ public class HealthTests
 
 		Assert.Equal(50, bar.hp);
 		Assert.Equal(0.25f, bar.hpSlider.value);
+		// The player's hit that the server marks as the invincible notice (hit type 5) floats it.
+		bar.target = h.inst.transform;
+		h.OnHpChange(new msg_hpchange { frm_iid = PlayerManager.characterInfo.iid, hited = 5, criatk = new List<uint>() });
+		Assert.Equal("[name_18]", Assert.Single(bar.hudText.entries).text);
 	}
 }
 
