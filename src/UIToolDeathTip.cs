@@ -65,9 +65,9 @@ public class UIToolDeathTip : MonoBehaviour {
 	void Update(){
 		if(tmLong>0){
 			// cur_server_tm is in milliseconds, so tmLong is compared as an absolute server time
-			// in seconds.
+			// in seconds. A time already passed counts as 0 left.
 			long nowTime = NetSocket.Connection.cur_server_tm/1000;
-			string strlab = UIUtility.get_time((UInt32)(tmLong-nowTime), true);
+			string strlab = UIUtility.get_time((UInt32)Math.Max(0L, tmLong-nowTime), true);
 			String fullStr = SystemManager.database.GetLanguagePark("deathTip","rebrithLab");
 			string[] t = strlab.split(":");
 			// Only the third ':'-separated field of the formatted time is shown. Fewer than three

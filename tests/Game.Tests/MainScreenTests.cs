@@ -219,6 +219,10 @@ public class TipLayerTests
 		PlayScene.Receive(new s2c_hp_change { iid = 77, hpchange = new msg_hpchange { hpadd = -80, die = true, criatk = new List<uint>() } });
 		Assert.True(death.gameObject.activeSelf);
 		Assert.Equal("0/400", GUIManager.MainGUIPanel.Lable_HpShow.text);
+		// Its countdown past the respawn time (the server's respawn not in yet) shows 0 s left.
+		death.tmLong = NetSocket.Connection.cur_server_tm / 1000 - 5;
+		UnityEngine.PlayerLoop.Step(1);
+		Assert.Equal("00초 후 마을에서 부활합니다", death.reBrithLabTex.text);
 		PlayScene.Click(death.closeBtn.gameObject);
 		Assert.False(death.gameObject.activeSelf);
 		c2s_respawn town = Assert.IsType<c2s_respawn>(PlayScene.Last<c2s_respawn>());
