@@ -165,13 +165,13 @@ public partial class HeadsDisplay
             }
             mSubObj.SetActive(flag);
             isShow = flag;
-            // For NPCs, every switch from hidden to shown moves the title icons another 33 units
-            // down.
-            if (flag && isNpc)
+            // For NPCs, the title icons stand 33 units lower while shown than while hidden: each
+            // show moves them down and each hide back up.
+            if (isNpc)
             {
                 foreach (var item in mTitleIcons)
                 {
-                    item.transform.localPosition -= new Vector3(0f, 33f, 0);
+                    item.transform.localPosition -= new Vector3(0f, flag ? 33f : -33f, 0);
                 }
             }
         }

@@ -61,6 +61,14 @@ public class NpcMissionTests
 		BaseController elder = Spawned(new Map_npcInfo { nid = 1001, x = 2, y = 2 });
 		UILabel label = GUIManager.headsDisplay.mHeadInfos[elder.mHeadInfoIndex].mLabelName;
 		Assert.Contains("Elder", label.text);
+		// A titled NPC's label out of view and back has its title icons where they were.
+		GUIManager.headsDisplay.UpdateTitles(elder, true, "Novice", true);
+		HeadsDisplay.HeadInfo head = GUIManager.headsDisplay.mHeadInfos[elder.mHeadInfoIndex];
+		head.Show(true);
+		UnityEngine.Vector3 shown = head.mTitleIcons[0].transform.localPosition;
+		head.Show(false);
+		head.Show(true);
+		Assert.Equal(shown, head.mTitleIcons[0].transform.localPosition);
 		MapManager.Instance.DestroyAllControllers();
 		Assert.Equal("", label.text);
 	}
