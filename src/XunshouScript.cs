@@ -93,9 +93,10 @@ public class XunshouScript : PadBase
 			IgaworksUnityAOS.IgaworksUnityPluginAOS.Adbrix.retention("menu_game_pet");
 			this.setPetShowData(PlayerManager.characterInfo.pet_breeder_lvl, PlayerManager.characterInfo.pet_breeder_pt);
 			this.UpdatePetInfo();
-            // These handlers are added each time the pad is shown; nothing shown here removes
-            // them.
+            // Each show removes the handlers before adding them, so a reopened pad holds one of each.
+            UIEventListener.Get(this.Modelpos.gameObject).onDrag -= this.OnDragObject;
             UIEventListener.Get(this.Modelpos.gameObject).onDrag += this.OnDragObject;
+            UIEventListener.Get(this.Modelpos2.gameObject).onDrag -= this.OnDragObject2;
             UIEventListener.Get(this.Modelpos2.gameObject).onDrag += this.OnDragObject2;
 		}
 		else

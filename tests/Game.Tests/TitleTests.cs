@@ -106,6 +106,8 @@ public class TitleTests
 			Assert.Equal("20", pet.attrlist.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
 			Assert.Equal("[fff004]2급 신수", pet.NextPetName.text);
 			Assert.Equal("[00ff00]400/100", pet.needpet_breeder_pt.text);
+			// Opened three times, the screen turns its model once a drag.
+			Assert.Single(UIEventListener.Get(pet.Modelpos.gameObject).onDrag.GetInvocationList());
 		}
 	}
 
