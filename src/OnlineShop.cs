@@ -610,17 +610,16 @@ public class OnlineShop : PadBase
 
     public void initPacbag()
     {
-        // Nothing in this method reads items, dt or di. _divide_page fills _pageItems, not
-        // _pageItemsBag.
+        // Nothing in this method reads items, dt or di. _divide_page fills _pageItemsBag here.
         Cross.Variant items = LoadConfigManager.svrMarketConfig.get_sell_items();
         int dt = 0;
         int di = 0;
-        if (_ItemspageBag.Count > 0 || this._pageItems.Count > 0)
+        if (_ItemspageBag.Count > 0 || this._pageItemsBag.Count > 0)
         {
             _ItemspageBag.Clear();
             _pageItemsBag.Clear();
         }
-        _divide_page(_ItemspageBag);
+        _divide_page(_ItemspageBag, _pageItemsBag);
         sortpageItems();
     }
     private void sortpageItems()
@@ -866,7 +865,7 @@ public class OnlineShop : PadBase
             _Itemspagadd(sellitm);
         }
 
-        _divide_page(_Itemspage);
+        _divide_page(_Itemspage, _pageItems);
         sort_pageItems();
     }
 
@@ -939,10 +938,10 @@ public class OnlineShop : PadBase
 
     /// <summary>
     /// Only pages 1, 4 and 5 are kept, and an item on any other page is discarded. Dictionary.Add
-    /// throws when a key already exists, so _pageItems must be empty before this runs; initSell
-    /// clears it first.
+    /// throws when a key already exists, so pageItems must be empty before this runs; initSell
+    /// and initPacbag clear theirs first.
     /// </summary>
-    private void _divide_page(List<ShopItmsInfo> obj)
+    private void _divide_page(List<ShopItmsInfo> obj, Dictionary<int, List<ShopItmsInfo>> pageItems)
     {
         ShopItmsInfo sellitm;
         List<ShopItmsInfo> page1 = new List<ShopItmsInfo>();
@@ -970,9 +969,9 @@ public class OnlineShop : PadBase
                 page5.Add(sellitm);
             }
         }
-        _pageItems.Add(1, page1);
-        _pageItems.Add(4, page4);
-        _pageItems.Add(5, page5);
+        pageItems.Add(1, page1);
+        pageItems.Add(4, page4);
+        pageItems.Add(5, page5);
     }
     private bool _ispet(Variant conf)
     {

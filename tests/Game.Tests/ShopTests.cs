@@ -344,6 +344,8 @@ public class ShopTests
 			OnlineShop shop = GUIManager.PadShop;
 			shop.ShowPad(true);
 			Online.Pump(() => false, 300);
+			// The bag's pages built after the shop's own leave those as they are.
+			shop.initPacbag();
 			string[] pages = { "consumables", "goldsell" };
 			uint[] items = { 10009, 10008 };
 			for (int i = 0; i < 2; i++)
