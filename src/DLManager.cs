@@ -136,8 +136,14 @@ public class DLManager : MonoBehaviour {
     {
         isStart = false;
 
-        // Clearing the list does not reset QueueCount, so any downloads still in flight keep their
-        // slots counted.
+        // The downloads still in flight are dropped with the list, so their slots are released.
+        for (int i = 0; i < DownLoadList.Count; i++)
+        {
+            if (DownLoadList[i].state == DownloadState.Downloading)
+            {
+                System.Threading.Interlocked.Decrement(ref QueueCount);
+            }
+        }
         DownLoadList.Clear();
     }
 
@@ -192,7 +198,7 @@ public class DLManager : MonoBehaviour {
                     else if (QueueCount < CountMax)
                     {
                         df.StartDownload();
-                        QueueCount++;
+                        System.Threading.Interlocked.Increment(ref QueueCount);
                     }
                 }
             }
@@ -209,7 +215,7 @@ public class DLManager : MonoBehaviour {
                         // Update retries it.
                         df.retryTime++;
                         df.state = DownloadState.Waiting;
-                        QueueCount--;
+                        System.Threading.Interlocked.Decrement(ref QueueCount);
                     }
                     else
                     {
@@ -226,8 +232,8 @@ public class DLManager : MonoBehaviour {
                                 appendText += string.Format("{0},{1},{2},{3}\n",
                                 df.gameFile.filename, df.gameFile.md5text, df.gameFile.fileSize, df.gameFile.useLocal);
 
-                                QueueCount--;
-                                successNum++;
+                                System.Threading.Interlocked.Decrement(ref QueueCount);
+                                System.Threading.Interlocked.Increment(ref successNum);
                                 downloadSize += df.gameFile.fileSize;
 
                                 if (df.hotType != HotType.ORTHER) // 如果是地图/LUA模块文件
@@ -263,8 +269,8 @@ public class DLManager : MonoBehaviour {
                             {
                                 df.state = DownloadState.Success;
 
-                                QueueCount--;
-                                successNum++;
+                                System.Threading.Interlocked.Decrement(ref QueueCount);
+                                System.Threading.Interlocked.Increment(ref successNum);
 
                                 if (df.hotType != HotType.ORTHER) // 如果是地图/LUA模块文件通知管理器开始加载
                                 {
@@ -315,8 +321,8 @@ public class DLManager : MonoBehaviour {
         {
             file.state = DownloadState.Success;
 
-            QueueCount--;
-            successNum++;
+            System.Threading.Interlocked.Decrement(ref QueueCount);
+            System.Threading.Interlocked.Increment(ref successNum);
 
             isConfig = true;
         }
@@ -370,10 +376,10 @@ public class DLManager : MonoBehaviour {
 
                     if (isWritefile)
                     {
-                        // These counters are also changed by Update on the main thread without
-                        // sharing this lock.
-                        QueueCount--;
-                        successNum++;
+                        // These counters are also changed by Update on the main thread, so each
+                        // change is atomic.
+                        System.Threading.Interlocked.Decrement(ref QueueCount);
+                        System.Threading.Interlocked.Increment(ref successNum);
 
                         isConfig = true;
 
